@@ -1,0 +1,48 @@
+namespace Devices.CPLClientDotNet.DIDEnums
+{
+    /// <summary>
+    /// Source n maps to n - 1, giving 0 to 31.
+    /// </summary>
+    public enum E_MatchDefSource
+    {
+        kMatchDefSource1 = 0,
+        kMatchDefSource2 = 1,
+        kMatchDefSource3 = 2,
+        kMatchDefSource4 = 3,
+        kMatchDefSource5 = 4,
+        kMatchDefSource6 = 5,
+        kMatchDefSource7 = 6,
+        kMatchDefSource8 = 7,
+        kMatchDefSource9 = 8,
+        kMatchDefSource10 = 9,
+        kMatchDefSource11 = 10,
+        kMatchDefSource12 = 11,
+        kMatchDefSource13 = 12,
+        kMatchDefSource14 = 13,
+        kMatchDefSource15 = 14,
+        kMatchDefSource16 = 15,
+        kMatchDefSource17 = 16,
+        kMatchDefSource18 = 17,
+        kMatchDefSource19 = 18,
+        kMatchDefSource20 = 19,
+        kMatchDefSource21 = 20,
+        kMatchDefSource22 = 21,
+        kMatchDefSource23 = 22,
+        kMatchDefSource24 = 23,
+        kMatchDefSource25 = 24,
+        kMatchDefSource26 = 25,
+        kMatchDefSource27 = 26,
+        kMatchDefSource28 = 27,
+        kMatchDefSource29 = 28,
+        kMatchDefSource30 = 29,
+        kMatchDefSource31 = 30,
+        kMatchDefSource32 = 31,
+        /// <summary>
+        /// AllMissouri (16) shares its value with kMatchDefSource17, and AllEnchilada (32) is one
+        /// past the last source. A value of 16 is therefore ambiguous, and ToString may print
+        /// either name.
+        /// </summary>
+        kMatchDefSourceAllMissouri = 16,
+        kMatchDefSourceAllEnchilada = 32,
+    }
+}

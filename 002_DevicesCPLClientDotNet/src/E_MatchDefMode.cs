@@ -1,0 +1,11 @@
+namespace Devices.CPLClientDotNet
+{
+	/// <summary>
+	/// kMatchDefEIC is 0, the default.
+	/// </summary>
+	public enum E_MatchDefMode
+	{
+		kMatchDefEIC,
+		kMatchDefUSER
+	}
+}

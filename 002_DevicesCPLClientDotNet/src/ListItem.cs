@@ -1,0 +1,45 @@
+using System;
+
+namespace Devices.CPLClientDotNet
+{
+    /// <summary>
+    /// A general entry holding a single string value.
+    /// </summary>
+    public class ListItem
+    {
+        private UInt32 m_itemHandle;
+        private UInt32 m_newDataHandle;
+        private UInt16 m_itemStatus;
+        private UInt16 m_itemSize;
+        /// <summary>
+        /// Stays null until Value is set.
+        /// </summary>
+        private string m_value;
+        
+        public UInt32 ItemHandle
+        {
+            get { return m_itemHandle; }
+            set { m_itemHandle = value; }
+        }
+        public UInt32 NewDataHandle
+        {
+            get { return m_newDataHandle; }
+            set { m_newDataHandle = value; }
+        }
+        public UInt16 ItemStatus
+        {
+            get { return m_itemStatus; }
+            set { m_itemStatus = value; }
+        }
+        public UInt16 ItemSize
+        {
+            get { return m_itemSize; }
+            set { m_itemSize = value; }
+        }
+        public string Value
+        {
+            get { return m_value; }
+            set { m_value = value; }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CsLib {
+    /// <summary>
+    /// Carries only the base status and reason, with no parsed value.
+    /// </summary>
+    public class ResultOfParseForEmailAddress : ResultOfParse {
+    }
+} // namespace

@@ -1,0 +1,11 @@
+namespace Devices
+{
+	/// <summary>
+	/// Off or On argument for a keyer auto transition.
+	/// </summary>
+	public enum AutoTransType
+	{
+		Off,
+		On
+    }
+}

@@ -1,0 +1,10 @@
+namespace Devices
+{
+    /// <summary>
+    /// Anything that reports its current device state.
+    /// </summary>
+    public interface IStatefulDevice
+    {
+        CplParameters.DeviceState State { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using Devices.ResourceAcquisition;
+using LogNut;
+using SharedEnums;
+using CPLClientDotNet;
+
+namespace Devices.ResourceAcquisition
+{
+    /// <summary>
+    /// Desired logical device list for AES outputs.
+    /// </summary>
+    public class AESOutputLogicalDeviceList : DesiredSuiteDeviceList
+    {
+        public AESOutputLogicalDeviceList() : base(E_DID.eAES_OUT)
+        {
+        }
+    }
+}

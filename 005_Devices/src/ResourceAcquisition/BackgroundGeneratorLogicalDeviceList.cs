@@ -1,0 +1,19 @@
+using Devices.ResourceAcquisition;
+using LogNut;
+using SharedEnums;
+using CplClient;
+using CPLClientDotNet;
+
+namespace Devices.ResourceAcquisition
+{
+    /// <summary>
+    /// Desired logical device list for background generators.
+    /// </summary>
+    public class BackgroundGeneratorLogicalDeviceList : DesiredSuiteDeviceList
+    {
+
+        public BackgroundGeneratorLogicalDeviceList() : base((E_DID)0x1300000F)
+        {
+        }
+    }
+}

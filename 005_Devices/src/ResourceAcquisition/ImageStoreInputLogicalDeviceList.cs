@@ -1,0 +1,17 @@
+using Devices.ResourceAcquisition;
+using LogNut;
+using SharedEnums;
+using CPLClientDotNet;
+
+namespace Devices.ResourceAcquisition
+{
+    /// <summary>
+    /// Desired logical device list for image store channels.
+    /// </summary>
+    public class ImageStoreInputLogicalDeviceList : DesiredSuiteDeviceList
+    {
+        public ImageStoreInputLogicalDeviceList() : base((E_DID)CPLDeviceIdEncoder.Encode(eMachineControlObjectType.IS_CHANNEL))
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Devices.ResourceAcquisition;
+using LogNut;
+using SharedEnums;
+using CplClient;
+using CPLClientDotNet;
+
+namespace Devices.ResourceAcquisition
+{
+    /// <summary>
+    /// Desired logical device list for the processing A P-bus.
+    /// </summary>
+    public class PBusLogicalDeviceList : DesiredSuiteDeviceList
+    {
+
+        public PBusLogicalDeviceList() : base(E_DID.e_MC_PROC_A)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// kNoOperation is 0, so a default-initialized value means no operation.
+	/// </summary>
+	public enum E_EditCtrlOperation
+	{
+		kNoOperation = 0,
+		kReplace,
+		kInsertBefore,
+		kInsertAfter,
+		kDelete,
+		kCut,
+		kCopy,
+		kPaste,
+		kMoveUp,
+		kMoveDown,
+		kUndo,
+	}
+}

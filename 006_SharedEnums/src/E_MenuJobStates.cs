@@ -1,0 +1,14 @@
+namespace SharedEnums
+{
+	public enum E_MenuJobStates
+	{
+		/// <summary>
+		/// None is 0; each queue has an in-progress and an end state.
+		/// </summary>
+		E_MenuJobStateNone=0,
+		E_MenuJobStateMainQueueJobInProgress,
+		E_MenuJobStateMainQueueJobEnd,
+		E_MenuJobStateRegQueueJobInProgress,
+		E_MenuJobStateRegQueueJobEnd,
+	}
+}

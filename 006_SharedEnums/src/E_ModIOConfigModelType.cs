@@ -1,0 +1,15 @@
+namespace SharedEnums
+{
+	public enum E_ModIOConfigModelType
+	{
+
+		/// <summary>
+		/// MatchDef through Gearbox take 1 to 4 in order.
+		/// </summary>
+		None = 0x0,
+		MatchDef,
+		SetDef,
+		ModularIP,
+		Gearbox
+	}
+}

@@ -1,0 +1,12 @@
+namespace SharedEnums
+{
+	// ************************************************************* FadeToBlackIDType ******
+	// 
+	// SUMMARY
+	//	enums for Fade to Black Programs. 
+	public enum FadeToBlackIDType : int
+	{
+		kFTB,
+		kFTBAll,
+	};
+}

@@ -1,0 +1,131 @@
+namespace SharedEnums
+{
+    /// <summary>
+    /// Video aspect ratio enums
+    /// </summary>
+    public enum eVideoAspect
+    {
+        //
+        // Summary:
+        //     4x3 aspect ratio
+        kAspectRatio4X3 = 0,
+        //
+        // Summary:
+        //     16x9 aspect ratio
+        kAspectRatio16X9 = 1,
+
+        //
+        // Summary:
+        //     The default aspect ratio
+        kVideoAspectDefault = kAspectRatio4X3,
+        //
+        // Summary:
+        //     The first supported aspect ratio
+        kVideoAspectFirst = kAspectRatio4X3,
+        //
+        // Summary:
+        //     The last supported aspect ratio
+        kVideoAspectLast = kAspectRatio16X9
+    }
+
+    /// <summary>
+    /// Video Encode Mode enumerations
+    /// </summary>
+    public enum eVideoEncodeMode
+    {
+        //
+        // Summary:
+        //     Encode mode is SMPTE-2022 packet mode.
+        kVideoEncodeSMPTE2022 = 0,
+        //
+        // Summary:
+        //     Enocde mode is true TICO standard.
+        kVideoEncodeTICOEnet = 1,
+        //
+        // Summary:
+        //     Enocde mode is true SDI.
+        kVideoEncodeTICOSDI = 2,
+
+        /// <summary>
+        /// Encode values run 0 to 3 with no gaps, so kVideoEncodeMax, 3, must move if a mode is
+        /// added.
+        /// </summary>
+        kVideoEncode12GSDI = 3,
+        //
+        // Summary:
+        //     Minimum valid encode mode
+        kVideoEncodeMin = 0,
+        //
+        // Summary:
+        //     Maximum valid encode mode
+        kVideoEncodeMax = 3,
+        //
+        // Summary:
+        //     default encode mode 
+        kVideoEncodeDefault = 0
+    }
+
+    /// <summary>
+    /// Specifies the field dominance setting of a terminal
+    /// </summary>
+    public enum eVideoFieldDominance 
+    {
+        /// <summary>
+        /// Numbering starts at 1, so a default value of 0 matches no named dominance.
+        /// </summary>
+        kFieldDominanceOdd = 1, //!< Odd field dominant (VIRT=2)
+        kFieldDominanceEven = 2, //!< Even field dominant (VIRT=5)
+        kFieldDominanceAny = 3, //!< Any field dominance
+    };
+
+    /// <summary>
+    /// Specifies the Video Frame rate setting of a terminal
+    /// </summary>
+    public enum eVideoFrameRate 
+    {
+        /// <summary>
+        /// Values hold the rounded integer rate, so fractional rates share a value with their
+        /// integer rate, for example 23.98 and 24 both give 24, and cannot be told apart or
+        /// round-tripped by value.
+        /// </summary>
+        kHz2398 = 24,
+        kHz24 = 24,
+        kHz25 = 25,
+        kHz2997 = 30,
+        kHz30 = 30,
+        kHz4795 = 48,
+        kHz48 = 48,
+        kHz50 = 50,
+        kHz5994 = 60,
+        kHz60 = 60,
+        /// <summary>
+        /// 999 lies outside the First to Last range of 24 to 60.
+        /// </summary>
+        kHzUndefined = 999,
+
+        kHzDefault = kHz60,
+        kHzFirst = kHz2398,
+        /// <summary>
+        /// kHzLast equals 60, the same value as kHz60.
+        /// </summary>
+        kHzLast = kHz5994
+    };
+
+    public enum eVideoIO16x8Board 
+    {
+        /// <summary>
+        /// -1 marks no board, and board indexes start at kVideoIO16x8Boards, 0.
+        /// </summary>
+        kVideoIO16x8Invalid = -1, //!< Invalid VideoIO16x8 board
+        kVideoIO16x8Boards = 0, //!< The first VideoIO16x8 board
+    };
+
+    public enum eVideoIO8x4Board 
+    {
+        /// <summary>
+        /// -1 marks no board, and board indexes start at kVideoIO8x4Boards, 0.
+        /// </summary>
+        kVideoIO8x4Invalid = -1, //!< Invalid VideoIO8x4 board
+        kVideoIO8x4Boards = 0, //!< The first VideoIO8x4 board
+    };
+}

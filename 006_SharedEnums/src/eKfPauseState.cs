@@ -1,0 +1,12 @@
+using System.Xml.Serialization;
+
+namespace SharedEnums
+{
+	// these pause states relate to the entire timeline
+	public enum eKfPauseState
+	{
+		kKfPauseNone		= 0,
+		kKfPauseSome		= 1,
+		kKfPauseAll			= 2,
+    }
+}

@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+using SharedEnums;
+
+namespace SharedEnums
+{
+	public enum eMachineControlMapperObjectType
+	{
+		/// <summary>
+		/// Only one mapper object type exists.
+		/// </summary>
+		kMachineControlMapper = 0,
+    }
+}

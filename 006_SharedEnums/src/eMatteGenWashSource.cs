@@ -1,0 +1,26 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Wash sources for a matte generator; None is zero, so default-initialised values select no
+	/// wash.
+	/// </summary>
+	public enum eMatteGenWashSource
+	{
+		kMatteGenWashSourceNone,
+		kMatteGenWashSourcePrimaryWipe,
+		kMatteGenWashSourceSecondaryWipe,
+		kMatteGenWashSourceKeyerWipe,
+		kMatteGenWashSourceKeyerBox,
+		kMatteGenWashSourceUtility1,
+		kMatteGenWashSourceUtility2,
+		kMatteGenWashSourceWipe3,
+		kMatteGenWashSourceWipe4,
+		kMatteGenWashSourceKeyerWipe2,
+		kMatteGenWashSourceAll,
+		/// <summary>
+		/// Max is the last real source, so loops run from None to Max inclusive and All stays
+		/// outside that range.
+		/// </summary>
+		kMatteGenWashSourceMax = kMatteGenWashSourceKeyerWipe2
+	};
+}

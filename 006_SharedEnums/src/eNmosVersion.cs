@@ -1,0 +1,12 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Values match the minor version number; Default aliases V1_3.
+	/// </summary>
+	public enum eNmosVersion
+	{
+		kNmosVersion_V1_2 = 2,
+		kNmosVersion_V1_3 = 3,
+		kNmosVersion_Default = kNmosVersion_V1_3,
+	}
+}

@@ -1,0 +1,10 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Holds a single path group, at zero.
+	/// </summary>
+	public enum ePathGroupBkgdGen
+	{
+		kPathGroupBkgdGenWipeRotation
+	};
+}

@@ -1,0 +1,11 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Def is zero; Resizer is one.
+	/// </summary>
+	public enum ePathGroupKeyerBkgdPartition
+	{
+		kPathGroupKeyerBkgdPartitionDef,
+		kPathGroupKeyerBkgdPartitionResizer
+	};
+}

@@ -1,0 +1,11 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// MainRamp is zero; Resizer is one.
+	/// </summary>
+	public enum ePathGroupMEPartition
+	{
+		kPathGroupMEPartitionMainRamp,
+		kPathGroupMEPartitionResizer
+	};
+}

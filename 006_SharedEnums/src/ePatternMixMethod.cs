@@ -1,0 +1,12 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Mix methods; Complex1 is the zero default.
+	/// </summary>
+	public enum ePatternMixMethod
+	{
+		kMixComplex1,
+		kMixComplex2,
+		kMixTexture
+	};
+}

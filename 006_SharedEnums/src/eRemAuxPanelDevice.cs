@@ -1,0 +1,10 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Holds only the device count of forty.
+	/// </summary>
+	public enum eRemAuxPanelDevice
+	{
+		kRemAuxNumDevices = 40
+	};
+}

@@ -1,0 +1,11 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// Serial is zero, the default panel type.
+	/// </summary>
+	public enum eRemAuxPanelType
+	{
+		kAuxPanelSerial,
+		kAuxPanelEthernet
+	};
+}

@@ -1,0 +1,13 @@
+namespace SharedEnums
+{
+	/// <summary>
+	/// NoResizer is zero, the default.
+	/// </summary>
+	public enum eResizerType
+	{
+		kNoResizer,
+		kKeyerResizer,
+		kBkgdResizer,
+		kGlobalResizer
+	}
+}

@@ -1,0 +1,25 @@
+namespace SharedEnums {
+    /// <summary>
+    /// kSystemAll (16) follows the last component, so new components must be added before it.
+    /// </summary>
+    public enum eSystemComponents : int {
+        kSystemSwOpsMgr = 0,
+        kSystem,
+        kSystemSuite,
+        kSystemCopySwapMgr,
+        kSystemSuiteComm,
+        kSystemFileOpsManager,
+        kSystemPBus2Container,
+        kSystemResourceMgr,
+        kSystemSerialPortMgr,
+        kSystemSourceMachinePool,
+        kSystemTallyMgr,
+        kSystemRemAuxMapPool,
+        kSystemAcquisitionMgr,
+        kSystemCameraBag,
+        kSystemPBus2DeviceMgr,
+        kSystemPBus2AcquisitionMap,
+
+        kSystemAll
+    }
+}

@@ -1,0 +1,31 @@
+using Devices.UcppDotNet;
+namespace Devices.UcppDotNet
+{
+	public class UCPPConnectorDotNet
+	{
+		public delegate void ConnectionHandler(UCPPConnectionDotNet e);
+
+		public event ConnectionHandler Connection;
+		private unsafe UCPPConnector* ucppConnector;
+
+		internal unsafe UCPPConnector* GetUCPPConnector()
+		{
+			return this.ucppConnector;
+		}
+
+		/// <summary>
+		/// Creates a new wrapper on every callback, so two events for one native connection give
+		/// distinct objects.
+		/// </summary>
+		private unsafe void OnReceiveConnection(UCPPConnection* connection)
+		{
+			UCPPConnectionDotNet uCPPConnectionDotNet = new UCPPConnectionDotNet(connection);
+			// Local copy guards against a handler being removed concurrently.
+			var connection2 = this.Connection;
+			if(connection2!=null)
+			{
+				connection2(uCPPConnectionDotNet);
+			}
+		}
+	}
+}

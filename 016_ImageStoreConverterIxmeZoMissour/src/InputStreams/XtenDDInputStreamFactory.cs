@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.IO;
+
+namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
+{
+    /// <summary>
+    /// Builds a XtenDD input stream.
+    /// </summary>
+    class XtenDDInputStreamFactory : FrameInputStreamFactory
+    {
+        /// <summary>
+        /// Creates a FrameInputStream to stream the file from.
+        /// </summary>
+        /// <param name="sourceFilePath">Path to the source file.</param>
+        /// <returns>FrameInputStream</returns>
+        public FrameInputStream createInputStream(string sourceFilePath)
+        {
+            // Maps the xtendd suffix and the image/xtendd MIME type to an XtenDDInputStream. A new
+            // list is built on every call.
+            return new XtenDDInputStream(sourceFilePath);
+        }
+
+        /// <summary>
+        /// Gets a list of suffixes that this instance supports.
+        /// </summary>
+        public List<string> getSupportedFileSuffixes()
+        {
+            List<string> list = new List<string>();
+            list.Add("xtendd");
+            return list;
+        }
+
+        /// <summary>
+        /// Returns a list of MIME types that this instance supports.
+        /// </summary>
+        public List<string> getSupportedMIMETypes()
+        {
+            List<string> list = new List<string>();
+            list.Add("image/xtendd");
+            return list;
+        }
+    }
+}

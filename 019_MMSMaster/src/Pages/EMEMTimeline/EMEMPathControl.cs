@@ -1,0 +1,95 @@
+#region Using directives
+
+using System;
+using System.Windows.Media; 
+using System.Windows.Media.Animation;
+using Devices;
+using Devices.CplParameters;
+using Devices.ModelObjects;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Collections.Generic;
+using System.Media;
+using System.Windows.Threading;
+using System.Windows;
+using UIControlLibrary;
+using ECM_Control;
+using DataModel;
+using DataModel.CPLParameterData;
+using DataModel.CPLParameterData.XML_Objects;
+using SecondaryDataLib;
+using UIControlLibrary.Containers;
+using UIControlLibrary.Menu_Components;
+using LogNut;
+using SharedEnums;
+using DataModel.loopnut;
+using SwitcherMenuShared.Pages;
+using System.Windows.Interop;
+using ErrorHandler;
+using Panel_Control;
+using Parameter_Group;
+using DCP = Devices.Devices.DataClasses.Device_Classes.CPLCores.DCPandSD;
+using System.Windows.Media.Effects;
+using System.Drawing.Imaging;
+using Constants = MMS_Master.Constants;
+using WindowState = System.Windows.WindowState;
+using Devices.Devices.DataClasses.Device_Classes.CPLCores.DCPandSD.CPLProperties;
+using Devices.Devices.DataClasses.Device_Classes.CPLCores.DCPandSD.EMEM_Timeline;
+using System.Windows.Media.Media3D;
+using MMS_Master.CustomControls;
+using Fonts = SharedEnums.UIFonts.Fonts;
+
+#endregion
+
+
+namespace MMS_Master.Pages.EMEMTimeline
+{
+        public partial class EMEMPathControl : PageBase
+        {
+            #region ----- Members -----
+            /// <summary>
+            /// Selections are kept as two parallel sets of seven lists, Full and Half, one list per
+            /// parameter group in the same order, so a change to one set's groups must be matched
+            /// in the other.
+            /// </summary>
+            private List<String> selectedFullABUPathName;
+            private List<String> selectedFullKeyerPathName;
+            private List<String> selectedFullSimpleKeyerPathName;
+            private List<String> selectedFullTranPathName;
+            private List<String> selectedFullWipePathName;
+            private List<String> selectedFullGlobalTEPathName;
+            private List<String> selectedFullTEPathName;
+            /// <summary>
+            /// The Half lists use the same group order as the Full lists above.
+            /// </summary>
+            private List<String> selectedHalfABUPathName;
+            private List<String> selectedHalfKeyerPathName;
+            private List<String> selectedHalfSimpleKeyerPathName;
+            private List<String> selectedHalfTranPathName;
+            private List<String> selectedHalfWipePathName;
+            private List<String> selectedHalfGlobalTEPathName;
+            private List<String> selectedHalfTEPathName;
+            #endregion
+
+			#region ----- Private Fields -----
+
+			private SWR_Num_Input _keypad;
+			/// <summary>
+			/// Tells whether the value came from the hardware knob rather than the on-screen
+			/// keypad.
+			/// </summary>
+			private bool isKnobHardwareUsed;
+			/// <summary>
+			/// The knob whose value the keypad is editing, if any.
+			/// </summary>
+			private MMS_Knob_Control currentKeypadKnob;
+			/// <summary>
+			/// Remembers the last device property subscribed to.
+			/// </summary>
+			DeviceProperty lastPropertySubscribed;
+
+			#endregion
+        }
+}

@@ -1,0 +1,61 @@
+using System.Windows;
+
+using MMS_Master.Localization;
+using Devices;
+using SharedEnums;
+
+namespace MMS_Master.Pages.EngSetup.EngAcquire
+{
+	/// <summary>
+	/// Logical PBus row whose index round-trips through the PBus device ID encoding.
+	/// </summary>
+	public class PBusLogicalResourceViewModel: LogicalResourceViewModel
+	{
+		public override string DeviceType
+		{
+			get
+			{
+				return LocalizationMgr.Instance.SelectSingleValue("/MMS_Master/EngSetup/Acquire/PBus");
+			}
+		}
+
+		public override void AssignFrom(Devices.ResourceAcquisition.PhysicalResourceAssignmentListItem item)
+		{
+			base.AssignFrom(item);
+			int dontCare = 0;
+			int temp = 0;
+			// The decoded number is 0-based, and the row index is 1-based.
+			CPLHelper.DecodeDIDPBus((int)item.PhysicalDeviceID, ref temp, ref dontCare);
+			this.PhysicalIndex = temp + 1;
+		}
+
+		protected override int ConvertLogicalDeviceIDToIndex(SharedEnums.E_DID deviceID)
+		{
+			int dontCare = 0;
+			int temp = 0;
+			CPLHelper.DecodeDIDPBus((int)deviceID, ref temp, ref dontCare);
+			return temp + 1;
+		}
+
+		/// <summary>
+		/// Index must be 1 or more; index 1 encodes device 0, matching
+		/// ConvertLogicalDeviceIDToIndex.
+		/// </summary>
+		protected override SharedEnums.E_DID ConvertIndexToLogicalDeviceID(int index)
+		{
+			E_DID devNum = CPLHelper.EncodeDIDPBusDevice((ePBus2NumberType)(index - 1));
+			return devNum;
+		}
+
+		protected override string FormatLogicalName(string deviceType, int logicalIndex)
+		{
+			return PBusNameFormatter.FormatLogicalName(deviceType, logicalIndex);
+		}
+
+		protected override string FormatPhysicalName(string deviceType, int physicalIndex)
+		{
+			return PBusNameFormatter.FormatPhysicalName(deviceType, physicalIndex);
+		}
+
+	}
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Timers;
+using LogNutDotNet;
+using MMS_Master.Pages.EngSetup.SystemLog;
+using MMS_Master.Macros;
+using SharedEnums;
+
+namespace MMS_Master.Pages.FileOps
+{
+    /// <summary>
+    /// None and Success are distinct values, so a check for success cannot treat 0 as success.
+    /// </summary>
+    public enum FileOpError
+    {
+        None,
+        Success,
+        Failed,
+        OutOfDiskSpace,
+        FileNotFound,
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+using UIShared.UIUpdate;
+
+namespace MMS_Master.Pages.ImageStore
+{
+    /// <summary>
+    /// No position is passed; MarkInEvent reads the point from the model.
+    /// </summary>
+    public class MarkInEventMessage : UIUpdateMessage<ImageStorePlayBack>
+    {
+        public override void UpdateUI()
+        {
+            ImageStorePlayBackModel.Instance.MarkInEvent();
+        }
+    }
+}

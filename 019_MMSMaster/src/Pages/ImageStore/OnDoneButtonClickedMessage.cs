@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+
+using UIShared.UIUpdate;
+
+namespace MMS_Master.Pages.ImageStore
+{
+    /// <summary>
+    /// Passes this message's TargetControl, not only a command, to OnDoneButtonClicked.
+    /// </summary>
+    public class OnDoneButtonClickedMessage : UIUpdateMessage<ImageStorePlayBack>
+    {
+        public override void UpdateUI()
+        {
+            ImageStorePlayBackModel.Instance.OnDoneButtonClicked(TargetControl);
+        }
+    }
+}

@@ -1,0 +1,889 @@
+using System;
+using System.Windows.Input;
+using System.Windows.Threading;
+using System.Collections.ObjectModel;
+using Microsoft.Win32;
+using CsLib;
+using MMS_Master.Models.EngSetup;
+using MMS_Master.Properties;
+using UcppDotNet;
+using MMS_Master.Utilities;
+using MMS_Master.Pages;
+using MMS_Master.Models;
+using System.Windows.Forms;
+using ErrorHandler;
+using Devices;
+using SharedEnums;
+using KButtonSetData;
+using MMS_Master.Dialogs.ErrorsAndWarnings;
+using MMS_Master.Dialogs.Input;
+using MMS_Master.ViewModels;
+using System.Management;
+using MMS_Master.Dialogs.GenericDialog;
+using MMS_Master.Dialogs.YesNoDialog;
+
+namespace MMS_Master.ViewModels.EngSetup.ModIO
+{
+    public partial class ModIP8x4ControlVM : PageModelBase
+    {
+        #region Constructors
+        #endregion
+
+        #region Commands
+        /// <summary>
+        /// Every command binds straight to its Execute method without a CanExecute predicate. The
+        /// view stays enabled at all times, so each handler has to cope with its own invalid state.
+        /// </summary>
+        private void InitializeCommands()
+        {
+            // Mode chooser commands. ShowModesCmd opens the chooser for one board, and
+            // ChangeModeCmd and ModeDoneCmd act on that board's selection.
+            ShowModesCmd = new RelayCommand(this.ExecuteShowModesCmd);
+            ChangeModeCmd = new RelayCommand(this.ExecuteChangeModeCmd);
+            DefaultSettingsCmd = new RelayCommand(this.ExecuteSetDefaultsCmd);
+            AutoCompleteCmd = new RelayCommand(this.ExecuteAutoCompleteCmd);
+            ExportXLSXCmd = new RelayCommand(this.ExecuteExportXLSXCmd);
+            RestoreSettingsCmd = new RelayCommand(this.ExecuteRestoreSettingsCmd);
+            ApplySettingsCmd = new RelayCommand(this.ExecuteApplySettingsCmd);
+            ClearCmd = new RelayCommand(this.ExecuteClearCmd);
+            ResetBoardCmd = new RelayCommand(this.ExecuteResetBoardCmd);
+            ChangeIPDisplayCmd = new RelayCommand(this.ExecuteChangeIPDisplayCmd);
+            ChangeVideoBoardCmd = new RelayCommand(this.ExecuteChangeVideoBoardCmd);
+            ChangeIPSettingModeCmd = new RelayCommand(this.ExecuteChangeIPSettingModeCmd);
+
+            // Per-field editing commands for a single board's stream addresses, ports and related
+            // options.
+            CmdReceiveTransmitIPAddress = new RelayCommand(this.ExecuteCmdReceiveTransmitIPAddress);
+            CmdUDPPort = new RelayCommand(this.ExecuteCmdUDPPort);
+            CmdIGMPv3SSMIPAddress = new RelayCommand(this.ExecuteCmdIGMPv3SSMAddress);
+            CmdReceiveTransmitIPEnable = new RelayCommand(this.ExecuteCmdReceiveTransmitIPEnable);
+            CmdUDPPortEnable = new RelayCommand(this.ExecuteCmdUDPPortEnable);
+            CmdIGMPv3SSMIPAddressEnable = new RelayCommand(this.ExecuteCmdIGMPv3SSMIPAddressEnable);
+            CmdAutoSFPLocalIPEnable = new RelayCommand(this.ExecuteCmdSFPLocalIPEnable);
+            CmdAutoSFPSubnetMaskEnable = new RelayCommand(this.ExecuteCmdSFPSubnetMaskEnable);
+            CmdAutoSFPGatewayEnable = new RelayCommand(this.ExecuteCmdSFPGatewayEnable);
+            CmdST20227 = new RelayCommand(this.ExecuteCmdST20227);
+            ChangeBoardDHCPModeCmd = new RelayCommand(this.ExecuteChangeBoardDHCPModeCmd);
+            ChangeBoardSFPSpeedCmd = new RelayCommand(this.ExecuteChangeBoardSFPSpeedCmd);
+            ChangeSfpStreamModeCmd = new RelayCommand(this.ExecuteChangeSfpStreamModeCmd);
+
+            SFPDoneCmd = new RelayCommand(this.ExecuteSFPDoneCmd);
+            DHCPModeDoneCmd = new RelayCommand(this.ExecuteDHCPModeDoneCmd);
+            ModeDoneCmd = new RelayCommand(this.ExecuteModeDoneCmd);
+            ChangeOctetCmd = new RelayCommand(this.ExecuteChangeOctetCmd);
+            OctetDoneCmd = new RelayCommand(this.ExecuteOctetDoneCmd);
+            CmdSFPLocalIP = new RelayCommand(this.ExecuteCmdSFPLocalIP);
+            CmdSFPSubnetMask = new RelayCommand(this.ExecuteCmdSFPSubnetMask);
+            CmdSFPGateway = new RelayCommand(this.ExecuteCmdSFPGateway);
+
+            // Commands for the auto-fill dialog. The Auto* properties below hold the values these
+            // commands collect before AutoEnterCmd applies them.
+            AutoEnterCmd = new RelayCommand(this.ExecuteAutoEnterCmd);
+            AutoCancelCmd = new RelayCommand(this.ExecuteAutoCancelCmd);
+
+            // Auto-fill range and increment inputs. The octet commands choose which address octet
+            // the increment advances.
+            CmdAutoRangeStart = new RelayCommand(this.ExecuteCmdAutoRangeStart);
+            CmdAutoRangeEnd = new RelayCommand(this.ExecuteCmdAutoRangeEnd);
+            CmdAutoReceiveTransmitIPAddress = new RelayCommand(this.ExecuteCmdAutoReceiveTransmitIPAddress);
+            CmdAutoReceiveTransmitOctet = new RelayCommand(this.ExecuteCmdAutoReceiveTransmitOctet);
+            CmdAutoReceiveTransmitInc = new RelayCommand(this.ExecuteCmdAutoReceiveTransmitInc);
+            CmdAutoUDPPort = new RelayCommand(this.ExecuteCmdAutoUDPPort);
+            CmdAutoUDPPortInc = new RelayCommand(this.ExecuteCmdAutoUDPPortInc);
+            CmdAutoIGMPv3SSMIPAddress = new RelayCommand(this.ExecuteCmdAutoIGMPv3SSMAddress);
+            CmdAutoIGMPv3SSMOctet = new RelayCommand(this.ExecuteCmdAutoIGMPv3SSMOctet);
+            CmdAutoIGMPv3SSMInc = new RelayCommand(this.ExecuteCmdAutoIGMPv3SSMInc);
+            CmdST20227Enable = new RelayCommand(this.ExecuteCmdST20227Enable);
+            CmdST20227EnableIsChecked = new RelayCommand(this.ExecuteCmdST20227EnableIsChecked);
+            CmdAutoMode = new RelayCommand(this.ExecuteCmdAutoMode);
+            CmdAutoModeEnable = new RelayCommand(this.ExecuteCmdAutoModeEnable);
+            CmdPayloadType = new RelayCommand(this.ExecuteCmdPayloadType);
+            CmdAutoPayloadType = new RelayCommand(this.ExecuteCmdAutoPayloadType);
+            CmdAutoPayloadTypeEnable = new RelayCommand(this.ExecuteCmdAutoPayloadTypeEnable);
+            CmdAutoSFPLocalIP = new RelayCommand(this.ExecuteCmdAutoSFPLocalIP);
+            CmdAutoSFPLocalIPOctet = new RelayCommand(this.ExecuteCmdAutoSFPLocalIPOctet);
+            CmdAutoSFPLocalIPInc = new RelayCommand(this.ExecuteCmdAutoSFPLocalIPInc);
+            CmdAutoSFPSubnetMask = new RelayCommand(this.ExecuteCmdAutoSFPSubnetMask);
+            CmdAutoSFPSubnetMaskOctet = new RelayCommand(this.ExecuteCmdAutoSFPSubnetMaskOctet);
+            CmdAutoSFPSubnetMaskInc = new RelayCommand(this.ExecuteCmdAutoSFPSubnetMaskInc);
+            CmdAutoSFPGateway = new RelayCommand(this.ExecuteCmdAutoSFPGateway);
+            CmdAutoSFPGatewayOctet = new RelayCommand(this.ExecuteCmdAutoSFPGatewayOctet);
+            CmdAutoSFPGatewayInc = new RelayCommand(this.ExecuteCmdAutoSFPGatewayInc);
+            CmdAutoSFPSpeedEnable = new RelayCommand(this.ExecuteCmdAutoSFPSpeedEnable);
+            CmdAutoSFPSpeed = new RelayCommand(this.ExecuteCmdAutoSFPSpeed);
+            CmdAutoSFPModeEnable = new RelayCommand(this.ExecuteCmdAutoSFPModeEnable);
+            CmdAutoSFPVideoEnable = new RelayCommand(this.ExecuteCmdAutoSFPVideoEnable);
+            CmdAutoSFPMode = new RelayCommand(this.ExecuteCmdAutoSFPMode);
+            CmdAutoSFPVideoStart = new RelayCommand(this.ExecuteCmdAutoSFPVideoStart);
+            CmdAutoSFPVideoEnd = new RelayCommand(this.ExecuteCmdAutoSFPVideoEnd);
+            CmdSelectInput = new RelayCommand(this.ExecuteCmdSelectInput);
+            CmdBoardDHCPMode = new RelayCommand(this.ExecuteCmdBoardDHCPMode);
+            CmdBoardSFPSpeed = new RelayCommand(this.ExecuteCmdBoardSFPSpeed);
+            CmdSfpStreamMode = new RelayCommand(this.ExecuteCmdSfpStreamMode);
+        }
+
+        public ICommand AutoCompleteCmd { get; set; }
+
+        public ICommand ExportXLSXCmd { get; set; }
+
+        public ICommand RestoreSettingsCmd { get; set; }
+
+        public ICommand ApplySettingsCmd { get; set; }
+
+        public ICommand ResetBoardCmd { get; set; }
+
+        public ICommand ClearCmd { get; set; }
+
+        public ICommand ShowModesCmd { get; set; }
+
+        public ICommand ChangeModeCmd { get; set; }
+
+        public ICommand ChangeIPDisplayCmd { get; set; }
+
+        public ICommand ChangeVideoBoardCmd { get; set; }
+
+        public ICommand ChangeIPSettingModeCmd { get; set; }
+
+        public ICommand DefaultSettingsCmd { get; set; }
+
+        public ICommand CmdReceiveTransmitIPEnable { get; set; }
+
+        public ICommand CmdUDPPortEnable { get; set; }
+
+        public ICommand CmdIGMPv3SSMIPAddressEnable { get; set; }
+
+        public ICommand CmdAutoSFPLocalIPEnable { get; set; }
+
+        public ICommand CmdAutoSFPSubnetMaskEnable { get; set; }
+
+        public ICommand CmdAutoSFPGatewayEnable { get; set; }
+
+        public ICommand CmdST20227Enable { get; set; }
+
+        public ICommand CmdST20227EnableIsChecked { get; set; }
+
+        public ICommand CmdAutoModeEnable { get; set; }
+
+        public ICommand CmdAutoMode { get; set; }
+
+        public ICommand CmdAutoSFPSpeedEnable { get; set; }
+
+        public ICommand CmdAutoSFPSpeed { get; set; }
+
+        public ICommand CmdAutoSFPModeEnable { get; set; }
+
+        public ICommand CmdAutoSFPVideoEnable { get; set; }
+
+        public ICommand CmdAutoSFPMode { get; set; }
+
+        public ICommand CmdAutoSFPVideoStart { get; set; }
+
+        public ICommand CmdAutoSFPVideoEnd { get; set; }
+
+        public ICommand CmdReceiveTransmitIPAddress { get; set; }
+
+        public ICommand CmdUDPPort { get; set; }
+
+        public ICommand CmdIGMPv3SSMIPAddress { get; set; }
+
+        public ICommand CmdST20227 { get; set; }
+
+        public ICommand ChangeBoardDHCPModeCmd { get; set; }
+
+        public ICommand ChangeBoardSFPSpeedCmd { get; set; }
+
+        public ICommand ChangeSfpStreamModeCmd { get; set; }
+
+        public ICommand SFPDoneCmd { get; set; }
+
+        public ICommand DHCPModeDoneCmd { get; set; }
+
+        public ICommand ModeDoneCmd { get; set; }
+
+        public ICommand ChangeOctetCmd { get; set; }
+
+        public ICommand OctetDoneCmd { get; set; }
+
+        public ICommand CmdSFPLocalIP { get; set; }
+
+        public ICommand CmdSFPSubnetMask { get; set; }
+
+        public ICommand CmdSFPGateway { get; set; }
+
+        public ICommand AutoEnterCmd { get; set; }
+
+        public ICommand AutoCancelCmd { get; set; }
+
+        public ICommand CmdAutoRangeStart { get; set; }
+
+        public ICommand CmdAutoRangeEnd { get; set; }
+
+        public ICommand CmdAutoReceiveTransmitIPAddress { get; set; }
+
+        public ICommand CmdAutoReceiveTransmitOctet { get; set; }
+
+        public ICommand CmdAutoReceiveTransmitInc { get; set; }
+
+        public ICommand CmdAutoUDPPort { get; set; }
+
+        public ICommand CmdAutoUDPPortInc { get; set; }
+
+        public ICommand CmdAutoIGMPv3SSMIPAddress { get; set; }
+
+        public ICommand CmdAutoIGMPv3SSMOctet { get; set; }
+
+        public ICommand CmdAutoIGMPv3SSMInc { get; set; }
+
+        public ICommand CmdAutoSFPLocalIP { get; set; }
+
+        public ICommand CmdAutoSFPLocalIPOctet { get; set; }
+
+        public ICommand CmdAutoSFPLocalIPInc { get; set; }
+
+        public ICommand CmdAutoSFPSubnetMask { get; set; }
+
+        public ICommand CmdAutoSFPSubnetMaskOctet { get; set; }
+
+        public ICommand CmdAutoSFPSubnetMaskInc { get; set; }
+
+        public ICommand CmdAutoSFPGateway { get; set; }
+
+        public ICommand CmdAutoSFPGatewayOctet { get; set; }
+
+        public ICommand CmdAutoSFPGatewayInc { get; set; }
+
+        public ICommand CmdSelectInput { get; set; }
+
+        public ICommand CmdPayloadType { get; set; }
+
+        public ICommand CmdAutoPayloadType { get; set; }
+
+        public ICommand CmdAutoPayloadTypeEnable { get; set; }
+
+        public ICommand CmdBoardDHCPMode { get; set; }
+
+        public ICommand CmdBoardSFPSpeed { get; set; }
+
+        public ICommand CmdSfpStreamMode { get; set; }
+
+        /// <summary>
+        /// boardInfo must be an object[] holding two boxed ints: active system number first, then
+        /// button number. Any other shape throws an invalid cast or index exception. The button
+        /// number counts from 1, because the mode lookups read ModIOIPListFiltered[buttonNum - 1].
+        /// </summary>
+        private void ExecuteShowModesCmd(object boardInfo)
+        {
+            object[] brdInfo = (object[])boardInfo;
+            int activeSystemNum = (int)brdInfo[0];
+            int buttonNum = (int)brdInfo[1];
+
+            // The SFP speed and stream mode choosers are closed first. Only the mode chooser
+            // opened below stays on screen.
+            IsBoardSFPSpeedChooserVisible = System.Windows.Visibility.Collapsed;
+            IsBoardSfpStreamModeChooserVisible = System.Windows.Visibility.Collapsed;
+
+            /* Does active mode support a video mode? */
+            if (IsCheckedVideo == true)
+            {
+                //Set mode buttons
+                IsAudioModeChooserVisible = System.Windows.Visibility.Hidden;
+                IsVideoModeChooserVisible = System.Windows.Visibility.Hidden;
+
+                //Check to see if indeed this board doesn't contain all cleared video modes. If the board is in disable mode there is a chance
+                //this board cannot handle the mode campared to a previous board. Clear before you check to ensure none of the modes are
+                //checked for, which means no board modes should be a problem
+                for (int i = 0; i < IsCheckedVideoMode.Count; i++)
+                {
+                    IsCheckedVideoMode[i] = false;
+                }
+
+                // These indices record which board and system the chooser was opened for. The
+                // board index holds the 1-based button number, not a list index.
+                _currentBoardIndex = buttonNum;
+                _currentSystemIndex = activeSystemNum;
+                SetCurrentVideoMode(buttonNum);
+                // The length check comes first because BoardStatuses can be shorter than the
+                // button range. Any board without a status entry gets the normal video chooser.
+                // Example: with 4 statuses, buttonNum 4 is past the end and is not treated as
+                // "AIP".
+                if (_currentBoardIndex < BoardStatuses.Length && BoardStatuses[_currentBoardIndex] == "AIP")
+                {
+                    // An "AIP" board gets the stream-2 video chooser in place of the normal one.
+                    // IsVideoModeChooserVisible stays Hidden from the step above.
+                    IsStream2VideoModeChooserVisible = System.Windows.Visibility.Visible;
+                }
+                else
+                {
+                    IsVideoModeChooserVisible = System.Windows.Visibility.Visible;
+                }
+            }
+            else
+            {
+                //Set mode buttons
+                IsVideoModeChooserVisible = System.Windows.Visibility.Hidden;
+                IsAudioModeChooserVisible = System.Windows.Visibility.Hidden;
+
+                // The audio branch does the same as the video branch: clear every audio flag, then
+                // mark only the board's current format.
+                for (int i = 0; i < IsCheckedAudioMode.Count; i++)
+                {
+                    IsCheckedAudioMode[i] = false;
+                }
+
+                //Check to see if indeed this board doesn't contain all cleared audio modes. If the board is in disable mode there is a chance
+                //this board cannot handle the mode campared to a previous board. Clear before you check to ensure none of the modes are
+                //checked for, which means no board modes should be a problem
+
+                _currentBoardIndex = buttonNum;
+                _currentSystemIndex = activeSystemNum;
+                SetCurrentAudioMode(buttonNum);
+                // There is no per-board chooser variant for audio, so the single audio chooser
+                // always opens.
+                IsAudioModeChooserVisible = System.Windows.Visibility.Visible;
+
+            }
+        }
+        #endregion //Commands
+
+        #region Properties
+        /// <summary>
+        /// Rows are indexed by board number minus one, in ShowModesCmd and the Set*Mode helpers.
+        /// The order of this list therefore decides which board each button refers to.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<VideoIPControlModel> ModIOIPListFiltered { get; set; }
+
+        private bool _autoST20227EnableIsChecked;
+        /// <summary>
+        /// Each of these properties raises change notification only when the value actually
+        /// changes. Assigning the same value sends no update to the view.
+        /// </summary>
+        public bool AutoST20227EnableIsChecked
+        {
+            get
+            {
+                return _autoST20227EnableIsChecked;
+            }
+            set
+            {
+                if (this._autoST20227EnableIsChecked != value)
+                {
+                    this._autoST20227EnableIsChecked = value;
+                    this.OnPropertyChanged("AutoST20227EnableIsChecked");
+                }
+            }
+        }
+
+        private bool _autoModeEnable;
+        public bool AutoModeEnable
+        {
+            get
+            {
+                return _autoModeEnable;
+            }
+            set
+            {
+                if (this._autoModeEnable != value)
+                {
+                    this._autoModeEnable = value;
+                    this.OnPropertyChanged("AutoModeEnable");
+                }
+            }
+        }
+
+        private bool _autoPayloadTypeEnable;
+        public bool AutoPayloadTypeEnable
+        {
+            get
+            {
+                return _autoPayloadTypeEnable;
+            }
+            set
+            {
+                if (this._autoPayloadTypeEnable != value)
+                {
+                    this._autoPayloadTypeEnable = value;
+                    this.OnPropertyChanged("AutoPayloadTypeEnable");
+                }
+            }
+        }
+
+        private bool _autoSFPSpeedEnable;
+        public bool AutoSFPSpeedEnable
+        {
+            get
+            {
+                return _autoSFPSpeedEnable;
+            }
+            set
+            {
+                if (this._autoSFPSpeedEnable != value)
+                {
+                    this._autoSFPSpeedEnable = value;
+                    this.OnPropertyChanged("AutoSFPSpeedEnable");
+                }
+            }
+        }
+
+        private bool _autoSFPModeEnable;
+        public bool AutoSFPModeEnable
+        {
+            get
+            {
+                return _autoSFPModeEnable;
+            }
+            set
+            {
+                if (this._autoSFPModeEnable != value)
+                {
+                    this._autoSFPModeEnable = value;
+                    this.OnPropertyChanged("AutoSFPModeEnable");
+                }
+            }
+        }
+
+        private bool _autoSFPVideoEnable;
+        public bool AutoSFPVideoEnable
+        {
+            get
+            {
+                return _autoSFPVideoEnable;
+            }
+            set
+            {
+                if (this._autoSFPVideoEnable != value)
+                {
+                    this._autoSFPVideoEnable = value;
+                    this.OnPropertyChanged("AutoSFPVideoEnable");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The start and end of the SFP video range used for auto-fill. Nothing in this file checks
+        /// that start is not greater than end.
+        /// </summary>
+        private int _autoSFPVideoStart;
+        public int AutoSFPVideoStart
+        {
+            get
+            {
+                return _autoSFPVideoStart;
+            }
+            set
+            {
+                if (this._autoSFPVideoStart != value)
+                {
+                    this._autoSFPVideoStart = value;
+                    this.OnPropertyChanged("AutoSFPVideoStart");
+                }
+            }
+        }
+
+        private int _autoSFPVideoEnd;
+        public int AutoSFPVideoEnd
+        {
+            get
+            {
+                return _autoSFPVideoEnd;
+            }
+            set
+            {
+                if (this._autoSFPVideoEnd != value)
+                {
+                    this._autoSFPVideoEnd = value;
+                    this.OnPropertyChanged("AutoSFPVideoEnd");
+                }
+            }
+        }
+
+        /// <summary>
+        /// One flag per speed or mode option. The list is replaced as a whole, so notification
+        /// fires only on assignment and not when an item inside it changes.
+        /// </summary>
+        private ObservableCollection<bool> _autoSFPSpeed;
+        public ObservableCollection<bool> AutoSFPSpeed
+        {
+            get
+            {
+                return _autoSFPSpeed;
+            }
+            set
+            {
+                if (this._autoSFPSpeed != value)
+                {
+                    this._autoSFPSpeed = value;
+                    this.OnPropertyChanged("AutoSFPSpeed");
+                }
+            }
+        }
+
+        private ObservableCollection<bool> _autoSFPMode;
+        public ObservableCollection<bool> AutoSFPMode
+        {
+            get
+            {
+                return _autoSFPMode;
+            }
+            set
+            {
+                if (this._autoSFPMode != value)
+                {
+                    this._autoSFPMode = value;
+                    this.OnPropertyChanged("AutoSFPMode");
+                }
+            }
+        }
+
+        private String _autoSFPSpeedActive;
+        public string AutoSFPSpeedActive
+        {
+            get
+            {
+                return _autoSFPSpeedActive;
+            }
+            set
+            {
+                if (this._autoSFPSpeedActive != value)
+                {
+                    this._autoSFPSpeedActive = value;
+                    this.OnPropertyChanged("AutoSFPSpeedActive");
+                }
+            }
+        }
+
+        private String _autoSFPModeActive;
+        public string AutoSFPModeActive
+        {
+            get
+            {
+                return _autoSFPModeActive;
+            }
+            set
+            {
+                if (this._autoSFPModeActive != value)
+                {
+                    this._autoSFPModeActive = value;
+                    this.OnPropertyChanged("AutoSFPModeActive");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The chosen octet for each auto-fill field. A name without a suffix is the first SFP, and
+        /// a name ending in 2 is the second. SetCurrentOctet reads these as "1st".."4th".
+        /// </summary>
+        public string AutoSFPLocalIPOctet { get; set; }
+
+        public string AutoSFPSubnetMaskOctet { get; set; }
+
+        public string AutoSFPGatewayOctet { get; set; }
+
+        public string AutoSFPLocalIPOctet2 { get; set; }
+
+        public string AutoSFPSubnetMaskOctet2 { get; set; }
+
+        public string AutoSFPGatewayOctet2 { get; set; }
+
+        private ObservableCollection<bool> _isAutoModeVideoChecked;
+        public ObservableCollection<bool> IsAutoModeVideoChecked
+        {
+            get
+            {
+                return _isAutoModeVideoChecked;
+            }
+            set
+            {
+                if (this._isAutoModeVideoChecked != value)
+                {
+                    this._isAutoModeVideoChecked = value;
+                    this.OnPropertyChanged("IsAutoModeVideoChecked");
+                }
+            }
+        }
+
+        private ObservableCollection<bool> _isAutoModeAudioChecked;
+        public ObservableCollection<bool> IsAutoModeAudioChecked
+        {
+            get
+            {
+                return _isAutoModeAudioChecked;
+            }
+            set
+            {
+                if (this._isAutoModeAudioChecked != value)
+                {
+                    this._isAutoModeAudioChecked = value;
+                    this.OnPropertyChanged("IsAutoModeAudioChecked");
+                }
+            }
+        }
+
+        private eIpVideoMode _autoModeVideo;
+        public eIpVideoMode AutoModeVideo
+        {
+            get
+            {
+                return _autoModeVideo;
+            }
+            set
+            {
+                if (this._autoModeVideo != value)
+                {
+                    this._autoModeVideo = value;
+                    this.OnPropertyChanged("AutoModeVideo");
+                }
+            }
+        }
+
+        private eIpAudioMode _autoModeAudio;
+        public eIpAudioMode AutoModeAudio
+        {
+            get
+            {
+                return _autoModeAudio;
+            }
+            set
+            {
+                if (this._autoModeAudio != value)
+                {
+                    this._autoModeAudio = value;
+                    this.OnPropertyChanged("AutoModeAudio");
+                }
+            }
+        }
+
+        private String _autoPayloadType;
+        public string AutoPayloadType
+        {
+            get
+            {
+                return _autoPayloadType;
+            }
+            set
+            {
+                if (this._autoPayloadType != value)
+                {
+                    this._autoPayloadType = value;
+                    this.OnPropertyChanged("AutoPayloadType");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Plain auto-properties with no change notification. The view does not see updates made to
+        /// them in code.
+        /// </summary>
+        public string AutoReceiveTransmitOctet { get; set; }
+        public string AutoiGMPv3SSMOctet { get; set; }
+        public string AutoReceiveTransmitOctet2 { get; set; }
+        public string AutoiGMPv3SSMOctet2 { get; set; }
+
+        /// <summary>
+        /// Set together in ShowModesCmd, so both always refer to the same chooser session.
+        /// </summary>
+        private int _currentSystemIndex;
+        private int _currentBoardIndex;
+
+        /// <summary>
+        /// These visibility properties do not raise PropertyChanged here. Whatever shows the
+        /// chooser has to refresh the binding some other way.
+        /// </summary>
+        public System.Windows.Visibility IsVideoModeChooserVisible { get; set; }
+
+        public System.Windows.Visibility IsStream2VideoModeChooserVisible { get; set; }
+
+        public System.Windows.Visibility IsAudioModeChooserVisible { get; set; }
+
+        public System.Windows.Visibility IsBoardSFPSpeedChooserVisible { get; set; }
+
+        public System.Windows.Visibility IsBoardSfpStreamModeChooserVisible { get; set; }
+
+        /// <summary>
+        /// Compared against "AIP" to choose the video chooser. The array may be shorter than the
+        /// number of buttons.
+        /// </summary>
+        public string[] BoardStatuses { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<bool> IsCheckedVideoMode { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<bool> IsCheckedAudioMode { get; set; }
+
+        /// <summary>
+        /// The four octet radio states. SetCurrentOctet only ever sets one of them to true.
+        /// </summary>
+        public bool IsCheckedOctet1 { get; set; }
+
+        public bool IsCheckedOctet2 { get; set; }
+
+        public bool IsCheckedOctet3 { get; set; }
+
+        public bool IsCheckedOctet4 { get; set; }
+
+        /// <summary>
+        /// Picks between the video and audio mode choosers in ShowModesCmd.
+        /// </summary>
+        public bool IsCheckedVideo { get; set; }
+
+        /// <summary>
+        /// Maps the board's Mode text to its video flag. boardNumber counts from 1, so board 1
+        /// reads list element 0. A value of 0 or below throws. The literals must match the Mode
+        /// strings exactly, including spaces and case.
+        /// </summary>
+        private void SetCurrentVideoMode(int boardNumber)
+        {
+            string test = string.Empty;
+            test = ModIOIPListFiltered[boardNumber - 1].Mode;
+
+            switch (test)
+            {
+                case "Auto Detect":
+                    // Each enum value is converted to an index into IsCheckedVideoMode. That
+                    // collection needs at least as many entries as the largest VideoModes value
+                    // plus one, or this write throws.
+                    IsCheckedVideoMode[Convert.ToInt16(VideoModes.AutoDetect)] = true;
+                    break;
+                case "ST 2022-6":
+                    IsCheckedVideoMode[Convert.ToInt16(VideoModes.ST20226)] = true;
+                    break;
+                case "ST 2110-20":
+                    IsCheckedVideoMode[Convert.ToInt16(VideoModes.ST211020)] = true;
+                    break;
+                case "4K TICO ST 2022-6":
+                    IsCheckedVideoMode[Convert.ToInt16(VideoModes.TICO4K20226)] = true;
+                    break;
+                case "4K ST 2110-20":
+                    IsCheckedVideoMode[Convert.ToInt16(VideoModes.ST2110204K)] = true;
+                    break;
+                // An unrecognised mode leaves every video flag false. This happens because the
+                // caller cleared them all beforehand.
+                default:
+                    //Do Nothing
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Compares the board's mode against the stream-format resource strings using ordinal-free
+        /// culture CompareTo, so a match depends on the resource text. If Mode is null, the first
+        /// comparison throws. A mode that matches none of the formats leaves every audio flag
+        /// false.
+        /// </summary>
+        private void SetCurrentAudioMode(int boardNumber)
+        {
+            string test = string.Empty;
+
+            test = ModIOIPListFiltered[boardNumber - 1].Mode;
+
+            // Example: a board whose Mode equals STREAM_FORMAT_2110_30_L16_48K_1MS marks only the
+            // flag at AudioModes.L1648K1ms.
+            if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_125US) == 0)
+            {
+                IsCheckedAudioMode[Convert.ToInt16(AudioModes.L1648K125us)] = true;
+            }
+            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_1MS) == 0)
+            {
+                IsCheckedAudioMode[Convert.ToInt16(AudioModes.L1648K1ms)] = true;
+            }
+            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_125US) == 0)
+            {
+                IsCheckedAudioMode[Convert.ToInt16(AudioModes.L2448K125us)] = true;
+            }
+            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_1MS) == 0)
+            {
+                IsCheckedAudioMode[Convert.ToInt16(AudioModes.L2448K1ms)] = true;
+            }
+        }
+
+        /// <summary>
+        /// Marks the radio for the octet already chosen for one auto-fill field. isReceiveTransmit
+        /// picks the field: 0 receive/transmit address, 1 IGMPv3 SSM, 2 SFP local IP, 3 subnet
+        /// mask, 4 or anything else gateway. currSFP 1 reads the first-SFP property, any other
+        /// value reads the "2" property.
+        /// </summary>
+        private void SetCurrentOctet(int currSFP, int isReceiveTransmit)
+        {
+            // Starting with the first-SFP receive/transmit octet covers isReceiveTransmit 0 with
+            // currSFP 1. That case has no branch of its own below, so it only works because of
+            // this start value.
+            string test = AutoReceiveTransmitOctet;
+
+            if (isReceiveTransmit == 0)
+            {
+                if (currSFP == 2)
+                {
+                    test = AutoReceiveTransmitOctet2;
+                }
+            }
+            else if (isReceiveTransmit == 1)
+            {
+                if (currSFP == 1)
+                {
+                    test = AutoiGMPv3SSMOctet;
+                }
+                else
+                {
+                    test = AutoiGMPv3SSMOctet2;
+                }
+            }
+            else if (isReceiveTransmit == 2)
+            {
+                if (currSFP == 1)
+                {
+                    test = AutoSFPLocalIPOctet;
+                }
+                else
+                {
+                    test = AutoSFPLocalIPOctet2;
+                }
+            }
+            else if (isReceiveTransmit == 3)
+            {
+                if (currSFP == 1)
+                {
+                    test = AutoSFPSubnetMaskOctet;
+                }
+                else
+                {
+                    test = AutoSFPSubnetMaskOctet2;
+                }
+            }
+            else
+            { //assume = 4
+                if (currSFP == 1)
+                {
+                    test = AutoSFPGatewayOctet;
+                }
+                else
+                {
+                    test = AutoSFPGatewayOctet2;
+                }
+            }
+
+
+            // This method only sets flags to true and never clears the other three. A caller
+            // showing the octet chooser has to reset IsCheckedOctet1..4 first, or two radios can
+            // end up checked.
+            switch (test)
+            {
+                case "1st":
+                    IsCheckedOctet1 = true;
+                    break;
+                case "2nd":
+                    IsCheckedOctet2 = true;
+                    break;
+                case "3rd":
+                    IsCheckedOctet3 = true;
+                    break;
+                case "4th":
+                    IsCheckedOctet4 = true;
+                    break;
+                // A null or unknown octet string falls back to the first octet. Because of this, a
+                // property that was never set still shows a selection.
+                default:
+                    IsCheckedOctet1 = true;
+                    break;
+            }
+        }
+        #endregion //Properties
+    }
+}
