@@ -118,6 +118,39 @@ namespace QuareRo
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
         }
 
+        ~__GrassMenuTimer_EventProvider()
+        {
+            this.ReleaseSinks();
+        }
+
+        /// <summary>
+        /// Unadvises every sink and releases the connection point.
+        /// </summary>
+        private void ReleaseSinks()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    foreach (QuareRo.__GrassMenuTimer_SinkHelper oSinkHelper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(oSinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
         /// <summary>
         ///Public method that cleans up event handling.
         ///</summary>
@@ -125,7 +158,7 @@ namespace QuareRo
         {
             // SuppressFinalize keeps the GC from running the finalizer again after this explicit
             // cleanup.
-            this.Finalize();
+            this.ReleaseSinks();
             System.GC.SuppressFinalize(this);
         }
     }
@@ -485,6 +518,39 @@ namespace QuareRo
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(container));
         }
 
+        ~__CplMessageEvents_EventProvider()
+        {
+            this.ReleaseSinks();
+        }
+
+        /// <summary>
+        /// Unadvises every sink and releases the connection point.
+        /// </summary>
+        private void ReleaseSinks()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    foreach (QuareRo.__CplMessageEvents_SinkHelper oSinkHelper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(oSinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
         /// <summary>
         ///Public method that cleans up event handling.
         ///</summary>
@@ -492,7 +558,7 @@ namespace QuareRo
         {
             // SuppressFinalize keeps the GC from running the finalizer again after this explicit
             // cleanup.
-            this.Finalize();
+            this.ReleaseSinks();
             System.GC.SuppressFinalize(this);
         }
     }

@@ -2,16 +2,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 namespace QuareRo
 {
-    [ComVisible(false)]
-    public delegate void __CplMessageEvents_CplEventEventHandler([In] int EventId, [In, Out] ref byte[] ByteData, [In] int ByteCount);
-    [ComVisible(false)]
-    public delegate void __CplMessageEvents_CplIssueArticleEventHandler([In, Out] ref int nCallerId, [In, Out] ref int nDid, [In, Out] ref short nPid, [In, Out] ref short nSize, [In, Out] ref short nType, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object Value);
-    [ComVisible(false)]
-    public delegate void __CplMessageEvents_CplListIssueEventHandler([In] int hWnd, [In] int iMsg, [In] int nCallerId, [In] int lpIssueBuffer);
-    [ComVisible(false)]
-    public delegate void __CplMessageEvents_CplMsgOtherEventHandler([In] int hWnd, [In] int iMsg, [In] int wParam, [In] int lParam);
-    [ComVisible(false)]
-    public delegate void __CplMessageEvents_OnParsedLastIssueArticleEventHandler();
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("867A2142-E4F5-11D5-995C-0008C7BF20C6")]
@@ -27,8 +17,6 @@ namespace QuareRo
         [DispId(1)]
         void Fire();
     }
-    [ComVisible(false)]
-    public delegate void __GrassMenuTimer_FireEventHandler();
     [Guid("867A2137-E4F5-11D5-995C-0008C7BF20C6")]
     public enum eCplMessageType
     {
