@@ -1,0 +1,181 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using ImageStore_Converter.IxmeZo.Missouri.Definition;
+using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
+using Xunit;
+
+namespace ImageStore_Converter.Tests
+{
+    public class ImageIOTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "imageio-" + Guid.NewGuid().ToString("N"));
+
+        public ImageIOTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        // A picture whose top and bottom halves have different colours, so a flipped read shows.
+        private static Bitmap TwoTone(int width, int height, Color top, Color bottom)
+        {
+            Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(bottom);
+                g.CompositingMode = CompositingMode.SourceCopy;
+                using (SolidBrush brush = new SolidBrush(top))
+                    g.FillRectangle(brush, 0, 0, width, height / 2);
+            }
+            return bitmap;
+        }
+
+        private static void AssertColor(Color expected, Color actual, int tolerance = 2)
+        {
+            Assert.InRange(actual.R, expected.R - tolerance, expected.R + tolerance);
+            Assert.InRange(actual.G, expected.G - tolerance, expected.G + tolerance);
+            Assert.InRange(actual.B, expected.B - tolerance, expected.B + tolerance);
+        }
+
+        [Fact]
+        public void EifClipWithKey_ReadsBackBothFramesAndTheirKeys()
+        {
+            string path = Path.Combine(dir, "clip.eif");
+            Metadata metadata = new Metadata { HasKey = true, TotalFrames = 2, LineRate = VideoLineRate.HD720, Description = "clip" };
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+            output.write(TwoTone(1280, 720, Color.Red, Color.Blue), TwoTone(1280, 720, Color.FromArgb(200, Color.White), Color.FromArgb(40, Color.White)));
+            output.write(TwoTone(1280, 720, Color.Lime, Color.Yellow), TwoTone(1280, 720, Color.FromArgb(90, Color.White), Color.FromArgb(90, Color.White)));
+            output.close();
+
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            Assert.Equal(2, input.Length);
+            Assert.Equal(1280, input.Width);
+            Assert.Equal(720, input.Height);
+            Assert.True(input.IsProgressive);
+            Assert.Equal("clip", input.Description);
+
+            Bitmap video = (Bitmap)input.read();
+            Bitmap key = (Bitmap)input.readKeyFrame();
+            Assert.True(input.HasKeySignal);
+            AssertColor(Color.Red, video.GetPixel(10, 10));
+            AssertColor(Color.Blue, video.GetPixel(10, 710));
+            AssertColor(Color.FromArgb(200, 200, 200), key.GetPixel(10, 10));
+            AssertColor(Color.FromArgb(40, 40, 40), key.GetPixel(10, 710));
+
+            video = (Bitmap)input.read();
+            key = (Bitmap)input.readKeyFrame();
+            AssertColor(Color.Lime, video.GetPixel(10, 10));
+            AssertColor(Color.Yellow, video.GetPixel(10, 710));
+            AssertColor(Color.FromArgb(90, 90, 90), key.GetPixel(640, 360));
+            input.close();
+        }
+
+        [Fact]
+        public void Png_IsReadAsOneStill()
+        {
+            string path = Path.Combine(dir, "still.PNG");
+            using (Bitmap source = TwoTone(64, 48, Color.Red, Color.Blue))
+                source.Save(path, ImageFormat.Png);
+
+            Assert.True(ImageIO.isStill(path));
+            Assert.Contains("png", ImageIO.getSupportedInputStreamFileSuffixes());
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            Assert.Equal(1, input.Length);
+            Assert.Equal(64, input.Width);
+            Assert.Equal(48, input.Height);
+
+            Bitmap still = (Bitmap)input.read();
+            AssertColor(Color.Red, still.GetPixel(1, 1));
+            AssertColor(Color.Blue, still.GetPixel(1, 46));
+            Assert.Equal(0, input.Remaining);
+            Assert.Throws<InvalidOperationException>(() => input.read());
+            input.close();
+        }
+
+        [Fact]
+        public void UhdImage_IsSplitIntoFourHdFiles()
+        {
+            string path = Path.Combine(dir, "uhd.png");
+            Color[] quadrants = { Color.Red, Color.Lime, Color.Blue, Color.Yellow };
+            using (Bitmap source = new Bitmap(3840, 2160, PixelFormat.Format32bppArgb))
+            {
+                using (Graphics g = Graphics.FromImage(source))
+                {
+                    for (int i = 0; i < 4; i++)
+                        using (SolidBrush brush = new SolidBrush(quadrants[i]))
+                            g.FillRectangle(brush, (i % 2) * 1920, (i / 2) * 1080, 1920, 1080);
+                }
+                source.Save(path, ImageFormat.Png);
+            }
+            Assert.True(ImageIO.is4KImage(path));
+
+            string tempDir = Directory.CreateDirectory(Path.Combine(dir, "quads")).FullName;
+            Assert.True(ImageIO.generateQuad(path, 7, tempDir));
+
+            for (int i = 0; i < 4; i++)
+            {
+                // The names are built with a Windows separator, as the code has it.
+                string quad = tempDir + "\\" + (7 + i).ToString("0000") + ".png";
+                Assert.False(ImageIO.is4KImage(quad));
+                using (Bitmap tile = (Bitmap)Image.FromFile(quad))
+                {
+                    Assert.Equal(new Size(1920, 1080), tile.Size);
+                    AssertColor(quadrants[i], tile.GetPixel(5, 5));
+                    AssertColor(quadrants[i], tile.GetPixel(1914, 1074));
+                }
+            }
+        }
+
+        [Fact]
+        public void UhdImage_IsSplitTwoSampleInterleaved()
+        {
+            string path = Path.Combine(dir, "uhd.png");
+            using (Bitmap source = new Bitmap(3840, 2160, PixelFormat.Format32bppArgb))
+            {
+                for (int y = 0; y < 4; y++)
+                    for (int x = 0; x < 8; x++)
+                        source.SetPixel(x, y, Color.FromArgb(x * 30, y * 60, 0));
+                source.Save(path, ImageFormat.Png);
+            }
+
+            string tempDir = Directory.CreateDirectory(Path.Combine(dir, "2si")).FullName;
+            Assert.True(ImageIO.generate2SI(path, 1, tempDir));
+
+            // Pixel pairs of even source rows alternate between tiles 1 and 2, those of odd rows
+            // between tiles 3 and 4.
+            int[] sourceX = { 0, 1, 4, 5 };
+            for (int i = 0; i < 4; i++)
+            {
+                using (Bitmap tile = (Bitmap)Image.FromFile(tempDir + "\\" + (1 + i).ToString("0000") + ".png"))
+                {
+                    Assert.Equal(new Size(1920, 1080), tile.Size);
+                    for (int x = 0; x < 4; x++)
+                        for (int y = 0; y < 2; y++)
+                            AssertColor(Color.FromArgb((sourceX[x] + (i % 2) * 2) * 30, (y * 2 + i / 2) * 60, 0), tile.GetPixel(x, y));
+                }
+            }
+        }
+
+        [Fact]
+        public void UnsupportedOrUnreadableFiles_AreRefused()
+        {
+            string unknown = Path.Combine(dir, "clip.xyz");
+            File.WriteAllText(unknown, "not a picture");
+            Assert.Null(ImageIO.createFrameInputStream(unknown));
+            Assert.Null(ImageIO.createFrameOutputStream(unknown, new Metadata()));
+            Assert.False(ImageIO.isStill(unknown));
+
+            // A claimed suffix whose reader cannot open the file gives null as well.
+            string broken = Path.Combine(dir, "broken.eif");
+            File.WriteAllText(broken, "not a clip");
+            Assert.Null(ImageIO.createFrameInputStream(broken));
+        }
+    }
+}
