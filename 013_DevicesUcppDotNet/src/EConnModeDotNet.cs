@@ -7,6 +7,7 @@ namespace Devices.UcppDotNet
 		/// </summary>
 		kConnModeReliable = 82,
 		kConnModeRealtime = 84,
-		kConnModeDontCare = 68
+		kConnModeDontCare = 68,
+		CONN_MODE_RELIABLE = kConnModeReliable
 	}
 }

@@ -6,6 +6,8 @@ namespace Devices.UcppDotNet
 		/// Implicit values 0 and 1, matched to EConnStatus by cast.
 		/// </summary>
 		kConnected,
-		kDisconnected
+		kDisconnected,
+		DEVICE_CONN_CONNECTED = kConnected,
+		DEVICE_CONN_DISCONNECTED = kDisconnected
 	}
 }

@@ -6,6 +6,7 @@ namespace Devices.UcppDotNet
 	public enum ETransportDotNet
 	{
 		kDatagram,
-		kStream
+		kStream,
+		TRANSPORT_UDP = kDatagram
 	}
 }

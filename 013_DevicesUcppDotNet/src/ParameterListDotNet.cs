@@ -63,17 +63,19 @@ namespace Devices.UcppDotNet
 
 		public unsafe int GetBinary(ref string buffer, int bufferSize)
 		{
-			var value = Module1.hj(this.parameterList, null, bufferSize);
-			IntPtr data = new IntPtr(0);
+			IntPtr data = Marshal.AllocHGlobal(bufferSize);
+			var value = Module1.hj(this.parameterList, (sbyte*)data, bufferSize);
 			buffer = Marshal.PtrToStringAnsi(data);
+			Marshal.FreeHGlobal(data);
 			return value;
 		}
 
 		public unsafe int CreateFromBinary(ref string data, int size)
 		{
-			var value=Module1.hi(this.parameterList,null,size);
-			IntPtr text = new IntPtr(0);
+			IntPtr text = Marshal.StringToHGlobalAnsi(data);
+			var value=Module1.hi(this.parameterList,(sbyte*)text,size);
 			data = Marshal.PtrToStringAnsi(text);
+			Marshal.FreeHGlobal(text);
 			return value;
 		}
 

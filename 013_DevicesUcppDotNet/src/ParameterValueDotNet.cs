@@ -97,17 +97,19 @@ namespace Devices.UcppDotNet
 
 		public unsafe int GetBinaryValue(ref string buffer, int bufferSize)
 		{
-			var value = Module1.hv(this.parameterValue, null, bufferSize);
-			IntPtr data = new IntPtr(0);
+			IntPtr data = Marshal.AllocHGlobal(bufferSize);
+			var value = Module1.hv(this.parameterValue, (sbyte*)data, bufferSize);
 			buffer = Marshal.PtrToStringAnsi(data);
+			Marshal.FreeHGlobal(data);
 			return value;
 		}
 
 		public unsafe int CreateFromBinary(ref string data, int size)
 		{
-			var value=Module1.hu(this.parameterValue,null,size);
-			IntPtr text = new IntPtr(0);
+			IntPtr text = Marshal.StringToHGlobalAnsi(data);
+			var value=Module1.hu(this.parameterValue,(sbyte*)text,size);
 			data = Marshal.PtrToStringAnsi(text);
+			Marshal.FreeHGlobal(text);
 			return value;
 		}
 
@@ -132,6 +134,29 @@ namespace Devices.UcppDotNet
 			set
 			{
 				this.id = value;
+			}
+		}
+
+		/// <summary>
+		/// The native payload boxed by kind: string, int, bool or float; null for kInvalid.
+		/// </summary>
+		public unsafe object Value
+		{
+			get
+			{
+				switch((Type)this.GetType())
+				{
+					case Type.kString:
+						return new string(Module1.ucppValueGetString(this.parameterValue));
+					case Type.kNumeric:
+						return Module1.ucppValueGetNumeric(this.parameterValue);
+					case Type.kBoolean:
+						return Module1.ucppValueGetNumeric(this.parameterValue)!=0;
+					case Type.kFloat:
+						return Module1.ucppValueGetFloat(this.parameterValue);
+					default:
+						return null;
+				}
 			}
 		}
 

@@ -17,6 +17,17 @@ namespace Devices.UcppDotNet
 		public event ConnStatusHandler ConnStatus;
 		private unsafe UCPPClient* ucppClient;
 
+		/// <summary>
+		/// Kept in a field so that it lives as long as the native client that calls it.
+		/// </summary>
+		private ReceiveConnStatusHandler receiveConnStatus;
+
+		public unsafe UCPPClientDotNet()
+		{
+			this.receiveConnStatus = this.OnReceiveConnStatus;
+			this.ucppClient = Module1.ucppClientNew(this.receiveConnStatus);
+		}
+
 		internal unsafe UCPPClient* GetUCPPClient()
 		{
 			return this.ucppClient;

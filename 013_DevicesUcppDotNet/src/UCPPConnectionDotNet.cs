@@ -14,6 +14,41 @@ namespace Devices.UcppDotNet
 		}
 
 		/// <summary>
+		/// Creates a native connection of its own, for Connect; the transport is cast straight
+		/// through, so ETransportDotNet must match ETransport numerically.
+		/// </summary>
+		public unsafe UCPPConnectionDotNet(ETransportDotNet transport)
+		{
+			this.ucppConnection = Module1.ucppConnectionNew((ETransport)transport);
+		}
+
+		/// <summary>
+		/// Connects to a listener; the client's ConnStatus reports the result either way.
+		/// </summary>
+		public unsafe bool Connect(string host, ushort port, UCPPClientDotNet client)
+		{
+			return Module1.ucppConnect(this.ucppConnection, host, port, client.GetUCPPClient());
+		}
+
+		/// <summary>
+		/// Returns false when the request could not be sent, as when not connected.
+		/// </summary>
+		public unsafe bool Subscribe(string sid)
+		{
+			return Module1.ucppSubscribe(this.ucppConnection, sid);
+		}
+
+		public unsafe bool Unsubscribe(string sid)
+		{
+			return Module1.ucppUnsubscribe(this.ucppConnection, sid);
+		}
+
+		public unsafe bool CallFunctionId(string fid, ParameterListDotNet list)
+		{
+			return Module1.ucppCallFunctionId(this.ucppConnection, fid, list.GetParameterList());
+		}
+
+		/// <summary>
 		/// Returns the native result, where false means the size was not applied.
 		/// </summary>
 		public unsafe bool SetWindowSize(uint size)

@@ -8,6 +8,17 @@ namespace Devices.UcppDotNet
 		public event ConnectionHandler Connection;
 		private unsafe UCPPConnector* ucppConnector;
 
+		/// <summary>
+		/// Kept in a field so that it lives as long as the native connector that calls it.
+		/// </summary>
+		private unsafe ReceiveConnectionHandler receiveConnection;
+
+		public unsafe UCPPConnectorDotNet()
+		{
+			this.receiveConnection = this.OnReceiveConnection;
+			this.ucppConnector = Module1.ucppConnectorNew(this.receiveConnection);
+		}
+
 		internal unsafe UCPPConnector* GetUCPPConnector()
 		{
 			return this.ucppConnector;

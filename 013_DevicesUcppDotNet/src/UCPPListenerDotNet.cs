@@ -6,6 +6,14 @@ namespace Devices.UcppDotNet
 		private unsafe UCPPListener* ucppListener;
 
 		/// <summary>
+		/// Listens at host and port; each connection that comes in is raised by the connector.
+		/// </summary>
+		public unsafe UCPPListenerDotNet(ETransportDotNet transport, string host, ushort port, UCPPConnectorDotNet connector)
+		{
+			this.ucppListener = Module1.ucppListenerNew((ETransport)transport, host, port, connector.GetUCPPConnector());
+		}
+
+		/// <summary>
 		/// Starts the native listener behind the wrapped pointer.
 		/// </summary>
 		public unsafe void Start()

@@ -20,6 +20,23 @@ namespace Devices.UcppDotNet
 		public event ConnStatusHandler ConnStatus;
 		private unsafe UCPPServer* ucppServer;
 
+		/// <summary>
+		/// Kept in fields so that they live as long as the native server that calls them.
+		/// </summary>
+		private ReceiveSubscribeHandler receiveSubscribe;
+		private ReceiveUnsubscribeHandler receiveUnsubscribe;
+		private ReceiveCallHandler receiveCall;
+		private ReceiveConnStatusHandler receiveConnStatus;
+
+		public unsafe UCPPServerDotNet()
+		{
+			this.receiveSubscribe = this.OnReceiveSubscribe;
+			this.receiveUnsubscribe = this.OnReceiveUnsubscribe;
+			this.receiveCall = this.OnReceiveCall;
+			this.receiveConnStatus = this.OnReceiveConnStatus;
+			this.ucppServer = Module1.ucppServerNew(this.receiveSubscribe, this.receiveUnsubscribe, this.receiveCall, this.receiveConnStatus);
+		}
+
 		internal unsafe UCPPServer* GetUCPPServer()
 		{
 			return this.ucppServer;
@@ -42,6 +59,18 @@ namespace Devices.UcppDotNet
 			if(unsubscribe!=null)
 			{
 				unsubscribe(id);
+			}
+		}
+
+		/// <summary>
+		/// The list wraps the native one, which lives only until the handlers return.
+		/// </summary>
+		private unsafe void OnReceiveCall(string id, ParameterList* e)
+		{
+			var call = this.Call;
+			if(call!=null)
+			{
+				call(id, new ParameterListDotNet(e));
 			}
 		}
 
