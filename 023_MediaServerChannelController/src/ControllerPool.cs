@@ -1,8 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.Remoting;
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.AppServer;
+using MediaServerSdk.Control;
+using MediaServerSdk.AppServer;
 
 namespace MediaServerChannelController
 {
@@ -109,7 +109,7 @@ namespace MediaServerChannelController
                 }
                 return InfoType.NORMAL;
             }
-            catch (GrassValley.Mseries.AppServer.StolenChannelException ex)
+            catch (MediaServerSdk.AppServer.StolenChannelException ex)
             {
                 Trace.TraceError(prefix + "Stolen Channel: " + ex.Message);
                 return InfoType.STOLEN;

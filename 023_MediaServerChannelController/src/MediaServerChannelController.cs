@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.ChanStatus;
-using GrassValley.Mseries.ConfigMgr;
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.Editor;
-using GrassValley.Mseries.MediaMgr;
-using GrassValley.Mseries.TransferQueue;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.ChanStatus;
+using MediaServerSdk.ConfigMgr;
+using MediaServerSdk.Control;
+using MediaServerSdk.Editor;
+using MediaServerSdk.MediaMgr;
+using MediaServerSdk.TransferQueue;
 
 namespace MediaServerChannelController
 {

@@ -1,7 +1,7 @@
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.ConfigMgr;
-using GrassValley.Mseries.Editor;
-using GrassValley.Mseries.MediaMgr;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.ConfigMgr;
+using MediaServerSdk.Editor;
+using MediaServerSdk.MediaMgr;
 using MediaServerChannelControllerGlobals;
 using System;
 using System.Collections.Generic;

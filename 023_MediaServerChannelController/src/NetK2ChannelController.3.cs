@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Net.Sockets;
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.Editor;
-using GrassValley.Mseries.MediaMgr;
-using GrassValley.Mseries.TransferQueue;
-using GrassValley.Mseries.AppServer;
+using MediaServerSdk.Control;
+using MediaServerSdk.Editor;
+using MediaServerSdk.MediaMgr;
+using MediaServerSdk.TransferQueue;
+using MediaServerSdk.AppServer;
 using MediaServerChannelControllerGlobals;
-using GrassValley.Mseries.Status;
+using MediaServerSdk.Status;
 
 namespace MediaServerChannelController
 {

@@ -1,14 +1,14 @@
 using System;
 
 
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.MediaMgr;
-using GrassValley.Mseries.Editor;
-using GrassValley.Mseries.Status;
-using GrassValley.Mseries.ChanStatus;
-using GrassValley.Mseries.TransferQueue;
-using GrassValley.Mseries.ConfigMgr;
+using MediaServerSdk.Control;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.MediaMgr;
+using MediaServerSdk.Editor;
+using MediaServerSdk.Status;
+using MediaServerSdk.ChanStatus;
+using MediaServerSdk.TransferQueue;
+using MediaServerSdk.ConfigMgr;
 
 namespace MediaServerChannelController
 {

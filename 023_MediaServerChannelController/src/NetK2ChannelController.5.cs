@@ -1,13 +1,13 @@
 using System;
 using System.Collections;
 using MediaServerChannelControllerGlobals;
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.MediaMgr;
-using GrassValley.Mseries.ConfigMgr;
-using GrassValley.Mseries.ChanStatus;
-using GrassValley.Mseries.Editor;
-using GrassValley.Mseries.Status;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.Control;
+using MediaServerSdk.MediaMgr;
+using MediaServerSdk.ConfigMgr;
+using MediaServerSdk.ChanStatus;
+using MediaServerSdk.Editor;
+using MediaServerSdk.Status;
 using System.Xml;
 
 namespace MediaServerChannelController

@@ -4,12 +4,12 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 
 using MediaServerChannelControllerGlobals;
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.ChanStatus;
-using GrassValley.Mseries.Control;
-using GrassValley.Mseries.MediaMgr;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.ChanStatus;
+using MediaServerSdk.Control;
+using MediaServerSdk.MediaMgr;
 
-using GrassValley.Mseries.Editor;
+using MediaServerSdk.Editor;
 
 namespace MediaServerChannelController
 {
@@ -135,7 +135,7 @@ namespace MediaServerChannelController
                 // other three exception cases.
                 Log(LogType.Error, "[{0}] GetStorage -> COM Exception: {1}", m_strServerName, ex.ToString());
             }
-            catch (GrassValley.Mseries.AppServer.StolenChannelException ex)
+            catch (MediaServerSdk.AppServer.StolenChannelException ex)
             {
                 Log(LogType.Error, "[{0}] GetStorage -> StolenChannelException: {1}", m_strServerName, ex.ToString());
 
@@ -418,7 +418,7 @@ namespace MediaServerChannelController
                     return strVersion;
                 }
 
-                appServerMgrProxy.GetMSeriesIdInfo(GrassValley.Mseries.Status.IdComp.IdComp_AppServerMgr, out strVersion);
+                appServerMgrProxy.GetIdInfo(MediaServerSdk.Status.IdComp.IdComp_AppServerMgr, out strVersion);
 
                 Log(LogType.Warning, "[{0}] GetSoftwareVersion -> [{1}]", m_strServerName, strVersion);
                 
@@ -445,7 +445,7 @@ namespace MediaServerChannelController
                     return nBoardId;
                 }
 
-                appServerMgrProxy.GetMSeriesIdInfo(GrassValley.Mseries.Status.IdComp.IdComp_MediaClipStore, out strInfo);
+                appServerMgrProxy.GetIdInfo(MediaServerSdk.Status.IdComp.IdComp_MediaClipStore, out strInfo);
 
                 // Parsing is tried only when the info has both a comma and the "Board Id: 0x"
                 // prefix. Any other text leaves the id at 0.
@@ -715,7 +715,7 @@ namespace MediaServerChannelController
         #region ConfigMgr
         public bool SetConfigXml(string xmlData)
         {
-            GrassValley.Mseries.ConfigMgr.IConfigMgr configMgr = null;
+            MediaServerSdk.ConfigMgr.IConfigMgr configMgr = null;
             try
             {
                 IAppServer mAppServer = GetAppServerInterface();
@@ -753,7 +753,7 @@ namespace MediaServerChannelController
         }
         public bool ValidateConfigXml(string xmlData)
         {
-            GrassValley.Mseries.ConfigMgr.IConfigMgr configMgr = null;
+            MediaServerSdk.ConfigMgr.IConfigMgr configMgr = null;
             try
             {
                 IAppServer mAppServer = GetAppServerInterface();
@@ -827,7 +827,7 @@ namespace MediaServerChannelController
 		#endregion SimpleEditor
 
         #region ConfigMgr
-        private void CloseConfigMgr(GrassValley.Mseries.ConfigMgr.IConfigMgr configMgr)
+        private void CloseConfigMgr(MediaServerSdk.ConfigMgr.IConfigMgr configMgr)
         {
             try
             {
@@ -845,7 +845,7 @@ namespace MediaServerChannelController
         #endregion ConfigMgr
 
         #region ChanStatus
-        private void CloseChanStatus(GrassValley.Mseries.ChanStatus.IChanStatus chanStatus)
+        private void CloseChanStatus(MediaServerSdk.ChanStatus.IChanStatus chanStatus)
         {
             try
             {

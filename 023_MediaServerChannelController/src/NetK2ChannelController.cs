@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Diagnostics;
-using GrassValley.Mseries.AppServer;
-using GrassValley.Mseries.TransferQueue;
-using GrassValley.Mseries.MediaMgr;
-using GrassValley.Mseries.ConfigMgr;
+using MediaServerSdk.AppServer;
+using MediaServerSdk.TransferQueue;
+using MediaServerSdk.MediaMgr;
+using MediaServerSdk.ConfigMgr;
 using System.Net.NetworkInformation;
 using System.Runtime.Remoting;
 using System.Net.Sockets;
@@ -168,7 +168,7 @@ namespace MediaServerChannelController
                 // For volatile P2 flash mounted path, remove all pooled channel controls
                 ControllerPool.Instance.CleanChannel(IsDisposable);
 
-                GrassValley.Mseries.AppServer.IAppServer appServer = GetAppServerInterface();
+                MediaServerSdk.AppServer.IAppServer appServer = GetAppServerInterface();
                 if (appServer != null)
                 {
                     Log(MediaServerChannelControllerGlobals.LogType.PERFORMANCE, "[{0}] Pre CloseConnection", m_strServerName);
@@ -303,14 +303,14 @@ namespace MediaServerChannelController
                     if (isConnected)
                     {
                         string systemStatus;
-                        GrassValley.Mseries.Status.BootStage bootStage;
-                        GrassValley.Mseries.Status.BootCode bootCode;
+                        MediaServerSdk.Status.BootStage bootStage;
+                        MediaServerSdk.Status.BootCode bootCode;
                         appServerMgrProxy.GetSystemStatus(out systemStatus, out bootStage, out bootCode);
 
                         // The server counts as normal only when all three agree: the status text
                         // is "normal" after trimming and lower-casing, the boot stage is Done, and
                         // the boot code is System_Normal.
-                        bool isNormal = systemStatus.ToLower().Trim() == "normal" && bootStage == GrassValley.Mseries.Status.BootStage.Done && bootCode == GrassValley.Mseries.Status.BootCode.System_Normal;
+                        bool isNormal = systemStatus.ToLower().Trim() == "normal" && bootStage == MediaServerSdk.Status.BootStage.Done && bootCode == MediaServerSdk.Status.BootCode.System_Normal;
                         // isConnected is always true at this point, so this is true exactly when
                         // the system is not normal.
                         encounterError = isConnected != isNormal;
