@@ -984,9 +984,9 @@ public class TC
             {
                 int secfields = GetFieldsPerSec();
                 // The first second of a non-tenth minute is shortened by minfields fields; the
-                // first minfields field numbers of that second are not stored, so a remainder
-                // below minfields is raised to minfields and the field number returned still
-                // counts from 0 at the start of the second.
+                // first minfields field numbers of that second are not stored, so minfields is
+                // added to the remainder and the field number returned still counts from 0 at
+                // the start of the second.
                 if (i == 0)
                 {
                     int minfields = ((60 * GetFieldsPerSec()) - ((int)((60 * GetExactFieldsPerSec()))));
@@ -1000,18 +1000,10 @@ public class TC
                     }
                     else
                     {
-                        if (remainingfields >= minfields)
-                        {
-                            break;
-                        }
-                        else
-                        {
-                            // A remaining count below the dropped amount can only arise from a
-                            // value that Assign never produces; it is reported as the first valid
-                            // field number, minfields.
-                            remainingfields = minfields;
-                            break;
-                        }
+                        // Second 0 of that minute starts at field number minfields, so the stored
+                        // remainder is offset by the dropped count, as Assign stores it.
+                        remainingfields += minfields;
+                        break;
                     }
                 }
                 else
@@ -1422,10 +1414,10 @@ public class TC
             {
                 // At second 0 of a non-tenth minute, field numbers below minfields2 do not exist,
                 // so they are left out and the value lands on the first counted field of that
-                // minute.
+                // minute; field minfields2 is the first stored field of the minute.
                 if (nField >= minfields2)
                 {
-                    nNewVal += (uint)nField;
+                    nNewVal += (uint)(nField - minfields2);
                 }
             }
         }
@@ -1469,11 +1461,12 @@ public class TC
     public void AssignBCDTC(uint uBCDTC)
     {
         // The last BCD byte holds frames, so it is doubled into fields; this mirrors
-        // GetBCDTimecode, which packs uField/2.
-        Assign(BCD2DEC((uBCDTC>>24)&0x1f),
+        // GetBCDTimecode, which packs uField/2. In BCD, hours (up to 0x23) need six bits and
+        // frames (up to 0x59) seven.
+        Assign(BCD2DEC((uBCDTC>>24)&0x3f),
                BCD2DEC((uBCDTC>>16)&0x7f),
                BCD2DEC((uBCDTC>>8)&0x7f),
-               BCD2DEC(uBCDTC&0x1f)*2);
+               BCD2DEC(uBCDTC&0x7f)*2);
     }
 
     /**
