@@ -1223,7 +1223,13 @@ namespace CsLib
             }
 
             // Exploits delegation of heaving lifting to the ParseForDecimal function.
-            result = (ResultOfParseForLinearMeasure)(object)ParseForDecimal(sNumberPart, bAllowNegative);
+            // The number result is copied over, as ParseForMoney does; it cannot be cast.
+            var resultOfParseForDecimal = ParseForDecimal(sNumberPart, bAllowNegative);
+            result.Status = resultOfParseForDecimal.Status;
+            result.Reason = resultOfParseForDecimal.Reason;
+            result.NullableDecimalValue = resultOfParseForDecimal.NullableDecimalValue;
+            result.IsNegative = resultOfParseForDecimal.IsNegative;
+            result.HasFractionalPart = resultOfParseForDecimal.HasFractionalPart;
             result.Units = unitString;
             // bAllowZero is not consulted here; only the sign rule passed to ParseForDecimal
             // applies.

@@ -147,9 +147,11 @@ namespace CsLib {
         /// When null, no focus change happens.
         /// </summary>
         public System.Windows.Controls.Control ControlItCameFrom {
-            get;
-            set;
+            get { return (System.Windows.Controls.Control)this._controlItCameFrom; }
+            set { this._controlItCameFrom = value; }
         }
+        // Held as object, so that the results also load where WPF's framework is absent.
+        private object _controlItCameFrom;
     } // class ResultOfParse
 
 

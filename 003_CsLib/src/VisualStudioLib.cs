@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading;
 using EnvDTE;
+using Debugger = System.Diagnostics.Debugger;
+using Thread = System.Threading.Thread;
 
 namespace CsLib
 {

@@ -122,7 +122,7 @@ namespace DepAudit {
 
 					_installerProcess = new Process {
 						StartInfo = {
-							FileName = pre + info.Installer,
+							FileName = Path.Combine(pre, info.Installer),
 							Arguments = string.Format("/i {0} {1}", info.Installer, info.Args)
 						}
 					};

@@ -682,7 +682,9 @@ namespace LogNut {
             using (NamedPipeServerStream pipeServer = new NamedPipeServerStream(_pipeName, PipeDirection.Out, -1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous)) {
                 Console.WriteLine("Waiting for a Pipe connection...");
 
-                // Asynchronously accept a single connection.
+                // Asynchronously accept a single connection. The signal is cleared first, so that
+                // each message waits for its own connection.
+                signal.Reset();
                 pipeServer.BeginWaitForConnection(_ => { signal.Set(); }, null);
 
                 // Block until a connection is made.
@@ -886,7 +888,7 @@ namespace LogNut {
                         // record survives.
                         createOrAppendMode = FileMode.Create;
                     }
-                    else if (LogManager.FileRollingMode == RollingMode.Size) {
+                    else if (LogManager.FileRollingMode == RollingMode.Size || LogManager.FileRollingMode == RollingMode.SizeBackup) {
                         int textLength = textToWriteToFile.Length;
                         // Size rolling starts a new file when existing length plus the new text
                         // would pass MaximumFileSize, so a file never grows past the limit by more

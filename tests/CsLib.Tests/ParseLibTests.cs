@@ -1,0 +1,88 @@
+using CsLib;
+using Xunit;
+
+namespace CsLib.Tests
+{
+    public class ParseLibTests
+    {
+        [Fact]
+        public void IntegerTextParsesOkInvalidOrEmpty()
+        {
+            ResultOfParseForNumber good = ParseLib.ParseForInteger("42", false);
+            Assert.Equal(ParseStatus.Ok, good.Status);
+            Assert.Equal(42, good.IntegerValue);
+
+            ResultOfParseForNumber bad = ParseLib.ParseForInteger("4x2", false);
+            Assert.Equal(ParseStatus.Invalid, bad.Status);
+            Assert.True(bad.IsBad == false && bad.IsOk == false);
+
+            ResultOfParseForNumber empty = ParseLib.ParseForInteger("", false);
+            Assert.Equal(ParseStatus.Empty, empty.Status);
+            Assert.True(empty.IsBad);
+        }
+
+        [Fact]
+        public void NumberRulesRejectSignFractionRangeAndMisplacedComma()
+        {
+            ResultOfParseForNumber negative = ParseLib.ParseForInteger("-5", false);
+            Assert.Equal(ParseStatus.Invalid, negative.Status);
+            Assert.True(negative.IsNegative);
+
+            ResultOfParseForNumber fraction = ParseLib.ParseForInteger("12.5", false);
+            Assert.Equal(ParseStatus.Invalid, fraction.Status);
+            Assert.True(fraction.HasFractionalPart);
+            Assert.Equal(ParseStatus.Ok, ParseLib.ParseForInteger("12.00", false).Status);
+
+            ResultOfParseForNumber tooHigh = ParseLib.ParseForDecimal("10.5", false, 0, 10);
+            Assert.Equal(ParseStatus.Invalid, tooHigh.Status);
+            Assert.True(tooHigh.IsTooHigh);
+
+            Assert.Equal(1234567m, ParseLib.ParseForDecimal("1,234,567", false).DecimalValue);
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForDecimal("12,34", false).Status);
+        }
+
+        [Fact]
+        public void HexAndNumberWordsAreRead()
+        {
+            ResultOfParseForNumber hex = ParseLib.ParseForIntegerAsDecimalOrHex("0x1F");
+            Assert.True(hex.IsHexadecimalInput);
+            Assert.Equal(31, hex.IntegerValue);
+            Assert.Equal(10, ParseLib.ParseForIntegerAsDecimalOrHex("10").IntegerValue);
+
+            Assert.Equal(42, ParseLib.ParseForInteger("forty-two", false).IntegerValue);
+            ResultOfParseForNumber ordinal = ParseLib.ParseForInteger("21st", false);
+            Assert.Equal(21, ordinal.IntegerValue);
+            Assert.True(ordinal.IsOrdinal);
+        }
+
+        [Fact]
+        public void LinearMeasureConvertsUnitsToMeters()
+        {
+            ResultOfParseForLinearMeasure inches = ParseLib.ParseForLinearMeasure("10 inches");
+            Assert.Equal(ParseStatus.Ok, inches.Status);
+            Assert.Equal("inch", inches.Units);
+            Assert.Equal(0.254, inches.ValueInMeters.Value, 6);
+
+            ResultOfParseForLinearMeasure feet = ParseLib.ParseForLinearMeasure("3 ft");
+            Assert.Equal("foot", feet.Units);
+            Assert.Equal(0.9144, feet.ValueInMeters.Value, 6);
+
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForLinearMeasure("-2 m").Status);
+        }
+
+        [Fact]
+        public void TextPatternReportsTheFirstOffendingCharacter()
+        {
+            ResultOfParseForTextPattern digit = ParseLib.ParseForText("abc1", true, true, false, null, 0);
+            Assert.Equal(ParseStatus.Invalid, digit.Status);
+            Assert.Equal(4, digit.LocationOfError);
+
+            ResultOfParseForTextPattern upper = ParseLib.ParseForText("abCd", false, true, false, null, 0);
+            Assert.True(upper.IsIncorrectCase);
+            Assert.Equal(3, upper.LocationOfError);
+
+            Assert.Equal(ParseStatus.Ok, ParseLib.ParseForText("a-b", false, true, false, new[] { '-' }, 1).Status);
+            Assert.True(ParseLib.ParseForText("ab", false, true, false, null, 3).IsTooShort);
+        }
+    }
+}
