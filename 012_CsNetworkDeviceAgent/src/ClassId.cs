@@ -23,7 +23,24 @@ namespace CsNetworkDeviceAgent
         GV_KFrame_X = 771082550,
         GV_KFrame_XP_Compact = 771092550,
         GV_KFrame_XP_Standard = 771102550,
-        Image_Store = 771052500
+        Image_Store = 771052500,
+
+        // The names the update procedures use for the same classes.
+        Imagestore_1RU_8 = Image_Store,
+        K_Frame_Tornado_1RU_full = KFrameKayenneSmall,
+        K_Frame_Tornado_2RU_full = KFrameKayenneLarge,
+        K_Frame_Tornado_1RU_compact = KFrameKarreraSmall,
+        K_Frame_Tornado_2RU_compact = KFrameKarreraLarge,
+        K_Frame_S_TheRock = KFrameSFull,
+        K_Frame_S_TheRiddler = KFrameSKarrera,
+        K_Frame_V_TheFlash = KFrameV,
+        GV_Frame_K_X = GV_KFrame_X,
+        GV_K_Frame_XP_Compact = GV_KFrame_XP_Compact,
+        GV_K_Frame_XP_Standard = GV_KFrame_XP_Standard,
+        TakoPanel = KarreraPanel,
+        TakoPanelRev2 = KarreraPanel_rev2,
+        KayennePanelRev2 = KayennePanel_Rev2,
+        KayennePanelRev3 = 85554812
     }
 
     public class ClassId : Message

@@ -22,7 +22,7 @@ namespace CsNetworkDeviceAgent
         /// </summary>
         private const uint PORT_IN_USE_ERROR_CODE = 0x2740;
         private const string LOCAL_BROADCAST_IP = "255.255.255.255";
-        private const int CLIENT_PORT = 18263;
+        public const int CLIENT_PORT = 18263;
         private const int SERVER_PORT = 18264;
         /// <summary>
         /// Length of the reply window; DiscoverDevices sleeps this long before closing the receive
@@ -32,7 +32,11 @@ namespace CsNetworkDeviceAgent
         private const short kKeySize = 2;
         private const short kLengthSize = 2;
 
-        private string _broadcastIp => LOCAL_BROADCAST_IP;
+        /// <summary>
+        /// Where discovery requests are sent; a run or a test points it at this machine.
+        /// </summary>
+        public string BroadcastIp { get; set; } = LOCAL_BROADCAST_IP;
+        private string _broadcastIp => BroadcastIp;
         private byte[] _discoveryMessageData;
         private bool _closed;
         private bool _busy;
@@ -282,7 +286,7 @@ namespace CsNetworkDeviceAgent
                 // on a first bind attempt rather than mid-scan.
                 if (errorCode == DiscoveryAgent.PORT_IN_USE_ERROR_CODE) {
                     if(_closed)
-                        System.Windows.MessageBox.Show(Properties.Resources.PORT_IN_USE_ERROR_MESSAGE);
+                        GvMessageBox.ShowError(Properties.Resources.PORT_IN_USE_ERROR_MESSAGE);
                 } else {
                     GvMessageBox.ShowError(string.Format("{0}: {1}", (uint) e.SocketErrorCode, e.ToString()));
                 }

@@ -305,32 +305,35 @@ namespace CsNetworkDeviceAgent
                 "kSoftwareUpdateStatusRequest",         // 26
                 "kSoftwareUpdateStatusResponse",        // 27
                 "kPartNumberData",                      // 28
-                "kHardwareRevision",                    // 29
-                "kSubsystemConfigurationRequest",       // 30
-                "kSubsystemConfigurationResponse",      // 31
-                "kFilenameData",                        // 32
-                "kPercentageCompleteData",              // 33
-                "kRebootWhenComplete",                  // 34
-                "kAssetTagData",                        // 35
-                "kSoftwareUpdateLoadByteCount",         // 36
-                "kDeviceLocation",                      // 37
-                "kPrimarySystemControllerIPAddress",    // 38
-                "kSecondarySystemControllerIPAddress",  // 39
-                "kKeyTwentyNinth",                      // 40
-                "kDeviceIdentify",                      // 41
-                "kDuration",                            // 42
-                "kDeviceCapabilityData",                // 43
-                "kNetworkInterfaceDescription",         // 44
-                "kNetworkInterfaceOrdinal",             // 45
-                "kNetworkInterfaceType",                // 46
-                "kNetworkInterfaceDHCP",                // 47
-                "kNetworkInterfaceName",                // 48
-                "kNetworkInterfaceStatus",              // 49
-                "kNetworkInterfaceTCPParameters",       // 50
-                "kNetworkInterfaceDNSInformation",      // 51
-                "kNetworkInterfaceInformation",         // 52
-                "kNetworkInterfaceInformationListRequest", // 53
-                "kByeResponse",
+                "kSerialNumberData",                    // 29
+                "kHardwareRevision",                    // 30
+                "kSubsystemConfigurationRequest",       // 31
+                "kSubsystemConfigurationResponse",      // 32
+                "kFilenameData",                        // 33
+                "kPercentageCompleteData",              // 34
+                "kRebootWhenComplete",                  // 35
+                "kAssetTagData",                        // 36
+                "kSoftwareUpdateLoadByteCount",         // 37
+                "kDeviceLocation",                      // 38
+                "kPrimarySystemControllerIPAddress",    // 39
+                "kSecondarySystemControllerIPAddress",  // 40
+                "kKeyTwentyNinth",                      // 41
+                "Unknown", "Unknown", "Unknown", "Unknown", "Unknown", "Unknown", // 42 - 47
+                "kDeviceIdentify",                      // 48
+                "kDuration",                            // 49
+                "kDeviceCapabilityData",                // 50
+                "kNetworkInterfaceDescription",         // 51
+                "kNetworkInterfaceOrdinal",             // 52
+                "kNetworkInterfaceType",                // 53
+                "kNetworkInterfaceDHCP",                // 54
+                "kNetworkInterfaceName",                // 55
+                "kNetworkInterfaceStatus",              // 56
+                "kNetworkInterfaceTCPParameters",       // 57
+                "kNetworkInterfaceDNSInformation",      // 58
+                "kNetworkInterfaceInformation",         // 59
+                "kNetworkInterfaceInformationListRequest",// 60
+                "kNetworkInterfaceInformationListResponse",// 61
+                "kByeResponse",                         // 62
             };
 
             // Indexes a fixed name table by key value; values past its end give "Unknown".

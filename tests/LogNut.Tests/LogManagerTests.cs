@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Pipes;
 using System.Threading;
 using LogNut;
 using Xunit;
@@ -114,6 +115,54 @@ namespace LogNut.Tests
             Assert.DoesNotContain("yesterday-record", today);
             string backup = Path.Combine(folder, "date." + yesterday.ToString("yyyy-MM-dd") + ".log");
             Assert.Contains("yesterday-record", File.ReadAllText(backup));
+        }
+
+        [Fact]
+        public void EachRecordGoesToTheNextReaderOfTheNamedPipe()
+        {
+            Logger logger = LogManager.GetLogger("pipeTest");
+            logger.IsConsoleOutputEnabled = false;
+            logger.IsFileOutputEnabled = false;
+            logger.IsNamedPipeOutputEnabled = true;
+            try
+            {
+                logger.Log("first-pipe-record");
+                Assert.Equal("first-pipe-record", ReadOneMessageFromThePipe());
+                logger.Log("second-pipe-record");
+                Assert.Equal("second-pipe-record", ReadOneMessageFromThePipe());
+            }
+            finally
+            {
+                logger.IsNamedPipeOutputEnabled = false;
+            }
+        }
+
+        // Under Mono a reader may reach the pipe of the message before, just as that one closes;
+        // it then tries again, a bounded number of times.
+        private static string ReadOneMessageFromThePipe()
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                try
+                {
+                    using (var client = new NamedPipeClientStream(".", "LogNut", PipeDirection.In))
+                    {
+                        client.Connect((int)Patience.TotalMilliseconds);
+                        using (var reader = new StreamReader(client))
+                        {
+                            string line = reader.ReadLine();
+                            if (line != null || attempt == 5)
+                            {
+                                return line;
+                            }
+                        }
+                    }
+                }
+                catch (IOException) when (attempt < 5)
+                {
+                }
+                Thread.Sleep(50);
+            }
         }
 
         private static string FirstRecord(string text)

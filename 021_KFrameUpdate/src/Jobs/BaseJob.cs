@@ -17,7 +17,7 @@ namespace K_FrameUpdate.Jobs
 
         // Jobs are ordered by phase first, then by size with the larger
         // ones coming first within a phase
-        public long OrderValue { get { return ((long)this.Phase << 32) | (Int32.MaxValue - (Int32)Size); } }
+        public long OrderValue { get { return ((long)this.Phase << 32) | (UInt32.MaxValue - (UInt32)Size); } }
           
         // Size of the file about to be transfered
         private long _size;

@@ -7,16 +7,19 @@ namespace K_FrameUpdate.Jobs
     /// <summary>
     /// Each job owns its own FtpClient, created unconnected in the constructor.
     /// </summary>
-    class FtpJob : BaseJob
+    public class FtpJob : BaseJob
     {
         const string FTP_USERNAME = "root";
         const string FTP_PASSWORD = "<ftp-password>";
         protected FtpClient Client;
 
+        // The device's FTP port; a test run points it at a server on this machine.
+        public static int Port { get; set; } = 21;
+
         public FtpJob(string hostName, int phase, Action<BaseJob> enqueueResult)
             : base(hostName, phase, enqueueResult)
         {
-            Client = new FtpClient(hostName, FTP_USERNAME, FTP_PASSWORD);
+            Client = new FtpClient(hostName, Port, FTP_USERNAME, FTP_PASSWORD);
             Client.EnableThreadSafeDataConnections = true;
 
             // FtpTrace.EnableTracing is static, so setting it affects every FluentFTP client in

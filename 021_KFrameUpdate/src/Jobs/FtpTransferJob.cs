@@ -44,7 +44,7 @@ namespace K_FrameUpdate.Jobs
             try
             {
                 Connect();
-                Result = Client.UploadFile(FilePath, DestFilePath, FtpExists.Overwrite, true);
+                Result = Client.UploadFile(FilePath, DestFilePath, FtpRemoteExists.Overwrite, true) == FtpStatus.Success;
                 LogManager.Log($"Finished uploading {DestFilePath} to {Hostname}");
                 Disconnect();
             } catch (Exception e)
