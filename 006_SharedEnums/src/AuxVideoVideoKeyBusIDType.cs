@@ -85,5 +85,8 @@ namespace SharedEnums
         #region kImageStoreBus4
         kImageStoreBus4 = 99,
         #endregion
+        #region AuxVideoBusID
+        AuxVideoBusID = 0x12,
+        #endregion
     }
 }

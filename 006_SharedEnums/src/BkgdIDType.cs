@@ -30,5 +30,8 @@ namespace SharedEnums
         /// </summary>
         kBkgdNone = 0x7F,
         #endregion
+        #region ePGMBkgd
+        ePGMBkgd = 0x5,
+        #endregion
     }
 }

@@ -35,5 +35,41 @@ namespace SharedEnums
         #region kButtonMapHigh
         kButtonMapHigh = 0x5,
         #endregion
+        #region MasterAux
+        MasterAux = 0x7,
+        #endregion
+        #region MasterME1
+        MasterME1 = 0x8,
+        #endregion
+        #region MasterME2
+        MasterME2 = 0x9,
+        #endregion
+        #region MasterME3
+        MasterME3 = 0xA,
+        #endregion
+        #region MasterME4
+        MasterME4 = 0xB,
+        #endregion
+        #region MasterMEPgmPst
+        MasterMEPgmPst = 0xC,
+        #endregion
+        #region Aux
+        Aux = kButtonMapAuxPanel,
+        #endregion
+        #region Me1
+        Me1 = kButtonMapME1,
+        #endregion
+        #region Me2
+        Me2 = kButtonMapME2,
+        #endregion
+        #region Me3
+        Me3 = kButtonMapME3,
+        #endregion
+        #region Me4
+        Me4 = kButtonMapME4,
+        #endregion
+        #region MePgmPst
+        MePgmPst = kButtonMapPGM,
+        #endregion
     }
 }

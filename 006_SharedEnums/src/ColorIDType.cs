@@ -20,5 +20,8 @@ namespace SharedEnums
         #region kColorAll
         kColorAll = 0x2,
         #endregion
+        #region NUM_ELEMS
+        NUM_ELEMS = kColorAll,
+        #endregion
     }
 }

@@ -31,5 +31,8 @@ namespace SharedEnums
         #region kCrossbarTypeAll
         kCrossbarTypeAll = 0x4,
         #endregion
+        #region XB_Aux
+        XB_Aux = 0x5,
+        #endregion
     }
 }

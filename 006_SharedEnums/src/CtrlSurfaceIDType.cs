@@ -41,5 +41,41 @@ namespace SharedEnums
         /// kCtrlSurfaceDefault aliases kCtrlSurface1.
         /// </summary>
         kCtrlSurfaceDefault = 0x0,
+        #region eonyx1audio
+        eonyx1audio = 0x9,
+        #endregion
+        #region eonyx1frame
+        eonyx1frame = 0xA,
+        #endregion
+        #region eonyx1production
+        eonyx1production = 0xB,
+        #endregion
+        #region eonyx1router
+        eonyx1router = 0xC,
+        #endregion
+        #region eonyx2audio
+        eonyx2audio = 0xD,
+        #endregion
+        #region eonyx2frame
+        eonyx2frame = 0xE,
+        #endregion
+        #region eonyx2production
+        eonyx2production = 0xF,
+        #endregion
+        #region eonyx2router
+        eonyx2router = 0x10,
+        #endregion
+        #region eonyxorbit
+        eonyxorbit = 0x11,
+        #endregion
+        #region NO_SURFACE
+        NO_SURFACE = 0x12,
+        #endregion
+        #region UNDEFINED
+        UNDEFINED = 0x13,
+        #endregion
+        #region Undefined
+        Undefined = 0x14,
+        #endregion
     }
 }

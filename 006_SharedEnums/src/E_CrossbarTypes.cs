@@ -33,5 +33,62 @@ namespace SharedEnums
         #region All
         All = 0x4,
         #endregion
+        #region Crossbar30
+        Crossbar30 = 0x5,
+        #endregion
+        #region HD
+        HD = 0x6,
+        #endregion
+        #region k15self
+        k15self = 0x7,
+        #endregion
+        #region k20self
+        k20self = 0x8,
+        #endregion
+        #region k25self
+        k25self = 0x9,
+        #endregion
+        #region None
+        None = 0xA,
+        #endregion
+        #region SymSD
+        SymSD = 0xB,
+        #endregion
+        #region Unknown
+        Unknown = 0xC,
+        #endregion
+        #region Crossbar15
+        Crossbar15 = k15Button,
+        #endregion
+        #region Crossbar20
+        Crossbar20 = k20Button,
+        #endregion
+        #region Crossbar25
+        Crossbar25 = k25Button,
+        #endregion
+        #region eXbar_3_15_Type
+        eXbar_3_15_Type = k15Button,
+        #endregion
+        #region eXbar_3_20_Type
+        eXbar_3_20_Type = k20Button,
+        #endregion
+        #region eXbar_3_25_Type
+        eXbar_3_25_Type = k25Button,
+        #endregion
+        #region eXbar_3_35_Type
+        eXbar_3_35_Type = k35Button,
+        #endregion
+        #region Fifteen
+        Fifteen = k15Button,
+        #endregion
+        #region ThirtyFive
+        ThirtyFive = k35Button,
+        #endregion
+        #region Twenty
+        Twenty = k20Button,
+        #endregion
+        #region TwentyFive
+        TwentyFive = k25Button,
+        #endregion
     }
 }

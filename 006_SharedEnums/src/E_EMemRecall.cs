@@ -46,5 +46,7 @@ namespace SharedEnums
 		kEMemPGMSecLevel,
 		kEMemME4SecLevel,
 		kEMemEDPMSecLevel,
+		kEMemME5Level,
+		kEMemME5SecLevel,
 	}
 }

@@ -16,5 +16,15 @@ namespace SharedEnums
 		kMoveUp,
 		kMoveDown,
 		kUndo,
+		Copy = kCopy,
+		Cut = kCut,
+		Delete = kDelete,
+		InsertAfter = kInsertAfter,
+		InsertBefore = kInsertBefore,
+		MoveDown = kMoveDown,
+		MoveUp = kMoveUp,
+		None = kNoOperation,
+		Paste = kPaste,
+		Replace = kReplace,
 	}
 }

@@ -19,6 +19,10 @@ namespace SharedEnums
         jfFTPFolder = 0x00000080,	// FTP template folder
         jfFTPBundle = 0x00000100,	// FTP XE file bundle
         jfFTPBrowsableBundle = 0x00000200,	// FTP XE file bundle that users may browse
-        jfNetwork = 0x00000400	// Network entry, used in hierarchical tree
+        jfNetwork = 0x00000400,	// Network entry, used in hierarchical tree
+        kRegister = 0x00000800,
+        kBundle = jfBundle,
+        kItemTypeBundle = jfBundle,
+        kItemTypeFile = jfFile,
     }
 }

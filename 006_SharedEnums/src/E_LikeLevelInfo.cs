@@ -37,5 +37,17 @@ namespace SharedEnums
 		HalfMELikeLevel,
 		SSLikeLevel,
 		AuxLikeLevel,
+		BackgroundGenerator = 6,
+		EDPM = 7,
+		LIKELEVELGROUP_KEYER_WIPE_BACKGROUND = 8,
+		LikeMENone = 9,
+		LikePreview = 10,
+		LikeProgramTrans = 11,
+		MixedLike = 12,
+		TransitionElements = 13,
+		AuxilaryVVK = AuxLikeLevel,
+		Background = BkgdLikeLevel,
+		LIKELEVELGROUP_BACKGROUND = BkgdLikeLevel,
+		MixEffect = MELikeLevel,
 	}
 }

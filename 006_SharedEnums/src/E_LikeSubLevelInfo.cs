@@ -30,5 +30,19 @@ namespace SharedEnums
 		TranLikeSublevel,							// used by EDPM
 		WipeLikeSublevel,							// used by ULxL and EDPM
 		ABU1U2LikeSublevel,							// used by EDPM
+		LikeABus,
+		LikeCut,
+		LikeDissolve,
+		LikeDVE,
+		LikeKeyerOn,
+		LikePostKeyType,
+		MixedLike,
+		GlobalTE = GlobalTELikeSublevel,
+		Key = KeyerLikeSublevel,
+		LikeNone = None,
+		LikeWipe = WipeLikeSublevel,
+		MainTE = TELikeSublevel,
+		NONE = None,
+		Wipe = WipeLikeSublevel,
 	}
 }

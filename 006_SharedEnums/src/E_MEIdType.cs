@@ -25,5 +25,7 @@ namespace SharedEnums
 		kEDPMLimit,
 
 		kDSK = 15,
+		kME5 = 16,
+		kME50 = 17,
 	}
 }

@@ -10,5 +10,13 @@ namespace SharedEnums
 		E_MenuJobStateMainQueueJobEnd,
 		E_MenuJobStateRegQueueJobInProgress,
 		E_MenuJobStateRegQueueJobEnd,
+		E_MenuJobStateMainQueueJobPrep,
+		E_MenuJobStateRegMainQueueJobEnd,
+		E_MenuJobStateRegMainQueueJobStart,
+		E_MenuJobStateRegQueueJobPrep,
+		FILES_PREP_LOAD,
+		FILES_PREP_SAVE,
+		E_MenuJobStateIdle = E_MenuJobStateNone,
+		NoJob = E_MenuJobStateNone,
 	}
 }

@@ -10,6 +10,17 @@ namespace SharedEnums
 		MatchDef,
 		SetDef,
 		ModularIP,
-		Gearbox
+		Gearbox,
+		Control,
+		DecoderRequestscaler,
+		Engineering,
+		eUnknown,
+		ModIOIVT,
+		ModIPConv,
+		OutputRequestscaler,
+		Unknown,
+		MATCH_DEF_ENG = MatchDef,
+		NotSet = None,
+		SET_DEF_ENG = SetDef,
 	}
 }

@@ -55,7 +55,17 @@ namespace SharedEnums
 		/// <summary>
 		/// Same value as NumIDs (9), so the partial ME is counted as an ME.
 		/// </summary>
-		kPhysicalMEId_NumMEs = kPhysicalMEId_NumIDs
+		kPhysicalMEId_NumMEs = kPhysicalMEId_NumIDs,
+		PHYSICAL_ENCHILADA_ME90ME50 = 11,
+		PHYSICAL_ENCHILADA_MEA1MEA = 12,
+		PHYSICAL_ENCHILADA_MEA2MEB = 13,
+		PHYSICAL_ENCHILADA_MEB1MEC = 14,
+		PHYSICAL_ENCHILADA_MEB2MED = 15,
+		PHYSICAL_ENCHILADA_MU = 16,
+		PHYSICAL_ENCHILADA_MEC1 = kPhysicalMEId_MEC1,
+		PHYSICAL_ENCHILADA_MEC2 = kPhysicalMEId_MEC2,
+		PHYSICAL_ENCHILADA_MED1 = kPhysicalMEId_MED1,
+		PHYSICAL_ENCHILADA_MED2 = kPhysicalMEId_MED2,
 	};
 
 }

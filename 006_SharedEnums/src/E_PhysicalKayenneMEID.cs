@@ -41,5 +41,6 @@ namespace SharedEnums
 
 		kPhysicalMEId_EdpmFirst = kPhysicalMEId_eDPM1,
 		kPhysicalMEId_EdpmLast = kPhysicalMEId_eDPM1,
+		iKayenneMEP = kPhysicalMEId_MEPartial,
 	};
 }

@@ -43,5 +43,13 @@ namespace SharedEnums
 		/// Written as a literal; it equals NumIDs only while the six ME slots stay unchanged.
 		/// </summary>
 		kPhysicalMEId_NumMEs = 6,
+		PHYSICAL_SCHOONER_MEA1MEA = 9,
+		PHYSICAL_SCHOONER_MEA2MEB = 10,
+		PHYSICAL_SCHOONER_MEB1MEC = 11,
+		PHYSICAL_SCHOONER_MEB2MED = 12,
+		PHYSICAL_SCHOONER_MUA = 13,
+		PHYSICAL_SCHOONER_MUB = 14,
+		PHYSICAL_SCHOONER_MEA3 = kPhysicalMEId_MEA3,
+		PHYSICAL_SCHOONER_MEB3 = kPhysicalMEId_MEB3,
 	};
 }

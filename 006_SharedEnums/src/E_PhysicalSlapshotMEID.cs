@@ -58,5 +58,13 @@ namespace SharedEnums
 		/// Evaluates to 6 - 6 + 1 = 1.
 		/// </summary>
 		kPhysicalMEId_NumDPMs = kPhysicalMEId_EdpmLast - kPhysicalMEId_EdpmFirst + 1,
+		PHYSICAL_SLAPSHOT_MEB1 = 10,
+		PHYSICAL_SLAPSHOT_MEB2 = 11,
+		PHYSICAL_SLAPSHOT_MEB3 = 12,
+		PHYSICAL_SLAPSHOT_MUA = 13,
+		PHYSICAL_SLAPSHOT_MUB = 14,
+		PHYSICAL_SLAPSHOT_MEA1 = kPhysicalMEId_MEA1,
+		PHYSICAL_SLAPSHOT_MEA2 = kPhysicalMEId_MEA2,
+		PHYSICAL_SLAPSHOT_MEA3 = kPhysicalMEId_MEA3,
 	};
 }

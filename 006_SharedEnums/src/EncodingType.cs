@@ -213,6 +213,15 @@ namespace SharedEnums
 
 			// nothing lives here
 			kDIDUndefined = 0xff,
-			kDIDEnd		// used to mark the end of the list
+			kDIDEnd,		// used to mark the end of the list
+			kDIDSuiteSurfaceCtlPoint,
+			kDIDSurfaceMapping,
+			kDIDVTR,
+			GFX_DEVICE_TERADEK = kDIDGraphicDevice,
+			kDIDMacroManager = kDIDMacroMgr,
+			kDIDStillStore = kDIDImageStore,
+			kDIDStillStoreInput = kDIDImageStoreInput,
+			kDIDStillStoreInputBus = kDIDImageStoreInputBus,
+			kDIDStillStoreOutput = kDIDImageStoreOutput,
 	};
 }

@@ -11,5 +11,6 @@ namespace SharedEnums
 		kEthernetTallySubscriptionSuite3 = 4,
 		kEthernetTallySubscriptionSuite4 = 8,
 		kEthernetTallySubscriptionSuiteAll = 255,
+		kEthernetTallySubscriptionSuiteBoth = 3,
 	};
 }

@@ -60,5 +60,6 @@ namespace SharedEnums
 		/// -1 is outside the 0-39 input range.
 		/// </summary>
 		kGPIAll = -1,
+		kGPIInLastMissouri = kGPI32,
 	};
 }

@@ -9,5 +9,9 @@ namespace SharedEnums
 		kKeyerIncludeMattes	= (1 << 1),
 		kKeyerIncludeIDpm	= (1 << 2),
 		kKeyerInclude2Dpm	= (1 << 3),
+		INCLUDE_MIXEFFECT = 16,
+		INCLUDE_MIXEFFECT2 = 32,
+		INCLUDE_SWR = 64,
+		INCLUDE_MATTE = kKeyerIncludeMattes,
 	};
 }

@@ -24,5 +24,6 @@ namespace SharedEnums
 		/// 127 is outside the keyer range 0-7.
 		/// </summary>
 		kKeyerNone = 127,
+		eKeyer1 = kKeyer1,
 	};
 }

@@ -13,5 +13,7 @@ namespace SharedEnums
 
 		MPStart = MP1,
 		MPLast = MP4,
+		M1 = MP1,
+		MEDIAPORT1 = MP1,
 	};
 }

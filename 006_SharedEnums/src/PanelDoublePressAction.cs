@@ -15,6 +15,13 @@ namespace SharedEnums
 
 		kDoublePressActionDefault = kDoNothing,
 		kDoublePressActionFirst = kDoNothing,
-		kDoublePressActionLast = kGoToMatchDefMenu
+		kDoublePressActionLast = kGoToMatchDefMenu,
+		PD_FIRST_SHIFT = kGoTo1stShift,
+		PD_FOURTH_SHIFT = kGoTo4thShift,
+		PD_MATCH_DEFAULT_MENU = kGoToMatchDefMenu,
+		PD_NO_ACTION = kDoNothing,
+		PD_SECOND_SHIFT = kGoTo2ndShift,
+		PD_THIRD_SHIFT = kGoTo3rdShift,
+		PD_VIDEO_PROC = kGoToVideoProcMenu,
 	};
 }

@@ -11,5 +11,9 @@ namespace SharedEnums
 		kPanelTransCutButtonLayoutFirst = kCutLeft,
 		kPanelTransCutButtonLayoutLast = kCutRight,
 		kPanelTransCutButtonLayoutDefault = kCutLeft,
+		LEFT = kCutLeft,
+		Left = kCutLeft,
+		RIGHT = kCutRight,
+		Right = kCutRight,
 	};
 }

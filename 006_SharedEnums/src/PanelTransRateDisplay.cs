@@ -11,5 +11,7 @@ namespace SharedEnums
 		kPanelTransRateDisplayFirst = kTimeDisplay,
 		kPanelTransRateDisplayLast = kFramesDisplay,
 		kPanelTransRateDisplayDefault = kTimeDisplay,
+		Frame = kFramesDisplay,
+		Timing = kTimeDisplay,
 	};
 }

@@ -11,5 +11,8 @@ namespace SharedEnums
 
 		//API_BreakForCPL - for cpl compatibility
 		kRotationAll,
+		Angle = kRotationAngle,
+		Magnitude = kRotationMagnitude,
+		Speed = kRotationSpeed,
 	};
 }

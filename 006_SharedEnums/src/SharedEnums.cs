@@ -42,6 +42,15 @@ namespace SharedEnums
 		/// </summary>
 		kSrcMemActionManyToMany=0x030,
 		kSrcMemActionNone     = 0x040,
+		kSrcMemCopySwapInfoAllDest = 0x100,
+		kSrcMemCopySwapInfoAllSrc = 0x200,
+		kSrcMemCopySwapInfoKeyerMask = 0x400,
+		kSrcMemCopySwapInfoMasterMEMask = 0x800,
+		kSrcMemCopySwapInfoOneDest = 0x1000,
+		kSrcMemCopySwapInfoAllSrcAllDest = kSrcMemActionManyToMany,
+		kSrcMemCopySwapInfoBkgd = kSrcMemBkgdUtil,
+		kSrcMemCopySwapInfoKeyer = kSrcMemKeyer,
+		kSrcMemCopySwapInfoOneSrc = kSrcMemSingleSource,
 	};
 
 	public enum StopBits
@@ -73,6 +82,96 @@ namespace SharedEnums
 		kSuiteIDLogical = kSuite1,
 		kSuiteMin = kSuite1,
 		kSuiteMax = kSuiteResourceNone,
+		AudioFrame = 16,
+		AuxSuite = 17,
+		CLIPSTORE1 = 18,
+		CLIPSTORE2 = 19,
+		CLIPSTORE3 = 20,
+		CLIPSTORE4 = 21,
+		ConnectPlus = 22,
+		ConnectPro = 23,
+		DID_SystemConfig_Suite_1 = 24,
+		eAudio = 25,
+		Edit = 26,
+		eFrame = 27,
+		eMainSuiteID = 28,
+		eOrbit = 29,
+		eProduction = 30,
+		eRouter = 31,
+		eSUITE_ID_ROUTER = 32,
+		FRAME_ID_0 = 33,
+		FRAME_ID_1 = 34,
+		FRAME_ID_2 = 35,
+		FRAME_ID_3 = 36,
+		GPI_SUITE = 37,
+		ID_0 = 38,
+		IDT_RESOURCES = 39,
+		InVideo = 40,
+		kSuiteID0 = 41,
+		MainSuite = 42,
+		MAX_SUITE_ID_TYPES = 43,
+		ME_Suite = 44,
+		MMSINVALID = 45,
+		OnAir = 46,
+		PCFrame = 47,
+		SUITE_IMAGESTORE = 48,
+		SUITE_NA = 49,
+		SUITE_OFF = 50,
+		SUITEID_ME73_INGEST = 51,
+		SUITEID_OWNER = 52,
+		TestSuite = 53,
+		Unknown = 54,
+		eSuite1 = kSuite1,
+		eSuite2 = kSuite2,
+		eSuite3 = kSuite3,
+		eSuite4 = kSuite4,
+		ID_1 = kSuite1,
+		ID_2 = kSuite2,
+		ID_3 = kSuite3,
+		kSuiteID1 = kSuite1,
+		kSuiteID2 = kSuite2,
+		kSuiteID3 = kSuite3,
+		kSuiteID4 = kSuite4,
+		kSuiteIDA = kSuite1,
+		kSuiteIDB = kSuite2,
+		kSuiteIDC = kSuite3,
+		kSuiteIDD = kSuite4,
+		kUIProfileSuite1 = kSuite1,
+		kUIProfileSuite2 = kSuite2,
+		kUIProfileSuite3 = kSuite3,
+		kUIProfileSuite4 = kSuite4,
+		Neither = kSuiteNeither,
+		NONE = kSuiteNone,
+		None = kSuiteNone,
+		NoSuites = kSuiteNone,
+		Suite1 = kSuite1,
+		Suite2 = kSuite2,
+		Suite3 = kSuite3,
+		Suite4 = kSuite4,
+		SUITE_A = kSuite1,
+		SUITE_B = kSuite2,
+		SUITE_C = kSuite3,
+		SUITE_D = kSuite4,
+		SUITE_FOUR = kSuite4,
+		SUITE_ID_1 = kSuite1,
+		SUITE_ID_2 = kSuite2,
+		SUITE_ID_3 = kSuite3,
+		SUITE_ID_4 = kSuite4,
+		SUITE_NONE = kSuiteNone,
+		SUITE_ONE = kSuite1,
+		SUITE_THREE = kSuite3,
+		SUITE_TWO = kSuite2,
+		SuiteA = kSuite1,
+		SuiteB = kSuite2,
+		SuiteC = kSuite3,
+		SuiteD = kSuite4,
+		SUITEID_2 = kSuite2,
+		SUITEID_3 = kSuite3,
+		SUITEID_4 = kSuite4,
+		SuiteIDType_2 = kSuite2,
+		SuiteIDType_3 = kSuite3,
+		SuiteIDType_4 = kSuite4,
+		SuiteNone = kSuiteNone,
 	};
 
 	/// <summary>
@@ -92,7 +191,19 @@ namespace SharedEnums
 		kKeyChains = 0x0100,
 		kPBusGpiEnables = 0x0200,
 		kSourceMemoryEnabled = 0x0400,
-		kSuiteProfileFileSectionMultiViewerConfig = 0x0800
+		kSuiteProfileFileSectionMultiViewerConfig = 0x0800,
+		SPS_USER_PROTOCOL = 0x1000,
+		SPS_DEFAULT_KEYFRAME = kDefaultKeyframe,
+		SPS_EMEM = kEmemPrefs,
+		SPS_GPI_INPUTS = kGpiInputs,
+		SPS_HDR_PL = kHdrPayloadPrefs,
+		SPS_KEYCHAIN = kKeyChains,
+		SPS_MULTIVIEWER = kSuiteProfileFileSectionMultiViewerConfig,
+		SPS_PATCHES = kSourcePatch,
+		SPS_PROTOCOL_BUS_GPI = kPBusGpiEnables,
+		SPS_RA = kResourceAllocation,
+		SPS_SAFETG_FP = kSafeTitle,
+		SPS_SCORR = kSourceVideoAdjustments,
 	};
 
 	/// <summary>
@@ -437,7 +548,8 @@ namespace SharedEnums
 		/// kTLLastSubLevel is an alias, so loops over sub-levels must include it as the upper
 		/// bound.
 		/// </summary>
-		kTLLastSubLevel = kTLCueSubLEvel
+		kTLLastSubLevel = kTLCueSubLEvel,
+		kEMemME5Level,
 	};
 
 	public enum TransEngIDType
@@ -511,6 +623,28 @@ namespace SharedEnums
 		kWipeGenS1          = 0x1000,
 		kWipeGenS2          = 0x2000,
 		kWipeGenKeyer2      = 0x4000,
+		K1OR4CHIOX = 0x10000,
+		kGSMMask = 0x20000,
+		kGSMOptions = 0x40000,
+		kGSMPreset = 0x80000,
+		SqueezeBack = 0x100000,
+		Utility1 = 0x200000,
+		Utility2 = 0x400000,
+		ForceMask = kWipeForceMask,
+		InhibitMask = kWipeInhibitMask,
+		kGSDTrans = kWipeTransWipe,
+		kPPMGSourceKeyerBox = kWipeGenBox,
+		kPPMGSourceKeyerWipe = kWipeGenKeyer,
+		kPPMGSourceKeyerWipe2 = kWipeGenKeyer2,
+		kPPMGSourcePrimary1 = kWipeGenP1,
+		kPPMGSourcePrimary2 = kWipeGenP2,
+		kPPMGSourceSecondary1 = kWipeGenS1,
+		kPPMGSourceSecondary2 = kWipeGenS2,
+		PresetPatthern = kWipePstPattern,
+		Pri1 = kWipeGenP1,
+		Pri2 = kWipeGenP2,
+		Sec1 = kWipeGenS1,
+		Sec2 = kWipeGenS2,
 	};
 
 	/// <summary>
@@ -597,7 +731,18 @@ namespace SharedEnums
 		k4kSrcOffsetSelSubImage4offset, // S3a, H4
 		k4kSrcOffsetSel1080p1x1,    // S4,
 		k4kSrcOffsetSel1080p4x1,    // S5,
-		k4kSrcOffsetSelNone
+		k4kSrcOffsetSelNone,
+		_1080p_2_1,
+		_1080p_2_2,
+		_1080p_1_1 = k4kSrcOffsetSel1080p1x1,
+		e1 = k4kSrcOffsetSelSubImage1,
+		e2 = k4kSrcOffsetSelSubImage2,
+		e3 = k4kSrcOffsetSelSubImage3,
+		e4 = k4kSrcOffsetSelSubImage4,
+		Offset_1 = k4kSrcOffsetSelSubImage1offset,
+		Offset_2 = k4kSrcOffsetSelSubImage2offset,
+		Offset_3 = k4kSrcOffsetSelSubImage3offset,
+		Offset_4 = k4kSrcOffsetSelSubImage4offset,
 	};
 
 	public enum eAIMsCoreID
@@ -611,7 +756,13 @@ namespace SharedEnums
 	{
 		kARC_None,
 		kARC_16x9,				// 16x9is ARC'd 
-		kARC_4x3				// 4x3 is ARC'd
+		kARC_4x3,				// 4x3 is ARC'd
+		ARC_ERROR,
+		ARC_HD,
+		ARC_SD,
+		Unknown,
+		VidFmtType_16x9 = kARC_16x9,
+		VidFmtType_4x3 = kARC_4x3,
 	};
 
 	/// <summary>
@@ -691,6 +842,77 @@ namespace SharedEnums
 		/// cases.
 		/// </summary>
 		kAccessMapDefault = kAccessMapWorkBufBase + 1,			// Added to provide a smooth migration from access maps list to single map.
+		Disable = 19,
+		EM_SRF_E1_MODE = 20,
+		EM_SRF_E2_MODE = 21,
+		EM_SRF_S1_MODE = 22,
+		EM_SRF_S2_MODE = 23,
+		Engineer1 = 24,
+		Engineer2 = 25,
+		Engineer3 = 26,
+		Engineer4 = 27,
+		Engineer5 = 28,
+		Engineer6 = 29,
+		FRM1_SUITE1 = 30,
+		FRM1_SUITE2 = 31,
+		FRM1_SUITE3 = 32,
+		FRM1_SUITE4 = 33,
+		FRM2_SUITE1 = 34,
+		FRM2_SUITE2 = 35,
+		FRM2_SUITE3 = 36,
+		FRM2_SUITE4 = 37,
+		HigherUserLevee = 38,
+		IN1_S1 = 39,
+		IN1_S2 = 40,
+		IN1_S3 = 41,
+		IN1_S4 = 42,
+		IN2_S1 = 43,
+		IN2_S2 = 44,
+		IN2_S3 = 45,
+		IN2_S4 = 46,
+		kECP_Operator_AM = 47,
+		kECP_SuiteAdmin_AM = 48,
+		kPanelPre_Operator_AM = 49,
+		kPanelPre_SuiteAdmin_AM = 50,
+		kPrimaryFocus_Operator_AM = 51,
+		kPrimaryFocus_SuiteAdmin_AM = 52,
+		kSecondaryFocus_Operator_AM = 53,
+		kSecondaryFocus_SuiteAdmin_AM = 54,
+		NON_SWR_SPECIFIC = 55,
+		Operator = 56,
+		OperatorFull = 57,
+		OperatorFullMinusKritikalUtil = 58,
+		OperatorFullMinusVitalUtil = 59,
+		OperatorHigherUserLevel = 60,
+		OperatorLowUserLevel = 61,
+		SUITE1_CSA_ENG = 62,
+		SUITE1_CSA_VIEWONLY = 63,
+		SUITE1_CSB_ENG = 64,
+		SUITE1_CSB_VIEWONLY = 65,
+		SUITE2_CSA_ENG = 66,
+		SUITE2_CSA_VIEWONLY = 67,
+		SUITE2_CSB_ENG = 68,
+		SUITE2_CSB_VIEWONLY = 69,
+		SUITE3_CSA_ENG = 70,
+		SUITE3_CSA_VIEWONLY = 71,
+		SUITE3_CSB_ENG = 72,
+		SUITE3_CSB_VIEWONLY = 73,
+		SUITE4_CSA_ENG = 74,
+		SUITE4_CSA_VIEWONLY = 75,
+		SUITE4_CSB_ENG = 76,
+		SUITE4_CSB_VIEWONLY = 77,
+		SupFull = 78,
+		SupFullMinusKritikalUtil = 79,
+		SupFullMinusVitalUtil = 80,
+		SupLowUserLevel = 81,
+		kSuite_0_CS_A = kAccessMap1A,
+		kSuite_0_CS_B = kAccessMap1B,
+		kSuite_1_CS_A = kAccessMap2A,
+		kSuite_1_CS_B = kAccessMap2B,
+		kSuite_2_CS_A = kAccessMap3A,
+		kSuite_2_CS_B = kAccessMap3B,
+		kSuite_3_CS_A = kAccessMap4A,
+		kSuite_3_CS_B = kAccessMap4B,
 
 	};
 
@@ -722,7 +944,15 @@ namespace SharedEnums
 		/// Limit equals the number of allocations (7), which makes it usable as an array size or
 		/// loop bound.
 		/// </summary>
-		kAppAllocationLimit
+		kAppAllocationLimit,
+		APP_ALLOC_BMEUNAVAIL,
+		APP_ALLOC_UNUSED_E,
+		APP_ALLOC_AXTRAN = kAppAuxTransition,
+		APP_ALLOC_DEFOCUS = kAppArcDefocusOnlyChannel,
+		APP_ALLOC_DEFSIZE = kAppArcDefocusResizeChannel,
+		APP_ALLOC_NONE = kAppNormal,
+		APP_ALLOC_VIDONLY = kAppArcVideoOnlyChannel,
+		APP_ALLOC_VIDSIZE = kAppArcVideoResizeChannel,
 	};
 
 	///////////////////////////////////////////////////////////////////////////
@@ -756,6 +986,7 @@ namespace SharedEnums
 		kAuxBusDelegationLast	= kLowerDelegation,
 		kAuxBusDelegationDefault = kUpperDelegation,
 		kAuxBusDelegationAll,
+		kSection0 = kUpperDelegation,
 
 	};
 
@@ -803,7 +1034,8 @@ namespace SharedEnums
 		/// </summary>
 		kAuxBusDelegationBusCount,
 		kAuxBusDelegationButtonLast = kAuxBusDelegationButton35,
-		kAuxBusDelegationButtonAll = kAuxBusDelegationBusCount
+		kAuxBusDelegationButtonAll = kAuxBusDelegationBusCount,
+		kDelegButtonSmall0,
 
 	};
 
@@ -818,6 +1050,10 @@ namespace SharedEnums
 		kRecElmVideo,
 		kRecElmKey,
 		kRecElmVideoKey,
+		RecordElement_FirstMonitor,
+		RecordElement_Menu,
+		RecordElement_SecondMonitor,
+		RecordElement_None = kRecElmNone,
 	};
 
 	public enum eAuxBusSuiteGroup
@@ -832,7 +1068,9 @@ namespace SharedEnums
 
 		kAuxOutputTypeDefault	= kAuxOutputNormal,
 		kAuxOutputTypeFirst		= kAuxOutputNormal,
-		kAuxOutputTypeLast		= kAuxDveChannel
+		kAuxOutputTypeLast		= kAuxDveChannel,
+		Dedicated = 2,
+		kProgramPreview = 3,
 	};
 
 	public enum eAuxTransServices
@@ -871,6 +1109,13 @@ namespace SharedEnums
 		kBkgdSelectorMix	=  1,
 		kBkgdSelectorKeyPrior	=  2,
 		kBkgdSelectorDefault	= kBkgdSelectorBkgd,
+		INSIDE = 3,
+		MIDDLE = 4,
+		OUTSIDE = 5,
+		BACKGROUND = kBkgdSelectorBkgd,
+		MIX = kBkgdSelectorMix,
+		PRIOR = kBkgdSelectorKeyPrior,
+		UNKNOWN = kBkgdSelectorNone,
 	};
 
 	/// <summary>

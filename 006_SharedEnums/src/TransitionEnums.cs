@@ -23,7 +23,38 @@ namespace SharedEnums
         /// All is one past the last real source, value 7, so it can serve as a count of the seven
         /// entries including None.
         /// </summary>
-        kWipeTransitionSourceAll = 7
+        kWipeTransitionSourceAll = 7,
+        ePatt1 = 8,
+        ePatt2 = 9,
+        eSPG1 = 10,
+        eSPG2 = 11,
+        Pattern1 = 12,
+        Pattern2 = 13,
+        PATTERN_1 = 14,
+        PATTERN_2 = 15,
+        SAT_1 = 16,
+        SAT_2 = 17,
+        SolidColorFill1 = 18,
+        SolidColorFill2 = 19,
+        SolidPattern1 = 20,
+        SolidPattern2 = 21,
+        USER_1 = 22,
+        USER_2 = 23,
+        eU1 = kWipeTransitionSourceUtility1,
+        eU2 = kWipeTransitionSourceUtility2,
+        eWipeTransPrimary1 = kWipeTransitionSourceComplex1,
+        eWipeTransPrimary2 = kWipeTransitionSourceComplex2,
+        eWipeTransSecondary1 = kWipeTransitionSourceComplex3,
+        eWipeTransSecondary2 = kWipeTransitionSourceComplex4,
+        eWipeTransUtility1 = kWipeTransitionSourceUtility1,
+        eWipeTransUtility2 = kWipeTransitionSourceUtility2,
+        kWT_TranPattP1 = kWipeTransitionSourceComplex1,
+        kWT_TranPattP2 = kWipeTransitionSourceComplex2,
+        kWT_TranPattS1 = kWipeTransitionSourceComplex3,
+        kWT_TranPattS2 = kWipeTransitionSourceComplex4,
+        kWT_TranPattU1 = kWipeTransitionSourceUtility1,
+        kWT_TranPattU2 = kWipeTransitionSourceUtility2,
+        kWTSNone = kWipeTransitionSourceNone,
     };
 
     /// <summary>
@@ -69,7 +100,10 @@ namespace SharedEnums
         /// <summary>
         /// Value 2 equals the count of single copies, so loops over copies stop before All.
         /// </summary>
-        kTransitionWipeAll = 2 //!< Both copies of the wipe
+        kTransitionWipeAll = 2, //!< Both copies of the wipe
+        eTransWipe1 = kTransitionWipe1,
+        eTransWipe2 = kTransitionWipe2,
+        NUM_ELEMS = kTransitionWipeAll,
 	};
 
     /// <summary>
@@ -83,7 +117,10 @@ namespace SharedEnums
         /// <summary>
         /// Value 2 equals the count of generator types.
         /// </summary>
-        kTransWipeGenAll = 2 //!< All generators
+        kTransWipeGenAll = 2, //!< All generators
+        eTransWipeGen1 = kTransWipeWashGen,
+        eTransWipeGen2 = kTransWipeMatteGen,
+        NUM_ELEMS = kTransWipeGenAll,
     };
 
     /// <summary>
@@ -113,6 +150,7 @@ namespace SharedEnums
         /// <summary>
         /// Value 6 equals the number of user transitions, so indexes 0 to 5 stay below All.
         /// </summary>
-        kUserTransAll = 6 //!< All user transitions
+        kUserTransAll = 6, //!< All user transitions
+        NUM_ELEMS = kUserTransAll,
 	};
 }

@@ -25,7 +25,15 @@ namespace SharedEnums
         //
         // Summary:
         //     The last supported aspect ratio
-        kVideoAspectLast = kAspectRatio16X9
+        kVideoAspectLast = kAspectRatio16X9,
+        AR_16X9 = kAspectRatio16X9,
+        E_Aspect_16x9 = kAspectRatio16X9,
+        eVideoAspect16x9 = kAspectRatio16X9,
+        eVideoAspect4x3 = kAspectRatio4X3,
+        FOUR_BY_THREE = kAspectRatio4X3,
+        SIXTEEN_BY_NINE = kAspectRatio16X9,
+        VideoAspect169 = kAspectRatio16X9,
+        VideoAspect43 = kAspectRatio4X3,
     }
 
     /// <summary>
@@ -62,7 +70,15 @@ namespace SharedEnums
         //
         // Summary:
         //     default encode mode 
-        kVideoEncodeDefault = 0
+        kVideoEncodeDefault = 0,
+        eVidEncModeNotInstalled = 4,
+        eVidEncModeOutputsCompEmbedded = 5,
+        eVidEncModeOutputsSdiCompEmbedded = 6,
+        eVidEncModeOutputsSDIOnly = 7,
+        ModeEncode0 = kVideoEncodeSMPTE2022,
+        ModeEncode1 = kVideoEncodeTICOEnet,
+        ModeEncode2 = kVideoEncodeTICOSDI,
+        ModeEncode3 = kVideoEncode12GSDI,
     }
 
     /// <summary>
@@ -108,7 +124,27 @@ namespace SharedEnums
         /// <summary>
         /// kHzLast equals 60, the same value as kHz60.
         /// </summary>
-        kHzLast = kHz5994
+        kHzLast = kHz5994,
+        _59_94p = kHz5994,
+        eVFPS60 = kHz60,
+        eVFR60i = kHz60,
+        F30 = kHz30,
+        FR_60 = kHz60,
+        Hz_24 = kHz24,
+        Hz_25 = kHz25,
+        Hz_30 = kHz30,
+        Hz_48 = kHz48,
+        Hz_50 = kHz50,
+        Hz_60 = kHz60,
+        Invalid = kHzUndefined,
+        kFR_24 = kHz24,
+        kFR_25 = kHz25,
+        kFR_30 = kHz30,
+        kFR_60 = kHz60,
+        kHz2397 = kHz2398,
+        UNKNOWN = kHzUndefined,
+        VF_60 = kHz60,
+        VIDEO_FRAME_RATE_60_FPS = kHz60,
     };
 
     public enum eVideoIO16x8Board 

@@ -7,6 +7,11 @@ namespace SharedEnums
         /// </summary>
         kConnInvalid,
         kConnRdp,
-        kConnTcp
+        kConnTcp,
+        CONN_UDPIP,
+        e_CONN_SINGLE,
+        kDummyConnection,
+        CONN_TCPIP = kConnTcp,
+        e_CONN_TCP = kConnTcp,
     }
 }

@@ -7,6 +7,8 @@ namespace SharedEnums
         /// be mistaken for each other as raw numbers.
         /// </summary>
         kCol709 = 2001,
-        kCol2020 = 2002
+        kCol2020 = 2002,
+        PARAM_COLOR_SPACE_REC2020 = kCol2020,
+        PARAM_COLOR_SPACE_REC709 = kCol709,
     }
 }

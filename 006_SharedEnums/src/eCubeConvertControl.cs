@@ -9,6 +9,7 @@ namespace SharedEnums
         kCubeConvertTransfer = 1,
         kCubeConvertStart = 2,
         kCubeConvertInProgress = 3,
-        kCubeConvertCancel = 4
+        kCubeConvertCancel = 4,
+        PARAM_CUBE_IMPORT_BROWSING = 5,
     }
 }

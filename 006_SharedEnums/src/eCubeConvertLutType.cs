@@ -11,6 +11,8 @@ namespace SharedEnums
     public enum eCubeConvertLutType
     {
         kType1 = 1,
-        kType3 = 3
+        kType3 = 3,
+        CUBE_LUT_TYPE_I = kType1,
+        CUBE_LUT_TYPE_III = kType3,
     }
 }

@@ -20,5 +20,7 @@ namespace SharedEnums
         kIpReturnStatus_Rejected        = 4,    /* Rejected by PTP, IP-400G or NMOS                 */ 
         kIpReturnStatus_BoardNotPresent = 5,
         kIpReturnStatus_InvalidParameter= 6,    /* Rejected due to the parameters not being correct */ 
+        IPSTAT_UNINIT = 7,
+        NO_RESPONSE = 8,
     }
 }

@@ -27,5 +27,18 @@ namespace SharedEnums
 		kSaveFile              = 2,
 		kCopyImage             = 3,
 		kMoveImage             = 4,
+		Backup = 15,
+		COPYIN = 16,
+		eCacheToImageStore = 17,
+		ERROR = 18,
+		IMAGE_DL = 19,
+		IMAGE_UL = 20,
+		IN_FLOW = 21,
+		INACTIVE = 22,
+		JA_COPY_SINGLE_IMAGE = 23,
+		Restore = 24,
+		Load = kLoadFile,
+		Normalize = kNormalizeEdit,
+		Save = kSaveFile,
 	}
 }

@@ -26,6 +26,24 @@ namespace SharedEnums
 		/// values, so an array indexed by type needs Max plus 1 entries. Adding a type means
 		/// raising Max as well.
 		/// </summary>
-		kChnTypeMax						=		5		//;must be at end - marker to indicate
+		kChnTypeMax						=		5,		//;must be at end - marker to indicate
+		DEFAULT = kChnTypePlayerRecorder,
+		Default = kChnTypePlayerRecorder,
+		eKeyFillPlayer = kChnType3DVidKeyPlayer,
+		eKeyFillRecorder = kChnType3DVidKeyRecorder,
+		eMultiCamRecorder = kChnTypeMultiCamRecorder,
+		ePlayer = kChnTypePlayerRecorder,
+		eSloMoRecorder = kChnTypeSupSloMoRecorder,
+		eUnknown = kChnTypeUnknown,
+		KEYFILLPLAYER = kChnType3DVidKeyPlayer,
+		KeyFillPlayer = kChnType3DVidKeyPlayer,
+		KEYFILLRECORDER = kChnType3DVidKeyRecorder,
+		KeyFillRecorder = kChnType3DVidKeyRecorder,
+		MULTICAMRECORDER = kChnTypeMultiCamRecorder,
+		MultiCamRecorder = kChnTypeMultiCamRecorder,
+		NA = kChnTypeUnknown,
+		None = kChnTypeUnknown,
+		SLOMORECORDER = kChnTypeSupSloMoRecorder,
+		SloMoRecorder = kChnTypeSupSloMoRecorder,
 	}
 }

@@ -14,6 +14,10 @@ namespace SharedEnums
 		kEDPMChannel		=	2,
 		kNoESKeyer			=	3,
 	    kKeyerIncarnations	=	4,
-		kMaxKeyerAvatar     =      kNoESKeyer
+		kMaxKeyerAvatar     =      kNoESKeyer,
+		E_KEYER_STD = 5,
+		kDisable = 6,
+		PIP_KEYER = 7,
+		eDPM = kEDPMChannel,
     }
 }

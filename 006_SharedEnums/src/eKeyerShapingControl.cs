@@ -10,5 +10,9 @@ namespace SharedEnums
 		kKeyerShapingAuto	=	0,
 		kKeyerShapingOff	=	1,
 		kKeyerShapingForceOn	=	2,
+		BYPASS = 3,
+		AUTO = kKeyerShapingAuto,
+		FORCE_OFF = kKeyerShapingOff,
+		FORCE_ON = kKeyerShapingForceOn,
     }
 }

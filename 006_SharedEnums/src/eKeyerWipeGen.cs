@@ -10,5 +10,7 @@ namespace SharedEnums
 		kKeyerWipeGen1		=	0,
 		kKeyerWipeGen2		=	1,
 		kKeyerWipeGenAll	=	2,
+		ColorSub2 = 3,
+		NumWipes = kKeyerWipeGenAll,
     }
 }

@@ -9,5 +9,6 @@ namespace SharedEnums
 	{
 		kKfAbsolute			= 0,
 		kKfRelative			= 1,
+		ThisKf = 2,
 	}
 }

@@ -10,5 +10,7 @@ namespace SharedEnums
 		kKfNaturalDuration	= 0,
 		kKfEffDurAbsolute	= 1,
 		kKfEffDurRelative	= 2,
+		Default = 3,
+		UserDefined = 4,
     }
 }

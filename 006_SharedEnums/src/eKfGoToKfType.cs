@@ -16,5 +16,9 @@ namespace SharedEnums
 		kKfGoToFirstKf			= 6,
 		kKfGoToLastKf			= 7,
 		kKfGoToNearest			= 8,
+		HardwareJogTiming = 9,
+		JogTime = 10,
+		KFX = 11,
+		KfRelative = kKfGoToKfRel,
 	}
 }

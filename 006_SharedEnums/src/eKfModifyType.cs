@@ -11,5 +11,6 @@ namespace SharedEnums
 		kKfModifyAll		= 1,	// modify this keyframe and all the subsequent keyframes
 		kKfModifyAbsolute	= 2,	// modify the keyframe at specific frame (ignores timecode)
 		kKfModifyLearn		= 3,	// used to implicitly learn effect data that
+		NarrowMask = 4,
 	}
 }

@@ -8,5 +8,10 @@ namespace SharedEnums
 		kKfPauseNone		= 0,
 		kKfPauseSome		= 1,
 		kKfPauseAll			= 2,
+		ForcePauseAtKf = 3,
+		ForceToNoPause = 4,
+		KF_IDLE = 5,
+		KF_PAUSE = 6,
+		NoPause = kKfPauseNone,
     }
 }

@@ -13,5 +13,7 @@ namespace SharedEnums
         kLatchModeDefault = kManualLatch,
         kLatchModeMin = kManualLatch,
         kLatchModeMax = kAutoLatch,
+        AUTO = kAutoLatch,
+        MANUAL = kManualLatch,
     }
 }

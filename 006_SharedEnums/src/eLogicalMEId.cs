@@ -89,5 +89,28 @@ namespace SharedEnums
 		/// VPE range: 11 to 15, five units.
 		/// </summary>
 		kLogicalVPECount		= 	5,
+		kLogicalMEIdAll = 16,
+		eAltLogicalME_EM1 = 256,
+		eLogicalME10 = 257,
+		eLogicalME11 = 258,
+		eLogicalME12 = 259,
+		eLogicalME13 = 260,
+		eLogicalME14 = 261,
+		eLogicalME15 = 262,
+		eLogicalME16 = 263,
+		eLogicalME5 = 264,
+		eLogicalME7 = 265,
+		eLogicalME8 = 266,
+		eLogicalME9 = 267,
+		ePhysicalMENotSpecified = 268,
+		iKayenneMEController = 269,
+		Invalid = 270,
+		kMEId5 = 271,
+		eLogicalME1 = kLogicalME1,
+		eLogicalME2 = kLogicalME2,
+		eLogicalME3 = kLogicalME3,
+		eLogicalME4 = kLogicalME4,
+		ME1 = kLogicalME1,
+		Me1 = kLogicalME1,
 	}
 }

@@ -21,5 +21,6 @@ namespace SharedEnums
 		kMEBusU1			=  11,
 		kMEBusU2			=  12,
 		kMEBusAll			=  13,
+		kSurfaceBusMiddle = 14,
     }
 }

@@ -12,6 +12,21 @@ namespace SharedEnums
 		kMEModeMixMinus		= 2,
 		kMEModeSplit		= 3,
 		kMEModeSplitLayered	= 4,
-        kMEModeUndefined    = 5
+        kMEModeUndefined    = 5,
+        Disabled = 6,
+        E2 = 7,
+        kCrossPlane = 8,
+        kME = 9,
+        kModePartition = 10,
+        kNormalPartition = 11,
+        MIX = 12,
+        MODE_PTW = 13,
+        ProgCFShort = 14,
+        Single_Over = 15,
+        MEMODE_SPLIT_SCREEN = kMEModeSplit,
+        NORMAL = kMEModeNormal,
+        Normal = kMEModeNormal,
+        Split = kMEModeSplit,
+        SplitScreen = kMEModeSplit,
 	}
 }

@@ -31,5 +31,11 @@ namespace SharedEnums
 		/// Alias: the DSK clean feed uses output B (1).
 		/// </summary>
 		kMEPGMOutputDSKCleanFeed	=	kMEOutputB,
+		ePgmOut1 = kMEOutputA,
+		ePgmOut2 = kMEOutputB,
+		ePgmOut3 = kMEOutputC,
+		ePgmOut4 = kMEOutputD,
+		ePGMOutA = kMEOutputA,
+		ePGMOutB = kMEOutputB,
 	}
 }

@@ -10,5 +10,6 @@ namespace SharedEnums
 		kMETransTallyOff	=	0,
 		kMETransTallyInBlack	=	1,
 		kMETransTallyOn		=	2,
+		kInTransition = kMETransTallyOn,
 	}
 }

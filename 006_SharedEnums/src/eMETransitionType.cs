@@ -30,6 +30,24 @@ namespace SharedEnums
 		kMEUserTransFAM			=	101,	// do not change these
 		kMEUserTransNAM			=	102,
 		kMEUserTransDPM			=	103,
-		kMEUserTransLast		=	kMEUserTransDPM
+		kMEUserTransLast		=	kMEUserTransDPM,
+		kDVE1 = 104,
+		kDVE2 = 105,
+		kDVE3 = 106,
+		kDVE4 = 107,
+		kDVE5 = 108,
+		kDVE6 = 109,
+		kMix = kMETransTypeMix,
+		kWipe1 = kMETransTypePriWipe,
+		kWipe2 = kMETransTypeSecWipe,
+		MIX = kMETransTypeMix,
+		USER1 = kMETransTypeUser1,
+		USER2 = kMETransTypeUser2,
+		USER3 = kMETransTypeUser3,
+		USER4 = kMETransTypeUser4,
+		USER5 = kMETransTypeUser5,
+		USER6 = kMETransTypeUser6,
+		WIPE1 = kMETransTypePriWipe,
+		WIPE2 = kMETransTypeSecWipe,
 	}
 }

@@ -15,6 +15,19 @@ namespace SharedEnums
         kVPErole            =	4,        
         kMXMV				=	5,
 		kMEincarnations		=	6,
-		kMaxMEavatar		=	kMXMV
+		kMaxMEavatar		=	kMXMV,
+		DNRPrimary = 7,
+		eM_E = 8,
+		eME = 9,
+		kMeOnly = 10,
+		kMeSig = 11,
+		kNoME = 12,
+		ME1kLayered = 13,
+		ME1kTripleMix = 14,
+		ME50 = 15,
+		Model_Unknown = 16,
+		Primary = 17,
+		Undefined = 18,
+		NONE = kNoIncarnation,
 	}
 }

@@ -31,5 +31,10 @@ namespace SharedEnums
         kMCResultRecDisableAborted  = 19,
         kMCResultRecDisableFailed   = 20,
         kMCResutlCommandTimeout     = 21,
+        RecDisablePending = 22,
+        RecDisableSucceeded = 23,
+        RecDisableAborted = kMCResultRecDisableAborted,
+        RecDisableFailed = kMCResultRecDisableFailed,
+        RecDisableTimeout = kMCResultRecDisableTimeout,
 	}
 }

@@ -23,5 +23,9 @@ namespace SharedEnums
         /// The default is Profile (2), not None, so new entries start controlling a Profile.
         /// </summary>
         kMachineControlDefault  = kMachineControlProfile,    
+        NcsMsgSvc = 7,
+        kCG = kMachineControlCharGen,
+        kDDR = kMachineControlDDR,
+        kVTR = kMachineControlVTR,
     }
 }

@@ -9,5 +9,6 @@ namespace SharedEnums
 		/// Only one mapper object type exists.
 		/// </summary>
 		kMachineControlMapper = 0,
+		kMappingBypass = 1,
     }
 }

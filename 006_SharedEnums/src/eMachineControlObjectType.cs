@@ -17,5 +17,8 @@ namespace SharedEnums
         kGraphicControl                     = 5,
         kGraphicAcquisition                 = 6,
         kImageStoreInputAcquisition         = 7,
+        eMachineControlObjectTypeMachineSuitePreference = 8,
+        eMachineLogicalMachineID = 9,
+        IS_CHANNEL = 10,
     }
 }

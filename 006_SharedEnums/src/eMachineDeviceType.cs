@@ -17,5 +17,9 @@ namespace SharedEnums
 		kLyric			= 32,
 		kT2				= 80,
 		kDeviceTypeUnknown   = 0xFFFF,
+		CG = 81,
+		MDT_MACHINE_RENLERIX = 82,
+		RenlerixLyric = 83,
+		SummitSolo = 84,
 	}
 }

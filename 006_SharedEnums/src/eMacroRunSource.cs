@@ -17,5 +17,10 @@ namespace SharedEnums
 
         kMacroRunSrc_Min        = kMacroRunSrc_SurfaceA,
         kMacroRunSrc_Max        = kMacroRunSrc_GPI,
+        CSPanelA = kMacroRunSrc_SurfaceA,
+        CSPanelB = kMacroRunSrc_SurfaceB,
+        EMEM = kMacroRunSrc_EMEM,
+        EMem = kMacroRunSrc_EMEM,
+        GPI = kMacroRunSrc_GPI,
     }
 }

@@ -16,5 +16,17 @@ namespace SharedEnums
 		kMacroStopPlay	    = 6,
 		kMacroPause		    = 7,
 		kMacroAppend		= 8,
+		EMPTY = 9,
+		NoActivity = 10,
+		PlayPause = 11,
+		macroStatusLoad = kMacroLoad,
+		macroStatusPause = kMacroPause,
+		macroStatusStop = kMacroStop,
+		PAUSE = kMacroPause,
+		Paused = kMacroPause,
+		Play = kMacroPlay,
+		Playing = kMacroPlay,
+		Rec = kMacroRecord,
+		Stop = kMacroStop,
 	}
 }

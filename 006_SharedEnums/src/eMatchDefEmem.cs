@@ -8,5 +8,8 @@ namespace SharedEnums
 		/// Only one value exists.
 		/// </summary>
 		kMatchDefEmem		= 0,
+		D_DEFAULT_EFFECTS_MEM = 1,
+		kMatchDefTlkyEmemLevel = 2,
+		Match = 3,
     }
 }

@@ -21,6 +21,13 @@ namespace SharedEnums
 		/// Max is the last real source, so loops run from None to Max inclusive and All stays
 		/// outside that range.
 		/// </summary>
-		kMatteGenWashSourceMax = kMatteGenWashSourceKeyerWipe2
+		kMatteGenWashSourceMax = kMatteGenWashSourceKeyerWipe2,
+		Key2 = 11,
+		Wipes = 12,
+		Box = kMatteGenWashSourceKeyerBox,
+		Key1 = kMatteGenWashSourceKeyerWipe,
+		KeyerWipe2 = kMatteGenWashSourceKeyerWipe2,
+		Util1 = kMatteGenWashSourceUtility1,
+		Util2 = kMatteGenWashSourceUtility2,
 	};
 }

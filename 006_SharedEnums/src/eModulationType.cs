@@ -8,6 +8,20 @@ namespace SharedEnums
 		kModulationOff,
 		kModulationVert,
 		kModulationHorz,
-		KModulationBoth
+		KModulationBoth,
+		BOTH = KModulationBoth,
+		Both = KModulationBoth,
+		HorizMod = kModulationHorz,
+		HORIZONTAL = kModulationHorz,
+		kModTypeBoth = KModulationBoth,
+		kModTypeHoriz = kModulationHorz,
+		kModTypeVert = kModulationVert,
+		MT_BOTH_MOD = KModulationBoth,
+		MT_HORZ_MOD = kModulationHorz,
+		MT_OFF = kModulationOff,
+		MT_VERT_MOD = kModulationVert,
+		NEITHER = kModulationOff,
+		VERTICAL = kModulationVert,
+		VertMod = kModulationVert,
 	};
 }

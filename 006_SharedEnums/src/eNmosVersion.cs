@@ -8,5 +8,6 @@ namespace SharedEnums
 		kNmosVersion_V1_2 = 2,
 		kNmosVersion_V1_3 = 3,
 		kNmosVersion_Default = kNmosVersion_V1_3,
+		NMOS_v1_3 = kNmosVersion_V1_3,
 	}
 }

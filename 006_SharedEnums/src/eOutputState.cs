@@ -9,6 +9,10 @@ namespace SharedEnums
 		kMonitoring,
 		kArchiving,
 		kPaired,
-		kMarried
+		kMarried,
+		Connected,
+		EE,
+		Output,
+		Unconnected,
 	}
 }

@@ -13,5 +13,9 @@ namespace SharedEnums
 		kOutVideo_Default = kOutVideo_1080i,
 		kOutVideo_First = kOutVideo_SD,
 		kOutVideo_Last = kOutVideo_2160p,
+		_1080i = kOutVideo_1080i,
+		_1080p = kOutVideo_1080p,
+		_720p = kOutVideo_720p,
+		SD = kOutVideo_SD,
 	}
 }

@@ -8,6 +8,7 @@ namespace SharedEnums
 		kPBus2DeviceConfigNumber1,
 		kPBus2DeviceConfigMin = kPBus2DeviceConfigNumber1,
 		kPBus2DeviceConfigMax = 23,
-		kPBus2DeviceConfigNumberAll
+		kPBus2DeviceConfigNumberAll,
+		ePBus2AutoReConfigureBus = 25,
 	};
 }

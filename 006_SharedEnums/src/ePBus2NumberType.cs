@@ -9,6 +9,7 @@ namespace SharedEnums
 		kPBus2Number1,
 		kPBus2NumberMin = kPBus2Number1,
 		kPBus2NumberMax = 23,
-		kPBus2All = 24
+		kPBus2All = 24,
+		ePBus2NoBus = kPBus2NumberNone,
 	};
 }

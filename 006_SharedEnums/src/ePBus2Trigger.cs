@@ -27,5 +27,7 @@ namespace SharedEnums
 		/// TriggersPerDevice follows Max and equals sixteen, the per-device count.
 		/// </summary>
 		kPBus2TriggersPerDevice,
+		ePBus2TriggerSciSuperBlackInput,
+		kPBus2TriggerA,
 	};
 }

@@ -7,6 +7,8 @@ namespace SharedEnums
 	{
 		kNotPresent,
 		kUnlocked,
-		kLocked
+		kLocked,
+		Locked = kLocked,
+		UnLock = kUnlocked,
 	}
 }

@@ -130,6 +130,21 @@ namespace SharedEnums
 		/// The full delegation range runs from AuxBus1 through PriPVWBus; All is one past the last.
 		/// </summary>
 		kPanelAuxDelegationLast = kPriPVWBus,
-		kPanelAuxDelegationAll
+		kPanelAuxDelegationAll,
+		AuxBusA,
+		EDPM7,
+		EDPM8,
+		ResourceKeyBus1,
+		ResourceKeyBus2,
+		Aux1 = kAuxBus1,
+		EDPM1 = kEDpmBus1,
+		EDPM2 = kEDpmBus2,
+		EDPM3 = kEDpmBus3,
+		EDPM4 = kEDpmBus4,
+		EDPM5 = kEDpmBus5,
+		EDPM6 = kEDpmBus6,
+		ISA = kImageStoreBus1A,
+		ISB = kImageStoreBus1B,
+		PriPvw = kPriPVWBus,
 	}
 }

@@ -10,6 +10,9 @@ namespace SharedEnums
 		MEPanelType2,
 		StdAuxPanelType,
 		MEAuxPanelType2,
-		ZodPanelType
+		ZodPanelType,
+		MainFourMEPanel = MEPanelType4,
+		MainTwoMEPanel = MEPanelType2,
+		MainZodiak2MEPanel = ZodPanelType,
 	};
 }

@@ -33,6 +33,7 @@ namespace SharedEnums
 		/// <summary>
 		/// All is twenty-two, the count of the groups above.
 		/// </summary>
-		kPathGroupAll
+		kPathGroupAll,
+		Transform,
 	};
 }

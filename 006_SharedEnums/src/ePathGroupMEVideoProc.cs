@@ -18,5 +18,11 @@ namespace SharedEnums
 		kPathGroupVideoProcBkgdU2,
 		kPathGroupVideoProcKeyer7,
 		kPathGroupVideoProcKeyer8,
+		eLocation0,
+		eLocation1,
+		eUsr1Loc,
+		eUsr1Loc2,
+		eUsr2Loc,
+		eUsr2Loc2,
 	};
 }

@@ -28,7 +28,17 @@ namespace SharedEnums
         kPhysicalKeyerPairNative = 253,
         kPhysicalKeyerPairNone = 254,
 
-        kPhysicalkeyerPairAcquisition = 255
+        kPhysicalkeyerPairAcquisition = 255,
+        ALL = 256,
+        A3_1 = kPhysicalKeyerPair_MEA3_1,
+        A3_2 = kPhysicalKeyerPair_MEA3_2,
+        A3_3 = kPhysicalKeyerPair_MEA3_3,
+        B3_1 = kPhysicalKeyerPair_MEB3_1,
+        B3_2 = kPhysicalKeyerPair_MEB3_2,
+        B3_3 = kPhysicalKeyerPair_MEB3_3,
+        C3_1 = kPhysicalKeyerPair_MEC3_1,
+        C3_2 = kPhysicalKeyerPair_MEC3_2,
+        C3_3 = kPhysicalKeyerPair_MEC3_3,
 
     }
 }

@@ -5,6 +5,7 @@ namespace SharedEnums
 	/// </summary>
 	public enum ePhysicalMEId
 	{
-		kMESlotNone = -1
+		kMESlotNone = -1,
+		ePhysicalMENotSpecified = kMESlotNone,
 	}
 }

@@ -9,6 +9,8 @@ namespace SharedEnums
 		kHDPixelRate7425MHz,
 		kHDPixelRateDefault = kHDPixelRate7417MHz,
 		kHDPixelRateFirst = kHDPixelRate7417MHz,
-		kHDPixelRateLast = kHDPixelRate7425MHz
+		kHDPixelRateLast = kHDPixelRate7425MHz,
+		Over = 2,
+		Under = 3,
 	};
 }

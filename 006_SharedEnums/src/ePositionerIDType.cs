@@ -7,6 +7,16 @@ namespace SharedEnums
 	{
 		kPositionerOff,
 		kPositionerNormal,
-		kPositionerAuto
+		kPositionerAuto,
+		kPosition_1,
+		kPosition_None,
+		Manual,
+		None,
+		Auto = kPositionerAuto,
+		enPositionerTypeNone = kPositionerOff,
+		enPositionerTypeNormal = kPositionerNormal,
+		Normal = kPositionerNormal,
+		Normalizer = kPositionerNormal,
+		Off = kPositionerOff,
 	}
 }

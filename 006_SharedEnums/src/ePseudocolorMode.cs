@@ -7,6 +7,9 @@ namespace SharedEnums
 	{
 		kHueRotate = 0,
 		kColorMod,
-		kHueMod
+		kHueMod,
+		eColorMod = kColorMod,
+		eHueMod = kHueMod,
+		eHueRotate = kHueRotate,
 	};
 }

@@ -8,7 +8,8 @@ namespace SharedEnums
     kPstBlkOff = 0,
     kPstBlkFirstTrans,
     kPstBlkInBlack,
-    kPstBlkSecondTrans
+    kPstBlkSecondTrans,
+    PST_BLK_OFF = kPstBlkOff,
   };
 
 }

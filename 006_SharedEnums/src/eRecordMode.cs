@@ -10,6 +10,10 @@ namespace SharedEnums
 		kRecModeDVCProHD,
 		kRecModeDVCPro50,
 		kRecModeAll,
-		kRecModeMax = kRecModeDVCPro50
+		kRecModeMax = kRecModeDVCPro50,
+		Mpeg = 5,
+		Avci = kRecModeAVCI,
+		DvcPro50 = kRecModeDVCPro50,
+		DvcProHd = kRecModeDVCProHD,
 	};
 }

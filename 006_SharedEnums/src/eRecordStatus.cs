@@ -9,5 +9,7 @@ namespace SharedEnums
 		kRestore,
 		kSSLoop,
 		kCapturing,
+		Idle = kIdle,
+		Recording = kCapturing,
 	};
 }

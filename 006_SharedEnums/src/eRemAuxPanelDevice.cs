@@ -5,6 +5,7 @@ namespace SharedEnums
 	/// </summary>
 	public enum eRemAuxPanelDevice
 	{
-		kRemAuxNumDevices = 40
+		kRemAuxNumDevices = 40,
+		kRemoteAux0 = 41,
 	};
 }

@@ -8,6 +8,9 @@ namespace SharedEnums
 		kNoResizer,
 		kKeyerResizer,
 		kBkgdResizer,
-		kGlobalResizer
+		kGlobalResizer,
+		eBkgd = kBkgdResizer,
+		eGlobal = kGlobalResizer,
+		eKeyer = kKeyerResizer,
 	}
 }

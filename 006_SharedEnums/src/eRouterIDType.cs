@@ -10,5 +10,8 @@ namespace SharedEnums
 		kRouterAll,
 		kRouterFirst = kRouter1,
 		kRouterLast = kRouter2,
+		eRouterIDSource = 3,
+		kRouter = 4,
+		kSuite = 5,
 	};
 }

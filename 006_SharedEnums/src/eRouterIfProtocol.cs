@@ -8,6 +8,7 @@ namespace SharedEnums
 		kSMS7000,
 		kEncore,
 		kFirstRouterProtocol = kSMS7000,
-		kLastRouterProtocol = kEncore
+		kLastRouterProtocol = kEncore,
+		kPhilips = 2,
 	};
 }

@@ -10,6 +10,9 @@ namespace SharedEnums
 		kSegmentedFrame,
 		kScanTypeDefault = kProgressive,
 		kScanTypeFirst = kProgressive,
-		kScanTypeLast = kSegmentedFrame
+		kScanTypeLast = kSegmentedFrame,
+		Interlaced = kInterlaced,
+		Progressive = kProgressive,
+		SegmentedFrame = kSegmentedFrame,
 	};
 }

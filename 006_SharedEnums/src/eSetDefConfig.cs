@@ -21,6 +21,7 @@ namespace SharedEnums {
         kSetDefConfig15,
         kSetDefConfig16,
         kSetDefConfigAll,
-        kSetDefConfigInvalid = kSetDefConfigAll
+        kSetDefConfigInvalid = kSetDefConfigAll,
+        kSetDef1,
     }
 }

@@ -3,6 +3,7 @@ namespace SharedEnums {
     /// Single-member enum; its only value is zero.
     /// </summary>
     public enum eSetDefEmem : int {
-        kSetDefEmem = 0
+        kSetDefEmem = 0,
+        kSetDefEmemLevel = 1,
     }
 }

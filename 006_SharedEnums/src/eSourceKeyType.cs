@@ -10,6 +10,8 @@ namespace SharedEnums
 
         kSourceFirstKeyType = kSourceNone,
         kSourceLastKeyType = kSourceLum,
-        kSourceDefaultKeyType = kSourceFirstKeyType
+        kSourceDefaultKeyType = kSourceFirstKeyType,
+        Key = 3,
+        Video = 4,
     }
 }

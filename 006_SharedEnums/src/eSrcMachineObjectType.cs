@@ -12,5 +12,6 @@ namespace SharedEnums
         kGraphicSrcObjectTypeLogical,
         kSrcMachineObjectTypeMin = kSrcMachineObjectTypeNone,
         kSrcMachineObjectTypeMax = kGraphicSrcObjectTypeLogical,
+        eSrcMachineExtrnDevice = 5,
     }
 }

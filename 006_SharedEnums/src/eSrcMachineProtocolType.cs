@@ -19,6 +19,26 @@ namespace SharedEnums {
         /// <summary>
         /// kSMProtocolAll follows Max at 9.
         /// </summary>
-        kSMProtocolAll
+        kSMProtocolAll,
+        eSrcMachineProtocolTypeAswRunClipNameUpdate,
+        ITEC,
+        kAMPP,
+        KENT1,
+        KENT2,
+        kM2,
+        kNative,
+        kProfileDiskServer,
+        kUserEnet,
+        kUserSerial,
+        None,
+        V8_VCP,
+        VCP,
+        VCP_IG,
+        kAMPEnet = kSMProtocolAMPEthernet,
+        kAMPSer = kSMProtocolAMPSerial,
+        kBVW = kSMProtocolBVW,
+        kOdetics = kSMProtocolOdetics,
+        kVDCPEnet = kSMProtocolVDCPEthernet,
+        kVDCPSer = kSMProtocolVDCPSerial,
     }
 }

@@ -5,6 +5,7 @@ namespace SharedEnums {
     public enum eSrcMachineServer : int {
         kSrcMachineServerNone = 0,
         kSrcMachineServerAll = 501,
-        kSrcMachineServerClipStore = 502
+        kSrcMachineServerClipStore = 502,
+        kMSPBoard = 503,
     }
 }

@@ -4,6 +4,12 @@ namespace SharedEnums {
     /// </summary>
     public enum eSuitePref : int {
         kSuitePref = 0,
-        kSuitePrefImageStore
+        kSuitePrefImageStore,
+        eImageStore_suite1pref = 2,
+        ePreferenceForAll = 3,
+        eSuitePrefBlack = 4,
+        eSuitePrefRed = 5,
+        kEnable = 6,
+        kTempPrefEng = 7,
     }
 }

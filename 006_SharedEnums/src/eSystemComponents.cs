@@ -19,6 +19,11 @@ namespace SharedEnums {
         kSystemCameraBag,
         kSystemPBus2DeviceMgr,
         kSystemPBus2AcquisitionMap,
+        eEngSetup,
+        kEngSetup,
+        kFrame,
+        kSCSwitcherMain,
+        kSwitcher,
 
         kSystemAll
     }

@@ -13,5 +13,8 @@ namespace SharedEnums {
         kSystemGearBoxConfig,
         kSystemNmosConfig,
         kIpStaticRoutes,
+        eSystemConfigSuiteConfigCategoryMask,
+        eSystemConfigSuiteSyncConfigCategoryMask,
+        kFileSave,
     };
 }

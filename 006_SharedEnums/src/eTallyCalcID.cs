@@ -32,6 +32,7 @@ namespace SharedEnums {
         /// <summary>
         /// All follows Max at 13.
         /// </summary>
-        kTallyCalcAll
+        kTallyCalcAll,
+        eTallyCalcMnEngSuite = 14,
     }
 }

@@ -19,6 +19,7 @@ namespace SharedEnums
         /// </summary>
         kTallyRelayBlkMax = kTallyRelayNone,
 
-        kTallyRelayBlkAll = kTallyRelayBlkMin
+        kTallyRelayBlkAll = kTallyRelayBlkMin,
+        kTallyRelayBlkMaxKayenne = kTallyRelayBlk4,
     }
 }

@@ -12,6 +12,13 @@ namespace SharedEnums
 
         kTallyMin = kTallyLookAhead,
         kTallyMax = kTallyBusSelection,
-        kTallyAll
+        kTallyAll,
+        eKeyerMaskTally = 4,
+        ePreviewTally = 5,
+        eProgramTally = 6,
+        PGM = 7,
+        BUS = kTallyBusSelection,
+        LA = kTallyLookAhead,
+        OutputTally = kTallyOutput,
     };
 }

@@ -15,5 +15,11 @@ namespace SharedEnums
         /// </summary>
         kAllTimeCodes = 7,
         kDefaultTimeCode = 4,
+        kAuto = 16,
+        kTapeTime = 32,
+        kTimer2NA = 64,
+        TCE = 128,
+        kLTC = kLTCMode,
+        kVITC = kVITCMode,
     };
 }

@@ -1,0 +1,7 @@
+namespace SharedEnums
+{
+	public enum eRouterType
+	{
+		MODULAR_ROUTER = 0,
+	}
+}
