@@ -166,20 +166,20 @@ namespace CplClient
 		private void Recast(Object value, out Object newValue)
 		{
 			Type l_Type = value.GetType();
-			if (l_Type == typeof(Devices.CPLClientDotNet.Float))
-				newValue = (Float)((Devices.CPLClientDotNet.Float)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.IRE))
-				newValue = (IRE)((Devices.CPLClientDotNet.IRE)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.Percent))
-				newValue = (Percent)((Devices.CPLClientDotNet.Percent)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.CycleSecFrame))
-				newValue = (CycleSecFrame)((Devices.CPLClientDotNet.CycleSecFrame)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.SPercent))
-				newValue = (SPercent)((Devices.CPLClientDotNet.SPercent)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.SecFrame))
-				newValue = (SecFrame)((Devices.CPLClientDotNet.SecFrame)value);
-			else if (l_Type == typeof(Devices.CPLClientDotNet.Degree))
-				newValue = (Degree)((Devices.CPLClientDotNet.Degree)value);
+			if (l_Type == typeof(Float))
+				newValue = (Float)((Float)value);
+			else if (l_Type == typeof(IRE))
+				newValue = (IRE)((IRE)value);
+			else if (l_Type == typeof(Percent))
+				newValue = (Percent)((Percent)value);
+			else if (l_Type == typeof(CycleSecFrame))
+				newValue = (CycleSecFrame)((CycleSecFrame)value);
+			else if (l_Type == typeof(SPercent))
+				newValue = (SPercent)((SPercent)value);
+			else if (l_Type == typeof(SecFrame))
+				newValue = (SecFrame)((SecFrame)value);
+			else if (l_Type == typeof(Degree))
+				newValue = (Degree)((Degree)value);
 			else
 				newValue = value;
 		}

@@ -65,103 +65,6 @@ namespace CplClient
 		kDve2 = 1,
 		kDveAll = 2,
 	}
-	public enum E_EID
-	{
-		kEIDRun = 2,
-		kEIDStop = 3,
-		kEIDRewind = 4,
-		kEIDFastForward = 12, // 0x0000000C
-		kEIDClearWorkingBuffer = 16, // 0x00000010
-		kEIDLearn = 64, // 0x00000040
-		kEIDRecall = 65, // 0x00000041
-		kEIDPerformAutoTrans = 67, // 0x00000043
-		kEIDPerformCut = 68, // 0x00000044
-		kEIDCue = 71, // 0x00000047
-		kEIDSetMarkIn = 72, // 0x00000048
-		kEIDReverseJog = 79, // 0x0000004F
-		kEIDForwardJog = 80, // 0x00000050
-		kEIDPstblk = 84, // 0x00000054
-		kEIDAddLink = 85, // 0x00000055
-		kEIDRemoveLink = 86, // 0x00000056
-		kEIDGetReg = 87, // 0x00000057
-		kEIDPutReg = 88, // 0x00000058
-		kEIDCancelSeq = 92, // 0x0000005C
-		kEIDCancelEffDis = 93, // 0x0000005D
-		kEIDClearRegister = 94, // 0x0000005E
-		kEIDClearRegSeq = 95, // 0x0000005F
-		kEIDExtDevClearAllEvents = 105, // 0x00000069
-		kEIDExtDevClearAllDevices = 106, // 0x0000006A
-		kEIDSetCursorTime = 107, // 0x0000006B
-		kEIDInsertKf = 108, // 0x0000006C
-		kEIDModModAll = 109, // 0x0000006D
-		kEIDDelete = 110, // 0x0000006E
-		kEIDEffectDuration = 111, // 0x0000006F
-		kEIDKeyframeTime = 112, // 0x00000070
-		kEIDStartTime = 113, // 0x00000071
-		kEIDClipboard = 114, // 0x00000072
-		kEIDRestoreWorkBuffer = 116, // 0x00000074
-		kEIDExtDevEnableAll = 117, // 0x00000075
-		kEIDTake = 118, // 0x00000076
-		kEIDDeleteClip = 119, // 0x00000077
-		kEIDVariablePlay = 121, // 0x00000079
-		kEIDInsertDelay = 124, // 0x0000007C
-		kEIDBusSourceSelect = 126, // 0x0000007E
-		kEIDSetMarkOut = 128, // 0x00000080
-		kEIDReversePlay = 129, // 0x00000081
-		kEIDPlay = 132, // 0x00000084
-		kEIDRecord = 133, // 0x00000085
-		kEIDGoToBegin = 137, // 0x00000089
-		kEIDGoToEnd = 138, // 0x0000008A
-		kEIDExtDevDefaultSrcMap = 140, // 0x0000008C
-		kEIDExtDevUnitySrcMap = 141, // 0x0000008D
-		kEIDPBus2ManualRecall = 142, // 0x0000008E
-		kEIDPBus2ManualLearn = 143, // 0x0000008F
-		kEIDSinglePlay = 144, // 0x00000090
-		kEIDSingleStop = 145, // 0x00000091
-		kEIDSingleCue = 146, // 0x00000092
-		kEIDGangPlay = 147, // 0x00000093
-		kEIDGangCue = 148, // 0x00000094
-		kEIDMultiGangToggle = 149, // 0x00000095
-		kEIDMultiGangCancel = 150, // 0x00000096
-		kEIDSetThumbnail = 151, // 0x00000097
-		kEIDTrimClip = 152, // 0x00000098
-		kEIDExtDevRefreshLists = 158, // 0x0000009E
-		kEIDEjectClip = 159, // 0x0000009F
-		kEIDExtDevEnable = 160, // 0x000000A0
-		kEIDRemove = 301, // 0x0000012D
-		kEIDReplace = 302, // 0x0000012E
-		kEIDNewAuthCode = 305, // 0x00000131
-		kEIDCopySwap = 325, // 0x00000145
-		kEIDLogTimeStamp = 700, // 0x000002BC
-		kEIDSuiteAssignResource = 1200, // 0x000004B0
-		kEIDSuiteReleaseResource = 1201, // 0x000004B1
-		kEIDSuiteReleaseResourcesAll = 1203, // 0x000004B3
-		kEIDSuiteAcquireDesired = 1204, // 0x000004B4
-		kEIDSuiteSetTEPoolSize = 1205, // 0x000004B5
-		kEIDLogin = 1206, // 0x000004B6
-		kEIDSuiteAssignEICResource = 1208, // 0x000004B8
-		kEIDSuiteReleaseEICResource = 1209, // 0x000004B9
-		kEIDSuiteResourceAllocate = 1212, // 0x000004BC
-		kEIDSuiteSetEDPMPoolSize = 1213, // 0x000004BD
-		kEIDStillStoreStop = 1250, // 0x000004E2
-		kEIDStillStoreCapture = 1251, // 0x000004E3
-		kEIDStillStoreLoop = 1252, // 0x000004E4
-		kEIDStillStoreKeep = 1254, // 0x000004E6
-		kEIDStillStorePause = 1262, // 0x000004EE
-		kEIDStillStorePlay = 1263, // 0x000004EF
-		kEIDStillStoreAdvance = 1265, // 0x000004F1
-		kEIDStillStoreResetPosition = 1267, // 0x000004F3
-		kEIDStillStoreCleanAperture = 1268, // 0x000004F4
-		kEIDStillStoreProductionAperture = 1269, // 0x000004F5
-		kEIDStillStoreMove = 1271, // 0x000004F7
-		kEIDStillStoreSwap = 1272, // 0x000004F8
-		kEIDStillStoreMarry = 1274, // 0x000004FA
-		kEIDStillStorePair = 1277, // 0x000004FD
-		kEIDStillStoreUnpair = 1278, // 0x000004FE
-		kEIDStillStoreReserve = 1279, // 0x000004FF
-		kEIDBusLinkingChangeLink = 1300, // 0x00000514
-		kEIDSubstitutionTableName = 1301, // 0x00000515
-	}
 	public enum E_EID_ClearWorkBuffer
 	{
 		kUserDefaultsToFactoryDefaults = 0,
@@ -276,46 +179,6 @@ namespace CplClient
 		/// </summary>
 		kEMemLevelNone = 34, // 0x00000022
 		kEMemLevelUnassignable = 35, // 0x00000023
-	}
-	public enum E_EMemRecall
-	{
-		kEMemME1Level = 0,
-		kEMemME2Level = 1,
-		kEMemME3Level = 2,
-		kEMemME4Level = 3,
-		kEMemME5Level = 4,
-		kEMemEDPMLevel = 5,
-		kEMemMisc1Level = 6,
-		kEMemMisc2Level = 7,
-		kEMemMisc3Level = 8,
-		kEMemMisc4Level = 9,
-		kEMemMisc5Level = 10,
-		kEMemMisc6Level = 11,
-		kEMemMisc7Level = 12,
-		kEMemMisc8Level = 13,
-		/// <summary>
-		/// In this list kEMemLevelNone takes 14, and from Misc9 on every value is one higher than
-		/// the same name in E_EMemLevels and E_EMemRecallLevel (Misc9 is 15 here, 14 there);
-		/// convert between these types by name, never by casting the number.
-		/// </summary>
-		kEMemLevelNone = 14,
-		kEMemMisc9Level = 15,
-		kEMemMisc10Level = 16,
-		kEMemMisc11Level = 17,
-		kEMemMisc12Level = 18,
-		kEMemMisc13Level = 19,
-		kEMemMisc14Level = 20,
-		kEMemMisc15Level = 21,
-		kEMemMisc16Level = 22,
-		kEMemMisc17Level = 23,
-		kEMemMisc18Level = 24,
-		kEMemMisc19Level = 25,
-		kEMemME1SecLevel = 26,
-		kEMemME2SecLevel = 27,
-		kEMemME3SecLevel = 28,
-		kEMemME4SecLevel = 29,
-		kEMemME5SecLevel = 30,
-		kEMemEDPMSecLevel = 31,
 	}
 	/// <summary>
 	/// This list matches E_EMemLevels by number from 0 to 33 but has no alias names; its
@@ -486,20 +349,6 @@ namespace CplClient
 		kEMemSublevelLast = 222, // 0x000000DE
 		kEMemSublevelNone = 255, // 0x000000FF
 	}
-	public enum E_EditCtrlOperation
-	{
-		kNoOperation = 0,
-		kReplace = 1,
-		kInsertBefore = 2,
-		kInsertAfter = 3,
-		kDelete = 4,
-		kCut = 5,
-		kCopy = 6,
-		kPaste = 7,
-		kMoveUp = 8,
-		kMoveDown = 9,
-		kUndo = 10, // 0x0000000A
-	}
 	public enum E_EfxSendInternalBusType
 	{
 		kInternalEfxSendBusNone = 0,
@@ -626,13 +475,6 @@ namespace CplClient
 		kVideo_First = 0,
 		kVideo_Last = 20, // 0x00000014
 	}
-	public enum E_FtpConnectionType
-	{
-		kNoConnection,
-		kFrame,
-		kStillStore,
-		kOtherFTP
-	}
 	public enum E_GPIOutType
 	{
 		/// <summary>
@@ -703,24 +545,6 @@ namespace CplClient
 	{
 		kNormal,
 		kReverse
-	}
-	/// <summary>
-	/// Each item type is a separate bit (1 to 1024), so a mask of several types can be built by
-	/// ORing them.
-	/// </summary>
-	public enum E_ItemType
-	{
-		jfNoItem = 1,
-		jfDrive = 2,
-		jfFolder = 4,
-		jfBundle = 8,
-		jfBrowsableBundle = 16, // 0x00000010
-		jfFile = 32, // 0x00000020
-		jfFTPFile = 64, // 0x00000040
-		jfFTPFolder = 128, // 0x00000080
-		jfFTPBundle = 256, // 0x00000100
-		jfFTPBrowsableBundle = 512, // 0x00000200
-		jfNetwork = 1024, // 0x00000400
 	}
 	public enum E_JobActivity
 	{
@@ -898,84 +722,12 @@ namespace CplClient
 		kKfStartTimeAbs = 0,
 		kKfStartTimeRel = 1,
 	}
-	public enum E_LID
-	{
-		kLIDundefined = 0,
-		kLIDNames = 1,
-		kLIDPhysicalResources = 2,
-		kLIDKFData = 3,
-		kLIDProjectedKFData = 4,
-		kLIDSuitePhysicalAssignment = 5,
-		kLIDExtDevEvent = 6,
-		kLIDJobsList = 7,
-		kLIDPanelConnections = 8,
-		kLIDFrameBoardStatus = 9,
-		kLIDUInt32Pair = 10, // 0x0000000A
-		kLIDUInt32 = 11, // 0x0000000B
-		kLIDSourceAliasNames = 12, // 0x0000000C
-		kLIDSourceAliasIcons = 13, // 0x0000000D
-		kLIDSBRegister = 14, // 0x0000000E
-		kLIDButtonSrcMap = 15, // 0x0000000F
-		kLIDEngSource = 16, // 0x00000010
-		kLIDMacroAttach = 17, // 0x00000011
-		kLIDSWOptionReport = 18, // 0x00000012
-		kLIDRtrSrcAndExtDev = 19, // 0x00000013
-		kLIDImageList = 20, // 0x00000014
-		kLIDSignatureValues = 21, // 0x00000015
-		kLIDSWOptionReportMo = 22, // 0x00000016
-		kLIDEMEMNames = 23, // 0x00000017
-		kLIDSourceAliasSourceColor = 24, // 0x00000018
-		kLIDBusLinkingList = 25, // 0x00000019
-		kLIDSourceRules = 26, // 0x0000001A
-		kLIDSublevelData = 27, // 0x0000001B
-		kLIDSuiteResourceAllocation = 28, // 0x0000001C
-		kLIDDefinableSublevelData = 29, // 0x0000001D
-		kLIDFileOpsJobs = 30, // 0x0000001E
-		kLIDSourceRulesPattern = 31, // 0x0000001F
-		kLIDCameraSource = 32, // 0x00000020
-		kLIDKeyChainList = 33, // 0x00000021
-		kLIDBkdChainList = 34, // 0x00000022
-		kLIDMacroNames = 35, // 0x00000023
-		kLIDSourceVideoAdjustments = 36, // 0x00000024
-		kLIDSuiteAcquiredMEs = 37, // 0x00000025
-		kLIDDPMList = 38, // 0x00000026
-		kLIDNamePlus = 39, // 0x00000027
-		kLIDSrcMemLearned = 40, // 0x00000028
-		kLIDMuViewerInput = 41, // 0x00000029
-		/// <summary>
-		/// 999 sits far past the run of list ids, so it must not be treated as part of the 0 to 41
-		/// range.
-		/// </summary>
-		kLIDReservedList = 999, // 0x000003E7
-	}
 	public enum E_LightingParameter
 	{
 		Light1 = 0,
 		Light2 = 1,
 		Light3 = 2,
 		Light4 = 3,
-	}
-	public enum E_LikeLevelInfo
-	{
-		None = -1, // 0xFFFFFFFF
-		UnlikeLevel = 0,
-		BkgdLikeLevel = 1,
-		MELikeLevel = 2,
-		HalfMELikeLevel = 3,
-		SSLikeLevel = 4,
-		AuxLikeLevel = 5,
-	}
-	public enum E_LikeSubLevelInfo
-	{
-		None = -1, // 0xFFFFFFFF
-		UnlikeSubLevel = 0,
-		KeyerLikeSublevel = 1,
-		SimpleKeyerLikeSublevel = 2,
-		TELikeSublevel = 3,
-		GlobalTELikeSublevel = 4,
-		TranLikeSublevel = 5,
-		WipeLikeSublevel = 6,
-		ABU1U2LikeSublevel = 7,
 	}
 	public enum E_LinkableBusState
 	{
@@ -990,15 +742,6 @@ namespace CplClient
 		kLinkableBusStateMax = 3,
 		kLinkableBusBoth = 3,
 	}
-	public enum E_ListItemStatusStates
-	{
-		ClearList = 0,
-		NewItem = 1,
-		ModifiedItem = 2,
-		DeletedItem = 3,
-		Complete = 4,
-		RecievingListData = 5,
-	}
 	public enum E_LoadCueStatus
 	{
 		kClipNotLoaded = 0,
@@ -1006,26 +749,6 @@ namespace CplClient
 		kClipLoadedNotCued = 2,
 		kClipCueing = 3,
 		kClipCued = 4,
-	}
-	public enum E_MEIdType
-	{
-		kMEFirst = 0,
-		kME1 = 0,
-		kME2 = 1,
-		kME3 = 2,
-		kME4 = 3,
-		/// <summary>
-		/// kMELast, kME5 and kME50 all equal 4; kMEAll follows at 5, the eDPM entries start at 10
-		/// with kEDPMLimit one past the last of them, and kDSK is 15.
-		/// </summary>
-		kMELast = 4,
-		kME5 = 4,
-		kME50 = 4,
-		kMEAll = 5,
-		kEDPMFirst = 10, // 0x0000000A
-		kEDPM1 = 10, // 0x0000000A
-		kEDPMLimit = 11, // 0x0000000B
-		kDSK = 15, // 0x0000000F
 	}
 	public enum E_METransTallyType
 	{

@@ -714,7 +714,7 @@ namespace CplClient
 		public UInt32Item Item { get; set; }
 	}
 	/// <summary>
-	/// No matching event-args class is defined for this item.
+	/// Its event-args class, SuitePhysItemEventArgs, is in ListEventArgs.cs.
 	/// </summary>
 	public class SuitePhysItem
 	{

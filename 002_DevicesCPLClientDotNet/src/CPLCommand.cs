@@ -1,6 +1,5 @@
 using System;
 using SharedEnums;
-using Interop.QuareRo;
 using System.Runtime.InteropServices;
 
 namespace Devices.CPLClientDotNet
@@ -259,6 +258,31 @@ namespace Devices.CPLClientDotNet
 
       short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), ret.ToPointer(), nSize, 0);
       // Freed right after the native call returns, so the native side must not keep the pointer.
+      Marshal.FreeHGlobal(ret);
+      return result;
+    }
+
+    unsafe public short SetEventCopySwap(E_EID EID, E_DID DID, CopySwapItem data, Int16 nSize)
+    {
+      // The item goes out as its fields packed in declaration order; like an enum event, the size
+      // sent is the item's own whatever size was passed in.
+      System.IO.MemoryStream stream = new System.IO.MemoryStream();
+      System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+      writer.Write(data.nFormat);
+      writer.Write(data.nCommand);
+      writer.Write(data.nOption);
+      writer.Write(data.SrcAction);
+      writer.Write(data.DestAction);
+      writer.Write(data.lSrcDID);
+      writer.Write(data.lDestDID);
+      writer.Write(data.SrcSourceID);
+      writer.Write(data.DestSourceID);
+      writer.Write(data.SrcMemDelimeter);
+      byte[] bytes = stream.ToArray();
+
+      IntPtr ret = Marshal.AllocHGlobal(bytes.Length);
+      Marshal.Copy(bytes, 0, ret, bytes.Length);
+      short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), ret.ToPointer(), (short)bytes.Length, 0);
       Marshal.FreeHGlobal(ret);
       return result;
     }

@@ -1,5 +1,4 @@
 using System;
-using Interop.QuareRo;
 using SharedEnums;
 
 namespace Devices.CPLClientDotNet

@@ -1,9 +1,8 @@
 using System;
 using SharedEnums;
-using Interop.QuareRo;
 using System.CodeDom;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   public struct CycleSecFrame
   {

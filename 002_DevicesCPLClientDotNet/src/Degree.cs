@@ -1,4 +1,4 @@
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// Phase angle wrapper; MaxValue is 359.5, so 360 would be shown as a separate value and is not

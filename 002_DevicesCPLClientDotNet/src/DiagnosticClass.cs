@@ -1,5 +1,5 @@
 using System;
-using Devices.SharedEnums;
+using SharedEnums;
 
 namespace Devices.CPLClientDotNet
 {
@@ -23,11 +23,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside the class.
+        /// Status of this item; it is read-only from outside this assembly.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
         /// <summary>
         /// MacroStatusItem information; the setter stores the reference given, not a copy.
@@ -58,11 +59,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside the class.
+        /// Status of this item; it is read-only from outside this assembly.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
         /// <summary>
         /// GearBoxItem information; it is null until assigned.
@@ -92,11 +94,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside the class.
+        /// Status of this item; it is read-only from outside this assembly.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -126,11 +129,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside the class.
+        /// Status of this item; it is read-only from outside this assembly.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using Devices.SharedEnums;
+using SharedEnums;
 
 namespace Devices.CPLClientDotNet
 {
@@ -33,8 +33,8 @@ namespace Devices.CPLClientDotNet
         #region Protected Members
 
         /// <summary>
-        /// Each list-item argument class below pairs a status with one item record. Status has only
-        /// a getter, while Item can be replaced by any holder of the arguments object.
+        /// Each list-item argument class below pairs a status with one item record. Status is set
+        /// only inside this assembly, while Item can be replaced by any holder of the arguments object.
         /// </summary>
         private E_ListItemStatusStates _Status;
         /// <summary>
@@ -52,6 +52,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -92,6 +93,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -130,6 +132,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -169,6 +172,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -207,6 +211,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -243,6 +248,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -280,6 +286,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -318,6 +325,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -354,6 +362,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -390,6 +399,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -426,6 +436,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -462,6 +473,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -498,6 +510,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -534,6 +547,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -570,6 +584,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -606,6 +621,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -642,6 +658,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -678,6 +695,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -712,6 +730,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -745,6 +764,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -778,6 +798,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -813,6 +834,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -850,6 +872,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -886,6 +909,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -921,6 +945,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
+			internal set { _Status = value; }
 		}
 
 		/// <summary>
@@ -957,6 +982,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -993,6 +1019,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1030,6 +1057,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1066,6 +1094,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1102,6 +1131,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1133,6 +1163,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1168,6 +1199,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -1205,6 +1237,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>

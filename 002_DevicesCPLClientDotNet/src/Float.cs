@@ -1,4 +1,4 @@
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// Value wrapper for a float parameter; MinValue and MaxValue are not enforced by any constructor

@@ -1,4 +1,4 @@
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// Video level wrapper in IRE units, 0 to 100; arithmetic can leave that range because nothing

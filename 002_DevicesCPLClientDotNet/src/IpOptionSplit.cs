@@ -1,5 +1,5 @@
 using System;
-using Devices.SharedEnums;
+using SharedEnums;
 
 namespace Devices.CPLClientDotNet
 {
@@ -29,6 +29,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -64,6 +65,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -99,6 +101,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -134,6 +137,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>
@@ -168,6 +172,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
+            internal set { _Status = value; }
         }
 
         /// <summary>

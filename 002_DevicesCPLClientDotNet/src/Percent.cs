@@ -1,4 +1,4 @@
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// Percentage wrapper with a 0 to 200 range; the bounds are informational and arithmetic does not

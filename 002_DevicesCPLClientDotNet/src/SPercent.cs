@@ -1,4 +1,4 @@
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// Percentage wrapper limited to 0 to 100, unlike Percent which allows up to 200; the limit is

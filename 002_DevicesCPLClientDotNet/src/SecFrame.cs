@@ -3,7 +3,7 @@ using SharedEnums;
 using System.CodeDom;
 
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
   /// <summary>
   /// A time stored as float seconds with a line rate used to split it into seconds and frames for
