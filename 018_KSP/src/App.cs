@@ -9,10 +9,8 @@ using System.Windows.Threading;
 using System.Configuration;
 
 using Devices.ksp;
-using Grass.Csf.Enums;
 using CplClient;
 using CsLib;
-using CsLib.Enums;
 using KSP.Utility;
 using KSP.Views;
 using System.Threading;

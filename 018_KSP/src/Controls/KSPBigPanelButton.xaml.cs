@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using KSP.ViewModel;
 
 using LogNut;
 using System.Windows.Media.Imaging;

@@ -22,11 +22,11 @@ namespace KSP.Utility
       /// <summary>
       /// MainApp
       /// </summary>
-      public static KSP.Utility.App MainApp
+      public static KSP.App MainApp
       {
-         // Null when there is no current WPF Application, or when it is not a KSP.Utility.App,
+         // Null when there is no current WPF Application, or when it is not a KSP.App,
          // because "as" yields null on a type mismatch.
-         get { return System.Windows.Application.Current as KSP.Utility.App; }
+         get { return System.Windows.Application.Current as KSP.App; }
       }
 
       /// <summary>

@@ -9,8 +9,9 @@ namespace KSP.Views
     using CplClient;
     using Devices;
     using Devices.ksp;
+    using Keyer = Devices.ksp.Keyer;
+    using Partition = Devices.ksp.Partition;
     using KSP.Controls;
-    using KSP.Global;
     using KSP.Utility;
     using LogNut;
 
@@ -327,14 +328,14 @@ namespace KSP.Views
                                                 ? TallyState.Preview
                                                 : TallyState.Off;
 
-                this.keyStateKey1.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key1);
-                this.keyStateKey2.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key2);
-                this.keyStateKey3.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key3);
-                this.keyStateKey4.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key4);
-                this.keyStateKey5.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key5);
-                this.keyStateKey6.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key6);
-                this.keyStateKey7.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key7);
-                this.keyStateKey8.Assignment = manager.TransitionMgr.GetKeyVisibility(Keyer.Key8);
+                this.keyStateKey1.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key1);
+                this.keyStateKey2.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key2);
+                this.keyStateKey3.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key3);
+                this.keyStateKey4.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key4);
+                this.keyStateKey5.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key5);
+                this.keyStateKey6.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key6);
+                this.keyStateKey7.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key7);
+                this.keyStateKey8.Assignment = (KSPKeyStatus.KeyAssignment)manager.TransitionMgr.GetKeyVisibility(Keyer.Key8);
 
                 // The checks add up from the top: with 4 keyers the first two blocks both run and
                 // turn off the tallies for keys 5 to 8. They work in pairs, so a count of 5 or 6

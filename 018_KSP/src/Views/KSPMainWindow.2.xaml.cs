@@ -16,8 +16,6 @@ using KSP.Controls;
 using KSP.Communications;
 
 using LogNut;
-using CsLib.CplNickCl;
-using CsLib.MediaUtils;
 using Devices.ksp;
 
 using CplClient;
@@ -597,7 +595,7 @@ namespace KSP.Views
 				}
 				else
 				{
-					uint offset = manager.ManagerEMEM.GetShiftOffset(button.PanelRow, delegationManager.RowShiftStates[button.PanelRow]);
+					uint offset = manager.ManagerEMEM.GetShiftOffset((PanelStripeButtonRows)button.PanelRow, (ePanelShiftLevels)delegationManager.RowShiftStates[button.PanelRow]);
 					// Register ids are zero-based, so button N starts at N - 1 before the shift
 					// offset. With no system offset, a shift value of 1 and NonSourceButtonCount
 					// of 12, button 3 gives 2 + 12 = 14.
@@ -644,7 +642,7 @@ namespace KSP.Views
 				}
 				else
 				{
-					uint offset = manager.ManagerMacro.GetShiftOffset(button.PanelRow, delegationManager.RowShiftStates[button.PanelRow]);
+					uint offset = manager.ManagerMacro.GetShiftOffset((PanelStripeButtonRows)button.PanelRow, (ePanelShiftLevels)delegationManager.RowShiftStates[button.PanelRow]);
 					// Macro ids are one-based, unlike registers. A system offset of 0 or 1 falls
 					// back to the shift multiple, and a larger offset adds offset - 1, so offset
 					// 25 turns button 3 into macro 27.

@@ -11,7 +11,6 @@ using Devices.ksp;
 using CplClient;
 using SharedEnums;
 using KSP.Controls;
-using KSP.Messages;
 using KSP.Utility;
 using KSP.Utility.KeyboardInput;
 

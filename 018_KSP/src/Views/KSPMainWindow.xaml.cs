@@ -2,7 +2,6 @@ using CsLib;
 using Devices;
 using Devices.ksp;
 using Devices.Shared;
-using Devices.VMControlPanel;
 using KSP.Utility;
 using KSP.Utility.KeyboardInput;
 using LogNut;
@@ -16,11 +15,8 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Devices.Shared.Support;
 using System.Threading;
-using Devices.Actions;
 using Devices.CplParameters;
-using KSP.OnScreenMenuBarBig;
 using System.Timers;
 
 namespace KSP.Views
@@ -59,6 +55,8 @@ namespace KSP.Views
         private const int LocalPort = 6100;
         private const int RemotePort = 5000;
 
+        private delegate void SystemModelCallBackParameter(object sender, PropertyChangedEventArgs e);
+
         private const int PID_SYSTEM_SWITCH = 4610;
         private const int PID_VIDEO_FRAME_RATE = 5157;
 
@@ -82,9 +80,9 @@ namespace KSP.Views
         private DispatcherTimer keyChainTimer;
         bool displayKeyerChainToggle;
 
-        private const int SourceButtonCount = 15;
+        private readonly int SourceButtonCount = 15;
 
-        private const int NonSourceButtonCount = 12;
+        private readonly int NonSourceButtonCount = 12;
 
         private const int MAX_NUM_OF_KEYERS = 6;
         private const int MAX_NUM_OF_ME = 5;
@@ -122,7 +120,7 @@ namespace KSP.Views
             // The frame link is set up before InitializeComponent, using the configured connection
             // type (TCP when "UseTcpConnectionType" is true, UDP otherwise) and the fixed local
             // and remote ports.
-            this.MainApp.Frame.InitializeForKSP(GvRegistry.FrameIPAddress, RemotePort, LocalPort, connectionType, display8Keyers);
+            this.MainApp.Frame.InitializeForKSP(this.MainApp.Host, RemotePort, LocalPort, connectionType, display8Keyers);
 
             InitializeComponent();
             // Runs after InitializeComponent so the delegation buttons exist; updateUI does

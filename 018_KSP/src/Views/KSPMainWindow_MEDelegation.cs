@@ -1,5 +1,8 @@
 using Devices;
 using Devices.ksp;
+using Keyer = Devices.ksp.Keyer;
+using MacroManager = Devices.ksp.MacroManager;
+using Partition = Devices.ksp.Partition;
 using KSP.Controls;
 using KSP.Utility;
 using System;
