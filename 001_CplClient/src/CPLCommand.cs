@@ -144,7 +144,7 @@ namespace CplClient
         {
             if (!_isDesignTime)
             {
-                var csi = new Devices.CPLClientDotNet.CopySwapItem();
+                var csi = new CopySwapItem();
                 csi.DestAction = data.DestAction;
                 csi.DestSourceID = data.DestSourceID;
                 csi.lDestDID = data.lDestDID;

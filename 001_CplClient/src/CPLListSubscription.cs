@@ -359,7 +359,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Bkd Chain event.
         /// </summary>
-        private void RaiseReceivedBkdChainEvent(object sender, Devices.CPLClientDotNet.BkdChainEventArgs e)
+        private void RaiseReceivedBkdChainEvent(object sender, BkdChainEventArgs e)
         {
             // A fresh application-side args object is always raised, even when the library passes
             // null. In that case subscribers get the item's default values and a default Status.
@@ -389,7 +389,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Bus Linking event.
         /// </summary>
-        private void RaiseReceivedBusLinkingEvent(object sender, Devices.CPLClientDotNet.BusLinkingEventArgs e)
+        private void RaiseReceivedBusLinkingEvent(object sender, BusLinkingEventArgs e)
         {
             // This follows the same pattern as the background chain handler: new args always, a
             // field copy only when e and e.Item exist, and Status whenever e exists.
@@ -416,7 +416,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Definable Sub Level event.
         /// </summary>
-        private void RaiseReceiveDefinableSubLevelEvent(object sender, Devices.CPLClientDotNet.DefinableSubLevelItemEventArgs e)
+        private void RaiseReceiveDefinableSubLevelEvent(object sender, DefinableSubLevelItemEventArgs e)
         {
             // This builds application-side args for a definable sub level item. The fields are
             // copied one by one, so adding a field on either side needs a matching line here.
@@ -442,7 +442,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Camera Source event.
         /// </summary>
-        private void RaiseReceivedCameraSourceEvent(object sender, Devices.CPLClientDotNet.CameraSourceEventArgs e)
+        private void RaiseReceivedCameraSourceEvent(object sender, CameraSourceEventArgs e)
         {
             // This builds application-side args for a camera source item. The same fields are
             // copied back by SetCameraSourceItem, so keep the two lists in step.
@@ -479,7 +479,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received EMEM Names event.
         /// </summary>
-        private void RaiseReceivedEMEMNamesEvent(object sender, Devices.CPLClientDotNet.EMEMNamesEventArgs e)
+        private void RaiseReceivedEMEMNamesEvent(object sender, EMEMNamesEventArgs e)
         {
             // EMEM names items carry NextItemHandle rather than NewDataHandle, and the same holds
             // on the outgoing side in SetEMEMNamesItem.
@@ -505,7 +505,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Key Chain event.
         /// </summary>
-        private void RaiseReceivedKeyChainEvent(object sender, Devices.CPLClientDotNet.KeyChainEventArgs e)
+        private void RaiseReceivedKeyChainEvent(object sender, KeyChainEventArgs e)
         {
             // This builds application-side args for a key chain item and mirrors the background
             // chain copy.
@@ -529,7 +529,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Macro Names event.
         /// </summary>
-        private void RaiseReceivedMacroNamesEvent(object sender, Devices.CPLClientDotNet.MacroNamesEventArgs e)
+        private void RaiseReceivedMacroNamesEvent(object sender, MacroNamesEventArgs e)
         {
             // Macro names items also use NextItemHandle, and the same field set is sent back by
             // SetMacroNamesItem.
@@ -555,7 +555,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Source Rules event.
         /// </summary>
-        private void RaiseReceivedSourceRulesEvent(object sender, Devices.CPLClientDotNet.SourceRulesEventArgs e)
+        private void RaiseReceivedSourceRulesEvent(object sender, SourceRulesEventArgs e)
         {
             // RulesAr is assigned, not rebuilt, so if it is a reference type both sides share the
             // same object.
@@ -579,7 +579,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Source Rules pattern event.
         /// </summary>
-        private void RaiseReceivedSourceRulesPatternEvent(object sender, Devices.CPLClientDotNet.SourceRulesPatternEventArgs e)
+        private void RaiseReceivedSourceRulesPatternEvent(object sender, SourceRulesPatternEventArgs e)
         {
             // Source rules pattern items use NewDataHandle, while plain source rules items use
             // NextItemHandle.
@@ -604,7 +604,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received ExtDevEventItem event.
         /// </summary>
-        private void RaiseReceiveExtDevEventItemEvent(object sender, Devices.CPLClientDotNet.ExtDevEventItemEventArgs e)
+        private void RaiseReceiveExtDevEventItemEvent(object sender, ExtDevEventItemEventArgs e)
         {
             // This copies an external device event item. Its outgoing counterpart is SetEventList.
             ExtDevEventItemEventArgs args = new ExtDevEventItemEventArgs();
@@ -628,7 +628,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received ImageMetaData event.
         /// </summary>
-        private void RaiseReceiveImageMetaEvent(object sender, Devices.CPLClientDotNet.ImageMetaItemEventArgs e)
+        private void RaiseReceiveImageMetaEvent(object sender, ImageMetaItemEventArgs e)
         {
             // This copies the full image metadata set. SetImageMetadata sends the same fields back
             // in a different order, so a new field must be added in both places.
@@ -673,7 +673,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Job item event.
         /// </summary>
-        private void RaiseReceiveJobItemEvent(object sender, Devices.CPLClientDotNet.JobItemEventArgs e)
+        private void RaiseReceiveJobItemEvent(object sender, JobItemEventArgs e)
         {
             // This copies a job item. The outgoing SetJobItem also sets LineRate, which is not
             // read back here.
@@ -708,7 +708,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Kf event.
         /// </summary>
-        private void RaiseReceiveKfEvent(object sender, Devices.CPLClientDotNet.KfListItemEventArgs e)
+        private void RaiseReceiveKfEvent(object sender, KfListItemEventArgs e)
         {
             // This copies a keyframe list item. The wrapper has no outgoing setter for this list.
             KfListItemEventArgs args = new KfListItemEventArgs();
@@ -734,7 +734,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received List Item event.
         /// </summary>
-        private void RaiseReceiveListItemEvent(object sender, Devices.CPLClientDotNet.ListItemEventArgs e)
+        private void RaiseReceiveListItemEvent(object sender, ListItemEventArgs e)
         {
             // A generic list item carries only the common handle, size and status fields plus
             // Value.
@@ -757,7 +757,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the Physical Resource Item event.
         /// </summary>
-        private void RaiseReceivePhysicalResourceEvent(object sender, Devices.CPLClientDotNet.PhysicalResourceItemEventArgs e)
+        private void RaiseReceivePhysicalResourceEvent(object sender, PhysicalResourceItemEventArgs e)
         {
             // This copies a physical resource item. No setter exists for this list, so the data
             // flows to the application only.
@@ -785,7 +785,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the Resource Allocate Item event.
         /// </summary>
-        private void RaiseReceiveResourceAllocateEvent(object sender, Devices.CPLClientDotNet.ResourceAllocateItemEventArgs e)
+        private void RaiseReceiveResourceAllocateEvent(object sender, ResourceAllocateItemEventArgs e)
         {
             // This copies a resource allocation item and is receive-only in this wrapper.
             ResourceAllocateItemEventArgs args = new ResourceAllocateItemEventArgs();
@@ -812,7 +812,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the RtrSrcAndExtDev eventItem event.
         /// </summary>
-        private void RaiseReceiveRtrSrcAndExtDevEvent(object sender, Devices.CPLClientDotNet.RtrSrcAndExtDevItemEventArgs e)
+        private void RaiseReceiveRtrSrcAndExtDevEvent(object sender, RtrSrcAndExtDevItemEventArgs e)
         {
             // RtrSrcIndex from the library is not copied to the application item.
             RtrSrcAndExtDevItemEventArgs args = new RtrSrcAndExtDevItemEventArgs();
@@ -838,7 +838,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SoftwareOptionMisMatch event.
         /// </summary>
-        private void RaiseReceiveSoftwareOptMisEvent(object sender, Devices.CPLClientDotNet.SoftwareOptItemMisEventArgs e)
+        private void RaiseReceiveSoftwareOptMisEvent(object sender, SoftwareOptItemMisEventArgs e)
         {
             // The license and option fields are copied one by one. Note the rename on
             // IsME90Enabled below.
@@ -881,9 +881,7 @@ namespace CplClient
                     args.Item.ResizerEnabled = e.Item.ResizerEnabled;
                     args.Item.HD3G_1080pEnabled = e.Item.HD3G_1080pEnabled;
                     args.Item.ImageStoreClipsEnabled = e.Item.ImageStoreClipsEnabled;
-                    // The library names this member ME90Enabled, while the application item calls
-                    // it IsME90Enabled.
-                    args.Item.IsME90Enabled = e.Item.ME90Enabled;
+                    args.Item.IsME90Enabled = e.Item.IsME90Enabled;
                     args.Item.NumOfeDPMAllowed = e.Item.NumOfeDPMAllowed;
                     args.Item.SystemID = e.Item.SystemID;
                     args.Item.StartDate = e.Item.StartDate;
@@ -901,7 +899,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SourceAlias event.
         /// </summary>
-        private void RaiseReceiveSourceAliasEvent(object sender, Devices.CPLClientDotNet.SourceAliasItemEventArgs e)
+        private void RaiseReceiveSourceAliasEvent(object sender, SourceAliasItemEventArgs e)
         {
             // IsConfigurable is received here, but SetSourceAliasItem does not send it back.
             SourceAliasItemEventArgs args = new SourceAliasItemEventArgs();
@@ -933,7 +931,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SourceAdjust event.
         /// </summary>
-        private void RaiseReceiveSourceAdjustEvent(object sender, Devices.CPLClientDotNet.SourceAdjustItemEventArgs e)
+        private void RaiseReceiveSourceAdjustEvent(object sender, SourceAdjustItemEventArgs e)
         {
             // This copies a source adjust item. SetSourceAdjustItem sends the same gain, lift,
             // gamma and offset fields back.
@@ -977,7 +975,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SourceAliasIcon event.
         /// </summary>
-        private void RaiseReceiveSourceAliasIconEvent(object sender, Devices.CPLClientDotNet.SourceAliasIconEventArgs e)
+        private void RaiseReceiveSourceAliasIconEvent(object sender, SourceAliasIconEventArgs e)
         {
             // Icon items carry only a colour per source alias. The outgoing side has no icon
             // setter.
@@ -1001,7 +999,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SourceAliasSourceColor event.
         /// </summary>
-        private void RaiseReceiveSourceAliasSourceColorEvent(object sender, Devices.CPLClientDotNet.SourceAliasSourceColorEventArgs e)
+        private void RaiseReceiveSourceAliasSourceColorEvent(object sender, SourceAliasSourceColorEventArgs e)
         {
             // The colour and invert fields of this event are sent back through
             // SetSourceAliasPanelDisplayItem, which uses a differently named library type.
@@ -1026,7 +1024,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SubLevelItem event.
         /// </summary>
-        private void RaiseReceiveSubLevelEvent(object sender, Devices.CPLClientDotNet.SubLevelListItemEventArgs e)
+        private void RaiseReceiveSubLevelEvent(object sender, SubLevelListItemEventArgs e)
         {
             // This copies a sub level list item and is receive-only here.
             SubLevelListItemEventArgs args = new SubLevelListItemEventArgs();
@@ -1050,7 +1048,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SupiteDesiredDevItem event.
         /// </summary>
-        private void RaiseReceiveSuiteDesiredDevItemEvent(object sender, Devices.CPLClientDotNet.SuiteDesiredDevItemEventArgs e)
+        private void RaiseReceiveSuiteDesiredDevItemEvent(object sender, SuiteDesiredDevItemEventArgs e)
         {
             // This copies a suite desired device item, the counterpart of SetSuiteDesiredDevItem.
             SuiteDesiredDevItemEventArgs args = new SuiteDesiredDevItemEventArgs();
@@ -1076,7 +1074,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the UInt32Item event.
         /// </summary>
-        private void RaiseReceiveUInt32ItemEvent(object sender, Devices.CPLClientDotNet.UInt32ItemEventArgs e)
+        private void RaiseReceiveUInt32ItemEvent(object sender, UInt32ItemEventArgs e)
         {
             // This copies a 32-bit value item, the counterpart of SetUInt32Item.
             UInt32ItemEventArgs args = new UInt32ItemEventArgs();
@@ -1098,7 +1096,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the SuitePhysItem event.
         /// </summary>
-        private void RaiseReceiveSuitePhysEvent(object sender, Devices.CPLClientDotNet.SuitePhysItemEventArgs e)
+        private void RaiseReceiveSuitePhysEvent(object sender, SuitePhysItemEventArgs e)
         {
             // Suite physical items use NextItemHandle and are receive-only.
             SuitePhysItemEventArgs args = new SuitePhysItemEventArgs();
@@ -1125,7 +1123,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the VersionItem event.
         /// </summary>
-        private void RaiseReceiveVersionEvent(object sender, Devices.CPLClientDotNet.VersionItemEventArgs e)
+        private void RaiseReceiveVersionEvent(object sender, VersionItemEventArgs e)
         {
             // This copies a version item, which carries control-point network and build data. It
             // is receive-only.
@@ -1159,7 +1157,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Eng Source event.
         /// </summary>
-        private void RaiseReceiveEngSourceEvent(object sender, Devices.CPLClientDotNet.EngSourceEventArgs e)
+        private void RaiseReceiveEngSourceEvent(object sender, EngSourceEventArgs e)
         {
             // This copies an engineering source item. SetEngSourceItem sends the same fields back
             // through the library's SetEngSourceListItem.
@@ -1203,7 +1201,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise the Acquire Source event.
         /// </summary>
-        private void RaiseReceiveAcquireMEEvent(object sender, Devices.CPLClientDotNet.AcquireMEEventArgs e)
+        private void RaiseReceiveAcquireMEEvent(object sender, AcquireMEEventArgs e)
         {
             // This copies an acquire-ME item. Several library members have different names on the
             // application side; see the lines below.
@@ -1215,17 +1213,13 @@ namespace CplClient
                     args.Item.ItemHandle = e.Item.ItemHandle;
                     args.Item.ItemSize = e.Item.ItemSize;
                     args.Item.ItemStatus = e.Item.ItemStatus;
-                    // The library spells this member LogicalMeId, while the application item uses
-                    // LogicalMeID.
-                    args.Item.LogicalMeID = e.Item.LogicalMeId;
+                    args.Item.LogicalMeID = e.Item.LogicalMeID;
                     args.Item.MEAvatar = e.Item.MEAvatar;
                     args.Item.KeyerCount = e.Item.KeyerCount;
                     args.Item.BkgdPairCount = e.Item.BkgdPairCount;
                     args.Item.KeyerIncarnations = e.Item.KeyerIncarnations;
-                    // The library member ThreeDDPMCapability maps to ThreeDPMCapability, and
-                    // TwoDDPMCapability maps to TwoDPMCapability.
-                    args.Item.ThreeDPMCapability = e.Item.ThreeDDPMCapability;
-                    args.Item.TwoDPMCapability = e.Item.TwoDDPMCapability;
+                    args.Item.ThreeDPMCapability = e.Item.ThreeDPMCapability;
+                    args.Item.TwoDPMCapability = e.Item.TwoDPMCapability;
                     args.Item.KeyStoreCount = e.Item.KeyStoreCount;
                     args.Item.KeyWipesCount = e.Item.KeyWipesCount;
                 }
@@ -1240,7 +1234,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received DPM list event.
         /// </summary>
-        private void RaiseReceiveDPMItemEvent(object sender, Devices.CPLClientDotNet.DPMItemEventArgs e)
+        private void RaiseReceiveDPMItemEvent(object sender, DPMItemEventArgs e)
         {
             DPMItemEventArgs args = new DPMItemEventArgs();
             if (e != null)
@@ -1252,10 +1246,8 @@ namespace CplClient
                     args.Item.ItemStatus = e.Item.ItemStatus;
                     args.Item.NewDataHandle = e.Item.NewDataHandle;
                     args.Item.DpmID = e.Item.DpmID;
-                    // The library member Installed maps to IsInstalled, and InUse maps to
-                    // IsInUsed.
-                    args.Item.IsInstalled = e.Item.Installed;
-                    args.Item.IsInUsed = e.Item.InUse;
+                    args.Item.IsInstalled = e.Item.IsInstalled;
+                    args.Item.IsInUsed = e.Item.IsInUsed;
                 }
                 args.Status = e.Status;
             }
@@ -1265,7 +1257,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received Name-intItem event.
         /// </summary>
-        private void RaiseReceiveNameIntItemEvent(object sender, Devices.CPLClientDotNet.NameIntItemEventArgs e)
+        private void RaiseReceiveNameIntItemEvent(object sender, NameIntItemEventArgs e)
         {
             // This copies a name and integer pair item with a flag.
             NameIntItemEventArgs args = new NameIntItemEventArgs();
@@ -1289,7 +1281,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received SourceMemoryLearnedItem event.
         /// </summary>
-        private void RaiseReceiveSourceMemoryLearnedItemEvent(object sender, Devices.CPLClientDotNet.SourceMemoryLearnedItemEventArgs e)
+        private void RaiseReceiveSourceMemoryLearnedItemEvent(object sender, SrcMemoryLearnedItemEventArgs e)
         {
             // The library's SourceMemoryLearned arguments become the application type
             // SrcMemoryLearnedItemEventArgs.
@@ -1313,7 +1305,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received MuViewerInputItem event.
         /// </summary>
-        private void RaiseReceiveMuViewerInputItemEvent(object sender, Devices.CPLClientDotNet.MuViewerInputItemEventArgs e)
+        private void RaiseReceiveMuViewerInputItemEvent(object sender, MuViewerInputItemEventArgs e)
         {
             // This copies a multiviewer input item, the counterpart of SetMuViewerInputItem.
             MuViewerInputItemEventArgs args = new MuViewerInputItemEventArgs();
@@ -1338,7 +1330,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received IP Input output configuration event.
         /// </summary>
-        private void RaiseReceiveIPIOConfigItemEvent(object sender, Devices.CPLClientDotNet.IPIOConfigItemEventArgs e)
+        private void RaiseReceiveIPIOConfigItemEvent(object sender, IPIOConfigItemEventArgs e)
         {
             // This copies an IP input/output configuration. The return codes are copied only
             // inbound; SetIPIOConfigItem does not send them.
@@ -1376,7 +1368,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received IP SFP configuration event.
         /// </summary>
-        private void RaiseReceiveIPSFPConfigItemEvent(object sender, Devices.CPLClientDotNet.IPSFPConfigItemEventArgs e)
+        private void RaiseReceiveIPSFPConfigItemEvent(object sender, IPSFPConfigItemEventArgs e)
         {
             // This copies an SFP configuration with primary and secondary addresses. The return
             // codes are inbound only.
@@ -1407,7 +1399,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received IP SFP board configuration event.
         /// </summary>
-        private void RaiseReceiveIPSFPBoardConfigItemEvent(object sender, Devices.CPLClientDotNet.IPSFPBoardConfigItemEventArgs e)
+        private void RaiseReceiveIPSFPBoardConfigItemEvent(object sender, IPSFPBoardConfigItemEventArgs e)
         {
             // This copies a board configuration. The enums are cast from the library's numbers
             // here and back to UInt16 in SetIPSFPBoardConfigItem.
@@ -1436,7 +1428,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received System flow event.
         /// </summary>
-        private void RaiseReceiveFlowItemEvent(object sender, Devices.CPLClientDotNet.FlowItemEventArgs e)
+        private void RaiseReceiveFlowItemEvent(object sender, FlowItemEventArgs e)
         {
             // This copies a flow item, the counterpart of SetFlowItem.
             FlowItemEventArgs args = new FlowItemEventArgs();
@@ -1472,7 +1464,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received PTP configuration event.
         /// </summary>
-        private void RaiseReceivePtpConfigItemEvent(object sender, Devices.CPLClientDotNet.PtpConfigItemEventArgs e)
+        private void RaiseReceivePtpConfigItemEvent(object sender, PtpConfigItemEventArgs e)
         {
             // This copies a PTP configuration. The mode, lock status and return code numbers
             // become enums here.
@@ -1519,7 +1511,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received an item of macro status list event.
         /// </summary>
-        private void RaiseReceiveMacroStatusItemEvent(object sender, Devices.CPLClientDotNet.MacroStatusItemEventArgs e)
+        private void RaiseReceiveMacroStatusItemEvent(object sender, MacroStatusItemEventArgs e)
         {
             // This copies a macro status item and is receive-only in this wrapper.
             MacroStatusItemEventArgs args = new MacroStatusItemEventArgs();
@@ -1549,7 +1541,7 @@ namespace CplClient
         /// <summary>
         /// Handle and raise Received an item of a gear box list event.
         /// </summary>
-        private void RaiseReceiveGearBoxItemEvent(object sender, Devices.CPLClientDotNet.GearBoxItemEventArgs e)
+        private void RaiseReceiveGearBoxItemEvent(object sender, GearBoxItemEventArgs e)
         {
             // This copies a gear box item. The enum casts here are reversed in SetGearBoxItem.
             GearBoxItemEventArgs args = new GearBoxItemEventArgs();
@@ -1577,7 +1569,7 @@ namespace CplClient
         /// This raises an NMOS controller item as application args. It is the counterpart of
         /// SetNmosControllerItem.
         /// </summary>
-        private void RaiseReceiveNmosControllerItemEvent(object sender, Devices.CPLClientDotNet.NmosControllerItemEventArgs e)
+        private void RaiseReceiveNmosControllerItemEvent(object sender, NmosControllerItemEventArgs e)
         {
             NmosControllerItemEventArgs args = new NmosControllerItemEventArgs();
             if (e != null)
@@ -1602,10 +1594,9 @@ namespace CplClient
         /// <summary>
          /// Handle and raise Received HDR Property list event.
         /// </summary>
-        private void RaiseReceiveHDRPropertyItemEvent(object sender, Devices.CPLClientDotNet.HDRPropertiesItemEventArgs e)
+        private void RaiseReceiveHDRPropertyItemEvent(object sender, HDRPropertiesItemEventArgs e)
         {
-            // This copies HDR properties. DoConversion is turned from a number into a bool here
-            // and back into a number in SetHDRPropertiesItem.
+            // This copies HDR properties.
             HDRPropertiesItemEventArgs args = new HDRPropertiesItemEventArgs();
             if (e != null)
             {
@@ -1615,15 +1606,14 @@ namespace CplClient
                     args.Item.ItemSize = e.Item.ItemSize;
                     args.Item.ItemStatus = e.Item.ItemStatus;
                     args.Item.NewDataHandle = e.Item.NewDataHandle;
+                    args.Item.Id = e.Item.Id;
                     args.Item.Mode = e.Item.Mode;
                     args.Item.ColorSpace = e.Item.ColorSpace;
                     args.Item.BitDepth = e.Item.BitDepth;
                     args.Item.LUTSelection = e.Item.LUTSelection;
                     args.Item.Extra1 = e.Item.Extra1;
                     args.Item.Extra2 = e.Item.Extra2;
-                    // The device carries this flag as a number and only exactly 1 becomes true.
-                    // Any other value becomes false: 0 → false, 1 → true, 2 → false.
-                    args.Item.DoConversion = e.Item.DoConversion == 1;
+                    args.Item.DoConversion = e.Item.DoConversion;
                 }
                 args.Status = e.Status;
             }
@@ -1679,7 +1669,7 @@ namespace CplClient
             {
                 // The application item is copied into a new library item field by field, so later
                 // changes to the caller's item do not affect what is sent.
-                Devices.CPLClientDotNet.BusLinkingItem cplitem = new Devices.CPLClientDotNet.BusLinkingItem();
+                BusLinkingItem cplitem = new BusLinkingItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1707,7 +1697,7 @@ namespace CplClient
             {
                 // These are the same camera fields that the receive handler copies, so an item
                 // received and sent back unchanged round-trips its data.
-                Devices.CPLClientDotNet.CameraSourceItem cplitem = new Devices.CPLClientDotNet.CameraSourceItem();
+                CameraSourceItem cplitem = new CameraSourceItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1744,7 +1734,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // EMEM items use NextItemHandle, matching the receive side.
-                Devices.CPLClientDotNet.EMEMNamesItem cplitem = new Devices.CPLClientDotNet.EMEMNamesItem();
+                EMEMNamesItem cplitem = new EMEMNamesItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1770,7 +1760,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The library method for external device event items is named SetEventList.
-                Devices.CPLClientDotNet.ExtDevEventItem cplitem = new Devices.CPLClientDotNet.ExtDevEventItem();
+                ExtDevEventItem cplitem = new ExtDevEventItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1793,7 +1783,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies every image metadata field that the receive side reads.
-                Devices.CPLClientDotNet.ImageMetaItem cplitem = new Devices.CPLClientDotNet.ImageMetaItem();
+                ImageMetaItem cplitem = new ImageMetaItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1837,7 +1827,7 @@ namespace CplClient
             {
                 // LineRate is sent on this path, although the receive handler does not copy it
                 // back.
-                Devices.CPLClientDotNet.JobItem cplitem = new Devices.CPLClientDotNet.JobItem();
+                JobItem cplitem = new JobItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1873,7 +1863,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies the macro names fields that the receive side reads.
-                Devices.CPLClientDotNet.MacroNamesItem cplitem = new Devices.CPLClientDotNet.MacroNamesItem();
+                MacroNamesItem cplitem = new MacroNamesItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1898,7 +1888,7 @@ namespace CplClient
         {
             if (!_isDesignTime)
             {
-                Devices.CPLClientDotNet.RtrSrcAndExtDevItem cplitem = new Devices.CPLClientDotNet.RtrSrcAndExtDevItem();
+                RtrSrcAndExtDevItem cplitem = new RtrSrcAndExtDevItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1928,7 +1918,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // IsConfigurable is not sent, although it is read on receive.
-                Devices.CPLClientDotNet.SourceAliasItem cplitem = new Devices.CPLClientDotNet.SourceAliasItem();
+                SourceAliasItem cplitem = new SourceAliasItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1961,7 +1951,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies the multiviewer input fields in the same set as the receive side.
-                Devices.CPLClientDotNet.MuViewerInputItem cplitem = new Devices.CPLClientDotNet.MuViewerInputItem();
+                MuViewerInputItem cplitem = new MuViewerInputItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -1986,7 +1976,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The return codes are not sent; only the configuration fields are.
-                Devices.CPLClientDotNet.IPIOConfigItem cplitem = new Devices.CPLClientDotNet.IPIOConfigItem();
+                IPIOConfigItem cplitem = new IPIOConfigItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2017,7 +2007,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The return codes are not sent on this path either.
-                Devices.CPLClientDotNet.IPSFPConfigItem cplitem = new Devices.CPLClientDotNet.IPSFPConfigItem();
+                IPSFPConfigItem cplitem = new IPSFPConfigItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2043,18 +2033,14 @@ namespace CplClient
         {
             if (!_isDesignTime)
             {
-                Devices.CPLClientDotNet.IPSFPBoardConfigItem cplitem = new Devices.CPLClientDotNet.IPSFPBoardConfigItem();
+                IPSFPBoardConfigItem cplitem = new IPSFPBoardConfigItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
                 cplitem.NewDataHandle = item.NewDataHandle;
                 cplitem.BoardID = item.BoardID;
-                // The speed enum is sent as its raw number, cut to 16 bits. Receiving casts the
-                // number back to the enum, so only values below 65536 round-trip.
-                cplitem.BoardSpeed = (UInt16)item.BoardSpeed;
-                // This uses the same 16-bit cut as BoardSpeed. The receive side casts the number
-                // straight back to eIpSfpStreamMode.
-                cplitem.SfpStreamMode = (UInt16)item.SfpStreamMode;
+                cplitem.BoardSpeed = item.BoardSpeed;
+                cplitem.SfpStreamMode = item.SfpStreamMode;
                 mCplListSubscription.SetIPSFPBoardConfigItem(DID, LID, ListNumber, cplitem);
             }
         }
@@ -2070,7 +2056,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies every flow field that the receive side reads.
-                Devices.CPLClientDotNet.FlowItem cplitem = new Devices.CPLClientDotNet.FlowItem();
+                FlowItem cplitem = new FlowItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2105,7 +2091,7 @@ namespace CplClient
             {
                 // The return codes are not sent; the statuses and modes are cast to the widths the
                 // library expects.
-                Devices.CPLClientDotNet.PtpConfigItem cplitem = new Devices.CPLClientDotNet.PtpConfigItem();
+                PtpConfigItem cplitem = new PtpConfigItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2120,21 +2106,16 @@ namespace CplClient
                 cplitem.AnnounceInterval_Sec = item.AnnounceInterval_Sec;
                 cplitem.AnnounceTimeout_Pri = item.AnnounceTimeout_Pri;
                 cplitem.AnnounceTimeout_Sec = item.AnnounceTimeout_Sec;
-                // The status enum is cut to 16 bits for the device. Values above 65535 keep only
-                // their low 16 bits, so 65537 is sent as 1.
-                cplitem.LockedStatus_Pri = (UInt16)item.LockedStatus_Pri;
-                cplitem.LockedStatus_Sec = (UInt16)item.LockedStatus_Sec;
+                cplitem.LockedStatus_Pri = item.LockedStatus_Pri;
+                cplitem.LockedStatus_Sec = item.LockedStatus_Sec;
                 cplitem.ActiveStatus_Pri = item.ActiveStatus_Pri;
                 cplitem.ActiveStatus_Sec = item.ActiveStatus_Sec;
                 cplitem.LogSycInt_Pri = item.LogSycInt_Pri;
                 cplitem.LogSycInt_Sec = item.LogSycInt_Sec;
                 cplitem.LogMinDelayReqInt_Pri = item.LogMinDelayReqInt_Pri;
                 cplitem.LogMinDelayReqInt_Sec = item.LogMinDelayReqInt_Sec;
-                // The cast to byte keeps only the low 8 bits of the mode. For example, an
-                // underlying value of 300 is sent as 300 − 256 = 44.
-                cplitem.Mode_Pri = (byte)item.Mode_Pri;
-                // This uses the same 8-bit cut as Mode_Pri.
-                cplitem.Mode_Sec = (byte)item.Mode_Sec;
+                cplitem.Mode_Pri = item.Mode_Pri;
+                cplitem.Mode_Sec = item.Mode_Sec;
                 mCplListSubscription.SetPtpConfigItem(DID, LID, ListNumber, cplitem);
             }
         }
@@ -2152,7 +2133,7 @@ namespace CplClient
             {
                 // The library type here is SourceAliasPanelDisplayItem, while the matching receive
                 // event is SourceAliasSourceColor.
-                Devices.CPLClientDotNet.SourceAliasPanelDisplayItem cplitem = new Devices.CPLClientDotNet.SourceAliasPanelDisplayItem();
+                SourceAliasPanelDisplayItem cplitem = new SourceAliasPanelDisplayItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2175,7 +2156,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies the full set of source adjust fields, matching the receive side.
-                Devices.CPLClientDotNet.SourceAdjustItem cplitem = new Devices.CPLClientDotNet.SourceAdjustItem();
+                SourceAdjustItem cplitem = new SourceAdjustItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2218,7 +2199,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // RulesAr is assigned, not copied element by element.
-                Devices.CPLClientDotNet.SourceRulesElement cplitem = new Devices.CPLClientDotNet.SourceRulesElement();
+                SourceRulesElement cplitem = new SourceRulesElement();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2241,7 +2222,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The pattern name travels with the rules array.
-                Devices.CPLClientDotNet.SourceRulesPatternItem cplitem = new Devices.CPLClientDotNet.SourceRulesPatternItem();
+                SourceRulesPatternItem cplitem = new SourceRulesPatternItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2265,7 +2246,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies the suite desired device fields in the same set as the receive side.
-                Devices.CPLClientDotNet.SuiteDesiredDevItem cplitem = new Devices.CPLClientDotNet.SuiteDesiredDevItem();
+                SuiteDesiredDevItem cplitem = new SuiteDesiredDevItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2288,7 +2269,7 @@ namespace CplClient
             {
                 // The modular IP list has a setter here but no received event is wired in
                 // AddHandlers.
-                Devices.CPLClientDotNet.ModularIPItem cplitem = new Devices.CPLClientDotNet.ModularIPItem();
+                ModularIPItem cplitem = new ModularIPItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2311,7 +2292,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies a single 32-bit value item.
-                Devices.CPLClientDotNet.UInt32Item cplitem = new Devices.CPLClientDotNet.UInt32Item();
+                UInt32Item cplitem = new UInt32Item();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2332,7 +2313,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The library method for this item is SetEngSourceListItem.
-                Devices.CPLClientDotNet.EngSourceItem cplitem = new Devices.CPLClientDotNet.EngSourceItem();
+                EngSourceItem cplitem = new EngSourceItem();
                 cplitem.CameraID = item.CameraID;
                 cplitem.CameraSrcName = item.CameraSrcName;
                 cplitem.CameraStatus = item.CameraStatus;
@@ -2375,18 +2356,15 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // The enums are cast down to the library's 16-bit fields.
-                Devices.CPLClientDotNet.GearBoxItem cplitem = new Devices.CPLClientDotNet.GearBoxItem();
+                GearBoxItem cplitem = new GearBoxItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
                 cplitem.NewDataHandle = item.NewDataHandle;
-                // Each gear box enum is sent as its raw number cut to 16 bits. The receive side
-                // casts the same fields back to their enums, so values that fit in 16 bits
-                // round-trip unchanged.
-                cplitem.Id = (UInt16)item.Id;
-                cplitem.ScalerMode = (UInt16)item.ScalerMode;
-                cplitem.Mode = (UInt16)item.Mode;
-                cplitem.ScalerLineRate = (UInt16)item.ScalerLineRate;
+                cplitem.Id = item.Id;
+                cplitem.ScalerMode = item.ScalerMode;
+                cplitem.Mode = item.Mode;
+                cplitem.ScalerLineRate = item.ScalerLineRate;
 
                 mCplListSubscription.SetGearBoxItem(DID, LID, ListNumber, cplitem);
             }
@@ -2404,7 +2382,7 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // This copies the NMOS controller fields in the same set as the receive side.
-                Devices.CPLClientDotNet.NmosControllerItem cplitem = new Devices.CPLClientDotNet.NmosControllerItem();
+                NmosControllerItem cplitem = new NmosControllerItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
@@ -2430,14 +2408,14 @@ namespace CplClient
             if (!_isDesignTime)
             {
                 // Extra1 and Extra2 are read on receive but are not sent here.
-                Devices.CPLClientDotNet.HDRPropertiesItem cplitem = new Devices.CPLClientDotNet.HDRPropertiesItem();
+                HDRPropertiesItem cplitem = new HDRPropertiesItem();
                 cplitem.ItemHandle = item.ItemHandle;
                 cplitem.ItemSize = item.ItemSize;
                 cplitem.ItemStatus = item.ItemStatus;
                 cplitem.NewDataHandle = item.NewDataHandle;
                 // Id is widened straight to 32 bits with no 16-bit cut, unlike the three fields
                 // below.
-                cplitem.Id = (UInt32)item.Id;
+                cplitem.Id = item.Id;
                 // The enum is first cut to 16 bits and then widened to 32 bits. If the underlying
                 // value is above 65535, only the low 16 bits survive. For example, 70000 becomes
                 // 70000 − 65536 = 4464, and 65536 becomes 0.
@@ -2448,9 +2426,7 @@ namespace CplClient
                 // This uses the same 16-bit cut before widening as BitDepth, so values above 65535
                 // wrap.
                 cplitem.ColorSpace = (UInt32)(UInt16)item.ColorSpace;
-                // This mirrors the receive side, which turns only 1 into true. Sending true gives
-                // 1 and false gives 0, so a value round-trips unchanged.
-                cplitem.DoConversion = (UInt32)(item.DoConversion ? 1 : 0);
+                cplitem.DoConversion = item.DoConversion;
                 cplitem.LUTSelection = item.LUTSelection;
 
                 mCplListSubscription.SetHDRPropertiesItem(DID, LID, ListNumber, cplitem);

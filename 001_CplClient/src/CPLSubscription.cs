@@ -54,7 +54,7 @@ namespace CplClient
 		/// throws, the log message can still name the parameter and the value type. Exceptions from
 		/// subscribers are caught and logged here too, so they never reach the device library.
 		/// </summary>
-		private void CplSub_Receive(Object sender, Devices.CPLClientDotNet.EventNameEventArgs e)
+		private void CplSub_Receive(Object sender, EventNameEventArgs e)
 		{
 			if (_isDesignTime)
 				return;

@@ -1,11 +1,11 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for an acquired ME. Every per-keyer array starts with eight zeroed entries.
     /// </summary>
-    public class AcquireMEItem
+    public class AcqMEItem
     {
         private UInt32 mItemHandle;
         private UInt32 mNewDataHandle;
@@ -36,13 +36,13 @@ namespace Devices.CPLClientDotNet
         public UInt32 NewDataHandle { get { return mNewDataHandle; } set { mNewDataHandle = value; } }
         public UInt16 ItemStatus { get { return mItemStatus; } set { mItemStatus = value; } }
         public UInt16 ItemSize { get { return mItemSize; } set { mItemSize = value; } }
-        public Int16 LogicalMeId { get { return mLogicalMeId; } set { mLogicalMeId = value; } }
+        public Int16 LogicalMeID { get { return mLogicalMeId; } set { mLogicalMeId = value; } }
         public Int16 MEAvatar { get { return mMEAvatar; } set { mMEAvatar = value; } }
         public UInt16 KeyerCount { get { return mKeyerCount; } set { mKeyerCount = value; } }
         public UInt16 BkgdPairCount { get { return mBkgdPairCount; } set { mBkgdPairCount = value; } }
         public Int16[] KeyerIncarnations { get { return mKeyerIncarnations; } set { mKeyerIncarnations = value; } }
-        public Int16[] ThreeDDPMCapability { get { return mThreeDDPMCapability; } set { mThreeDDPMCapability = value; } }
-        public Int16[] TwoDDPMCapability { get { return mTwoDDPMCapability; } set { mTwoDDPMCapability = value; } }
+        public Int16[] ThreeDPMCapability { get { return mThreeDDPMCapability; } set { mThreeDDPMCapability = value; } }
+        public Int16[] TwoDPMCapability { get { return mTwoDDPMCapability; } set { mTwoDDPMCapability = value; } }
         public UInt16[] KeyStoreCount { get { return mKeyStoreCount; } set { mKeyStoreCount = value; } }
         public UInt16[] KeyWipesCount { get { return mKeyWipesCount; } set { mKeyWipesCount = value; } }
     }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for one background chain, built the same way as KeyChainItem with five zeroed states.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for one substitution table. DefinedLink holds 250 zeroed entries until it is filled.

@@ -1,5 +1,6 @@
 using System;
 using SharedEnums;
+using CplClient;
 using System.Runtime.InteropServices;
 
 namespace Devices.CPLClientDotNet

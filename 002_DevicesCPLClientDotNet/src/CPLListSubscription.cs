@@ -1,5 +1,6 @@
 using System;
 using SharedEnums;
+using CplClient;
 
 namespace Devices.CPLClientDotNet
 {
@@ -43,7 +44,7 @@ namespace Devices.CPLClientDotNet
     public delegate void ReceivedAcquireMEEventHandler(object sender, AcquireMEEventArgs e);
     public delegate void ReceivedDPMItemHandler(object sender, DPMItemEventArgs e);
     public delegate void ReceivedNameIntItemHandler(object sender, NameIntItemEventArgs e);
-    public delegate void ReceivedSourceMemoryLearnedIntItemHandler(object sender, SourceMemoryLearnedItemEventArgs e);
+    public delegate void ReceivedSourceMemoryLearnedIntItemHandler(object sender, SrcMemoryLearnedItemEventArgs e);
     public delegate void ReceivedMuViewerInputItemHandler(object sender, MuViewerInputItemEventArgs e);
     public delegate void ReceivedIPIOConfigItemHandler(object sender, IPIOConfigItemEventArgs e);
     public delegate void ReceivedIPSFPConfigItemHandler(object sender, IPSFPConfigItemEventArgs e);
@@ -335,14 +336,14 @@ namespace Devices.CPLClientDotNet
         ReceiveSuitePhysEvent?.Invoke(this, new SuitePhysItemEventArgs { Status = Status, Item = (SuitePhysItem)Item });
       else if (ItemType == typeof(VersionItem))
         ReceiveVersionEvent?.Invoke(this, new VersionItemEventArgs { Status = Status, Item = (VersionItem)Item });
-      else if (ItemType == typeof(AcquireMEItem))
-        ReceivedAcquireMEEvent?.Invoke(this, new AcquireMEEventArgs { Status = Status, Item = (AcquireMEItem)Item });
+      else if (ItemType == typeof(AcqMEItem))
+        ReceivedAcquireMEEvent?.Invoke(this, new AcquireMEEventArgs { Status = Status, Item = (AcqMEItem)Item });
       else if (ItemType == typeof(DPMItem))
         ReceiveDPMItemEvent?.Invoke(this, new DPMItemEventArgs { Status = Status, Item = (DPMItem)Item });
       else if (ItemType == typeof(NameIntItem))
         ReceiveNameIntItemEvent?.Invoke(this, new NameIntItemEventArgs { Status = Status, Item = (NameIntItem)Item });
-      else if (ItemType == typeof(SrcMemLearnedItem))
-        ReceiveSourceMemoryLearnedItemEvent?.Invoke(this, new SourceMemoryLearnedItemEventArgs { Status = Status, Item = (SrcMemLearnedItem)Item });
+      else if (ItemType == typeof(SrcMemoryLearnedItem))
+        ReceiveSourceMemoryLearnedItemEvent?.Invoke(this, new SrcMemoryLearnedItemEventArgs { Status = Status, Item = (SrcMemoryLearnedItem)Item });
       else if (ItemType == typeof(MuViewerInputItem))
         ReceiveMuViewerInputItemEvent?.Invoke(this, new MuViewerInputItemEventArgs { Status = Status, Item = (MuViewerInputItem)Item });
       else if (ItemType == typeof(IPIOConfigItem))

@@ -1,5 +1,6 @@
 using System;
 using SharedEnums;
+using CplClient;
 
 namespace Devices.CPLClientDotNet
 {

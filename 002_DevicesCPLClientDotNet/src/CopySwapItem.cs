@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// A copy or swap request; unlike the other items, it has no handle, status or size fields.

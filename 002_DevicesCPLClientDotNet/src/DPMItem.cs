@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for one DPM: its signed 32-bit ID and two byte flags.
@@ -15,15 +15,15 @@ namespace Devices.CPLClientDotNet
         /// Int32 here, while most other IDs in these records are UInt16.
         /// </summary>
         private Int32 mDpmID;
-        private Byte mInstalled;
-        private Byte mInUse;
+        private Byte mIsInstalled;
+        private Byte mIsInUsed;
 
         public UInt32 ItemHandle { get { return mItemHandle; } set { mItemHandle = value; } }
         public UInt32 NewDataHandle { get { return mNewDataHandle; } set { mNewDataHandle = value; } }
         public UInt16 ItemStatus { get { return mItemStatus; } set { mItemStatus = value; } }
         public UInt16 ItemSize { get { return mItemSize; } set { mItemSize = value; } }
         public Int32 DpmID { get { return mDpmID; } set { mDpmID = value; } }
-        public Byte Installed { get { return mInstalled; } set { mInstalled = value; } }
-        public Byte InUse { get { return mInUse; } set { mInUse = value; } }
+        public Byte IsInstalled { get { return mIsInstalled; } set { mIsInstalled = value; } }
+        public Byte IsInUsed { get { return mIsInUsed; } set { mIsInUsed = value; } }
     }
 }

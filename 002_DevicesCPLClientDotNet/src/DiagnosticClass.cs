@@ -1,7 +1,7 @@
 using System;
 using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     #region MacroStatusItem Service
 
@@ -10,6 +10,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class MacroStatusItemEventArgs : EventArgs
     {
+        public MacroStatusItemEventArgs()
+        {
+            _Item = new MacroStatusItem();
+        }
+
         #region Protected Members
 
         /// <summary>
@@ -23,12 +28,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside this assembly.
+        /// Status of this item.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
         /// <summary>
         /// MacroStatusItem information; the setter stores the reference given, not a copy.
@@ -50,6 +55,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class GearBoxItemEventArgs : EventArgs
     {
+        public GearBoxItemEventArgs()
+        {
+            _Item = new GearBoxItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
@@ -59,15 +69,15 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside this assembly.
+        /// Status of this item.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
         /// <summary>
-        /// GearBoxItem information; it is null until assigned.
+        /// GearBoxItem information; the constructor builds an empty one.
         /// </summary>
         public GearBoxItem Item
         {
@@ -85,6 +95,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class NmosControllerItemEventArgs : EventArgs
     {
+        public NmosControllerItemEventArgs()
+        {
+            _Item = new NmosControllerItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
@@ -94,16 +109,16 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside this assembly.
+        /// Status of this item.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
-        /// NmosControllerItem information; it is null until assigned.
+        /// NmosControllerItem information; the constructor builds an empty one.
         /// </summary>
         public NmosControllerItem Item
         {
@@ -120,6 +135,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class HDRPropertiesItemEventArgs : EventArgs
     {
+        public HDRPropertiesItemEventArgs()
+        {
+            _Item = new HDRPropertiesItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
@@ -129,12 +149,12 @@ namespace Devices.CPLClientDotNet
         #region Public Properties
 
         /// <summary>
-        /// Status of this item; it is read-only from outside this assembly.
+        /// Status of this item.
         /// </summary>
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
 
     /// <summary>
@@ -30,15 +30,20 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class ImageMetaItemEventArgs : EventArgs
     {
+        public ImageMetaItemEventArgs()
+        {
+            _Item = new ImageMetaItem();
+        }
+
         #region Protected Members
 
         /// <summary>
-        /// Each list-item argument class below pairs a status with one item record. Status is set
-        /// only inside this assembly, while Item can be replaced by any holder of the arguments object.
+        /// Each list-item argument class below pairs a status with one item record. Both can be
+        /// replaced by any holder of the arguments object; the constructor builds an empty Item.
         /// </summary>
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned, so handlers should check Item before reading it.
+        /// Built empty by the constructor and filled by the sender.
         /// </summary>
         private ImageMetaItem _Item;
 
@@ -52,7 +57,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -75,11 +80,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class VersionItemEventArgs : EventArgs
     {
+        public VersionItemEventArgs()
+        {
+            _Item = new VersionItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private VersionItem _Item;
 
@@ -93,7 +103,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -114,11 +124,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class SuitePhysItemEventArgs : EventArgs
     {
+        public SuitePhysItemEventArgs()
+        {
+            _Item = new SuitePhysItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private SuitePhysItem _Item;
 
@@ -132,7 +147,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -154,11 +169,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class SourceAliasItemEventArgs : System.EventArgs
 	{
+		public SourceAliasItemEventArgs()
+		{
+			_Item = new SourceAliasItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private SourceAliasItem			_Item;
 		
@@ -172,7 +192,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -193,11 +213,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class SourceAdjustItemEventArgs : System.EventArgs
 	{
+		public SourceAdjustItemEventArgs()
+		{
+			_Item = new SourceAdjustItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private SourceAdjustItem		_Item;
 		
@@ -211,7 +236,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -230,11 +255,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class SourceAliasIconEventArgs : EventArgs
     {
+        public SourceAliasIconEventArgs()
+        {
+            _Item = new SourceAliasIconItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private SourceAliasIconItem _Item;
 
@@ -248,7 +278,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -267,6 +297,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class SourceAliasSourceColorEventArgs : EventArgs
     {
+        public SourceAliasSourceColorEventArgs()
+        {
+            _Item = new SourceAliasPanelDisplayItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
@@ -286,7 +321,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -307,11 +342,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
     public class SoftwareOptItemMisEventArgs : System.EventArgs
     {
+        public SoftwareOptItemMisEventArgs()
+        {
+            _Item = new SoftwareOptItemMis();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates	_Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private SoftwareOptItemMis		_Item;
 		
@@ -325,7 +365,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -344,11 +384,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class KfListItemEventArgs : System.EventArgs
 	{
+		public KfListItemEventArgs()
+		{
+			_Item = new KfListItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private KfListItem				_Item;
 		
@@ -362,7 +407,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -381,11 +426,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class SubLevelListItemEventArgs : System.EventArgs
 	{
+		public SubLevelListItemEventArgs()
+		{
+			_Item = new SubLevelListItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private SubLevelListItem		_Item;
 		
@@ -399,7 +449,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -418,11 +468,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class DefinableSubLevelItemEventArgs : System.EventArgs
 	{
+		public DefinableSubLevelItemEventArgs()
+		{
+			_Item = new DefinableSubLevelItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private DefinableSubLevelItem	_Item;
 		
@@ -436,7 +491,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -455,11 +510,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class RtrSrcAndExtDevItemEventArgs : System.EventArgs
 	{
+		public RtrSrcAndExtDevItemEventArgs()
+		{
+			_Item = new RtrSrcAndExtDevItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private RtrSrcAndExtDevItem		_Item;
 		
@@ -473,7 +533,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -492,11 +552,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class ListItemEventArgs : System.EventArgs
 	{
+		public ListItemEventArgs()
+		{
+			_Item = new ListItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private ListItem				_Item;
 		
@@ -510,7 +575,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -529,11 +594,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class SuiteDesiredDevItemEventArgs : System.EventArgs
 	{
+		public SuiteDesiredDevItemEventArgs()
+		{
+			_Item = new SuiteDesiredDevItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private SuiteDesiredDevItem		_Item;
 		
@@ -547,7 +617,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -566,11 +636,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class UInt32ItemEventArgs : System.EventArgs
 	{
+		public UInt32ItemEventArgs()
+		{
+			_Item = new UInt32Item();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private UInt32Item				_Item;
 		
@@ -584,7 +659,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -603,11 +678,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class JobItemEventArgs : System.EventArgs
 	{
+		public JobItemEventArgs()
+		{
+			_Item = new JobItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private JobItem					_Item;
 		
@@ -621,7 +701,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -640,11 +720,16 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class ExtDevEventItemEventArgs : System.EventArgs
 	{
+		public ExtDevEventItemEventArgs()
+		{
+			_Item = new ExtDevEventItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private ExtDevEventItem			_Item;
 		
@@ -658,7 +743,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -677,6 +762,11 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class SourceRulesEventArgs : System.EventArgs
 	{
+		public SourceRulesEventArgs()
+		{
+			_Item = new SourceRulesElement();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
@@ -695,7 +785,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -715,6 +805,11 @@ namespace Devices.CPLClientDotNet
 	/// </summary>
 	public class EMEMNamesEventArgs : System.EventArgs
 	{
+		public EMEMNamesEventArgs()
+		{
+			_Item = new EMEMNamesItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
@@ -730,7 +825,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -745,10 +840,15 @@ namespace Devices.CPLClientDotNet
 	}
 
 	/// <summary>
-	/// Arguments for a MacroNamesItem with its list status; Item is null until assigned.
+	/// Arguments for a MacroNamesItem with its list status; the constructor builds an empty Item.
 	/// </summary>
 	public class MacroNamesEventArgs : System.EventArgs
 	{
+		public MacroNamesEventArgs()
+		{
+			_Item = new MacroNamesItem();
+		}
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
@@ -764,7 +864,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -779,10 +879,15 @@ namespace Devices.CPLClientDotNet
 	}
 
     /// <summary>
-    /// Arguments for a ResourceAllocateItem with its list status; Item is null until assigned.
+    /// Arguments for a ResourceAllocateItem with its list status; the constructor builds an empty Item.
     /// </summary>
     public class ResourceAllocateItemEventArgs : EventArgs
     {
+        public ResourceAllocateItemEventArgs()
+        {
+            _Item = new ResourceAllocateItem();
+        }
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
@@ -798,7 +903,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -815,10 +920,15 @@ namespace Devices.CPLClientDotNet
 
 
     /// <summary>
-    /// Arguments for a PhysicalResourceItem with its list status; Item is null until assigned.
+    /// Arguments for a PhysicalResourceItem with its list status; the constructor builds an empty Item.
     /// </summary>
     public class PhysicalResourceItemEventArgs : EventArgs
     {
+        public PhysicalResourceItemEventArgs()
+        {
+            _Item = new PhysicalResourceItem();
+        }
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
@@ -834,7 +944,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -854,11 +964,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class SourceRulesPatternEventArgs : System.EventArgs
     {
+        public SourceRulesPatternEventArgs()
+        {
+            _Item = new SourceRulesPatternItem();
+        }
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private SourceRulesPatternItem	_Item;
 		
@@ -872,7 +987,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -891,11 +1006,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class BusLinkingEventArgs : System.EventArgs
     {
+        public BusLinkingEventArgs()
+        {
+            _Item = new BusLinkingItem();
+        }
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private BusLinkingItem	_Item;
 		
@@ -909,7 +1029,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -928,11 +1048,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class CameraSourceEventArgs : EventArgs
     {
+        public CameraSourceEventArgs()
+        {
+            _Item = new CameraSourceItem();
+        }
+
 		#region Protected Members
 
 		private E_ListItemStatusStates	_Status;
 		/// <summary>
-		/// Null until assigned.
+		/// Built empty by the constructor.
 		/// </summary>
 		private CameraSourceItem _Item;
 		#endregion // Protected Members
@@ -945,7 +1070,7 @@ namespace Devices.CPLClientDotNet
 		public E_ListItemStatusStates Status
 		{
 			get { return _Status; }
-			internal set { _Status = value; }
+			set { _Status = value; }
 		}
 
 		/// <summary>
@@ -964,11 +1089,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class KeyChainEventArgs : EventArgs
     {
+        public KeyChainEventArgs()
+        {
+            _Item = new KeyChainItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private KeyChainItem _Item;
 
@@ -982,7 +1112,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -1001,11 +1131,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class BkdChainEventArgs : EventArgs
     {
+        public BkdChainEventArgs()
+        {
+            _Item = new BkdChainItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private BkdChainItem _Item;
 
@@ -1019,7 +1154,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -1039,11 +1174,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class EngSourceEventArgs : EventArgs
     {
+        public EngSourceEventArgs()
+        {
+            _Item = new EngSourceItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private EngSourceItem _Item;
 
@@ -1057,7 +1197,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -1076,13 +1216,18 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class AcquireMEEventArgs : EventArgs
     {
+        public AcquireMEEventArgs()
+        {
+            _Item = new AcqMEItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
-        private AcquireMEItem _Item;
+        private AcqMEItem _Item;
 
         #endregion
 
@@ -1094,13 +1239,13 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
         /// AcquireME Item information
         /// </summary>
-        public AcquireMEItem Item
+        public AcqMEItem Item
         {
             get { return _Item; }
             set { _Item = value; }
@@ -1113,11 +1258,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class DPMItemEventArgs : EventArgs
     {
+        public DPMItemEventArgs()
+        {
+            _Item = new DPMItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private DPMItem _Item;
 
@@ -1131,7 +1281,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -1150,6 +1300,11 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class NameIntItemEventArgs: EventArgs
     {
+        public NameIntItemEventArgs()
+        {
+            _Item = new NameIntItem();
+        }
+
         /// <summary>
         /// Unlike its neighbours, this class has no region markers, but its members follow the same
         /// pattern.
@@ -1163,7 +1318,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -1179,15 +1334,20 @@ namespace Devices.CPLClientDotNet
     /// <summary>
     /// Arguments for SourceMemoryLearnedItem
     /// </summary>
-    public class SourceMemoryLearnedItemEventArgs : EventArgs
+    public class SrcMemoryLearnedItemEventArgs : EventArgs
     {
+        public SrcMemoryLearnedItemEventArgs()
+        {
+            _Item = new SrcMemoryLearnedItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// The item type is SrcMemLearnedItem, a shorter name than the class name suggests.
+        /// The item type is SrcMemoryLearnedItem, a shorter name than the class name suggests.
         /// </summary>
-        private SrcMemLearnedItem _Item;
+        private SrcMemoryLearnedItem _Item;
 
         #endregion
 
@@ -1199,13 +1359,13 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
         /// Source Memory Learned information
         /// </summary>
-        public SrcMemLearnedItem Item
+        public SrcMemoryLearnedItem Item
         {
             get { return _Item; }
             set { _Item = value; }
@@ -1219,11 +1379,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class MuViewerInputItemEventArgs : EventArgs
     {
+        public MuViewerInputItemEventArgs()
+        {
+            _Item = new MuViewerInputItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private MuViewerInputItem _Item;
 
@@ -1237,7 +1402,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>

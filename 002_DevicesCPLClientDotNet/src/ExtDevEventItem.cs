@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// An external device event, made of a clip name and a mark-in point.

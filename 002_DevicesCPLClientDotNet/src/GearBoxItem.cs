@@ -1,6 +1,7 @@
 using System;
+using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// This class holds CPL information about a Gearbox item
@@ -10,23 +11,23 @@ namespace Devices.CPLClientDotNet
         #region Private Members
 
         /// <summary>
-        /// The handle and size fields are 32-bit and 16-bit values; the Id and mode fields are all
-        /// 16-bit here, unlike the 32-bit fields in HDRPropertiesItem.
+        /// The handle and size fields are 32-bit and 16-bit values; the Id and mode fields are enums
+        /// over 16-bit numbers, unlike the 32-bit fields in HDRPropertiesItem.
         /// </summary>
         private UInt32 _ItemHandle;
         private UInt32 _NewDataHandle;
         private UInt16 _ItemStatus;
         private UInt16 _ItemSize;
         /// <summary>
-        /// 16-bit, so a value above 65535 cannot be stored without truncation by the caller.
+        /// A number without a named member is kept as it is.
         /// </summary>
-        private UInt16 _Id;
-        private UInt16 _ScalerMode;
-        private UInt16 _Mode;
+        private eGearBoxID _Id;
+        private eScalerModeID _ScalerMode;
+        private eGearBoxMode _Mode;
         /// <summary>
-        /// Stored raw; no conversion or unit is applied in this class.
+        /// Stored as given; no conversion or unit is applied in this class.
         /// </summary>
-        private UInt16 _ScalerLineRate;
+        private eScalerLineRate _ScalerLineRate;
 
         #endregion
 
@@ -67,7 +68,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// CPL Gearbox ID
         /// </summary>
-        public UInt16 Id
+        public eGearBoxID Id
         {
             get { return _Id; }
             set { _Id = value; }
@@ -75,7 +76,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Scaler Mode
         /// </summary>
-        public UInt16 ScalerMode
+        public eScalerModeID ScalerMode
         {
             get { return _ScalerMode; }
             set { _ScalerMode = value; }
@@ -83,7 +84,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Mode
         /// </summary>
-        public UInt16 Mode
+        public eGearBoxMode Mode
         {
             get { return _Mode; }
             set { _Mode = value; }
@@ -91,7 +92,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Scaler Line Rate
         /// </summary>
-        public UInt16 ScalerLineRate
+        public eScalerLineRate ScalerLineRate
         {
             get { return _ScalerLineRate; }
             set { _ScalerLineRate = value; }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// This class holds CPL information about an HDR Properties item
@@ -18,9 +18,9 @@ namespace Devices.CPLClientDotNet
         private UInt16 _ItemStatus;
         private UInt16 _ItemSize;
         /// <summary>
-        /// 32-bit here, while the Id of GearBoxItem is 16-bit.
+        /// 16-bit, like the Id of GearBoxItem.
         /// </summary>
-        private UInt32 _Id;
+        private UInt16 _Id;
         private UInt32 _Mode;
         private UInt32 _ColorSpace;
         /// <summary>
@@ -35,9 +35,9 @@ namespace Devices.CPLClientDotNet
         private UInt32 _Extra1;
         private UInt32 _Extra2;
         /// <summary>
-        /// A 32-bit number, not a Boolean; any non-zero meaning is not fixed by this class.
+        /// The device carries it as a number, 1 for true.
         /// </summary>
-        private UInt32 _DoConversion;
+        private Boolean _DoConversion;
 
         #endregion
 
@@ -78,7 +78,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// ID
         /// </summary>
-        public UInt32 Id
+        public UInt16 Id
         {
             get { return _Id; }
             set { _Id = value; }
@@ -134,7 +134,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Do Conversion
         /// </summary>
-        public UInt32 DoConversion
+        public Boolean DoConversion
         {
             get { return _DoConversion; }
             set { _DoConversion = value; }

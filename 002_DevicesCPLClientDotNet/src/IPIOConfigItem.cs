@@ -1,7 +1,8 @@
 using System;
+using SharedEnums;
 using System.Runtime.InteropServices;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for one IP stream's settings, holding primary and secondary values side by side.
@@ -37,8 +38,8 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Each path gets its own return code, so one can fail while the other succeeds.
         /// </summary>
-        private UInt16 mRetCode_Pri;
-        private UInt16 mRetCode_Sec;
+        private eIpReturnStatus mRetCode_Pri;
+        private eIpReturnStatus mRetCode_Sec;
 
         public UInt32 ItemHandle { get { return mItemHandle; } set { mItemHandle = value; } }
         public UInt32 NewDataHandle { get { return mNewDataHandle; } set { mNewDataHandle = value; } }
@@ -55,7 +56,7 @@ namespace Devices.CPLClientDotNet
         public UInt16 IpPort_Sec { get { return mIpPort_Sec; } set { mIpPort_Sec = value; } }
         public UInt32 Igmpv3_ssm_Pri { get { return mIgmpv3_ssm_Pri; } set { mIgmpv3_ssm_Pri = value; } }
         public UInt32 Igmpv3_ssm_Sec { get { return mIgmpv3_ssm_Sec; } set { mIgmpv3_ssm_Sec = value; } }
-        public UInt16 RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
-        public UInt16 RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
+        public eIpReturnStatus RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
+        public eIpReturnStatus RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
     }
 }

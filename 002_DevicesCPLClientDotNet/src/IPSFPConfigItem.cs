@@ -1,6 +1,7 @@
 using System;
+using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for one SFP's IP settings. Each of address, mask and gateway has a primary and a
@@ -26,8 +27,8 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// The return codes are per path, so both must be checked.
         /// </summary>
-        private UInt16 mRetCode_Pri;
-        private UInt16 mRetCode_Sec;
+        private eIpReturnStatus mRetCode_Pri;
+        private eIpReturnStatus mRetCode_Sec;
 
         public UInt32 ItemHandle { get { return mItemHandle; } set { mItemHandle = value; } }
         public UInt32 NewDataHandle { get { return mNewDataHandle; } set { mNewDataHandle = value; } }
@@ -40,7 +41,7 @@ namespace Devices.CPLClientDotNet
         public UInt32 SubnetMask_Sec { get { return mSubnetMask_Sec; } set { mSubnetMask_Sec = value; } }
         public UInt32 Gateway_Pri { get { return mGateway_Pri; } set { mGateway_Pri = value; } }
         public UInt32 Gateway_Sec { get { return mGateway_Sec; } set { mGateway_Sec = value; } }
-        public UInt16 RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
-        public UInt16 RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
+        public eIpReturnStatus RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
+        public eIpReturnStatus RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Holds one stored image or clip record as plain fields; no setter checks ranges or keeps one

@@ -1,13 +1,18 @@
 using System;
 using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Arguments for IPIOConfigItem
     /// </summary>
     public class IPIOConfigItemEventArgs : EventArgs
     {
+        public IPIOConfigItemEventArgs()
+        {
+            _Item = new IPIOConfigItem();
+        }
+
         #region Protected Members
 
         /// <summary>
@@ -16,7 +21,7 @@ namespace Devices.CPLClientDotNet
         /// </summary>
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private IPIOConfigItem _Item;
 
@@ -29,7 +34,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -48,11 +53,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class IPSFPConfigItemEventArgs : EventArgs
     {
+        public IPSFPConfigItemEventArgs()
+        {
+            _Item = new IPSFPConfigItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private IPSFPConfigItem _Item;
 
@@ -65,7 +75,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -84,11 +94,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class IPSFPBoardConfigItemEventArgs : EventArgs
     {
+        public IPSFPBoardConfigItemEventArgs()
+        {
+            _Item = new IPSFPBoardConfigItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private IPSFPBoardConfigItem _Item;
 
@@ -101,7 +116,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -121,11 +136,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class FlowItemEventArgs : EventArgs
     {
+        public FlowItemEventArgs()
+        {
+            _Item = new FlowItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private FlowItem _Item;
         #endregion
@@ -137,7 +157,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>
@@ -156,11 +176,16 @@ namespace Devices.CPLClientDotNet
     /// </summary>
     public class PtpConfigItemEventArgs : EventArgs
     {
+        public PtpConfigItemEventArgs()
+        {
+            _Item = new PtpConfigItem();
+        }
+
         #region Protected Members
 
         private E_ListItemStatusStates _Status;
         /// <summary>
-        /// Null until assigned.
+        /// Built empty by the constructor.
         /// </summary>
         private PtpConfigItem _Item;
         #endregion
@@ -172,7 +197,7 @@ namespace Devices.CPLClientDotNet
         public E_ListItemStatusStates Status
         {
             get { return _Status; }
-            internal set { _Status = value; }
+            set { _Status = value; }
         }
 
         /// <summary>

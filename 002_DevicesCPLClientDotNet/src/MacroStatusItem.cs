@@ -1,6 +1,7 @@
 using System;
+using SharedEnums;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// This class holds CPL information about a Macro Status
@@ -23,16 +24,15 @@ namespace Devices.CPLClientDotNet
         /// Null until assigned; consumers should not assume a non-null name.
         /// </summary>
         private String _Name;
-        private UInt16 _Status;
+        private eMacroStatus _Status;
         /// <summary>
         /// Held as text exactly as stored; this class does no date parsing or validation.
         /// </summary>
         private String _Date;
         /// <summary>
-        /// Stored as a 16-bit value like the other numeric fields; any meaning of its values lies
-        /// outside this class.
+        /// Stored as an enum; a number without a named member is kept as it is.
         /// </summary>
-        private UInt16 _RunSource;
+        private eMacroRunSource _RunSource;
 
         #endregion
 
@@ -97,7 +97,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// CPL Status
         /// </summary>
-        public UInt16 Status
+        public eMacroStatus Status
         {
             get { return _Status; }
             set { _Status = value; }
@@ -113,7 +113,7 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// CPL Run Source
         /// </summary>
-        public UInt16 RunSource
+        public eMacroRunSource RunSource
         {
             get { return _RunSource; }
             set { _RunSource = value; }

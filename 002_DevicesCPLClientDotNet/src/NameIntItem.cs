@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// General-purpose record pairing a name with an integer and a flag. Name stays null until set.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// This class hold CPL durable information about a NMOS Controller item

@@ -23,6 +23,11 @@ namespace CplClient
       _value = v;
     }
 
+    public double DValue
+    {
+      get { return _value; }
+    }
+
     public static explicit operator Percent(double val)
     {
       Percent ret;

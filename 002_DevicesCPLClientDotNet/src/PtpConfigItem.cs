@@ -1,7 +1,8 @@
 using System;
+using SharedEnums;
 using System.Runtime.InteropServices;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record for PTP clock settings, keeping every value separately for the primary and secondary
@@ -37,10 +38,10 @@ namespace Devices.CPLClientDotNet
         private int mLogSycInt_Sec;
         private int mLogMinDelayReqInt_Pri;
         private int mLogMinDelayReqInt_Sec;
-        private UInt16 mMode_Pri;
-        private UInt16 mMode_Sec;
-        private UInt16 mLockedStatus_Pri;
-        private UInt16 mLockedStatus_Sec;
+        private ePtpMode mMode_Pri;
+        private ePtpMode mMode_Sec;
+        private ePLLStatus mLockedStatus_Pri;
+        private ePLLStatus mLockedStatus_Sec;
         /// <summary>
         /// These bools marshal as one byte (U1) through their accessors.
         /// </summary>
@@ -54,8 +55,8 @@ namespace Devices.CPLClientDotNet
         /// <summary>
         /// Return codes are per path, so the primary and secondary paths report independently.
         /// </summary>
-        private UInt16 mRetCode_Pri;
-        private UInt16 mRetCode_Sec;
+        private eIpReturnStatus mRetCode_Pri;
+        private eIpReturnStatus mRetCode_Sec;
 
         public UInt32 ItemHandle { get { return mItemHandle; } set { mItemHandle = value; } }
         public UInt32 NewDataHandle { get { return mNewDataHandle; } set { mNewDataHandle = value; } }
@@ -74,15 +75,15 @@ namespace Devices.CPLClientDotNet
         public Int32 LogSycInt_Sec { get { return mLogSycInt_Sec; } set { mLogSycInt_Sec = value; } }
         public Int32 LogMinDelayReqInt_Pri { get { return mLogMinDelayReqInt_Pri; } set { mLogMinDelayReqInt_Pri = value; } }
         public Int32 LogMinDelayReqInt_Sec { get { return mLogMinDelayReqInt_Sec; } set { mLogMinDelayReqInt_Sec = value; } }
-        public UInt16 Mode_Pri { get { return mMode_Pri; } set { mMode_Pri = value; } }
-        public UInt16 Mode_Sec { get { return mMode_Sec; } set { mMode_Sec = value; } }
-        public UInt16 LockedStatus_Pri { get { return mLockedStatus_Pri; } set { mLockedStatus_Pri = value; } }
-        public UInt16 LockedStatus_Sec { get { return mLockedStatus_Sec; } set { mLockedStatus_Sec = value; } }
+        public ePtpMode Mode_Pri { get { return mMode_Pri; } set { mMode_Pri = value; } }
+        public ePtpMode Mode_Sec { get { return mMode_Sec; } set { mMode_Sec = value; } }
+        public ePLLStatus LockedStatus_Pri { get { return mLockedStatus_Pri; } set { mLockedStatus_Pri = value; } }
+        public ePLLStatus LockedStatus_Sec { get { return mLockedStatus_Sec; } set { mLockedStatus_Sec = value; } }
         public bool ActiveStatus_Pri { [return: MarshalAs(UnmanagedType.U1)] get { return mActiveStatus_Pri; } [param: MarshalAs(UnmanagedType.U1)] set { mActiveStatus_Pri = value; } }
         public bool ActiveStatus_Sec { [return: MarshalAs(UnmanagedType.U1)] get { return mActiveStatus_Sec; } [param: MarshalAs(UnmanagedType.U1)] set { mActiveStatus_Sec = value; } }
         public UInt64 MasterClockId_Pri { get { return mMasterClockId_Pri; } set { mMasterClockId_Pri = value; } }
         public UInt64 MasterClockId_Sec { get { return mMasterClockId_Sec; } set { mMasterClockId_Sec = value; } }
-        public UInt16 RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
-        public UInt16 RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
+        public eIpReturnStatus RetCode_Pri { get { return mRetCode_Pri; } set { mRetCode_Pri = value; } }
+        public eIpReturnStatus RetCode_Sec { get { return mRetCode_Sec; } set { mRetCode_Sec = value; } }
     }
 }

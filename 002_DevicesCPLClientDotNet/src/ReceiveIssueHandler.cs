@@ -1,3 +1,5 @@
+using CplClient;
+
 namespace Devices.CPLClientDotNet
 {
   /// <summary>

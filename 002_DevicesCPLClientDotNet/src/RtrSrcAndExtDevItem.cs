@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Router source and external device details.

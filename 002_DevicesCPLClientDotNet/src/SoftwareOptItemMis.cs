@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Licensed option state as it is reported; every field is stored exactly as assigned.
@@ -232,7 +232,7 @@ namespace Devices.CPLClientDotNet
             get { return m_imageStoreClipsEnabled; }
             set { m_imageStoreClipsEnabled = value; }
         }
-        public byte ME90Enabled
+        public byte IsME90Enabled
         {
             get { return m_me90Enabled; }
             set { m_me90Enabled = value; }

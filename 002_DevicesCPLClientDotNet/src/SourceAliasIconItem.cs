@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Links a source alias ID to a colour value held as a UInt16.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Unlike SourceAliasIconItem, this class holds the colour as a string, so it is null until

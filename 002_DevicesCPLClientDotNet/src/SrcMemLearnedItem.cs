@@ -1,11 +1,11 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Record saying whether a source memory has been learned, keyed by a 16-bit source ID.
     /// </summary>
-    public class SrcMemLearnedItem
+    public class SrcMemoryLearnedItem
     {
         private UInt32 mItemHandle;
         private UInt32 mNewDataHandle;

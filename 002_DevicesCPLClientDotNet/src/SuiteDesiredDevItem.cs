@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// A logical DID and its desired state.
@@ -16,6 +16,7 @@ namespace Devices.CPLClientDotNet
         /// IsDesired is a full UInt32 rather than a flag, so any value is kept.
         /// </summary>
         private UInt32 m_isDesired;
+        private Int32 m_index;
 
         public UInt32 ItemHandle
         {
@@ -46,6 +47,11 @@ namespace Devices.CPLClientDotNet
         {
             get { return m_isDesired; }
             set { m_isDesired = value; }
+        }
+        public Int32 Index
+        {
+            get { return m_index; }
+            set { m_index = value; }
         }
     }
 }

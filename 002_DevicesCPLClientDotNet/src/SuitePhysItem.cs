@@ -1,6 +1,6 @@
 using System;
 
-namespace Devices.CPLClientDotNet
+namespace CplClient
 {
     /// <summary>
     /// Pairs a physical and a logical DID with an acquire state; the values are stored unchecked.

@@ -1,0 +1,11 @@
+namespace SharedEnums
+{
+    public enum E_KeyerMode
+    {
+        kFixLinear,
+        kAdjLinear,
+        kLumaKey,
+        kChromaKey,
+        kPresetPattern
+    };
+}
