@@ -1,0 +1,36 @@
+namespace SharedEnums
+{
+    /// <summary>
+    /// List numbers a list subscription passes with its E_LID and E_DID. Lists that share one E_LID and
+    /// DID (the three destination-plus-name lists on the router DID) are told apart only by this
+    /// number, so every member has its own value. kPhysicalSourceSetStart is last because sets are
+    /// counted up from it (+ 0 sources, + 1 DVEs).
+    /// </summary>
+    public enum SetType
+    {
+        #region kGlobal
+        kGlobal = 0x0,
+        #endregion
+        #region kFrameInputSource
+        kFrameInputSource = 0x1,
+        #endregion
+        #region kCompetitorOutputBus
+        kCompetitorOutputBus = 0x2,
+        #endregion
+        #region kUserNamedLocalBusAll
+        kUserNamedLocalBusAll = 0x3,
+        #endregion
+        #region kCompetitorSuiteID
+        kCompetitorSuiteID = 0x4,
+        #endregion
+        #region kCompetitorSuiteID2
+        kCompetitorSuiteID2 = 0x5,
+        #endregion
+        #region kCompetitorSuiteID3
+        kCompetitorSuiteID3 = 0x6,
+        #endregion
+        #region kPhysicalSourceSetStart
+        kPhysicalSourceSetStart = 0x7,
+        #endregion
+    }
+}
