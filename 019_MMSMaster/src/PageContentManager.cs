@@ -3,12 +3,9 @@
 using CsLib;
 using EMS.Interfaces.Pages;
 using LogNut;
-using MMS_Master.Common.ViewModels;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
 using SwitcherMenuShared;
-using SwitcherMenuShared.Logging;
-using SwitcherMenuShared.Metrics;
 using SwitcherMenuShared.Threading;
 using System;
 using System.Windows.Controls;

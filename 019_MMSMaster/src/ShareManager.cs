@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Management;
-using ErrorHandler;
 using SharedEnums;
-using IServciceLib;
 
 namespace MMS_Master
 {

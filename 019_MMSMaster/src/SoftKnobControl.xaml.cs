@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using LogNut;
-using ErrorHandler;
 using MMS_Master;
 
 namespace MMS_Master

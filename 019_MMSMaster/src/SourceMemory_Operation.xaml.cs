@@ -5,9 +5,6 @@ using System.Windows.Threading;
 using MMS_Master.CustomControls;
 using LogNut;
 using System.ComponentModel;
-using MMS_Master.Code;
-using Panel_Control.Code;
-using MMS.Primatives;
 
 namespace MMS_Master
 {

@@ -75,7 +75,7 @@ namespace MMS_Master
         public static string GetMenuVersion()
 		{
 			// The version is read from a file named Version beside the executing assembly.
-			string infoPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)
+			string infoPath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)
 			                  +@"\"+ "Version";
             string verNumber;
             try

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using Devices.ListEmemName;
 using System.Diagnostics;
 using LogNut;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using MMS_Master.Pages.FileOps.FTPManager;
 
 namespace MMS_Master.CustomControls
 {

@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Globalization;
 
 using LogNut;
-using UIShared.MiscUtils;
 using System.Windows.Controls;
 using MMS_Master.Pages;
 using System.Windows;

@@ -327,11 +327,11 @@ namespace MMS_Master.CustomControls
                             }
                             folderName = tempFolderName;
                         }
-                        ShareManager.ShareFolder(path, folderName);
+                        ShareManager.ShareFolder(path, folderName, string.Empty);
                     }
                     else
                     {
-                        ShareManager.ChangeSharingPermission(path, folderName);
+                        ShareManager.ChangeSharingPermission(path, folderName, string.Empty);
                     }
                 }
             }

@@ -1,5 +1,4 @@
 using Devices;
-using Interop.DexterLib;
 namespace MMS_Master.CustomControls
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Timers;
 using System.Windows;
-using LogNutDotNet;
 
 namespace MMS_Master.CustomControls
 {

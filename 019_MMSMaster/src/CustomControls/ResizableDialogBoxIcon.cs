@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using MMS_Master.Helper;
 using MMS_Master.Pages;
 using EMS.Interfaces.Pages;
 

@@ -1,6 +1,5 @@
 using System;
 using UIShared.UIUpdate;
-using UIShared.Controls;
 using System.Windows;
 
 namespace MMS_Master.CustomControls

@@ -1,5 +1,3 @@
-using Media_Block_Base;
-using KTTypes;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -214,15 +212,6 @@ namespace MMS_Main_Nav_Temp
 		/// </summary>
 		internal Border bracket_01, bracket_2, bracket_3, bracket_4, bracket_5, bracket_6, bracket_7, bracket_8,
 			bracket_9, bracket_10, bracket_11, bracket_12, bracket_13, bracket_14, bracket_15;
-
-		/// <summary>
-		/// Everything visual is built in code by InitializeComponent. No other setup runs here.
-		/// </summary>
-		public MMS_Main_Nav()
-		{
-			// Must run before any field above is read. Until then every element field is null.
-			this.InitializeComponent();
-		}
 
 		/// <summary>
 		/// Builds the whole tree in code. Children are added in call order, and each StackPanel

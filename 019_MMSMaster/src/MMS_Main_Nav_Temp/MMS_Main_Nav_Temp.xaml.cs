@@ -1,5 +1,3 @@
-using EmulatorInterface;
-using SwitcherMenuSharedMemory;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;

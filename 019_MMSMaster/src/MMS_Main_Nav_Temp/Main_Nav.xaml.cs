@@ -10,7 +10,6 @@ namespace MMS_Main_Nav_Temp
     using CsLib;
     using UIShared;
     using Devices;
-    using MenuIBPOverlayLib;
 
     public partial class MMS_Main_Nav : UserControl, INotifyPropertyChanged
     {

@@ -4,16 +4,11 @@ using System.Windows.Controls;
 
 using System.Windows.Media.Animation;
 
-using Switcher.Controls.Temp;
 
 
 using MMS_Master;
-using MMS_Master.SystemResources;
 
 using System.ComponentModel;
-using Temp;
-using Switcher.Controls;
-using MMS_Common;
 using Devices;
 using System.Collections.Generic;
 

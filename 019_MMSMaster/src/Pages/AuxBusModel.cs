@@ -1,8 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Devices;
-using Devices.AuxBus;
-using Devices.ListSrcAliasNames;
 using MMS_Master.CustomControls;
 using UIShared.ViewModel;
 

@@ -6,7 +6,6 @@ using SharedEnums;
 using System.Xml;
 using LogNut;
 using MMS_Master.Localization;
-using MMS_Master.State_Machine;
 
 
 

@@ -4,10 +4,8 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Input;
 using UIShared.ViewModel;
-using UIShared.Generic_Interfaces;
 using UIShared;
 using Devices.CplParameters;
-using UIShared.Generic_Classes;
 using MMS_Master.CustomControls;
 using System.Windows.Threading;
 

@@ -6,19 +6,13 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 using Devices;
-using KeyerProps = CplClient.KeyerProperties.KeyerProperties;
-using Devices.Keyer.Parameter;
 using CsLib;
-using CsLib.Enums;
 
 using MMS_Master.Localization;
 using System.Xml;
 using CplClient;
 using SharedEnums;
-using Devices.MixEffectKeyFrameGeneratorDef.Property;
-using MMS_Master.CustomUserControls;
 using LogNut;
-using Devices.Keyer;
 
 namespace MMS_Master.Pages
 {

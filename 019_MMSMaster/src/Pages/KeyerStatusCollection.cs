@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Collections.ObjectModel;
-using UIShared.Model;
-using UIShared.Controls;
 using LogNut;
 using UIShared.ViewModel;
 using UIShared.UIUpdate;

@@ -2,7 +2,6 @@ using CplClient;
 using Devices;
 using LogNut;
 using MMS_Master.CustomControls;
-using MMS_Master.ReuseMMSMaster;
 using Panel_Control;
 using Parameter_Group;
 using SharedEnums;

@@ -1,8 +1,6 @@
 namespace MMS_Master.Pages
 {
 using SharedEnums;
-using Commands;
-using CustomControls.Meters;
 using LogNut;
 using System;
 using System.Collections.Generic;
@@ -16,12 +14,11 @@ using Devices;
 using Models.KnobControls;
 using UIShared.UIUpdate;
 using System.Windows.Forms;
-using Devices.Platforms.MMS_H;
 using CplClient;
-using CplClient.Platforms.MMS_H;
 using Panel_Control;
 using CustomControls;
 using MMS_Master;
+using MMS_Master.CustomControls;
 
 /// <summary>
 /// Interaction logic for Keyer_Mode.xaml

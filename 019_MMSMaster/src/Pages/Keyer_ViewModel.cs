@@ -4,7 +4,6 @@ using System.Linq;
 using Devices;
 using SharedEnums;
 using Devices.CplParameters;
-using Devices.UMDExpert;
 using MMS_Master.CustomControls;
 using System.Windows.Media;
 using LogNut;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Devices;
-using Devices.ListResourceAllocation;
-using Devices.ListSoftwareOpt;
 using SharedEnums;
 
 using LogNut;

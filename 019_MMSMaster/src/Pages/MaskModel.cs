@@ -1,5 +1,4 @@
 using System;
-using UIShared.Interface;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
 using MMS_Master.CustomControls;
@@ -12,7 +11,6 @@ using Parameter_Group;
 using Devices;
 using System.Collections.ObjectModel;
 using MMS_Master.Localization;
-using MMS_Master.Resources;
 using CplClient;
 
 

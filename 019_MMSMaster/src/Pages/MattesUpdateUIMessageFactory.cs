@@ -1,5 +1,4 @@
 using UIShared.UIUpdate;
-using MMS_Master.Pages.MattesCtrl;
 
 namespace MMS_Master.Pages
 {

@@ -16,7 +16,6 @@ using UIShared.UIUpdate;
 using RemoteAuxMapButton = Devices.RemAuxMapButton;
 using JobManager = Devices.MacroManager;
 using EMS.Interfaces.Pages;
-using Interop.DexterLib;
 
 namespace MMS_Master.Pages
 {

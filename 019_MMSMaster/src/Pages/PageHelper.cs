@@ -15,8 +15,6 @@ namespace MMS_Master.Pages
     using CsLib;
 
     using CplClient;
-    using Devices.ListSrcAliasNames;
-    using SelectionGraphNamespace;
     using System.Windows.Media;
     using System.Windows;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using MMS_Master.Localization;
-using MMS_Master.Pages.MattesCtrl;
 
 namespace MMS_Master.Pages
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using LogNut;
 using System.Globalization;
-using SwitcherMenuShared.UI.CustomLayout;
 namespace MMS_Master.Pages
 {
     /// <summary>

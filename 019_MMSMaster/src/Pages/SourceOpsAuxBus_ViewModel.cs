@@ -4,7 +4,6 @@ using System.Windows;
 using Devices;
 using CplClient;
 using Devices.CplParameters;
-using ErrorHandler;
 using LogNut;
 using MMS_Master.CustomControls;
 using System.Windows.Threading;

@@ -4,15 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using CplClient;
 using Devices;
-using Devices.AuxBus;
-using Devices.ColorCorrector;
 using Devices.CplParameters;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using Parameter_Group;
 using UIShared.UIUpdate;
-using UIShared.UIUpdate.Handlers;
 
 namespace MMS_Master.Pages
 {

@@ -10,7 +10,6 @@ using MMS_Master.CustomControls;
 
 using Devices;
 using LogNut;
-using MMS_Master.Pages.EngineeringSetup;
 using Parameter_Group;
 using Panel_Control;
 using SharedEnums;

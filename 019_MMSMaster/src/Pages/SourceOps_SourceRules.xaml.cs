@@ -13,7 +13,6 @@ using LogNut;
 using MMS_Master.CustomControls;
 using SwitcherMenuShared.Utility;
 using Devices;
-using Devices.CommonIf;
 using Devices.CplList;
 using Devices.CplParameters;
 using SwitcherMenuShared.Threading;

@@ -9,7 +9,6 @@ using System.Windows.Data;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using Devices;
-using Devices.ListSrcAliasNames;
 using System.ComponentModel;
 using Devices.CplParameters;
 using SharedEnums;

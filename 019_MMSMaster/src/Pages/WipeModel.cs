@@ -2,7 +2,6 @@ using System;
 using UIShared.ViewModel;
 using Devices;
 using SharedEnums;
-using UIShared.Generic_Classes;
 using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages

@@ -4,7 +4,6 @@ using UIShared.ViewModel;
 using Devices;
 using System.Windows;
 using SharedEnums;
-using UIShared.Generic_Classes;
 using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages

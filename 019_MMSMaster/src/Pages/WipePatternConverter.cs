@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using UIShared.Generic_Interfaces;
 
 namespace MMS_Master.Pages
 {

@@ -1,15 +1,8 @@
 using System;
 using System.Windows;
 using Devices;
-using LogNutHelper;
 using MMS_Master.Localization;
 using SharedEnums;
-using SharedResources;
-using Switcher.External;
-using Switcher.Feature;
-using SwitcherCommon.Model;
-using SystemResources;
-using Utility2;
 using Math = System.Math;
 
 namespace MMS_Master.Pages

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using CPLClient;
 using CsLib;
 using Devices;
 using Devices.CplParameters;
@@ -8,7 +7,6 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using MMS_Master.Properties;
-using MMS_Master.Services;
 using SharedEnums;
 using System;
 using System.Collections.Generic;
@@ -18,7 +16,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using KButtonEnum = MMS_Master.Pages.eDPMMenuPageButton.eDPMVideoButtonEnum;
 #endregion
 
 namespace MMS_Master.Pages

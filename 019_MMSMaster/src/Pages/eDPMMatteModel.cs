@@ -1,7 +1,6 @@
 using System;
 
 using MMS_Master.CustomControls;
-using MMS_Master.Miniatures;
 using MMS_Master.Localization;
 
 namespace MMS_Master.Pages

@@ -8,11 +8,9 @@ using System.Windows.Input;
 using System.Windows.Data;
 using System.ComponentModel;
 
-using MMS_Tabs;
 using SharedEnums;
 using Devices;
 using LogNut;
-using MMS_Tabs.Converters;
 using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages
@@ -368,7 +366,7 @@ namespace MMS_Master.Pages
         {
             try
             {
-                if (Converters.Converters.IsValueValid(values) && parameter != null)
+                if (Converters.IsValueValid(values) && parameter != null)
                 {
                     bool visible = System.Convert.ToBoolean(values[0]);
                     int assign = System.Convert.ToInt32(values[1]);

@@ -1,5 +1,4 @@
 using Devices;
-using Init;
 using SharedEnums;
 
 namespace MMS_Master.Models.EngSetup

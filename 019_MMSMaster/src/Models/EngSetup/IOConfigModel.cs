@@ -1,7 +1,6 @@
 using System;
 using Devices;
 using MMS_Master.Pages;
-using ShareControls;
 using CplClient;
 using SharedEnums;
 

@@ -1,5 +1,4 @@
 using EMS.Interfaces.Pages;
-using EMS.Models.KnobControls;
 
 namespace MMS_Master.Models.KnobControls
 {

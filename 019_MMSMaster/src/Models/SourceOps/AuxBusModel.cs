@@ -5,8 +5,6 @@ using LogNut;
 using Devices;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages;
-using Devices.ListSrcAliasNames;
-using Devices.AuxBus;
 using SharedEnums;
 
 namespace MMS_Master.Models.SourceOps

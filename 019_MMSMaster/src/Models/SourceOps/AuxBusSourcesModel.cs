@@ -1,14 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using Devices.AuxBus;
-using Extensions;
 using MMS_Master.Localization;
 using MMS_Master.Pages.SourceOps;
 using MMS_Master.ViewModels.SourceOps;
 using UIShared.ViewModel;
-using UcppDotNet.Enums;
-using EMSCommDevices;
 
 namespace MMS_Master.Models.SourceOps
 {

@@ -5,7 +5,6 @@ using MMS_Master.Pages.SourceOps;
 using MMS_Master.ViewModels.SourceOps;
 using System.ComponentModel;
 using UIShared.ViewModel;
-using EMSCommDevices;
 
 
 namespace MMS_Master.Models.SourceOps

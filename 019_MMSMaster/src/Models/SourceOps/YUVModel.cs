@@ -1,9 +1,7 @@
 using System.Windows;
 using Devices.CplParameters;
-using Extensions;
 using MMS_Master.ViewModels.SourceOps;
 using UIShared.ViewModel;
-using EMSCommDevices;
 
 namespace MMS_Master.Models.SourceOps
 {

@@ -1,4 +1,3 @@
-using MMS_Master.ViewModels.UserSetups;
 using System.ComponentModel;
 using UIShared.ViewModel;
 

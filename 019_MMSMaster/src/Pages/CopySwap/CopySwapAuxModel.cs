@@ -1,4 +1,3 @@
-using KStandardMenuDotNet.KBase;
 
 namespace MMS_Master.Pages.CopySwap
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using Devices.CopySwapBus;
-using KStandardMenuDotNet.KBase;
 using LogNut;
 
 namespace MMS_Master.Pages.CopySwap

@@ -1,4 +1,3 @@
-using KStandardMenuDotNet.KBase;
 using System.Windows.Controls;
 
 namespace MMS_Master.Pages.CopySwap

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using KStandardMenuDotNet.KBase;
 using LogNut;
 
 namespace MMS_Master.Pages.CopySwap

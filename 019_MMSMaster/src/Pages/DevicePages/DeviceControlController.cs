@@ -4,8 +4,6 @@ using System.ComponentModel;
 using CplClient;
 using Devices;
 using LogNut;
-using SystemResources;
-using CplClient.Translators;
 using Devices.CplList;
 using Devices.CplParameters;
 

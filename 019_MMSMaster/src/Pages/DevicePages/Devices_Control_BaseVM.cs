@@ -1,9 +1,5 @@
-using UIShared.Pages;
 using UIShared;
 
-using CplViewModel;
-using UIAdapter;
-using CommonUIResources;
 
 using System.Windows;
 

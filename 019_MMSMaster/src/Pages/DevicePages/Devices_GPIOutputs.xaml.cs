@@ -1,4 +1,3 @@
-using CplClient.DevStateMgrCx;
 using CsLib;
 using Devices;
 using Devices.CplList;
@@ -6,32 +5,7 @@ using Devices.CplParameters;
 using Devices.ResourceAcquisition;
 using LogNut;
 using MMS_Master.CustomControls;
-using Newton.Kframe.Dialog.Common.HelpMessages;
-using Newton.Kframe.Dialog.Managers.CommunicationDoc;
-using Newton.Kframe.Dialog.ModalDialogs;
-using Newton.Kframe.ErrorHandler;
-using Newton.Kframe.Frame;
-using Newton.Kframe.Printing;
-using Newton.Kframe.Security;
-using Newton.Kframe.Security.Access.TemporaryLogin;
-using Newton.Kframe.Security.Authentication;
-using Newton.Kframe.Security.Users;
-using Newton.Kframe.Shared.UI.WindowsNavigation;
-using Newton.Kframe.Socket.Panel;
-using Newton.Kframe.TipSys;
-using Newton.Kframe.Ucpp.Client;
-using Newton.Kframe.Utilities;
-using PanelPipeComm;
 using SharedEnums;
-using Switcher.Menu.Helpers;
-using Switcher.Menu.Menu;
-using Switcher.Menu.Shared.EventArgs;
-using Switcher.Menu.Shared.Messages.StaticMessages;
-using Switcher.Menu.UIUpdate;
-using Switcher.Properties;
-using Switcher.Resources;
-using Switcher.Socket.Helpers;
-using Switcher.Socket.RemoteSS;
 using SwitcherMenuShared.Threading;
 using System;
 using System.Collections.Generic;
@@ -44,7 +18,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
-using BitNut = SwitcherMenuShared.BitNut.BitNut;
 
 namespace MMS_Master.Pages.DevicePages
 {

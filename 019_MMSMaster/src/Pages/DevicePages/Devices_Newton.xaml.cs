@@ -19,7 +19,6 @@ using Devices;
 using Devices.CplList;
 using Devices.NewtonDotNet;
 using Devices.Shared;
-using Devices.ListEngSource;
 
 namespace MMS_Master.Pages.DevicePages
 {

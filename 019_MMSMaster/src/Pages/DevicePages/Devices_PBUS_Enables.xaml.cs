@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MMS_Master.CustomControls;
-using MMS_Master.Pages.MiscPages;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.DevicePages

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.DevicePages {
     

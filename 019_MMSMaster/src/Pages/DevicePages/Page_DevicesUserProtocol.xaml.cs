@@ -9,17 +9,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using LogNut;
-using MMS_Master.Annunciator;
 using MMS_Master.CustomControls;
-using MMS_Master.Devices;
-using MMS_Master.MacroMenu.MacroUtilities;
-using MMS_Master.Pages.Setup;
 using MMS_Master.Utility;
 using MMS_Master.ViewModels.Device;
 using Panel_Control;
 using Parameter_Group;
 using Devices = EMS.Devices;
-using MMS_Master.MacroMenu.MacroRunTimeLibrary.Devices;
 using System.Windows.Controls.Primitives;
 
 namespace MMS_Master.Pages.DevicePages

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using MMS_Master.Core.Localization;
 using MMS_Master.ViewModels;
 
 namespace MMS_Master.Pages.EMEMTimeline

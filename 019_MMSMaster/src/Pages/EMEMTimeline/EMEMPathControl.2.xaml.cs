@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using ImageStoreConverter;
 using LogNut = MMS_Master.LogNut;
 using System.Windows.Media.Animation;
 using System.Media;

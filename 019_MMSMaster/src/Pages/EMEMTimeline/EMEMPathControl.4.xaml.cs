@@ -1,6 +1,5 @@
 using Devices;
 using LogNut;
-using MMS_Master.MEProjectNamespace;
 using System;
 using System.Windows;
 using System.Windows.Controls;

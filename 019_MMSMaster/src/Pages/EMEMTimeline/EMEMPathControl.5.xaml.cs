@@ -2,7 +2,6 @@ using System;
 
 using Devices;
 using LogNut;
-using MMS_Master.Common;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

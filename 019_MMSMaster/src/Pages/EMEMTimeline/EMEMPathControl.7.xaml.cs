@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using MMS_Master;
 using Devices;
-using DEFINES;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

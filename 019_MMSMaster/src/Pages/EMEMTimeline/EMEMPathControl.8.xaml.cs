@@ -4,14 +4,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MMS_Master.Localization;
-using MMS_Master.MoveMemory;
 using MMS_Master.UserControls;
-using MMS_Master.Globals;
-using MMS_Master.Objects;
-using MMS_Master.Pages.Misc;
-using UnityInterface;
-using VideoSwitcher;
-using CommonDialog = UnityInterface.CommonDialog;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

@@ -11,15 +11,12 @@ using System.Windows.Threading;
 using LogNut;
 
 using Devices;
-using Utility;
-using SystemResources;
 using UIShared.UIUpdate;
 using MMS_Master.Properties;
 using MMS_Master.CustomControls;
 using MMS_Master.ViewModels;
 using SwitcherMenuShared.Threading;
 using UIShared.Utility;
-using PanelPipe;
 using ErrorReporting = SystemResources.ErrorReporting;
 using DesignerProperties = CsLib.DesignerProperties;
 

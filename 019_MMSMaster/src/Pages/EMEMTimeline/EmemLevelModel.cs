@@ -9,7 +9,6 @@ using Devices;
 using SharedEnums;
 using CsLib;
 using UIShared.ViewModel;
-using CsLib.PageFlow;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

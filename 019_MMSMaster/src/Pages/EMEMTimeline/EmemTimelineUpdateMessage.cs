@@ -1,9 +1,6 @@
 using UIShared.UIUpdate;
 using Devices;
-using UIShared.Pages;
 using UIShared;
-using CplLib.Client;
-using UIShared.Views;
 using CplClient;
 using System.Windows.Controls;
 

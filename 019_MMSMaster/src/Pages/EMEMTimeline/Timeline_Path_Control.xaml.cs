@@ -8,8 +8,6 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.EMEMTimeline;
 using SharedEnums;
-using ThumbWheelScale.Behaviors;
-using UIControls;
 using UIShared;
 
 namespace MMS_Master.Pages.EMEMTimeline

@@ -7,17 +7,11 @@ namespace MMS_Master.Pages.EMEMTimeline
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Input;
-	using Controls;
-	using CsLib.EmeTimeline;
 	using CustomControls;
 	using Devices;
-	using EditCtrl;
 	using LogNut;
-	using PathTypeSelectBtnHelper;
 	using SharedEnums;
 	using Parameter_Group;
-	using CommonConfigureInfo;
-	using ReqToCPLManager;
 	
 	/// <summary>
 	/// Interaction logic for eDPMPathControl.xaml

@@ -2,11 +2,7 @@ using System;
 using System.Windows;
 using Devices;
 using LogNut;
-using UdpDotNet;
-using MMS_Master.Pages.EMEM.ME;
-using MMS_Master.Pages.EMEM.Aux;
 using UIShared;
-using MMS_Master.Framework;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

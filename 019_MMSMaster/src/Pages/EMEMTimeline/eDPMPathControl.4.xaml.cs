@@ -3,12 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Windows.Media.Animation;
-using VelbelorNut;
-using MMS_Master.Controls_UI;
-using MMS_Master.Controls_UI.EMEMTimeline;
-using MMS_Master.Controls_UI.EMEMTimeline.Tracks_EMEM;
-using MMS_Master.Devices;
-using MMS_Master.Controls_UI.Timeline;
 using LogNut;
 
 namespace MMS_Master.Pages.EMEMTimeline

@@ -3,7 +3,6 @@ using System.Windows;
 using LogNut;
 using MMS_Master.CustomControls;
 using CsLib;
-using Utility;
 
 
 namespace MMS_Master.Pages.EMEMTimeline

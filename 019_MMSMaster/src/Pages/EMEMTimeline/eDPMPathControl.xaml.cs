@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using LogNut;
 using MMS_Master.CustomControls;
-using MMS_Master.Pages.UtilityPages;
-using Parameter_Pool;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {

@@ -4,27 +4,13 @@ using System.Dynamic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using MMS_Master.Commands;
 using CplClient;
-using MMS_Master.Constants;
 using UIShared.ViewModel;
 using SharedEnums;
-using Patchers2;
-using SharedConstants;
 using UIShared.UIUpdate;
-using UIShared.Utilities;
-using UIShared.Window;
 using UIShared;
-using DefaultAttribute = SharedConstants.DefaultAttribute;
-using Patchers2b;
 using MMS_Master;
-using MMS_Master.Popups.Keys;
-using MMS_Master.Pages.Edit;
-using MMS_Master.Popups;
 using SwitcherMenuShared;
-using ErrorHandler;
-using ErrorHandler.Properties;
-using MMS_Master.Pages.PopUp_Supers;
 
 namespace MMS_Master.Pages.EngSetup
 {

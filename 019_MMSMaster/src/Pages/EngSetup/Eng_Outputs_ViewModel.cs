@@ -10,9 +10,7 @@ using Devices.CplParameters;
 using CsLib;
 using LogNut;
 using SharedEnums;
-using MMS_Master.Controllers;
 using MMS_Master.CustomControls;
-using MMS_Master.External;
 using MMS_Master.Localization;
 using MMS_Master.Utility;
 

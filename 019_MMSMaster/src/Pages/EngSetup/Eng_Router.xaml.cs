@@ -7,13 +7,11 @@ using System.Windows.Media;
 using CplClient;
 using Devices;
 using Devices.CplParameters;
-using Devices.ListRouterExtDev;
 using drawing = System.Drawing;
 using UIShared.UIUpdate;
 using SharedEnums;
 
 using CPLHelper = Devices.CPLHelper;
-using MMS_Master.Parameter_Group;
 using MMS_Master.CustomControls;
 using System.ComponentModel;
 

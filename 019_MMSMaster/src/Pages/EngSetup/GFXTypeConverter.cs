@@ -1,4 +1,3 @@
-using ExternalDeviceLib;
 using LogNut;
 using System;
 using System.Globalization;

@@ -14,10 +14,7 @@ namespace MMS_Master.Pages.EngSetup
     using Localization;
     using LogNut;
     using MMS_Master.CustomControls;
-    using MMS_Master.Diagnostics;
     using MMS_Master.Pages.FileOps;
-    using MMS_Master.PreConfig;
-    using MMS_Master.settings;
     using MMS_Master.Utility;
     using Parameter_Group;
     using IBrowserItem = MMS_Master.CustomControls.IBrowserItem;

@@ -8,7 +8,6 @@ using System.Timers;
 using CsLib;
 using LogNut;
 using MMS_Master.Localization;
-using MMS_Master.Pages.Main.Config;
 using MMS_Master.Utility;
 using UIShared.ViewModel;
 using Timer = System.Timers.Timer;

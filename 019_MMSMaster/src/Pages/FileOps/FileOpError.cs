@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Timers;
-using LogNutDotNet;
-using MMS_Master.Pages.EngSetup.SystemLog;
-using MMS_Master.Macros;
 using SharedEnums;
 
 namespace MMS_Master.Pages.FileOps

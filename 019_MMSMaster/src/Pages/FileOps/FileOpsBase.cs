@@ -6,14 +6,12 @@ using System.IO;                // FileInfo, DirectoryInfo, Path
 using System.Windows;        // MessageBoxButton, Visibility
 using System.Windows.Threading;
 using System.Timers;
-using MMS_Master.Pages.SWR_Input;
 using MMS_Master.CustomControls;
 
 // Logging
 using LogNut;
 
 using SharedEnums;
-using SystemResources;
 using MMS_Master.Localization;
 using MMS_Master.Utility;
 

@@ -6,7 +6,6 @@ using MMS_Master.Utility;
 using System.Windows.Threading;
 using MMS_Master.CustomControls;
 using LogNut;
-using ErrorHandler;
 
 namespace MMS_Master.Pages.FileOps
 {

@@ -4,12 +4,10 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Text;
 using SharedEnums;
-using EnumControl;
 using MMS_Master.CustomControls;
 using MMS_Master.Utility;
 using CsLib;
 using LogNut;
-using ErrorHandler;
 
 namespace MMS_Master.Pages.FileOps
 {

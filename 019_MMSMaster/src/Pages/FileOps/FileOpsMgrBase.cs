@@ -1,20 +1,15 @@
 using System;
 using System.ComponentModel;
-using CsLib.CancelButtonMsg;
 using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
 using System.IO;
 using System.Windows;
 using System.Diagnostics;
-using Devices.Frame;
 using LogNut;
 using CsLib;
 using SharedEnums;
 using Devices.CplParameters;
-using EicUtilityLibrary;
-using MMS_Master.Pages.FileOps.KDisk;
-using Comm_Client;
 
 
 namespace MMS_Master.Pages.FileOps

@@ -5,11 +5,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.IO;
 using MMS_Master.Utility;
-using DossierDotNet;
 using SharedEnums;
-using MMS_Master.Pages.CardTest;
 using LogNut;
-using DexterLib;
 using Devices;
 
 

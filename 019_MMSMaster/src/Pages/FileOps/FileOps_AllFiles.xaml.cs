@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using MMS_Master.CustomControls;
 using LogNut;
-using MMS_Master.Pages.Common;
 using System.ComponentModel;
-using MMS_Master.Common;
 using Devices;
 
 namespace MMS_Master.Pages.FileOps

@@ -10,14 +10,12 @@ using System.Collections.ObjectModel;
 
 using SharedEnums;
 
-using Panels;
 using LogNut;
 using System.Windows.Threading;
 using MMS_Master.CustomControls;
 using System.Windows.Forms;
 using MMS_Master.Utility;
 using MMS_Master.Localization;
-using MMS_Master.XML;
 using Devices;
 
 namespace MMS_Master.Pages.FileOps

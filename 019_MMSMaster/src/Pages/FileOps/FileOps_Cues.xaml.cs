@@ -13,11 +13,7 @@ namespace MMS_Master.Pages.FileOps
     using System.Collections.Generic;
 
     using LogNut;
-    using ThumbWheelScale;
-    using NewtonDotNet;
-    using AJA_Control;
 
-    using DetailedLoadPopup;
     using MMS_Master.CustomControls;
     using MMS_Master.Localization;
     using SwitcherSysConfig = SwitcherMenuShared.SwitcherSysConfig;

@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using LogNut;
 using MMS_Master.CustomControls;
-using MMS_Master.PropertyFile;
 using MMS_Master.Localization;
 using Panel_Control;
 using SharedEnums;

@@ -2,7 +2,6 @@
 
 using System;
 
-using MMS_Master.Pages.Panels;
 
 #endregion // USING_DIRECTIVES
 

@@ -10,11 +10,8 @@ using MMS_Master.CustomControls;
 using System.ComponentModel;
 using LogNut;
 using SharedEnums;
-using MMS_Master.FormatObject;
-using SubSys_;
 
 
-using K_FrameMenu;
 
 
 namespace MMS_Master.Pages.FileOps

@@ -12,25 +12,20 @@ using System.IO;
 using System.Threading;
 using System.Windows.Threading;
 using LogNut;
-using ErrorHandler;
 using System.Media;
-using DexterLib.Standard;
 using MMS_Master.CustomControls;
-using Cpl.Swr.Clients;
 using SharedEnums;
 using System.Windows.Controls.Primitives;
 
 
 
 
-using FTP_Master;
 using MMS_Master.Localization;
 using SwitcherMenuShared;
 using System.Management;
 using System.Windows.Controls.Primitives;
 using System.Text.RegularExpressions;
 using eFileOpsStatus = MMS_Master.E_FileOpsStatus;
-using MMS_Master.Resources;
 
 namespace MMS_Master.Pages.FileOps
 {

@@ -2,11 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ValueHelpers;
 using Parameter_Group;
 using Panel_Control;
 using LogNut;
 using MMS_Master.Localization;
+using MMS_Master.CustomControls;
 using CustomControlsAlias = MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.FileOps

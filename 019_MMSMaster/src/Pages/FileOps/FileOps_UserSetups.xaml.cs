@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using MMS_Master.CustomControls;
 using LogNut;
-using MMS_Master.FileOps;
 using MMS_Master.Localization;
 using Devices.CplParameters;
 using System.Windows.Threading;

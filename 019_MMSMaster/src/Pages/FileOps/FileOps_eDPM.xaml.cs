@@ -8,7 +8,6 @@ using MMS_Master.CustomControls;
 using System.Windows.Threading;
 using LogNut;
 using System.Linq;
-using Switcher_Menu.Helpers.Registers;
 
 namespace MMS_Master.Pages.FileOps
 {

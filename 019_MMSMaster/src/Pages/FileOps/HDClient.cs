@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using MMS_Master.Utility;
 using MMS_Master.Localization;
-using MMS_Master.Model;
 using LogNut;
 
 namespace MMS_Master.Pages.FileOps

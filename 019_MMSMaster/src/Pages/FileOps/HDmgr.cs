@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using MMS_Master.Model;
 using MMS_Master.Utility;
 using MMS_Master.Localization;
 using LogNut;

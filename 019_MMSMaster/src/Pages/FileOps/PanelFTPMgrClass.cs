@@ -7,7 +7,6 @@ using System.IO;
 using System.Net;
 using System.Threading;
 using System.Net.NetworkInformation;
-using MMS_Master.Model;
 using MMS_Master.Localization;
 using LogNut;
 

@@ -6,16 +6,12 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using DexterLib;
 using MMS_Master;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.FileOps;
-using FileInformationDll;
 using System.IO;
 using MMS_Master.Localization;
 using SharedEnums;
-using ImageStoreConvertManager_NameSpace;
-using DManager_Functions;
 using LogNut;
 
 namespace MMS_Master.Pages.ImageStore

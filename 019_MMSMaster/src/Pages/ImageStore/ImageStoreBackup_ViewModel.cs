@@ -1,13 +1,11 @@
 namespace MMS_Master.Pages.ImageStore
 {
-    using CacheItem;
     using Devices;
     using Devices.ImageStore;
     using LogNut;
     using MMS_Master.CustomControls;
     using MMS_Master.Localization;
     using MMS_Master.Pages.FileOps;
-    using MMS_Master.Pages.ImageStore.Settings;
     using MMS_Master.Utility;
     using SharedEnums;
     using SwitcherMenuShared.Threading;

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Parameter_Group;
-using MMS_Master.UIUpdateMessages;
-using MMS_Master.Layout_Grids;
 using UIShared.UIUpdate;
 using SharedEnums;
 using LogNut;

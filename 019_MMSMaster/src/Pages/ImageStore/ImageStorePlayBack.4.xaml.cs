@@ -6,9 +6,7 @@ namespace MMS_Master.Pages.ImageStore
     using System.Windows.Input;
     using UIShared;
     using Microsoft.Win32;
-    using MMS_Master.Widgets;
     using MMS_Master.CustomControls;
-    using PanelPipeComm;
     using Parameter_Group;
     using Panel_Control;
     using SharedEnums;

@@ -15,7 +15,6 @@ using MMS_Master;
 using MMS_Master.CustomControls;
 using SwitcherMenuShared;
 using SwitcherMenuShared.Threading;
-using UIShared.UIUpdate.UIUpdateMessages;
 using UIShared.UIUpdate;
 using ImageStore;
 using SharedEnums;

@@ -5,8 +5,6 @@ using Devices;
 using LogNut;
 using MMS_Master.Localization;
 using MMS_Master.Pages.DevicePages;
-using MMS_Master.Pages.MessageBox;
-using PanelPipeComm;
 using SharedEnums;
 
 

@@ -13,26 +13,18 @@ using CplClient;
 using Devices;
 using Devices.CplParameters;
 using Devices.CplList;
-using Converter;
 using MMS_Master.Localization;
 using MMS_Master.Pages.ImageStore;
-using MMS_Master.Pages.ExternalDevices.Monitor3GSDI;
 using MMS_Master.Pages.DevicePages;
-using MMS_Master.Software;
 
-using ControllerInfo;
-using Controllers;
 
 using EMS.Interfaces;
 
-using DateTimeLib;
 
 using LogNut;
 
-using Profiles;
 
 using SharedEnums;
-using Utilities;
 
 namespace MMS_Master.Pages.ImageStore
 {

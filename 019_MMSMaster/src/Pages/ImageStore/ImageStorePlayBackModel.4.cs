@@ -12,12 +12,9 @@ using RectangleI = UIShared.RectangleI;
 
 using System.Diagnostics;
 using System.Windows.Media;
-using Converter = ImageStoreConverter.Converter;
 using System.Windows.Media.Imaging;
-using RenderTargetBitmap = ImageStoreConverter.RenderTargetBitmap;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using UcppDotNet;
 
 namespace MMS_Master.Pages.ImageStore
 {

@@ -15,7 +15,6 @@ using UIShared;
 using UIShared.UIUpdate;
 using MMS_Master.Localization;
 using MMS_Master.CustomControls;
-using Switcher_Utilities;
 using MMS_Master.Utility;
 using SwitcherMenuShared.Threading;
 using Devices.CplList;

@@ -10,21 +10,14 @@ using System.IO;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using LogNut;
-using SharedHardware.PanelPipe;
 using MMS_Master;
 using MMS_Master.Utility;
 using MMS_Master.CustomControls;
-using MMS_Master.Messaging.ApplicationBus;
 using MMS_Master.Pages.FileOps;
 using MMS_Master.Localization;
 using Devices;
 using SharedEnums;
-using SharedObects.BedrockResolutions;
 using Devices.ImageStore;
-using MMS_Master.MenuTree;
-using MCS;
-using MMS_Master.Agents.Parameters;
-using MMS_Master.Agents.XpointHandler;
 
 
 namespace MMS_Master.Pages.ImageStore

@@ -11,12 +11,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using CPLClientDotNet;
-using CsLibStd;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using MMS_Master.Pages.FileOps;
-using MMS_Master.Pages.JobListPage;
 using MMS_Master.Utility;
 
 namespace MMS_Master.Pages.ImageStore

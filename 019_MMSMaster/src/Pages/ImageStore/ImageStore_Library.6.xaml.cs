@@ -7,21 +7,15 @@ using MMS_Master.CustomControls;
 using SharedEnums;
 using LogNut;
 using MMS_Master.Utility;
-using MMS_Master.Network;
 using Devices;
-using MMS_Master.MutilLang;
 using System.IO;
-using MMS_Master.UI_Linking;
-using MMS_Master.LibraryExtension;
 using ImageStore_Converter.IxmeZo.Missouri.Definition;
 using MMS_Master.Localization;
 using System.Xml;
-using MMS_Master.K2Database;
 using System.Timers;
 using System.Threading;
 using System.Runtime.InteropServices;
 using MMS_Master;
-using MMS_Master.ImageLibLoader;
 namespace MMS_Master.Pages.ImageStore
 {
     /// <summary>

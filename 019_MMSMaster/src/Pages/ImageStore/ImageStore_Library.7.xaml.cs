@@ -3,36 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using KBaseShared;
-using MMS_Master.Communication;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
-using MMS_Master.MMS_Helpers;
-using MMS_Master.ViewModel;
-using MMS_Master.VTR_Tool_Functions;
-using Panel_Manager;
-using MMS_Master.Enums;
-using MMS_Master.Pages.MMS_Menu;
-using MMS_Master.Models.ClipStore_Models;
-using Dynamic_Layout_Tool;
-using MMS_Master.Pages.Settings;
-using MMS_Master.CustomControls.Borders;
-using MMS_Master.Models.BrowseLeft_Models;
-using MMS_Master.Models.BrowseRight_Models;
-using MMS_Master.Models.ImageStore_Models;
 using MMS_Master.Pages.FileOps;
 using System.IO;
 using LogNut;
 using System.Net.Mail;
 using System.Threading;
 using System.Text.RegularExpressions;
-using Newtonsoft.Json;
 
-using AppComponentClient;
 using SharedEnums;
-using MMS_Master.Models.FileTransfer_Models;
-using ImageStoreConverter;
-using ImageStoreUtilityDotNet;
 
 namespace MMS_Master.Pages.ImageStore
 {

@@ -15,20 +15,14 @@ using MMS_Master.Utility;
 using MMS_Master.CustomControls;
 
 using UISharedResources = UIShared.UIResources;
-using MMS_Master.ImageEncoderDecoder;
-using CSLib;
 using EMS;
 using SharedEnums;
-using TGCommon = MMS_Master.Utility.TG_Common.TG_Common;
-using MMS_Master.Interop;
 using MMS_Master.Localization;
 using Devices.ImageStore;
 
 using UIShared.UIUpdate;
 using Devices.CplParameters;
 using Devices;
-using MMS_Master.ServiceReference5;
-using MMS_Master.ServiceReference6;
 
 namespace MMS_Master.Pages.ImageStore
 {

@@ -12,20 +12,14 @@ using LogNut;
 using SharedEnums;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
-using UIShared.UIUpdater;
 using UIShared.ViewModel;
 
 using CustomControls = MMS_Master.CustomControls;
-using XMLDataNodesManager = MMS_Master.Pages.Utility.XMLDataNodesManager;
 using MarkupOperationUtility = MMS_Master.Utility.MarkupOperationUtility;
-using ImageStoreConverter;
 using Devices.ImageStore;
-using SwitcherMenuShared.LogClassService;
-using ErrorHandler;
 using Devices.CplParameters;
-using Devices.CPLClient;
-using UIShared.Managers.MessageBoxManager;
 using MMS_Master.Pages.FileOps;
+using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.ImageStore
 {

@@ -13,7 +13,6 @@ using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using MMS_Master.Pages.FileOps;
 using MMS_Master.Utility;
-using SystemResources;
 
 namespace MMS_Master.Pages.ImageStore
 {

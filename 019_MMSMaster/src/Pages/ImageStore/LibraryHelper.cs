@@ -6,7 +6,6 @@ using MMS_Master.CustomControls;
 using MMS_Master.Utility;
 using System.Xml.Serialization;
 using System.Windows;
-using MMS_Master.Pages.CommonUI;
 using LogNut;
 
 namespace MMS_Master.Pages.ImageStore

@@ -6,7 +6,6 @@ using System.Windows;
 using LogNut;
 using SharedEnums;
 using Devices;
-using Devices.ListImageMetaData;
 
 namespace MMS_Master.Pages.ImageStore
 {

@@ -7,7 +7,6 @@ using Devices;
 using Devices.CplParameters;
 using LogNut;
 using MMS_Master.CustomControls;
-using MMS_Master.CustomObjectModel.General;
 using MMS_Master.Localization;
 using MMS_Master.Utility;
 using SharedEnums;

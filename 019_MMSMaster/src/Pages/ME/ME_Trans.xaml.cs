@@ -7,9 +7,7 @@ using System.Windows.Input;
 using Devices;
 using SharedEnums;
 using CplClient;
-using CslibDotNet;
 using UIShared;
-using LogNut.Logger;
 using UIShared.UIUpdate;
 using MMS_Master.CustomControls;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using MMS_Master.Pages.Macros.Builder;
-using MMS_Master.Pages.Macros.Editor;
 using SharedEnums;
 
 namespace MMS_Master.Pages.Macros

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MMS_Master.Pages.Macros.MacroList;
 
 namespace MMS_Master.Pages.Macros
 {

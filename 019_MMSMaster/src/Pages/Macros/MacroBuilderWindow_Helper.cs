@@ -1,17 +1,9 @@
 using CplClient;
-using CplClientDotNet;
-using EMS_Interfaces;
-using Interop.DEXTERLib;
 using LogNut;
-using MMS_Master.Pages.Macros.MacroScene;
-using MMS_Master.Pages.MyControl;
-using Newton;
 using SharedEnums;
-using switcherMenuShared;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MenuPanel;
 
 namespace MMS_Master.Pages.Macros
 {

@@ -1,5 +1,4 @@
 using Devices.CplParameters;
-using Devices.MacroManager;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.Macros

@@ -5,9 +5,8 @@ using System.Collections.ObjectModel;
 using System.Configuration;
 using Devices;
 using Devices.CplParameters;
-using Devices.MacroManager;
 using LogNut;
-using MMS_Master.CustomControls.Register;
+using static MMS_Master.CustomControls.Register;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using Devices;
 using LogNut;
-using Devices.ListSrcAliasNames;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.DevicePages;
 using SharedEnums;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Common;
 using CplClient;
 using Devices;
 using MMS_Master.Pages.ImageStore;

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Devices;
 using Devices.CplList;
-using Devices.ListMacroName;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using CPLNetLibrary;
 using Devices;
 using UIShared.UIUpdate;
 

@@ -8,16 +8,10 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using MMS_Master.CustomControls;
 using Devices;
-using Devices.ListNamePlus;
 using Devices.CplParameters;
-using Devices.CplRouterSource;
 using UIShared.UIUpdate;
 using LogNut;
-using ErrorHandler;
-using MMS_Master.ImageStore;
 using System.Windows.Threading;
-using Devices.CplNum;
-using MMS_Master.PopUpMessage;
 using MMS_Master.Localization;
 
 namespace MMS_Master.Pages.Router

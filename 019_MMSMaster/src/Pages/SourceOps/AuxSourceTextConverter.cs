@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Data;
-using Devices.ListSrcAliasNames;
 using LogNut;
 
 namespace MMS_Master.Pages.SourceOps

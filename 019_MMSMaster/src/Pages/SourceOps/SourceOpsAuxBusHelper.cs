@@ -1,7 +1,6 @@
 using MMS_Master.ViewModels.SourceOps;
 using MMS_Master.Localization;
 using MMS_Master.Models.SourceOps;
-using MMS_Master.SwitchMenu;
 using System.Windows;
 using System.Collections.Generic;
 using Devices;

@@ -9,11 +9,10 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Panel_Control;
 using Devices;
-using Devices.AuxBus;
 using Devices.ImageStore;
-using PanelPipeComm;
 using SharedEnums;
 using MMS_Master.Localization;
+using MMS_Master.CustomControls;
 
 
 namespace MMS_Master.Pages.SourceOps

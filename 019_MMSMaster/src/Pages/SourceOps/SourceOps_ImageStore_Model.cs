@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using Devices;
-using Devices.AuxBus;
 using Devices.ImageStore;
 using MMS_Master.CustomControls;
 using UIShared.UIUpdate;

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using MMS_Master.Pages.DevicePages.DevicesUserProtocol;
 using MMS_Master.Pages.DevicePages;
 using SharedEnums;
 using Devices;

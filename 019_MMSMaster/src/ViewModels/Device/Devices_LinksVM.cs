@@ -11,7 +11,6 @@ using System.Text;
 
 using Devices;
 using Devices.CplParameters;
-using Devices.ListSrcAliasNames;
 
 namespace MMS_Master.ViewModels.Device
 {

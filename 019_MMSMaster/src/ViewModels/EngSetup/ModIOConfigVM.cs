@@ -3,7 +3,6 @@ using CplClient;
 using CsLib;
 using Devices;
 using LogNut;
-using MMS_Master.Interfaces;
 using MMS_Master.CustomControls;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
@@ -13,9 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using ThumbWheelScale;
 using MMS_Master.Properties;
-using MMS_Master.Constants;
 using MMS_Master.Localization;
 
 namespace MMS_Master.ViewModels.EngSetup

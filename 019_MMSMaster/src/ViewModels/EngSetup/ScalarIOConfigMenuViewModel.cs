@@ -3,11 +3,8 @@ using MMS_Master.Models.EngSetup;
 using System.Windows.Data;
 using SharedEnums;
 using LogNut;
-using MMS_Master.Interfaces;
-using MMS_Master.DataServices;
 using MMS_Master.Pages;
 using System.Windows;
-using MMS_Master.Common;
 using CsLib;
 
 namespace MMS_Master.ViewModels.EngSetup

@@ -4,7 +4,6 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using MMS_Master.Models.SourceOps;
-using MMS_Master.Models.SourceOps.Interface;
 using MMS_Master.Pages;
 using MMS_Master.Pages.SourceOps;
 using SharedEnums;

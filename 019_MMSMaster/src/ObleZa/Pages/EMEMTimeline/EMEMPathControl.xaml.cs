@@ -1,6 +1,4 @@
 using LogNut;
-using Marvin.ColorVPanel;
-using ObleZa.Services;
 using System;
 using System.Linq;
 using System.Management;

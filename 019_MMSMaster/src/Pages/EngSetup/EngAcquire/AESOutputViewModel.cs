@@ -1,18 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Devices.CplNotify;
 using Devices.CplParameters;
-using Devices.CplParameters.PropertyBrowsers.ThumbWheel;
-using Devices.CplParameters.UIDescription;
 using Devices.ResourceAcquisition;
-using EMS.Interfaces.Areas;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Utility;
 using SharedEnums;
 using UIShared.UIUpdate;
-using UIShared.UIUpdate.Updater;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

@@ -1,7 +1,6 @@
 using MMS_Master.CustomControls;
 using System.Collections.Generic;
 using System.Linq;
-using UIShared.Menu;
 using UIShared.ViewModel;
 using SharedEnums;
 using System.Collections.ObjectModel;

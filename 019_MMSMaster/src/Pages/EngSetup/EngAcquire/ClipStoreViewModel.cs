@@ -4,9 +4,7 @@ using System.ComponentModel;
 using Devices;
 using Devices.CplParameters;
 using Devices.ResourceAcquisition;
-using Devices.ResourceMap.DeviceModels;
 using MMS_Master.Localization;
-using MMS_Master.Resource;
 using UIShared.UIUpdate;
 using SystemResources = Devices.SystemResources;
 

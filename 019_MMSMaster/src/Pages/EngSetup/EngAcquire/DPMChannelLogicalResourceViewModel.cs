@@ -4,7 +4,6 @@ using Devices;
 using Devices.ResourceAcquisition;
 using UIShared.UIUpdate;
 using MMS_Master.Localization;
-using MMS_Master.Resource;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

@@ -6,7 +6,6 @@ using Devices.CplList;
 using Devices.ResourceAcquisition;
 using MMS_Master.Localization;
 using SharedEnums;
-using SwitcherMenuShared.Collections;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire

@@ -7,14 +7,10 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.EngSetup;
 using MMS_Master.Properties;
-using Newton.SDK.Enums;
 using SharedEnums;
-using MMS_Master.Player;
 using System.Windows.Controls;
-using MMS_Master.Pages.EngSetup.Setup;
 using CsLib;
 using UIShared.ViewModel;
-using KnobDotNet;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

@@ -1,12 +1,10 @@
 using System.Windows;
 using System.Windows.Input;
 using CsLib;
-using SharedEnums.MenusAndTabs;
 using UIShared.ContentManager;
 using UIShared.ViewModel;
 using MMS_Master.CustomControls;
 using SharedEnums;
-using Devices.CplParameters.UIDescription;
 
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire

@@ -6,10 +6,8 @@ using Devices;
 using Devices.CplParameters;
 using Devices.ResourceAcquisition;
 using MMS_Master.Localization;
-using MMS_Master.Pages.Common;
 using SharedEnums;
 using SwitcherMenuShared.Threading;
-using UIShared.UIModel;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire

@@ -4,11 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Devices;
 using Devices.ResourceAcquisition;
-using MachineControlDUnleashed;
-using MMS_Master.Core.Translation;
-using MMS_Master.SystemResourcesHandlers;
 using SharedEnums;
-using MMS_Master.Core.Localization;
 using System.Windows;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire

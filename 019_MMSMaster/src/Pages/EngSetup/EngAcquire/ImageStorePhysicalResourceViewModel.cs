@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Devices.DevicesFrame.Properties;
 using Devices.ResourceAcquisition;
 using MMS_Master.Localization;
 using SharedEnums;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 
 using Devices;
-using Devices.WorkFlow;
 using Devices.ResourceAcquisition;
 using Devices.Shared;
 using MMS_Master.Localization;

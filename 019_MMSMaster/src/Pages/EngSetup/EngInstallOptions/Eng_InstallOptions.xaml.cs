@@ -7,7 +7,6 @@ using System.Text;
 using UIShared.UIUpdate;
 using MMS_Master.Localization;
 using Panel_Control;
-using Devices.ListSoftwareOpt;
 using MMS_Master.CustomControls;
 using Parameter_Group;
 using LogNut;

@@ -1,4 +1,3 @@
-using Devices.ListSoftwareOpt;
 using LogNut;
 using MMS_Master.Localization;
 using System;

@@ -5,7 +5,6 @@ namespace MMS_Master.Pages.EngSetup.EngInstallOptions
     using System.Windows.Data;
     using LogNut;
     using System.Collections.ObjectModel;
-    using Devices.ListSoftwareOpt;
 
     /// <summary>
     /// Convert list of scalers to print out 

@@ -11,6 +11,7 @@ using LogNut;
 using CplClient;
 using System.Threading;
 using System.Windows.Threading;
+using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 {

@@ -3,7 +3,6 @@ using System;
 using UIShared.ViewModel;
 
 using CplClient;
-using MMS_Master.ImageDownLoad;
 
 namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 {

@@ -1,9 +1,6 @@
-using Generic_DialogBox;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
-using MMS_Master.Navigation;
-using MMS_Master.Pages.EngSetup.EngMatchSetDefSetup.MatchSetDefUserControl;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

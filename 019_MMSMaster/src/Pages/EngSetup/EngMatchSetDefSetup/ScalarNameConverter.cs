@@ -6,7 +6,6 @@ using System.Windows.Data;
 using MMS_Master.Localization;
 
 using CplClient;
-using UIShared.Converter;
 
 namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 {

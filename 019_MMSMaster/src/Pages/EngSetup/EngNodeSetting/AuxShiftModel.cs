@@ -1,8 +1,5 @@
 using System;
 using Devices;
-using EngineeringAuxLogic;
-using SharedControlModel.Common;
-using SharedControlModel.ViewModel;
 
 namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 {

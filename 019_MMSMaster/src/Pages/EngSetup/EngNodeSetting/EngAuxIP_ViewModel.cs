@@ -1,4 +1,3 @@
-using SharedControlModel.ViewModel;
 using System.Collections.Generic;
 using Devices;
 using System;

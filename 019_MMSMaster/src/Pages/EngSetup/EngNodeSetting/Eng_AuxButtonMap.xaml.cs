@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using Devices;
 using MMS_Master.CustomControls;
-using MMS_Master.Motherboard.Concrete;
 using MMS_Master.Pages;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
@@ -15,7 +14,6 @@ using System.ComponentModel;
 using SharedEnums;
 using LogNut;
 using System.Windows.Threading;
-using ErrorHandler;
 
 namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 {

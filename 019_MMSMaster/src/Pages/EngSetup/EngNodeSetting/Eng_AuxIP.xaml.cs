@@ -1,8 +1,6 @@
 using UIShared.ViewModel;
 using MMS_Master.CustomControls;
 using Devices;
-using EngineeringAuxLogic;
-using SharedControlModel.Common;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using MMS_Master.Device;
 using MMS_Master.Localization;
 using MMS_Master.CustomControls;
 using MMS_Master.ViewModels.EngSetup;

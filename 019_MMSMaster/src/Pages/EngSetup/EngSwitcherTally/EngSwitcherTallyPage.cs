@@ -1,4 +1,3 @@
-using EMS.Core;
 
 namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
 {

@@ -7,11 +7,10 @@ using System.Windows.Controls.Primitives;
 using System.Collections.Generic;
 using Devices;
 using SharedEnums;
-using SharedEnums.Engineering.Interface.Serial;
 using System.ComponentModel;
-using CplControls;
 using System.Threading;
 using UIShared.UIUpdate;
+using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
 {

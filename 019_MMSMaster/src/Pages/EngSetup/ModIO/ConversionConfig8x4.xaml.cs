@@ -12,8 +12,6 @@ namespace MMS_Master.Pages.EngSetup.ModIO
     using MMS_Master.CustomControls;
     using MMS_Master.Pages.EngSetup.ModIO;
     using MMS_Master.ViewModels.EngSetup.ModIO;
-    using ModIOPartnerNameSpace = MMS_Master.ModIOPartnerModel.PartnerCardNameSpace;
-    using ModIOLBoxPartnerNameSpace = MMS_Master.ModIOPartnerModel.LBoxPartnerNameSpace;
     using LogNut;
     using SharedEnums;
 

@@ -2,9 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
-using ErrorHandler;
 using LogNut;
-using UcppDotNet;
 
 using MMS_Master.CustomControls;
 using MMS_Master.Models.EngSetup;

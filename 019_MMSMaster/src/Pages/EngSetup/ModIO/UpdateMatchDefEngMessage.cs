@@ -1,7 +1,4 @@
-using DevProperties = Device.Properties;
 using SharedEnums;
-using Diagnostics;
-using ModIOServiceHelper;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.EngSetup.ModIO

@@ -1,10 +1,7 @@
-using Controls.Popups.Keypad;
-using DevManEnums;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Models;
 using MMS_Master.Models.EngSetup;
-using MMS_Master.Models.EngSetup.ModIO;
 using MMS_Master.ViewModels.EngSetup.ModIO;
 using System;
 using System.Windows;

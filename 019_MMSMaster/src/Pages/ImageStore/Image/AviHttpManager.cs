@@ -7,7 +7,6 @@ using System.Windows.Media;
 using System.Runtime.InteropServices;
 using System.Windows.Media.Converters;
 using System.Windows.Interop;
-using DexterLib;
 using System.IO;
 using Microsoft.Win32;
 using System.Drawing.Imaging;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.ImageStore.Image.Clips;
 using MMS_Master.Pages.ImageStore.Image.ClipsEdit;
-using MMS_Master.Pages.ImageStore.Image.ClipsRecord;
 using MMS_Master.Pages.ImageStore.Image.EnchiladaStills;
 using SharedEnums;
 

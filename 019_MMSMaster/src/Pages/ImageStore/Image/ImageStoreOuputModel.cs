@@ -7,9 +7,7 @@ using UIShared.UIResources;
 using UIShared.ViewModel;
 using SharedEnums;
 using Devices.ImageStore;
-using MMS_Master.Pages.ImageStore.Image.Inputs;
 using Devices;
-using DevicesHelper;
 
 namespace MMS_Master.Pages.ImageStore.Image
 {

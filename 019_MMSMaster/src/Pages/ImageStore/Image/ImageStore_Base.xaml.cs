@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using MMS_Master.Pages.ImageStore.Image.Clips;
 using MMS_Master.Pages.ImageStore.Image.ClipsEdit;
-using MMS_Master.Pages.ImageStore.Image.ClipsRecord;
 using MMS_Master.Pages.ImageStore.Image.EnchiladaStills;
 using UIShared.ContentManager;
-using UIShared.Events.Page;
 
 namespace MMS_Master.Pages.ImageStore.Image
 {

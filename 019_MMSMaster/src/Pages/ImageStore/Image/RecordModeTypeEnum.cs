@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
-using UIShared.Widgets;
 using MMS_Master;
-using MMS_Master.Pages.UserPrefs.UserSettings;
-using MMS_Master.Pages.Layouts;
 
 namespace MMS_Master.Pages.ImageStore.Image
 {

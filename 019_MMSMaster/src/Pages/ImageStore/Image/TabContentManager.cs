@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using UIShared.ContentManager;
-using UIShared.Events.Page;
 using UIShared.ViewModel;
 
 namespace MMS_Master.Pages.ImageStore.Image

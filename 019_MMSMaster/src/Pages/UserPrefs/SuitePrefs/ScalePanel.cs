@@ -1,15 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using BarGraphShared;
-using CloudBookSupport;
-using GeneralSwitcherDID;
-using LightRegionShared;
-using MMS_Network;
-using UserPrefIDs;
-using WidgetCommCon;
-using Lights;
 using SharedEnums;
-using MMS_Master.Pages.Helpers;
 
 namespace MMS_Master.Pages.UserPrefs.SuitePrefs
 {

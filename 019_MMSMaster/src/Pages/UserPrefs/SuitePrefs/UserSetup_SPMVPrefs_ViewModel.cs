@@ -1,13 +1,9 @@
 using Devices;
 using Devices.CplParameters;
-using Devices.ListAUXVVKNames;
-using Devices.ListMuViewerInput;
-using Devices.ListSrcAliasNames;
 using Devices.ResourceAcquisition;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
-using MMS_Master.Pages.UserPrefs.SuitePrefs.Pages;
 using SharedEnums;
 using System;
 using System.Collections.Generic;

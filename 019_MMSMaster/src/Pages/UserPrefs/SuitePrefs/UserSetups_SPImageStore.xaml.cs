@@ -7,7 +7,6 @@ using UIShared.ViewModel;
 using System.Collections.ObjectModel;
 using Devices.CplParameters;
 using Devices.ImageStore;
-using MMS_Master.FrameProperties;
 using MMS_Master.Utility;
 using Devices;
 using System.ComponentModel;

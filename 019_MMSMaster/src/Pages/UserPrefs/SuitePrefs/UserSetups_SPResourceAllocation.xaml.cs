@@ -10,11 +10,11 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
     using LogNut;
     using UIShared.UIUpdate;
 
-    using POG_Communication_Presets;
     using Parameter_Group;
     using Localization;
 
     using SharedEnums;
+    using MMS_Master.CustomControls;
 
     /// <summary>
     /// Interaction logic for UserSetups_SPResourceAllocation.xaml

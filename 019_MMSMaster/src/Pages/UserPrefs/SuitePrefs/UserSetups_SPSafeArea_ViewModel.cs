@@ -1,6 +1,5 @@
 using Devices;
 using Devices.CplParameters;
-using Devices.UIUpdateEvents;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using SharedEnums;

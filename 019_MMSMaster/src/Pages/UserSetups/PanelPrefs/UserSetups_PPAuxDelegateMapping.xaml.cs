@@ -13,8 +13,6 @@ using LogNut;
 using SwitcherMenuShared.Threading;
 using UIShared;
 using MMS_Master.Localization;
-using UIShared.MenuIcons;
-using MMS_Master.ScrollViewerHelper;
 using SharedEnums;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs

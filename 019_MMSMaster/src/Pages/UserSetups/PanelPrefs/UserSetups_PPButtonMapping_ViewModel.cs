@@ -9,8 +9,6 @@ using UIShared.UIUpdate;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using Devices;
-using Devices.SurfacePanelMappingButtons;
-using Devices.ListSrcAliasNames;
 using Devices.CplParameters;
 using SharedEnums;
 

@@ -11,7 +11,6 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
     using Devices;
     using Devices.CplParameters;
-    using Devices.SurfacePanelOffsets;
 
     using LogNut;
 

@@ -6,7 +6,6 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
     using Devices;
     using Devices.CplParameters;
-    using ErrorHandler;
     using MMS_Master.Localization;
     using System.ComponentModel;
     using System.Net;

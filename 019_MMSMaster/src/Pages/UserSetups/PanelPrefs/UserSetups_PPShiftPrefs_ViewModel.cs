@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
-using MMS_Master.TypeControls;
 using UIShared.ViewModel;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs

@@ -14,10 +14,10 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Devices;
 using Devices.CplParameters;
-using Devices.ListEngSource;
 using LogNut;
 using UIShared.UIUpdate;
 using MMS_Master.Localization;
+using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs
 {

@@ -8,8 +8,6 @@ using System.Windows.Controls;
 using LogNut;
 
 using Devices;
-using InCludes;
-using MMS_Master.CrossbarConfiguration;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using SharedEnums;

@@ -1,13 +1,6 @@
 using Devices;
-using EmbeddedRouter.EmbeddedRoutingPackets;
-using EmbeddedRouter.EmbeddedRoutingPackets.Notify;
-using Enumerations;
-using KEvents;
 using LogNut;
-using Salvos;
-using Salvos.Logic.MatrixModel;
 using SharedEnums;
-using TimeoutThread;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs
 {

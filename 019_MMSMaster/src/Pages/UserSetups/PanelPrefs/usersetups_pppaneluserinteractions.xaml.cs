@@ -9,7 +9,6 @@ using Parameter_Group;
 using System.ComponentModel;
 using System.Collections.Generic;
 using MMS_Master.CustomControls;
-using MMS_Master.ViewModels.UserSetups;
 using MMS_Master.Localization;
 using MMS_Master.Models.UserSetups;
 using Devices;

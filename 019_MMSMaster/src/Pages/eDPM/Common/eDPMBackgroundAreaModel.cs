@@ -1,4 +1,3 @@
-using UIShared.Commands;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,42 +5,16 @@ using System.ServiceModel;
 using System.Windows;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
-using Config;
 using Devices;
-using HardwareMonitor;
-using Interop.DexterLib;
 using LogNut;
-using MMS_Master.Bars_Menus;
-using MMS_Master.Collections;
-using MMS_Master.FormComponents;
-using MMS_Master.GlobalColors;
-using MMS_Master.OpenGUIProject.Common.ModifyControl;
-using MMS_Master.OpenGUIProject.Common.ModifyControl.Shared;
-using MMS_Master.OpenGUIProject.Common.ModifyControl.Templates;
-using MMS_Master.PageLib.Controls;
-using MMS_Master.PageLib.Shared;
-using MMS_Master.Pages.Audio;
-using MMS_Master.Pages.Audio.Model;
-using MMS_Master.Pages.eDPM.AutoLiveWindow;
 using MMS_Master.Pages.eDPM.Common;
-using MMS_Master.Pages.Keyer.Common;
-using MMS_Master.Pages.Replay.Clips;
-using MMS_Master.Pages.Replay.Input;
 using MMS_Master.Pages.Shared;
-using MMS_Master.ProductFamily_Config;
-using MMS_Master.SwitcherMenu;
-using MMS_Master.Thread;
-using MMS_Master.Widgets;
-using MMSOutputGroup;
 using SharedEnums;
 using SwitcherMenuShared;
-using SwitcherMenuShared.Declarations.Menu;
 using SwitcherMenuShared.Threading;
-using UIShared.ComboBoxM;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
 using CPLClientDotNet;
-using MMS_Master.Pages.Keyer_z;
 
 namespace MMS_Master.Pages.eDPM.Common
 {

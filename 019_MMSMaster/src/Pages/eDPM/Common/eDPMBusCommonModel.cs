@@ -5,8 +5,6 @@ using Devices;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Router;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Pages.Wipe;
-using MMS_Master.Pages.Wipe.Wheel;
 using SharedEnums;
 
 namespace MMS_Master.Pages.eDPM.Common

@@ -2,22 +2,13 @@ using Devices;
 using Devices.CplParameters;
 using System.Windows;
 using SharedEnums;
-using Devices.Plugins;
 using UIShared.ViewModel;
 
-using MMS_Master.PageLib.Shared;
-using MMS_Master.PageLib.Controls;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Converters;
-using UIShared.Commands;
-using MMSOutputGroup;
 using UIShared.UIUpdate;
-using SwitcherMenuShared.Declarations.Menu;
 using SwitcherMenuShared.Threading;
 using System.Windows.Controls;
 
-using UIShared.ViewModel.Global;
-using MMS_Master.Pages.Keyer_z;
 
 	
 

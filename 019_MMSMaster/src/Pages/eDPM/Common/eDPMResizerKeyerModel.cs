@@ -7,26 +7,12 @@ using UIShared.ViewModel;
 using SharedEnums;
 using MMS_Master.Pages.Shared;
 using Devices;
-using Devices.KeyerDevices;
 
-using Devices.Plugins;
 using System.Windows;
-using MMS_Master.PageLib.Shared;
-using MMS_Master.PageLib.Controls;
-using MMS_Master.Converters;
-using UIShared.Commands;
-using MMSOutputGroup;
-using SwitcherMenuShared.Declarations.Menu;
-using MMS_Master.Pages.Audio.Model;
-using MMS_Master.Pages.Audio;
 using CPLClientDotNet;
 using SwitcherMenuShared;
-using UIShared.Controls;
-using MMS_Master.OpenGUIProject.Common.ModifyControl.Templates;
 using System.Windows.Controls;
 
-using UIShared.ViewModel.Global;
-using MMS_Master.Pages.Keyer_z;
 
 
 

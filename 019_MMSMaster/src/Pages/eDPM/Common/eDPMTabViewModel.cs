@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 
-using ImageStoreConverter;
 using MMS_Master.Pages.Shared;
 
-using UIShared.Commands;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
 using SwitcherMenuShared.Threading;
 using Devices;
 using SharedEnums;
-using MMS_Master.Pages.Keyer_z;
 
 namespace MMS_Master.Pages.eDPM.Common
 {

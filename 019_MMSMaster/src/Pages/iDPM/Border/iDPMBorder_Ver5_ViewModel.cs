@@ -9,7 +9,6 @@ using MMS_Master.Localization;
 using UIShared.UIUpdate;
 using MMS_Master.Pages.iDPM.Common;
 using MMS_Master.Pages.Shared;
-using ErrorHandler;
 
 namespace MMS_Master.Pages.iDPM.Border
 {

@@ -9,22 +9,15 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using System.ComponentModel;
 using MMS_Master.Pages.Shared;
-using SwitcherMenuShared.Events;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using Devices;
-using Devices.DPM.DPMPath;
-using Devices.MmsDotNetDevices;
-using Devices.DPM;
-using Devices.Device;
 using MMS_Master.CustomControls;
 using MMS_Master.Models.KnobControls;
 using SharedEnums;
 using Devices.CplParameters;
 using LogNut;
 using CplClient;
-using MMS_Master.Pages.iDPM.Common.iDPMTemplate;
-using Devices.DPM.DPMLighting;
 namespace MMS_Master.Pages.iDPM.Borderline
 {
   public partial class iDPMBorderline : PageBase

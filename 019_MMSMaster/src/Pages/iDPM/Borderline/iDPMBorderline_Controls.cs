@@ -6,7 +6,6 @@ using Devices;
 using CplClient;
 using SharedEnums;
 using UIShared.ViewModel;
-using MMS_Master.Interface;
 using MMS_Master.Pages.Shared;
 
 namespace MMS_Master.Pages.iDPM.Borderline

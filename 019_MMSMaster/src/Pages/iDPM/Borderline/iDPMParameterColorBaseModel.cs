@@ -1,8 +1,6 @@
 using System.Windows.Media;
 using CplClient;
 using Devices;
-using DexterLib;
-using MMS_Master.Common.Viewmodel;
 
 namespace MMS_Master.Pages.iDPM.Borderline
 {

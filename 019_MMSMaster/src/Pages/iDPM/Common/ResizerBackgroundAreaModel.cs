@@ -7,7 +7,6 @@ using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using Devices.CplParameters;
 using Devices;
-using Devices.ListSoftwareOpt;
 using LogNut;
 using MMS_Master.Pages.Shared;
 

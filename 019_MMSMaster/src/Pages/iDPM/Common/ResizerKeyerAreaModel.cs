@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using Devices;
 using Devices.CplParameters;
-using Devices.ListSoftwareOpt;
 using LogNut;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Shared;

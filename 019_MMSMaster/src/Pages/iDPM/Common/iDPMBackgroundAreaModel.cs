@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using Devices;
-using Devices.ListSoftwareOpt;
 using Devices.CplParameters;
 using LogNut;
 using MMS_Master.Pages.Shared;

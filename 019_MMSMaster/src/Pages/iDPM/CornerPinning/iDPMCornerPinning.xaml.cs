@@ -8,7 +8,6 @@ using System.Windows.Input;
 using CsLib;
 using Devices;
 using Devices.CplParameters;
-using Devices.DPM;
 using MMS_Master.CustomControls;
 using MMS_Master.Models.KnobControls;
 using MMS_Master.Pages.iDPM.Common;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SharedEnums;
-using MMS_Master.Pages.Setup;
 using Devices;
 using System.Windows.Controls;
 using System.Windows;

@@ -1,7 +1,5 @@
 using Devices;
-using Devices.Context;
 using Devices.CplParameters;
-using Devices.MasterKey;
 using Devices.Shared;
 using LogNut;
 using MMS_Master.Localization;

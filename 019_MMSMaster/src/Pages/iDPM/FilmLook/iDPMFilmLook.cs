@@ -5,11 +5,9 @@ using MMS_Master.Pages.Shared;
 using Devices;
 using SharedEnums;
 using System.ComponentModel;
-using MMS_Master.Pages.Shared.TapeLabel;
 using System.Windows;
 using MMS_Master.Localization;
 using MMS_Master.Properties;
-using Globals;
 
 namespace MMS_Master.Pages.iDPM.FilmLook
 {

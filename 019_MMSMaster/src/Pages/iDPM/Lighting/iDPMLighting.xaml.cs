@@ -6,7 +6,6 @@ using System.Windows.Input;
 
 using Devices;
 using Devices.CplParameters;
-using Devices.DPM.DPMLighting;
 using MMS_Master.Pages.iDPM.Common;
 using MMS_Master.Pages.Shared;
 using LogNut;

@@ -8,24 +8,15 @@ using MMS_Master.Pages.Shared;
 using System.Collections.Generic;
 using Devices.CplParameters;
 using LogNut;
-using MMS_Master.Pages.iDPM.SplitMirror.Path;
 using UIShared.UIUpdate;
 using MMS_Master.CustomControls;
 using System.Windows.Input;
 using SharedEnums;
 using Devices;
-using Devices.DPM;
 using MMS_Master.Pages.iDPM.Defocus;
-using MMS_Master.Pages.iDPM.Strobe;
-using MMS_Master.Pages.iDPM.BorderEffect;
-using MMS_Master.Pages.iDPM.CornerPin;
-using MMS_Master.Pages.iDPM.DropShadow;
-using MMS_Master.Pages.iDPM.DvLevel;
 using MMS_Master.Pages.iDPM.OutputRecursive;
 using System.ComponentModel;
-using MMS_Master.Pages.iDPM.Glow;
 using MMS_Master.Pages.iDPM.Kurl;
-using MMS_Master.Pages.iDPM.Freeze;
 
 
 namespace MMS_Master.Pages.iDPM.SplitMirror

@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using UIShared.ViewModel;
-using MVVM_Library;
 using Devices;
 using MMS_Master.Pages.Shared;
 using MMS_Master.Pages.iDPM.Common;

@@ -12,10 +12,6 @@ using System.Windows.Threading;
 using CplClient;
 using Devices;
 using Devices.CplParameters;
-using Devices.DPM;
-using TCPCommInterface;
-using Infra.Permissions;
-using Interop.EncanDefinitions;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Models.KnobControls;
@@ -23,10 +19,8 @@ using MMS_Master.Pages.iDPM.Common;
 using MMS_Master.Pages.Shared;
 using Panel_Control;
 using SharedEnums;
-using SWR_NumberInput;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
-using NumInput;
 
 namespace MMS_Master.Pages.iDPM.Transform
 {

@@ -8,6 +8,7 @@ using CplClient;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Utility;
 using SharedEnums;
+using MMS_Master.CustomControls;
 using static MMS_Master.Pages.PageModelBase;
 using static SystemResources.Frame;
 using static MMS_Master.Utility.MessageBase;
@@ -28,7 +29,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             try
             {
                 dispTimerClock.Stop();
-                Pages.PageModelBase.MMS_Window_Model.GetInstance().StaticMessage = dispTimerClock.Tag.ToString();
+                MMS_Window_Model.GetInstance().StaticMessage = dispTimerClock.Tag.ToString();
                 if (dispTimerClock.Tag.ToString() != string.Empty)
                 {
                     dispTimerClock.Interval = TimeSpan.FromSeconds(2);

@@ -1,25 +1,17 @@
-using Devices.ListGearBox;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Properties;
-using MMS_MasterToMaster;
 using SharedEnums;
-using SharedMMSMasterResources;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using MMS_MasterToMaster.MMSMasterDevices;
-using AMMMaster.Views.ConfigTab;
 using MMS_Master;
 using LogNut;
 
 using System.Windows.Controls;
 
 using System.Diagnostics.CodeAnalysis;
-using Panel_Hardware_Interface;
 
-using SharedEnums.ModIO;
-using EMSMMS_Master.UserControls;
 using MMS_Master.Pages;
 using MMS_Master.Pages.EngSetup.ModIO;
 

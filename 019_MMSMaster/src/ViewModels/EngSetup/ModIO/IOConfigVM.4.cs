@@ -4,11 +4,8 @@ using System.Linq;
 using System.Windows;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
-using MMS_Master.Resources;
 using MMS_Master.Utility;
-using MMS_Master.View;
 using SharedEnums;
-using LogNutCategories = MMS_Master.Resources.LogNutInfo.LogNutCategories;
 using Visibility = System.Windows.Visibility;
 
 

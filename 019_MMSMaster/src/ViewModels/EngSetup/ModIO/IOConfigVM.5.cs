@@ -5,11 +5,9 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows;
 using Devices;
-using MMS_Master.Model;
 using MMS_Master.Models.EngSetup;
 using SharedEnums;
 using Devices.CplList;
-using Devices.ListSuiteDesiredDev;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

@@ -7,16 +7,9 @@ using Devices;
 using LogNut;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages.EngSetup.ModIO;
-using MMS_Master.Pages.Util;
-using MMS_Master.Plugins.SalsaBoardConfig;
 using MMS_Master.Properties;
-using MMS_Master.ServerReconnect;
 using MMS_Master.Utility;
-using MMS_Master.Utility.Extensions.DependencyObjectExtension;
-using Newton;
 using SharedEnums;
-using Dexter.DexterClass;
-using MMS_Master.Utility.Extensions.ListCollectionExtension;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

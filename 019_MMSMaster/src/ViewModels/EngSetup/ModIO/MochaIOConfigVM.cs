@@ -9,11 +9,9 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using MMS_Master.CustomControls;
-using MMS_Master.CustomControls.Panel_IO;
 using MMS_Master.Pages;
 
 using SystemResources = MMS_Master.Resources.SystemResources;
-using MMS_Master.Commands.CustomCommand;
 using LogNut;
 using CplClient;
 using SharedEnums;

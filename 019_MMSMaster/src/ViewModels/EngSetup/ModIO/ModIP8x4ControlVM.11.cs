@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using ErrorHandler;
-using MMS_Master.Helpers;
 using MMS_Master.Models.EngSetup;
 using UIShared;
 using SharedEnums;

@@ -1,6 +1,5 @@
 using Devices;
 using MMS_Master.Pages;
-using SharedControls;
 using System.Collections.Generic;
 using System.Timers;
 using System.Windows;

@@ -9,7 +9,6 @@ using MMS_Master.Models.EngSetup;
 using CplClient;
 using LogNut;
 using Devices.CplList;
-using Devices.ListPhysicalResource;
 using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

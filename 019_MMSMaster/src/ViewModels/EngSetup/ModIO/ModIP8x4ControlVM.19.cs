@@ -1,11 +1,7 @@
 using Devices;
-using DSPIPConstants;
-using Interop.DexterLib;
 using LogNut;
 using MMS_Master;
 using MMS_Master.CustomControls;
-using MMS_Master.Helper;
-using MMS_Master.Helper.EventArgs;
 using MMS_Master.Models;
 using MMS_Master.Pages;
 using SharedEnums;

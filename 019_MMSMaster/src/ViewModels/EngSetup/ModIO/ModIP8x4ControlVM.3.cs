@@ -6,21 +6,13 @@ using Microsoft.Win32;
 using CsLib;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Properties;
-using UcppDotNet;
-using MMS_Master.Utilities;
 using MMS_Master.Pages;
 using MMS_Master.Models;
 using System.Windows.Forms;
-using ErrorHandler;
 using Devices;
 using SharedEnums;
-using KButtonSetData;
-using MMS_Master.Dialogs.ErrorsAndWarnings;
-using MMS_Master.Dialogs.Input;
 using MMS_Master.ViewModels;
 using System.Management;
-using MMS_Master.Dialogs.GenericDialog;
-using MMS_Master.Dialogs.YesNoDialog;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
@@ -347,13 +339,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
         #region Properties
         /// <summary>
-        /// Rows are indexed by board number minus one, in ShowModesCmd and the Set*Mode helpers.
-        /// The order of this list therefore decides which board each button refers to.
-        /// </summary>
-        public System.Collections.ObjectModel.ObservableCollection<VideoIPControlModel> ModIOIPListFiltered { get; set; }
-
-        private bool _autoST20227EnableIsChecked;
-        /// <summary>
         /// Each of these properties raises change notification only when the value actually
         /// changes. Assigning the same value sends no update to the view.
         /// </summary>
@@ -372,8 +357,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private bool _autoModeEnable;
         public bool AutoModeEnable
         {
             get
@@ -389,8 +372,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private bool _autoPayloadTypeEnable;
         public bool AutoPayloadTypeEnable
         {
             get
@@ -406,8 +387,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private bool _autoSFPSpeedEnable;
         public bool AutoSFPSpeedEnable
         {
             get
@@ -423,8 +402,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private bool _autoSFPModeEnable;
         public bool AutoSFPModeEnable
         {
             get
@@ -440,8 +417,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private bool _autoSFPVideoEnable;
         public bool AutoSFPVideoEnable
         {
             get
@@ -457,12 +432,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        /// <summary>
-        /// The start and end of the SFP video range used for auto-fill. Nothing in this file checks
-        /// that start is not greater than end.
-        /// </summary>
-        private int _autoSFPVideoStart;
         public int AutoSFPVideoStart
         {
             get
@@ -478,8 +447,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private int _autoSFPVideoEnd;
         public int AutoSFPVideoEnd
         {
             get
@@ -495,12 +462,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        /// <summary>
-        /// One flag per speed or mode option. The list is replaced as a whole, so notification
-        /// fires only on assignment and not when an item inside it changes.
-        /// </summary>
-        private ObservableCollection<bool> _autoSFPSpeed;
         public ObservableCollection<bool> AutoSFPSpeed
         {
             get
@@ -516,8 +477,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private ObservableCollection<bool> _autoSFPMode;
         public ObservableCollection<bool> AutoSFPMode
         {
             get
@@ -533,8 +492,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private String _autoSFPSpeedActive;
         public string AutoSFPSpeedActive
         {
             get
@@ -550,8 +507,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private String _autoSFPModeActive;
         public string AutoSFPModeActive
         {
             get
@@ -567,24 +522,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        /// <summary>
-        /// The chosen octet for each auto-fill field. A name without a suffix is the first SFP, and
-        /// a name ending in 2 is the second. SetCurrentOctet reads these as "1st".."4th".
-        /// </summary>
-        public string AutoSFPLocalIPOctet { get; set; }
-
-        public string AutoSFPSubnetMaskOctet { get; set; }
-
-        public string AutoSFPGatewayOctet { get; set; }
-
-        public string AutoSFPLocalIPOctet2 { get; set; }
-
-        public string AutoSFPSubnetMaskOctet2 { get; set; }
-
-        public string AutoSFPGatewayOctet2 { get; set; }
-
-        private ObservableCollection<bool> _isAutoModeVideoChecked;
         public ObservableCollection<bool> IsAutoModeVideoChecked
         {
             get
@@ -600,8 +537,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private ObservableCollection<bool> _isAutoModeAudioChecked;
         public ObservableCollection<bool> IsAutoModeAudioChecked
         {
             get
@@ -617,8 +552,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private eIpVideoMode _autoModeVideo;
         public eIpVideoMode AutoModeVideo
         {
             get
@@ -634,8 +567,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private eIpAudioMode _autoModeAudio;
         public eIpAudioMode AutoModeAudio
         {
             get
@@ -651,8 +582,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        private String _autoPayloadType;
         public string AutoPayloadType
         {
             get
@@ -668,61 +597,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        /// <summary>
-        /// Plain auto-properties with no change notification. The view does not see updates made to
-        /// them in code.
-        /// </summary>
-        public string AutoReceiveTransmitOctet { get; set; }
-        public string AutoiGMPv3SSMOctet { get; set; }
-        public string AutoReceiveTransmitOctet2 { get; set; }
-        public string AutoiGMPv3SSMOctet2 { get; set; }
-
-        /// <summary>
-        /// Set together in ShowModesCmd, so both always refer to the same chooser session.
-        /// </summary>
-        private int _currentSystemIndex;
-        private int _currentBoardIndex;
-
-        /// <summary>
-        /// These visibility properties do not raise PropertyChanged here. Whatever shows the
-        /// chooser has to refresh the binding some other way.
-        /// </summary>
-        public System.Windows.Visibility IsVideoModeChooserVisible { get; set; }
-
-        public System.Windows.Visibility IsStream2VideoModeChooserVisible { get; set; }
-
-        public System.Windows.Visibility IsAudioModeChooserVisible { get; set; }
-
-        public System.Windows.Visibility IsBoardSFPSpeedChooserVisible { get; set; }
-
-        public System.Windows.Visibility IsBoardSfpStreamModeChooserVisible { get; set; }
-
-        /// <summary>
-        /// Compared against "AIP" to choose the video chooser. The array may be shorter than the
-        /// number of buttons.
-        /// </summary>
-        public string[] BoardStatuses { get; set; }
-
-        public System.Collections.ObjectModel.ObservableCollection<bool> IsCheckedVideoMode { get; set; }
-
-        public System.Collections.ObjectModel.ObservableCollection<bool> IsCheckedAudioMode { get; set; }
-
-        /// <summary>
-        /// The four octet radio states. SetCurrentOctet only ever sets one of them to true.
-        /// </summary>
-        public bool IsCheckedOctet1 { get; set; }
-
-        public bool IsCheckedOctet2 { get; set; }
-
-        public bool IsCheckedOctet3 { get; set; }
-
-        public bool IsCheckedOctet4 { get; set; }
-
-        /// <summary>
-        /// Picks between the video and audio mode choosers in ShowModesCmd.
-        /// </summary>
-        public bool IsCheckedVideo { get; set; }
 
         /// <summary>
         /// Maps the board's Mode text to its video flag. boardNumber counts from 1, so board 1

@@ -1,16 +1,9 @@
 using System;
 
 using MMS_Master.Models.EngSetup;
-using _UtilityLib;
 using SharedEnums;
-using _CardInfo;
-using _Pipes;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
-using Utilities;
-using UtilityForms;
-using MMS_Master.Dialogs;
-using _LogNutLib;
 using System.Diagnostics.Contracts;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

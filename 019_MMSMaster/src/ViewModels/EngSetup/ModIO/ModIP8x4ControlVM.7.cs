@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using MVVM;
 using CsLib;
 using SharedEnums;
 using MMS_Master.Pages;

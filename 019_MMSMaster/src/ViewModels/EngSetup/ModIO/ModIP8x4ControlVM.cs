@@ -4,7 +4,6 @@ using MMS_Master.CustomControls;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
 using SharedEnums;
-using SystemResources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Devices;
 using LogNut;
 using MMS_Master.Pages;
-using MMS_Master.StaticHelpers;
 using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

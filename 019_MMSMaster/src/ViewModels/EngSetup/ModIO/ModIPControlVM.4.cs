@@ -5,16 +5,12 @@ using System.Windows;
 using SharedEnums;
 
 using KSP = EMS.KeyStateProcessing;
-using TFRAMEFUNCACTION = SharedEnums.EnumCollection.FunctionTriggerAction.FRAMEFUNCACTION;
 
 
 using LogNut;
 using MMS_Master.Pages;
 using MMS_Master.CustomControls;
-using MMS_Master.ViewModels.EngSetup.NodeSetting;
-using SystemResources;
 
-using IECN = SharedEnums.EnumCollection.Names;
 using DID = SystemResources.DestinationIdentities;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

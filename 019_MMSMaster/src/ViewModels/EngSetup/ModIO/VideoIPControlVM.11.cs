@@ -6,7 +6,6 @@ using System.Windows.Threading;  // Clock
 using LogNut;
 using MMS_Master.Localization;
 using MMS_Master.Pages;
-using MMS_Master.Models.Multiviewer;
 using System.IO;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Models;
@@ -15,17 +14,9 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml;
 using System.Transactions;
 using System.Net;
-using MMS_Master.UIShared.EngSetup;
-using MMS_Master.UIShared;
-using PanelPipeComm.PanelMessageStructures;
-using MMS_Master.Models.EngSetup.Control_Panel;
-using MMS_Master.ViewEx.EngSetup.ModIO;
 using System.Threading;
-using Devices.GeneralDmLayer;
-using MMS_Master.Models.Types;
 using SharedEnums;
 using Devices;
-using MMS_Master.ViewEx.Setup;
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
     public partial class VideoIPControlVM : PageModelBase

@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using Crestron.Newton;
-using LogNutDotNet;
 using MMS_Master.Pages;
-using MMS_Master.UserControl;
-using MMS_Master.ViewModels.EngSetup.ModIO.VideoIPConfig.VideoIPStaticRouting;
-using MMS_Master.ViewModels.EngineManagement.AutoLookSetup;
 using SharedEnums;
-using SharedStructures;
-using ThreadingDotNet;
-using UIStop;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

@@ -6,31 +6,22 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 
-using EmbeddedProcessor;
 
 using EMS.Interfaces;
 
-using K_Frame_Menu;
 
-using KPanelInterface;
 
-using KubeDotNet;
 
 using LogNut;
 
-using MMS_Master.Controls;
 using MMS_Master.Models;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
-using MMS_Master.Windows;
 
-using PanelPipeComm;
 
-using PresenterStructures;
 
 using SharedEnums;
 
-using UtilityLib;
 
 #endregion // Using
 

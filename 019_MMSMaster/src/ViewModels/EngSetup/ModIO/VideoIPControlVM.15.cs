@@ -1,17 +1,9 @@
   using System;
 using System.Linq;
 using System.Windows;
-using KFrameNamespace.Firmware.KFrame16;
-using MMS_Master.Models.PanelSetup;
 using LogNut;
 using MMS_Master.Models;
-using UcppDotNet.UcppTransports;
-using UcppDotNet.Types;
 using SharedEnums;
-using KFrameNamespace.Communication;
-using ImageStoreConverter;
-using KnobDotNet;
-using MMS_Master.Utilities;
 using MMS_Master.Models.EngSetup;
 using System.Net;
 

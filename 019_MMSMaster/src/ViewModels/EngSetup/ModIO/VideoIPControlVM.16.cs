@@ -2,13 +2,11 @@ using System;
 using System.Linq;
 using System.Windows.Threading;
 using System.Windows;
-using MMS_Master.ViewModels.EngSetup.ModIO.Validators;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.ViewModels.EngSetup.ModIO;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
 using CsLib;
-using MMS_Master.Controls;
 using System.Threading;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

@@ -2,26 +2,10 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Windows;
 
-using MMS_Master.Commands;
-using MMS_Master.ControlClasses;
-using MMS_Master.Enums;
-using MMS_Master.Interfaces;
 using MMS_Master.Models;
 using MMS_Master.Pages;
-using MMS_Master.Reusables;
-using MMS_Master.LogNut;
-using MMS_Master.Permissions;
-using MMS_Master.Services;
 using MMS_Master.ViewModels;
-using MMS_Master.Xml;
-using CP.Devices;
-using Devices = CP.Devices;
-using Events = CP.Events;
-using MMS_Master.NVRAM;
-using Permissions = MMS_Master.Permissions.UserPermissions;
-using SharedEnums = CP.SharedEnums;
 using SwitcherMenuShared;
-using MMS_Master.VideoIOCtrl;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
@@ -60,36 +44,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         private bool _isCheckedVideoOrAudio;
         private bool _isEnabledST2110_20_StreamFormat;
         private bool _isInputOrOutput;
-
-        /// <summary>
-        /// The per-port arrays come in groups: the live value, a pending buffer edited on screen,
-        /// and saved copies, so pending edits can be compared with what was last stored.
-        /// </summary>
-        private string[] _dhcpMode;
-
-        private Visibility _bulkConfigButtonsVisibility;
-        private Visibility _boardButtonsVisibility;
         private int _gridWidth;
         private int _gridHeight;
-        private Visibility _bulkConfigVisibility;
-        private Visibility _bulkConfigFileOpsVisibility;
-        private Visibility _bulkConfigVisibilityOutput;
-        private Visibility _bulkConfigVisibilityInputOutput;
-        private Visibility _bulkConfigVisibilitySFP;
-        private Visibility _bulkConfigVisibilityBoard;
-        private Visibility _bulkConfigVisibilityVideo;
-        private Visibility _bulkConfigVisibilityAudio;
-        private Visibility _ipConfigVisibility;
-
-        private string _bulkConfigLabel;
-
-        private string[] _sFPSpeed;
-        private string[] _sFPSpeedBuffer;
-        private string[] _sfpSpeedSavedBuffer;
-        private string[] _sfpSpeedSaved;
-
-        private string[] _sfpStaticRouteSavedBuffer;
-        private string[] _sfpStaticRouteSaved;
 
         /// <summary>
         /// These hold a marker per setting group and start empty until a saved state is recorded.
@@ -97,29 +53,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         string _isSavedSpeed = ""; 
         string _isSavedVideoInputStreamFormat = "";
 
-        private string[] _sFPMode;
-        private string[] _sFPModeBuffer;
-        private string[] _sFPModeAuto;
-        private string[] _sFPVideoInputAuto;
-        private string[] _sfpModeSavedBuffer;
-        private string[] _dhcpModeSaved;
-        private string[] _sfpModeSaved;
-
         string _isSavedDHCPMode = "";
         string _isSavedMode = "";
-
-        private string[] _sfPVideoInputStreamFormat;
-        private string[] _sfPVideoInputStreamFormatBuffer;
-        private string[] _sfpVideoInputStreamFormatSavedBuffer;
-        private string[] _sfpVideoInputStreamFormatSaved;
         public bool IsChecked2_1 { get { return _isChecked2_1; } set { if (_isChecked2_1 != value) { _isChecked2_1 = value; OnPropertyChanged("IsChecked2_1"); } } }
         public bool IsChecked4_2 { get { return _isChecked4_2; } set { if (_isChecked4_2 != value) { _isChecked4_2 = value; OnPropertyChanged("IsChecked4_2"); } } }
         public bool IsChecked8_4 { get { return _isChecked8_4; } set { if (_isChecked8_4 != value) { _isChecked8_4 = value; OnPropertyChanged("IsChecked8_4"); } } }
-
-        public string Octet1Label { get { return _octet1Label; } }
-        public string Octet2Label { get { return _octet2Label; } }
-        public string Octet3Label { get { return _octet3Label; } }
-        public string Octet4Label { get { return _octet4Label; } }
 
         /// <summary>
         /// Unlike most setters here, these checkbox setters raise PropertyChanged even when the
@@ -194,28 +132,16 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         public string[] SFPVideoInputStreamFormatBuffer { get { return _sfPVideoInputStreamFormatBuffer; } set { if (_sfPVideoInputStreamFormatBuffer != value) { _sfPVideoInputStreamFormatBuffer = value; OnPropertyChanged("SfPVideoInputStreamFormatBuffer"); } } }
         public string[] SFPVideoInputStreamFormatSavedBuffer { get { return _sfpVideoInputStreamFormatSavedBuffer; } set { if (_sfpVideoInputStreamFormatSavedBuffer != value) { _sfpVideoInputStreamFormatSavedBuffer = value; OnPropertyChanged("SfpVideoInputStreamFormatSavedBuffer"); } } }
         public string[] SFPVideoInputStreamFormatSaved { get { return _sfpVideoInputStreamFormatSaved; } set { if (_sfpVideoInputStreamFormatSaved != value) { _sfpVideoInputStreamFormatSaved = value; OnPropertyChanged("SFPVideoInputStreamFormatSaved"); } } }
-
-        string activeSFPSpeed = "";
         public string ActiveSFPSpeed { get { return activeSFPSpeed; } set { if (activeSFPSpeed != value) { activeSFPSpeed = value; OnPropertyChanged("ActiveSFPSpeed"); } } }
-
-        bool activeBoardIsJPEGXS = false;
         public bool ActiveBoardIsJPEGXS { get { return activeBoardIsJPEGXS; } set { if (activeBoardIsJPEGXS != value) { activeBoardIsJPEGXS = value; OnPropertyChanged("ActiveBoardIsJPEGXS"); } } }
-
-        string activeDHCPMode = "";
         public string ActiveDHCPMode { get { return activeDHCPMode; } set { if (activeDHCPMode != value) { activeDHCPMode = value; OnPropertyChanged("ActiveDHCPMode"); } } }
-
-        string activeSFPMode = "";
         public string ActiveSFPMode { get { return activeSFPMode; } set { if (activeSFPMode != value) { activeSFPMode = value; OnPropertyChanged("ActiveSFPMode"); } } }
-
-        string activeVideoInputStreamFormat = "";
         /// <summary>
         /// The getter wraps the stored value in dashes, so an empty format reads as "-  -", and the
         /// setter's equality check compares the unwrapped value; assigning the getter's result back
         /// would add another pair of dashes.
         /// </summary>
         public string ActiveVideoInputStreamFormat { get { return "- " + activeVideoInputStreamFormat + " -"; } set { if (activeVideoInputStreamFormat != value) { activeVideoInputStreamFormat = value; OnPropertyChanged("ActiveVideoInputStreamFormat"); } } }
-
-        private string _autoReceiveTransmitLabel;
         public string AutoReceiveTransmitLabel { get { return _autoReceiveTransmitLabel; } set { if (_autoReceiveTransmitLabel != value) { _autoReceiveTransmitLabel = value; OnPropertyChanged("AutoReceiveTransmitLabel"); } } }
 
         public int SelectedSystemIndex
@@ -242,8 +168,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        string applySettingsText = "";
 
         
         /// <summary>

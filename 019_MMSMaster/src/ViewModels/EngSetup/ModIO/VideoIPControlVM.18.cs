@@ -1,9 +1,6 @@
-using MMS_Master.Messages;
 using MMS_Master.Models;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
-using MMS_Master.Services.DialogServices;
-using MMS_Master.ViewModels.Switcher.FrameSystemControl;
 using System;
 using System.Net;
 using System.Windows.Controls;

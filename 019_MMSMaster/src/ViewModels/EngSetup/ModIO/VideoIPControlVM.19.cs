@@ -5,17 +5,11 @@ using System.Windows;
 using LogNut;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
-using MMS_Master.ViewModels.UserControls;
-using MMS_Master.Views.UserControls;
-using MMS_Master.Utilities;
-using MMS_Master.ViewModels.PopUp;
 using Devices;
 using Devices.CplParameters;
 using SharedEnums;
-using MMS_Master.Views.Pages.IOBoardConfig;
 using System.ComponentModel;
 using System.Windows.Threading;
-using MMS_Master.Converter;
 
 using GearBoxDispItem = Devices.ListGearBox.GearBoxDispItem;
 

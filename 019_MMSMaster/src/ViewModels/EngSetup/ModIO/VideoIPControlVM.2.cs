@@ -5,27 +5,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Sockets;
-using MMS_Master.Classes;
-using MMS_Master.Classes.ButtonHandlers.EngSetup.VideoIO;
-using MMS_Master.Classes.ButtonHandlers.Setup.Audio;
-using MMS_Master.Classes.EngSetup;
-using MMS_Master.Classes.EngSetup.IO.Interfaces;
-using MMS_Master.Classes.EngSetup.IO.Model;
-using MMS_Master.Classes.Globals;
-using MMS_Master.Classes.OpenFileDialog;
-using MMS_Master.Classes.SystemUpgrade;
-using MMS_Master.Helpers;
-using MMS_Master.Interfaces;
 using MMS_Master.Models.EngSetup;
-using MMS_Master.Models.SharedModels;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
-using MMS_Master.Views.Popups.IpAdapter;
-using MMS_Master.Views.Popups.SharedPopups;
-using MMS_Master.Windows;
 using EnumCount = SharedEnums.EnumCount;
-using eRouterAssignments = MMS_Master.Classes.Globals.Globals.eRouterAssignments;
-using eSetupAssignTypes = MMS_Master.Classes.Globals.Globals.eSetupAssignTypes;
 
 #endregion
 
@@ -117,8 +100,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			for (int i = 0; i < ConfigFileOutputStream2HeadersV1.Count(); i++)
 				OutputStream2ValuesV1.Add(ConfigFileOutputStream2HeadersV1[i], i);			
 		}
-
-		private bool _isConnected;
 		public bool IsConnected
 		{
 			get { return _isConnected; }
@@ -667,8 +648,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPRangeEnd; }
 			set { if (_autoSFPRangeEnd != value) { _autoSFPRangeEnd = value; OnPropertyChanged(); } }
 		}
-
-		private string _autoSFPLocalIP;
 		public string AutoSFPLocalIP
 		{
 			get { return _autoSFPLocalIP; }
@@ -692,8 +671,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPLocalIPInc; }
 			set { if (_autoSFPLocalIPInc != value) { _autoSFPLocalIPInc = value; OnPropertyChanged(); } }
 		}
-
-		private string _autoSFPSubnetMask;
 		public string AutoSFPSubnetMask
 		{
 			get { return _autoSFPSubnetMask; }
@@ -713,8 +690,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPSubnetMaskInc; }
 			set { if (_autoSFPSubnetMaskInc != value) { _autoSFPSubnetMaskInc = value; OnPropertyChanged(); } }
 		}
-
-		private string _autoSFPGateway;
 		public string AutoSFPGateway
 		{
 			get { return _autoSFPGateway; }
@@ -734,11 +709,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPGatewayInc; }
 			set { if (_autoSFPGatewayInc != value) { _autoSFPGatewayInc = value; OnPropertyChanged(); } }
 		}
-
-		/// <summary>
-		/// The fields ending in 2 are the same settings for the second address set.
-		/// </summary>
-		private string _autoSFPLocalIP2;
 		public string AutoSFPLocalIP2
 		{
 			get { return _autoSFPLocalIP2; }
@@ -758,8 +728,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPLocalIPInc2; }
 			set { if (_autoSFPLocalIPInc2 != value) { _autoSFPLocalIPInc2 = value; OnPropertyChanged(); } }
 		}
-
-		private string _autoSFPSubnetMask2;
 		public string AutoSFPSubnetMask2
 		{
 			get { return _autoSFPSubnetMask2; }
@@ -779,8 +747,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _autoSFPSubnetMaskInc2; }
 			set { if (_autoSFPSubnetMaskInc2 != value) { _autoSFPSubnetMaskInc2 = value; OnPropertyChanged(); } }
 		}
-
-		private string _autoSFPGateway2;
 		public string AutoSFPGateway2
 		{
 			get { return _autoSFPGateway2; }

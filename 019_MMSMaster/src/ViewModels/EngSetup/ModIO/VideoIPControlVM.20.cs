@@ -3,22 +3,12 @@ using System.Linq;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
 using SharedEnums;
-using ErrorManager;
 using LogNut;
-using MMS_Master.Shared.GPIO;
-using MMS_Master.Shared.TSLClient;
-using UCPPDotNet;
 using MMS_Master.Models;
 using GUI = System.Windows;
-using Remote = MMS_Master.MainBase.Objects;
 using System.Collections.ObjectModel;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using ErrorHandler;
-using MMS_Master.Dialogs;
-using CPLClient;
-using APIObjectDotNet;
-using MMS_Master.MainBase.Objects;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
@@ -27,55 +17,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// </summary>
     public partial class VideoIPControlVM : PageModelBase
     {
-        //private
-        private bool[] buffersLoaded;
-        //<summary>We need a dynamic list for containing the static route list from the sfp.</summary>
-        public ObservableCollection<VideoIPControlModel> VideoIOSFPStaticRouteList { get; set; }
-
-        /// <summary>We need a dynamic list for containing the static route list from the sfp.</summary>
-        public ObservableCollection<VideoIPControlModel> VideoIOSFPStaticRouteListBuffer { get; set; }
-
-        /// <summary>Lhis is the big one that the XAML table uses to one-to-one bind to. Holds all the ip info from the Dexter.</summary>
-        public ObservableCollection<VideoIPControlModel>[] ListOfIPLists { get; set; }
-
-        /// <summary>Lhis is the big one that the XAML table uses to one-to-one bind to. Holds all the ip info from the Dexter.</summary>
-        public ObservableCollection<VideoIPControlModel>[] ListOfIPListsBuffer { get; set; }
-
-        /// <summary>The sfp speed is used when changing the lower limit and upper limit for ip addresses.</summary>
-        public string[] SFPSpeed { get; set; }
-
-        /// <summary>The sfp speed is used when changing the lower limit and upper limit for ip addresses.</summary>
-        public string[] SFPSpeedBuffer { get; set; }
-
-        /// <summary>The sfp speed is used when changing the lower limit and upper limit for ip addresses.</summary>
-        public string[] SFPSpeedSavedBuffer { get; set; }
-
-        /// <summary>The sfp speed is used when changing the lower limit and upper limit for ip addresses.</summary>
-        public string[] SFPSpeedSaved { get; set; }
-
-        /// <summary>The sfp mode is used to identify what is currently paired up with what.</summary>
-        public string[] SFPMode { get; set; }
-
-        /// <summary>The sfp mode is used to identify what is currently paired up with what.</summary>
-        public string[] SFPModeBuffer { get; set; }
-
-        /// <summary>The sfp mode is used to identify what is currently paired up with what.</summary>
-        public string[] SFPModeSavedBuffer { get; set; }
-
-        /// <summary>The sfp mode is used to identify what is currently paired up with what.</summary>
-        public string[] SFPModeSaved { get; set; }
-
-        /// <summary>The sfp video input stream format is needed for determining the upper and lower limit of the payload size.</summary>
-        public string[] SFPVideoInputStreamFormat { get; set; }
-
-        /// <summary>The sfp video input stream format is needed for determining the upper and lower limit of the payload size.</summary>
-        public string[] SFPVideoInputStreamFormatBuffer { get; set; }
-
-        /// <summary>The sfp input stream format is needed for determining the upper and lower limit of the payload size.</summary>
-        public string[] SFPVideoInputStreamFormatSavedBuffer { get; set; }
-
-        /// <summary>The sfp input stream format is needed for determining the upper and lower limit of the payload size.</summary>
-        public string[] SFPVideoInputStreamFormatSaved { get; set; }
 
         /// <summary>
         /// Copies the live tables, SFP arrays and static routes into their buffer counterparts so

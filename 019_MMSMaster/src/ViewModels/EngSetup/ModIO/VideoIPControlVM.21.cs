@@ -1,10 +1,6 @@
 using LogNut;
-using MMS_Master.Filters;
-using MMS_Master.MasterPages;
-using MMS_Master.Models.Dashboard;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
-using MMS_Master.ViewModels.Dashboard;
 using System;
 using System.IO.Ports;
 using System.Linq;

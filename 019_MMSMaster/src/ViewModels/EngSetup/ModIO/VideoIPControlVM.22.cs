@@ -1,19 +1,9 @@
-using ControlsLibrary.Views;
 using CplClient;
 using Devices;
 using LogNut;
-using MMS_Master.Main;
 using MMS_Master.Models;
-using MMS_Master.Models.EngSetup.ModIO;
-using MMS_Master.MVVM;
 using MMS_Master.Pages;
-using MMS_Master.Popups;
-using MMS_Master.Popups.ConfigurationHistory;
-using MMS_Master.Popups.EngSetup;
-using MMS_Master.Popups.EngSetup.ModIO;
 using MMS_Master.Utility;
-using MMS_Master.Views;
-using MMS_Master.Views.EngSetup.ModIO;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -33,7 +23,6 @@ using static MMS_Master.Models.EngSetup.IOConfigOutputSlot;
 using static MMS_Master.Utility.Commons.IGMPVersion;
 using static MMS_Master.Soft_Keyboard.IPAddress;
 using static Devices.ListPhysicalResource;
-using CplClient.DMP128;
 using System.Windows.Controls;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

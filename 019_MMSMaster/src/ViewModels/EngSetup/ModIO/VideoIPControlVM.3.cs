@@ -33,44 +33,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
             }
         }
-
-        /// <summary>
-        /// The setter does no validation. Nothing here keeps the start at or below AutoRangeEnd or
-        /// within the board's input count, so any such check has to happen where the range is used.
-        /// </summary>
-        public int AutoRangeStart
-        {
-            get
-            {
-                return _autoRangeStart;
-            }
-            set
-            {
-                if (_autoRangeStart != value)
-                {
-                    _autoRangeStart = value;
-                    OnPropertyChanged("AutoRangeStart");
-                }
-            }
-        }
-        /// <summary>
-        /// The end of the auto-fill range gets no range or ordering check in this setter.
-        /// </summary>
-        public int AutoRangeEnd
-        {
-            get
-            {
-                return _autoRangeEnd;
-            }
-            set
-            {
-                if (_autoRangeEnd != value)
-                {
-                    _autoRangeEnd = value;
-                    OnPropertyChanged("AutoRangeEnd");
-                }
-            }
-        }
         /// <summary>
         /// This is the starting address for stream 1 receive/transmit auto-fill. It is stored as
         /// free text, and nothing here checks it for IP address format.

@@ -5,19 +5,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
-using MMS_Master.Helpers;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Models;
-using MMS_Master.Helpers.Pipe;
-using MMS_Master.Helpers.Switcher;
-using MMS_Master.Helpers.Panel;
 using MMS_Master.Pages;
-using MMS_Master.Pages.MailboxControl;
-using MMS_Master.Resources.StringResources;
-using MMS_Master.ViewModels.Message;
-using MMS_Master.Helpers.Logger;
-using MMS_Master.Helpers.Message.AlertMessageBox;
-using MMS_Master.Helpers.Message;
 using MMS_Master.Properties;
 using MMS_Master.ViewModels;
 

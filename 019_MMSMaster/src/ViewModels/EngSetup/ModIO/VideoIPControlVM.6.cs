@@ -1,7 +1,5 @@
 using CPLClientDotNet;
-using MMS_Master.Models.ModularIO;
 using SharedEnums;
-using Switcher.MenuBase;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
@@ -9,9 +7,7 @@ using System.Linq;
 using System.Windows;
 using MMS_Master.Models;
 using MMS_Master.Pages;
-using Frame;
 using MMS_Master.Models.EngSetup;
-using MMS_Master.MVVM;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

@@ -2,7 +2,6 @@ using CPLClientDotNet;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using ErrorHandler;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
 using System;

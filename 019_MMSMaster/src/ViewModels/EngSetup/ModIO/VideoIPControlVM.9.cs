@@ -5,10 +5,8 @@ using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using SharedEnums;
-using SystemResources;
 using SystemResources.Frame;
 using Microsoft.Win32;
-using ARC.Model.VideoCardSettings;
 using LogNut;
 using MMS_Master.Pages;
 

@@ -4,28 +4,19 @@ using MMS_Master.Models.EngSetup;
 using LogNut;
 using System.Windows;
 using System.Windows.Controls;
-using SharedEnums.PanelCommands;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using MMS_Master.Utility;
 using MMS_Master.Properties;
 using MMS_Master.CustomControls;
-using KnobDotNet.Util;
 using MMS_Master.Pages;
 using MMS_Master.Pages.EngSetup.ModIO;
-using UcppDotNet.Threading;
 using System.Windows.Threading;
-using MMS_Master.CustomWindows;
-using WindowsApplication1;
 using System.Net.NetworkInformation;
 using System.IO;
-using MMS_Master.Controls;
 using UserControl = System.Windows.Controls.UserControl;
-using SharedFusionClient.PanelFramework;
 using System.Diagnostics.Eventing;
-using SharedFusionClient.ViewModels.EngSetup.Network;
-using ErrorHandler;
 #endregion
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
@@ -552,362 +543,17 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		/// </summary>
 		bool _isConnected = MMS_Window_Model.GetInstance().IsConnected; 
 
-
-		int _autoSFPRangeStart = 0;
-
-		public int AutoSFPRangeStart
-		{
-			set
-			{
-				_autoSFPRangeStart = value;
-			}
-
-			get
-			{
-				return _autoSFPRangeStart;
-			}
-		}
-
-		int _autoSFPRangeEnd = 0;
-
-		public int AutoSFPRangeEnd
-		{
-			set
-			{
-				_autoSFPRangeEnd = value;
-			}
-
-			get
-			{
-				return _autoSFPRangeEnd;
-			}
-		}
-
 		string _autoSFPLocalIP = "0.0.0.0";
-		string _autoSFPLocalIPOctet = "4th";
-		int _autoSFPLocalIPInc = 1;
-
-		public string AutoSFPLocalIP
-		{
-			set
-			{
-				_autoSFPLocalIP = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIP;
-			}
-		}
-
-		public string AutoSFPLocalIPOctet
-		{
-			set
-			{
-				_autoSFPLocalIPOctet = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIPOctet;
-			}
-		}
-
-		public int AutoSFPLocalIPInc
-		{
-			set
-			{
-				_autoSFPLocalIPInc = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIPInc;
-			}
-		}
 
 		string _autoSFPSubnetMask = "0.0.0.0";
-		string _autoSFPSubnetMaskOctet = "4th";
-		int _autoSFPSubnetMaskInc = 0;
-
-		public string AutoSFPSubnetMask
-		{
-			set
-			{
-				_autoSFPSubnetMask = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMask;
-			}
-		}
-
-		public string AutoSFPSubnetMaskOctet
-		{
-			set
-			{
-				_autoSFPSubnetMaskOctet = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMaskOctet;
-			}
-		}
-
-		public int AutoSFPSubnetMaskInc
-		{
-			set
-			{
-				_autoSFPSubnetMaskInc = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMaskInc;
-			}
-		}
 
 		string _autoSFPGateway = "0.0.0.0";
-		string _autoSFPGatewayOctet = "4th";
-		int _autoSFPGatewayInc = 0;
-
-		public string AutoSFPGateway
-		{
-			set
-			{
-				_autoSFPGateway = value;
-			}
-
-			get
-			{
-				return _autoSFPGateway;
-			}
-		}
-
-		public string AutoSFPGatewayOctet
-		{
-			set
-			{
-				_autoSFPGatewayOctet = value;
-			}
-
-			get
-			{
-				return _autoSFPGatewayOctet;
-			}
-		}
-
-		public int AutoSFPGatewayInc
-		{
-			set
-			{
-				_autoSFPGatewayInc = value;
-			}
-
-			get
-			{
-				return _autoSFPGatewayInc;
-			}
-		}
 
 		string _autoSFPLocalIP2 = "0.0.0.0";
-		string _autoSFPLocalIPOctet2 = "4th";
-		int _autoSFPLocalIPInc2 = 1;
-
-		public string AutoSFPLocalIP2
-		{
-			set
-			{
-				_autoSFPLocalIP2 = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIP2;
-			}
-		}
-
-		public string AutoSFPLocalIPOctet2
-		{
-			set
-			{
-				_autoSFPLocalIPOctet2 = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIPOctet2;
-			}
-		}
-
-		public int AutoSFPLocalIPInc2
-		{
-			set
-			{
-				_autoSFPLocalIPInc2 = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIPInc2;
-			}
-		}
 
 		string _autoSFPSubnetMask2 = "0.0.0.0";
-		string _autoSFPSubnetMaskOctet2 = "4th";
-		int _autoSFPSubnetMaskInc2 = 0;
-
-		public string AutoSFPSubnetMask2
-		{
-			set
-			{
-				_autoSFPSubnetMask2 = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMask2;
-			}
-		}
-
-		public string AutoSFPSubnetMaskOctet2
-		{
-			set
-			{
-				_autoSFPSubnetMaskOctet2 = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMaskOctet2;
-			}
-		}
-
-		public int AutoSFPSubnetMaskInc2
-		{
-			set
-			{
-				_autoSFPSubnetMaskInc2 = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMaskInc2;
-			}
-		}
 
 		string _autoSFPGateway2 = "0.0.0.0";
-		string _autoSFPGatewayOctet2 = "4th";
-		int _autoSFPGatewayInc2 = 0;
-
-		public string AutoSFPGateway2
-		{
-			set
-			{
-				_autoSFPGateway2 = value;
-			}
-
-			get
-			{
-				return _autoSFPGateway2;
-			}
-		}
-
-		public string AutoSFPGatewayOctet2
-		{
-			set
-			{
-				_autoSFPGatewayOctet2 = value;
-			}
-
-			get
-			{
-				return _autoSFPGatewayOctet2;
-			}
-		}
-
-		public int AutoSFPGatewayInc2
-		{
-			set
-			{
-				_autoSFPGatewayInc2 = value;
-			}
-
-			get
-			{
-				return _autoSFPGatewayInc2;
-			}
-		}
-
-
-
-
-		/// <summary>
-		/// Validation message strings for the auto-setup fields.
-		/// </summary>
-		string _autoRangeStartValid = "";
-
-		public string AutoRangeStartValid
-		{
-			set
-			{
-				_autoRangeStartValid = value;
-			}
-
-			get
-			{
-				return _autoRangeStartValid;
-			}
-		}
-
-		string _autoRangeEndValid = "";
-
-		public string AutoRangeEndValid
-		{
-			set
-			{
-				_autoRangeEndValid = value;
-			}
-
-			get
-			{
-				return _autoRangeEndValid;
-			}
-		}
-
-		string _autoReceiveTransmitIPValid = "";
-
-		public string AutoReceiveTransmitIPValid
-		{
-			set
-			{
-				_autoReceiveTransmitIPValid = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitIPValid;
-			}
-		}
-
-		string _autoUDPPortValid = "";
-
-		public string AutoUDPPortValid
-		{
-			set
-			{
-				_autoUDPPortValid = value;
-			}
-
-			get
-			{
-				return _autoUDPPortValid;
-			}
-		}
-
-		string _autoiGMPv3SSMIPValid = "";
 
 		public string AutoIGMPv3SSMIPValid
 		{
@@ -922,38 +568,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			}
 		}
 
-		string _autoReceiveTransmitIP2Valid = "";
-
-		public string AutoReceiveTransmitIP2Valid
-		{
-			set
-			{
-				_autoReceiveTransmitIP2Valid = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitIP2Valid;
-			}
-		}
-
-		string _autoUDPPort2Valid = "";
-
-		public string AutoUDPPort2Valid
-		{
-			set
-			{
-				_autoUDPPort2Valid = value;
-			}
-
-			get
-			{
-				return _autoUDPPort2Valid;
-			}
-		}
-
-		string _autoiGMPv3SSMIP2Valid = "";
-
 		public string AutoIGMPv3SSMIP2Valid
 		{
 			set
@@ -967,96 +581,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			}
 		}
 
-		string _autoSFPLocalIPValid = "";
-
-		public string AutoSFPLocalIPValid
-		{
-			set
-			{
-				_autoSFPLocalIPValid = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIPValid;
-			}
-		}
-
-
-		string _autoSFPLocalIP2Valid = "";
-
-		public string AutoSFPLocalIP2Valid
-		{
-			set
-			{
-				_autoSFPLocalIP2Valid = value;
-			}
-
-			get
-			{
-				return _autoSFPLocalIP2Valid;
-			}
-		}
-
-		string _autoSFPSubnetMaskValid = "";
-
-		public string AutoSFPSubnetMaskValid
-		{
-			set
-			{
-				_autoSFPSubnetMaskValid = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMaskValid;
-			}
-		}
-
-		string _autoSFPSubnetMask2Valid = "";
-
-		public string AutoSFPSubnetMask2Valid
-		{
-			set
-			{
-				_autoSFPSubnetMask2Valid = value;
-			}
-
-			get
-			{
-				return _autoSFPSubnetMask2Valid;
-			}
-		}
-
-		string _autoSFPGatewayValid = "";
-
-		public string AutoSFPGatewayValid
-		{
-			set
-			{
-				_autoSFPGatewayValid = value;
-			}
-
-			get
-			{
-				return _autoSFPGatewayValid;
-			}
-		}
-
 		string _autoSFPGateway2Valid = "";
-
-		public string AutoSFPGateway2Valid
-		{
-			set
-			{
-				_autoSFPGateway2Valid = value;
-			}
-
-			get
-			{
-				return _autoSFPGateway2Valid;
-			}
-		}
 
 		/// <summary>
 		/// 1-based system index. Auto-detect requests send it as AutoRangeStart - 1.
@@ -1238,76 +763,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		string _autoReceiveTransmitOctet = "4th";
 		int _autoReceiveTransmitInc = 1;	// Add 1 to last octet 
 
-		public string AutoReceiveTransmitIP
-		{
-			set
-			{
-				_autoReceiveTransmitIP = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitIP;
-			}
-		}
-
-		public string AutoReceiveTransmitOctet
-		{
-			set
-			{
-				_autoReceiveTransmitOctet = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitOctet;
-			}
-		}
-
-		public int AutoReceiveTransmitInc
-		{
-			set
-			{
-				_autoReceiveTransmitInc = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitInc;
-			}
-		}
-
 		/// <summary>
 		/// With an increment of 0, every entry in the range gets the same port.
 		/// </summary>
 		string _autoUDPPort = "1000";
 		int _autoUDPPortInc = 0;
-
-		public string AutoUDPPort
-		{
-			set
-			{
-				_autoUDPPort = value;
-			}
-
-			get
-			{
-				return _autoUDPPort;
-			}
-		}
-
-		public int AutoUDPPortInc
-		{
-			set
-			{
-				_autoUDPPortInc = value;
-			}
-
-			get
-			{
-				return _autoUDPPortInc;
-			}
-		}
 
 		string _autoiGMPv3SSMIP = "0.0.0.0";
 		string _autoiGMPv3SSMOctet = "4th";
@@ -1356,73 +816,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		string _autoReceiveTransmitOctet2 = "4th";
 		int _autoReceiveTransmitInc2 = 1;   // Add 1 to last octet 
 
-		public string AutoReceiveTransmitIP2
-		{
-			set
-			{
-				_autoReceiveTransmitIP2 = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitIP2;
-			}
-		}
-
-		public string AutoReceiveTransmitOctet2
-		{
-			set
-			{
-				_autoReceiveTransmitOctet2 = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitOctet2;
-			}
-		}
-
-		public int AutoReceiveTransmitInc2
-		{
-			set
-			{
-				_autoReceiveTransmitInc2 = value;
-			}
-
-			get
-			{
-				return _autoReceiveTransmitInc2;
-			}
-		}
-
 		string _autoUDPPort2 = "1000";
 		int _autoUDPPortInc2 = 0;
-
-		public string AutoUDPPort2
-		{
-			set
-			{
-				_autoUDPPort2 = value;
-			}
-
-			get
-			{
-				return _autoUDPPort2;
-			}
-		}
-
-		public int AutoUDPPortInc2
-		{
-			set
-			{
-				_autoUDPPortInc2 = value;
-			}
-
-			get
-			{
-				return _autoUDPPortInc2;
-			}
-		}
 
 		string _autoiGMPv3SSMIP2 = "0.0.0.0";
 		string _autoiGMPv3SSMOctet2 = "4th";
@@ -1471,329 +866,59 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 		bool _autoReceiveTransmitIPEnable = true;
 
-		public bool AutoReceiveTransmitIPEnable
-		{
-			set
-			{
-				_autoReceiveTransmitIPEnable = value;
-			}
-
-			get { return _autoReceiveTransmitIPEnable; }
-		}
-
 		bool _autoReceiveTransmitIPEnable2 = false;
-
-		public bool AutoReceiveTransmitIPEnable2
-		{
-			set
-			{
-				_autoReceiveTransmitIPEnable2 = value;
-			}
-
-			get { return _autoReceiveTransmitIPEnable2; }
-		}
 
 		bool _autoUDPPortEnable = false;
 
-		public bool AutoUDPPortEnable
-		{
-			set
-			{
-				_autoUDPPortEnable = value;
-			}
-
-			get { return _autoUDPPortEnable; }
-		}
-
 		bool _autoUDPPortEnable2 = false;
-
-		public bool AutoUDPPortEnable2
-		{
-			set
-			{
-				_autoUDPPortEnable2 = value;
-			}
-
-			get { return _autoUDPPortEnable2; }
-		}
 
 		bool _autoiGMPv3SSMEnable = false;
 
-		public bool AutoiGMPv3SSMEnable
-		{
-			set
-			{
-				_autoiGMPv3SSMEnable = value;
-			}
-
-			get { return _autoiGMPv3SSMEnable; }
-		}
-
 		bool _autoiGMPv3SSMEnable2 = false;
-
-		public bool AutoiGMPv3SSMEnable2
-		{
-			set
-			{
-				_autoiGMPv3SSMEnable2 = value;
-			}
-
-			get { return _autoiGMPv3SSMEnable2; }
-		}
 
 		bool _autoSFPLocalIPEnable = true;
 
-		public bool AutoSFPLocalIPEnable
-		{
-			set
-			{
-				_autoSFPLocalIPEnable = value;
-			}
-
-			get { return _autoSFPLocalIPEnable; }
-		}
-
 		bool _autoSFPSubnetMaskEnable = false;
-
-		public bool AutoSFPSubnetMaskEnable
-		{
-			set
-			{
-				_autoSFPSubnetMaskEnable = value;
-			}
-
-			get { return _autoSFPSubnetMaskEnable; }
-		}
 
 		bool _autoSFPGatewayEnable = false;
 
-		public bool AutoSFPGatewayEnable
-		{
-			set
-			{
-				_autoSFPGatewayEnable = value;
-			}
-
-			get { return _autoSFPGatewayEnable; }
-		}
-
 		bool _autoSFPLocalIPEnable2 = false;
-
-		public bool AutoSFPLocalIPEnable2
-		{
-			set
-			{
-				_autoSFPLocalIPEnable2 = value;
-			}
-
-			get { return _autoSFPLocalIPEnable2; }
-		}
 
 		bool _autoSFPSubnetMaskEnable2 = false;
 
-		public bool AutoSFPSubnetMaskEnable2
-		{
-			set
-			{
-				_autoSFPSubnetMaskEnable2 = value;
-			}
-
-			get { return _autoSFPSubnetMaskEnable2; }
-		}
-
 		bool _autoSFPGatewayEnable2 = false;
-
-		public bool AutoSFPGatewayEnable2
-		{
-			set
-			{
-				_autoSFPGatewayEnable2 = value;
-			}
-
-			get { return _autoSFPGatewayEnable2; }
-		}
 
 		bool _autoST20227Enable = false;
 
-		public bool AutoST20227Enable
-		{
-			set
-			{
-				_autoST20227Enable = value;
-			}
-
-			get { return _autoST20227Enable; }
-		}
-
 		bool _autoST20227EnableIsChecked = false;
 
-		public bool AutoST20227EnableIsChecked
-		{
-			set
-			{
-				_autoST20227EnableIsChecked = value;
-			}
-
-			get { return _autoST20227EnableIsChecked; }
-		}
-
 		bool _isAutoStream1 = true;
-
-		public bool IsAutoStream1
-		{
-			set
-			{
-				_isAutoStream1 = value;
-			}
-
-			get { return _isAutoStream1; }
-		}
 
 		#region Auto Network Settings tab
 
 		bool _autoModeEnable = false;
 
-		public bool AutoModeEnable
-		{
-			set
-			{
-				_autoModeEnable = value;
-			}
-
-			get { return _autoModeEnable; }
-		}
-
 		bool _autoPayloadTypeEnable = false;
-
-		public bool AutoPayloadTypeEnable
-		{
-			set
-			{
-				_autoPayloadTypeEnable = value;
-			}
-
-			get { return _autoPayloadTypeEnable; }
-		}
 
 		bool _autoSFPSpeedEnable = false;
 
-		public bool AutoSFPSpeedEnable
-		{
-			set
-			{
-				_autoSFPSpeedEnable = value;
-			}
-
-			get { return _autoSFPSpeedEnable; }
-		}
-
 		bool _autoSFPSpeedEnableEIP = false;
-
-		public bool AutoSFPSpeedEnableEIP
-		{
-			set
-			{
-				_autoSFPSpeedEnableEIP = value;
-			}
-
-			get { return _autoSFPSpeedEnableEIP; }
-		}
 
 		bool _autoSFPModeEnable = false;
 
-		public bool AutoSFPModeEnable
-		{
-			set
-			{
-				_autoSFPModeEnable = value;
-			}
-
-			get { return _autoSFPModeEnable; }
-		}
-
 		bool _autoSFPVideoInputEnable = false;
-
-		public bool AutoSFPVideoInputEnable
-		{
-			set
-			{
-				_autoSFPVideoInputEnable = value;
-			}
-
-			get { return _autoSFPVideoInputEnable; }
-		}
 
 		bool _autoSFPVideoEnable = false;
 
-		public bool AutoSFPVideoEnable
-		{
-			set
-			{
-				_autoSFPVideoEnable = value;
-			}
-
-			get { return _autoSFPVideoEnable; }
-		}
-
 		bool _autoSFPModEnable = false;
-
-		public bool AutoSFPModEnable
-		{
-			set
-			{
-				_autoSFPModEnable = value;
-			}
-
-			get { return _autoSFPModEnable; }
-		}
 
 		int _autoSFPVideoStart = 1;
 
-		public int AutoSFPVideoStart
-		{
-			set
-			{
-				_autoSFPVideoStart = value;
-			}
-
-			get { return _autoSFPVideoStart; }
-		}
-
 		int _autoSFPVideoEnd = 10;
-
-		public int AutoSFPVideoEnd
-		{
-			set
-			{
-				_autoSFPVideoEnd = value;
-			}
-
-			get { return _autoSFPVideoEnd; }
-		}
 
 		int _autoSFPModStart = 1;
 
-		public int AutoSFPModStart
-		{
-			set
-			{
-				_autoSFPModStart = value;
-			}
-
-			get { return _autoSFPModStart; }
-		}
-
 		int _autoSFPModEnd = 4;
-
-		public int AutoSFPModEnd
-		{
-			set
-			{
-				_autoSFPModEnd = value;
-			}
-
-			get { return _autoSFPModEnd; }
-		}
 
 		/// <summary>
 		/// One flag per speed choice in display order. Exactly one is true; the first is the
@@ -1801,91 +926,27 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		/// </summary>
 		ObservableCollection<bool> _autoSFPSpeed = new ObservableCollection<bool> { true, false, false, false};
 
-		public ObservableCollection<bool> AutoSFPSpeed
-		{
-			set { _autoSFPSpeed = value; }
-			get { return _autoSFPSpeed; }
-		}
-
 		/// <summary>
 		/// The second choice is the default here, matching the 25G default in
 		/// AutoSFPSpeedActiveEIP.
 		/// </summary>
 		ObservableCollection<bool> _autoSFPSpeedEIP = new ObservableCollection<bool> { false, true, false, false };
 
-		public ObservableCollection<bool> AutoSFPSpeedEIP
-		{
-			set { _autoSFPSpeedEIP = value; }
-			get { return _autoSFPSpeedEIP; }
-		}
-
 		/// <summary>
 		/// Three stream modes. The first (2:1) is the default, matching AutoSFPModeActive.
 		/// </summary>
 		ObservableCollection<bool> _autoSFPMode = new ObservableCollection<bool> { true, false, false };
 
-		public ObservableCollection<bool> AutoSFPMode
-		{
-			set { _autoSFPMode = value; }
-			get { return _autoSFPMode; }
-		}
-
 		ObservableCollection<bool> _autoSFPVideoInput = new ObservableCollection<bool> { true, false };
-
-		public ObservableCollection<bool> AutoSFPVideoInput
-		{
-			set { _autoSFPVideoInput = value; }
-			get { return _autoSFPVideoInput; }
-		}
 
 
 		string _autoSFPSpeedActive = Resources.SFP_SPEED_10G;
 
-		public string AutoSFPSpeedActive
-		{
-			set
-			{
-				_autoSFPSpeedActive = value;
-			}
-
-			get { return _autoSFPSpeedActive; }
-		}
-
 		string _autoSFPSpeedActiveEIP = Resources.SFP_SPEED_25G;
-
-		public string AutoSFPSpeedActiveEIP
-		{
-			set
-			{
-				_autoSFPSpeedActiveEIP = value;
-			}
-
-			get { return _autoSFPSpeedActiveEIP; }
-		}
 
 		string _autoSFPModeActive = Resources.SFP_MODE_2_1;
 
-		public string AutoSFPModeActive
-		{
-			set
-			{
-				_autoSFPModeActive = value;
-			}
-
-			get { return _autoSFPModeActive; }
-		}
-
 		string _autoSFPVideoInputActive = "ST 2110-20";
-
-		public string AutoSFPVideoInputActive
-		{
-			set
-			{
-				_autoSFPVideoInputActive = value;
-			}
-
-			get { return _autoSFPVideoInputActive; }
-		}
 
 
 		/// <summary>
@@ -1894,63 +955,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		/// </summary>
 		ObservableCollection <bool> _isAutoModeVideoChecked = new ObservableCollection<bool>();
 
-		public ObservableCollection<bool> IsAutoModeVideoChecked
-		{
-			set
-			{
-				_isAutoModeVideoChecked = value;
-			}
-
-			get { return _isAutoModeVideoChecked; }
-		}
-
 		ObservableCollection<bool> _isAutoModeVideoStr2Checked = new ObservableCollection<bool>();
-
-		public ObservableCollection<bool> IsAutoModeVideoStr2Checked
-		{
-			set
-			{
-				_isAutoModeVideoStr2Checked = value;
-			}
-
-			get { return _isAutoModeVideoStr2Checked; }
-		}
 
 		ObservableCollection<bool> _isAutoModeAudioChecked = new ObservableCollection<bool>();
 
-		public ObservableCollection<bool> IsAutoModeAudioChecked
-		{
-			set
-			{
-				_isAutoModeAudioChecked = value;
-			}
-
-			get { return _isAutoModeAudioChecked; }
-		}
-
 		SharedEnums.eIpVideoMode _autoModeVideo = SharedEnums.eIpVideoMode.ST_2022_6;
 
-		public SharedEnums.eIpVideoMode AutoModeVideo
-		{
-			set
-			{
-				_autoModeVideo = value;
-			}
-
-			get { return _autoModeVideo; }
-		}
-
 		SharedEnums.eIpAudioMode _autoModeAudio = SharedEnums.eIpAudioMode.ST_2022_6;
-
-		public SharedEnums.eIpAudioMode AutoModeAudio
-		{
-			set
-			{
-				_autoModeAudio = value;
-			}
-
-			get { return _autoModeAudio; }
-		}
 
 
 		/// <summary>
@@ -1959,28 +970,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		/// </summary>
 		string _autoPayloadType = "96"; //default value is 96
 
-		public string AutoPayloadType
-		{
-			set
-			{
-				_autoPayloadType = value;
-			}
-
-			get { return _autoPayloadType; }
-		}
-
 
 		string _autoAudioChannel = "8";
-
-		public string AutoAudioChannel
-		{
-			set
-			{
-				_autoAudioChannel = value;
-			}
-
-			get { return _autoAudioChannel; }
-		}
 
 		#endregion
 
@@ -2264,51 +1255,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 		#endregion
 
-		bool _isCheckedInputs = true;
-
-		public bool IsCheckedInputs
-		{
-			set
-			{
-				if (_isCheckedInputs != value)
-				{
-					_isCheckedInputs = value;
-				}
-			}
-
-			get { return _isCheckedInputs; }
-		}
-
-		bool _isCheckedOutputs = false;
-
-		public bool IsCheckedOutputs
-		{
-			set
-			{
-				if (_isCheckedOutputs != value)
-				{
-					_isCheckedOutputs = value;
-				}
-			}
-
-			get { return _isCheckedOutputs; }
-		}
-
-		bool _isCheckedSFPs = false;
-
-		public bool IsCheckedSFPs
-		{
-			set
-			{
-				if (_isCheckedSFPs != value)
-				{
-					_isCheckedSFPs = value;
-				}
-			}
-
-			get { return _isCheckedSFPs; }
-		}
-
 		Visibility isSystemInputOutputVisible = Visibility.Visible;
 
 		public Visibility IsSystemInputOutputVisible
@@ -2366,66 +1312,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		string[] _boardStatuses = new [] { "None", "None", "None", "None", "None", "None", "None", "None", "None", "None", "None", "None", "None", "None"};
 
 		bool isTICOBoardModeValid = false;
-
-		bool _isCheckedVideo = true;
-
-		public bool IsCheckedVideo
-		{
-			set
-			{
-				if (_isCheckedVideo != value)
-				{
-					_isCheckedVideo = value;
-				}
-			}
-
-			get { return _isCheckedVideo; }
-		}
-
-		bool _isCheckedAudio = false;
-
-		public bool IsCheckedAudio
-		{
-			set
-			{
-				if (_isCheckedAudio != value)
-				{
-					_isCheckedAudio = value;
-				}
-			}
-
-			get { return _isCheckedAudio; }
-		}
-
-		bool _isCheckedAncillary = false;
-
-		public bool IsCheckedAncillary
-		{
-			set
-			{
-				if (_isCheckedAncillary != value)
-				{
-					_isCheckedAncillary = value;
-				}
-			}
-
-			get { return _isCheckedAncillary; }
-		}
-
-		bool _isCheckedStaticRoute = false;
-
-		public bool IsCheckedStaticRoute
-		{
-			set
-			{
-				if (_isCheckedStaticRoute != value)
-				{
-					_isCheckedStaticRoute = value;
-				}
-			}
-
-			get { return _isCheckedStaticRoute; }
-		}
 		
 		ObservableCollection<bool> _isCheckedVideoMode = new ObservableCollection<bool>();
 
@@ -2470,23 +1356,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			}
 
 			get { return _isCheckedAudioChannel; }
-		}
-
-		bool _isCheckedVideoOrAudio = true;
-
-		public bool IsCheckedVideoOrAudio
-		{
-			set
-			{
-				if (_isCheckedVideoOrAudio != value)
-				{
-					_isCheckedVideoOrAudio = value;
-
-					
-				}
-			}
-
-			get { return _isCheckedVideoOrAudio; }
 		}
 
 		bool _isCheckedOctet1 = false;
@@ -2580,21 +1449,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _isCheckedStatic; }
 		}
 
-		bool _isEnabledST2110_20_StreamFormat = true;
-
-		public bool IsEnabledST2110_20_StreamFormat
-		{
-			set
-			{
-				if (_isEnabledST2110_20_StreamFormat != value)
-				{
-					_isEnabledST2110_20_StreamFormat = value;
-				}
-			}
-
-			get { return _isEnabledST2110_20_StreamFormat; }
-		}
-
 		bool _isChecked10G = false;
 
 		public bool IsChecked10G
@@ -2655,51 +1509,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _isChecked100GS; }
 		}
 
-		bool _isChecked2_1 = false;
-
-		public bool IsChecked2_1
-		{
-			set
-			{
-				if (_isChecked2_1 != value)
-				{
-					_isChecked2_1 = value;
-				}
-			}
-
-			get { return _isChecked2_1; }
-		}
-
-		bool _isChecked4_2 = false;
-
-		public bool IsChecked4_2
-		{
-			set
-			{
-				if (_isChecked4_2 != value)
-				{
-					_isChecked4_2 = value;
-				}
-			}
-
-			get { return _isChecked4_2; }
-		}
-
-		bool _isChecked8_4 = false;
-
-		public bool IsChecked8_4
-		{
-			set
-			{
-				if (_isChecked8_4 != value)
-				{
-					_isChecked8_4 = value;
-				}
-			}
-
-			get { return _isChecked8_4; }
-		}
-
 		bool _isAIP2 = false;
 
 		public bool IsAIP2
@@ -2715,8 +1524,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _isAIP2; }
 		}
 
-		string _octet1Label = "1st";
-
 		public string Octet1Label
 		{
 			set
@@ -2729,8 +1536,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 			get { return _octet1Label; }
 		}
-
-		string _octet2Label = "2nd";
 
 		public string Octet2Label
 		{
@@ -2745,8 +1550,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			get { return _octet2Label; }
 		}
 
-		string _octet3Label = "3rd";
-
 		public string Octet3Label
 		{
 			set
@@ -2759,8 +1562,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 			get { return _octet3Label; }
 		}
-
-		string _octet4Label = "4th";
 
 		public string Octet4Label
 		{
@@ -2808,13 +1609,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 		#endregion
 
-		bool _isInputOrOutput = true;
-
 		Visibility _bulkConfigButtonsVisibility = Visibility.Collapsed;
 		Visibility _boardButtonsVisibility = Visibility.Visible;
-
-		int _gridWidth = 1000;
-		int _gridHeight = 370;
 
 		Visibility _bulkConfigVisibility = Visibility.Collapsed;
 		Visibility _bulkConfigFileOpsVisibility = Visibility.Collapsed;
@@ -2857,11 +1653,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         private string[] _sfpStaticRouteSaved = new[] { "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
 
-        // Holds the saved value in order to send to backend
-        string _isSavedSpeed = "";
-        string _isSavedVideoInputStreamFormat = "";
-
-
 
         /// <summary>
         /// Holds the SFP Mode for all boards.
@@ -2879,13 +1670,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		/// Holds the saved SFP Mode for all boards.
 		/// </summary>
 		private string[] _sfpModeSaved = new[] { "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
-
-
-        /// <summary>
-        /// Holds the saved value in order to send to the backend
-        /// </summary>
-        string _isSavedDHCPMode = "";
-        string _isSavedMode = "";
 
 
 
@@ -2919,18 +1703,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		int gridHeightChooser = 0;
 
 		string _autoReceiveTransmitLabel = "Receive IP";
-
-		public string AutoReceiveTransmitLabel
-		{
-			get { return _autoReceiveTransmitLabel; }
-			set
-			{
-				if (_autoReceiveTransmitLabel != value)
-				{
-					_autoReceiveTransmitLabel = value;
-				}
-			}
-		}
 
 		#endregion
 		

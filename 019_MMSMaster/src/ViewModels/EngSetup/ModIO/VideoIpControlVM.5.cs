@@ -2,14 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input.Manipulations;
-using EmberKernel;
 using UIShared;
 using CPLClientDotNet;
 using System.Threading;
 using SharedEnums;
-using DocumentFormat.OpenXml.Drawing;
-using UIShared.Enum;
-using KeyboardPop;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

@@ -8,9 +8,7 @@ using MMS_Master.Pages;
 using MMS_Master.Pages.EngSetup.EngVideoSetting;
 using MMS_Master.CustomControls;
 using UIShared.ViewModel;
-using UcppDotNet;
 using MMS_Master.Pages.EngSetup;
-using KnobDotNet;
 
 namespace MMS_Master.ViewModels.EngSetup.VideoSettings
 {

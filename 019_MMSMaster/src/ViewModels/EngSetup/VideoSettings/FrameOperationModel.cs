@@ -2,14 +2,10 @@ using System;
 using System.Windows;
 using System.ComponentModel;
 using Devices;
-using SystemResources;
 using LogNut;
 using MMS_Master.ViewModels;
 using MMS_Master.Localization;
-using SettingsServices;
 using SharedEnums;
-using Settings;
-using SharedFunctions;
 using UIShared;
 using MMS_Master.Pages;
 

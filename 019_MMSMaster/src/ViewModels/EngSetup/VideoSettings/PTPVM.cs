@@ -1,19 +1,16 @@
 using CsLib;
 using System;
 using System.Windows;
-using KnobDotNet;
 using System.Windows.Controls;
 using MMS_Master.Pages;
 using MMS_Master.Localization;
 using LogNut;
 using System.Net;
 using MMS_Master.Models.EngSetup;
-using MMS_Master.Devices;
 using MMS_Master.CustomControls;
 using System.Windows.Input;
 using System.Linq;
 using System.Collections.ObjectModel;
-using MMS_Master.MMS_Net;
 using SharedEnums;
 using CplClient;
 

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using MMS_Master.Enums;
 using System.ComponentModel;
+using MMS_Master.CustomControls;
 
 using CustomControls = MMS_Master.CustomControls;
 using Helper = MMS_Master.MMSMasterHelper;

@@ -11,7 +11,6 @@ using System.Windows.Threading;
 using MMS_Master.Pages.Shared;
 using MMS_Master.Pages.eDPM.Common;
 using System.Windows.Interop;
-using MMS_Master.Communications;
 using UIShared;
 using UIShared.UIUpdate;
 using SwitcherMenuShared.Threading;
@@ -19,8 +18,8 @@ using Devices.CplParameters;
 using CplClient;
 using Devices;
 using Enum = System.Enum;
-using UserPreference;
 using SharedEnums;
+using MMS_Master.CustomControls;
 namespace MMS_Master.Pages.eDPM.EDPM.Border
 {
     public partial class eDPMBorder : PageBase

@@ -1,7 +1,6 @@
 using Devices.CplParameters;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Pages.Shared.KeyParam;
 using SharedEnums;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MMS_Master.Pages.Shared.KeyParam;
 using SharedEnums;
 using System.Collections.Generic;
 using DPM = Devices.CplParameters.DeviceBase;

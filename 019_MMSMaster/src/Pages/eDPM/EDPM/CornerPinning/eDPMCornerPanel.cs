@@ -1,6 +1,5 @@
 using MMS_Master.Pages.eDPM.Common;
 using MMS_Master.Pages.iDPM.Common;
-using MMS_Master.Pages.Shared.KeyParam;
 using SharedEnums;
 using System.Collections.Generic;
 using System.Windows;

@@ -10,23 +10,16 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
 using SharedEnums;
-using PanelPipeComm;
 using LogNut;
 using UIShared.UIUpdate;
 using Devices;
-using Devices.DPM;
 
-using MMS_Master.Keypads;
-using MMS_Master.Mappers;
 using MMS_Master.Models;
 using MMS_Master.Models.KnobControls;
-using MMS_Master.Pages.Channels;
 using MMS_Master.Pages.Shared;
 using MMS_Master.ViewModels;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.eDPM.Common;
-using MMS_Master.Pages.eDPM.Shared;
-using MMS_Master.Pages.eDPM.Shared.ListEffect;
 
 
 namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning

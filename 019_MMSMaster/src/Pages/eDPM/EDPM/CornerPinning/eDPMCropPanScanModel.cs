@@ -1,7 +1,6 @@
 using MMS_Master.Localization;
 using MMS_Master.Pages.eDPM.Common;
 using MMS_Master.Pages.iDPM.Common;
-using MMS_Master.Pages.Shared.KeyParam;
 using System.Collections.Generic;
 
 namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning

@@ -1,4 +1,3 @@
-using MMS_Master.Pages.Shared.KeyParam;
 using System.Collections.Generic;
 using System.Windows;
 using UIShared.ViewModel;

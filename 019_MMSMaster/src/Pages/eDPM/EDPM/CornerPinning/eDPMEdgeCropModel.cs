@@ -3,7 +3,6 @@ using System.Windows;
 using Devices;
 using MMS_Master.Pages.eDPM.Common;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Native.Internal;
 using System.ComponentModel;
 using System.Collections.Generic;
 using SharedEnums;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using UIShared.Helpers;
 using UIShared.ViewModel;
 
     namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning

@@ -5,7 +5,6 @@ using Devices.CplParameters;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Shared;
 using SharedEnums;
-using UIShared.Helpers;
 using UIShared.ViewModel;
 
 namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning

@@ -1,5 +1,4 @@
 using Devices;
-using MMS_Master.Native.Internal;
 using MMS_Master.Pages.eDPM.Common;
 using MMS_Master.Pages.Shared;
 using SharedEnums;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using MMS_Master.Pages.eDPM.Common;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Native.Internal;
 using Devices;
 
 namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning

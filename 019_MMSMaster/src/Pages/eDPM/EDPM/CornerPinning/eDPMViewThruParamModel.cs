@@ -1,5 +1,4 @@
 using Devices.CplParameters;
-using Logger;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Shared;
 using System;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Controls.Primitives;
-using CPLClientDotnet;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.eDPM.Common;
 using System.Windows.Media;
@@ -12,7 +11,6 @@ using SharedEnums;
 using MMS_Master.Pages.Shared;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
-using Devices.KCP;
 
 namespace MMS_Master.Pages.eDPM.EDPM.Lighting
 {

@@ -1,7 +1,6 @@
 using CplClient;
 using CsLib.Color;
 using Devices;
-using MMS_Master.Pages.eDPM.MD_Nav_DPM;
 using System.Windows.Media;
 
 namespace MMS_Master.Pages.eDPM.EDPM.Lighting

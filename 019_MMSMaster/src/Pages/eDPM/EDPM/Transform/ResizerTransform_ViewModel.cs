@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using MMS_Master.Localization;
 using MMS_Master.Pages.Shared;
-using MMS_Master.Shared;
-using MMS_Master.UI;
 using SharedEnums;
 
 namespace MMS_Master.Pages.eDPM.EDPM.Transform
