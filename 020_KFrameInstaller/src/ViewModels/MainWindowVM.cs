@@ -49,7 +49,6 @@ namespace K_FrameInstaller.ViewModels
         private static AuditPageVM _netConfigAuditVM;
 
         private static MainWindowVM _instance;
-        private const int CLIENT_PORT = 18263; // port for Hub communications
         public MainWindowVM()
         {
             InitializeCommands();
@@ -899,7 +898,7 @@ namespace K_FrameInstaller.ViewModels
                 // The request goes to the address last reported by the scan, not the edited one,
                 // because the device still answers on its old address until it applies the change.
                 // 18263 fits in a short (maximum 32767), so the cast keeps the value.
-                DiscoveryAgent.SendRequest(msgArray, size, tmpIPAddress, (short)CLIENT_PORT);
+                DiscoveryAgent.SendRequest(msgArray, size, tmpIPAddress, (short)DiscoveryAgent.CLIENT_PORT);
             }
         }
 

@@ -1,0 +1,80 @@
+using CsLib;
+using CsNetworkDeviceAgent;
+using K_FrameInstaller.SystemView;
+using K_FrameUpdate;
+using System;
+using System.Net;
+
+namespace K_FrameInstaller.Models
+{
+    /// <summary>
+    /// One device of the system view: the properties of its scan and the procedure that updates
+    /// it, null when no procedure is known for its class.
+    /// </summary>
+    public class DeviceModel : BaseViewModel, ISystemDevice, IComparable
+    {
+        private bool _isSelected;
+
+        public DeviceModel(DeviceProperties props)
+        {
+            Props = props;
+            UpdateProcedure = DeviceUpdateProcedure.GetModel(props);
+        }
+
+        public DeviceProperties Props { get; private set; }
+        public DeviceUpdateProcedure UpdateProcedure { get; private set; }
+
+        public string TouchViewText
+        {
+            get { return string.Format("{0} ({1})", Props.DeviceAlias, Props.DeviceIPAddress); }
+        }
+
+        public bool IsSelected
+        {
+            get { return _isSelected; }
+            set
+            {
+                if (_isSelected != value)
+                {
+                    _isSelected = value;
+                    Notify("IsSelected");
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when both scans put the device at the same place in the views: the same group,
+        /// type, name and alias.
+        /// </summary>
+        public static bool TreeItemEquality(DeviceProperties a, DeviceProperties b)
+        {
+            return a.DeviceGroup == b.DeviceGroup &&
+                   a.DeviceType == b.DeviceType &&
+                   a.DeviceName == b.DeviceName &&
+                   a.DeviceAlias == b.DeviceAlias;
+        }
+
+        /// <summary>
+        /// Orders devices by IP address, byte by byte; addresses that do not parse compare as text.
+        /// </summary>
+        public int CompareTo(object obj)
+        {
+            DeviceModel other = (DeviceModel)obj;
+            IPAddress mine, theirs;
+            if (IPAddress.TryParse(Props.DeviceIPAddress, out mine) && IPAddress.TryParse(other.Props.DeviceIPAddress, out theirs))
+            {
+                byte[] a = mine.GetAddressBytes();
+                byte[] b = theirs.GetAddressBytes();
+                for (int i = 0; i < a.Length && i < b.Length; i++)
+                {
+                    if (a[i] != b[i])
+                    {
+                        return a[i].CompareTo(b[i]);
+                    }
+                }
+                return a.Length.CompareTo(b.Length);
+            }
+            return string.CompareOrdinal(Props.DeviceIPAddress, other.Props.DeviceIPAddress);
+        }
+    }
+}

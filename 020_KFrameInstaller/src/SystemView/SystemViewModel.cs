@@ -1,0 +1,119 @@
+using CsLib;
+using CsNetworkDeviceAgent;
+using K_FrameInstaller.Models;
+using K_FrameInstaller.Properties;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using System.Windows.Threading;
+
+namespace K_FrameInstaller.SystemView
+{
+    /// <summary>
+    /// The devices of the system view, by group, for the touch view (GroupList) and the tree view
+    /// (TreeItems). Scan results arrive on the discovery thread, so adds and removals are queued
+    /// and applied on the thread that created this view model, the UI thread.
+    /// </summary>
+    public class SystemViewModel : BaseViewModel
+    {
+        private readonly Action<ISystemDevice> _selectDevice;
+        private readonly Action<object> _updateDevice;
+        private readonly Dispatcher _dispatcher = Dispatcher.CurrentDispatcher;
+        private readonly ConcurrentQueue<Action> _changes = new ConcurrentQueue<Action>();
+        private readonly TreeItem _root;
+
+        public SystemViewModel(Action<ISystemDevice> selectDevice, Action<object> updateDevice)
+        {
+            _selectDevice = selectDevice;
+            _updateDevice = updateDevice;
+            GroupList = new ObservableCollection<DeviceGroupModel>();
+            _root = new TreeItem(Resources.TREE_VIEW_ROOT_TEXT, null);
+            TreeItems = new ObservableCollection<TreeItem> { _root };
+
+            SelectDeviceCmd = new RelayCommand(o => _selectDevice(o as ISystemDevice));
+            // The touch view's update button selects its device first, since the update acts on
+            // the selection.
+            UpdateDeviceCmd = new RelayCommand(o => { _selectDevice(o as ISystemDevice); _updateDevice(o); });
+        }
+
+        public ObservableCollection<DeviceGroupModel> GroupList { get; private set; }
+        public ObservableCollection<TreeItem> TreeItems { get; private set; }
+
+        public ICommand SelectDeviceCmd { get; private set; }
+        public ICommand UpdateDeviceCmd { get; private set; }
+
+        public void QueueAdd(DeviceProperties props)
+        {
+            _changes.Enqueue(() => Add(props));
+            _dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(ApplyChanges));
+        }
+
+        public void QueueRemove(DeviceModel device)
+        {
+            _changes.Enqueue(() => Remove(device));
+            _dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(ApplyChanges));
+        }
+
+        private void ApplyChanges()
+        {
+            Action change;
+            while (_changes.TryDequeue(out change))
+            {
+                change();
+            }
+        }
+
+        /// <summary>
+        /// A device already shown (same MAC address) is kept as it is; the refresh queues its
+        /// removal first when its tree data changed.
+        /// </summary>
+        private void Add(DeviceProperties props)
+        {
+            if (GroupList.Any(g => g.DeviceList.Any(d => d.Props.DeviceMACAddressDisplay == props.DeviceMACAddressDisplay)))
+            {
+                return;
+            }
+
+            DeviceGroupModel group = GroupList.FirstOrDefault(g => g.GroupName == props.DeviceGroup);
+            TreeItem groupItem;
+            if (group == null)
+            {
+                group = new DeviceGroupModel(props.DeviceGroup);
+                GroupList.Add(group);
+                groupItem = new TreeItem(group.GroupName, group);
+                _root.Children.Add(groupItem);
+            }
+            else
+            {
+                groupItem = _root.Children.First(i => i.OriginItem == group);
+            }
+
+            DeviceModel device = new DeviceModel(props);
+            group.DeviceList.Add(device);
+            groupItem.Children.Add(new TreeItem(device.TouchViewText, device));
+        }
+
+        /// <summary>
+        /// A group goes with its last device.
+        /// </summary>
+        private void Remove(DeviceModel device)
+        {
+            foreach (DeviceGroupModel group in GroupList)
+            {
+                if (group.DeviceList.Remove(device))
+                {
+                    TreeItem groupItem = _root.Children.First(i => i.OriginItem == group);
+                    groupItem.Children.Remove(groupItem.Children.First(i => i.OriginItem == device));
+                    if (group.DeviceList.Count == 0)
+                    {
+                        GroupList.Remove(group);
+                        _root.Children.Remove(groupItem);
+                    }
+                    return;
+                }
+            }
+        }
+    }
+}
