@@ -33,51 +33,51 @@ namespace MMS_Master.Pages.ImageStore
         prevClipStoreIp = clipStoreIP;
 
         // reset all load buttons
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClip, new ThumbnailItem());
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS1, new ThumbnailItem());
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS2, new ThumbnailItem());
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS3, new ThumbnailItem());
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS4, new ThumbnailItem());
-        this.Instance.MasterJoinClip1 = string.Empty;
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip1, new ThumbnailItem());
-        this.Instance.MasterJoinClip2 = string.Empty;
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip2, new ThumbnailItem());
-        this.Instance.MasterBuildVideoClip = string.Empty;
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildVideoClip, new ThumbnailItem());
-        this.Instance.MasterBuildAudioClip = string.Empty;
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildAudioClip, new ThumbnailItem());
-        this.Instance.MasterBuildKeyClip = string.Empty;
-        this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildKeyClip, new ThumbnailItem());
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClip, new ThumbnailItem());
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS1, new ThumbnailItem());
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS2, new ThumbnailItem());
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS3, new ThumbnailItem());
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS4, new ThumbnailItem());
+        Instance.MasterJoinClip1 = string.Empty;
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip1, new ThumbnailItem());
+        Instance.MasterJoinClip2 = string.Empty;
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip2, new ThumbnailItem());
+        Instance.MasterBuildVideoClip = string.Empty;
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildVideoClip, new ThumbnailItem());
+        Instance.MasterBuildAudioClip = string.Empty;
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildAudioClip, new ThumbnailItem());
+        Instance.MasterBuildKeyClip = string.Empty;
+        Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildKeyClip, new ThumbnailItem());
 
         // reset mark values
-        this.Instance.MarkInPosForCut = -1;
-        this.Instance.MarkOutPosForCut = -1;
-        this.Instance.MarkSplitPosForCut = -1;
-        this.Instance.MarkThumbPosForCut = -1;
-        this.Instance.MarkThumbPosForJoin = -1;
-        this.Instance.MarkThumbPosForBuild = -1;
-        this.Instance.MarkInPosForBuild = -1;
-        this.Instance.MarkOutPosForBuild = -1;
-        this.Instance.MarkPosForAudioBuild = -1;
-        this.Instance.MarkPosForKeyBuild = -1;
-        this.Instance.CurrTimeForVideoBuild = 0;
-        this.Instance.CurrTimeForAudioBuild = 0;
-        this.Instance.CurrTimeForKeyBuild = 0;
-        this.Instance.InPointForVideoBuild = 0;
-        this.Instance.InPointForAudioBuild = 0;
-        this.Instance.InPointForKeyBuild = 0;
-        this.Instance.OutPointForVideoBuild = 0;
-        this.Instance.OutPointForAudioBuild = 0;
-        this.Instance.OutPointForKeyBuild = 0;
-        this.Instance.HoldSyncPosForAudioBuild = 0;
-        this.Instance.HoldSyncPosForKeyBuild = 0;
-        this.Instance.IsHoldSyncAudioEnabled = false;
-        this.Instance.ResetBuildTrackTypeForHoldSync(TrackType.AudioTrack, false);
-        this.Instance.IsHoldSyncKeyEnabled = false;
-        this.Instance.ResetBuildTrackTypeForHoldSync(TrackType.KeyTrack, false);
+        Instance.MarkInPosForCut = -1;
+        Instance.MarkOutPosForCut = -1;
+        Instance.MarkSplitPosForCut = -1;
+        Instance.MarkThumbPosForCut = -1;
+        Instance.MarkThumbPosForJoin = -1;
+        Instance.MarkThumbPosForBuild = -1;
+        Instance.MarkInPosForBuild = -1;
+        Instance.MarkOutPosForBuild = -1;
+        Instance.MarkPosForAudioBuild = -1;
+        Instance.MarkPosForKeyBuild = -1;
+        Instance.CurrTimeForVideoBuild = 0;
+        Instance.CurrTimeForAudioBuild = 0;
+        Instance.CurrTimeForKeyBuild = 0;
+        Instance.InPointForVideoBuild = 0;
+        Instance.InPointForAudioBuild = 0;
+        Instance.InPointForKeyBuild = 0;
+        Instance.OutPointForVideoBuild = 0;
+        Instance.OutPointForAudioBuild = 0;
+        Instance.OutPointForKeyBuild = 0;
+        Instance.HoldSyncPosForAudioBuild = 0;
+        Instance.HoldSyncPosForKeyBuild = 0;
+        Instance.IsHoldSyncAudioEnabled = false;
+        Instance.ResetBuildTrackTypeForHoldSync(TrackType.AudioTrack, false);
+        Instance.IsHoldSyncKeyEnabled = false;
+        Instance.ResetBuildTrackTypeForHoldSync(TrackType.KeyTrack, false);
         // Build clip selection goes back to 0, the plain video selection. The timecode-mode reset
         // below leaves it unchanged.
-        this.Instance.SelectedBuildClip = 0;
+        Instance.SelectedBuildClip = 0;
       }
       catch (Exception e)
       {
@@ -90,14 +90,14 @@ namespace MMS_Master.Pages.ImageStore
       {
         if (prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevSerialPortTimecodeMode)
         {
-          if (this.Instance.MasterExtDevice != null)
+          if (Instance.MasterExtDevice != null)
           {
             // Only notifications from the master external device are handled.
-            if(this.Instance.MasterExtDevice.DID == prop.DID)
+            if(Instance.MasterExtDevice.DID == prop.DID)
             {
               // The mode is read from the master device's own property, not from prop.Property.
               // The notification only triggers the read.
-              int currentTimecodeMode = Convert.ToInt32(this.Instance.MasterExtDevice.SerialPortTimecodeMode.Property);
+              int currentTimecodeMode = Convert.ToInt32(Instance.MasterExtDevice.SerialPortTimecodeMode.Property);
               // A stored mode of 0 means no mode has been seen yet. The first notification only
               // records the mode, and nothing is reset until a later notification brings a
               // different one. If GetTimecodeMode returns 0, the next change is treated as a first
@@ -110,50 +110,50 @@ namespace MMS_Master.Pages.ImageStore
               {
                 this.previousTimecodeMode = this.GetTimecodeMode(currentTimecodeMode);
                 // reset all load buttons
-                this.Instance.setToPrevMarkValues = false;
-                this.Instance.setToPrevBuildMarkValues = false;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClip, new ThumbnailItem());
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS1, new ThumbnailItem());
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS2, new ThumbnailItem());
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS3, new ThumbnailItem());
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS4, new ThumbnailItem());
-                this.Instance.MasterJoinClip1 = string.Empty;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip1, new ThumbnailItem());
-                this.Instance.MasterJoinClip2 = string.Empty;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip2, new ThumbnailItem());
-                this.Instance.MasterBuildVideoClip = string.Empty;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildVideoClip, new ThumbnailItem());
-                this.Instance.MasterBuildAudioClip = string.Empty;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildAudioClip, new ThumbnailItem());
-                this.Instance.MasterBuildKeyClip = string.Empty;
-                this.Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildKeyClip, new ThumbnailItem());
+                Instance.setToPrevMarkValues = false;
+                Instance.setToPrevBuildMarkValues = false;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClip, new ThumbnailItem());
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS1, new ThumbnailItem());
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS2, new ThumbnailItem());
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS3, new ThumbnailItem());
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.LoadedClipCS4, new ThumbnailItem());
+                Instance.MasterJoinClip1 = string.Empty;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip1, new ThumbnailItem());
+                Instance.MasterJoinClip2 = string.Empty;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.JoinClip2, new ThumbnailItem());
+                Instance.MasterBuildVideoClip = string.Empty;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildVideoClip, new ThumbnailItem());
+                Instance.MasterBuildAudioClip = string.Empty;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildAudioClip, new ThumbnailItem());
+                Instance.MasterBuildKeyClip = string.Empty;
+                Instance.UpdateThumbnailControl(ThumbnailCtrlType.BuildKeyClip, new ThumbnailItem());
 
                 // reset mark values
-                this.Instance.MarkInPosForCut = -1;
-                this.Instance.MarkOutPosForCut = -1;
-                this.Instance.MarkSplitPosForCut = -1;
-                this.Instance.MarkThumbPosForCut = -1;
-                this.Instance.MarkThumbPosForJoin = -1;
-                this.Instance.MarkThumbPosForBuild = -1;
-                this.Instance.MarkInPosForBuild = -1;
-                this.Instance.MarkOutPosForBuild = -1;
-                this.Instance.MarkPosForAudioBuild = -1;
-                this.Instance.MarkPosForKeyBuild = -1;
-                this.Instance.CurrTimeForVideoBuild = 0;
-                this.Instance.CurrTimeForAudioBuild = 0;
-                this.Instance.CurrTimeForKeyBuild = 0;
-                this.Instance.InPointForVideoBuild = 0;
-                this.Instance.InPointForAudioBuild = 0;
-                this.Instance.InPointForKeyBuild = 0;
-                this.Instance.OutPointForVideoBuild = 0;
-                this.Instance.OutPointForAudioBuild = 0;
-                this.Instance.OutPointForKeyBuild = 0;
-                this.Instance.HoldSyncPosForAudioBuild = 0;
-                this.Instance.HoldSyncPosForKeyBuild = 0;
-                this.Instance.IsHoldSyncAudioEnabled = false;
-                this.Instance.ResetBuildTrackTypeForHoldSync(TrackType.AudioTrack, false);
-                this.Instance.IsHoldSyncKeyEnabled = false;
-                this.Instance.ResetBuildTrackTypeForHoldSync(TrackType.KeyTrack, false);
+                Instance.MarkInPosForCut = -1;
+                Instance.MarkOutPosForCut = -1;
+                Instance.MarkSplitPosForCut = -1;
+                Instance.MarkThumbPosForCut = -1;
+                Instance.MarkThumbPosForJoin = -1;
+                Instance.MarkThumbPosForBuild = -1;
+                Instance.MarkInPosForBuild = -1;
+                Instance.MarkOutPosForBuild = -1;
+                Instance.MarkPosForAudioBuild = -1;
+                Instance.MarkPosForKeyBuild = -1;
+                Instance.CurrTimeForVideoBuild = 0;
+                Instance.CurrTimeForAudioBuild = 0;
+                Instance.CurrTimeForKeyBuild = 0;
+                Instance.InPointForVideoBuild = 0;
+                Instance.InPointForAudioBuild = 0;
+                Instance.InPointForKeyBuild = 0;
+                Instance.OutPointForVideoBuild = 0;
+                Instance.OutPointForAudioBuild = 0;
+                Instance.OutPointForKeyBuild = 0;
+                Instance.HoldSyncPosForAudioBuild = 0;
+                Instance.HoldSyncPosForKeyBuild = 0;
+                Instance.IsHoldSyncAudioEnabled = false;
+                Instance.ResetBuildTrackTypeForHoldSync(TrackType.AudioTrack, false);
+                Instance.IsHoldSyncKeyEnabled = false;
+                Instance.ResetBuildTrackTypeForHoldSync(TrackType.KeyTrack, false);
               }
             }
           }
@@ -170,16 +170,16 @@ namespace MMS_Master.Pages.ImageStore
       {
         if (prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevCommandResult)
         {
-          if (this.Instance.MasterExtDevice != null)
+          if (Instance.MasterExtDevice != null)
           {
             // The result is matched against the DID of the Extra part of the master device.
-            if (this.Instance.MasterExtDevice.Extra.DID == prop.DID)
+            if (Instance.MasterExtDevice.Extra.DID == prop.DID)
             {
               // Update Status Text
               string statusText = string.Empty;
               // The code comes from GetCommandResultCodes(), not from prop. The notification only
               // says a new result is available.
-              switch(this.Instance.GetCommandResultCodes())
+              switch(Instance.GetCommandResultCodes())
               {
                 case eMachControlCommandResultCodes.kMCResultEjectComplete:
                   // Each XPath key is the enum member name, including the spelling of
@@ -282,7 +282,7 @@ namespace MMS_Master.Pages.ImageStore
             {
               // Get Current Record Clip
               
-              string currentRecordClip = this.Instance.MasterRecordClip;
+              string currentRecordClip = Instance.MasterRecordClip;
 
               // Get MarkIn of the clip while recording
               string currentMarkIn = Devices.ClipStore.Instance.GetCurrentClipMarkIn(currentRecordClip);
@@ -293,7 +293,7 @@ namespace MMS_Master.Pages.ImageStore
               bool isTimeout = true;
 
               // wait until record enable command is fully processed
-              while (this.Instance.IsRecordEnableBusy)
+              while (Instance.IsRecordEnableBusy)
               {
                 // check for timeout
                 if ((Environment.TickCount - currentTicks) > (0.5 * 4) * 1000)
@@ -337,13 +337,13 @@ namespace MMS_Master.Pages.ImageStore
       try
       {
         // stop the timer
-        this.Instance.loadClipTimer.Stop();
+        Instance.loadClipTimer.Stop();
 
         // turn off the flag
-        this.Instance.loadClipTimer.Tag = false;
+        Instance.loadClipTimer.Tag = false;
 
         // Load Master Clip
-        this.Instance.ChooseClip(this.Instance.MasterClip);
+        Instance.ChooseClip(Instance.MasterClip);
 
       }
       catch (Exception e)
@@ -356,7 +356,7 @@ namespace MMS_Master.Pages.ImageStore
       try
       {
         // Throws, and is logged, when there is no master external device.
-        ushort auxBus = System.Convert.ToUInt16(this.Instance.MasterExtDevice.Extra.ExtDevAuxBusID.Property);
+        ushort auxBus = System.Convert.ToUInt16(Instance.MasterExtDevice.Extra.ExtDevAuxBusID.Property);
 
         // Record elements are changed only on an aux bus index below the configured count.
         // Otherwise the user is told the bus is not configured.
@@ -430,7 +430,7 @@ namespace MMS_Master.Pages.ImageStore
         {
           // Using audio from video turns audio hold sync off and marks the scratch for rebuilding.
           // A false state does nothing, so !state is always false here.
-          this.Instance.IsHoldSyncAudioEnabled = false;
+          Instance.IsHoldSyncAudioEnabled = false;
           this.isScratchCreated = false;
           this.ResetBuildTrackTypeForUseVideo(TrackType.AudioTrack, !state);
         }
@@ -447,7 +447,7 @@ namespace MMS_Master.Pages.ImageStore
         if (state)
         {
           // Same as audio: key hold sync is turned off, and a false state does nothing.
-          this.Instance.IsHoldSyncKeyEnabled = false;
+          Instance.IsHoldSyncKeyEnabled = false;
           this.isScratchCreated = false;
           this.ResetBuildTrackTypeForUseVideo(TrackType.KeyTrack, !state);
         }
@@ -463,26 +463,26 @@ namespace MMS_Master.Pages.ImageStore
       {
         // Hold sync is anchored at the current video build time, not at the player's current
         // timecode.
-        int timecode = System.Convert.ToInt32(this.Instance.CurrTimeForVideoBuild);
+        int timecode = System.Convert.ToInt32(Instance.CurrTimeForVideoBuild);
         switch (trackType)
         {
           case TrackType.AudioTrack:
 
-            bool state1 = this.Instance.IsHoldSyncAudioEnabled;
+            bool state1 = Instance.IsHoldSyncAudioEnabled;
 
             // An empty name and "NO MEDIA" both count as no clip loaded. Hold sync needs a build
             // video clip and a build audio clip.
-            if (this.Instance.MasterBuildVideoClip != string.Empty && this.Instance.MasterBuildVideoClip != "NO MEDIA" && this.Instance.MasterBuildAudioClip != string.Empty && this.Instance.MasterBuildAudioClip != "NO MEDIA")
+            if (Instance.MasterBuildVideoClip != string.Empty && Instance.MasterBuildVideoClip != "NO MEDIA" && Instance.MasterBuildAudioClip != string.Empty && Instance.MasterBuildAudioClip != "NO MEDIA")
             {
               if (state1 == false)
               {
                 // Enabling needs valid build marks and the device's acceptance at the current
                 // video build time. Disabling needs neither.
-                if (ValidateMarkPoint(this.Instance.MarkInPosForBuild, this.Instance.MarkOutPosForBuild))
+                if (ValidateMarkPoint(Instance.MarkInPosForBuild, Instance.MarkOutPosForBuild))
                 {
                   if (ChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(timecode)) == true)
                   {
-                    this.Instance.IsHoldSyncAudioEnabled = true;
+                    Instance.IsHoldSyncAudioEnabled = true;
                     isScratchCreated = false;
                     // !state1 is the new enabled state, because state1 was read before the toggle.
                     this.ResetBuildTrackTypeForHoldSync(trackType, !state1);
@@ -491,7 +491,7 @@ namespace MMS_Master.Pages.ImageStore
               }
               else
               {
-                this.Instance.IsHoldSyncAudioEnabled = false;
+                Instance.IsHoldSyncAudioEnabled = false;
                 this.ResetBuildTrackTypeForHoldSync(trackType, !state1);
               }
             }
@@ -499,17 +499,17 @@ namespace MMS_Master.Pages.ImageStore
             break;
           case TrackType.KeyTrack:
 
-            bool state2 = this.Instance.IsHoldSyncKeyEnabled;
+            bool state2 = Instance.IsHoldSyncKeyEnabled;
 
-            if (this.Instance.MasterBuildVideoClip != string.Empty && this.Instance.MasterBuildVideoClip != "NO MEDIA" && this.Instance.MasterBuildKeyClip != string.Empty && this.Instance.MasterBuildKeyClip != "NO MEDIA")
+            if (Instance.MasterBuildVideoClip != string.Empty && Instance.MasterBuildVideoClip != "NO MEDIA" && Instance.MasterBuildKeyClip != string.Empty && Instance.MasterBuildKeyClip != "NO MEDIA")
             {
               if (state2 == false)
               {
-                if (ValidateMarkPoint(this.Instance.MarkInPosForBuild, this.Instance.MarkOutPosForBuild))
+                if (ValidateMarkPoint(Instance.MarkInPosForBuild, Instance.MarkOutPosForBuild))
                 {
                   if (ChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(timecode)) == true)
                   {
-                    this.Instance.IsHoldSyncKeyEnabled = true;
+                    Instance.IsHoldSyncKeyEnabled = true;
                     isScratchCreated = false;
                     this.ResetBuildTrackTypeForHoldSync(trackType, !state2);
                   }
@@ -517,7 +517,7 @@ namespace MMS_Master.Pages.ImageStore
               }
               else
               {
-                this.Instance.IsHoldSyncKeyEnabled = false;
+                Instance.IsHoldSyncKeyEnabled = false;
                 this.ResetBuildTrackTypeForHoldSync(trackType, !state2);
               }
             }
@@ -542,15 +542,15 @@ namespace MMS_Master.Pages.ImageStore
             case MarkType.In:
               // 0, 3, 4, 5 and 6 are video-based selections and cue the device to the build
               // mark-in directly. 1 is the audio track and 2 is the key track.
-              if (this.Instance.SelectedBuildClip == 0 || this.Instance.SelectedBuildClip == 3 || this.Instance.SelectedBuildClip == 4 || this.Instance.SelectedBuildClip == 5 || this.Instance.SelectedBuildClip == 6)
+              if (Instance.SelectedBuildClip == 0 || Instance.SelectedBuildClip == 3 || Instance.SelectedBuildClip == 4 || Instance.SelectedBuildClip == 5 || Instance.SelectedBuildClip == 6)
               {
-                timecode = this.Instance.MarkInPosForBuild;
+                timecode = Instance.MarkInPosForBuild;
                 // (uint) of a negative mark wraps. For example, -1 becomes 4294967295.
-                this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
+                Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
               }
-              else if (this.Instance.SelectedBuildClip == 1)
+              else if (Instance.SelectedBuildClip == 1)
               {
-                timecode = this.Instance.MarkPosForAudioBuild;
+                timecode = Instance.MarkPosForAudioBuild;
                 string timecodeStr = ConvertToStringTimeCode(timecode);
  
                 // Save CurrTimeForAudioBuild
@@ -559,22 +559,22 @@ namespace MMS_Master.Pages.ImageStore
                     this.ChangeTimecode(System.Convert.ToString(timecodeStr));
                     // With hold sync on, the audio track is re-added to the scratch at its new
                     // position.
-                    if (this.Instance.IsHoldSyncAudioEnabled)
+                    if (Instance.IsHoldSyncAudioEnabled)
                     {
                       AddTrackToScratch(TrackType.AudioTrack, false);
                     }
                 }
               }
-              else if (this.Instance.SelectedBuildClip == 2)
+              else if (Instance.SelectedBuildClip == 2)
               {
-                timecode = this.Instance.MarkPosForKeyBuild;
+                timecode = Instance.MarkPosForKeyBuild;
                 string timecodeStr = ConvertToStringTimeCode(timecode);
 
                 // Save CurrTimeForKeyBuild
                 if (ChangeBuildEditCurrTimeForKey(System.Convert.ToString(timecodeStr)) == true)
                 {
                     this.ChangeTimecode(System.Convert.ToString(timecodeStr));
-                    if (this.Instance.IsHoldSyncKeyEnabled)
+                    if (Instance.IsHoldSyncKeyEnabled)
                     {
                       AddTrackToScratch(TrackType.KeyTrack, false);
                     }
@@ -583,8 +583,8 @@ namespace MMS_Master.Pages.ImageStore
               break;
             case MarkType.Out:
               // Out always cues the video mark-out, whatever build clip is selected.
-              timecode = this.Instance.MarkOutPosForBuild;
-              this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
+              timecode = Instance.MarkOutPosForBuild;
+              Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
               break;
           }
         }
@@ -600,32 +600,32 @@ namespace MMS_Master.Pages.ImageStore
       {
         if(IsSelectedChannelLoadedWithClip())
         {
-          int timecode = System.Convert.ToInt32(this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
+          int timecode = System.Convert.ToInt32(Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
           switch (markType)
           {
             case MarkType.In:
-              if (this.Instance.SelectedBuildClip == 0 || this.Instance.SelectedBuildClip == 3 || this.Instance.SelectedBuildClip == 4 || this.Instance.SelectedBuildClip == 5 || this.Instance.SelectedBuildClip == 6)
+              if (Instance.SelectedBuildClip == 0 || Instance.SelectedBuildClip == 3 || Instance.SelectedBuildClip == 4 || Instance.SelectedBuildClip == 5 || Instance.SelectedBuildClip == 6)
               {
                 if (ChangeBuildEditMarkIn(ConvertToStringTimeCode(timecode)) == true)
                 {
                   // In the hold-sync selections 3, 4 and 5, moving a build mark re-sends both
                   // hold-sync positions. The scratch is then rebuilt for the selected track type.
-                  if (this.Instance.SelectedBuildClip == 4 || this.Instance.SelectedBuildClip == 5 || this.Instance.SelectedBuildClip == 3)
+                  if (Instance.SelectedBuildClip == 4 || Instance.SelectedBuildClip == 5 || Instance.SelectedBuildClip == 3)
                   {
-                    this.AutoChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(this.Instance.HoldSyncPosForAudioBuild));
-                    this.AutoChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(this.Instance.HoldSyncPosForKeyBuild));
+                    this.AutoChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(Instance.HoldSyncPosForAudioBuild));
+                    this.AutoChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(Instance.HoldSyncPosForKeyBuild));
                     this.isScratchCreated = false;
                     // Enum.Parse on the numeric string maps SelectedBuildClip straight onto the
                     // TrackType value with the same number.
-                    this.OnBuildTrackTypeChangedEvent((TrackType)System.Enum.Parse(typeof(TrackType), this.Instance.SelectedBuildClip.ToString()));
+                    this.OnBuildTrackTypeChangedEvent((TrackType)System.Enum.Parse(typeof(TrackType), Instance.SelectedBuildClip.ToString()));
                   }
                 }
               }
-              else if (this.Instance.SelectedBuildClip == 1)
+              else if (Instance.SelectedBuildClip == 1)
               {
                 this.ChangeBuildEditMarkAudio(ConvertToStringTimeCode(timecode));
               }
-              else if (this.Instance.SelectedBuildClip == 2)
+              else if (Instance.SelectedBuildClip == 2)
               {
                 this.ChangeBuildEditMarkKey(ConvertToStringTimeCode(timecode));
               }
@@ -635,12 +635,12 @@ namespace MMS_Master.Pages.ImageStore
               // selections also move it.
               if (ChangeBuildEditMarkOut(ConvertToStringTimeCode(timecode)) == true)
               {
-                if (this.Instance.SelectedBuildClip == 4 || this.Instance.SelectedBuildClip == 5 || this.Instance.SelectedBuildClip == 3)
+                if (Instance.SelectedBuildClip == 4 || Instance.SelectedBuildClip == 5 || Instance.SelectedBuildClip == 3)
                 {
-                  this.AutoChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(this.Instance.HoldSyncPosForAudioBuild));
-                  this.AutoChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(this.Instance.HoldSyncPosForKeyBuild));
+                  this.AutoChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(Instance.HoldSyncPosForAudioBuild));
+                  this.AutoChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(Instance.HoldSyncPosForKeyBuild));
                   this.isScratchCreated = false;
-                  this.OnBuildTrackTypeChangedEvent((TrackType)System.Enum.Parse(typeof(TrackType), this.Instance.SelectedBuildClip.ToString()));
+                  this.OnBuildTrackTypeChangedEvent((TrackType)System.Enum.Parse(typeof(TrackType), Instance.SelectedBuildClip.ToString()));
                 }
               }
               break;
@@ -650,10 +650,10 @@ namespace MMS_Master.Pages.ImageStore
               if (ChangeBuildEditMarkThumb(ConvertToStringTimeCode(timecode)) == true)
               {
                 TimeCodeConverter tcConverter = new TimeCodeConverter();
-                object[] valueTC = { true, timecode, this.Instance.MasterExtDevice.Extra.TimeCodeType.Property };
+                object[] valueTC = { true, timecode, Instance.MasterExtDevice.Extra.TimeCodeType.Property };
                 object tcRet = tcConverter.Convert(valueTC, null, null, null);
-                string clipName = ValidateLoadedClipName(this.Instance.MasterExtDevice.Extra.LoadedClipName);
-                eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(this.Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
+                string clipName = ValidateLoadedClipName(Instance.MasterExtDevice.Extra.LoadedClipName);
+                eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
                 // The CreateThumbnail result is not checked here, so the model refreshes even if
                 // the thumbnail was not created.
                 Devices.ClipStore.Instance.CreateThumbnail(clipName, System.Convert.ToString(tcRet), tcMode);
@@ -674,22 +674,22 @@ namespace MMS_Master.Pages.ImageStore
     {
       try
       {
-        if (selectedBuildClip != this.Instance.SelectedBuildClip)
+        if (selectedBuildClip != Instance.SelectedBuildClip)
         {
           // Selecting video (0) is remapped from the hold-sync state so the selection carries it:
           // both on gives 3, audio only gives 4, key only gives 5, and neither stays 0.
           if (selectedBuildClip == 0)
           {
-            if (this.Instance.IsHoldSyncAudioEnabled && this.Instance.IsHoldSyncKeyEnabled)
+            if (Instance.IsHoldSyncAudioEnabled && Instance.IsHoldSyncKeyEnabled)
             {
               // Both hold syncs on maps to 3.
               selectedBuildClip = 3;
             }
-            else if (this.Instance.IsHoldSyncAudioEnabled && !this.Instance.IsHoldSyncKeyEnabled)
+            else if (Instance.IsHoldSyncAudioEnabled && !Instance.IsHoldSyncKeyEnabled)
             {
               selectedBuildClip = 4;
             }
-            else if (!this.Instance.IsHoldSyncAudioEnabled && this.Instance.IsHoldSyncKeyEnabled)
+            else if (!Instance.IsHoldSyncAudioEnabled && Instance.IsHoldSyncKeyEnabled)
             {
               selectedBuildClip = 5;
             }
@@ -701,38 +701,38 @@ namespace MMS_Master.Pages.ImageStore
             // device call fails, the selection stays at its current value, but a sync already
             // enabled in this call stays on. Without both audio and key clips, 3 is accepted with
             // no sync enabled.
-            if (this.Instance.MasterBuildAudioClip != string.Empty && this.Instance.MasterBuildAudioClip != "NO MEDIA" && this.Instance.MasterBuildKeyClip != string.Empty && this.Instance.MasterBuildKeyClip != "NO MEDIA")
+            if (Instance.MasterBuildAudioClip != string.Empty && Instance.MasterBuildAudioClip != "NO MEDIA" && Instance.MasterBuildKeyClip != string.Empty && Instance.MasterBuildKeyClip != "NO MEDIA")
             {
-              int timecode = Convert.ToInt32(this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
-              if (this.Instance.IsHoldSyncAudioEnabled == false)
+              int timecode = Convert.ToInt32(Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
+              if (Instance.IsHoldSyncAudioEnabled == false)
               {
                 if (ChangeBuildEditHoldSyncAudio(ConvertToStringTimeCode(timecode)) == true)
                 {
-                  this.Instance.IsHoldSyncAudioEnabled = true;
+                  Instance.IsHoldSyncAudioEnabled = true;
                   isScratchCreated = false;
                 }
                 else
                 {
                   // Falling back to the current selection makes the assignment below a no-op.
-                  selectedBuildClip = this.Instance.SelectedBuildClip;
+                  selectedBuildClip = Instance.SelectedBuildClip;
                 }
               }
-              if (this.Instance.IsHoldSyncKeyEnabled == false)
+              if (Instance.IsHoldSyncKeyEnabled == false)
               {
                 if (ChangeBuildEditHoldSyncKey(ConvertToStringTimeCode(timecode)) == true)
                 {
-                  this.Instance.IsHoldSyncKeyEnabled = true;
+                  Instance.IsHoldSyncKeyEnabled = true;
                   isScratchCreated = false;
                 }
                 else
                 {
-                  selectedBuildClip = this.Instance.SelectedBuildClip;
+                  selectedBuildClip = Instance.SelectedBuildClip;
                 }
               }
             }
           }
           // The stored selection is written only when the requested value differs from it.
-          this.Instance.SelectedBuildClip = selectedBuildClip;
+          Instance.SelectedBuildClip = selectedBuildClip;
         }
       }
       catch (Exception e)
@@ -747,14 +747,14 @@ namespace MMS_Master.Pages.ImageStore
 
         // Index 0 is the first join clip and 1 the second. The clip reloads only when the
         // selection actually changes, and any other index is ignored.
-        if (selectedJoinClip == 0 && !this.Instance.IsFirstJoinClipSelected)
+        if (selectedJoinClip == 0 && !Instance.IsFirstJoinClipSelected)
         {
-          this.Instance.IsFirstJoinClipSelected = true;
+          Instance.IsFirstJoinClipSelected = true;
           LoadJoinClip();
         }
-        else if (selectedJoinClip == 1 && this.Instance.IsFirstJoinClipSelected)
+        else if (selectedJoinClip == 1 && Instance.IsFirstJoinClipSelected)
         {
-          this.Instance.IsFirstJoinClipSelected = false;
+          Instance.IsFirstJoinClipSelected = false;
           LoadJoinClip();
         }
 
@@ -770,16 +770,16 @@ namespace MMS_Master.Pages.ImageStore
       {
         if (IsSelectedChannelLoadedWithClip())
         {
-          int timecode = System.Convert.ToInt32(this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
+          int timecode = System.Convert.ToInt32(Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
           // The join thumbnail is created on the loaded clip only after the join thumb mark is
           // accepted.
           if (ChangeJoinEditMarkThumb(ConvertToStringTimeCode(timecode)) == true)
           {
             TimeCodeConverter tcConverter = new TimeCodeConverter();
-            object[] valueTC = { true, timecode, this.Instance.MasterExtDevice.Extra.TimeCodeType.Property };
+            object[] valueTC = { true, timecode, Instance.MasterExtDevice.Extra.TimeCodeType.Property };
             object tcRet = tcConverter.Convert(valueTC, null, null, null);
-            string clipName = ValidateLoadedClipName(this.Instance.MasterExtDevice.Extra.LoadedClipName);
-            eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(this.Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
+            string clipName = ValidateLoadedClipName(Instance.MasterExtDevice.Extra.LoadedClipName);
+            eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
             Devices.ClipStore.Instance.CreateThumbnail(clipName, System.Convert.ToString(tcRet), tcMode);
             // refresh ImageStore Model
             this.OnRefresh(null);
@@ -801,20 +801,20 @@ namespace MMS_Master.Pages.ImageStore
           switch (markType)
           {
             case MarkType.In:
-              timecode = this.Instance.MarkInPosForCut;
+              timecode = Instance.MarkInPosForCut;
               break;
             case MarkType.Split:
-              timecode = this.Instance.MarkSplitPosForCut;
+              timecode = Instance.MarkSplitPosForCut;
               break;
             case MarkType.Out:
-              timecode = this.Instance.MarkOutPosForCut;
+              timecode = Instance.MarkOutPosForCut;
               break;
           }
 
           // -1 means the mark is unset, and the device is not cued for it.
           if (timecode != -1)
           {
-            this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
+            Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property = (uint)timecode;
           }
         }
       }
@@ -827,7 +827,7 @@ namespace MMS_Master.Pages.ImageStore
     {
       try
       {
-        this.Instance.IsChangeClip = true;
+        Instance.IsChangeClip = true;
       }
       catch (Exception e)
       {
@@ -837,17 +837,17 @@ namespace MMS_Master.Pages.ImageStore
     public void RecordEvent()
     {
       // With no master device, the record event is dropped.
-      if (Instance.MasterExtDevice != null) this.Instance.MasterExtDevice.Extra.RecordEvent();
+      if (Instance.MasterExtDevice != null) Instance.MasterExtDevice.Extra.RecordEvent();
     }    
     public void SelectClipMode(bool mode)
     {
       try
       {
-        this.Instance.IsEditMode = mode;
+        Instance.IsEditMode = mode;
         // Changing the clip mode always leaves change-clip mode.
-        if (this.Instance.IsChangeClip)
+        if (Instance.IsChangeClip)
         {
-          this.Instance.IsChangeClip = false;
+          Instance.IsChangeClip = false;
         }
       }
       catch (Exception e)
@@ -859,11 +859,11 @@ namespace MMS_Master.Pages.ImageStore
     {
       try
       {
-        this.Instance.EditType = editType;
+        Instance.EditType = editType;
         // Changing the edit type always leaves change-clip mode.
-        if (this.Instance.IsChangeClip)
+        if (Instance.IsChangeClip)
         {
-          this.Instance.IsChangeClip = false;
+          Instance.IsChangeClip = false;
         }
       }
       catch (Exception e)
@@ -877,7 +877,7 @@ namespace MMS_Master.Pages.ImageStore
       {
         if (IsSelectedChannelLoadedWithClip())
         {
-          int timecode = System.Convert.ToInt32(this.Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
+          int timecode = System.Convert.ToInt32(Instance.MasterExtDevice.Extra.CurrTimeCodeField.Property);
 
           switch (markType)
           {
@@ -898,10 +898,10 @@ namespace MMS_Master.Pages.ImageStore
               if (ChangeCutEditMarkThumb(ConvertToStringTimeCode(timecode)) == true)
               {
                 TimeCodeConverter tcConverter = new TimeCodeConverter();
-                object[] valueTC = { true, timecode, this.Instance.MasterExtDevice.Extra.TimeCodeType.Property };
+                object[] valueTC = { true, timecode, Instance.MasterExtDevice.Extra.TimeCodeType.Property };
                 object tcRet = tcConverter.Convert(valueTC, null, null, null);
-                string clipName = ValidateLoadedClipName(this.Instance.MasterExtDevice.Extra.LoadedClipName);
-                eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(this.Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
+                string clipName = ValidateLoadedClipName(Instance.MasterExtDevice.Extra.LoadedClipName);
+                eTimecodeMode tcMode = (eTimecodeMode)System.Enum.Parse(typeof(eTimecodeMode), System.Convert.ToString(Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
                 Devices.ClipStore.Instance.CreateThumbnail(clipName, System.Convert.ToString(tcRet), tcMode);
                 // refresh ImageStore Model
                 this.OnRefresh(null);

@@ -16,6 +16,7 @@ using System.Timers;
 using System.Threading;
 using System.Runtime.InteropServices;
 using MMS_Master;
+using XfrOpState = MediaServerChannelControllerGlobals.XfrOpState;
 namespace MMS_Master.Pages.ImageStore
 {
     /// <summary>

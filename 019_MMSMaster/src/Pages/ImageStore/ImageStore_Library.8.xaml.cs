@@ -946,20 +946,6 @@ namespace MMS_Master.Pages.ImageStore
 
     public partial class ImageStore_Library : PageBase
     {
-        public enum XfrOpState
-        {
-            /// <summary>
-            /// Explicit values 0 to 5; the numbers are part of the state's meaning, so keep them
-            /// when reordering.
-            /// </summary>
-            XFR_ST_QUE = 0,
-            XFR_ST_ACTIVE = 1,
-            XFR_ST_ERROR = 2,
-            XFR_ST_DONE = 3,
-            XFR_ST_ABORT = 4,
-            XFR_ST_LAST = 5
-        };
-
         private enum E_Operation
         {
             Copy = 0,

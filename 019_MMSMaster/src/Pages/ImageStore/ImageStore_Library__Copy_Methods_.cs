@@ -514,7 +514,7 @@ namespace MMS_Master.Pages.ImageStore
                             else
                             {
                                 UInt32 ul32ID = nDstID;
-                                if (this.IsQuadLinkMode())
+                                if (IsQuadLinkMode())
                                 {
                                     if (!(ul32ID > lastIDUsed))
                                     {
@@ -523,7 +523,7 @@ namespace MMS_Master.Pages.ImageStore
                                     }
                                 }
 
-                                if (this.IsQuadLinkMode())
+                                if (IsQuadLinkMode())
                                 {
                                     szEIFedFile = GetConvertedPathEif(seqFileSrc.Path, nDstID);
                                 }
@@ -610,7 +610,7 @@ namespace MMS_Master.Pages.ImageStore
                                              // moved past it. For example, lastIDUsed 30 and ToID
                                              // 12 load to 31. lastIDUsed itself is not advanced
                                              // here.
-                                             if (this.IsQuadLinkMode())
+                                             if (IsQuadLinkMode())
                                                 {
                                                     if (!(ul32ID > lastIDUsed))
                                                         ul32ID = (uint)(lastIDUsed + 1);

@@ -25,7 +25,7 @@ namespace MMS_Master.Pages.ImageStore
                 // any change to it is seen by every caller.
                 if (supportedExts == null)
                 {
-                    supportedExts = ImageStore_Converter.GrassValley.Missouri.ImageIO.ImageIO.getSupportedInputStreamFileSuffixes();
+                    supportedExts = ImageStore_Converter.IxmeZo.Missouri.ImageIO.ImageIO.getSupportedInputStreamFileSuffixes();
                     // Entries are stored lowercase without the dot; ".MXF" becomes "mxf". This
                     // matches IsSupportedStandardClipStillFormat, which prefixes "." before
                     // comparing.

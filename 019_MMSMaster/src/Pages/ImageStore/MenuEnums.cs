@@ -151,4 +151,29 @@ namespace MMS_Master.Pages.ImageStore
         CreateFolder,
         RenameFolder
     }
+    /// <summary>
+    /// Build edit track selection (SelectedBuildClip). Values 3 to 5 are the combined selections
+    /// that TrackType names with the same numbers (all, video and audio, video and key tracks).
+    /// </summary>
+    public enum BuildEditSelectedClip
+    {
+        VideoTrack,
+        AudioTrack,
+        KeyTrack,
+        NeitherTrack,           // audio and key both held in sync with video
+        BothTracks,             // audio held in sync with video
+        AudioTrackWithSyncKey,  // key held in sync with video
+        KeyTrackWithSyncAudio
+    }
+
+    /// <summary>
+    /// Indices of the clip store record channels in Frame.ExternalDevices.
+    /// </summary>
+    public enum eDevice
+    {
+        CSR1a = 28,
+        CSR2a = 29,
+        CSR3a = 30,
+        CSR4a = 31
+    }
 }

@@ -95,7 +95,7 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		/// </summary>
 		private void SubscribeToImageStoreOuput()
 		{
-			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in Frame.SystemResources.Frame.ImageStore.ImageStoreOutputList)
+			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
 			{
 				((INotifyPropertyChanged)imageStoreOutput.VideoKeyMode).PropertyChanged += new PropertyChangedEventHandler(OnImageControlPropertyChanged);
 				((INotifyPropertyChanged)imageStoreOutput.AudioMuteEnable).PropertyChanged += new PropertyChangedEventHandler(OnImageControlPropertyChanged);
@@ -131,7 +131,7 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		/// </summary>
 		private void UnSubscribeToImageStoreOutput()
 		{
-			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in Frame.SystemResources.Frame.ImageStore.ImageStoreOutputList)
+			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
 			{
 				((INotifyPropertyChanged)imageStoreOutput.VideoKeyMode).PropertyChanged -= new PropertyChangedEventHandler(OnImageControlPropertyChanged);
 				((INotifyPropertyChanged)imageStoreOutput.AudioMuteEnable).PropertyChanged -= new PropertyChangedEventHandler(OnImageControlPropertyChanged);
@@ -167,12 +167,12 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		/// </summary>
 		private void SubscribeToFrameVideoSetting()
 		{
-			((INotifyPropertyChanged)Frame.SystemResources.Frame.SystemConfig.FrameVideoMode).PropertyChanged += new PropertyChangedEventHandler(OnTimeCodePropertyChanged);
+			((INotifyPropertyChanged)SystemResources.Frame.SystemConfig.FrameVideoMode).PropertyChanged += new PropertyChangedEventHandler(OnTimeCodePropertyChanged);
 		}
 
 		private void UnSubscribeToFrameVideoSetting()
 		{
-			((INotifyPropertyChanged)Frame.SystemResources.Frame.SystemConfig.FrameVideoMode).PropertyChanged -= new PropertyChangedEventHandler(OnTimeCodePropertyChanged);
+			((INotifyPropertyChanged)SystemResources.Frame.SystemConfig.FrameVideoMode).PropertyChanged -= new PropertyChangedEventHandler(OnTimeCodePropertyChanged);
 		}
 
 		public override void CleanUpResources()
@@ -272,7 +272,7 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		{
             // Reads the output selected by MasterIndex. The keypad opens only when the device has
             // reported a speed value.
-            Frame.Devices.IProperty playceState = Frame.SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].VarPlaySpeed;            
+            Devices.IProperty playceState = SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].VarPlaySpeed;            
 
             if (playceState.Property != null)
             {
@@ -286,8 +286,8 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 
         private void OnExecuteEmemVarPlayPercentClickCmd(object sender, MouseButtonEventArgs e)
         {
-            Frame.Devices.IProperty ememPlay = Frame.SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].EmemPlay;
-            Frame.Devices.IProperty ememShuttleRate = Frame.SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].EmemShuttleRate;
+            Devices.IProperty ememPlay = SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].EmemPlay;
+            Devices.IProperty ememShuttleRate = SystemResources.Frame.ImageStore.ImageStoreOutputList[viewModel.ImageStoreView.MasterIndex].EmemShuttleRate;
             // The shuttle rate can be edited only while EmemPlay is true and a rate is present;
             // otherwise the click does nothing.
             if (ememPlay.Property != null)
