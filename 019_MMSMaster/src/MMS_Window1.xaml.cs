@@ -326,7 +326,7 @@ namespace MMS_Master
 					SetIsLinux();
 
 					// Opens the engineering status page as the first page shown.
-					Commands.SwitchPageCommand.Execute("SWR:Eng_Setup:Status", this);
+					Commands.PageCommands.SwitchPageCommand.Execute("SWR:Eng_Setup:Status", this);
 
 					// Without knob hardware, and unless the registry forces full screen, the
 					// window becomes a resizable bordered window sized to the display.
@@ -1968,7 +1968,7 @@ namespace MMS_Master
 							// acquired; otherwise the delegation is dropped.
 							if (SystemResources.Frame.ME_Global[me].IsFullMEAcq)
 							{
-								Commands.SwitchPageCommand.Execute(popDelegation.MenuID, this);
+								Commands.PageCommands.SwitchPageCommand.Execute(popDelegation.MenuID, this);
 								if (CsLib.DesignerProperties.GetIsInDesignMode(this) == false)
 								{
 									var updateMessage = _updateUIMessageFactory.CreateSelectSubDelegationMessage(_pageContentManager, popDelegation.SubDelegation);
@@ -1983,7 +1983,7 @@ namespace MMS_Master
 							{
 								return;
 							}
-							Commands.SwitchPageCommand.Execute(popDelegation.MenuID, this);
+							Commands.PageCommands.SwitchPageCommand.Execute(popDelegation.MenuID, this);
 							if (CsLib.DesignerProperties.GetIsInDesignMode(this) == false)
 							{
 								var updateMessage = _updateUIMessageFactory.CreateSelectSubDelegationMessage(_pageContentManager, popDelegation.SubDelegation);
@@ -2514,7 +2514,7 @@ namespace MMS_Master
 						
 						SWR_Main_Nav.SelectedButtonID = value;
 
-						Commands.ChangePageCommand.Execute(value, this);
+						Commands.PageCommands.ChangePageCommand.Execute(value, this);
 
 						object navObject = SWR_Main_Nav.FindName(splitItems[1]);
 						if (navObject is RadioButton)
@@ -2530,7 +2530,7 @@ namespace MMS_Master
 
 						eDPM_Main_Nav.SelectedButtonID = value;
 
-						Commands.ChangePageCommand.Execute(value, this);
+						Commands.PageCommands.ChangePageCommand.Execute(value, this);
 						object navObject = eDPM_Main_Nav.FindName(splitItems[1]);
 						if (navObject is RadioButton)
 							((RadioButton)navObject).IsChecked = true;

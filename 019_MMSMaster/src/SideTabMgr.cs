@@ -196,6 +196,17 @@ namespace MMS_Master
             newPage.Attributes.Append(attrib);
             return newPage;
         }
+        /// <summary>
+        /// Writes the file again holding only the empty History and Favourite.
+        /// </summary>
+        public void RecreateHistoryFavouritexml()
+        {
+            Recreate();
+            _doc.DocumentElement.AppendChild(_doc.CreateElement("History"));
+            _doc.DocumentElement.AppendChild(_doc.CreateElement("Favourite"));
+            Save();
+        }
+
         public void PopulateHistoryFavouriteXmlContentIntoUI()
         {
             // Up to 3 attempts, 500 ms apart. The counter in the message runs 1, 2, 3 because

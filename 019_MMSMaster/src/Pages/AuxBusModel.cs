@@ -3,6 +3,8 @@ using System.Collections.ObjectModel;
 using Devices;
 using MMS_Master.CustomControls;
 using UIShared.ViewModel;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
+using AuxSource = Devices.AuxBus.AuxSource;
 
 
 namespace MMS_Master.Pages

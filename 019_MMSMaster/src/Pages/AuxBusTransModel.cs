@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using MMS_Master.Localization;
 using UIShared.ViewModel;
+using MMS_Master.Pages.SourceOps;
 
 
 namespace MMS_Master.Pages

@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Devices;
+using CplParameters = Devices.CplParameters;
 using Models.KnobControls;
 using UIShared.UIUpdate;
 using System.Windows.Forms;

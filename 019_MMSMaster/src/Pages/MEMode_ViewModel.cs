@@ -10,6 +10,8 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using System.Windows;
+using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
+using RsrcAllocateItem = Devices.ListResourceAllocation.RsrcAllocateItem;
 
 
 namespace MMS_Master.Pages

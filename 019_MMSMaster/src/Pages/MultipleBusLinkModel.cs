@@ -14,6 +14,10 @@ using MMS_Master.Pages;
 using SharedEnums;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
+using BusLinkingDispElem = Devices.ListMultipleBusLinking.BusLinkingDispElem;
+using SlaveBus = Devices.MultipleBusLinking.SlaveBus;
+using BusLinking = Devices.MultipleBusLinking.BusLinking;
 
 namespace MMS_Master.Pages
 {

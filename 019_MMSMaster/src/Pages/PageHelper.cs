@@ -17,6 +17,7 @@ namespace MMS_Master.Pages
     using CplClient;
     using System.Windows.Media;
     using System.Windows;
+    using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 
     /// <summary>

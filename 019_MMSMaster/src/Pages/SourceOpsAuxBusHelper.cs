@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using MMS_Master.Pages.SourceOps;
 
 namespace MMS_Master.Pages
 {

@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Windows;
 using Devices;
 using UIShared.ViewModel;
+using MMS_Master.Pages.SourceOps;
 using System;
 
 namespace MMS_Master.Pages

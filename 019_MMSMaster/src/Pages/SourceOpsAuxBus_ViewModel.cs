@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using MMS_Master.Localization;
 using System.Collections.ObjectModel;
 using System.Timers;
+using MMS_Master.Pages.SourceOps;
 
 namespace MMS_Master.Pages
 {

@@ -10,6 +10,11 @@ using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using Parameter_Group;
 using UIShared.UIUpdate;
+using MMS_Master.Pages.SourceOps;
+using AuxSource = Devices.AuxBus.AuxSource;
+using ColorFunctionRed = Devices.ColorCorrector.ColorFunctionRed;
+using ColorFunctionGreen = Devices.ColorCorrector.ColorFunctionGreen;
+using ColorFunctionBlue = Devices.ColorCorrector.ColorFunctionBlue;
 
 namespace MMS_Master.Pages
 {

@@ -14,6 +14,7 @@ using Devices.CplParameters;
 using SharedEnums;
 using Parameter_Group;
 using System.Collections.Generic;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 namespace MMS_Master.Pages
 {

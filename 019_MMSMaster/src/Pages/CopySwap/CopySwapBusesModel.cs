@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using LogNut;
+using BusInhibiting = Devices.CopySwapBus.BusInhibiting;
 
 namespace MMS_Master.Pages.CopySwap
 {

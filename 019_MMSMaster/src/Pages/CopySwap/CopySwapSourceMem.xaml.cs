@@ -14,6 +14,7 @@ using System.Windows.Automation.Peers;
 
 using SharedEnums;
 using Devices;
+using CplParameters = Devices.CplParameters;
 
 namespace MMS_Master.Pages.CopySwap
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Input;
 using Devices;
+using CplParameters = Devices.CplParameters;
 using SharedEnums;
 
 using LogNut;

@@ -9,6 +9,7 @@ namespace MMS_Master.Pages.CopySwap
 
     //CPL namespaces
     using Devices;
+    using CplParameters = Devices.CplParameters;
     using LogNut;
     using SharedEnums;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LogNut;
 using System.Threading;
+using Devices;
 
 namespace MMS_Master.Pages.FileOps
 {

@@ -12,6 +12,7 @@ namespace MMS_Master.Pages.FileOps
         Aborted,
         Exception,
         Confirmation,
-        OutOfSpace
+        OutOfSpace,
+        Transferring
     }
 }

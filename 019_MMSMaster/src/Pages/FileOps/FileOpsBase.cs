@@ -23,7 +23,7 @@ namespace MMS_Master.Pages.FileOps
     /// browsers, checks space and frame state before disk jobs, and shows the related dialogs and
     /// status text.
     /// </summary>
-    public class FileOpsBase
+    public class FileOpsBase : PageBase
     {
 
         private UtilitiesPanel UtilitiesPanel;
@@ -39,7 +39,7 @@ namespace MMS_Master.Pages.FileOps
         private TabControl SecStorageType_Tab;
         private SWR_Keyboard_Input keyboard = new SWR_Keyboard_Input();
         private Dialog_Box abortDialogBox;
-        private Dialog_Box dialogBox;
+        protected Dialog_Box dialogBox;
         public DispatcherTimer TimerClock;
         private static System.Timers.Timer _abortTimer = null;
         public FTPManager FTPManager = new FTPManager();
@@ -987,6 +987,153 @@ namespace MMS_Master.Pages.FileOps
 
         }
 
+        protected delegate void RefreshLeftTabsCallBack();
+        protected delegate void ShowDialogBoxCallBack(string title, string msg, MessageBoxButton buttonType);
+        protected delegate void UpdateInfoStatusCallBack(FileOpsInfoStatus infoStatus);
+        protected delegate void ShowConfirmationDialogBoxCallBack(string title, string msg, MessageBoxButton buttonType);
+
+        /// <summary>
+        /// A left tab change clears that side's selections and becomes the master tab that
+        /// SyncAllFileBrowserCurrentPath restores; a right tab change only clears the right side.
+        /// </summary>
+        public void OnTabSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            try
+            {
+                TabControl CurrentTabControl = sender as TabControl;
+                TabItem SelectedTab = CurrentTabControl.SelectedItem as TabItem;
+
+                if (SelectedTab != null)
+                {
+                    switch (CurrentTabControl.Name)
+                    {
+                        case "PriStorageType_Tab":
+                            {
+                                if (FTPFileBrowserLeft != null)
+                                {
+                                    FTPFileBrowserLeft.ClearSelection();
+                                }
+
+                                if (FileBrowserLeft != null)
+                                {
+                                    FileBrowserLeft.ClearSelection();
+                                }
+
+                                FileBrowserMasterModel.Instance.MasterSelectedTabItem = SelectedTab;
+                            }
+                            break;
+                        case "SecStorageType_Tab":
+                            {
+                                if (FTPFileBrowserRight != null)
+                                {
+                                    FTPFileBrowserRight.ClearSelection();
+                                }
+
+                                if (FileBrowserRight != null)
+                                {
+                                    FileBrowserRight.ClearSelection();
+                                }
+                            }
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogNut.LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// The first selected item is the target when it is a .GVV folder; otherwise the folder
+        /// the selection was made in.
+        /// </summary>
+        protected string GetTargetDirectoryPath()
+        {
+            if (UtilitiesPanel.SrcPaths.Count > 0)
+            {
+                string fileName = UtilitiesPanel.SrcPaths[0].Substring(UtilitiesPanel.SrcParentPath.Length + 1);
+                if (fileName.Contains("."))
+                {
+                    int pos = fileName.LastIndexOf(".");
+                    string ext = fileName.Substring(pos);
+                    if (ext.ToUpper() == ".GVV")//Folder.
+                    {
+                        return UtilitiesPanel.SrcPaths[0];
+                    }
+                }
+            }
+
+            return UtilitiesPanel.SrcParentPath;
+        }
+
+        /// <summary>
+        /// With the localized "current directory" choice the parent is used; otherwise the first
+        /// selected item when it is a directory on FTP or on disk.
+        /// </summary>
+        protected string GetTargetDirectoryPathForReg(string targetLocation)
+        {
+            if (targetLocation != LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/FileOps/Common/CurrentDirectory").InnerText)//"Current directory"
+            {
+                if (UtilitiesPanel.SrcPaths.Count > 0)
+                {
+                    if (UtilitiesPanel.SrcPaths[0].StartsWith("ftp://"))
+                    {
+                        if (FTPManager.FtpIsDirectory(UtilitiesPanel.SrcPaths[0]))
+                        {
+                            return UtilitiesPanel.SrcPaths[0];
+                        }
+                    }
+                    else
+                    {
+                        if (Directory.Exists(UtilitiesPanel.SrcPaths[0]))
+                        {
+                            return UtilitiesPanel.SrcPaths[0];
+                        }
+                    }
+                }
+            }
+            return UtilitiesPanel.SrcParentPath;
+        }
+
+        /// <summary>
+        /// Register range of the selected files of one type, each named as the type name, a
+        /// number and the type's extension ("EMEM12.GVR" gives 12). Other files and numbers
+        /// outside the type's default range are skipped.
+        /// </summary>
+        protected string GetSelectedRegRangeInString(SharedEnums.eFileTypes fileType)
+        {
+            string regFileType = GetRegFileTypeName(fileType);
+            string ext = GetRegFileExt(fileType);
+            string defaultRegRange = GetDefaultRegRange(fileType);
+            List<int> regNumList = new List<int>();
+
+            if (UtilitiesPanel.SrcPaths.Count > 0)
+            {
+                foreach (string path in UtilitiesPanel.SrcPaths)
+                {
+                    string fileName = path.Substring(UtilitiesPanel.SrcParentPath.Length + 1);
+                    if (fileName.Contains("."))
+                    {
+                        int pos = fileName.LastIndexOf(".");
+                        string filenameWithoutExt = fileName.Remove(pos);
+                        string sourceExt = fileName.Substring(pos);
+                        if (sourceExt.ToUpper() == ext)
+                        {
+                            int reg = Convert.ToInt32(filenameWithoutExt.Substring(regFileType.Length));
+                            if (IsValidReg(reg, defaultRegRange))
+                            {
+                                regNumList.Add(reg);
+                            }
+                        }
+                    }
+                }
+            }
+
+            regNumList = Macro_Numerical_Input.SortIntList(regNumList);
+            return Macro_Numerical_Input.ConvertListToRegRange(regNumList);
+        }
+
         public void RefreshRightTabs()
         {
             try
@@ -1484,7 +1631,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
-                if (infoStatus.Status == E_FileOpsStatus.Success || infoStatus.Status == E_FileOpsStatus.InProgress)
+                if (infoStatus.Status == E_FileOpsStatus.Successful || infoStatus.Status == E_FileOpsStatus.InProgress)
                 {
                     FileOpsInfoStatus.UpdateMessageWindow(infoStatus);
                 }

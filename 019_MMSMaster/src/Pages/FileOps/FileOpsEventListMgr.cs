@@ -6,6 +6,7 @@ using System.Windows.Threading;
 using MMS_Master.Utility;
 using MMS_Master.CustomControls;
 using LogNut;
+using SharedEnums;
 
 namespace MMS_Master.Pages.FileOps
 {
@@ -101,31 +102,31 @@ namespace MMS_Master.Pages.FileOps
         protected override void TransferFilesAfterSave()
         {
             // copy from Frame C:/MMSTemp to HD/MMS folder OR copy from Frame C:/MMSTemp to FTP folder
-            LogManager.LogDebug(string.Format("FileOpsEventListMgr-TransferFilesAfterSave entered. Dest:{0}", this.mActiveJobQueueItem.JobTargetPath));
+            LogManager.LogDebug(string.Format("FileOpsEventListMgr-TransferFilesAfterSave entered. Dest:{0}", mActiveJobQueueItem.JobTargetPath));
 
             string strTempFilePathInFrame = GetTempPath();
 
-            if (this.mActiveJobQueueItem.JobFileName != string.Empty)
+            if (mActiveJobQueueItem.JobFileName != string.Empty)
             {
-                strTempFilePathInFrame = GetTempPath() + "/" + this.mActiveJobQueueItem.JobFileName;
+                strTempFilePathInFrame = GetTempPath() + "/" + mActiveJobQueueItem.JobFileName;
             }
             
             if (IsOpsCancelled)
                 return;
 
-            if (FileFolderSystemHelper.IsRemovableDrive(FileFolderSystemHelper.GetRootName(this.mActiveJobQueueItem.JobTargetPath)))        // Save the file in USB, copy to HD first
+            if (FileFolderSystemHelper.IsRemovableDrive(FileFolderSystemHelper.GetRootName(mActiveJobQueueItem.JobTargetPath)))        // Save the file in USB, copy to HD first
             {
                 string toHDPath = "C:\\MMSTemp1";
                 // If this copy does not return Success, the USB target receives nothing and the
                 // method simply logs its exit.
                 if (ftpManager.RetryFtpCopyFileToHD(strTempFilePathInFrame, toHDPath, true, 5, 100) == FileOpError.Success)
                 {
-                    strTempFilePathInFrame = toHDPath + "\\" + this.mActiveJobQueueItem.JobFileName;
+                    strTempFilePathInFrame = toHDPath + "\\" + mActiveJobQueueItem.JobFileName;
 
                     if (IsOpsCancelled)
                         return;
 
-                    hdManager.HDCopyFileToHD(strTempFilePathInFrame, this.mActiveJobQueueItem.JobTargetPath);
+                    hdManager.HDCopyFileToHD(strTempFilePathInFrame, mActiveJobQueueItem.JobTargetPath);
                 }
             }
             else
@@ -133,10 +134,10 @@ namespace MMS_Master.Pages.FileOps
                 if (IsOpsCancelled)
                     return;
 
-                ftpManager.RetryFtpCopyFileToHD(strTempFilePathInFrame, this.mActiveJobQueueItem.JobTargetPath, true, 5, 100);
+                ftpManager.RetryFtpCopyFileToHD(strTempFilePathInFrame, mActiveJobQueueItem.JobTargetPath, true, 5, 100);
             }
             
-            LogManager.LogDebug(string.Format("FileOpsEventListMgr-TransferFilesAfterSave exit. Dest:{0}", this.mActiveJobQueueItem.JobTargetPath));
+            LogManager.LogDebug(string.Format("FileOpsEventListMgr-TransferFilesAfterSave exit. Dest:{0}", mActiveJobQueueItem.JobTargetPath));
 
         }
 
@@ -147,7 +148,7 @@ namespace MMS_Master.Pages.FileOps
         protected override void TransferFilesBeforeLoad()
         {
             // copy from HD folder to Frame temp folder: C:\\MMSTemp, say the file we want to load is C:\\MMSTemp\\abc.bmp
-            string targetPath = this.mActiveJobQueueItem.JobTargetPath + "\\" + this.mActiveJobQueueItem.JobFileName;
+            string targetPath = mActiveJobQueueItem.JobTargetPath + "\\" + mActiveJobQueueItem.JobFileName;
             string destPath = GetTempPath();
 
             LogManager.LogDebug(string.Format("FileOpsEventListMgr-TransferFilesBeforeLoad entered: Target:{0} Dest:{1}", targetPath, destPath));
@@ -156,9 +157,9 @@ namespace MMS_Master.Pages.FileOps
                 return;
 
             //Delete existing file first for RadiantMocha as it does not do it automatically
-            if (ftpManager.FtpFileOrFolderExists(destPath + "/" + this.mActiveJobQueueItem.JobFileName)) //Check if file exists then delete from temp
+            if (ftpManager.FtpFileOrFolderExists(destPath + "/" + mActiveJobQueueItem.JobFileName)) //Check if file exists then delete from temp
             {
-                ftpManager.FtpDeleteFile(destPath + "/" + this.mActiveJobQueueItem.JobFileName);
+                ftpManager.FtpDeleteFile(destPath + "/" + mActiveJobQueueItem.JobFileName);
             }
 
             // Space is checked before any copy. A shortage cancels the job and skips the upload.
@@ -172,13 +173,13 @@ namespace MMS_Master.Pages.FileOps
                 return;
 
             // If from the USB Drive, need to copy to the HD first, else if from FTP, no need this step
-            if (FileFolderSystemHelper.IsRemovableDrive(FileFolderSystemHelper.GetRootName(this.mActiveJobQueueItem.JobTargetPath)))
+            if (FileFolderSystemHelper.IsRemovableDrive(FileFolderSystemHelper.GetRootName(mActiveJobQueueItem.JobTargetPath)))
             {
                 string toHDPath = "C:\\MMSTemp1";
                 // The staging copy result is not checked before the upload reads the staged path.
                 hdManager.HDCopyFileToHD(targetPath, toHDPath);
 
-                targetPath = toHDPath + "\\" + this.mActiveJobQueueItem.JobFileName;
+                targetPath = toHDPath + "\\" + mActiveJobQueueItem.JobFileName;
 
                 if (IsOpsCancelled)
                     return;

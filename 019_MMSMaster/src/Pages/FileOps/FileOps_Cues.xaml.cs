@@ -16,7 +16,6 @@ namespace MMS_Master.Pages.FileOps
 
     using MMS_Master.CustomControls;
     using MMS_Master.Localization;
-    using SwitcherSysConfig = SwitcherMenuShared.SwitcherSysConfig;
 
     /// <summary>
     /// Cues Menu Code Behind.

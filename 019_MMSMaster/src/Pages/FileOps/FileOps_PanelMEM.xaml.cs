@@ -25,7 +25,7 @@ using SwitcherMenuShared;
 using System.Management;
 using System.Windows.Controls.Primitives;
 using System.Text.RegularExpressions;
-using eFileOpsStatus = MMS_Master.E_FileOpsStatus;
+using eFileOpsStatus = MMS_Master.Pages.FileOps.E_FileOpsStatus;
 
 namespace MMS_Master.Pages.FileOps
 {

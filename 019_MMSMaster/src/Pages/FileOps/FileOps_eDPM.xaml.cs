@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.Generic;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 using MMS_Master.CustomControls;
 using System.Windows.Threading;
 using LogNut;

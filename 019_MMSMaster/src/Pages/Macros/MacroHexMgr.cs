@@ -9,6 +9,7 @@ using MMS_Master.CustomControls;
 using MMS_Master.Pages.DevicePages;
 using SharedEnums;
 using MMS_Master.Pages.ImageStore;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 
 #endregion

@@ -16,6 +16,7 @@ using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using Panel_Control;
 using Panel = Devices.Panel;
+using MacroNameItem = Devices.ListMacroName.MacroNameItem;
 
 namespace MMS_Master.Pages.Macros
 {

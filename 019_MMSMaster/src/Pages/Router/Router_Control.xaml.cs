@@ -13,6 +13,7 @@ using UIShared.UIUpdate;
 using LogNut;
 using System.Windows.Threading;
 using MMS_Master.Localization;
+using NameIntDispItem = Devices.ListNamePlus.NameIntDispItem;
 
 namespace MMS_Master.Pages.Router
 {

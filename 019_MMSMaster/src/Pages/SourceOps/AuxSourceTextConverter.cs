@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Data;
 using LogNut;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 namespace MMS_Master.Pages.SourceOps
 {

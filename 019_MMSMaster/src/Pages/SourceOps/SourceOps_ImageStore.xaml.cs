@@ -13,6 +13,7 @@ using Devices.ImageStore;
 using SharedEnums;
 using MMS_Master.Localization;
 using MMS_Master.CustomControls;
+using AuxSource = Devices.AuxBus.AuxSource;
 
 
 namespace MMS_Master.Pages.SourceOps

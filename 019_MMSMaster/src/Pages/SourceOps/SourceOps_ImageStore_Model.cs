@@ -4,6 +4,7 @@ using Devices.ImageStore;
 using MMS_Master.CustomControls;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
+using AuxSource = Devices.AuxBus.AuxSource;
 
 namespace MMS_Master.Pages.SourceOps
 {

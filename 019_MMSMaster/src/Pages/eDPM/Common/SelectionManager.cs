@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using UIShared.ViewModel;
+
+
+namespace MMS_Master.Pages.eDPM.Common
+{
+    /// <summary>
+    /// Tracks the assigned items and the master key for one eDPM tab (same rules as the iDPM one). AssignedListEvent is raised after
+    /// every public change and after a multi-select toggle.
+    /// </summary>
+    public class SelectionManager : ModelBase
+    {
+        public event EventHandler AssignedListEvent;
+
+        private eDPMTabViewModel viewModel;
+
+        private readonly List<eDPMBusCommonModel> assignedList;
+        public List<eDPMBusCommonModel> AssignedList
+        {
+            get { return this.assignedList; }
+        }
+
+        private eDPMBusCommonModel masterKey;
+
+        public eDPMBusCommonModel MasterKey
+        {
+            get { return this.masterKey; }
+            set
+            {
+                if (this.masterKey != value)
+                {
+                    this.masterKey = value;
+                    OnPropertyChanged("MasterKey");
+                }
+            }
+        }
+
+        public SelectionManager(eDPMTabViewModel viewModel)
+        {
+            assignedList = new List<eDPMBusCommonModel>();
+
+            this.viewModel = viewModel;
+            this.viewModel.commonModel.PropertyChanged += OnMultiSelectChanged;
+        }
+
+        private void OnMultiSelectChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Switching multi-select in either direction trims the list to its first item.
+            if(e.PropertyName.Equals("IsMultiSelect"))
+            {
+                RemoveRange();
+            }
+        }
+
+        /// <summary>
+        /// Picking the master again clears everything. Picking an item of another METype restarts
+        /// the selection with that item. The same type adds it, or toggles it in multi-select.
+        /// </summary>
+        public void SelectModel(eDPMBusCommonModel s)
+        {
+            if (this.masterKey != null)
+            {
+                //Add or minus item from selected list.
+                if (this.masterKey == s)
+                {
+                    this.MasterKey = null;
+                    assignedList.Clear();
+                }
+                else if (this.masterKey.METype != s.METype)
+                {
+                    // Cleared through the field, so the only MasterKey notification here is the
+                    // one AddModel raises.
+                    this.masterKey = null;
+                    assignedList.Clear();
+                    AddModel(s);
+                }
+                else
+                {
+                    AddModel(s);
+                }
+            }
+            else
+            {
+                AddModel(s);
+            }
+            TriggerEvent();
+        }
+
+        /// <summary>
+        /// In multi-select, s moves to the front and becomes master, so the list head is always the
+        /// master after this call.
+        /// </summary>
+        private void AddAndSetModel(eDPMBusCommonModel s)
+        {
+            if (viewModel.commonModel.IsMultiSelect)
+            {
+                if (assignedList.Contains(s))
+                {
+                    assignedList.Remove(s);
+                }
+
+                assignedList.Insert(0, s);
+                this.MasterKey = s;
+            }
+            else
+            {
+                SingleSelect(s);
+            }
+        }
+        private void AddModel(eDPMBusCommonModel s)
+        {
+            if (viewModel.commonModel.IsMultiSelect)
+            {
+                MultiSelect(s);
+            }
+            else
+            {
+                SingleSelect(s);
+            }
+        }
+
+        public void SetMasterKey(eDPMBusCommonModel s)
+        {
+            if (this.masterKey != null)
+            {
+                //Add or minus item from selected list.
+                if (this.masterKey == s)
+                {
+                    //the item is already the master key, do nothing.
+                }
+                else if (this.masterKey.METype != s.METype)
+                {
+                    this.masterKey = null;
+                    assignedList.Clear();
+                    this.AddAndSetModel(s);
+                }
+                else
+                {
+                    this.AddAndSetModel(s);
+                }
+            }
+            else
+            {
+                this.AddAndSetModel(s);
+            }
+            TriggerEvent();
+        }
+
+        public void ClearAll()
+        {
+            assignedList.Clear();
+            MasterKey = null;
+            TriggerEvent();
+        }
+
+        /// <summary>
+        /// Toggles membership. Removing an item, even the master, leaves MasterKey unchanged.
+        /// </summary>
+        private void MultiSelect(eDPMBusCommonModel s)
+        {
+            if (assignedList.Contains(s))
+            {
+                assignedList.Remove(s);
+            }
+            else 
+            {
+                if (this.masterKey == null)
+                {
+                    MasterKey = s;
+                }
+                assignedList.Add(s);
+            }
+        }
+
+        private void SingleSelect(eDPMBusCommonModel s)
+        {
+            assignedList.Clear();
+            assignedList.Add(s);
+
+            MasterKey = s;
+        }
+
+        /// <summary>
+        /// Index 0 is kept, so a single-select choice survives the switch.
+        /// </summary>
+        private void RemoveRange()
+        {
+            if (assignedList.Count > 1)
+            {
+                //First element is the default item when not multiselect. When switch from not multi-select to multiselect, it should be removed.
+                assignedList.RemoveRange(1, assignedList.Count - 1);
+            }
+            TriggerEvent();
+        }
+
+        /// <summary>
+        /// Drops s as master and from the list. Nothing changes if s was not selected, but the
+        /// event is still raised.
+        /// </summary>
+        public void ItemDeactivated(eDPMBusCommonModel s)
+        {
+            if (this.MasterKey == s)
+            {
+                MasterKey = null;
+            }
+
+            if (assignedList.Contains(s))
+            {
+                assignedList.Remove(s);
+            }
+            TriggerEvent();
+        }
+
+        private void TriggerEvent()
+        {
+            if (AssignedListEvent != null)
+            {
+                AssignedListEvent(this, EventArgs.Empty);
+            }
+        }
+    }
+}
