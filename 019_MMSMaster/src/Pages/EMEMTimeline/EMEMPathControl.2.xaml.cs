@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using LogNut = MMS_Master.LogNut;
+using LogNut;
 using System.Windows.Media.Animation;
 using System.Media;
 using Devices;
@@ -12,7 +12,7 @@ namespace MMS_Master.Pages.EMEMTimeline
     /// <summary>
     /// Interaction logic for EMEMPathControl.xaml
     /// </summary>
-    public partial class EMEMPathControl : MMS_Master.PageBase
+    public partial class EMEMPathControl : PageBase
     {
         #region Path Control
 

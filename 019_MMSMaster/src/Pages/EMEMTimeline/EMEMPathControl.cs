@@ -20,7 +20,6 @@ using Panel_Control;
 using Parameter_Group;
 using System.Windows.Media.Effects;
 using System.Drawing.Imaging;
-using Constants = MMS_Master.Constants;
 using WindowState = System.Windows.WindowState;
 using System.Windows.Media.Media3D;
 using MMS_Master.CustomControls;

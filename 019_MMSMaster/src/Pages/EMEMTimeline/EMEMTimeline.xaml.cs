@@ -17,7 +17,6 @@ using MMS_Master.CustomControls;
 using MMS_Master.ViewModels;
 using SwitcherMenuShared.Threading;
 using UIShared.Utility;
-using ErrorReporting = SystemResources.ErrorReporting;
 using DesignerProperties = CsLib.DesignerProperties;
 
 namespace MMS_Master.Pages.EMEMTimeline

@@ -12,6 +12,8 @@ using UIShared;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {
+    using eDPM = Devices.eDPM;
+
     public partial class eDPMPathControl
     {
         #region METHODS

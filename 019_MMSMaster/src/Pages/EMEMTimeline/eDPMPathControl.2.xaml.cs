@@ -1,5 +1,7 @@
 namespace MMS_Master.Pages.EMEMTimeline
 {
+    using eDPM = Devices.eDPM;
+
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

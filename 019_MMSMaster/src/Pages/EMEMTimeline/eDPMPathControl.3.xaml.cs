@@ -6,6 +6,8 @@ using UIShared;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {
+    using eDPM = Devices.eDPM;
+
 	/// <summary>
 	/// Interaction logic for eDPMPathControl.xaml
 	/// </summary>

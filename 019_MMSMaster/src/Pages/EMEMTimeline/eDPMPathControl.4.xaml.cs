@@ -4,9 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Windows.Media.Animation;
 using LogNut;
+using Devices;
 
 namespace MMS_Master.Pages.EMEMTimeline
 {
+    using eDPM = Devices.eDPM;
+
     /// <summary>
     /// Interaction logic for eDPMPathControl.xaml
     /// </summary>

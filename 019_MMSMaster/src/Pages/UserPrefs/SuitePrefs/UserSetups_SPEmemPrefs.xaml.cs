@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 using LogNut;
 using Devices;
+using CplParameters = Devices.CplParameters;
 using SharedEnums;
 using UIShared.UIUpdate;
 using SwitcherMenuShared.Threading;

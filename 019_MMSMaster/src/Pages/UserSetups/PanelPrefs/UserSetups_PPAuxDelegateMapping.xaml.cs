@@ -8,6 +8,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using MMS_Master.CustomControls;
 using Devices;
+using CplParameters = Devices.CplParameters;
 using UIShared.UIUpdate;
 using LogNut;
 using SwitcherMenuShared.Threading;

@@ -43,7 +43,7 @@ namespace MMS_Master.Pages.eDPM.Common
             }
         }
 
-        public override CplParameters.DeviceState State
+        public override Devices.CplParameters.DeviceState State
         {
             get
             {
@@ -233,7 +233,7 @@ namespace MMS_Master.Pages.eDPM.Common
     {
         #region Properties
 
-        public override CplParameters.DeviceState State
+        public override Devices.CplParameters.DeviceState State
         {
             get
             {
@@ -330,7 +330,7 @@ namespace MMS_Master.Pages.eDPM.Common
     {
         #region Properties
 
-        public override CplParameters.DeviceState State
+        public override Devices.CplParameters.DeviceState State
         {
             get
             {

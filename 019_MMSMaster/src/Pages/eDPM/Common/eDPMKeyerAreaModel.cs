@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
@@ -14,7 +13,6 @@ using SwitcherMenuShared;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
-using CPLClientDotNet;
 namespace MMS_Master.Pages.eDPM.Common
 {
     /// <summary>

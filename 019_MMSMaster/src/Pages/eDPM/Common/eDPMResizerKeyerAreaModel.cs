@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
@@ -13,7 +12,6 @@ using SwitcherMenuShared;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using UIShared.ViewModel;
-using CPLClientDotNet;
 
 namespace MMS_Master.Pages.eDPM.Common
 {

@@ -9,7 +9,6 @@ using MMS_Master.Pages.Shared;
 using Devices;
 
 using System.Windows;
-using CPLClientDotNet;
 using SwitcherMenuShared;
 using System.Windows.Controls;
 

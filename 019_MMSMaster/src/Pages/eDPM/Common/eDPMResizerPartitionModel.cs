@@ -10,7 +10,6 @@ using Devices;
 
 
 using System.Windows;
-using CPLClientDotNet;
 using SwitcherMenuShared;
 using System.Windows.Controls;
 

@@ -7,6 +7,7 @@ using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
 using Devices.CplParameters;
 using Devices;
+using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
 using LogNut;
 using MMS_Master.Pages.Shared;
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using Devices;
+using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
 using Devices.CplParameters;
 using LogNut;
 using MMS_Master.Localization;

@@ -96,6 +96,22 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             return DialogResult.None;
         }
 
+        private void DialogBoxClicked(object sender, DialogBoxEventArgs e)
+        {
+            try
+            {
+                Dialog_Box msgBox = (Dialog_Box)sender;
+                msgBox.Tag = e.Result;
+                // Detaches the handler so a closed dialog keeps no reference to this page.
+                msgBox.DialogBoxClicked -= this.DialogBoxClicked;
+                msgBox.Close();
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
         // ===================== HELPER FUNCTIONS =====================
 
         private static string ConvertIPVideoModeEnumToStringMode(eIpVideoMode mode)
@@ -151,6 +167,54 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             IPAddress _newIPAddress = new IPAddress(longIpAddress);
 
             return _newIPAddress;
+        }
+
+        private static uint FlipAddress(uint source)
+        {
+            // Reverses the four bytes so that IPAddress(long), which reads its lowest byte as the
+            // first octet, prints the octets in the order held in source. Example: 0xC0A80001
+            // becomes 0x0100A8C0, which is shown as 192.168.0.1.
+            uint flippedIPaddress = ((source & 0x000000ff) << 24) | ((source & 0x0000ff00) << 8) | ((source & 0x00ff0000) >> 8) | ((source & 0xff000000) >> 24);
+            return flippedIPaddress;
+        }
+
+        private void OnIPAddressEnter(object sender, object Value)
+        {
+            IP_Numerical_Input ipEntered = sender as IP_Numerical_Input;
+
+            string input = ipEntered.Text_Input.Text;
+
+            // If we're not empty or . or 0
+            if (!string.IsNullOrEmpty(input) && input != "." && input != "0")
+            {
+                if (PageHelper.IsValidIP(input, true))
+                {
+                    _ipKeypad.Tag = true;
+                    _ipKeypad.Visibility = Visibility.Collapsed;
+                }
+                else
+                {
+                    _ipKeypad.Tag = false;
+                    _ipKeypad.Visibility = Visibility.Collapsed;
+                }
+            }
+            else
+            {
+                _ipKeypad.Tag = true;
+                _ipKeypad.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        private void DisplayWarningMessage()
+        {
+            var title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Information").InnerText;
+            var message = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/InvalidIPAddress").InnerText;
+
+            var Dialog = new Dialog_Box(title, message, MessageBoxButton.OK);
+            Dialog.Owner = System.Windows.Application.Current.MainWindow;
+            Dialog.Topmost = true;
+            Dialog.MMS_Icon = DialogBoxIcon.Info;
+            Dialog.ShowDialog();
         }
 
         /// <summary>
@@ -304,6 +368,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 result = true;
 
             return result;
+        }
+
+        private void OnIPKeypadCancel(object sender)
+        {
+            // Cancel marks the entry as not accepted but leaves the keypad's visibility as it is.
+            _ipKeypad.Tag = false;
         }
 
         private void SetDefaultsOutputs(int numPerBoard, int totalOutputs, int startIndex)
@@ -1034,7 +1104,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             }
         }
 
-        #region Keypad Responses
         public UInt32 DisplayKeyPad(String msgHeader, String value, Boolean isShowDeletePort, UInt32 defaultPort, ref Boolean useDefault)
         {
             UInt32 newRxPort = defaultPort;
@@ -1209,6 +1278,44 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             return newRestAttempts;
         }
 
+        private void OnKeypadEnter(object sender, Object Value)
+        {
+            _keypad = (SWR_Num_Input)sender;
+            if (MMSMasterHelper.IsDot(Value))
+            {
+                // A "." entry means "use maximum", so it is replaced with KnobMax; in the port
+                // overload that is 65536, which then exceeds maxNumPort only if maxNumPort is
+                // smaller.
+                _keypad.Input = _keypad.KnobMax;
+            }
+            else
+            {
+                _keypad.Input = Value;
+            }
+            _keypad.Tag = true;
+            // Hiding the window ends ShowDialog so the caller can read Input and Tag.
+            _keypad.Visibility = Visibility.Collapsed;
+        }
+
+        private void OnPayloadTypeKeypadEnter(object sender, Object Value)
+        {
+            _keypad = (SWR_Num_Input)sender;
+            //Do NOT convert the returned "." value to knobmax
+            if (!MMSMasterHelper.IsDot(Value))
+            {
+                _keypad.Input = Value;
+            }
+            _keypad.Tag = true;
+            _keypad.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Nothing to do: Tag stays false, which the callers treat as cancel.
+        /// </summary>
+        private void OnKeypadCancel(object sender)
+        {
+        }
+
         public IPAddress DisplayIPAddressKeyPad(String msgHeader, String value)
         {
             IPAddress newIpAddr = null;
@@ -1279,9 +1386,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             return newIpAddr;
         }
 
-        #endregion
 
-        #region Constants
         private static readonly string MENU_RX_PORT_DEFAULT = "NA";
 
         private static readonly string MENU_TX_PORT_DEFAULT = "1000";
@@ -1326,10 +1431,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 
 
-        #region Import/Export File Operations
         // Local string for the file path defaulted to the Validate button
 
-        #endregion
 
 
 
@@ -1348,9 +1451,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 
 
-        #endregion
 
-        #region Secret Check
 
 
 
@@ -1358,5 +1459,21 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         //     ie. Not Present, Ready, IP Check, Spin Up, Error, Unknown
 
 
+        private IP_Numerical_Input _ipKeypad;
+
+        /// <summary>
+        /// Saved marker of a field edited on the page and not yet sent to the frame ("" when saved).
+        /// </summary>
+        private const string STR_Unsaved = "Unsaved";
+        /// <summary>
+        /// Board status text of an audio IP board (see ConvertBoardStatusToString).
+        /// </summary>
+        private const string STR_AIP = "AIP";
+        private const string strNA = "NA";
+
+        private ResourceModel ResourceModel
+        {
+            get { return SystemResources.Frame.ResourceModel; }
+        }
     }
 }

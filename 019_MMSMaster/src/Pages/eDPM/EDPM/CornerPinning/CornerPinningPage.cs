@@ -6,7 +6,6 @@ using SharedEnums;
 using MMS_Master;
 
 using System.Windows.Controls.Primitives;
-using CPLClientDotNet;
 
 namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
 {
