@@ -1,7 +1,7 @@
-namespace MMS_Master.Pages
+namespace Devices
 {
     /// <summary>
-    /// The colour component a colour-corrector control acts on.
+    /// The colour component a colour-corrector control acts on (the menu names it in Devices).
     /// </summary>
     public enum E_ColorCorrectorPropertyGroup
     {

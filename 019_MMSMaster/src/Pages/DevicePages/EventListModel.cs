@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Threading;
 using Devices;
+using SharedEnums;
 using System.Diagnostics.CodeAnalysis;
 using CplClient;
 using CsLib;

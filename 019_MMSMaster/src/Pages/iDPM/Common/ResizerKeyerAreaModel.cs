@@ -149,7 +149,7 @@ namespace MMS_Master.Pages.iDPM.Common
             {
                 // Uses break, not continue: the first bus above this DID stops the loop, so every
                 // later bus is skipped as well.
-                if (MMS_Window_Model.GetInstance().EnableBMESub == false && SystemResources.Frame.ME[n].DID > 33554436)
+                if (MMS_Window_Model.GetInstance().EnableBMESub == false && (int)SystemResources.Frame.ME[n].DID > 33554436)
                 {
                     break;
                 }
@@ -229,7 +229,7 @@ namespace MMS_Master.Pages.iDPM.Common
             
             for (int n = 0; n < SystemResources.Frame.ME.Count; n++)
             {
-                if (MMS_Window_Model.GetInstance().EnableBMESub == false && SystemResources.Frame.ME[n].DID > 33554436)
+                if (MMS_Window_Model.GetInstance().EnableBMESub == false && (int)SystemResources.Frame.ME[n].DID > 33554436)
                 {
                     break;
                 }
