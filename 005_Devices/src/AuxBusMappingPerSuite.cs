@@ -1,7 +1,6 @@
 using System;
 using SharedEnums;
 using Devices.CplParameters;
-using EMS.DAL.AMFNV.Interface;
 using System.Collections.ObjectModel;
 using LogNut;
 using System.ComponentModel;

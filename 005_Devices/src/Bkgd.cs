@@ -2,6 +2,7 @@ using System;
 using SharedEnums;
 using Devices;
 using Devices.CplParameters;
+using Devices.ksp;
 
 namespace Devices
 {

@@ -42,7 +42,7 @@ namespace Devices
                 // The failure is logged with the pid, did and value, then rethrown, so callers
                 // still see the original exception.
                 LogManager.LogException("pid = " + pid + ", did = " + did + 
-                    ", newValue = " + StringLib.AsNonNullString(newValue), ex);
+                    ", newValue = " + StringLib.AsNonNullString(Convert.ToString(newValue)), ex);
                 throw;
             }
         }
@@ -373,7 +373,7 @@ namespace Devices
             }
             catch (Exception ex)
             {
-                LogManager.LogException("inData is " + StringLib.AsNonNullString(inData), ex);
+                LogManager.LogException("inData is " + StringLib.AsNonNullString(Convert.ToString(inData)), ex);
             }
             return propType;
         }

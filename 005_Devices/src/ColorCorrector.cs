@@ -1,4 +1,3 @@
-using CsLib.Enums;
 
 namespace Devices
 {

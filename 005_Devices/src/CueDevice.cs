@@ -1,5 +1,4 @@
 using System;
-using SystemControl.CPLConfig;
 using Devices.CplParameters;
 using SharedEnums;
 using LogNut;

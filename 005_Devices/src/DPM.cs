@@ -1,11 +1,10 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Crosspoint.Common.DataStructures;
 using SharedEnums;
-using _eBT;
 using Devices.CplParameters;
 using Devices.CPLClientDotNet;
+using Devices.ksp;
 
 
 

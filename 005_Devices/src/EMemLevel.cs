@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using CPTable;
-using CPNode;
 using LogNut;
 using SharedEnums;
 using Devices.CplParameters;

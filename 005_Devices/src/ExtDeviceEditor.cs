@@ -5,7 +5,6 @@ using Devices.CplParameters;
 using EMS.Interfaces;
 using Devices;
 using LogNut;
-using Crestron;
 
 namespace Devices
 {

@@ -1,7 +1,5 @@
 using System;
 using System.ComponentModel;
-using CPTable;
-using CPNode;
 using LogNut;
 using SharedEnums;
 using System.Windows.Media;
@@ -15,7 +13,10 @@ namespace Devices
 {
     public partial class ExternalDevice : DeviceBase, IPortDevice, IPortNumDevice, IBaudParityDevice, INotifyPropertyChanged
     {
-        private ImageSource deviceImage;
+        // The WPF values (image, margin, brush) are held as object, so the class also loads where
+        // WPF's PresentationCore/PresentationFramework are absent (the devices are built at
+        // Frame.Initialize); the default margin and brush are made on first read.
+        private object deviceImage;
         private ExternalDeviceInfo extra;
         private int myType;
 
@@ -48,7 +49,6 @@ namespace Devices
                 (Frame.Instance.Surface_Global.WhatSuiteAmI as DeviceProperty).PropertyChanged += OnWhatSuiteAmIPropertyChanged;
 
                 color = "None";
-                colorBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF5A5A5A"));
 
                 // Runs only after extra is assigned; the image and name keep their defaults until
                 // the info properties hold values.
@@ -142,7 +142,7 @@ namespace Devices
         {
             get
             {
-                return deviceImage;
+                return (ImageSource)deviceImage;
             }
 
             set
@@ -279,17 +279,17 @@ namespace Devices
             }
         }
 
-        System.Windows.Thickness devMargin = new Thickness(7, 2, 10, 0);
+        object devMargin;
         public System.Windows.Thickness DevMargin
         {
             get
             {
-                return devMargin;
+                return devMargin != null ? (Thickness)devMargin : new Thickness(7, 2, 10, 0);
             }
             set
             {
                 // Thickness is a struct, so this compares all four sides by value.
-                if (devMargin != value)
+                if (DevMargin != value)
                 {
                     devMargin = value;
                     // Notify any binding elements that he value has changed.
@@ -315,12 +315,16 @@ namespace Devices
             }
         }
 
-        SolidColorBrush colorBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF5A5A5A"));
+        object colorBrush;
         public SolidColorBrush ColorBrush
         {
             get
             {
-                return colorBrush;
+                if (colorBrush == null)
+                {
+                    colorBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF5A5A5A"));
+                }
+                return (SolidColorBrush)colorBrush;
             }
             set
             {

@@ -17,7 +17,6 @@ using System.Windows;
 using Devices.ResourceAcquisition;
 using Devices.ImageStore;
 using Devices.ksp;
-using Devices.NMOS;
 
 namespace Devices
 {
@@ -312,8 +311,8 @@ namespace Devices
 
                     ListCollection = new ListCollection();
 
-                    CPLSubscription subSystem = CPLProvider.Instance.CreateSubscription();
-                    subSystem.Receive += new CPLSubscription.ReceiveEventHandler(_subSystem_Receive);
+                    CplClient.CPLSubscription subSystem = CPLProvider.Instance.CreateSubscription();
+                    subSystem.Receive += new CplClient.CPLSubscription.ReceiveEventHandler(_subSystem_Receive);
                     // Every kPIDSystemStatus message for the subscriber info device goes to
                     // _subSystem_Receive and on to SystemStatus.
                     subSystem.Subscribe(E_PID.kPIDSystemStatus, E_DID.kDIDSystemSubscriberInfo,
@@ -401,8 +400,8 @@ namespace Devices
 
                     ListCollection = new ListCollection();
 
-                    CPLSubscription subSystem = CPLProvider.Instance.CreateSubscription();
-                    subSystem.Receive += new CPLSubscription.ReceiveEventHandler(_subSystem_Receive);
+                    CplClient.CPLSubscription subSystem = CPLProvider.Instance.CreateSubscription();
+                    subSystem.Receive += new CplClient.CPLSubscription.ReceiveEventHandler(_subSystem_Receive);
                     subSystem.Subscribe(E_PID.kPIDSystemStatus, E_DID.kDIDSystemSubscriberInfo,
                         E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
                 }
@@ -1903,7 +1902,7 @@ namespace Devices
         /// Only system-status messages are forwarded. A Value that is not a string reaches
         /// SystemStatus as null.
         /// </summary>
-        void _subSystem_Receive(object sender, EventNameEventArgs e)
+        void _subSystem_Receive(object sender, CplClient.EventNameEventArgs e)
         {
             try
             {

@@ -1,7 +1,6 @@
 namespace Devices
 {
     using CplClient;
-    using CplClient.Exceptions;
     using Devices.CplParameters;
     using LogNut;
     using SharedEnums;

@@ -1,7 +1,6 @@
 using Devices.CplParameters;
 using LogNut;
 using SharedEnums;
-using MISC = SwitcherMenuShared.Constants.MISC;
 
 namespace Devices
 {

@@ -1,4 +1,3 @@
-using AuxBus.AuxVVK;
 using SharedEnums;
 
 namespace Devices
@@ -10,7 +9,7 @@ namespace Devices
 	{
         string Name { get ; set; }
         E_DID DID { get ; set; }
-        AuxBusName AuxBusName { get ; set; }
+        AuxBus.AuxVVK.AuxBusName AuxBusName { get ; set; }
         IColorCorrector RGBCorrection { get ; set; }
 		VideoProcessor.VPProcAmp YUVCorrection { get; set; }
 	}

@@ -1,5 +1,5 @@
 using CplClient;
-using CplParameters;
+using Devices.CplParameters;
 using SharedEnums;
 
 namespace Devices

@@ -1,6 +1,6 @@
 using CplClient;
 using SharedEnums;
-using UcppDotNet;
+using Devices.UcppDotNet;
 
 namespace Devices
 {

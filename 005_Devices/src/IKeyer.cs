@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using KeyerBase;
 using System.Collections.ObjectModel;
-using Utilities;
 using SharedEnums;
 
 namespace Devices
@@ -95,7 +93,7 @@ namespace Devices
         IProperty TransitionInProcess { get; }
         IProperty SrcMemoryEnabled { get; }
         IProperty QuadrantSource { get; }
-        MEEFXSend EFXSend { get; }
+        KeyerBase.MEEFXSend EFXSend { get; }
 
         void PerformCut();
         /// <summary>

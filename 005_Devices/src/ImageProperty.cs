@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Devices.CplParameters;
 using LogNut;
 using Devices.CPLClientDotNet;
-using CplNewUtils;
 using SharedEnums;
 
 namespace Devices

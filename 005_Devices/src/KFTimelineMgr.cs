@@ -1,6 +1,5 @@
 using System;
 using CplClient;
-using Devices.Common;
 using LogNut;
 using SharedEnums;
 using System.Collections.Generic;

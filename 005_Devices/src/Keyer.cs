@@ -8,6 +8,7 @@ using System.Windows.Media;
 using CplClient;
 using LogNut;
 using SharedEnums;
+using Devices.ksp;
 
 namespace Devices
 {
@@ -53,7 +54,7 @@ namespace Devices
                 // position is the only thing telling them apart to callers indexing it.
                 _mpartition.Add(new MaskPartition("Force Partition", (E_DID)mEDIDBase));
                 _mpartition.Add(new MaskPartition("Inhibit Partition", (E_DID)(mEDIDBase + 256)));
-                listSourceMemoryLearned = new ListSourceMemory(E_LID.MemoryLearn, DID, 1);
+                listSourceMemoryLearned = new ListSourceMemory(E_LID.MemoryLearn, DID, 1, E_SubscribeFlags.ReadWrite);
                 
                 //Initialize Matte Selection Partition Observable Collection
                 _mattepartition = new ObservableCollection<Keyer_Partition>();

@@ -7,6 +7,7 @@ using LogNut;
 using CplClient;
 using Devices.CplParameters;
 using EMS.Interfaces;
+using Devices.ksp;
 
 
 namespace Devices
@@ -22,6 +23,12 @@ namespace Devices
     /// branch in CreateMattePartition runs.
     /// </summary>
     private const int _numPartitions = 1;
+
+    /// <summary>
+    /// DID nibble layout of a keyer: bank in bits 0-3, keyer in bits 4-7.
+    /// </summary>
+    private const int c_KeyerBaseDIDOffset = 0x10;
+    private const int c_keyerPartDIDOffset = 0x10;
 
     public KeyerBME(string Name, E_DID DID, E_DID pathDID)
       : base(Name, DID)
@@ -117,7 +124,7 @@ namespace Devices
 
         // The resizer path sets the 0xF0000000 bits on top of the path DID.
         ulong resizerPathMasked = (ulong)0xF0000000 + (ulong)pathDID;
-        _resizer = new Resizer(DID, this.State, resizerPathMasked);
+        _resizer = new Resizer(DID, this.State, (long)resizerPathMasked);
 
       }
       catch (Exception ex)

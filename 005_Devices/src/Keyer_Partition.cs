@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 
-using UcppDotNet;
+using Devices.UcppDotNet;
 
 using CplClient;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using LogNut;
 using SharedEnums;
-using NewtonDotNet.Data;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using CplClient;

@@ -5,7 +5,6 @@ using SharedEnums;
 using Devices.CplList;
 using CplClient;
 using System.ComponentModel;
-using Devices.CplData;
 using LogNut;
 using Devices.CplParameters;
 using System.Windows;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using SharedData;
 using CplClient;
 using Devices.CplParameters;
 using LogNut;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CplClient;
-using Devices.Common;
 using LogNut;
 using SharedEnums;
 using Devices.CPLClientDotNet;

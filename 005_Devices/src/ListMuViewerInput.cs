@@ -1,7 +1,6 @@
 using CplClient;
 using Devices.CplParameters;
 using Devices.CplList;
-using EnumExtender;
 using LogNut;
 using SharedEnums;
 using System;

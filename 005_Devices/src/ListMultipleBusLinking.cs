@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using CplClient;
-using Devices.Common;
 using LogNut;
 using SharedEnums;
 using Devices.CplList;

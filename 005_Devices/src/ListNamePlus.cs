@@ -1,6 +1,5 @@
 using CplClient;
 using Devices.CplList;
-using EnumExtender;
 using LogNut;
 using SharedEnums;
 using System;

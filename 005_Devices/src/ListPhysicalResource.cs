@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using CplClient;
 using LogNut;
 using Devices.CplList;
-using Devices.Shared.Support;
 using SharedEnums;
 
 namespace Devices

@@ -9,7 +9,6 @@ using System.ComponentModel;
 using LogNut;
 using CplClient;
 using Devices.CplList;
-using Devices.Shared.Support;
 using SharedEnums;
 
 

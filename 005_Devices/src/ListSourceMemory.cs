@@ -6,7 +6,6 @@ using SharedEnums;
 using LogNut;
 using System.Windows.Threading;
 using System.Windows;
-using EnumExtender;
 using Devices;
 using Devices.CplParameters;
 

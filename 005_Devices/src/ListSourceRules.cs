@@ -9,7 +9,6 @@ using System.Windows.Threading;
 
 using CplClient;
 using Devices.CplList;
-using Devices.Shared.Support;
 using SharedEnums;
 using SwitcherMenuShared.Utility;
 
@@ -118,7 +117,7 @@ namespace Devices
             });
             // Invoke is synchronous, so the subscription thread waits until the UI thread has
             // cleared both lists.
-            UIDispatcher.Invoke(DispatcherPriority.Normal, updDisplay);
+            Devices.Shared.Support.UIDispatcher.Invoke(DispatcherPriority.Normal, updDisplay);
         }
       
         void ReadyList()
@@ -142,7 +141,7 @@ namespace Devices
                 
                 OnListReady();
             });
-            UIDispatcher.Invoke(DispatcherPriority.Normal, updDisplay);
+            Devices.Shared.Support.UIDispatcher.Invoke(DispatcherPriority.Normal, updDisplay);
         }
 
         void AddList(SourceRulesElement item)

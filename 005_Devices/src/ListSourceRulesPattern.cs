@@ -12,7 +12,6 @@ using System.Windows.Threading;
 using CplClient;
 using LogNut;
 using Devices.CplList;
-using Devices.Shared.Support;
 using SharedEnums;
 
 namespace Devices

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
-using SystemControl.CPLConfig;
 using Devices.CplList;
 using Devices.CplParameters;
 using CplClient;

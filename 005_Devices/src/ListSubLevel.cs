@@ -33,7 +33,7 @@ namespace Devices
         {
             // Selects the slot layout that ProcessSubLevelItem applies.
             EMemLevelID = ememLevelID;
-            listSub.ReceiveSubLevelEvent += new CPLListSubscription.ReceiveSubLevelEventHandler(OnReceiveSubLevelEvent);
+            listSub.ReceiveSubLevelEvent += new CplClient.CPLListSubscription.ReceiveSubLevelEventHandler(OnReceiveSubLevelEvent);
             // ProcessSubLevelItem runs through this handler, not directly from the status switch.
             ListReady += new EventHandler(OnSubLevelListReady);                      
         }

@@ -141,7 +141,7 @@ namespace Devices
             {
                 UInt32DispItem dispItem = new UInt32DispItem();
                 dispItem.Value = uint32Item.Value;
-                dispItem.EntryID = uint32Item.ItemHandle;
+                dispItem.EntryID = (Int32)uint32Item.ItemHandle;
 
                 itemList.Add(dispItem);
             }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using Devices;
 using CsLib;
-using CsLib.Infrastructure.Interfaces;
-using CsLib.Infrastructure.Timer;
 
 using SharedEnums;
 using Devices.CplParameters;

@@ -2,7 +2,6 @@ using LogNut;
 using System;
 using SharedEnums;
 using System.ComponentModel;
-using CPL;
 using Devices.CplParameters;
 using System.Collections.ObjectModel;
 

@@ -7,7 +7,7 @@ namespace Devices
     /// This class is an api to attach/detach macros from a widget, and
     /// determine which macro is attached.
     /// </summary>
-    public class MacroAttachment : EMS.Interfaces.IMacroAttach
+    public class MacroAttachment : IMacroAttach
     {
         /// <summary>
         /// The widget's IDs, together with the attachment type, key both the function parameters

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 using EMS.Interfaces;
 using LogNut;
 using SharedEnums;
@@ -17,11 +17,11 @@ namespace Devices
     {
         public IProperty Type
         {
-            get { return _type; }
+            get { return typeProperty; }
         }
         public IProperty HoldSet
         {
-            get { return _holdset; }
+            get { return holdProperty; }
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Devices
                 _globalTEPath = new ObservableCollection<MEGlobalTEPath>() { };
                 _tranPath = new ObservableCollection<METranPath>() { };
                 _keyerPath = new ObservableCollection<MEKeyerPath>() { };
-                keyChain = new ObservableCollection<MixEffectBase.KeyChain>() { };
+                keyChain = new ObservableCollection<KeyChain>() { };
                 _priorityCutoffs = new ObservableCollection<MixEffectBase.PriorityCutoff>() { };
 
                 washcolortranspartition = new ObservableCollection<Matte>() { };
@@ -89,21 +89,21 @@ namespace Devices
 
                 // Property lists start empty; the Hold lists parallel the dp lists one to one.
                 dpABU = new List<CplParameters.DeviceProperty>();
-                dpPRI = new List<CplParameters.DeviceProperty>();
-                dpSEC = new List<CplParameters.DeviceProperty>();
-                dpPRICLR = new List<CplParameters.DeviceProperty>();
+                dpWipe = new List<CplParameters.DeviceProperty>();
+                dpTE = new List<CplParameters.DeviceProperty>();
+                dpGlobalTE = new List<CplParameters.DeviceProperty>();
                 dpTran = new List<CplParameters.DeviceProperty>();
-                dpWIPECLR = new List<CplParameters.DeviceProperty>();
+                dpKeyer = new List<CplParameters.DeviceProperty>();
 
                 dpABUHold = new List<CplParameters.DeviceProperty>();
-                PRIHold = new List<CplParameters.DeviceProperty>();
-                SECHold = new List<CplParameters.DeviceProperty>();
-                PRICLRHold = new List<CplParameters.DeviceProperty>();
+                dpWipeHold = new List<CplParameters.DeviceProperty>();
+                dpTEHold = new List<CplParameters.DeviceProperty>();
+                dpGlobalTEHold = new List<CplParameters.DeviceProperty>();
                 dpTranHold = new List<CplParameters.DeviceProperty>();
-                WIPECLRHold = new List<CplParameters.DeviceProperty>();
+                dpKeyerHold = new List<CplParameters.DeviceProperty>();
 
                 // Runs last, after every sub-device has been created.
-                bPGM.ModifyProperty(false);
+                isCheckedProperty.ModifyProperty(false);
             }
             catch (Exception e)
             {

@@ -7,7 +7,6 @@ namespace Devices
     using System.ComponentModel;
     using CplClient;
     using Devices.CPLClientDotNet;
-    using Frames;
     using LogNut;
     using SharedEnums;
 
@@ -19,12 +18,12 @@ namespace Devices
         #region Properties
         public IProperty Type
         {
-            get { return this.pType; }
+            get { return this.typeProperty; }
         }
 
         public IProperty HoldSet
         {
-            get { return this.pHoldSet; }
+            get { return this.holdProperty; }
         }
         #endregion 
         /// <summary>
@@ -113,7 +112,7 @@ namespace Devices
                 this.dpKeyerHold = new List<Devices.CplParameters.DeviceProperty>();
 
                 // Auto is forced off once construction has finished.
-                this.pAuto.ModifyProperty(false);
+                this.isCheckedProperty.ModifyProperty(false);
             }
             catch (Exception ex)
             {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Devices.CplParameters;
 using System.ComponentModel;
-using Devices.Annotations;
+using JetBrains.Annotations;
 using LogNut;
 using Devices.CPLClientDotNet;
 
@@ -385,14 +385,14 @@ namespace Devices
 			 long tempval3 = tempval;
 			 E_DID tempDID = (E_DID)Enum.Parse(typeof(E_DID), tempval3.ToString());
 
-			var priPartition = new Partition(name: primaryName, DID: primaryDID, prisecDID: tempDID);
+			var priPartition = new Partition(Name: primaryName, DID: primaryDID, pathDID: tempDID);
 
 			// The secondary partition takes the next slot up in the second nybble. For example,
 			// nybble 3 gives primary 3 and secondary 0x13.
 			tempval3 = tempval + 0x0010;
 			tempDID = (E_DID)Enum.Parse(typeof(E_DID), tempval3.ToString());
 
-			var secPartition = new Partition(name: secondaryName, DID: secondaryDID, prisecDID: tempDID);
+			var secPartition = new Partition(Name: secondaryName, DID: secondaryDID, pathDID: tempDID);
 
 			// Order matters here. AddPGMOutputs reads _pgmoutputs[0] and [1], so CreatePGMOutputs
 			// must run first. AddPartitionTransitionWipe puts the partitions into _partitions, so
@@ -433,12 +433,12 @@ namespace Devices
 			for (eUserTransID state = 0; state < eUserTransID.NUM_ELEMS; state++)
 			{
 				E_DID priUserTrans = (E_DID) CPLDeviceIdEncoder.Encode(ME, eMEPartitionType.ePrimaryPartition, state);
-				priPartition.AddUserTransition(new UserTransition(name: "Mix thru Video", DID: priUserTrans));
+				priPartition.AddUserTransition(new UserTransition(Name: "Mix thru Video", DID: priUserTrans));
 
 				if (secPartition != null)
 				{
 					E_DID secUserTrans = (E_DID) CPLDeviceIdEncoder.Encode(ME, eMEPartitionType.eSecondaryPartition, state);
-					secPartition.AddUserTransition(new UserTransition(name: "Mix thru Video", DID: secUserTrans));
+					secPartition.AddUserTransition(new UserTransition(Name: "Mix thru Video", DID: secUserTrans));
 				}
 			}
 		}
@@ -613,12 +613,12 @@ namespace Devices
 			for (eTransWipe trans = 0; trans < eTransWipe.NUM_ELEMS; trans++)
 			{
 				E_DID priPartTransWipe = (E_DID) CPLDeviceIdEncoder.Encode(ME, eMEPartitionType.ePrimaryPartition, trans);
-				priPartition.AddPartitionTransitionWipe(new PartitionTransitionWipe(name: "", DID: priPartTransWipe));
+				priPartition.AddPartitionTransitionWipe(new PartitionTransitionWipe(Name: "", DID: priPartTransWipe));
 
 				if (secPartition != null)
 				{
 					E_DID secPartTransWipe = (E_DID) CPLDeviceIdEncoder.Encode(ME, eMEPartitionType.eSecondaryPartition, trans);
-					secPartition.AddPartitionTransitionWipe(new PartitionTransitionWipe(name: "", DID: secPartTransWipe));
+					secPartition.AddPartitionTransitionWipe(new PartitionTransitionWipe(Name: "", DID: secPartTransWipe));
 				}
 			}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using Utilities;
 using SharedEnums;
 using Devices.CPLClientDotNet;
 using CplClient;

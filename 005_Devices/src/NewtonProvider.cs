@@ -1,5 +1,4 @@
 using System;
-using Utilities;
 using Devices.NewtonDotNet;
 
 namespace Devices

@@ -1,5 +1,4 @@
 using System;
-using Utilities;
 using SharedEnums;
 using Devices.CplParameters;
 namespace Devices

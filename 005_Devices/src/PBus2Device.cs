@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using System.Linq;
-using CPLClient;
-using Devices.Interfaces;
+using CplClient;
 using Devices.CplParameters;
-using UcppMessages;
-using NewtonDotNet;
+using Devices.NewtonDotNet;
 using SharedEnums;
 
 namespace Devices

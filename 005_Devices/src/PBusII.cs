@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Devices.CplParameters;
 
 using SharedEnums;
-using CsLib.Utilities;
 using LogNut;
 
 namespace Devices

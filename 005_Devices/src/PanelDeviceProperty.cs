@@ -1,19 +1,16 @@
 using System;
 using System.ComponentModel;
 
-using CPLClient;
+using CplClient;
 using EMS.Interfaces;
-using ECTypes = CsCommon.Types;
 using System.Xml.Schema;
 using System.Windows;
 
 using System.Windows.Threading;
 
 
-using CPLClientDotNet;
-using CsCommon;
+using Devices.CPLClientDotNet;
 using SharedEnums;
-using ECExtentions;
 
 namespace Devices
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using CplClient;
 using SharedEnums;
 using LogNut;
-using Devices.CPLClientDotNet;
-using Devices.IFC;
 using Devices.CplParameters;
 
 namespace Devices

@@ -1,6 +1,3 @@
-using DeviceSupport;
-using DeviceManagment;
-using LogNutIntegration;
 
 namespace Devices
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using LogNut;
 using SharedEnums;
-using CPLControl;
 
 namespace Devices
 {

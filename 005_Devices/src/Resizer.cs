@@ -1,5 +1,5 @@
 using System;
-using CPLClient;
+using CplClient;
 using SharedEnums;
 using LogNut;
 using Devices.CPLClientDotNet;

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Devices.CplParameters;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 using CplClient;
 using SharedEnums;
 

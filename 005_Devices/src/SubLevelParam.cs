@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using CplClient;
 using SharedEnums;
-using Devices.IFC;
 using LogNut;
-using Devices.CPLClientDotNet;
 using Devices.CplParameters;
+using CPLDeviceIdEncoder = Devices.CPLClientDotNet.CPLDeviceIdEncoder;
 
 namespace Devices
 {

@@ -1,4 +1,3 @@
-using CPLClientDotNet;
 using LogNut;
 using SharedEnums;
 using Devices.CplParameters;

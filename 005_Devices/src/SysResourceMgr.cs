@@ -1,9 +1,8 @@
-using CPLClientDotNet;
 using LogNut;
 using SharedEnums;
 using Devices.CplParameters;
 using Devices.CPLClientDotNet;
-using NewtonDotNet;
+using Devices.NewtonDotNet;
 using System.Xml.Serialization;
 
 namespace Devices

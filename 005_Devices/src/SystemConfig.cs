@@ -1,10 +1,9 @@
 using System;
-using CPLClientDotNet;
 using LogNut;
 using SharedEnums;
 using Devices.CplParameters;
 using Devices.CPLClientDotNet;
-using NewtonDotNet;
+using Devices.NewtonDotNet;
 using System.Text;
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;

@@ -3,7 +3,6 @@ using System.Text;
 using Devices.CplParameters;
 using SharedEnums;
 using Devices.CPLClientDotNet;
-using CPLClientDotNet;
 using System.Xml.Serialization;
 using LogNut;
 

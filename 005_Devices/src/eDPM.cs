@@ -25,9 +25,9 @@ namespace Devices
         ObservableCollection<eDPMChannel> channel;
         MasterEMemLevel masterEMEM;
 
-        protected DeviceProperty _Type = new DeviceProperty("Type");
-        protected DeviceProperty _IsChecked = new DeviceProperty("IsChecked");
-        protected DeviceProperty _Hold = new DeviceProperty("Hold");
+        protected DeviceProperty _Type = new DeviceProperty("Type", null);
+        protected DeviceProperty _IsChecked = new DeviceProperty("IsChecked", null);
+        protected DeviceProperty _Hold = new DeviceProperty("Hold", null);
         private List<DeviceProperty> dpWipe;
         private List<DeviceProperty> dpTE;
         private List<DeviceProperty> dpGlobalTE;

@@ -5,6 +5,7 @@ using SharedEnums;
 
 using Devices.CplParameters;
 using Devices.Shared;
+using Devices.ksp;
 
 namespace Devices
 {

@@ -5,7 +5,6 @@ using LogNut;
 using SharedEnums;
 
 using Devices.Shared;
-using Devices.Exceptions;
 
 namespace Devices.CplList
 {

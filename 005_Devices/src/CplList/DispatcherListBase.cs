@@ -6,7 +6,6 @@ using LogNut;
 using SharedEnums;
 
 using Devices.Shared;
-using Devices.Exceptions;
 
 namespace Devices.CplList
 {

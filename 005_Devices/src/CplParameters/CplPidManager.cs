@@ -1,6 +1,4 @@
 using System;
-using CplUtilities;
-using DeviceStateDotLib;
 using LogNut;
 
 namespace Devices.CplParameters

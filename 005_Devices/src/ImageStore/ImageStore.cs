@@ -192,12 +192,12 @@ namespace Devices.ImageStore
             this.ReserveList = new ImageStoreSourceList(CPLHelper.EncodeDIDImageStore(), 2);
             this.ReserveList.Subscribe();
             
-            Frame.Instance.SystemSwitcher_Global.SystemModel.PropertyChanged += this.OnSystemModelPropertyChanged;
-            Frame.Instance.Surface_Global.WhatSuiteAmI.PropertyChanged += this.OnCurrentSuitePropertyChanged;
+            (Frame.Instance.SystemSwitcher_Global.SystemModel as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += this.OnSystemModelPropertyChanged;
+            (Frame.Instance.Surface_Global.WhatSuiteAmI as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += this.OnCurrentSuitePropertyChanged;
             // The suite is set before the model handler runs. This is the first assignment, so it
             // triggers a resubscribe of both lists even though they were just subscribed.
             CurrentSuite = (SharedEnums.SuiteIDType)Enum.ToObject(typeof(SharedEnums.SuiteIDType), Frame.Instance.Surface_Global.WhatSuiteAmI.Property);
-            Frame.Instance.SystemConfig.NumberOfImageStoreOuput.PropertyChanged += this.ImageStoreOutputPropertyChanged;
+            (Frame.Instance.SystemConfig.NumberOfImageStoreOuput as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += this.ImageStoreOutputPropertyChanged;
 
             // Pulls the current model once at startup. If the device already reports Generic, the
             // setter sees no change and no inputs, outputs or buses are built.

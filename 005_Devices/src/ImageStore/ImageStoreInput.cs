@@ -1,6 +1,6 @@
 using CplClient;
 using Devices.CplParameters;
-using NewtonDotNet;
+using Devices.NewtonDotNet;
 using SharedEnums;
 using System;
 using System.Diagnostics.CodeAnalysis;
@@ -117,7 +117,7 @@ namespace Devices.ImageStore
         public ImageStoreInput(string Name, int index, E_DID DID) : base(Name, DID, true)
         {
             this.Index = index;
-            Frame.Instance.Surface_Global.WhatSuiteAmI.PropertyChanged += OnWhatSuiteAmIPropertyChanged;
+            (Frame.Instance.Surface_Global.WhatSuiteAmI as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += OnWhatSuiteAmIPropertyChanged;
             // Input items subscribe themselves on creation. Rebuilt lists create new inputs, and
             // the old ones keep their suite handler attached.
             SubscribeToImageStoreInputAcquireList();

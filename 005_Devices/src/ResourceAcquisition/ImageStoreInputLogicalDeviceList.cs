@@ -1,7 +1,7 @@
 using Devices.ResourceAcquisition;
 using LogNut;
 using SharedEnums;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 
 namespace Devices.ResourceAcquisition
 {

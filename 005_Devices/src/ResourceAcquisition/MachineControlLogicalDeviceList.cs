@@ -2,7 +2,7 @@ using Devices.ResourceAcquisition;
 using LogNut;
 using SharedEnums;
 using System.Collections.Generic;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 
 namespace Devices.ResourceAcquisition
 {

@@ -1,5 +1,5 @@
 using Devices.ResourceAcquisition;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 using SharedEnums;
 using LogNut;
 

@@ -1,4 +1,3 @@
-using Devices.Routing.Crosspoint;
 using System;
 using LogNut;
 using SharedEnums;

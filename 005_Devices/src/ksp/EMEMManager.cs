@@ -9,7 +9,7 @@ using Devices.CplParameters;
 using CplClient;
 using Newtonsoft.Json;
 using System.ComponentModel;
-using ListEmemName;
+using EmemNameItem = Devices.ListEmemName.EmemNameItem;
 using LogNut;
 
 

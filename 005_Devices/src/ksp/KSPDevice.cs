@@ -136,7 +136,12 @@ namespace Devices.ksp
         eDPMBUSLASTSLAPSHOT = eDPM4,
         eDPMBUSLASTSCHOONER = eDPM4,
         eDPMBUSLASTENCHILADA = eDPM6,
-        ISBUSLAST = IS2
+        ISBUSLAST = IS2,
+        /// <summary>
+        /// First and last bus of the aux range (AUX1 to AUX96), the bounds AuxBusManager tests.
+        /// </summary>
+        M_1 = AUX1,
+        PGM_FP1 = AUX96
     }
 
     public enum METype

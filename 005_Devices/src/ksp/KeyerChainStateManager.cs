@@ -1,7 +1,6 @@
 namespace Devices.ksp
 {
     using System.Collections.Generic;
-    using ListKeyChain;
     using System.Collections.ObjectModel;
     using System;
 
@@ -55,7 +54,7 @@ namespace Devices.ksp
         public void ListReady(object sender, EventArgs e)
         {
 
-            var items = Frame.Instance.ListCollection.KeyChainList.ItemList as ObservableCollection<KeyChainDispElement>;
+            var items = Frame.Instance.ListCollection.KeyChainList.ItemList as ObservableCollection<ListKeyChain.KeyChainDispElement>;
             List<KeyerChainState> meKeyerList = new List<KeyerChainState>();
             // Cleared before rebuilding, so only chains in the current list remain; a duplicate
             // chain ID in one list makes Add throw.

@@ -727,7 +727,7 @@ namespace Devices.ksp
             // While recording or appending, the register being recorded is returned. Otherwise the
             // most recently selected register from the status list is returned, 1-based. With no
             // match, the default item gives its MacroID plus one.
-            return (Status == MacroSystemStatus.Recording || Status == MacroSystemStatus.Appending) ? CurrentMacro : GetFirstMacroInList().MacroID + 1;
+            return (Status == MacroSystemStatus.Recording || Status == MacroSystemStatus.Appending) ? CurrentMacro : (uint)(GetFirstMacroInList().MacroID + 1);
         }
     }
 }

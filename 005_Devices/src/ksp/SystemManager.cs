@@ -7,7 +7,7 @@ using LogNut;
 
 using CplClient;
 using SharedEnums;
-using Devices.CPLClientDotNet;
+using CPLDeviceIdEncoder = Devices.CPLClientDotNet.CPLDeviceIdEncoder;
 
 namespace Devices.ksp
 {

@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Threading;
+using CplClient;
+using Devices;
+using SharedEnums;
+using Xunit;
+using FrameSideClient = Devices.CPLClientDotNet.CPLClient;
+
+namespace Devices.Tests
+{
+    /// <summary>
+    /// Starts the object model as the menu program does: a UI dispatcher thread, then
+    /// Frame.Instance.Initialize on it, connected to the frame stand-in (stubs/CplNative) on this
+    /// machine. A second client (FrameSide) stands for the frame's side: it gives the frame some
+    /// values before the start, and what it sets later the frame reports to the model.
+    /// </summary>
+    public sealed class FrameFixture : IDisposable
+    {
+        public const int Port = 5030;
+        public const string ImageStoreRootPath = "/images/";
+
+        public FrameFixture()
+        {
+            // The model reads its data files (Modules.xml, the channel configurations) from the
+            // working folder, which is the program's folder when it runs.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            LogFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DevicesTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(LogFolder);
+
+            FrameSide = new FrameSideClient("FrameSide");
+            Assert.True(FrameSide.Connect("127.0.0.1", Port, eConnType.kConnTcp));
+            // Values the frame holds before the model starts.
+            FrameSide.Command.SetBool(E_PID.SystemModelIsLarge, E_DID.System, E_Cpl2SetType.kCpl2Absolute, true);
+            FrameSide.Command.SetpChar(E_PID.IDPMStoreRootPath, CPLHelper.EncodeDIDSystemConfigSuite(SuiteIDType.kUIProfileSuite1), E_Cpl2SetType.kCpl2Absolute, ImageStoreRootPath);
+
+            ManualResetEvent started = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                Devices.Shared.Support.UIDispatcher = Dispatcher.CurrentDispatcher;
+                started.Set();
+                Dispatcher.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            started.WaitOne();
+            UI = Devices.Shared.Support.UIDispatcher;
+
+            OnUI(() => { Frame.Instance.Initialize("127.0.0.1", Port, eConnType.kConnTcp); return true; });
+            // The client's calls, events included, are logged by the stand-in from here on.
+            CPLProvider.Instance.EnableDllLogging(LogFolder);
+        }
+
+        public Dispatcher UI { get; private set; }
+
+        /// <summary>
+        /// Adds (or, by its handle and status, modifies or deletes) an item of a list of the frame,
+        /// of any item type, as the frame's side.
+        /// </summary>
+        public unsafe void SetFrameListItem(E_LID lid, ushort listNumber, E_DID did, object item)
+        {
+            if (frameLists == null)
+            {
+                frameLists = NativeClient.CCPLClientAdapter_init_ctor((CCPLClientAdapter*)NativeClient.CCPLClientAdapter_new(0), "FrameLists");
+                Assert.True(NativeClient.CCPLClientAdapter_open_noSource(frameLists, "127.0.0.1", Port, (short)eConnType.kConnTcp));
+            }
+            Assert.Equal(0, NativeClient.CPLClient_SetListItem(frameLists, (short)lid, listNumber, (uint)did, item));
+        }
+
+        unsafe CCPLClientAdapter* frameLists;
+
+        public FrameSideClient FrameSide { get; private set; }
+
+        public string LogFolder { get; private set; }
+
+        /// <summary>
+        /// What the stand-in logged of the model's client.
+        /// </summary>
+        public string ClientLog()
+        {
+            string text = string.Empty;
+            foreach (string file in Directory.GetFiles(LogFolder, "*.log"))
+            {
+                using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    text += reader.ReadToEnd();
+                }
+            }
+            return text;
+        }
+
+        /// <summary>
+        /// Runs the function on the UI thread and returns its result.
+        /// </summary>
+        public T OnUI<T>(Func<T> function)
+        {
+            // Queued and waited for here: Mono's Dispatcher.Invoke does not wait for another
+            // thread's dispatcher reliably.
+            T result = default(T);
+            Exception error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            UI.BeginInvoke(DispatcherPriority.Send, (Action)(() =>
+            {
+                try
+                {
+                    result = function();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                done.Set();
+            }));
+            Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)), "the UI thread did not run the call");
+            if (error != null)
+            {
+                throw new InvalidOperationException("on the UI thread: " + error.Message, error);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Polls the condition, on the UI thread, until it holds or 10 s have passed.
+        /// </summary>
+        public bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (DateTime.Now < end)
+            {
+                if (OnUI(condition))
+                {
+                    return true;
+                }
+                Thread.Sleep(20);
+            }
+            return false;
+        }
+
+        public void Dispose()
+        {
+            FrameSide.Close();
+            UI.InvokeShutdown();
+        }
+    }
+
+    [CollectionDefinition("Frame")]
+    public class FrameCollection : ICollectionFixture<FrameFixture>
+    {
+    }
+}
