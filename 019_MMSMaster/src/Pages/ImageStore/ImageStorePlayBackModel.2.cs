@@ -19,7 +19,7 @@ namespace MMS_Master.Pages.ImageStore
       try
       {
         // Only the clip store address property is handled, and all other PIDs return at once.
-        if (p.PID != (uint) ePropIDMMS1270.PropID_ExtDevClipStoreIpAdd) return;
+        if ((uint)p.PID != (uint) ePropIDMMS1270.PropID_ExtDevClipStoreIpAdd) return;
 
         // trigger event to refresh button enable status
         base.OnPropertyChanged("IsEnabled");
@@ -88,7 +88,7 @@ namespace MMS_Master.Pages.ImageStore
     {
       try
       {
-        if (prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevSerialPortTimecodeMode)
+        if ((uint)prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevSerialPortTimecodeMode)
         {
           if (Instance.MasterExtDevice != null)
           {
@@ -168,7 +168,7 @@ namespace MMS_Master.Pages.ImageStore
     {
       try
       {
-        if (prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevCommandResult)
+        if ((uint)prop.PID == (uint)ePropIDMMS1270.PropID_ExtDevCommandResult)
         {
           if (Instance.MasterExtDevice != null)
           {

@@ -5,6 +5,7 @@ using Devices;
 using SharedEnums;
 using LogNut;
 using MMS_Master.Localization;
+using MMS_Master.Pages.DevicePages;
 using System.Windows;
 using System.Threading;
 using System.Windows.Threading;
@@ -909,7 +910,7 @@ namespace MMS_Master.Pages.ImageStore
                     {
                         // In the combined build modes, mark in must stay strictly before mark out.
                         // A value equal to mark out is refused with an error message.
-                        if (ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndAudioTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndKeyTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)SharedEnums.TrackType.AllTracks)
+                        if (ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndAudioTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndKeyTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.AllTracks)
                         {
                             if (!(ImageStorePlayBackModel.Instance.MarkOutPosForBuild > retValue))
                             {
@@ -943,7 +944,7 @@ namespace MMS_Master.Pages.ImageStore
 
                     if (retValue != -1)
                     {
-                        if (ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndAudioTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndKeyTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)SharedEnums.TrackType.AllTracks)
+                        if (ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndAudioTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.VideoAndKeyTracks || ImageStorePlayBackModel.Instance.SelectedBuildClip == (int)TrackType.AllTracks)
                         {
                             // In the combined build modes, mark out must be strictly after mark
                             // in. Equal values are refused.

@@ -1,0 +1,241 @@
+using System;
+using System.Windows;
+using Devices;
+using SharedEnums;
+using LogNut;
+using MMS_Master.Localization;
+using MMS_Master.Pages.DevicePages;
+
+namespace MMS_Master.Pages.ImageStore
+{
+    /// <summary>
+    /// Property IDs the playback model matches in its device notifications.
+    /// </summary>
+    public enum ePropIDMMS1270 : uint
+    {
+        PropID_ExtDevClipStoreIpAdd = (uint)E_PID.CGCameraIPAddress,
+        PropID_ExtDevSerialPortTimecodeMode = (uint)E_PID.LDL_Timecode_Mode,
+        PropID_ExtDevCommandResult = (uint)E_PID.PID_ExtDevInfoDB_CommandResult
+    }
+
+    public partial class ImageStorePlayBackModel : PageModelBase
+    {
+        #region Helpers
+
+        /// <summary>
+        /// Frames to timecode text in the master device's timecode type.
+        /// </summary>
+        public string ConvertToStringTimeCode(int timecode)
+        {
+            int timeCodeType = 0;
+            if (Instance.MasterExtDevice != null)
+                timeCodeType = Convert.ToInt32(Instance.MasterExtDevice.Extra.TimeCodeType.Property);
+
+            return TimeCodeConverter.GetTimeCodeString((uint)timecode, timeCodeType, "", PageHelper.IsVideoFrameRateSlowProgressive());
+        }
+
+        /// <summary>
+        /// Callable from any thread; the error box is shown on the UI thread without blocking the caller.
+        /// </summary>
+        public void DisplayErrorMsg(string message)
+        {
+            ShowMessageBox(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Error").InnerText, message, CustomControls.DialogBoxIcon.Error);
+        }
+
+        public void DisplayInfoMsg(string message)
+        {
+            ShowMessageBox(string.Empty, message, CustomControls.DialogBoxIcon.None);
+        }
+
+        private void ShowMessageBox(string title, string message, CustomControls.DialogBoxIcon icon)
+        {
+            try
+            {
+                if (this.Dispatcher != null && !this.Dispatcher.CheckAccess())
+                {
+                    this.Dispatcher.BeginInvoke((Action)(() => ShowMessageBox(title, message, icon)));
+                    return;
+                }
+
+                MMS_Window_Model.GetInstance().Message = message;
+                CustomControls.Dialog_Box dialog = new CustomControls.Dialog_Box(title, message, MessageBoxButton.OK);
+                dialog.MMS_Icon = icon;
+                dialog.Owner = Application.Current.MainWindow;
+                dialog.Topmost = true;
+                dialog.ShowDialog();
+            }
+            catch (Exception e)
+            {
+                LogManager.LogException(e);
+            }
+        }
+
+        public eMachControlCommandResultCodes GetCommandResultCodes()
+        {
+            return GetCommandResultCodesByExDevice(Instance.MasterExtDevice);
+        }
+
+        public eMachControlCommandResultCodes GetCommandResultCodesByExDevice(ExternalDevice exDevice)
+        {
+            return (eMachControlCommandResultCodes)Convert.ToInt32(exDevice.Extra.ExtDevCommandResult.Property);
+        }
+
+        /// <summary>
+        /// True when the master channel has a clip loaded (a name other than empty or "NO MEDIA").
+        /// </summary>
+        public bool IsSelectedChannelLoadedWithClip()
+        {
+            if (Instance.MasterExtDevice == null)
+                return false;
+
+            string clipName = ValidateLoadedClipName(Instance.MasterExtDevice.Extra.LoadedClipName);
+            return clipName != string.Empty && clipName != "NO MEDIA";
+        }
+
+        /// <summary>
+        /// Zero-based clip store channel (CSR1a to CSR4a) whose device or info part has the DID; -1 if none.
+        /// </summary>
+        public static int GetChannelIndex(E_DID did)
+        {
+            for (int i = (int)eDevice.CSR1a; i <= (int)eDevice.CSR4a; i++)
+            {
+                ExternalDevice device = SystemResources.Frame.ExternalDevices[i];
+                if (device.DID == did || ((DeviceBase)device.Extra).DID == did)
+                    return i - (int)eDevice.CSR1a;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The channel values CS1 to CS4 (29 to 32) are device numbers; the list is zero-based.
+        /// </summary>
+        public ExternalDevice GetMasterExtDevice(ClipStoreChannel channel)
+        {
+            return SystemResources.Frame.ExternalDevices[(int)channel - 1];
+        }
+
+        public ExternalDevice GetMasterExtDeviceByExtraDID(E_DID did)
+        {
+            int channel = GetChannelIndex(did);
+            return channel < 0 ? null : SystemResources.Frame.ExternalDevices[(int)eDevice.CSR1a + channel];
+        }
+
+        /// <summary>
+        /// A clip's out point is the frame after its last one; the last frame a mark may take is
+        /// one before it. An unset (0) out point stays 0.
+        /// </summary>
+        public uint ValidateMarkOutPoint(uint outPoint)
+        {
+            return outPoint > 0 ? outPoint - 1 : outPoint;
+        }
+
+        public void OnRefresh(object sender)
+        {
+            RefreshThumbnail();
+            RefreshStillStore();
+        }
+
+        public void RefreshStillStore()
+        {
+            if (ClipCollectionView != null && ClipCollectionView.View != null)
+                ClipCollectionView.View.Refresh();
+            if (EventCollectionView != null && EventCollectionView.View != null)
+                EventCollectionView.View.Refresh();
+        }
+
+        #endregion
+
+        #region Cut and join marks
+
+        /// <summary>
+        /// Converts the text to frames and checks it against the loaded clip's in and out points.
+        /// Returns -1 for invalid text or a point outside the clip (the range message is shown).
+        /// </summary>
+        private int GetMarkPointOfLoadedClip(string time)
+        {
+            if (Instance.MasterExtDevice == null)
+                return -1;
+
+            int timecodeMode = Convert.ToInt32(Instance.MasterExtDevice.Extra.TimeCodeType.Property);
+            if (!TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode))
+                return -1;
+
+            uint inpoint = Convert.ToUInt32(Instance.MasterExtDevice.Extra.InPoint.Property);
+            uint outpoint = ValidateMarkOutPoint(Convert.ToUInt32(Instance.MasterExtDevice.Extra.OutPoint.Property));
+            uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
+
+            return ValidateMarkPoint((int)intTimecode, (int)inpoint, (int)outpoint);
+        }
+
+        public bool ChangeCutEditMarkIn(string time)
+        {
+            int retValue = GetMarkPointOfLoadedClip(time);
+            if (retValue == -1)
+                return false;
+
+            // Mark in must stay strictly before mark out.
+            if (!(Instance.MarkOutPosForCut > retValue))
+            {
+                DisplayErrorMsg(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Playback/InvalidMarkTimeCode").InnerText);
+                return false;
+            }
+            Instance.MarkInPosForCut = retValue;
+            return true;
+        }
+
+        public bool ChangeCutEditMarkOut(string time)
+        {
+            int retValue = GetMarkPointOfLoadedClip(time);
+            if (retValue == -1)
+                return false;
+
+            if (!(Instance.MarkInPosForCut < retValue))
+            {
+                DisplayErrorMsg(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Playback/InvalidMarkTimeCode").InnerText);
+                return false;
+            }
+            Instance.MarkOutPosForCut = retValue;
+            return true;
+        }
+
+        /// <summary>
+        /// The split point must fall strictly between mark in and mark out.
+        /// </summary>
+        public bool ChangeCutEditMarkSplit(string time)
+        {
+            int retValue = GetMarkPointOfLoadedClip(time);
+            if (retValue == -1)
+                return false;
+
+            if (!(Instance.MarkInPosForCut < retValue && retValue < Instance.MarkOutPosForCut))
+            {
+                DisplayErrorMsg(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Playback/OutOfMarkRange").InnerText);
+                return false;
+            }
+            Instance.MarkSplitPosForCut = retValue;
+            return true;
+        }
+
+        public bool ChangeCutEditMarkThumb(string time)
+        {
+            int retValue = GetMarkPointOfLoadedClip(time);
+            if (retValue == -1)
+                return false;
+
+            Instance.MarkThumbPosForCut = retValue;
+            return true;
+        }
+
+        public bool ChangeJoinEditMarkThumb(string time)
+        {
+            int retValue = GetMarkPointOfLoadedClip(time);
+            if (retValue == -1)
+                return false;
+
+            Instance.MarkThumbPosForJoin = retValue;
+            return true;
+        }
+
+        #endregion
+    }
+}
