@@ -69,6 +69,7 @@ namespace MMS_Master
 
 	using Devices;
 	using Devices.CplParameters;
+	using ResourceAcquisition = Devices.ResourceAcquisition;
 
 
 	using DevicesCpl= Devices.CPLHelper; 

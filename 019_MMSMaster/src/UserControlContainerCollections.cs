@@ -7,15 +7,27 @@ namespace MMS_Master
     /// The pages of the menu: one UserControlContainerCollection per main level ("SWR:Eng_Setup"),
     /// each holding the containers of its pages by menu ID.
     /// </summary>
-    public class UserControlContainerCollections : List<UserControlContainerCollection>
+    public class UserControlContainerCollections : List<IUserControlContainerCollection>
     {
         /// <summary>
         /// The container of the page with the menu ID in the main level; null when there is none.
         /// </summary>
         public IUserControlContainer Find(string mainLevelId, string menuId)
         {
-            UserControlContainerCollection collection = this.Find(c => c.Name == mainLevelId);
-            return (collection != null && menuId != null) ? collection.GetUserControlContainer(menuId) : null;
+            // A main level may stand in several collections (User_Setups has one per page).
+            if (menuId == null)
+            {
+                return null;
+            }
+            foreach (IUserControlContainerCollection collection in this)
+            {
+                IUserControlContainer container = collection.Name == mainLevelId ? collection.GetUserControlContainer(menuId) : null;
+                if (container != null)
+                {
+                    return container;
+                }
+            }
+            return null;
         }
     }
 

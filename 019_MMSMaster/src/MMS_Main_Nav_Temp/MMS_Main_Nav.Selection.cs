@@ -7,8 +7,9 @@ namespace MMS_Main_Nav_Temp
     /// <summary>
     /// The selection of the navigation: a main button shows its column of sub-page buttons, a
     /// sub-page button switches to its page. A page ID has three parts, the menu, the main button
-    /// and the sub-page ("SWR:ME:Mode" for the button ME_Mode under ME); the menu is the first part
-    /// of the control's name (SWR_Main_Nav, eDPM_Main_Nav).
+    /// and the sub-page ("SWR:ME:Mode" for the button ME_Mode under ME); the first two are the ID of
+    /// the main button in the menu document named by the first part of the control's name
+    /// (SWR_Main_Nav, eDPM_Main_Nav).
     /// </summary>
     public partial class MMS_Main_Nav
     {
@@ -63,13 +64,22 @@ namespace MMS_Main_Nav_Temp
             {
                 return;
             }
-            string mainName = ((Grid)Main_Level_Nav.Children[index]).Children[0] is RadioButton mainButton ? mainButton.Name : string.Empty;
+            Grid mainGrid = (Grid)Main_Level_Nav.Children[index];
+            string mainName = mainGrid.Children[0] is RadioButton mainButton ? mainButton.Name : string.Empty;
             // Spare buttons (radioButton17 ...) belong to no page.
-            if (mainName.Length == 0 || !radioButton.Name.StartsWith(mainName + "_"))
+            if (mainName.Length == 0 || !radioButton.Name.StartsWith(mainName))
             {
                 return;
             }
-            string menuId = MenuName + ":" + mainName + ":" + radioButton.Name.Substring(mainName.Length + 1);
+            // The first two parts come from the main button's entry in the menu document
+            // (Button_09 of the eDPM menu is "eDPM:eDPM"); a main button the menu lacks has no pages.
+            System.Xml.XmlDocument menuDoc = MMS_Master.MenuMgr.Instance.Get(MenuName);
+            System.Xml.XmlNode mainIdNode = menuDoc == null ? null : menuDoc.SelectSingleNode("//MainNavRoot/" + mainGrid.Name + "/@ID");
+            if (mainIdNode == null)
+            {
+                return;
+            }
+            string menuId = mainIdNode.InnerText + ":" + radioButton.Name.Substring(mainName.Length).TrimStart('_');
             MMS_Master.Commands.PageCommands.SwitchPageCommand.Execute(menuId, this);
         }
 

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Devices;
 using LogNut;
+using Frame = Devices.Frame;
 
 namespace MMS_Master.Pages
 {

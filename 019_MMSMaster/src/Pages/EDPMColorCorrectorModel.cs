@@ -64,7 +64,7 @@ namespace MMS_Master.Pages
             return _instance;
         }
 
-        public eDPM MasterME 
+        public Devices.eDPM MasterME 
         {
             get { return masterME; }
             set 

@@ -230,6 +230,39 @@ namespace MMS_Master.Pages
         }
 
         /// <summary>
+        /// The keyer form of StringToChannel: a 2-digit or 4-digit binary code gives the keyer label,
+        /// "01" and "0001" both K2, "0111" K8. Any other string is returned unchanged.
+        /// </summary>
+        public static string StringToKeyer(string str)
+        {
+            switch (str)
+            {
+                case "00":
+                case "0000":
+                    return KeyerLabel.K1;
+                case "01":
+                case "0001":
+                    return KeyerLabel.K2;
+                case "10":
+                case "0010":
+                    return KeyerLabel.K3;
+                case "11":
+                case "0011":
+                    return KeyerLabel.K4;
+                case "0100":
+                    return KeyerLabel.K5;
+                case "0101":
+                    return KeyerLabel.K6;
+                case "0110":
+                    return KeyerLabel.K7;
+                case "0111":
+                    return KeyerLabel.K8;
+                default:
+                    return str;
+            }
+        }
+
+        /// <summary>
         /// Accepts both 2-digit and 4-digit binary codes. "01" and "0001" both give CH2. Any other
         /// string is returned unchanged.
         /// </summary>

@@ -159,7 +159,7 @@ namespace MMS_Master.Pages
                 {
                     // This returns rather than continues, so once an ME past this DID is reached
                     // with EnableBMESub off, no later ME in the list is subscribed either.
-                    if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > 0x02000004)
+                    if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)me.DID > 0x02000004)
                         return;
                     int count = 0;
                     foreach (Keyer keyer in me.Keyers)
@@ -215,7 +215,7 @@ namespace MMS_Master.Pages
                 {
                     // Same DID and keyer-count limits as SubscribeToKeyerProperties, so exactly
                     // the handlers added there are removed.
-                    if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > 0x02000004)
+                    if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)me.DID > 0x02000004)
                         return;
                     int count = 0;
                     foreach (Keyer keyer in me.Keyers)

@@ -24,6 +24,8 @@ namespace MMS_Master.Pages
   {
     #region Private Fields
 
+    private static Frame Frame { get { return SystemResources.Frame; } }
+
     private int selectedME = 0;
     private int selectedMode = 0;
     private bool modeEnabled = true;

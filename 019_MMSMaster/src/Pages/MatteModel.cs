@@ -212,7 +212,7 @@ namespace MMS_Master.Pages
             {
                 // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && SystemResources.Frame.ME[Loop].DID > 0x02000004)
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
                 MEListModel.Add(new ME_MatteModel(Loop, this));
             }
@@ -517,7 +517,7 @@ namespace MMS_Master.Pages
             {
                 // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && SystemResources.Frame.ME[Loop].DID > 0x02000004)
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
                 // A null IsEnabled leaves the row's current flag, which starts as true.
                 if (SystemResources.Frame.ME[Loop].IsEnabled.Property != null)
@@ -801,7 +801,7 @@ namespace MMS_Master.Pages
             {
                 // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && SystemResources.Frame.ME[Loop].DID > 0x02000004)
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
                 // These properties must be DeviceProperty instances. Otherwise the as-cast yields
                 // null and the += throws, and nothing here catches it.
@@ -825,7 +825,7 @@ namespace MMS_Master.Pages
             {
                 // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && SystemResources.Frame.ME[Loop].DID > 0x02000004)
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
                 DeviceProperty csParam = SystemResources.Frame.ME[Loop].IsEnabled as DeviceProperty;
                 // Removing with a new delegate works because delegate equality compares target and
@@ -963,7 +963,7 @@ namespace MMS_Master.Pages
                 {
                     // Jira ben-447
                     // don't show the BMES ME's if system is not enabled for BMES
-                    if (!MMS_Window_Model.GetInstance().EnableBMESub && SystemResources.Frame.ME[count].DID > 0x02000004)
+                    if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[count].DID > 0x02000004)
                         break;
                     SystemResources.Frame.ME[count].State.ResetState();
                 }

@@ -8,6 +8,7 @@ using Devices;
 using SharedEnums;
 using LogNut;
 using MMS_Master.Localization;
+using MMS_Master.Pages.eDPM;
 namespace MMS_Master.Pages
 {
     /// <summary>

@@ -18,6 +18,7 @@ namespace MMS_Master.Pages
     using System.Windows.Media;
     using System.Windows;
     using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
+    using E_PanelType = MMS_Master.E_PanelType;
 
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Threading;
 using Devices;
 using MMS_Master.CustomControls;
@@ -98,6 +99,14 @@ namespace MMS_Master.Pages
         #endregion
 
         /// <summary>
+        /// The frame shows eight keyers per ME (the menu's setting, handed to the frame at start).
+        /// </summary>
+        public bool Display8Keyers
+        {
+            get { return Frame.Instance.Display8Keyers; }
+        }
+
+        /// <summary>
         /// The system model the switcher reported last.
         /// </summary>
         public E_SystemModel CurrentSystemModel { get; set; }
@@ -107,6 +116,42 @@ namespace MMS_Master.Pages
         /// </summary>
         public bool IsNewSystemModelDetected { get; set; }
         #endregion Properties
+
+        #region System model
+        /// <summary>
+        /// Follows the switcher's system model: the model is told at once and on every change
+        /// (UpdateSystemModel). Pair each call with UnsubscribeToSystemModel.
+        /// </summary>
+        public void SubscribeToSystemModel()
+        {
+            INotifyPropertyChanged systemModel = SystemResources.Frame.SystemSwitcher_Global.SystemModel as INotifyPropertyChanged;
+            if (systemModel != null)
+            {
+                systemModel.PropertyChanged += OnSystemModelPropertyChanged;
+            }
+            OnSystemModelPropertyChanged(SystemResources.Frame.SystemSwitcher_Global.SystemModel, new PropertyChangedEventArgs("SystemModel"));
+        }
+
+        public void UnsubscribeToSystemModel()
+        {
+            INotifyPropertyChanged systemModel = SystemResources.Frame.SystemSwitcher_Global.SystemModel as INotifyPropertyChanged;
+            if (systemModel != null)
+            {
+                systemModel.PropertyChanged -= OnSystemModelPropertyChanged;
+            }
+        }
+
+        private void OnSystemModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            IProperty model = sender as IProperty;
+            if (model != null && model.Property != null)
+            {
+                E_SystemModel systemModel = (E_SystemModel)Enum.ToObject(typeof(E_SystemModel), model.Property);
+                CurrentSystemModel = systemModel;
+                UpdateSystemModel(systemModel);
+            }
+        }
+        #endregion
 
         #region Page steps
         public virtual void Subscribe()

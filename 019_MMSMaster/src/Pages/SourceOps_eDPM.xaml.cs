@@ -440,7 +440,7 @@ namespace MMS_Master.Pages
 
         private void SubscribeBackSourceSelected()
         {
-            foreach (eDPM sw in SystemResources.Frame.EDPM)
+            foreach (Devices.eDPM sw in SystemResources.Frame.EDPM)
             {
                 foreach (IKeyer channel in sw.Channel)
                 {
@@ -452,7 +452,7 @@ namespace MMS_Master.Pages
 
          private void UnsubscribeBackSourceSelected()
         {
-            foreach (eDPM sw in SystemResources.Frame.EDPM)
+            foreach (Devices.eDPM sw in SystemResources.Frame.EDPM)
             {
                 foreach (IKeyer channel in sw.Channel)
                 {

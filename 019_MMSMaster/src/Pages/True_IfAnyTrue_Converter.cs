@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using CplClient;
+using SharedEnums;
 
 
 namespace MMS_Master.Pages

@@ -4,6 +4,7 @@ using Devices;
 using MMS_Master.Localization;
 using SharedEnums;
 using Math = System.Math;
+using MMS_Master.Pages.eDPM;
 
 namespace MMS_Master.Pages
 {

@@ -38,7 +38,7 @@ namespace MMS_Master.Pages
         /// The master eDPM and master channel are set separately. Changing one does not update the
         /// other.
         /// </summary>
-        protected eDPM _masterEDPM = null;
+        protected Devices.eDPM _masterEDPM = null;
         private bool _multiSelectIsChecked = false;
         private string _masterPriorityLabel = "";
         private string _masterPriority = "";
@@ -250,7 +250,7 @@ namespace MMS_Master.Pages
             }
         }
 
-        public eDPM MasterEDPM
+        public Devices.eDPM MasterEDPM
         {
             get
             {
@@ -414,7 +414,7 @@ namespace MMS_Master.Pages
                 string path = "LevelAssign.Property";
                 Binding levelBinding = new Binding(path);
                 levelBinding.Source = keyer;
-                eDPM eDPM = MMS_Master.SystemResources.Frame.EDPM[0];
+                Devices.eDPM eDPM = MMS_Master.SystemResources.Frame.EDPM[0];
                 // The converter receives values in the order they are added below. That order is:
                 // level assignment, partition 0 priority, partition 1 priority, keyer name.
                 string pri1Path = "Partitions[0].Transition.CurrentKeyPriority.Property";
@@ -532,7 +532,7 @@ namespace MMS_Master.Pages
                     {
                         if (i == 6 || i == 7)
                         {
-                            if (MMS_Master.Pages.MMS_Window_Model.GetInstance().Enable8KeyerSub)
+                            if (MMS_Master.MMS_Window_Model.GetInstance().Enable8KeyerSub)
                                 return Binding.DoNothing;
                         }
                         else

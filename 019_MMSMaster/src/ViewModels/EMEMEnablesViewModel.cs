@@ -1185,17 +1185,17 @@ namespace MMS_Master.ViewModels
         public EMEMEnablesViewModel(EEMEMLevelType eMEMLevelType)
         {
             EMEMLevelType = eMEMLevelType;
-            if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME1)
+            if (EMEMLevelType == EEMEMLevelType.EELT_ME1)
                 Name = "ME1";
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME2)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME2)
                 Name = "ME2";
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME3)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME3)
                 Name = "ME3";
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME4)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME4)
                 Name = "ME4";
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_PGM)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_PGM)
                 Name = "PGM";
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_EDPM)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_EDPM)
                 Name = "EDPM";
         }
 
@@ -1206,36 +1206,36 @@ namespace MMS_Master.ViewModels
         /// </summary>
         public void InitEmemLevel()
         {
-            if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME1)
+            if (EMEMLevelType == EEMEMLevelType.EELT_ME1)
             {
                 // Each ME secondary sits 25 entries after its primary in the timeline's level
                 // list.
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[0];
                 EmemLevel_Secondary = EmemTimelineViewModel.Instance.Levels[25];
             }
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME2)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME2)
             {
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[1];
                 EmemLevel_Secondary = EmemTimelineViewModel.Instance.Levels[26];
             }
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME3)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME3)
             {
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[2];
                 EmemLevel_Secondary = EmemTimelineViewModel.Instance.Levels[27];
             }
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME4)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME4)
             {
                 // ME4 uses index 4 and PGM uses index 3. GetMEModeProperty uses the same order,
                 // and the two mappings must be kept in step.
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[4];
                 EmemLevel_Secondary = EmemTimelineViewModel.Instance.Levels[29];
             }
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_PGM)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_PGM)
             {
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[3];
                 EmemLevel_Secondary = EmemTimelineViewModel.Instance.Levels[28];
             }
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_EDPM)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_EDPM)
             {
                 // EDPM uses its own pair of entries, which are adjacent rather than offset by 25.
                 EmemLevel = EmemTimelineViewModel.Instance.Levels[31];
@@ -1353,15 +1353,15 @@ namespace MMS_Master.ViewModels
         private DeviceProperty GetMEModeProperty()
         {
             int meModeIndex = -1;
-            if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME1)
+            if (EMEMLevelType == EEMEMLevelType.EELT_ME1)
                 meModeIndex = 0;
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME2)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME2)
                 meModeIndex = 1;
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME3)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME3)
                 meModeIndex = 2;
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_ME4)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_ME4)
                 meModeIndex = 4;
-            else if (EMEMLevelType == CsLib.EEMEMLevelType.EELT_PGM)
+            else if (EMEMLevelType == EEMEMLevelType.EELT_PGM)
                 meModeIndex = 3;
 
             // no ME like EDPM

@@ -29,7 +29,7 @@ namespace MMS_Master.Models.Device
                 SetsTitle = "Set " + Index.ToString();
             // The DID is encoded the same way as for a GPI set, so a GFX set and a GPI set with
             // the same index and parent share it.
-            DID = CPLHelper.DIDEncoder((int)SharedEnums.E_DeviceTypes.GFX_DEVICE_TERADEK, index, 0, 0, parentIndex, 2);
+            DID = CPLHelper.DIDEncoder((int)SharedEnums.EncodingType.GFX_DEVICE_TERADEK, index, 0, 0, parentIndex, 2);
         }
 
         public int Index { get; set; }

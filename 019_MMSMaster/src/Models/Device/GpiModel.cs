@@ -17,7 +17,7 @@ namespace MMS_Master.Models.Device
             ParentIndex = parentIndex;
             // The DID is built from this set's index and the parent device index, so two sets with
             // the same pair address the same device parameter.
-            DID = CPLHelper.DIDEncoder((int)SharedEnums.E_DeviceTypes.GFX_DEVICE_TERADEK, index, 0, 0, parentIndex, 2);
+            DID = CPLHelper.DIDEncoder((int)SharedEnums.EncodingType.GFX_DEVICE_TERADEK, index, 0, 0, parentIndex, 2);
         }
 
         public int Index { get; set; }

@@ -6,6 +6,9 @@ using Devices;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages;
 using SharedEnums;
+using AuxSource = Devices.AuxBus.AuxSource;
+using AuxVVK = Devices.AuxBus.AuxVVK;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 namespace MMS_Master.Models.SourceOps
 {

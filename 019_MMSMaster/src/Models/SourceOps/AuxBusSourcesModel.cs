@@ -5,6 +5,7 @@ using MMS_Master.Localization;
 using MMS_Master.Pages.SourceOps;
 using MMS_Master.ViewModels.SourceOps;
 using UIShared.ViewModel;
+using AuxSource = Devices.AuxBus.AuxSource;
 
 namespace MMS_Master.Models.SourceOps
 {

@@ -196,7 +196,7 @@ namespace MMS_Master.Pages.CopySwap
 
                 // Only the first eDPM instance is subscribed, and its channels use the same
                 // six-entry limit.
-                eDPM inst = SystemResources.Frame.EDPM[0];  // we only have one eDPM instance
+                Devices.eDPM inst = SystemResources.Frame.EDPM[0];  // we only have one eDPM instance
                 int splits8Sanity = 0;
                 foreach (eDPMChannel chnl in inst.Channel)
                 {
@@ -257,7 +257,7 @@ namespace MMS_Master.Pages.CopySwap
                     }
 				}
 
-                eDPM inst = SystemResources.Frame.EDPM[0];  // we only have one eDPM instance
+                Devices.eDPM inst = SystemResources.Frame.EDPM[0];  // we only have one eDPM instance
                 int splits8Sanity = 0;
                 foreach (eDPMChannel chnl in inst.Channel)
                 {
@@ -762,9 +762,9 @@ namespace MMS_Master.Pages.CopySwap
             if (MeID > 5)   // split_8
             {
                 split_8 = true;
-                meAvatar = ((eDPM)SystemResources.Frame.EDPM[0]).MEAvatar as DeviceProperty;
+                meAvatar = ((Devices.eDPM)SystemResources.Frame.EDPM[0]).MEAvatar as DeviceProperty;
                 keyerAvatar = (SystemResources.Frame.EDPM[0].Channel[KeyerID]).KeyerAvatar as DeviceProperty;
-                isMeEAnabled = ((eDPM)SystemResources.Frame.EDPM[0]).IsEnabled;
+                isMeEAnabled = ((Devices.eDPM)SystemResources.Frame.EDPM[0]).IsEnabled;
                 MeID = 5;
             }
             else

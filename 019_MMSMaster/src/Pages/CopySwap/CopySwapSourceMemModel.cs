@@ -266,7 +266,7 @@ namespace MMS_Master.Pages.CopySwap
                                 channelNumber = destMENumber;
                         }
 
-                        device = ((eDPM)newME).Channel[channelNumber];
+                        device = ((Devices.eDPM)newME).Channel[channelNumber];
                     }
                     else
                     {

@@ -31,7 +31,7 @@ namespace MMS_Master.Pages.EMEMTimeline
             try
             {
                 //5690:Edpm Path Enhancement. 2011-04-26
-                if (eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Contains(E_LikeLevelInfo.LIKELEVELGROUP_KEYER_WIPE_BACKGROUND))
+                if (eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Contains(E_LikeLevelInfo.EDPM))
                 {
                     // Only eDPM entries whose IsChecked is true are changed. Convert.ToBoolean
                     // treats a null Property as false. A string other than "True" or "False"

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Devices;
 using System.ComponentModel;
-using Frame = SystemResources.Frame;
 
 namespace MMS_Master.Pages.ImageStore
 {
@@ -13,6 +12,8 @@ namespace MMS_Master.Pages.ImageStore
     /// </summary>
     public class ClipThumbnailCacheMgr : INotifyPropertyChanged
     {
+        private static Devices.Frame Frame { get { return SystemResources.Frame; } }
+
         private ListClips clips;
         public ListClips Clips
         {

@@ -22,6 +22,7 @@ namespace MMS_Master.Pages.ImageStore
     using System.IO;
     using System.Xml.Serialization;
     using Action = Devices.Shared.Support.Action;
+    using Path = System.IO.Path;
     using UIShared.UIUpdate;
 
     /// <summary>
@@ -4268,7 +4269,7 @@ namespace MMS_Master.Pages.ImageStore
             BackgroundWorker worker = sender as BackgroundWorker;
             if (filesToBeDeletedBtBW != null)
             {
-                FileFolderSystemHelper.DeleteFile(filesToBeDeletedBtBW);
+                foreach (FileInfo file in filesToBeDeletedBtBW) FileFolderSystemHelper.DeleteFile(file.FullName);
                 filesToBeDeletedBtBW = null;
             }
             resetEvent.Set();

@@ -16,7 +16,6 @@ using MMS_Master.CustomControls;
 using SwitcherMenuShared;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
-using ImageStore;
 using SharedEnums;
 
 namespace MMS_Master.Pages.ImageStore

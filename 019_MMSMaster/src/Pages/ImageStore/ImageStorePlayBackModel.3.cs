@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Controls;
 
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 
 using CplClient;
 

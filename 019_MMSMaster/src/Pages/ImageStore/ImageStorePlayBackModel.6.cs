@@ -20,6 +20,8 @@ namespace MMS_Master.Pages.ImageStore
 
     public partial class ImageStorePlayBackModel : PageModelBase
     {
+        delegate void CreateClipCallBack();
+
         #region Helpers
 
         /// <summary>
@@ -100,7 +102,7 @@ namespace MMS_Master.Pages.ImageStore
             for (int i = (int)eDevice.CSR1a; i <= (int)eDevice.CSR4a; i++)
             {
                 ExternalDevice device = SystemResources.Frame.ExternalDevices[i];
-                if (device.DID == did || ((DeviceBase)device.Extra).DID == did)
+                if (device.DID == did || ((Devices.CplParameters.DeviceBase)device.Extra).DID == did)
                     return i - (int)eDevice.CSR1a;
             }
             return -1;
@@ -234,6 +236,158 @@ namespace MMS_Master.Pages.ImageStore
 
             Instance.MarkThumbPosForJoin = retValue;
             return true;
+        }
+
+        #endregion
+
+        #region Transport and channel mode
+
+        private void PlayEvent()
+        {
+            if (Instance.MasterExtDevice != null)
+                Instance.MasterExtDevice.Extra.PlayEvent();
+        }
+
+        private void PlayReverseEvent()
+        {
+            if (Instance.MasterExtDevice != null)
+                Instance.MasterExtDevice.Extra.ReversePlay();
+        }
+
+        private void GoToEndEvent()
+        {
+            if (Instance.MasterExtDevice != null)
+                Instance.MasterExtDevice.Extra.GoToEndEvent();
+        }
+
+        private int GetMasterChannelIndex()
+        {
+            return GetChannelIndex(Instance.MasterExtDevice.Extra.AcquiredDeviceID.DID);
+        }
+
+        public bool SetChannelToPlayer()
+        {
+            return Instance.MasterExtDevice != null && SetChannelToPlayer(GetMasterChannelIndex());
+        }
+
+        public bool SetChannelToPlayer(int channel)
+        {
+            return ClipStore.Instance.SetChannelToPlayer(channel);
+        }
+
+        public bool TurnOffEEMode()
+        {
+            return Instance.MasterExtDevice != null && TurnOffEEMode(GetMasterChannelIndex());
+        }
+
+        public bool TurnOffEEMode(int channel)
+        {
+            return ClipStore.Instance.SetEEMode(channel, false);
+        }
+
+        /// <summary>
+        /// Switches the master channel to recorder mode; a refusal is shown and logged.
+        /// </summary>
+        private bool SetRecorderMode()
+        {
+            if (Instance.MasterExtDevice == null)
+                return false;
+
+            if (!ClipStore.Instance.SetChannelToRecorder(GetMasterChannelIndex()))
+            {
+                LogManager.LogError("SetRecorderMode(): the channel refused recorder mode");
+                return false;
+            }
+            return true;
+        }
+
+        private void SelectMasterTab(ImageStoreTab tab)
+        {
+            Instance.MasterTab = tab;
+        }
+
+        /// <summary>
+        /// Loads the join clip that is selected, the first or the second.
+        /// </summary>
+        private void LoadJoinClip()
+        {
+            LoadJoinClip(Instance.IsFirstJoinClipSelected ? Instance.MasterJoinClip1 : Instance.MasterJoinClip2);
+        }
+
+        #endregion
+
+        #region Default marks
+
+        /// <summary>
+        /// With a clip loaded, the cut marks start at the clip's first and last frames.
+        /// </summary>
+        public void SetMarkInDefaultValues()
+        {
+            if (Instance.MasterExtDevice != null)
+                Instance.MarkInPosForCut = Convert.ToInt32(Instance.MasterExtDevice.Extra.InPoint.Property);
+        }
+
+        public void SetMarkOutDefaultValues()
+        {
+            if (Instance.MasterExtDevice != null)
+                Instance.MarkOutPosForCut = (int)ValidateMarkOutPoint(Convert.ToUInt32(Instance.MasterExtDevice.Extra.OutPoint.Property));
+        }
+
+        /// <summary>
+        /// The loaded clip's in point becomes the in point of the build track being edited (the
+        /// same selection rule as ClearMarkDefaultValuesBuild).
+        /// </summary>
+        public void SetMarkInDefaultValuesForBuild()
+        {
+            if (Instance.MasterExtDevice == null)
+                return;
+
+            uint inPoint = Convert.ToUInt32(Instance.MasterExtDevice.Extra.InPoint.Property);
+            if (IsVideoBuildSelection())
+            {
+                Instance.InPointForVideoBuild = inPoint;
+                Instance.MarkInPosForBuild = (int)inPoint;
+            }
+            else if (Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.AudioTrack)
+            {
+                Instance.InPointForAudioBuild = inPoint;
+                Instance.MarkPosForAudioBuild = (int)inPoint;
+            }
+            else if (Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.KeyTrack)
+            {
+                Instance.InPointForKeyBuild = inPoint;
+                Instance.MarkPosForKeyBuild = (int)inPoint;
+            }
+        }
+
+        public void SetMarkOutDefaultValuesForBuild()
+        {
+            if (Instance.MasterExtDevice == null)
+                return;
+
+            uint outPoint = Convert.ToUInt32(Instance.MasterExtDevice.Extra.OutPoint.Property);
+            if (IsVideoBuildSelection())
+            {
+                Instance.OutPointForVideoBuild = outPoint;
+                Instance.MarkOutPosForBuild = (int)ValidateMarkOutPoint(outPoint);
+            }
+            else if (Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.AudioTrack)
+            {
+                Instance.OutPointForAudioBuild = outPoint;
+            }
+            else if (Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.KeyTrack)
+            {
+                Instance.OutPointForKeyBuild = outPoint;
+            }
+        }
+
+        private bool IsVideoBuildSelection()
+        {
+            return Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.VideoTrack ||
+                   Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.NeitherTrack ||
+                   Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.BothTracks ||
+                   Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.AudioTrackWithSyncKey ||
+                   Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.KeyTrackWithSyncAudio;
         }
 
         #endregion

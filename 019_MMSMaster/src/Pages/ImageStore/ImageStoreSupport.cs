@@ -1,3 +1,6 @@
+using System;
+using Devices;
+using SharedEnums;
 using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.ImageStore
@@ -139,6 +142,37 @@ namespace MMS_Master.Pages.ImageStore
         public override void UpdateUI()
         {
             TargetControl.ViewModel.UpdateJobListProcess();
+        }
+    }
+
+    public static class UCPPConstants
+    {
+        /// <summary>
+        /// The image store manager device, which owns the auto restore save and load PIDs.
+        /// </summary>
+        public static readonly E_DID DEFAULT_DID = CPLHelper.EncodeDIDImageStoreAutoReStoreSaveLoad();
+    }
+
+    public static class ImageStorePathExtensions
+    {
+        /// <summary>
+        /// A local path as this machine shares it: "C:\img\a.eif" gives "\\HOST\C$\img\a.eif".
+        /// A path that is already UNC, or not rooted at a drive, is returned unchanged.
+        /// </summary>
+        public static string ConvertPathToUnc(this string path)
+        {
+            if (string.IsNullOrEmpty(path) || path.StartsWith(@"\\") || path.Length < 2 || path[1] != ':')
+                return path;
+
+            return @"\\" + Environment.MachineName + @"\" + path[0] + "$" + path.Substring(2);
+        }
+
+        /// <summary>
+        /// The last part of a path: the name of the file or folder.
+        /// </summary>
+        public static string GetDirectoryOrFilename(this string path)
+        {
+            return MMS_Master.Utility.FileFolderSystemHelper.GetDirectoryOrFilename(path);
         }
     }
 }

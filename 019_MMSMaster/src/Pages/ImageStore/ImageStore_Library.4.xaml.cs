@@ -10,7 +10,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
@@ -1007,7 +1007,7 @@ namespace MMS_Master.Pages.ImageStore
         /// <param name="dialogBoxIcon">Which image (icon) to display in dialog box</param>
         /// <param name="fontSize">Message string font size</param>
         /// <returns></returns>
-        private bool ShowDialogBox(string title, string message, MessageBoxButton messageBoxButton, DialogBoxIcon dialogBoxIcon, int? fontSize)
+        private bool ShowDialogBox(string title, string message, MessageBoxButton messageBoxButton, DialogBoxIcon dialogBoxIcon, int? fontSize = null)
         {
             Dialog_Box newMessageBox = new Dialog_Box(title, message, messageBoxButton);
             newMessageBox.MMS_Icon = dialogBoxIcon;

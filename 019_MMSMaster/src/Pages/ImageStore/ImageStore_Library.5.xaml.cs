@@ -16,6 +16,7 @@ using MMS_Master.Utility;
 using SharedEnums;
 using System.Collections.ObjectModel;
 using Devices;
+using Path = System.IO.Path;
 using MMS_Master.CustomControls;
 
 namespace MMS_Master.Pages.ImageStore

@@ -69,7 +69,8 @@ namespace MMS_Master.Pages.ImageStore
         Copy,
         Swap,
         Move,
-        Delete
+        Delete,
+        None
     }
 
     /// <summary>

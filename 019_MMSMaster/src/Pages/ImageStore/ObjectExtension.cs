@@ -17,7 +17,7 @@ namespace MMS_Master.Pages.ImageStore
         /// <param name="messageBoxButton">Enum that determines which button is being displayed - Ok, YesNo or YesNoCancel</param>
         /// <param name="fontSize">determines the font size of the message that you are displaying.  Pass NULL to set to default</param>
         /// <returns> returns whether the Dialog-Box was accepted </returns>
-        public static bool ShowDialogBox(this object o, string title, string message, MessageBoxButton messageBoxButton, CustomControls.DialogBoxIcon dialogBoxIcon, int? fontSize)
+        public static bool ShowDialogBox(this object o, string title, string message, MessageBoxButton messageBoxButton, CustomControls.DialogBoxIcon dialogBoxIcon, int? fontSize = null)
         {
             CustomControls.Dialog_Box dialogBox = new CustomControls.Dialog_Box(title, message, messageBoxButton);
             dialogBox.MMS_Icon = dialogBoxIcon;

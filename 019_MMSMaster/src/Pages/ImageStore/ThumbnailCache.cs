@@ -6,6 +6,7 @@ using System.Windows;
 using LogNut;
 using SharedEnums;
 using Devices;
+using ImageDispItem = Devices.ListImageMetaData.ImageDispItem;
 
 namespace MMS_Master.Pages.ImageStore
 {

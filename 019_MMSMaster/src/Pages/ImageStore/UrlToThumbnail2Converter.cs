@@ -5,7 +5,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using System.Windows.Data;
 using System.Globalization;
-using Frame = SystemResources.Frame;
 using System.Threading;
 using System.Windows;
 using System.Configuration;
@@ -20,6 +19,8 @@ namespace MMS_Master.Pages.ImageStore
     /// </summary>
     public class UrlToThumbnail2Converter : IMultiValueConverter
     {
+        private static Devices.Frame Frame { get { return SystemResources.Frame; } }
+
         private static UrlToThumbnail2Converter instance;
         
         private ThumbnailDownloaderMessagePump _thumbnailDownloader = new ThumbnailDownloaderMessagePump();

@@ -6,7 +6,7 @@ namespace MMS_Master.Pages.ME
 	{
 		public override void UpdateUI()
 		{
-			TargetControl.ViewModel.UpdatePanelType();
+			TargetControl.ViewModel.UpdatE_PanelType();
 		}
 
 		/// <summary>

@@ -158,34 +158,34 @@ namespace MMS_Master.Pages.Macros
                         // For bools, Enum.List[0] is taken as the "false" entry and Enum.List[1]
                         // as the "true" entry, so the list needs at least two entries; any default
                         // other than "false" picks index 1.
-                        case SharedEnums.E_CPLDataType.eBool:
+                        case E_CPLDataType.eBool:
                             if (parameter.defaultValue == "false")
                                 parent.DisplayValue = parameter.Enum.List[0].name;
                             else
                                 parent.DisplayValue = parameter.Enum.List[1].name;
                             break;
-                        case SharedEnums.E_CPLDataType.eState:
+                        case E_CPLDataType.eState:
                             // FirstOrDefault gives null when no enum entry's text matches the
                             // default, and reading .name then throws NullReferenceException.
                             parent.DisplayValue = parameter.Enum.List.FirstOrDefault(x => x.text == parameter.defaultValue).name;
                             break;
-                        case SharedEnums.E_CPLDataType.eString:
+                        case E_CPLDataType.eString:
                             parent.DisplayValue = parameter.defaultValue;
                             break;
-                        case SharedEnums.E_CPLDataType.eInt16:
-                        case SharedEnums.E_CPLDataType.eInt32:
-                        case SharedEnums.E_CPLDataType.eUInt16:
-                        case SharedEnums.E_CPLDataType.eUInt32:
-                        case SharedEnums.E_CPLDataType.eFloat:
-                        case SharedEnums.E_CPLDataType.eInt64:
-                        case SharedEnums.E_CPLDataType.eDouble:
-                        case SharedEnums.E_CPLDataType.eClock:
-                        case SharedEnums.E_CPLDataType.eDegree:
-                        case SharedEnums.E_CPLDataType.eIRE:
-                        case SharedEnums.E_CPLDataType.ePercent:
-                        case SharedEnums.E_CPLDataType.eRevolution:
-                        case SharedEnums.E_CPLDataType.eScreenUnit:
-                        case SharedEnums.E_CPLDataType.eSPercent:
+                        case E_CPLDataType.eInt16:
+                        case E_CPLDataType.eInt32:
+                        case E_CPLDataType.eUInt16:
+                        case E_CPLDataType.eUInt32:
+                        case E_CPLDataType.eFloat:
+                        case E_CPLDataType.eInt64:
+                        case E_CPLDataType.eDouble:
+                        case E_CPLDataType.eClock:
+                        case E_CPLDataType.eDegree:
+                        case E_CPLDataType.eIRE:
+                        case E_CPLDataType.ePercent:
+                        case E_CPLDataType.eRevolution:
+                        case E_CPLDataType.eScreenUnit:
+                        case E_CPLDataType.eSPercent:
                             // A SubType switches to special formatting; an unknown SubType leaves
                             // DisplayValue unchanged.
                             if (!String.IsNullOrEmpty(parameter.SubType))

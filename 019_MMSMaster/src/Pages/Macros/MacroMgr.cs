@@ -16,7 +16,7 @@ namespace MMS_Master.Pages.Macros
 
         protected MacroMgr()
         {
-            MacroLines = new ObservableCollection<MacroLine>();
+            MacroLines = new ObservableCollection<MacroLineMgr>();
         }
 
         public static MacroMgr Instance
@@ -43,9 +43,9 @@ namespace MMS_Master.Pages.Macros
         public string MacroComment { get; set; }
 
         /// <summary>
-        /// The lines of the macro; line N is MacroLines[N - 1].
+        /// The parsed lines of the macro; line N is MacroLines[N - 1].
         /// </summary>
-        public ObservableCollection<MacroLine> MacroLines { get; private set; }
+        public ObservableCollection<MacroLineMgr> MacroLines { get; private set; }
 
         /// <summary>
         /// The switcher's video frame rate.

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using MMS_Master.Pages.DevicePages;
+using UserProtocolModel = MMS_Master.Pages.DevicePages.DevicesUserProtocol.UserProtocolModel;
 using SharedEnums;
 using Devices;
 using CsLib;
@@ -786,6 +787,14 @@ namespace MMS_Master.ViewModels.Device
         {
             UserProtocolCommandListReadyHandler = new EventHandler(OnUserProtocolCommandListReady);
             SubscribeUserProtocolCommandList(UserProtocolCommandListReadyHandler);
+        }
+
+        /// <summary>
+        /// The command list has arrived: the command slots are filled from it on the UI thread.
+        /// </summary>
+        private void OnUserProtocolCommandListReady(object sender, EventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(LoadUserProtocolCommands));
         }
 
         private static void SubscribeUserProtocolCommandList(EventHandler listReadyHandler)

@@ -11,6 +11,7 @@ using System.Text;
 
 using Devices;
 using Devices.CplParameters;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 
 namespace MMS_Master.ViewModels.Device
 {

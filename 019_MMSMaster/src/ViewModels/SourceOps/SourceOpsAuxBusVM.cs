@@ -26,7 +26,6 @@ namespace MMS_Master.ViewModels.SourceOps
         private int selectedLogicalSource = 0;
         private int selectedRGBCorrector;
 
-        private TopMenuTabItem navTabItem;
         private E_TabItemName selectedTabItem = E_TabItemName.SourceSelect;
         private Visibility sourceSelectVisibility = Visibility.Visible;
         private Visibility yuvCorrectionVisibility = Visibility.Collapsed;

@@ -6,6 +6,7 @@ using System.Windows.Media.Imaging;
 using System.Windows;
 using System.Threading;
 using UIShared.UIResources;
+using SharedEnums;
 
 namespace MMS_Master.Pages.ImageStore.Image
 {

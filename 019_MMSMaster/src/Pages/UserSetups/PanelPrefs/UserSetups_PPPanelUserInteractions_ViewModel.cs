@@ -6,6 +6,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
     using Devices;
     using Devices.CplParameters;
+    using Devices.CPLClientDotNet;
     using MMS_Master.Localization;
     using System.ComponentModel;
     using System.Net;

@@ -67,6 +67,11 @@ namespace MMS_Master.Pages.eDPM.Common
             }
         }
 
+        public override DPM DPMDevice
+        {
+            get { return (SystemResources.Frame.EDPM[0].Channel[BusIndex] as KeyerBase).DPM; }
+        }
+
         public override DPM.DPMLighting Light
         {
             get
@@ -344,6 +349,11 @@ namespace MMS_Master.Pages.eDPM.Common
             {
                 return (SystemResources.Frame.EDPM[0] as MixEffectBase).Bkgds[BusIndex].DPM.CornerPin;
             }
+        }
+
+        public override DPM DPMDevice
+        {
+            get { return (SystemResources.Frame.EDPM[0] as MixEffectBase).Bkgds[BusIndex].DPM; }
         }
 
         public override DPM.DPMLighting Light

@@ -1,3 +1,4 @@
+using DPMLight = Devices.DPM.DPMLighting.DPMLight;
 using MMS_Master.Pages.iDPM.Common;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using CsLib.Color;
 using System.Windows.Media;
 using CplClient;
 using Devices;

@@ -14,6 +14,10 @@ namespace MMS_Master.Pages.iDPM.Common
 
         //        Active by effect at both source  = cancel mode
         kEffectOnAllEfxOn,
+
+        //        eDPM buttons: effect on / off
+        Enable,
+        Disable,
     }
 
     /// <summary>

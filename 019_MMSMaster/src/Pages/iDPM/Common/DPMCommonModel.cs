@@ -212,6 +212,14 @@ namespace MMS_Master.Pages.Shared
             get { return null; }
         }
 
+        /// <summary>
+        /// The item's DPM (transform engine); null for items without one (partitions).
+        /// </summary>
+        public virtual DPM DPMDevice
+        {
+            get { return null; }
+        }
+
         public virtual OutsideBorder OutsideBorder
         {
             get { return null; }

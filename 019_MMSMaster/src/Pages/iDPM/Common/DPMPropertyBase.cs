@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Devices;
 using SharedEnums;
 
@@ -10,6 +11,28 @@ namespace MMS_Master.Pages.Shared
     /// </summary>
     public abstract class DPMPropertyBase
     {
+        /// <summary>
+        /// The path-control parameter each path button writes: the three path shapes share the
+        /// path type, and Hold has its own.
+        /// </summary>
+        public Dictionary<iDPMFrFeature, E_PID> PathControlPIDDic = new Dictionary<iDPMFrFeature, E_PID>
+        {
+            { iDPMFrFeature.Linear, E_PID.PATH_TYPE },
+            { iDPMFrFeature.SLinear, E_PID.PATH_TYPE },
+            { iDPMFrFeature.Curve, E_PID.PATH_TYPE },
+            { iDPMFrFeature.PathHold, E_PID.PATH_HOLD }
+        };
+
+        /// <summary>
+        /// Codes written to the path type: Linear 1, SLinear 2, Curve 3.
+        /// </summary>
+        public Dictionary<iDPMFrFeature, short> PathTypeDic = new Dictionary<iDPMFrFeature, short>
+        {
+            { iDPMFrFeature.Linear, 1 },
+            { iDPMFrFeature.SLinear, 2 },
+            { iDPMFrFeature.Curve, 3 }
+        };
+
         /// <summary>
         /// Writes a value to a path control's parameter. A null dataType, or a value already of
         /// that type, is written as it is; otherwise the value is converted to dataType. A null

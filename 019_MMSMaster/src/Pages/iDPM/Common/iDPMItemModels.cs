@@ -84,6 +84,8 @@ namespace MMS_Master.Pages.iDPM.Common
 
         public override DPM.DPMLighting Light { get { return Keyer.DPM.Lighting; } }
 
+        public override DPM DPMDevice { get { return Keyer.DPM; } }
+
         public override OutsideBorder OutsideBorder { get { return Keyer.DPM.OutsideBorder; } }
 
         public override void Update()
@@ -308,6 +310,8 @@ namespace MMS_Master.Pages.iDPM.Common
         public override Resizer Resizer { get { return Bkgd.Resizer; } }
 
         public override DPM.DPMLighting Light { get { return Bkgd.DPM.Lighting; } }
+
+        public override DPM DPMDevice { get { return Bkgd.DPM; } }
 
         public override OutsideBorder OutsideBorder { get { return Bkgd.DPM.OutsideBorder; } }
 

@@ -91,7 +91,7 @@ namespace MMS_Master.Pages.iDPM.Common
             UpdateSystemModel(MMS_Window_Model.GetInstance().IsEnchilada);
         }
 
-        public virtual void SelectGlobalDelegation(int meIndex, int busIndex, METype meType)
+        public virtual void SelectGlobalDelegation(int meIndex, int busIndex, METype meType = default(METype))
         {
         }
 

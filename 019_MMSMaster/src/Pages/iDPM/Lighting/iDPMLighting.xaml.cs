@@ -1,3 +1,4 @@
+using DPMLight = Devices.DPM.DPMLighting.DPMLight;
 using System;
 using System.Collections.Generic;
 using System.Windows;

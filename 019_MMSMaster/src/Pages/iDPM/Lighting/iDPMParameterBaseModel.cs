@@ -1,3 +1,4 @@
+using CsLib.Color;
 using CplClient;
 using Devices;
 using MMS_Master.Localization;

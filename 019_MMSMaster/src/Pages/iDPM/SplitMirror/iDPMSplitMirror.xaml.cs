@@ -1,3 +1,4 @@
+using DPMLighting = Devices.DPM.DPMLighting;
 using System;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -658,7 +659,7 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
         {
             // Under the Curve group, values go to the selected items' path controls instead of
             // their plain properties. With nothing selected, nothing is written on either branch.
-            if (ViewModel.MasterParam == iDPMPageToggles.ParamType.Curve)
+            if (ViewModel.MasterParam == ParamType.Curve)
             {
                 SetPathControl(pid, value, dataType);
             }

@@ -10,8 +10,6 @@ using MMS_Master.Utility;
 using SharedEnums;
 using MMS_Master.CustomControls;
 using static MMS_Master.Pages.PageModelBase;
-using static SystemResources.Frame;
-using static MMS_Master.Utility.MessageBase;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
@@ -677,7 +675,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     int id = MasterConvConfigModel.EntryID;   // use displayed index, random order from XGP = HW index
                     UInt16 isEmem = Convert.ToUInt16(MasterConvConfigModel.IsEMEM);
 
-                    MatchSetDefScalars.ModifyItem(id,
+                    SystemResources.Frame.MatchSetDefScalars.ModifyItem(id,
                         Convert.ToUInt16((eScalerModeID)Enum.Parse(typeof(eScalerModeID), value)),
                         isEmem);
 

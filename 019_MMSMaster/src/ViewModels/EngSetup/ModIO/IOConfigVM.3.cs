@@ -77,23 +77,23 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         // 3. Each copy is bounds-checked, so any entry past the end of the list
                         // keeps whatever line rate it already had.
                         var gbId = getGearboxIDFromIpIndex(false, matchSetDefIndex);
-                        var gbItemList = SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>;
+                        var gbItemList = SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<Devices.ListGearBox.GearBoxDispItem>;
 
                         if ((int)gbId < gbItemList.Count)
                         {
-                            GearboxOutputList[matchSetDefIndex].ScalerLineRate = gbItemList[(int)gbId].ScalerLineRate;
+                            GearboxOutputList[matchSetDefIndex].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId].ScalerLineRate;
                         }
                         if ((int)gbId + 1 < gbItemList.Count)
                         {
-                            GearboxOutputList[matchSetDefIndex + 1].ScalerLineRate = gbItemList[(int)gbId + 1].ScalerLineRate;
+                            GearboxOutputList[matchSetDefIndex + 1].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 1].ScalerLineRate;
                         }
                         if ((int)gbId + 2 < gbItemList.Count)
                         {
-                            GearboxOutputList[matchSetDefIndex + 2].ScalerLineRate = gbItemList[(int)gbId + 2].ScalerLineRate;
+                            GearboxOutputList[matchSetDefIndex + 2].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 2].ScalerLineRate;
                         }
                         if ((int)gbId + 3 < gbItemList.Count)
                         {
-                            GearboxOutputList[matchSetDefIndex + 3].ScalerLineRate = gbItemList[(int)gbId + 3].ScalerLineRate;
+                            GearboxOutputList[matchSetDefIndex + 3].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 3].ScalerLineRate;
                         }
 
                         // In Normal mode every panel for the group is hidden, but definitions stay
@@ -334,23 +334,23 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         // follows the same bounds-checked copy of four line rates as the output
                         // side.
                         var gbId = getGearboxIDFromIpIndex(true, matchSetDefIndex);
-                        var gbItemList = SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>;
+                        var gbItemList = SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<Devices.ListGearBox.GearBoxDispItem>;
 
                         if ((int)gbId < gbItemList.Count)
                         {
-                            GearboxInputList[matchSetDefIndex].ScalerLineRate = gbItemList[(int)gbId].ScalerLineRate;
+                            GearboxInputList[matchSetDefIndex].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId].ScalerLineRate;
                         }
                         if ((int)gbId + 1 < gbItemList.Count)
                         {
-                            GearboxInputList[matchSetDefIndex + 1].ScalerLineRate = gbItemList[(int)gbId + 1].ScalerLineRate;
+                            GearboxInputList[matchSetDefIndex + 1].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 1].ScalerLineRate;
                         }
                         if ((int)gbId + 2 < gbItemList.Count)
                         {
-                            GearboxInputList[matchSetDefIndex + 2].ScalerLineRate = gbItemList[(int)gbId + 2].ScalerLineRate;
+                            GearboxInputList[matchSetDefIndex + 2].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 2].ScalerLineRate;
                         }
                         if ((int)gbId + 3 < gbItemList.Count)                            
                         {
-                            GearboxInputList[matchSetDefIndex + 3].ScalerLineRate = gbItemList[(int)gbId + 3].ScalerLineRate;
+                            GearboxInputList[matchSetDefIndex + 3].ScalerLineRate = (E_ScalerLineRate)gbItemList[(int)gbId + 3].ScalerLineRate;
                         }
 
                         if (mode == eScalerModeID.Normal)

@@ -465,14 +465,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             }
         }
 
-        public ObservableCollection<SuiteDesiredDevDispItem> MatchSetDefScalarsList
+        public ObservableCollection<ListSuiteDesiredDev.SuiteDesiredDevDispItem> MatchSetDefScalarsList
         {
             get
             {
                 // The direct cast throws if MatchSetDefScalars is not a ListBase. The as cast
                 // yields null when ItemList is another collection type, which is why callers check
                 // for null.
-                return ((ListBase<SuiteDesiredDevDispItem>)SystemResources.Frame.MatchSetDefScalars).ItemList as ObservableCollection<SuiteDesiredDevDispItem>;
+                return SystemResources.Frame.MatchSetDefScalars.ItemList as ObservableCollection<ListSuiteDesiredDev.SuiteDesiredDevDispItem>;
             }
         }
 

@@ -1169,7 +1169,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         {
             try
             {
-                MMS_Master.Models.MMS_Window_Model.GetInstance().StaticMessage = message;
+                MMS_Window_Model.GetInstance().StaticMessage = message;
 
                 dispTimerClock.Interval = new TimeSpan(0, 0, delay);
                 dispTimerClock.Start();

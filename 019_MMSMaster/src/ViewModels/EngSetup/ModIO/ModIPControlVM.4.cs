@@ -4,14 +4,12 @@ using System.Net;
 using System.Windows;
 using SharedEnums;
 
-using KSP = EMS.KeyStateProcessing;
 
 
 using LogNut;
 using MMS_Master.Pages;
 using MMS_Master.CustomControls;
 
-using DID = SystemResources.DestinationIdentities;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

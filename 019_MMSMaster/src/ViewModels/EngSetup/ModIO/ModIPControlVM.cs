@@ -1475,7 +1475,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             MMS_Window_Model.GetInstance().Message = message;
 
             // DID_BROADCAST sends the reset to every module at once, not to one slot.
-            CPLProvider.Instance.Command.SetEvent(E_EID.EID_MOD_IO_SET_DEFAULTS, E_DID.DID_BROADCAST, 0);
+            CPLProvider.Instance.Command.SetEvent(E_EID.EID_MOD_IO_SET_DEFAULTS, E_DID.DID_BROADCAST, 0, sizeof(int));
            
             Thread.Sleep(2000);
             RestoreLocals();

@@ -194,38 +194,38 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 case MenuIPLists.VideoInput:
                     // Each case fetches the 16x8 list and its 8x4 counterpart together, so both
                     // board variants stay in step for the same list type.
-                    _frameIPLists[0] = Lists.SystemResources.Frame.ListCollection.IPInputConfigVideo16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[6] = Lists.SystemResources.Frame.ListCollection.IPInputConfigVideo8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[0] = SystemResources.Frame.ListCollection.IPInputConfigVideo16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[6] = SystemResources.Frame.ListCollection.IPInputConfigVideo8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.VideoOutput:
-                    _frameIPLists[1] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[7] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[1] = SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[7] = SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.AudioInput:
-                    _frameIPLists[2] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAudio16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[8] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAudio8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[2] = SystemResources.Frame.ListCollection.IPInputConfigAudio16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[8] = SystemResources.Frame.ListCollection.IPInputConfigAudio8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.AudioOutput:
-                    _frameIPLists[3] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAudio16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[9] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAudio8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[3] = SystemResources.Frame.ListCollection.IPOutputConfigAudio16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[9] = SystemResources.Frame.ListCollection.IPOutputConfigAudio8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.AncInput:
-                    _frameIPLists[4] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAnc16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[10] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAnc8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[4] = SystemResources.Frame.ListCollection.IPInputConfigAnc16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[10] = SystemResources.Frame.ListCollection.IPInputConfigAnc8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.AncOutput:
-                    _frameIPLists[5] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAnc16x8 as Devices.ListIPIOConfig;
-                    _frameIPLists[11] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAnc8x4 as Devices.ListIPIOConfig;
+                    _frameIPLists[5] = SystemResources.Frame.ListCollection.IPOutputConfigAnc16x8 as Devices.ListIPIOConfig;
+                    _frameIPLists[11] = SystemResources.Frame.ListCollection.IPOutputConfigAnc8x4 as Devices.ListIPIOConfig;
 					break;
                 case MenuIPLists.SFP:
-                    _frameIPListsSFP[0] = Lists.SystemResources.Frame.ListCollection.IPSFPConfig16x8 as Devices.ListIPSFPConfig;
-					_frameIPListsSFP[1] = Lists.SystemResources.Frame.ListCollection.IPSFPConfig8x4 as Devices.ListIPSFPConfig;
+                    _frameIPListsSFP[0] = SystemResources.Frame.ListCollection.IPSFPConfig16x8 as Devices.ListIPSFPConfig;
+					_frameIPListsSFP[1] = SystemResources.Frame.ListCollection.IPSFPConfig8x4 as Devices.ListIPSFPConfig;
                     break;
                 // The second-stream video outputs use the last two slots, 12 and 13, apart from
                 // the paired 0 to 11 layout.
                 case MenuIPLists.VideoOutput_Str2:
-                    _frameIPLists[12] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2 as Devices.ListIPIOConfig;
-                    _frameIPLists[13] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2 as Devices.ListIPIOConfig;
+                    _frameIPLists[12] = SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2 as Devices.ListIPIOConfig;
+                    _frameIPLists[13] = SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2 as Devices.ListIPIOConfig;
 					break;
                 // Unknown or combined list numbers reload every slot rather than doing nothing.
                 default:
@@ -254,25 +254,25 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             // The 16x8 lists, including its second-stream video output and SFP list, are loaded
             // first, then the 8x4 set with the same offsets plus six.
-            _frameIPLists[0] = Lists.SystemResources.Frame.ListCollection.IPInputConfigVideo16x8 as Devices.ListIPIOConfig;
-            _frameIPLists[1] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8 as Devices.ListIPIOConfig;
-            _frameIPLists[2] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAudio16x8 as Devices.ListIPIOConfig;
-            _frameIPLists[3] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAudio16x8 as Devices.ListIPIOConfig;
-            _frameIPLists[4] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAnc16x8 as Devices.ListIPIOConfig;
-            _frameIPLists[5] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAnc16x8 as Devices.ListIPIOConfig;            
-            _frameIPLists[12] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2 as Devices.ListIPIOConfig;
-            _frameIPListsSFP[0] = Lists.SystemResources.Frame.ListCollection.IPSFPConfig16x8 as Devices.ListIPSFPConfig;
+            _frameIPLists[0] = SystemResources.Frame.ListCollection.IPInputConfigVideo16x8 as Devices.ListIPIOConfig;
+            _frameIPLists[1] = SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8 as Devices.ListIPIOConfig;
+            _frameIPLists[2] = SystemResources.Frame.ListCollection.IPInputConfigAudio16x8 as Devices.ListIPIOConfig;
+            _frameIPLists[3] = SystemResources.Frame.ListCollection.IPOutputConfigAudio16x8 as Devices.ListIPIOConfig;
+            _frameIPLists[4] = SystemResources.Frame.ListCollection.IPInputConfigAnc16x8 as Devices.ListIPIOConfig;
+            _frameIPLists[5] = SystemResources.Frame.ListCollection.IPOutputConfigAnc16x8 as Devices.ListIPIOConfig;            
+            _frameIPLists[12] = SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2 as Devices.ListIPIOConfig;
+            _frameIPListsSFP[0] = SystemResources.Frame.ListCollection.IPSFPConfig16x8 as Devices.ListIPSFPConfig;
             
             // The 8x4 slot for each list is its 16x8 slot plus six, for example video input 0 maps
             // to 6 and ancillary output 5 maps to 11.
-            _frameIPLists[6] = Lists.SystemResources.Frame.ListCollection.IPInputConfigVideo8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[7] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[8] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAudio8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[9] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAudio8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[10] = Lists.SystemResources.Frame.ListCollection.IPInputConfigAnc8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[11] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigAnc8x4 as Devices.ListIPIOConfig;
-            _frameIPLists[13] = Lists.SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2 as Devices.ListIPIOConfig;
-            _frameIPListsSFP[1] = Lists.SystemResources.Frame.ListCollection.IPSFPConfig8x4 as Devices.ListIPSFPConfig;
+            _frameIPLists[6] = SystemResources.Frame.ListCollection.IPInputConfigVideo8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[7] = SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[8] = SystemResources.Frame.ListCollection.IPInputConfigAudio8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[9] = SystemResources.Frame.ListCollection.IPOutputConfigAudio8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[10] = SystemResources.Frame.ListCollection.IPInputConfigAnc8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[11] = SystemResources.Frame.ListCollection.IPOutputConfigAnc8x4 as Devices.ListIPIOConfig;
+            _frameIPLists[13] = SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2 as Devices.ListIPIOConfig;
+            _frameIPListsSFP[1] = SystemResources.Frame.ListCollection.IPSFPConfig8x4 as Devices.ListIPSFPConfig;
 		}
 	}
 }

@@ -95,7 +95,7 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		/// </summary>
 		private void SubscribeToImageStoreOuput()
 		{
-			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
+			foreach (Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
 			{
 				((INotifyPropertyChanged)imageStoreOutput.VideoKeyMode).PropertyChanged += new PropertyChangedEventHandler(OnImageControlPropertyChanged);
 				((INotifyPropertyChanged)imageStoreOutput.AudioMuteEnable).PropertyChanged += new PropertyChangedEventHandler(OnImageControlPropertyChanged);
@@ -131,7 +131,7 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 		/// </summary>
 		private void UnSubscribeToImageStoreOutput()
 		{
-			foreach (Frame.Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
+			foreach (Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
 			{
 				((INotifyPropertyChanged)imageStoreOutput.VideoKeyMode).PropertyChanged -= new PropertyChangedEventHandler(OnImageControlPropertyChanged);
 				((INotifyPropertyChanged)imageStoreOutput.AudioMuteEnable).PropertyChanged -= new PropertyChangedEventHandler(OnImageControlPropertyChanged);

@@ -1,3 +1,4 @@
+using DPMLighting = Devices.DPM.DPMLighting;
 using System;
 using System.Collections.Generic;
 using System.Linq;

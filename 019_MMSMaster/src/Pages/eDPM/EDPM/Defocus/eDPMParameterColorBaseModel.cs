@@ -1,3 +1,4 @@
+using CsLib.Color;
 using System;
 using System.Windows;
 using System.Windows.Media;
