@@ -20,13 +20,21 @@ namespace Devices
     public class CPLHelper
     {
         /// <summary>
+        /// Product IDs a client reports for itself.
+        /// </summary>
+        public enum Devices
+        {
+            K2KSP
+        }
+
+        /// <summary>
         /// set property
         /// </summary>
         /// <param name="pid"></param>
         /// <param name="did"></param>
         /// <param name="newValue"></param>
         /// <param name="setType"></param>
-        public static void SetProperty(E_PID pid, E_DID did, object newValue, E_Cpl2SetType setType)
+        public static void SetProperty(E_PID pid, E_DID did, object newValue, E_Cpl2SetType setType = E_Cpl2SetType.kCpl2Absolute)
         {
             try
             {

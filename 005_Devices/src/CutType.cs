@@ -6,6 +6,8 @@ namespace Devices
 	public enum CutType
 	{
 		Off,
-		On
+		On,
+		KP_CUT_TYPE_FAST_CUT,
+		KP_CUT_TYPE_SLOW_CUT
     }
 }

@@ -9,5 +9,10 @@ namespace Devices
         DPOP,
         MacroSPOP,
         KnobSPOP,
+        /// <summary>
+        /// The menu's names: iDPM for a delegation that opens a menu, Macro for a macro button.
+        /// </summary>
+        iDPM = DPOP,
+        Macro = MacroSPOP,
     }
 }

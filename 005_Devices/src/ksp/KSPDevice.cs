@@ -141,7 +141,15 @@ namespace Devices.ksp
         /// First and last bus of the aux range (AUX1 to AUX96), the bounds AuxBusManager tests.
         /// </summary>
         M_1 = AUX1,
-        PGM_FP1 = AUX96
+        PGM_FP1 = AUX96,
+        /// <summary>
+        /// Names the soft panel uses: Unknown is no bus, Key2K the last bus (PVW) every system
+        /// tallies, Key7 and Key8 the two channels added with eight keyers.
+        /// </summary>
+        Unknown = Nothing,
+        Key2K = PVW,
+        Key7 = eDPM7,
+        Key8 = eDPM8
     }
 
     public enum METype
@@ -168,8 +176,8 @@ namespace Devices.ksp
     public enum BusType
     {
         Background,
-        Key
-
+        Key,
+        Keyer = Key
     }
 
     public enum Keyer
@@ -190,7 +198,17 @@ namespace Devices.ksp
         /// None is 255 so it fits one byte and stays clear of the bus range.
         /// </summary>
         A, B, C, D, U1, U2, Key1, Key2, Key3, Key4, Key5, Key6, Key7, Key8,
-        None = 255
+        None = 255,
+        /// <summary>
+        /// The soft panel's names for the same buses: background 1 to 6 (E and F are U1 and U2),
+        /// keys 1 to 8, the fourteen buses in order for its colour table, and the default rows
+        /// (primary A, B, U1; secondary C, D, U2).
+        /// </summary>
+        BG1 = A, BG2 = B, BG3 = C, BG4 = D, BG5 = U1, BG6 = U2, E = U1, F = U2,
+        K1 = Key1, K2 = Key2, K3 = Key3, K4 = Key4, K5 = Key5, K6 = Key6, K7 = Key7, K8 = Key8,
+        AEP = A, AC1 = B, EVA = C, AC2 = D, AC3 = U1, AC4 = U2, AC5 = Key1, TMC = Key2, MDM = Key3,
+        DTA = Key4, DTB = Key5, DTC = Key6, DTD = Key7, DTE = Key8,
+        CplMeBus = A, ILoopMeBus = B, CplAuxMeBus = U1, ILoop2MeBus = C, IntegrationMeBus = D, CplAux2MeBus = U2
     }
 
     /// <summary>
@@ -202,7 +220,12 @@ namespace Devices.ksp
         ME2,
         ME3,
         PGM,
-        ME4
+        ME4,
+        /// <summary>
+        /// The soft panel's fourth ME button: the ME at index 4.
+        /// </summary>
+        ME5 = ME4,
+        ME67 = ME4
     }
 
     public enum MEKeyBus
@@ -226,7 +249,13 @@ namespace Devices.ksp
         Playing,
         Recording,
         Paused = 7,
-        Appending = 8
+        Appending = 8,
+        BlockedByPlayback,
+        ManualRun,
+        Ready = Stopped,
+        PlayingBack = Playing,
+        Record = Recording,
+        AppendRecording = Appending
     }
 
     public enum CPLStateEventType
@@ -242,7 +271,20 @@ namespace Devices.ksp
         System,
         Aux,
         Initialize,
-        KeyChain
+        KeyChain,
+        /// <summary>
+        /// The soft panel's names, by what its handler refreshes for each event.
+        /// </summary>
+        EMPTY = None,
+        MACRO = Macro,
+        CUT = ME,
+        TALLY = CrossBar,
+        KEYER_MODE = KeyState,
+        XPOINTCLICK = Transition,
+        ROUTER = Config,
+        DELEGATION = System,
+        REMOTE = Aux,
+        PANEL_RESET = KeyChain
     }
 
     public enum TransitionType
@@ -255,7 +297,11 @@ namespace Devices.ksp
         /// </summary>
         User1 = 5,
         User2 = 6,
-        Unknown = -1
+        Unknown = -1,
+        WipeDVEPat = Wipe1,
+        WipeDualPat = Wipe2,
+        UserWipe1 = User1,
+        UserWipe2 = User2
     }
 
     public enum Partition
@@ -264,6 +310,13 @@ namespace Devices.ksp
         Secondary,
         Both,
         None,
+        Part1 = Primary,
+        Part2 = Secondary,
+        /// <summary>
+        /// Both has no transition state of its own and reads Primary's, as PartitionB does.
+        /// </summary>
+        PartitionA = Primary,
+        PartitionB = Both,
     }
 
     /// <summary>

@@ -350,8 +350,8 @@ namespace Devices.ksp
             {
                 switch (devProperty.PID)
                 {
-                    case E_PID.RecordMacro:
-                    case E_PID.CurrentMacro:
+                    case E_PID.MacrMngr_ARecord:
+                    case E_PID.MacrMngr_ACurrent:
                         // Record and Current both feed currentMacro, so a change to either one
                         // recomputes it from both.
                         if (Frame.Instance.MacroManager == null ||
@@ -370,7 +370,7 @@ namespace Devices.ksp
                             currentMacro = UInt32.Parse(Frame.Instance.MacroManager.Record.Property.ToString()) + 1;
                         }
                         break;
-                    case E_PID.MacroSystemStatus:
+                    case E_PID.MacrMngr_Status:
                         // The device sends a numeric string, which maps directly to the enum
                         // values.
                         status = (MacroSystemStatus)int.Parse(devProperty.Property.ToString());

@@ -158,21 +158,21 @@ namespace Devices.ksp
         {
           switch (deviceProperty.PID)
           {
-            case E_PID.PID_MEPartitionTransInProgress:
+            case E_PID.eTransitionElements_0:
               // The value is parsed from its text form, so any non-numeric text throws out of the
               // handler.
               partition.NextTransitionBits = short.Parse(deviceProperty.Property.ToString());
               break;
-            case E_PID.PID_MEPartitionTransType:
+            case E_PID.eTransitionType_0:
               partition.NextTransitionType = (TransitionType)short.Parse(deviceProperty.Property.ToString());
               break;
-            case E_PID.PID_MEPartitionTransProgress:
+            case E_PID.eLeverArmPosition_0:
               partition.TransitionProgress = (CplClient.Percent)deviceProperty.Property;
               break;
-            case E_PID.PID_MEPartitionAutoTransInProcess:
+            case E_PID.eAutoTransitionInProcess_0:
               partition.TransitionInProgress = System.Convert.ToBoolean(deviceProperty.Property.ToString());
               break;
-            case E_PID.PID_MEPartitionAutoTransRate:
+            case E_PID.eAutoTransitionRate_0:
               partition.AutoTransRate = float.Parse(deviceProperty.Property.ToString());
               break;
             default:

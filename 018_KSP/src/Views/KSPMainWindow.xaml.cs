@@ -148,7 +148,7 @@ namespace KSP.Views
             DefaultDelegationForME(MEBank.ME2);
             DefaultDelegationForME(MEBank.ME3);
             DefaultDelegationForME(MEBank.ME5);
-            DefaultDelegationForME(MEBank.ME4);
+            DefaultDelegationForME(MEBank.PGM);
             VerifyAndLoadPreviousRowDelegationXml();
 
             TallyRowDelegationButtons(delegationManager.CurrentRow);

@@ -1,0 +1,133 @@
+using System;
+using Devices;
+using Devices.CplParameters;
+using Devices.ksp;
+using KSP.Controls;
+using KSP.Utility;
+using SharedEnums;
+using Xunit;
+using Keyer = Devices.ksp.Keyer;
+using Partition = Devices.ksp.Partition;
+
+namespace KSP.Tests
+{
+    /// <summary>
+    /// The soft panel's jobs through the state engine it drives (Frame.KSPCplManager and its
+    /// managers), on the model started as the panel starts it.
+    /// </summary>
+    [Collection("KspFrame")]
+    public class SoftPanelTests
+    {
+        readonly KspFrameFixture fixture;
+
+        public SoftPanelTests(KspFrameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>
+        /// Drains the panel's event queue, as the panel's timer does, until the event comes.
+        /// </summary>
+        bool EventArrives(CPLStateEventType type)
+        {
+            return fixture.WaitFor(() =>
+            {
+                CPLStateEventType next;
+                while ((next = Frame.Instance.KSPCplManager.GetNextEvent()) != CPLStateEventType.EMPTY)
+                {
+                    if (next == type)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            });
+        }
+
+        [Fact]
+        public void MacroRecordingOnTheFrameReachesThePanelAsAMacroEvent()
+        {
+            DeviceProperty status = (DeviceProperty)Frame.Instance.MacroManager.Status;
+            fixture.FrameSide.Command.SetInt32(status.PID, status.DID, E_Cpl2SetType.kCpl2Absolute, (int)MacroSystemStatus.Record);
+
+            Assert.True(EventArrives(CPLStateEventType.MACRO));
+            Assert.True(fixture.WaitFor(() => Frame.Instance.KSPCplManager.ManagerMacro.Status == MacroSystemStatus.Record));
+        }
+
+        [Fact]
+        public void TransitionTypeButtonsSetTheDelegatedPartitions()
+        {
+            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME1).TransitionMgr);
+            IProperty primary = Frame.Instance.ME[0].Partitions[0].TransitionType;
+            IProperty secondary = Frame.Instance.ME[0].Partitions[1].TransitionType;
+
+            transitions.SetTransitionType(TransitionType.WipeDVEPat, Partition.Part2);
+            short value;
+            Assert.True(fixture.WaitFor(() => fixture.FrameSide.Command.GetInt16(secondary.PID, secondary.DID, out value) == 0 && value == (short)TransitionType.Wipe1));
+
+            transitions.SetTransitionType(TransitionType.UserWipe2, Partition.Both);
+            Assert.True(fixture.WaitFor(() => fixture.FrameSide.Command.GetInt16(primary.PID, primary.DID, out value) == 0 && value == (short)TransitionType.User2));
+            Assert.True(fixture.WaitFor(() => fixture.FrameSide.Command.GetInt16(secondary.PID, secondary.DID, out value) == 0 && value == (short)TransitionType.User2));
+        }
+
+        [Fact]
+        public void TheFramesNextTransitionShowsOnThePanel()
+        {
+            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME2).TransitionMgr);
+            IProperty type = Frame.Instance.ME[1].Partitions[1].TransitionType;
+
+            fixture.FrameSide.Command.SetInt16(type.PID, type.DID, E_Cpl2SetType.kCpl2Absolute, (short)TransitionType.Wipe2);
+
+            Assert.True(fixture.WaitFor(() => transitions.GetPartition(Partition.Secondary).NextTransitionType == TransitionType.WipeDualPat));
+            Assert.Equal(TransitionType.Unknown, transitions.GetPartition(Partition.Primary).NextTransitionType);
+        }
+
+        [Fact]
+        public void KeyCutSendsItsCutType()
+        {
+            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME1).TransitionMgr);
+
+            transitions.KeyCut(Keyer.Key2, CutType.KP_CUT_TYPE_SLOW_CUT);
+
+            string cut = string.Format("SetEvent EID={0} DID=0x{1:X8} DATA=03-00-00-00", (uint)E_EID.PerformCut, (uint)Frame.Instance.ME[0].Keyers[1].DID);
+            Assert.True(fixture.WaitFor(() => fixture.ClientLog().Contains(cut)), fixture.ClientLog());
+        }
+
+        [Fact]
+        public void ThePanelReportsItsProductToTheFrame()
+        {
+            CPLHelper.SetProperty(E_PID.CONNECTOR_DEVICEPRODUCTID, E_DID.THIS_DID, (ushort)CPLHelper.Devices.K2KSP);
+
+            ushort product = ushort.MaxValue;
+            Assert.True(fixture.WaitFor(() => fixture.FrameSide.Command.GetUInt16(E_PID.CONNECTOR_DEVICEPRODUCTID, E_DID.THIS_DID, out product) == 0 && product == (ushort)CPLHelper.Devices.K2KSP));
+        }
+    }
+
+    /// <summary>
+    /// The panel's bus colours and row delegations, kept per bank.
+    /// </summary>
+    public class DelegationTests
+    {
+        [Fact]
+        public void EachBankHasItsOwnBusColours()
+        {
+            Assert.Equal(ColorSet.Green, MEBusColors.BusColor(MEBank.ME1, MEBus.A));
+            Assert.Equal(ColorSet.Red, MEBusColors.BusColor(MEBank.PGM, MEBus.A));
+            Assert.Equal(ColorSet.LightMagenta, MEBusColors.BusColor(MEBank.ME4, MEBus.C));
+            Assert.Equal(ColorSet.LightBlue, MEBusColors.BusColor(MEBank.ME2, MEBus.Key8));
+        }
+
+        [Fact]
+        public void ARowsBusIsKeptPerBankAndPartition()
+        {
+            DelegationManager delegation = new DelegationManager();
+            delegation.SetBus(MEBank.ME1, Partition.Part1, KSPPanelRow.Row1, MEBus.CplAuxMeBus);
+            delegation.SetBus(MEBank.ME1, Partition.Part2, KSPPanelRow.Row1, MEBus.CplAux2MeBus);
+
+            Assert.Equal(MEBus.U1, delegation.GetBus(MEBank.ME1, Partition.Primary, KSPPanelRow.Row1));
+            Assert.Equal(MEBus.U2, delegation.GetBus(MEBank.ME1, Partition.Secondary, KSPPanelRow.Row1));
+            Assert.Equal(MEBus.None, delegation.GetBus(MEBank.ME2, Partition.Primary, KSPPanelRow.Row1));
+            Assert.Equal(BusType.Background, MEManager.GetBusType(delegation.GetBus(MEBank.ME1, Partition.Primary, KSPPanelRow.Row1)));
+        }
+    }
+}
