@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using FtpFileInfo = MMS_Master.Pages.FileOps.FTPManager.FtpFileInfo;
 
 namespace MMS_Master.CustomControls
 {

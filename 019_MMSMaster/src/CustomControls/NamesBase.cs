@@ -39,6 +39,11 @@ namespace MMS_Master.CustomControls
         public bool IsReUpdateViewScrollUp { get; set; }
 
         /// <summary>
+        /// The list a pending scroll is for (see IsReUpdateViewRequired).
+        /// </summary>
+        public ItemsControl EmemNameItemControl { get; set; }
+
+        /// <summary>
         /// Called once the list has scrolled to Page and Bank; the pending scroll is done.
         /// </summary>
         protected virtual void UpdateView(bool isScrollUp)

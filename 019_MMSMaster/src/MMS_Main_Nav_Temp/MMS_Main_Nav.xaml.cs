@@ -33,8 +33,8 @@ namespace MMS_Main_Nav_Temp
 		internal RadioButton User_Setups, File_Ops, Style_Center, E_MEM_Timeline, Macros, Source_Ops, ME, Keyer,
 			iDPM, Wipes, Copy_Swap, Devices, Image_Store, Router, Eng_Setup;
 		/// <summary>
-		/// Each main button owns a label and a "_Copy" label. Both are created empty here, with no
-		/// text set in this file.
+		/// Each main button owns a label and a "_Copy" label. AddNavButton puts the button's name in
+		/// the first and leaves the copy empty.
 		/// </summary>
 		internal TextBox textBox, textBox_Copy, textBox1, textBox1_Copy, textBox2, textBox2_Copy, textBox3, textBox3_Copy,
 			textBox4, textBox4_Copy, textBox5, textBox5_Copy, textBox6, textBox6_Copy, textBox7, textBox7_Copy,
@@ -233,6 +233,9 @@ namespace MMS_Main_Nav_Temp
 
 			MMS_Main_Nav_Locator = AddGrid(LayoutRoot, "MMS_Main_Nav_Locator");
 			Main_Nav = AddGrid(MMS_Main_Nav_Locator, "Main_Nav");
+			// The main buttons stand in the first column, the sub-page column shown beside them.
+			Main_Nav.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+			Main_Nav.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
 
 			// Main level
 			Main_Level_Nav = AddStackPanel(Main_Nav, "Main_Level_Nav");
@@ -523,6 +526,14 @@ namespace MMS_Main_Nav_Temp
 			Button_15_13 = AddNavButton(Second_Level_15, "Button_15_13", out Eng_Setup_Save_Load, "Eng_Setup_Save_Load", out textBox237, "textBox237", out textBox237_Copy, "textBox237_Copy");
 			Button_15_14 = AddNavButton(Second_Level_15, "Button_15_14", out Eng_Setup_Acquire_Resources, "Eng_Setup_Acquire_Resources", out textBox238, "textBox238", out textBox238_Copy, "textBox238_Copy");
 
+			foreach (UIElement column in Main_Nav.Children)
+			{
+				if (column is StackPanel && column != Main_Level_Nav)
+				{
+					Grid.SetColumn(column, 1);
+				}
+			}
+
 			// Brackets
 			Bracket_01 = AddBracket(Main_Nav, "Bracket_01", out bracket_01, "bracket_01");
 			Bracket_02 = AddBracket(Main_Nav, "Bracket_02", out bracket_2, "bracket_2");
@@ -591,13 +602,23 @@ namespace MMS_Main_Nav_Temp
 
 			// First text element, added after the radio button. The Grid has no rows or columns,
 			// so it draws over the radio button in the same cell.
+			// The labels only show the entry's name (spaces for underscores, none on the spare
+			// radioButtonNN entries); they let the presses through to the radio button.
 			label = new TextBox();
 			label.Name = labelName;
+			label.IsReadOnly = true;
+			label.IsHitTestVisible = false;
+			if (!radioButtonName.StartsWith("radioButton"))
+			{
+				label.Text = radioButtonName.Replace('_', ' ');
+			}
 			button.Children.Add(label);
 
 			// Added last, so it draws on top of both the radio button and the first label.
 			labelCopy = new TextBox();
 			labelCopy.Name = labelCopyName;
+			labelCopy.IsReadOnly = true;
+			labelCopy.IsHitTestVisible = false;
 			button.Children.Add(labelCopy);
 
 			// The caller keeps this Grid as the Button_xx field that matches the out elements.

@@ -506,7 +506,7 @@ namespace MMS_Master.Pages
 
         }
 
-        private void UpdateME(int index)
+        public void UpdateME(int index)
         {
             UpdateMEListModelIsEnable();
         }

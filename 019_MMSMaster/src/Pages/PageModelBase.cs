@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Threading;
 using Devices;
@@ -22,6 +23,7 @@ namespace MMS_Master.Pages
         public PageModelBase()
         {
             this.Dispatcher = Dispatcher.CurrentDispatcher;
+            this.LogicalSourceListModel = new ObservableCollection<SourceItem>();
         }
 
         #region Properties
@@ -115,6 +117,25 @@ namespace MMS_Master.Pages
         /// Set when the switcher reports a model other than the one the page was laid out for.
         /// </summary>
         public bool IsNewSystemModelDetected { get; set; }
+
+        /// <summary>
+        /// The menu shows the BME areas (the window's setting, read at start).
+        /// </summary>
+        public bool DisplayBMEs
+        {
+            get { return MMS_Window_Model.GetInstance().DisplayBMEs; }
+        }
+
+        /// <summary>
+        /// The switcher's logical sources, one SourceItem per entry of the logical source list, as
+        /// the page's source list control shows them (UpdateLogicalSourceList fills it).
+        /// </summary>
+        public ObservableCollection<SourceItem> LogicalSourceListModel { get; private set; }
+
+        /// <summary>
+        /// The source list control of the page, set by the page once its XAML is loaded.
+        /// </summary>
+        public ISourceList SourceListInstance { get; set; }
         #endregion Properties
 
         #region System model
@@ -149,6 +170,42 @@ namespace MMS_Master.Pages
                 E_SystemModel systemModel = (E_SystemModel)Enum.ToObject(typeof(E_SystemModel), model.Property);
                 CurrentSystemModel = systemModel;
                 UpdateSystemModel(systemModel);
+            }
+        }
+        #endregion
+
+        #region Logical sources
+        /// <summary>
+        /// Copies the logical source list into LogicalSourceListModel by position (rows are added
+        /// when the list grew), then refreshes the page's source list control.
+        /// </summary>
+        public void UpdateLogicalSourceList()
+        {
+            ListSrcAliasNames aliasList = SystemResources.Frame.ListCollection.LogicalSources as ListSrcAliasNames;
+            if (aliasList == null)
+            {
+                return;
+            }
+            int i = 0;
+            foreach (var item in aliasList.ItemList)
+            {
+                SourceItem model;
+                if (i < LogicalSourceListModel.Count)
+                {
+                    model = LogicalSourceListModel[i];
+                }
+                else
+                {
+                    model = new SourceItem(i, item.SourceAliasID);
+                    LogicalSourceListModel.Add(model);
+                }
+                model.Name = item.Name;
+                model.IsConfigurable = item.IsConfigurable;
+                i++;
+            }
+            if (SourceListInstance != null)
+            {
+                SourceListInstance.Refresh();
             }
         }
         #endregion

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using UIShared.ViewModel;
+using MMS_Master.Pages.UserSetups.PanelPrefs;
 
 namespace MMS_Master.Models.UserSetups
 {
@@ -9,12 +10,12 @@ namespace MMS_Master.Models.UserSetups
     /// </summary>
     public class MachineControlModel : ModelBase
     {
-        private PanelUserInteractionsViewModel parent = null;
+        private UserSetups_PPPanelUserInteractions_ViewModel parent = null;
         private string machineCtrlName = null;
         private string machineCtrlAssignDevName = null;
         private bool isChecked = false;
 
-        public MachineControlModel(int index, PanelUserInteractionsViewModel parent)
+        public MachineControlModel(int index, UserSetups_PPPanelUserInteractions_ViewModel parent)
         {
             MachineCtrlIndex = index;
             // One-based number for display, so slot index 0 shows as 1.

@@ -58,7 +58,8 @@ namespace MMS_Master.Pages.DevicePages
         /// </summary>
         public override void UpdateUI()
         {
-            TargetControl.ViewModel.ClipBrowserListUpdate(clipBrowserList, clipThumbnailBrowserList);
+            TargetControl.ViewModel.ClipBrowserListUpdate(clipBrowserList);
+            TargetControl.ViewModel.ClipBrowserListUpdate(clipThumbnailBrowserList);
         }
     }
 

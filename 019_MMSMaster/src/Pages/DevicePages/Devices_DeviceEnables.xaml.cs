@@ -1,7 +1,10 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using UIShared.UIUpdate;
 using UIShared.Utility;
+using LogNut;
+using MMS_Master.ViewModels.Device;
 
 namespace MMS_Master.Pages.DevicePages
 {
@@ -51,6 +54,58 @@ namespace MMS_Master.Pages.DevicePages
 		public override int GetHashCode()
 		{
 			return base.GetHashCode() ^ SelectedSrcIDIndex.GetHashCode();
+		}
+	}
+	/// <summary>
+	/// Interaction logic for Devices_DeviceEnables.xaml: which external devices are enabled, their
+	/// time code type and editor sources. The shared Devices_EnablesVM holds the lists.
+	/// </summary>
+	public partial class Devices_DeviceEnables : PageBase
+	{
+		public Devices_DeviceEnables()
+		{
+			try
+			{
+				PageModel = ViewModel;
+				InitializeComponent();
+				DataContext = ViewModel;
+				Resubscribe();
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
+		}
+
+		public Devices_EnablesVM ViewModel
+		{
+			get { return Devices_EnablesVM.Instance; }
+		}
+
+		public override void Resubscribe()
+		{
+			try
+			{
+				ViewModel.Subscribe();
+				base.Resubscribe();
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
+		}
+
+		public override void CleanUpResources()
+		{
+			try
+			{
+				ViewModel.Unsubscribe();
+				base.CleanUpResources();
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
 		}
 	}
 }

@@ -481,6 +481,8 @@ namespace MMS_Master.Pages.EMEMTimeline
 		public EmemLevelModelBase(EmemTimelineAttributes timelineAttributes)
 		{
 			TimelineAttributes = timelineAttributes;
+			// The update timer runs on the dispatcher of the thread that builds the model.
+			Dispatcher = Dispatcher.CurrentDispatcher;
 			KeyFrames = new ObservableCollection<KeyFrameModel>();
 			StartTimeDimensions = new Dimensions();
 			DurationDimensions = new Dimensions();
@@ -490,6 +492,8 @@ namespace MMS_Master.Pages.EMEMTimeline
 		{
 			Dispose(false);
 		}
+
+		public Dispatcher Dispatcher { get; private set; }
 
 		private DispatcherTimer updateTimer;
 		/// <summary>

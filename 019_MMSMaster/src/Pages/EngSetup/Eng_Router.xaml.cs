@@ -12,6 +12,7 @@ using UIShared.UIUpdate;
 using SharedEnums;
 
 using CPLHelper = Devices.CPLHelper;
+using RtrSrcExtDevDispItem = Devices.ListRouterExtDev.RtrSrcExtDevDispItem;
 using MMS_Master.CustomControls;
 using System.ComponentModel;
 
@@ -559,7 +560,7 @@ namespace MMS_Master.Pages.EngSetup
                         {
                             totalHeight += wrapPanel.ChildHeight;
                         }
-                        if (((ListItem)item).Value.Equals(value))
+                        if (((CplClient.ListItem)item).Value.Equals(value))
                             break;
                     }
 

@@ -239,8 +239,8 @@ namespace MMS_Master.Pages.FileOps
             try
             {
                 //update the message on other changed event
-                IProperty<RemovableDriveMessage> enumProp = sender as IProperty<RemovableDriveMessage>;
-                // If the sender is not an IProperty<RemovableDriveMessage>, enumProp is null. This
+                IProperty enumProp = sender as IProperty;
+                // If the sender is not an IProperty, enumProp is null. This
                 // line then throws, the error is logged, and the old message stays.
                 MMS_Window_Model.GetInstance().Message = enumProp.Property.ToString();
             }

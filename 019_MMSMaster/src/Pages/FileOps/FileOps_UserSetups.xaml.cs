@@ -46,7 +46,7 @@ namespace MMS_Master.Pages.FileOps
 
 		public IFileOpsFileMgr FileOpsMgr
 		{
-			get { return (FileOpsBundleMgr)GetValue(FileOpsMgrProperty); }
+			get { return (IFileOpsFileMgr)GetValue(FileOpsMgrProperty); }
 			set { SetValue(FileOpsMgrProperty, value); }
 		}
 

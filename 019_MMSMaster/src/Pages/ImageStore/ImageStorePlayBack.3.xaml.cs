@@ -14,6 +14,8 @@ using UIShared.UIUpdate;
 using SharedEnums;
 
 using LOG = LogNut.LogManager;
+using ListDispItem = Devices.ListClips.ListDispItem;
+using ExtDevEventDispItem = Devices.ListExtDevEvent.ExtDevEventDispItem;
 
 namespace MMS_Master.Pages.ImageStore
 {
@@ -449,7 +451,7 @@ namespace MMS_Master.Pages.ImageStore
         }
 
         /// <summary>
-        /// The first clip whose Value equals clipName wins, so among duplicates the later ones are
+        /// The first clip whose ClipName equals clipName wins, so among duplicates the later ones are
         /// never scrolled to. The search runs over SourceCollection, so a clip hidden by the view's
         /// filter can still be found. If nothing matches, nothing scrolls.
         /// </summary>
@@ -458,7 +460,7 @@ namespace MMS_Master.Pages.ImageStore
             ListDispItem foundClip = null;
             foreach (ListDispItem each in ImageStorePlayBackModel.Instance.ClipCollectionView.View.SourceCollection)
             {
-                if (each.Value == clipName)
+                if (each.ClipName == clipName)
                 {
                     foundClip = each;
                     break;

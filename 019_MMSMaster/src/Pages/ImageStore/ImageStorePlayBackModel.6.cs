@@ -147,6 +147,32 @@ namespace MMS_Master.Pages.ImageStore
 
         #endregion
 
+        #region Subscriptions
+
+        /// <summary>
+        /// A new video image resolution changes every clip's timecode and thumbnail.
+        /// </summary>
+        private void SubscribeVideoImageRes()
+        {
+            ((System.ComponentModel.INotifyPropertyChanged)SystemResources.Frame.SystemSwitcher.VideoImageResolution).PropertyChanged += (s, e) => OnRefresh(null);
+        }
+
+        /// <summary>
+        /// IsEnabled is computed from server control, the clip store address and the connection,
+        /// so each of them re-raises it.
+        /// </summary>
+        private void SubscribeServerControlEnable()
+        {
+            ((System.ComponentModel.INotifyPropertyChanged)SystemResources.Frame.SystemConfig.ServerControlEnable).PropertyChanged += (s, e) => OnPropertyChanged("IsEnabled");
+        }
+
+        private void SubscribeClipStore()
+        {
+            ClipStore.Instance.IsConnectedChangedEvent += status => OnPropertyChanged("IsEnabled");
+        }
+
+        #endregion
+
         #region Cut and join marks
 
         /// <summary>
@@ -301,6 +327,24 @@ namespace MMS_Master.Pages.ImageStore
             return true;
         }
 
+        /// <summary>
+        /// The counterpart of OnRecordEnableTurnedOff: the master channel must become a recorder;
+        /// if it refuses, RecordEnable is set back off so the shown state matches the channel.
+        /// </summary>
+        private bool OnRecordEnableTurnedOn()
+        {
+            if (!SetRecorderMode())
+            {
+                if (Instance.MasterExtDevice != null)
+                {
+                    executeRecordProcess = false;
+                    Instance.MasterExtDevice.Extra.RecordEnable.Property = false;
+                }
+                return false;
+            }
+            return true;
+        }
+
         private void SelectMasterTab(ImageStoreTab tab)
         {
             Instance.MasterTab = tab;
@@ -312,6 +356,48 @@ namespace MMS_Master.Pages.ImageStore
         private void LoadJoinClip()
         {
             LoadJoinClip(Instance.IsFirstJoinClipSelected ? Instance.MasterJoinClip1 : Instance.MasterJoinClip2);
+        }
+
+        #endregion
+
+        #region Build track times
+
+        /// <summary>
+        /// In build edit, the master channel's in point, out point and current timecode belong to
+        /// the track being edited (the same selection rule as SetFrameCurrentTimeCode), so each
+        /// change is kept for that track.
+        /// </summary>
+        public void OnCurrTimeCodePropChanged(IProperty prop)
+        {
+            if (prop == null || Instance.MasterExtDevice == null || !Instance.IsEditMode || Instance.EditType != EditType.Build)
+                return;
+
+            ExternalDeviceInfo extra = Instance.MasterExtDevice.Extra;
+            if (((Devices.CplParameters.DeviceBase)extra).DID != prop.DID || prop.Property == null)
+                return;
+
+            uint value = Convert.ToUInt32(prop.Property);
+            bool isAudio = Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.AudioTrack;
+            bool isKey = Instance.SelectedBuildClip == (Int32)BuildEditSelectedClip.KeyTrack;
+
+            if (prop.PID == extra.InPoint.PID)
+            {
+                if (isAudio) Instance.InPointForAudioBuild = value;
+                else if (isKey) Instance.InPointForKeyBuild = value;
+                else if (IsVideoBuildSelection()) Instance.InPointForVideoBuild = value;
+            }
+            else if (prop.PID == extra.OutPoint.PID)
+            {
+                if (isAudio) Instance.OutPointForAudioBuild = value;
+                else if (isKey) Instance.OutPointForKeyBuild = value;
+                else if (IsVideoBuildSelection()) Instance.OutPointForVideoBuild = value;
+            }
+            else if (prop.PID == extra.CurrTimeCodeField.PID)
+            {
+                if (isAudio) Instance.CurrTimeForAudioBuild = value;
+                else if (isKey) Instance.CurrTimeForKeyBuild = value;
+                else if (IsVideoBuildSelection()) Instance.CurrTimeForVideoBuild = value;
+            }
         }
 
         #endregion

@@ -38,6 +38,21 @@ namespace MMS_Master.Pages.ImageStore
             return new UpdateDevicePropertyMessage() { TargetControl = control, DevicePID = devicePID };
         }
 
+        public UIUpdateMessage ConnectionChangedMessage(ImageStorePlayBack control, bool isConnected)
+        {
+            return new ConnectionChangedMessage() { TargetControl = control, isConnected = isConnected };
+        }
+
+        public UIUpdateMessage OnClipStoreIpAddPropertyChangedMessage(ImageStorePlayBack control, Devices.IProperty prop)
+        {
+            return new OnClipStoreIpAddPropertyChangedMessage() { TargetControl = control, prop = prop };
+        }
+
+        public UIUpdateMessage OnLoadClipTimerTickMessage(ImageStorePlayBack control)
+        {
+            return new OnLoadClipTimerTickMessage() { TargetControl = control };
+        }
+
         public UIUpdateMessage CueToInEventMessage(ImageStorePlayBack control)
         {
             return new CueToInEventMessage() { TargetControl = control };

@@ -413,7 +413,7 @@ namespace MMS_Master.Pages.ImageStore
             }
             catch (Exception ex)
             {
-                SetMessage("");
+                this.SetMessage("");
                 LogManager.LogException(ex);
             }
         }

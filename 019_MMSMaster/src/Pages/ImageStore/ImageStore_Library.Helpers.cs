@@ -260,5 +260,42 @@ namespace MMS_Master.Pages.ImageStore
         }
 
         #endregion
+
+        #region Clip store names
+
+        /// <summary>
+        /// The clip store names a clip "bin/clip"; the browser's selected names are already in
+        /// that form.
+        /// </summary>
+        private static string GetImageURIFromClipSelectedName(string selectedName)
+        {
+            return selectedName;
+        }
+
+        /// <summary>
+        /// A selected bin is named as it is.
+        /// </summary>
+        private static string GetClipNameFromClipSelectedName(string selectedName)
+        {
+            return selectedName;
+        }
+
+        /// <summary>
+        /// The clip name a disk file gets in the clip store: "D:\clips\news1.mxf" gives "news1".
+        /// </summary>
+        private static string GetClipNameOnlyFromClipPath(string path)
+        {
+            return Path.GetFileNameWithoutExtension(path);
+        }
+
+        private void EnqueueSaveItemClear()
+        {
+            lock (enqueueSaveItem)
+            {
+                enqueueSaveItem.Clear();
+            }
+        }
+
+        #endregion
     }
 }

@@ -15,7 +15,6 @@ using UIShared.UIUpdate;
 using UIShared.ViewModel;
 
 using CustomControls = MMS_Master.CustomControls;
-using MarkupOperationUtility = MMS_Master.Utility.MarkupOperationUtility;
 using Devices.ImageStore;
 using Devices.CplParameters;
 using MMS_Master.Pages.FileOps;

@@ -407,7 +407,7 @@ namespace MMS_Master.Pages.ImageStore
 
                         // Both temp folders must exist on the store's FTP root before any load.
                         CheckAndCreateFTPFolder(String.Format("{0}/{1}", this.ImageStoreBrowserRight.ViewModel.ImageStoreFTPRootPath, "ISFTPTemp"));
-                        CheckAndCreateFTPFolder(String.Format("{0}/{1}", this.ImageStoreBrowserRight.ViewModel.ImageStoreFTPRootPath, Pages.FileOps.FTPManager.FTPTempDir));
+                        CheckAndCreateFTPFolder(String.Format("{0}/{1}", this.ImageStoreBrowserRight.ViewModel.ImageStoreFTPRootPath, FTPManager.FTPTempDir));
                         ViewModel.IsImageOpExecuting = true;
                         ViewModel.IsLoading = true;
                         List<string> imageLoadFileNames = new List<string>();

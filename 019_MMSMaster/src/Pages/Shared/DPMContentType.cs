@@ -6,13 +6,15 @@ namespace MMS_Master.Pages.Shared
     public enum DPMContent
     {
         /// <summary>
-        /// Bit 0 is set for the resizer variants and bit 1 for the BME ones. For example,
-        /// ResizerKeyerBME is 3.
+        /// Bit 0 is set for the resizer variants, bit 1 for the BME ones and bit 2 for the
+        /// backgrounds. For example, ResizerKeyerBME is 3.
         /// </summary>
         IDPMKeyer = 0,
         ResizerKeyer = 1,
         IDPMKeyerBME = 2,
-        ResizerKeyerBME = 3
+        ResizerKeyerBME = 3,
+        IDPMBackground = 4,
+        ResizerBackground = 5
     }
 
     /// <summary>

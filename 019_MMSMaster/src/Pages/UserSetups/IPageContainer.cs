@@ -11,7 +11,7 @@ namespace MMS_Master.Pages.UserSetups
     /// Internal, as no access modifier is given. Implementers also owe every IPageControlContainer
     /// member.
     /// </summary>
-    interface IPageContainer : MMS_Master.Pages.IPageControlContainer
+    interface IPageContainer : MMS_Master.IPageControlContainer
     {
         /// <summary>
         /// IsPageModelPropagated

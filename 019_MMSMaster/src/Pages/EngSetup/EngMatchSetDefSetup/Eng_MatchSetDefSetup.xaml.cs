@@ -347,7 +347,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         }
         private void SubscribeToMatchDefsEMEMProperties()
         {
-            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefsEMEM)
+            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefs)
             {
                 DeviceProperty devProperty = matchDef.CropTop as DeviceProperty;
                 devProperty.PropertyChanged += new PropertyChangedEventHandler(OnMatchDefsPropertyChanged);
@@ -392,7 +392,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         }
         private void UnsubscribeToMatchDefsEMEMProperties()
         {
-            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefsEMEM)
+            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefs)
             {
                 DeviceProperty devProperty = matchDef.CropTop as DeviceProperty;
                 devProperty.PropertyChanged -= new PropertyChangedEventHandler(OnMatchDefsPropertyChanged);
@@ -539,7 +539,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         }
         private void SubscribeToSetDefsEMEMProperties()
         {
-            foreach (SetDefEng setDefEng in SystemResources.Frame.SetDefsEMEM)
+            foreach (SetDefEng setDefEng in SystemResources.Frame.SetDefs)
             {
                 DeviceProperty devProperty = setDefEng.CropTop as DeviceProperty;
                 devProperty.PropertyChanged += new PropertyChangedEventHandler(OnSetDefsPropertyChanged);
@@ -586,7 +586,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         }
         private void UnsubscribeToSetDefsEMEMProperties()
         {
-            foreach (SetDefEng setDefEng in SystemResources.Frame.SetDefsEMEM)
+            foreach (SetDefEng setDefEng in SystemResources.Frame.SetDefs)
             {
                 DeviceProperty devProperty = setDefEng.CropTop as DeviceProperty;
                 devProperty.PropertyChanged -= new PropertyChangedEventHandler(OnSetDefsPropertyChanged);
@@ -635,7 +635,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         {
             // Four properties per output mapping entry share OnUpdateOutputMapping, which works
             // out the entry from the property's DID.
-            for (int i = 0; i < SystemResources.Frame.OutputMapping.Length; i++)
+            for (int i = 0; i < SystemResources.Frame.OutputMapping.Count; i++)
             {
                 DeviceProperty devProperty = SystemResources.Frame.OutputMapping[i].OutputName as DeviceProperty;
                 devProperty.PropertyChanged += new PropertyChangedEventHandler(OnUpdateOutputMapping);
@@ -652,7 +652,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         }
         private void UnSubscribeToOutputMappingListProperties()
         {
-            for (int i = 0; i < SystemResources.Frame.OutputMapping.Length; i++)
+            for (int i = 0; i < SystemResources.Frame.OutputMapping.Count; i++)
             {
                 DeviceProperty devProperty = SystemResources.Frame.OutputMapping[i].OutputName as DeviceProperty;
                 devProperty.PropertyChanged -= new PropertyChangedEventHandler(OnUpdateOutputMapping);

@@ -16,7 +16,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         #region Var declaration
         private CplClient.E_ScalerModeID scalarModeID;
         private string suiteName;
-        private CplClient.E_ScalerLineRate scalerLineRate;
+        private SharedEnums.E_ScalerLineRate scalerLineRate;
         private CplClient.E_ScalerFormat scalerFormat;
         private bool isCropOn;
         private CplClient.Float cropTop;
@@ -163,7 +163,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             get { return "M" + (this.MatchSetDefIndex + 1); }
         }
 
-        public CplClient.E_ScalerLineRate ScalerLineRate
+        public SharedEnums.E_ScalerLineRate ScalerLineRate
         {
             get
             {
@@ -479,9 +479,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).ScalerLineRate.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).ScalerLineRate.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).ScalerLineRate.Property = scalerLineRate;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).ScalerLineRate.Property = scalerLineRate;
                     }
                 }
             }
@@ -496,9 +496,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].ScalerLineRate.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].ScalerLineRate.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].ScalerLineRate.Property = scalerLineRate;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].ScalerLineRate.Property = scalerLineRate;
                     }
                 }
             }
@@ -521,9 +521,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Format.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Format.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Format.Property = scalerFormat;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Format.Property = scalerFormat;
                     }
                 }
             }
@@ -538,9 +538,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].InputFormat.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].InputFormat.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].InputFormat.Property = scalerFormat;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].InputFormat.Property = scalerFormat;
                     }
                 }
             }
@@ -561,9 +561,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
             else
             {
-                if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].AutoEnable.Property != null)
+                if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].AutoEnable.Property != null)
                 {
-                    SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].AutoEnable.Property = isEnable;
+                    SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].AutoEnable.Property = isEnable;
                 }
             }
         }
@@ -584,9 +584,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
             else
             {
-                if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).HorizontalOffset.Property != null)
+                if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).HorizontalOffset.Property != null)
                 {
-                    ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).HorizontalOffset.Property = offset;
+                    ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).HorizontalOffset.Property = offset;
                 }
             }
         }
@@ -606,9 +606,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
             else
             {
-                if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).VerticalOffset.Property != null)
+                if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).VerticalOffset.Property != null)
                 {
-                    ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).VerticalOffset.Property = offset;
+                    ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).VerticalOffset.Property = offset;
                 }
             }
         }
@@ -630,9 +630,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropTop.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropTop.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropTop.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropTop.Property = value;
                     }
                 }
             }
@@ -647,9 +647,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropTop.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropTop.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropTop.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropTop.Property = value;
                     }
                 }
             }
@@ -670,9 +670,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropBottom.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropBottom.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropBottom.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropBottom.Property = value;
                     }
                 }
             }
@@ -687,9 +687,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropBottom.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropBottom.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropBottom.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropBottom.Property = value;
                     }
                 }
             }
@@ -708,9 +708,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropLeft.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropLeft.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropLeft.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropLeft.Property = value;
                     }
                 }
             }
@@ -725,9 +725,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropLeft.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropLeft.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropLeft.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropLeft.Property = value;
                     }
                 }
             }
@@ -746,9 +746,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropRight.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropRight.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropRight.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropRight.Property = value;
                     }
                 }
             }
@@ -763,9 +763,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropRight.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropRight.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropRight.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropRight.Property = value;
                     }
                 }
             }
@@ -784,9 +784,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Hue.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Hue.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Hue.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Hue.Property = value;
                     }
                 }
             }
@@ -801,9 +801,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Hue.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Hue.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Hue.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Hue.Property = value;
                     }
                 }
             }
@@ -822,9 +822,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Saturation.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Saturation.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Saturation.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Saturation.Property = value;
                     }
                 }
             }
@@ -839,9 +839,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Saturation.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Saturation.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Saturation.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Saturation.Property = value;
                     }
                 }
             }
@@ -860,9 +860,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Brightness.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Brightness.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).Brightness.Property = value;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).Brightness.Property = value;
                     }
                 }
             }
@@ -877,9 +877,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Brightness.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Brightness.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].Brightness.Property = value;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].Brightness.Property = value;
                     }
                 }
             }
@@ -902,9 +902,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropEnable.Property != null)
+                    if (((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropEnable.Property != null)
                     {
-                        ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[this.MatchSetDefIndex]).CropEnable.Property = isEnable;
+                        ((Devices.SetDef)SystemResources.Frame.SetDefs[this.MatchSetDefIndex]).CropEnable.Property = isEnable;
                     }
                 }
             }
@@ -919,9 +919,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    if (SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropEnable.Property != null)
+                    if (SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropEnable.Property != null)
                     {
-                        SystemResources.Frame.MatchDefsEMEM[this.MatchSetDefIndex].CropEnable.Property = isEnable;
+                        SystemResources.Frame.MatchDefs[this.MatchSetDefIndex].CropEnable.Property = isEnable;
                     }
                 }
             }
@@ -955,7 +955,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    ((Devices.SetDef)SystemResources.Frame.SetDefsEMEM[MatchSetDefIndex]).ClearAll();
+                    ((Devices.SetDef)SystemResources.Frame.SetDefs[MatchSetDefIndex]).ClearAll();
                 }
             }
             else
@@ -966,7 +966,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 }
                 else
                 {
-                    SystemResources.Frame.MatchDefsEMEM[MatchSetDefIndex].ClearAll();
+                    SystemResources.Frame.MatchDefs[MatchSetDefIndex].ClearAll();
                 }
             }
         }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using Devices.CPLClientDotNet;
 namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 {
     public class MatchSetDef_ViewModel : PageModelBase
@@ -470,22 +471,22 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                                 if (SystemResources.Frame.SetDefsEng[index].Source.Property != null && SystemResources.Frame.SetDefsEng[index].ScalerLineRate.Property != null && SystemResources.Frame.SetDefsEng[index].Format.Property != null && SystemResources.Frame.SetDefsEng[index].CropEnable.Property != null && SystemResources.Frame.SetDefsEng[index].Enable.Property != null && SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property != null && SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property != null && SystemResources.Frame.SetDefsEng[index].CropTop.Property != null && SystemResources.Frame.SetDefsEng[index].CropBottom.Property != null && SystemResources.Frame.SetDefsEng[index].CropLeft.Property != null && SystemResources.Frame.SetDefsEng[index].CropRight.Property != null && SystemResources.Frame.SetDefsEng[index].Hue.Property != null && SystemResources.Frame.SetDefsEng[index].Saturation.Property != null && SystemResources.Frame.SetDefsEng[index].Brightness.Property != null)
                                 {
                                     model.OutputSource = SystemResources.Frame.SetDefsEng[index].Source.Property.ToString();
-                                    model.ScalerLineRate = (CplClient.E_ScalerLineRate)Enum.ToObject(typeof(CplClient.E_ScalerLineRate), SystemResources.Frame.SetDefsEng[index].ScalerLineRate.Property);
+                                    model.ScalerLineRate = (SharedEnums.E_ScalerLineRate)Enum.ToObject(typeof(SharedEnums.E_ScalerLineRate), SystemResources.Frame.SetDefsEng[index].ScalerLineRate.Property);
                                     model.ScalerFormat = (CplClient.E_ScalerFormat)Enum.ToObject(typeof(CplClient.E_ScalerFormat), SystemResources.Frame.SetDefsEng[index].Format.Property);
                                     model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].CropEnable.Property);
                                     model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].Enable.Property);
-                                    model.HorizontalOffset = SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property;
+                                    model.HorizontalOffset = (CplClient.Float)SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property;
                                     // The vertical offset is held as a 16-bit value.
                                     // Convert.ToInt16 throws OverflowException for values outside
                                     // -32768 to 32767.
                                     model.VerticalOffset = Convert.ToInt16(SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property);
-                                    model.CropTop = SystemResources.Frame.SetDefsEng[index].CropTop.Property;
-                                    model.CropBottom = SystemResources.Frame.SetDefsEng[index].CropBottom.Property;
-                                    model.CropLeft = SystemResources.Frame.SetDefsEng[index].CropLeft.Property;
-                                    model.CropRight = SystemResources.Frame.SetDefsEng[index].CropRight.Property;
-                                    model.Hue = SystemResources.Frame.SetDefsEng[index].Hue.Property;
-                                    model.Saturation = SystemResources.Frame.SetDefsEng[index].Saturation.Property;
-                                    model.Brightness = SystemResources.Frame.SetDefsEng[index].Brightness.Property;
+                                    model.CropTop = (CplClient.Float)SystemResources.Frame.SetDefsEng[index].CropTop.Property;
+                                    model.CropBottom = (CplClient.Float)SystemResources.Frame.SetDefsEng[index].CropBottom.Property;
+                                    model.CropLeft = (CplClient.Float)SystemResources.Frame.SetDefsEng[index].CropLeft.Property;
+                                    model.CropRight = (CplClient.Float)SystemResources.Frame.SetDefsEng[index].CropRight.Property;
+                                    model.Hue = (CplClient.Degree)SystemResources.Frame.SetDefsEng[index].Hue.Property;
+                                    model.Saturation = (CplClient.Percent)SystemResources.Frame.SetDefsEng[index].Saturation.Property;
+                                    model.Brightness = (CplClient.Percent)SystemResources.Frame.SetDefsEng[index].Brightness.Property;
                                 }
                             }
                             // One Enchilada scaler carries both directions, so the input source is
@@ -500,32 +501,32 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                         }
                         else
                         {
-                            if (SystemResources.Frame.SetDefsEMEM.Count > 0)
+                            if (SystemResources.Frame.SetDefs.Count > 0)
                             {
 
-                                if (SystemResources.Frame.SetDefsEMEM[index].Source.Property != null && SystemResources.Frame.SetDefsEMEM[index].ScalerLineRate.Property != null && SystemResources.Frame.SetDefsEMEM[index].Format.Property != null && SystemResources.Frame.SetDefsEMEM[index].CropEnable.Property != null && SystemResources.Frame.SetDefsEMEM[index].Enable.Property != null && SystemResources.Frame.SetDefsEMEM[index].HorizontalOffset.Property != null && SystemResources.Frame.SetDefsEMEM[index].VerticalOffset.Property != null && SystemResources.Frame.SetDefsEMEM[index].CropTop.Property != null && SystemResources.Frame.SetDefsEMEM[index].CropBottom.Property != null && SystemResources.Frame.SetDefsEMEM[index].CropLeft.Property != null && SystemResources.Frame.SetDefsEMEM[index].CropRight.Property != null && SystemResources.Frame.SetDefsEMEM[index].Hue.Property != null && SystemResources.Frame.SetDefsEMEM[index].Saturation.Property != null && SystemResources.Frame.SetDefsEMEM[index].Brightness.Property != null)
+                                if (SystemResources.Frame.SetDefs[index].Source.Property != null && SystemResources.Frame.SetDefs[index].ScalerLineRate.Property != null && SystemResources.Frame.SetDefs[index].Format.Property != null && SystemResources.Frame.SetDefs[index].CropEnable.Property != null && SystemResources.Frame.SetDefs[index].Enable.Property != null && SystemResources.Frame.SetDefs[index].HorizontalOffset.Property != null && SystemResources.Frame.SetDefs[index].VerticalOffset.Property != null && SystemResources.Frame.SetDefs[index].CropTop.Property != null && SystemResources.Frame.SetDefs[index].CropBottom.Property != null && SystemResources.Frame.SetDefs[index].CropLeft.Property != null && SystemResources.Frame.SetDefs[index].CropRight.Property != null && SystemResources.Frame.SetDefs[index].Hue.Property != null && SystemResources.Frame.SetDefs[index].Saturation.Property != null && SystemResources.Frame.SetDefs[index].Brightness.Property != null)
                                 {
-                                    model.OutputSource = SystemResources.Frame.SetDefsEMEM[index].Source.Property.ToString();
-                                    model.ScalerLineRate = (CplClient.E_ScalerLineRate)Enum.ToObject(typeof(CplClient.E_ScalerLineRate), SystemResources.Frame.SetDefsEMEM[index].ScalerLineRate.Property);
-                                    model.ScalerFormat = (CplClient.E_ScalerFormat)Enum.ToObject(typeof(CplClient.E_ScalerFormat), SystemResources.Frame.SetDefsEMEM[index].Format.Property);
-                                    model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEMEM[index].CropEnable.Property);
-                                    model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEMEM[index].Enable.Property);
-                                    model.HorizontalOffset = SystemResources.Frame.SetDefsEMEM[index].HorizontalOffset.Property;
-                                    model.VerticalOffset = Convert.ToInt16(SystemResources.Frame.SetDefsEMEM[index].VerticalOffset.Property);
-                                    model.CropTop = SystemResources.Frame.SetDefsEMEM[index].CropTop.Property;
-                                    model.CropBottom = SystemResources.Frame.SetDefsEMEM[index].CropBottom.Property;
-                                    model.CropLeft = SystemResources.Frame.SetDefsEMEM[index].CropLeft.Property;
-                                    model.CropRight = SystemResources.Frame.SetDefsEMEM[index].CropRight.Property;
-                                    model.Hue = SystemResources.Frame.SetDefsEMEM[index].Hue.Property;
-                                    model.Saturation = SystemResources.Frame.SetDefsEMEM[index].Saturation.Property;
-                                    model.Brightness = SystemResources.Frame.SetDefsEMEM[index].Brightness.Property;
+                                    model.OutputSource = SystemResources.Frame.SetDefs[index].Source.Property.ToString();
+                                    model.ScalerLineRate = (SharedEnums.E_ScalerLineRate)Enum.ToObject(typeof(SharedEnums.E_ScalerLineRate), SystemResources.Frame.SetDefs[index].ScalerLineRate.Property);
+                                    model.ScalerFormat = (CplClient.E_ScalerFormat)Enum.ToObject(typeof(CplClient.E_ScalerFormat), SystemResources.Frame.SetDefs[index].Format.Property);
+                                    model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefs[index].CropEnable.Property);
+                                    model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefs[index].Enable.Property);
+                                    model.HorizontalOffset = (CplClient.Float)SystemResources.Frame.SetDefs[index].HorizontalOffset.Property;
+                                    model.VerticalOffset = Convert.ToInt16(SystemResources.Frame.SetDefs[index].VerticalOffset.Property);
+                                    model.CropTop = (CplClient.Float)SystemResources.Frame.SetDefs[index].CropTop.Property;
+                                    model.CropBottom = (CplClient.Float)SystemResources.Frame.SetDefs[index].CropBottom.Property;
+                                    model.CropLeft = (CplClient.Float)SystemResources.Frame.SetDefs[index].CropLeft.Property;
+                                    model.CropRight = (CplClient.Float)SystemResources.Frame.SetDefs[index].CropRight.Property;
+                                    model.Hue = (CplClient.Degree)SystemResources.Frame.SetDefs[index].Hue.Property;
+                                    model.Saturation = (CplClient.Percent)SystemResources.Frame.SetDefs[index].Saturation.Property;
+                                    model.Brightness = (CplClient.Percent)SystemResources.Frame.SetDefs[index].Brightness.Property;
                                 }
                             }
-                            if (IsEnchilada && SystemResources.Frame.MatchDefsEMEM.Count > 0)
+                            if (IsEnchilada && SystemResources.Frame.MatchDefs.Count > 0)
                             {
-                                if (SystemResources.Frame.MatchDefsEMEM[index].Source.Property != null)
+                                if (SystemResources.Frame.MatchDefs[index].Source.Property != null)
                                 {
-                                    model.InputSource = SystemResources.Frame.MatchDefsEMEM[index].Source.Property.ToString();
+                                    model.InputSource = SystemResources.Frame.MatchDefs[index].Source.Property.ToString();
                                 }
                             }
                         }
@@ -546,7 +547,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                                 if (SystemResources.Frame.MatchDefsEng[index].Source.Property != null && SystemResources.Frame.MatchDefsEng[index].ScalerLineRate.Property != null && SystemResources.Frame.MatchDefsEng[index].InputFormat.Property != null && SystemResources.Frame.MatchDefsEng[index].CropEnable.Property != null && SystemResources.Frame.MatchDefsEng[index].Enable.Property != null && SystemResources.Frame.MatchDefsEng[index].AutoEnable.Property != null && SystemResources.Frame.MatchDefsEng[index].CropTop.Property != null && SystemResources.Frame.MatchDefsEng[index].CropBottom.Property != null && SystemResources.Frame.MatchDefsEng[index].CropLeft.Property != null && SystemResources.Frame.MatchDefsEng[index].CropRight.Property != null && SystemResources.Frame.MatchDefsEng[index].Hue.Property != null && SystemResources.Frame.MatchDefsEng[index].Saturation.Property != null && SystemResources.Frame.MatchDefsEng[index].Brightness.Property != null)
                                 {
                                     model.InputSource = SystemResources.Frame.MatchDefsEng[index].Source.Property.ToString();
-                                    model.ScalerLineRate = (CplClient.E_ScalerLineRate)Enum.ToObject(typeof(CplClient.E_ScalerLineRate), SystemResources.Frame.MatchDefsEng[index].ScalerLineRate.Property);
+                                    model.ScalerLineRate = (SharedEnums.E_ScalerLineRate)Enum.ToObject(typeof(SharedEnums.E_ScalerLineRate), SystemResources.Frame.MatchDefsEng[index].ScalerLineRate.Property);
                                     // Match defs take their format from InputFormat, while set
                                     // defs use Format. They also carry AutoEnable in place of the
                                     // two offsets.
@@ -554,13 +555,13 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                                     model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEng[index].CropEnable.Property);
                                     model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEng[index].Enable.Property);
                                     model.IsAutoEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEng[index].AutoEnable.Property);
-                                    model.CropTop = SystemResources.Frame.MatchDefsEng[index].CropTop.Property;
-                                    model.CropBottom = SystemResources.Frame.MatchDefsEng[index].CropBottom.Property;
-                                    model.CropLeft = SystemResources.Frame.MatchDefsEng[index].CropLeft.Property;
-                                    model.CropRight = SystemResources.Frame.MatchDefsEng[index].CropRight.Property;
-                                    model.Hue = SystemResources.Frame.MatchDefsEng[index].Hue.Property;
-                                    model.Saturation = SystemResources.Frame.MatchDefsEng[index].Saturation.Property;
-                                    model.Brightness = SystemResources.Frame.MatchDefsEng[index].Brightness.Property;
+                                    model.CropTop = (CplClient.Float)SystemResources.Frame.MatchDefsEng[index].CropTop.Property;
+                                    model.CropBottom = (CplClient.Float)SystemResources.Frame.MatchDefsEng[index].CropBottom.Property;
+                                    model.CropLeft = (CplClient.Float)SystemResources.Frame.MatchDefsEng[index].CropLeft.Property;
+                                    model.CropRight = (CplClient.Float)SystemResources.Frame.MatchDefsEng[index].CropRight.Property;
+                                    model.Hue = (CplClient.Degree)SystemResources.Frame.MatchDefsEng[index].Hue.Property;
+                                    model.Saturation = (CplClient.Percent)SystemResources.Frame.MatchDefsEng[index].Saturation.Property;
+                                    model.Brightness = (CplClient.Percent)SystemResources.Frame.MatchDefsEng[index].Brightness.Property;
                                 }
                             }
                             // The output source comes from the set def at the same index, so both
@@ -576,31 +577,31 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                         }
                         else
                         {
-                            if (SystemResources.Frame.MatchDefsEMEM.Count > 0)
+                            if (SystemResources.Frame.MatchDefs.Count > 0)
                             {
-                                if (SystemResources.Frame.MatchDefsEMEM[index].Source.Property != null && SystemResources.Frame.MatchDefsEMEM[index].ScalerLineRate.Property != null && SystemResources.Frame.MatchDefsEMEM[index].InputFormat.Property != null && SystemResources.Frame.MatchDefsEMEM[index].CropEnable.Property != null && SystemResources.Frame.MatchDefsEMEM[index].Enable.Property != null && SystemResources.Frame.MatchDefsEMEM[index].AutoEnable.Property != null && SystemResources.Frame.MatchDefsEMEM[index].CropTop.Property != null && SystemResources.Frame.MatchDefsEMEM[index].CropBottom.Property != null && SystemResources.Frame.MatchDefsEMEM[index].CropLeft.Property != null && SystemResources.Frame.MatchDefsEMEM[index].CropRight.Property != null && SystemResources.Frame.MatchDefsEMEM[index].Hue.Property != null && SystemResources.Frame.MatchDefsEMEM[index].Saturation.Property != null && SystemResources.Frame.MatchDefsEMEM[index].Brightness.Property != null)
+                                if (SystemResources.Frame.MatchDefs[index].Source.Property != null && SystemResources.Frame.MatchDefs[index].ScalerLineRate.Property != null && SystemResources.Frame.MatchDefs[index].InputFormat.Property != null && SystemResources.Frame.MatchDefs[index].CropEnable.Property != null && SystemResources.Frame.MatchDefs[index].Enable.Property != null && SystemResources.Frame.MatchDefs[index].AutoEnable.Property != null && SystemResources.Frame.MatchDefs[index].CropTop.Property != null && SystemResources.Frame.MatchDefs[index].CropBottom.Property != null && SystemResources.Frame.MatchDefs[index].CropLeft.Property != null && SystemResources.Frame.MatchDefs[index].CropRight.Property != null && SystemResources.Frame.MatchDefs[index].Hue.Property != null && SystemResources.Frame.MatchDefs[index].Saturation.Property != null && SystemResources.Frame.MatchDefs[index].Brightness.Property != null)
                                 {
-                                    model.InputSource = SystemResources.Frame.MatchDefsEMEM[index].Source.Property.ToString();
-                                    model.ScalerLineRate = (CplClient.E_ScalerLineRate)Enum.ToObject(typeof(CplClient.E_ScalerLineRate), SystemResources.Frame.MatchDefsEMEM[index].ScalerLineRate.Property);
-                                    model.ScalerFormat = (CplClient.E_ScalerFormat)Enum.ToObject(typeof(CplClient.E_ScalerFormat), SystemResources.Frame.MatchDefsEMEM[index].InputFormat.Property);
-                                    model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEMEM[index].CropEnable.Property);
-                                    model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEMEM[index].Enable.Property);
-                                    model.IsAutoEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefsEMEM[index].AutoEnable.Property);
-                                    model.CropTop = SystemResources.Frame.MatchDefsEMEM[index].CropTop.Property;
-                                    model.CropBottom = SystemResources.Frame.MatchDefsEMEM[index].CropBottom.Property;
-                                    model.CropLeft = SystemResources.Frame.MatchDefsEMEM[index].CropLeft.Property;
-                                    model.CropRight = SystemResources.Frame.MatchDefsEMEM[index].CropRight.Property;
-                                    model.Hue = SystemResources.Frame.MatchDefsEMEM[index].Hue.Property;
-                                    model.Saturation = SystemResources.Frame.MatchDefsEMEM[index].Saturation.Property;
-                                    model.Brightness = SystemResources.Frame.MatchDefsEMEM[index].Brightness.Property;
+                                    model.InputSource = SystemResources.Frame.MatchDefs[index].Source.Property.ToString();
+                                    model.ScalerLineRate = (SharedEnums.E_ScalerLineRate)Enum.ToObject(typeof(SharedEnums.E_ScalerLineRate), SystemResources.Frame.MatchDefs[index].ScalerLineRate.Property);
+                                    model.ScalerFormat = (CplClient.E_ScalerFormat)Enum.ToObject(typeof(CplClient.E_ScalerFormat), SystemResources.Frame.MatchDefs[index].InputFormat.Property);
+                                    model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefs[index].CropEnable.Property);
+                                    model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefs[index].Enable.Property);
+                                    model.IsAutoEnabled = Convert.ToBoolean(SystemResources.Frame.MatchDefs[index].AutoEnable.Property);
+                                    model.CropTop = (CplClient.Float)SystemResources.Frame.MatchDefs[index].CropTop.Property;
+                                    model.CropBottom = (CplClient.Float)SystemResources.Frame.MatchDefs[index].CropBottom.Property;
+                                    model.CropLeft = (CplClient.Float)SystemResources.Frame.MatchDefs[index].CropLeft.Property;
+                                    model.CropRight = (CplClient.Float)SystemResources.Frame.MatchDefs[index].CropRight.Property;
+                                    model.Hue = (CplClient.Degree)SystemResources.Frame.MatchDefs[index].Hue.Property;
+                                    model.Saturation = (CplClient.Percent)SystemResources.Frame.MatchDefs[index].Saturation.Property;
+                                    model.Brightness = (CplClient.Percent)SystemResources.Frame.MatchDefs[index].Brightness.Property;
                                 }
                             }
-                            if (IsEnchilada && SystemResources.Frame.SetDefsEMEM.Count > 0)
+                            if (IsEnchilada && SystemResources.Frame.SetDefs.Count > 0)
                             {
 
-                                if (SystemResources.Frame.SetDefsEMEM[index].Source.Property != null)
+                                if (SystemResources.Frame.SetDefs[index].Source.Property != null)
                                 {
-                                    model.OutputSource = SystemResources.Frame.SetDefsEMEM[index].Source.Property.ToString();
+                                    model.OutputSource = SystemResources.Frame.SetDefs[index].Source.Property.ToString();
                                 }
                             }
                         }
@@ -632,20 +633,20 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                         }
                         else
                         {
-                            if (SystemResources.Frame.MatchDefsEMEM.Count > 0)
+                            if (SystemResources.Frame.MatchDefs.Count > 0)
                             {
 
-                                if (SystemResources.Frame.MatchDefsEMEM[index].Source.Property != null)
+                                if (SystemResources.Frame.MatchDefs[index].Source.Property != null)
                                 {
-                                    model.InputSource = SystemResources.Frame.MatchDefsEMEM[index].Source.Property.ToString();
+                                    model.InputSource = SystemResources.Frame.MatchDefs[index].Source.Property.ToString();
                                 }
                             }
-                            if (SystemResources.Frame.SetDefsEMEM.Count > 0)
+                            if (SystemResources.Frame.SetDefs.Count > 0)
                             {
 
-                                if (SystemResources.Frame.SetDefsEMEM[index].Source.Property != null)
+                                if (SystemResources.Frame.SetDefs[index].Source.Property != null)
                                 {
-                                    model.OutputSource = SystemResources.Frame.SetDefsEMEM[index].Source.Property.ToString();
+                                    model.OutputSource = SystemResources.Frame.SetDefs[index].Source.Property.ToString();
                                 }
                             }
                         }
@@ -907,7 +908,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
         }
 
-        public override void UpdateSystemModel(CplClient.E_SystemModel systemModel)
+        public override void UpdateSystemModel(SharedEnums.E_SystemModel systemModel)
         {
             // Refreshes both lists but not module status. Exceptions thrown here are not caught in
             // this method.

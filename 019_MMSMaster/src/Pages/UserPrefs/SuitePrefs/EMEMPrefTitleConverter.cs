@@ -7,6 +7,7 @@ using MMS_Master;
 using MMS_Master.Localization;
 using CplClient;
 using Devices;
+using E_DID = SharedEnums.E_DID;
 
 
 namespace MMS_Master.Pages.UserPrefs.SuitePrefs

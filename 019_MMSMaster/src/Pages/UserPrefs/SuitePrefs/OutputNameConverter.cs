@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Collections.ObjectModel;
 using CplClient;
+using Devices.CPLClientDotNet;
 
 using System.Windows.Markup;
 using LogNut;

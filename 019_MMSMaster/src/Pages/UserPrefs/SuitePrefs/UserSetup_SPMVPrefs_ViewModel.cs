@@ -11,6 +11,9 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using UIShared.UIResources;
+using MMS_Master.Pages.EngSetup;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
+using MuViewerInputDispItem = Devices.ListMuViewerInput.MuViewerInputDispItem;
 
 namespace MMS_Master.Pages.UserPrefs.SuitePrefs
 {

@@ -144,7 +144,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             {
                 // Only a message carrying the DID is queued here. The view model is updated later,
                 // when UIUpdater runs UpdateUI.
-                UIUpdateMessage update = _uiUpdateMessageFactory.CreateUpdateOutputChannelListMessage(this, dp.DID);
+                UIUpdateMessage update = _uiUpdateMessageFactory.CreateUpdateOutputChannelListMessage(this, (int)dp.DID);
                 UIUpdater.Instance.MessageQueue.Add(update);
             }
         }
@@ -156,7 +156,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             {
                 // This is queued as its own message type, but its UpdateUI still runs the full
                 // UpdateOutputChannel for that DID.
-                UIUpdateMessage update = _uiUpdateMessageFactory.CreateUpdateOutputChannelAESListMessage(this, dp.DID);
+                UIUpdateMessage update = _uiUpdateMessageFactory.CreateUpdateOutputChannelAESListMessage(this, (int)dp.DID);
                 UIUpdater.Instance.MessageQueue.Add(update);
             }
         }

@@ -74,9 +74,17 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
             Name = name;
         }
 
+        private bool isAvatarMode;
+
         public int MEIndex { get; private set; }
         public int KeyerIndex { get; private set; }
         public string Name { get; private set; }
+
+        public bool IsAvatarMode
+        {
+            get { return isAvatarMode; }
+            set { if (isAvatarMode != value) { isAvatarMode = value; OnPropertyChanged("IsAvatarMode"); } }
+        }
     }
 
     /// <summary>

@@ -15,6 +15,7 @@ using SwitcherMenuShared.Threading;
 using UIShared;
 using MMS_Master.Localization;
 using SharedEnums;
+using Panel = Devices.Panel;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs
 {

@@ -11,6 +11,8 @@ using MMS_Master.Localization;
 using Devices;
 using Devices.CplParameters;
 using SharedEnums;
+using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
+using CrossBarButtonItem = Devices.SurfacePanelMappingButtons.CrossBarButtonItem;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs
 {
@@ -619,6 +621,20 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         private void BtnAssignmentIDPropChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             SetMasterLogicalSource();
+        }
+
+        /// <summary>
+        /// The page's logical source list; the page sets it once its list control exists.
+        /// </summary>
+        public ISourceList SourceListInstance { get; set; }
+
+        /// <summary>
+        /// The source list reads the logical sources itself; a refresh brings it up to date.
+        /// </summary>
+        private void UpdateLogicalSourceList()
+        {
+            if (SourceListInstance != null)
+                SourceListInstance.Refresh();
         }
 
         /// <summary>

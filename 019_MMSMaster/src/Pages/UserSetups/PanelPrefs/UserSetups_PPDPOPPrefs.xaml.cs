@@ -591,7 +591,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     /// Holds the page state. IsSelectME is either an ME number or LocalAuxIndex. AssignedBuses
     /// holds the DIDs of the ticked buses of the selected ME row.
     /// </summary>
-    public class UserSetups_PPDPOPPrefs_ViewModel : PageModelBase
+    public class UserSetups_PPDPOPPrefs_ViewModel : PageModelBase, ISelectMEPageModel
     {
         #region --- Private Fields ---
 

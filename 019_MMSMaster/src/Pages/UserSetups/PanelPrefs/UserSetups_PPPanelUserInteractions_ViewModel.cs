@@ -6,7 +6,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
     using Devices;
     using Devices.CplParameters;
-    using Devices.CPLClientDotNet;
+    using E_PanelTransRateDisplay = Devices.CPLClientDotNet.E_PanelTransRateDisplay;
+    using E_PanelTransCutButtonLayout = Devices.CPLClientDotNet.E_PanelTransCutButtonLayout;
+    using E_SrcMachineControl = SharedEnums.eMachineControl;
+    using E_SrcMachineProtocolType = SharedEnums.eSrcMachineProtocolType;
     using MMS_Master.Localization;
     using System.ComponentModel;
     using System.Net;
@@ -68,6 +71,21 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         #endregion
 
         #region "CONSTRUCTORS"
+
+        private static UserSetups_PPPanelUserInteractions_ViewModel instance;
+
+        /// <summary>
+        /// The view model singleton the page binds to.
+        /// </summary>
+        public static UserSetups_PPPanelUserInteractions_ViewModel Instance
+        {
+            get
+            {
+                if (instance == null)
+                    instance = new UserSetups_PPPanelUserInteractions_ViewModel();
+                return instance;
+            }
+        }
 
         /// <summary>
         /// Initializes a new instance of the UserSetups_PPPanelUserInteractions_ViewModel class
@@ -1160,6 +1178,96 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     break;
             }
         }
+
+        #region Surface options
+
+        private bool isMacroAttachable;
+        private bool isNumericEMEMOps;
+        private bool isEnable8KeyerLayout;
+        private bool isDarkThemeChecked;
+
+        public bool IsMacroAttachable
+        {
+            get { return isMacroAttachable; }
+            set { if (isMacroAttachable != value) { isMacroAttachable = value; OnPropertyChanged("IsMacroAttachable"); } }
+        }
+
+        public bool IsNumericEMEMOps
+        {
+            get { return isNumericEMEMOps; }
+            set { if (isNumericEMEMOps != value) { isNumericEMEMOps = value; OnPropertyChanged("IsNumericEMEMOps"); } }
+        }
+
+        public bool IsEnable8KeyerLayout
+        {
+            get { return isEnable8KeyerLayout; }
+            set { if (isEnable8KeyerLayout != value) { isEnable8KeyerLayout = value; OnPropertyChanged("IsEnable8KeyerLayout"); } }
+        }
+
+        public bool IsDarkThemeChecked
+        {
+            get { return isDarkThemeChecked; }
+            set { if (isDarkThemeChecked != value) { isDarkThemeChecked = value; OnPropertyChanged("IsDarkThemeChecked"); } }
+        }
+
+        /// <summary>
+        /// Reads the panel's macro attach setting; an unreported value leaves the last state.
+        /// </summary>
+        public void GetMacroAttachConfig()
+        {
+            try
+            {
+                if (SystemResources.Frame.Surface.MacroAttachable.Property != null)
+                    this.IsMacroAttachable = Convert.ToBoolean(SystemResources.Frame.Surface.MacroAttachable.Property);
+            }
+            catch (Exception ex)
+            {
+                LogNut.LogManager.LogException(ex);
+            }
+        }
+
+        public void UpdateNumericEMEMOps()
+        {
+            try
+            {
+                if (SystemResources.Frame.Surface.NumericEMEMOps.Property != null)
+                    this.IsNumericEMEMOps = Convert.ToBoolean(SystemResources.Frame.Surface.NumericEMEMOps.Property);
+            }
+            catch (Exception ex)
+            {
+                LogNut.LogManager.LogException(ex);
+            }
+        }
+
+        public void Update8KeyerLayoutProperty()
+        {
+            try
+            {
+                if (SystemResources.Frame.Surface.Enable8KeyerLayout.Property != null)
+                    this.IsEnable8KeyerLayout = Convert.ToBoolean(SystemResources.Frame.Surface.Enable8KeyerLayout.Property);
+            }
+            catch (Exception ex)
+            {
+                LogNut.LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Marks whether a keyer of an ME row is in avatar mode.
+        /// </summary>
+        public void UpdateKeyerAvatar(int meIndex, int keyerIndex, bool isAvatarMode)
+        {
+            try
+            {
+                this.MEListModel[meIndex].Keyers[keyerIndex].IsAvatarMode = isAvatarMode;
+            }
+            catch (Exception ex)
+            {
+                LogNut.LogManager.LogException(ex);
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// Each step catches its own exceptions, so a property that fails keeps its old value

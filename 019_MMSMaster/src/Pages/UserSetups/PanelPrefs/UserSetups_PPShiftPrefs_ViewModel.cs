@@ -11,7 +11,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     /// <summary>
     /// Represents the view model for UserSetups_PPShiftPrefs
     /// </summary>
-    public class UserSetups_PPShiftPrefs_ViewModel : PageModelBase
+    public class UserSetups_PPShiftPrefs_ViewModel : PageModelBase, ISelectMEPageModel
     {
         #region Private Members
 
@@ -276,11 +276,11 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
              String dispName = "---";
              switch (action)
              {
-                 case (int)SharedEnums.E_BusPanelLatchMode.MANUAL:
+                 case (int)SharedEnums.eLatchMode.MANUAL:
                      dispName = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/PanelPrefs/ManualLatch").InnerText;
                      break;
 
-                 case (int)SharedEnums.E_BusPanelLatchMode.AUTO:
+                 case (int)SharedEnums.eLatchMode.AUTO:
                      dispName = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/PanelPrefs/AutoLatch").InnerText;
                      break;
             }
@@ -440,7 +440,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     {
         #region Private Members
 
-        private UserSetups_PPShiftPrefs_ViewModel parent;
+        private ISelectMEPageModel parent;
         private bool isChecked;
 
         private String k1Action = "---";
@@ -672,7 +672,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         /// <summary>
         /// Names a bank row and flags whether it is an ME, an ME showing 8 keyers, or a BME.
         /// </summary>
-        public MEShiftModel(int index, UserSetups_PPShiftPrefs_ViewModel parent)
+        public MEShiftModel(int index, ISelectMEPageModel parent)
         {
             this.MEIndex = index;
             this.DisplayedIndex = index + 1;
@@ -759,7 +759,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     {
         #region Private Members
         
-        private UserSetups_PPShiftPrefs_ViewModel parent;
+        private ISelectMEPageModel parent;
 
         private bool isChecked;
         private String upperAction = "---";
@@ -805,7 +805,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
         #region Construction
 
-        public AuxShiftModel(int index, UserSetups_PPShiftPrefs_ViewModel parent)
+        public AuxShiftModel(int index, ISelectMEPageModel parent)
         {
             this.AuxIndex = index;
             this.DisplayedIndex = index + 1;

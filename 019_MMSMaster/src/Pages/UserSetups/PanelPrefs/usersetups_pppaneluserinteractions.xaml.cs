@@ -30,7 +30,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     {
         #region Variables
 
-        private MMS_Master.ViewModels.UserSetups.PanelUserInteractionsViewModel _viewModel;
+        private UserSetups_PPPanelUserInteractions_ViewModel _viewModel;
 
         // KeyPad reference
         private SWR_Num_Input _keypad;
@@ -77,8 +77,8 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 // The view model singleton is set as DataContext before InitializeComponent, so
                 // bindings resolve on first load. _viewModel must be set before
                 // SubscribePageEvent, which reads PageModel and ViewModel.
-                DataContext = PanelUserInteractionsViewModel.Instance;
-                _viewModel = MMS_Master.ViewModels.UserSetups.PanelUserInteractionsViewModel.Instance;
+                DataContext = UserSetups_PPPanelUserInteractions_ViewModel.Instance;
+                _viewModel = UserSetups_PPPanelUserInteractions_ViewModel.Instance;
 
                 InitializeComponent();
 
@@ -1635,10 +1635,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         public override PageModelBase PageModel
         {
             get { return _viewModel; }
-            protected set { _viewModel = (MMS_Master.ViewModels.UserSetups.PanelUserInteractionsViewModel)value; }
+            protected set { _viewModel = (UserSetups_PPPanelUserInteractions_ViewModel)value; }
         }
 
-        public MMS_Master.ViewModels.UserSetups.PanelUserInteractionsViewModel ViewModel
+        public UserSetups_PPPanelUserInteractions_ViewModel ViewModel
         {
             get { return _viewModel; }
         }

@@ -1,3 +1,4 @@
+using MMS_Master.Pages.iDPM.Common;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;

@@ -14,7 +14,6 @@ using MMS_Master.Pages;
 using MMS_Master.Properties;
 
 using SharedEnums;
-using SystemResources.Frame;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

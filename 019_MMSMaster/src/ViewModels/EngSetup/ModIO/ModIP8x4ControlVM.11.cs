@@ -5,7 +5,6 @@ using System.Windows;
 using MMS_Master.Models.EngSetup;
 using UIShared;
 using SharedEnums;
-using static SharedEnums.SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

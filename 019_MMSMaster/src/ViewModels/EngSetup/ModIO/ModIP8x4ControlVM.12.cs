@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using MMS_Master.Pages;
 using SharedEnums;
-using SystemResources.Frame;
 using System.Windows;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO

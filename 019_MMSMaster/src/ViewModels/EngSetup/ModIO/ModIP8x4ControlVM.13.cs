@@ -3,7 +3,6 @@ using SwitcherMenuShared;
 using System;
 using System.Linq;
 using System.Windows;
-using CPLClientDotNet;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

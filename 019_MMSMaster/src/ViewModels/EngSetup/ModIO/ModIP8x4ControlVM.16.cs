@@ -67,12 +67,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
                                     this.ListOfIPLists[activeTab][i].IsST20227Enabled,
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].SFPIndex),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortPrimary),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortSecondary),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
                             }
                             else if (activeTab == 4 || activeTab == 5)
                             {
@@ -84,12 +84,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
                                     this.ListOfIPLists[activeTab][i].IsST20227Enabled,
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].SFPIndex),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortPrimary),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortSecondary),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
                             }
                             else
                             {
@@ -97,16 +97,16 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 // video mode conversion.
                                 ip.SetIPIOConfigItem(
                                     Convert.ToUInt16(i),
-                                    this.ConvertVideoModeToUint(this.ListOfIPLists[activeTab][i].Mode),
+                                    ConvertVideoModeToUint(this.ListOfIPLists[activeTab][i].Mode),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
                                     this.ListOfIPLists[activeTab][i].IsST20227Enabled,
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].SFPIndex),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortPrimary),
                                     Convert.ToUInt16(this.ListOfIPLists[activeTab][i].UDPPortSecondary),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IGMPv3SSMSecondary)));
                             }
 
                             // Cross talk in linked tabs, by testing and getting errors in linked tabs
@@ -124,32 +124,32 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     ip = ipList1;
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
-                                        this.ConvertAudioModeToUint(this.ListOfIPLists[linkedTab1][i].Mode),
+                                        ConvertAudioModeToUint(this.ListOfIPLists[linkedTab1][i].Mode),
                                         Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
                                         this.ListOfIPLists[linkedTab1][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
                                 }
                                 else if (linkedTab2 == 2 || linkedTab2 == 3)
                                 {
                                     ip = ipList2;
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
-                                        this.ConvertAudioModeToUint(this.ListOfIPLists[linkedTab2][i].Mode),
+                                        ConvertAudioModeToUint(this.ListOfIPLists[linkedTab2][i].Mode),
                                         Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
                                         this.ListOfIPLists[linkedTab2][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
                                 }
 
                                 // This check is independent of the audio branch above. When the
@@ -164,12 +164,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].PayloadType),
                                         this.ListOfIPLists[linkedTab1][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
                                 }
                                 else if (linkedTab2 == 4 || linkedTab2 == 5)
                                 {
@@ -180,12 +180,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].PayloadType),
                                         this.ListOfIPLists[linkedTab2][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
                                 }
 
                                 // Tabs 0 and 1 use the video mode conversion, the same as the
@@ -195,32 +195,32 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     ip = ipList1;
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
-                                        this.ConvertVideoModeToUint(this.ListOfIPLists[linkedTab1][i].Mode),
+                                        ConvertVideoModeToUint(this.ListOfIPLists[linkedTab1][i].Mode),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].PayloadType),
                                         this.ListOfIPLists[linkedTab1][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IGMPv3SSMSecondary)));
                                 }
                                 else if (linkedTab2 == 0 || linkedTab2 == 1)
                                 {
                                     ip = ipList2;
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
-                                        this.ConvertVideoModeToUint(this.ListOfIPLists[linkedTab2][i].Mode),
+                                        ConvertVideoModeToUint(this.ListOfIPLists[linkedTab2][i].Mode),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].PayloadType),
                                         this.ListOfIPLists[linkedTab2][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].SFPIndex),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressSecondary)),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortPrimary),
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].UDPPortSecondary),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
-                                        this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMPrimary)),
+                                        ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IGMPv3SSMSecondary)));
                                 }
 
                                 // Both linked rows lose their saved markers whether or not a
@@ -275,12 +275,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             // The current tab is an ethernet tab
                                 ip.SetIPSFPConfigItem(
                                     Convert.ToUInt16(i),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].SubnetMaskPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].SubnetMaskSecondary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].GatewayPrimary)),
-                                    this.ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].GatewaySecondary)));
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].IPAddressSecondary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].SubnetMaskPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].SubnetMaskSecondary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].GatewayPrimary)),
+                                    ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[activeTab][i].GatewaySecondary)));
 
                             // Clear the current boards data saved status
                             this.ListOfIPLists[activeTab][i].ClearIsSaved();

@@ -10,6 +10,7 @@ using CplClient;
 using LogNut;
 using Devices.CplList;
 using SharedEnums;
+using PhyRsrcItem = Devices.ListPhysicalResource.PhyRsrcItem;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

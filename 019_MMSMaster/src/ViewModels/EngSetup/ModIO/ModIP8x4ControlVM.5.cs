@@ -4,13 +4,10 @@ using System.Net.NetworkInformation;
 using System.Windows;
 using System.Xaml;
 using CsLib;
-using SystemResources.Frame;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
-using SystemResources.BoardConfiguration;
 using SharedEnums;
-using Card = SharedEnums.Card;
  
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {

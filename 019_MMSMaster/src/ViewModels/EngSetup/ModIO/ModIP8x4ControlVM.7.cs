@@ -11,7 +11,6 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml.Packaging;
 using System.Threading;
-using SystemResources.Frame;
 using System.IO;
 using LogNut;
 

@@ -8,7 +8,6 @@ using MMS_Master.Pages;
 using MMS_Master.Pages.EngSetup;
 using MMS_Master.Pages.EngSetup.ModIO;
 using SharedEnums;
-using SystemResources.Frame;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -354,7 +354,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// Read once when the page model is built. A later change in the BNC count is not picked up
         /// here.
         /// </summary>
-        private int _videoIOKnobValueMax = Frame.ResourceModel.NumberOfBNCs;
+        private int _videoIOKnobValueMax = SystemResources.Frame.ResourceModel.NumberOfBNCs;
 
         private Visibility _videoIOIPListScrollVisibility = Visibility.Visible;
 

@@ -342,7 +342,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             else
                             {
                                 // Audio return value.
-                                returnValue = ConvertIPAudioModeEnumToStringMode(EncodeAudioMode(AutoModeAudio, Convert.ToUInt16(AutoAudioChannel)));
+                                returnValue = ConvertIPAudioModeEnumToStringMode((ushort)EncodeAudioMode(AutoModeAudio, Convert.ToUInt16(AutoAudioChannel)));
                             }
 
                             // The old mode is captured before it can be overwritten. A switch

@@ -222,7 +222,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         public override void Subscribe()
         {
             SubscribeToFrameConnection();
-            SubscribeToSystemConfigProperties();
+            SubscribeSystemConfig();
             SubscribeStaticRoutesList();
             SubscribeToGearboxList();
             
@@ -249,7 +249,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         public override void Unsubscribe()
         {
-            UnsubscribeToSystemConfigProperties();
+            UnsubscribeSystemConfig();
             UnsubscribeStaticRoutesList();
             UnSubscribeToGearboxList();
             CollapsePopUps();

@@ -8,7 +8,6 @@ using System.Net.Sockets;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
 using MMS_Master.Properties;
-using EnumCount = SharedEnums.EnumCount;
 
 #endregion
 

@@ -13,15 +13,9 @@ using System.Threading;
 using System.Windows;
 using static Devices.ListIPIOConfig;
 using static Devices.ListIPSFPConfig;
-using static Devices.ListStaticRoute;
-using IPAddress = Devices.IPAddress;
 using static MMS_Master.Utility.Commons;
-using static MMS_Master.Utility.Commons.ListProfileNoneSelection;
 using SharedEnums;
 using static MMS_Master.Models.EngSetup.IOConfigModel;
-using static MMS_Master.Models.EngSetup.IOConfigOutputSlot;
-using static MMS_Master.Utility.Commons.IGMPVersion;
-using static MMS_Master.Soft_Keyboard.IPAddress;
 using static Devices.ListPhysicalResource;
 using System.Windows.Controls;
 
@@ -772,8 +766,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 ListOfIPLists[activeTab][index + startIndex].UDPPortSecondary = PipeIOItemList[index].IpPort_Sec.ToString();
                                 ListOfIPLists[activeTab][index + startIndex].IGMPv3SSMPrimary = ConvertUintToIPAddress(PipeIOItemList[index].Igmpv3_ssm_Pri).ToString();
                                 ListOfIPLists[activeTab][index + startIndex].IGMPv3SSMSecondary = ConvertUintToIPAddress(PipeIOItemList[index].Igmpv3_ssm_Sec).ToString();
-                                ListOfIPLists[activeTab][index + startIndex].ReturnCodePrimary = (int)PipeIOItemList[index].RetCode_Pri;
-                                ListOfIPLists[activeTab][index + startIndex].ReturnCodeSecondary = (int)PipeIOItemList[index].RetCode_Sec;
+                                ListOfIPLists[activeTab][index + startIndex].ReturnCodePrimary = PipeIOItemList[index].RetCode_Pri;
+                                ListOfIPLists[activeTab][index + startIndex].ReturnCodeSecondary = PipeIOItemList[index].RetCode_Sec;
                                 // The row now matches the frame, so its unsaved-edit state is
                                 // cleared.
                                 ListOfIPLists[activeTab][index + startIndex].ClearIsSaved();
@@ -816,8 +810,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 ListOfIPLists[activeTab][index + startIndex].Stream2.UDPPortSecondary = PipeIOItemList[index].IpPort_Sec.ToString();
                                 ListOfIPLists[activeTab][index + startIndex].Stream2.IGMPv3SSMPrimary = ConvertUintToIPAddress(PipeIOItemList[index].Igmpv3_ssm_Pri).ToString();
                                 ListOfIPLists[activeTab][index + startIndex].Stream2.IGMPv3SSMSecondary = ConvertUintToIPAddress(PipeIOItemList[index].Igmpv3_ssm_Sec).ToString();
-                                ListOfIPLists[activeTab][index + startIndex].Stream2.ReturnCodePrimary = (int)PipeIOItemList[index].RetCode_Pri;
-                                ListOfIPLists[activeTab][index + startIndex].Stream2.ReturnCodeSecondary = (int)PipeIOItemList[index].RetCode_Sec;
+                                ListOfIPLists[activeTab][index + startIndex].Stream2.ReturnCodePrimary = PipeIOItemList[index].RetCode_Pri;
+                                ListOfIPLists[activeTab][index + startIndex].Stream2.ReturnCodeSecondary = PipeIOItemList[index].RetCode_Sec;
                                 ListOfIPLists[activeTab][index + startIndex].Stream2.ClearIsSaved();
                             }
                         }

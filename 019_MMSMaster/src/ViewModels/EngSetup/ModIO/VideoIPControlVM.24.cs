@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using MMS_Master.Models.EngSetup;
 using MMS_Master.Pages;
 using MMS_Master.ViewModels.EngSetup.ModIO;
-using SystemResources.Frame;
 using System;
 using System.Collections.Generic;
 using System.Data;

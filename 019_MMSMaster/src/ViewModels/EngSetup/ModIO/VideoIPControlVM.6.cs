@@ -1,8 +1,6 @@
-using CPLClientDotNet;
 using SharedEnums;
 using System;
 using System.Collections.ObjectModel;
-using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using MMS_Master.Models;

@@ -5,7 +5,6 @@ using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using SharedEnums;
-using SystemResources.Frame;
 using Microsoft.Win32;
 using LogNut;
 using MMS_Master.Pages;

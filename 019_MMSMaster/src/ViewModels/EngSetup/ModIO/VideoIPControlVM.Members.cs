@@ -134,23 +134,35 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             }
         }
 
-        private static string ConvertIPAudioModeEnumToStringMode(eIpAudioMode mode)
+        /// <summary>
+        /// The mode text of an audio row is the eIpAudioMode name of the board value, so the rows
+        /// can be parsed back with Enum.Parse.
+        /// </summary>
+        private static string ConvertIPAudioModeEnumToStringMode(ushort mode)
         {
-            switch (mode)
-            {
-                case eIpAudioMode.Audio_ST2110_30_48K_L16_125:
-                    return Resources.STREAM_FORMAT_2110_30_L16_48K_125US;
-                case eIpAudioMode.Audio_ST2110_30_48K_L16_1ms:
-                    return Resources.STREAM_FORMAT_2110_30_L16_48K_1MS;
-                case eIpAudioMode.Audio_ST2110_30_48K_L24_125:
-                    return Resources.STREAM_FORMAT_2110_30_L24_48K_125US;
-                case eIpAudioMode.Audio_ST2110_30_48K_L24_1ms:
-                    return Resources.STREAM_FORMAT_2110_30_L24_48K_1MS;
-                default:
-                    // Unknown audio values display as the L16 48 kHz 125 µs format, so such a row
-                    // looks the same as one that really uses that format.
-                    return Resources.STREAM_FORMAT_2110_30_L16_48K_125US;
-            }
+            return ((eIpAudioMode)mode).ToString();
+        }
+
+        /// <summary>
+        /// The display text of an ST 2110-30 audio mode: the formatted sample size and packet
+        /// time with its channel count (the _1 text for one channel). Other modes show their name.
+        /// </summary>
+        private string FormatAudioModeDisplay(eIpAudioMode mode)
+        {
+            int channels = getNumberOfChannels(mode);
+            string formatted;
+            if (is16Bit125US(mode))
+                formatted = channels == 1 ? Resources.STREAM_FORMAT_ST2110_30_L16_48K_125US_FORMATTED_1 : Resources.STREAM_FORMAT_ST2110_30_L16_48K_125US_FORMATTED;
+            else if (is16Bit1MS(mode))
+                formatted = channels == 1 ? Resources.STREAM_FORMAT_ST2110_30_L16_48K_1MS_FORMATTED_1 : Resources.STREAM_FORMAT_ST2110_30_L16_48K_1MS_FORMATTED;
+            else if (is24Bit125US(mode))
+                formatted = channels == 1 ? Resources.STREAM_FORMAT_ST2110_30_L24_48K_125US_FORMATTED_1 : Resources.STREAM_FORMAT_ST2110_30_L24_48K_125US_FORMATTED;
+            else if (is24Bit1MS(mode))
+                formatted = channels == 1 ? Resources.STREAM_FORMAT_ST2110_30_L24_48K_1MS_FORMATTED_1 : Resources.STREAM_FORMAT_ST2110_30_L24_48K_1MS_FORMATTED;
+            else
+                return mode.ToString();
+
+            return string.Format(formatted, channels);
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input.Manipulations;
 using UIShared;
-using CPLClientDotNet;
 using System.Threading;
 using SharedEnums;
 

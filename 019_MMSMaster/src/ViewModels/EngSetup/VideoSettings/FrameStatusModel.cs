@@ -6,6 +6,7 @@ using System.Windows.Media;
 using MMS_Master.Pages.EngSetup;
 using MMS_Master.Localization;
 using MMS_Master.Models.EngSetup;
+using EngVideoSetting = MMS_Master.Pages.EngSetup.EngVideoSetting;
 
 namespace MMS_Master.ViewModels.EngSetup.VideoSettings
 {

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using SharedEnums;
 using CplClient;
+using Devices;
 
 namespace MMS_Master.ViewModels.EngSetup.VideoSettings
 {

@@ -1,0 +1,59 @@
+using System;
+
+using LogNut;
+using MMS_Master.ViewModels.Device;
+
+namespace MMS_Master.Pages.DevicePages
+{
+	/// <summary>
+	/// Interaction logic for Devices_Control.xaml: tab 0 of the device control page (Devices_Control_Base).
+	/// The shared Devices_ControlVM holds the devices and does the work.
+	/// </summary>
+	public partial class Devices_Control : PageBase
+	{
+		public Devices_Control()
+		{
+			try
+			{
+				PageModel = ViewModel;
+				InitializeComponent();
+				DataContext = ViewModel;
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
+		}
+
+		public Devices_ControlVM ViewModel
+		{
+			get { return Devices_ControlVM.Instance; }
+		}
+
+		public override void Resubscribe()
+		{
+			try
+			{
+				ViewModel.Subscribe();
+				base.Resubscribe();
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
+		}
+
+		public override void CleanUpResources()
+		{
+			try
+			{
+				ViewModel.Unsubscribe();
+				base.CleanUpResources();
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
+		}
+	}
+}
