@@ -5,6 +5,7 @@ using MMS_Master.CustomControls;
 using UIShared.ViewModel;
 using SourceDispItem = Devices.ListSrcAliasNames.SourceDispItem;
 using AuxSource = Devices.AuxBus.AuxSource;
+using AuxVVK = Devices.AuxBus.AuxVVK;
 
 
 namespace MMS_Master.Pages

@@ -1047,7 +1047,7 @@ namespace MMS_Master.Pages
                 // AuxBusID starts at 1 and the VVK vector starts at 0. For example, AuxBusID 3
                 // reads AuxBusesVVK[2].
                 int index_WorksWithVVKVector = SystemResources.Frame.AuxBus.Sources[i].AuxBusID - 1;
-                IProperty auxTransProgressProperty = SystemResources.Frame.AuxBus.AuxBusesVVK[index_WorksWithVVKVector].State[(CplClient.E_PID)4459];
+                IProperty auxTransProgressProperty = SystemResources.Frame.AuxBus.AuxBusesVVK[index_WorksWithVVKVector].State[(SharedEnums.E_PID)4459];
                 // If the state is missing, the row keeps its previous IsTransInProcess value.
                 if (auxTransProgressProperty.Property != null)
                 {

@@ -12,6 +12,7 @@ using Parameter_Group;
 using UIShared.UIUpdate;
 using MMS_Master.Pages.SourceOps;
 using AuxSource = Devices.AuxBus.AuxSource;
+using AuxVVK = Devices.AuxBus.AuxVVK;
 using ColorFunctionRed = Devices.ColorCorrector.ColorFunctionRed;
 using ColorFunctionGreen = Devices.ColorCorrector.ColorFunctionGreen;
 using ColorFunctionBlue = Devices.ColorCorrector.ColorFunctionBlue;

@@ -9,7 +9,7 @@ namespace MMS_Master.Pages.DevicePages
     /// <summary>
     /// Expects the clip path first and the machine protocol second.
     /// </summary>
-    public sealed class ClipNameActivateConverter : IMultiValueConverter
+    public sealed class ClipNameConverter : IMultiValueConverter
     {
         // Constants
         #region Constants

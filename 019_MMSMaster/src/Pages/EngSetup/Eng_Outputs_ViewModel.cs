@@ -52,7 +52,7 @@ namespace MMS_Master.Pages.EngSetup
                // Predicate<object>, so += on an unset filter just installs this one.
                physicalOutputCollectionView.Filter += FilterPhysicalCollection;
 
-                switch (TheSystemType)
+                switch (CurrentSystemModel)
                 {
                     case E_SystemModel.Slapshot:
                         // startModIOHDMI is the device number above which rows count as modular IO
@@ -270,8 +270,8 @@ namespace MMS_Master.Pages.EngSetup
 
                     // Slapshot HDMI numbers start at 501. Other systems count as modular IO above
                     // startModIOHDMI, so on Schooner device 65 is modular IO and 64 is not.
-                    if ((TheSystemType == E_SystemModel.Slapshot && SelectedPhysicalOutputID >= 501) ||
-                        (TheSystemType != E_SystemModel.Slapshot && SelectedPhysicalOutputID > startModIOHDMI))
+                    if ((CurrentSystemModel == E_SystemModel.Slapshot && SelectedPhysicalOutputID >= 501) ||
+                        (CurrentSystemModel != E_SystemModel.Slapshot && SelectedPhysicalOutputID > startModIOHDMI))
                         IsModularIOChecked = true;
                     else
                         IsModularIOChecked = false;
@@ -797,21 +797,21 @@ namespace MMS_Master.Pages.EngSetup
             var item = de as PhysicalOutputModel;
 
             //the pre-programmed configs of hdmi and modio need to check for  isavailable 
-            if ((TheSystemType == E_SystemModel.Slapshot) && (IsModularIOChecked == item.IsHDMIIO) &&
+            if ((CurrentSystemModel == E_SystemModel.Slapshot) && (IsModularIOChecked == item.IsHDMIIO) &&
                             item.IsAvailableInCurrentSystem)
             {
                 return true;
             }
 
-            if (((TheSystemType == E_SystemModel.Enchilada) || (TheSystemType == E_SystemModel.Schooner) ||
-                        (TheSystemType == E_SystemModel.Mustang) || (TheSystemType == E_SystemModel.Mocha)) &&
+            if (((CurrentSystemModel == E_SystemModel.Enchilada) || (CurrentSystemModel == E_SystemModel.Schooner) ||
+                        (CurrentSystemModel == E_SystemModel.Mustang) || (CurrentSystemModel == E_SystemModel.Mocha)) &&
                        IsModularIOChecked == item.IsModularIO)
             {
                 return true;
             }
             
             // The Salsa has a 16x16 matrix with 2 banks of 8 on the 8x4 modio boards, otherwise a single 16x8 bank.
-            if (TheSystemType == E_SystemModel.Salsa && IsModularIOChecked == item.IsModularIO)
+            if (CurrentSystemModel == E_SystemModel.Salsa && IsModularIOChecked == item.IsModularIO)
             {
                 // ReSharper disable once ConvertIfStatementToReturnStatement
                 if (IsModularIOChecked)
@@ -834,7 +834,7 @@ namespace MMS_Master.Pages.EngSetup
         public int getAvailablePhysicalSource(int index, bool isAlreadyConverted)
         {
             var returnIndex = SelectedPhysicalOutput;
-            switch (TheSystemType)
+            switch (CurrentSystemModel)
             {
                 case E_SystemModel.Schooner:
                     {
@@ -1058,7 +1058,7 @@ namespace MMS_Master.Pages.EngSetup
                 fourthDisplayedIndex = fourthIndex + 1;
 
                 //If the HDMI has the correct board for Schooner
-                if ((TheSystemType == E_SystemModel.Schooner) && (maskOutputValue >= firstSchoonerModIO))
+                if ((CurrentSystemModel == E_SystemModel.Schooner) && (maskOutputValue >= firstSchoonerModIO))
                 {
                     // Maps Schooner modular IO device values onto list positions. Device 65 gives
                     // mask 64 and group 64 to 67, which becomes list indices 32 to 35, shown as 65
@@ -1068,7 +1068,7 @@ namespace MMS_Master.Pages.EngSetup
                     thirdIndex -= SchoonerOffset;
                     fourthIndex -= SchoonerOffset;
                 }
-                else if ((TheSystemType == E_SystemModel.Slapshot) && (maskOutputValue >= firstSlapshotHDMI))
+                else if ((CurrentSystemModel == E_SystemModel.Slapshot) && (maskOutputValue >= firstSlapshotHDMI))
                 {
                     // Slapshot HDMI works the same way. Device 501 gives mask 500 and group 500 to
                     // 503, which becomes list indices 16 to 19, shown as 501 to 504.
@@ -1312,7 +1312,7 @@ namespace MMS_Master.Pages.EngSetup
 
             // The Slapshot HDMI tab hides both the resolution and link controls and skips the
             // bracket refresh.
-            if ((TheSystemType == E_SystemModel.Slapshot) && IsModularIOChecked)
+            if ((CurrentSystemModel == E_SystemModel.Slapshot) && IsModularIOChecked)
             {
                 ShowResolutions = Visibility.Collapsed;
                 Show4KLink = Visibility.Collapsed;
@@ -1564,7 +1564,7 @@ namespace MMS_Master.Pages.EngSetup
             // HDMI section
             // If Slapshot, the HDMI entries start at 501
             // All other systems HDMI entries start at 17
-            if (TheSystemType == E_SystemModel.Slapshot)
+            if (CurrentSystemModel == E_SystemModel.Slapshot)
             {
                 int modioHDMI = 1;
                 // List positions continue after the SDI rows, and elsewhere rows are used at the
@@ -1586,12 +1586,12 @@ namespace MMS_Master.Pages.EngSetup
                 for (int i = physicalOutputCount; i < (numberOfModularIOOutput + physicalOutputCount); i++)
                 {
                     // Mustang modio starts at 81
-                    if (TheSystemType == E_SystemModel.Mustang)
+                    if (CurrentSystemModel == E_SystemModel.Mustang)
                     {
                         PhysicalOutputListModel.Add(new PhysicalOutputModel(i, modio + firstMustangModIO, this));
                     }
                     // Salsa modio starts at 81
-                    else if (TheSystemType == E_SystemModel.Salsa)
+                    else if (CurrentSystemModel == E_SystemModel.Salsa)
                     {
                         PhysicalOutputListModel.Add(new PhysicalOutputModel(i, modio + firstSalsaModIO,this));
                     }

@@ -281,11 +281,12 @@ namespace MMS_Master.Pages.ImageStore
         }
 
         /// <summary>
-        /// The clip name a disk file gets in the clip store: "D:\clips\news1.mxf" gives "news1".
+        /// The clip name a disk file gets in the clip store: its file name cut at the first dot, so
+        /// "D:\Media\shot.v2.mov" gives "shot" (as the direct import names it).
         /// </summary>
         private static string GetClipNameOnlyFromClipPath(string path)
         {
-            return Path.GetFileNameWithoutExtension(path);
+            return Path.GetFileName(path).Split('.')[0];
         }
 
         private void EnqueueSaveItemClear()

@@ -13,6 +13,10 @@ namespace MMS_Master.Pages.ImageStore.Image
         Normal,
         Timed,
         Loop,
-        DelayLine
+        DelayLine,
+        /// <summary>
+        /// The plain (not looping) record mode, Normal.
+        /// </summary>
+        NonLoop = Normal
     };
 }

@@ -1155,10 +1155,10 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     SelectedMEModel[0].CrosshairVer = meModel.SafeUserLineVertical.Property.ToString();
                     SelectedMEModel[0].SafeAreaOn = Convert.ToBoolean(meModel.SafeTitleOn.Property);
                     SelectedMEModel[0].CrosshairOn = Convert.ToBoolean(meModel.SafeUserLinesOn.Property);
-                    SelectedMEModel[0].PartitionIndex = (int)E_PartitionType.SwPreview;
+                    SelectedMEModel[0].PartitionIndex = (int)E_PartitionType.SwPrv;
                     // Both slots are tagged as switcher preview while it is selected, even though
                     // slot 1 is hidden.
-                    SelectedMEModel[1].PartitionIndex = (int)E_PartitionType.SwPreview;
+                    SelectedMEModel[1].PartitionIndex = (int)E_PartitionType.SwPrv;
                     SelectedMEModel[0].Title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/SwitchPreview").InnerText;
                     SelectedMEModel[0].IsVisible = Visibility.Visible;
                     // The switcher preview has no secondary here, so slot 1 is hidden instead of

@@ -11,6 +11,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
     using E_SrcMachineControl = SharedEnums.eMachineControl;
     using E_SrcMachineProtocolType = SharedEnums.eSrcMachineProtocolType;
     using MMS_Master.Localization;
+    using MMS_Master.Models.UserSetups;
     using System.ComponentModel;
     using System.Net;
     using System.Windows;

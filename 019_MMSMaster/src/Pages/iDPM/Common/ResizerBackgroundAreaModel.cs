@@ -305,7 +305,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// <summary>
         /// Select / Unselect Global Delegation 
         /// </summary>
-        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType)
+        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType = default(METype))
         {
             // Only ME90 and ME60 banks can delegate. Any other type clears the selection.
             if (meType == METype.ME90 || meType == METype.ME60)

@@ -350,7 +350,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// resizer only needs an enabled bus. Any other type or failed check clears the whole
         /// selection.
         /// </summary>
-        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType)
+        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType = default(METype))
         {
             if (meType == METype.kKeyer || meType == METype.kResizer)
             {

@@ -168,7 +168,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// A keyer or partition becomes master when its ME row is enabled and the item is
         /// activated; anything else clears the selection.
         /// </summary>
-        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType)
+        public override void SelectGlobalDelegation(int meIndex, int busIndex, METype meType = default(METype))
         {
             int row = meIndex - MEStartIndex;
             if ((meType == METype.Keyer || meType == METype.Partition || meType == METype.DME)

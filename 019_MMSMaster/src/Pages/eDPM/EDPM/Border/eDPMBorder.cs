@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.ComponentModel;
-using CustomControls;
 using System.Windows.Threading;
 using MMS_Master.Pages.Shared;
 using MMS_Master.Pages.eDPM.Common;
@@ -628,7 +627,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Border
                 {
                     // Width is carried as Float and written as a plain float. On-screen knobs
                     // again give only a +1 or -1 step.
-                    float tempValue = (Float)value;
+                    float tempValue = (float)(Float)value;
                     if (!isKnobHardware)                        //GUI
                     {
                         tempValue = isIncreased ? 1 : -1;
