@@ -404,7 +404,7 @@ public partial class Keyer_Mode : PageBase
     {
         CplParameters.DeviceProperty deviceproperty;
 
-        AbstractFrameSurface frame = SystemResources.Frame.Surface;
+        Devices.Surface frame = SystemResources.Frame.Surface;
 
         deviceproperty = frame.DisplayLinKeyAsClipGain as CplParameters.DeviceProperty;
         deviceproperty.PropertyChanged += OnUpdateFrameSurface;
@@ -420,7 +420,7 @@ public partial class Keyer_Mode : PageBase
     {
         CplParameters.DeviceProperty deviceproperty;
 
-        AbstractFrameSurface frame = SystemResources.Frame.Surface;
+        Devices.Surface frame = SystemResources.Frame.Surface;
 
         deviceproperty = frame.DisplayLinKeyAsClipGain as CplParameters.DeviceProperty;
         deviceproperty.PropertyChanged -= OnUpdateFrameSurface;
@@ -1822,7 +1822,7 @@ public partial class Keyer_Mode : PageBase
         try
         {
             Delegation_Model.GetInstance().PTWIndex = -1;
-            SwitchPageCommand.Execute("SWR:Wipes:Patterns", this);
+            Commands.PageCommands.SwitchPageCommand.Execute("SWR:Wipes:Patterns", this);
         }
         catch (Exception ex)
         {

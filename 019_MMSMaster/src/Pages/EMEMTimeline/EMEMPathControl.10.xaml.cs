@@ -29,7 +29,14 @@ namespace MMS_Master.Pages.EMEMTimeline
             selectedHalfTEPathName = new List<String>();
 
             _keypad = new SWR_Num_Input();
+            _keypad.Enter += new SWR_Num_Input.EnterEventHandler(Keypad_Enter);
+            _keypad.Cancel += new SWR_Num_Input.CancelEventHandler(Keypad_Cancel);
+            _keypad.Trim += new SWR_Num_Input.TrimEventHandler(OnKeypad_Trim);
+            _keypad.StopUpdateTextInput += new SWR_Num_Input.StopUpdateTextInputEventHandler(OnStopUpdateTextInput);
             _keypad.Owner = System.Windows.Application.Current.MainWindow;
+
+            // The page model's knob slots: tension, continuity and bias.
+            PathControlModel.Instance.KnobControls = new MMS_Knob_Control[5];
         }
     }
 }

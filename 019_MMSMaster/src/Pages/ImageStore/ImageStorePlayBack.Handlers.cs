@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using MMS_Master.CustomControls;
 using LogNut;
+using MMS_Master.Localization;
 using Devices;
 using Devices.CplParameters;
 using UIShared.UIUpdate;
@@ -65,6 +66,17 @@ namespace MMS_Master.Pages.ImageStore
         {
             engListReadyHandler = new EventHandler(OnEngSourceListReady);
             SystemResources.Frame.ListCollection.EngSourceList.ListReady += engListReadyHandler;
+        }
+
+        /// <summary>
+        /// The clip, event and folder lists of the four clip store channels are subscribed, so the
+        /// thumbnails and folders of whichever channel is master are there.
+        /// </summary>
+        private void SubscribeToFolderAndClipList()
+        {
+            ClipThumbnailCacheMgr.Instance.Subscribe();
+            for (int i = (int)eDevice.CSR1a; i <= (int)eDevice.CSR4a; i++)
+                SystemResources.Frame.ExternalDevices[i].Extra.Folders.Subscribe();
         }
 
         /// <summary>
@@ -327,6 +339,103 @@ namespace MMS_Master.Pages.ImageStore
                 if (scrollViewer != null)
                     scrollViewer.ScrollToTop();
             }
+        }
+
+        #endregion
+
+        #region Subclip names
+
+        /// <summary>
+        /// The keyboard that names the (first) new clip of a cut, build or join edit.
+        /// </summary>
+        private void CreateKeyboard1()
+        {
+            keyboard1 = new SWR_Keyboard_Input();
+            keyboard1.Enter += OnKeyboard1Enter;
+            keyboard1.Owner = Application.Current.MainWindow;
+        }
+
+        /// <summary>
+        /// The keyboard that names the second subclip of a cut with a split point.
+        /// </summary>
+        private void CreateKeyboard2()
+        {
+            keyboard2 = new SWR_Keyboard_Input();
+            keyboard2.Enter += OnKeyboard2Enter;
+            keyboard2.Owner = Application.Current.MainWindow;
+        }
+
+        /// <summary>
+        /// Cut: the subclip from mark in to the split point (or mark out without one). Build: the
+        /// scratch clip between the build marks. Join: the two join clips one after the other.
+        /// </summary>
+        private void OnKeyboard1Enter(object sender, object value)
+        {
+            ImageStorePlayBackModel model = ImageStorePlayBackModel.Instance;
+            try
+            {
+                string loadedClip = model.ValidateLoadedClipName(model.MasterExtDevice.Extra.LoadedClipName);
+                bool done = false;
+
+                switch ((EditType)keyboard1.Tag)
+                {
+                    case EditType.Cut:
+                        string markOut = CutEdit_SplitPos_Params.Value1 != string.Empty ? CutEdit_SplitPos_Params.Value1 : CutEdit_MarkOutPos_Params.Value1;
+                        done = ClipStore.Instance.CreateSubclip(loadedClip, NewClipPath(loadedClip, value), CutEdit_MarkInPos_Params.Value1, markOut, GetTimecodeMode());
+                        break;
+                    case EditType.Build:
+                        done = ClipStore.Instance.CreateSubclip(loadedClip, NewClipPath(loadedClip, value),
+                                                               model.ConvertToStringTimeCode(model.MarkInPosForBuild), model.ConvertToStringTimeCode(model.MarkOutPosForBuild), GetTimecodeMode());
+                        break;
+                    case EditType.Join:
+                        done = ClipStore.Instance.CreateJoinClip(model.MasterJoinClip1, model.MasterJoinClip2, NewClipPath(model.MasterJoinClip1, value));
+                        break;
+                }
+
+                if (done)
+                    model.OnRefresh(null);
+                else
+                    model.DisplayErrorMsg(string.Format("{0}: {1}", Convert.ToString(value), LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Error").InnerText));
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// The second subclip of a cut: from the split point to mark out.
+        /// </summary>
+        private void OnKeyboard2Enter(object sender, object value)
+        {
+            ImageStorePlayBackModel model = ImageStorePlayBackModel.Instance;
+            try
+            {
+                string loadedClip = model.ValidateLoadedClipName(model.MasterExtDevice.Extra.LoadedClipName);
+                if (ClipStore.Instance.CreateSubclip(loadedClip, NewClipPath(loadedClip, value), CutEdit_SplitPos_Params.Value1, CutEdit_MarkOutPos_Params.Value1, GetTimecodeMode()))
+                    model.OnRefresh(null);
+                else
+                    model.DisplayErrorMsg(string.Format("{0}: {1}", Convert.ToString(value), LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Error").InnerText));
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// A new clip goes into the folder of the clip it is made from.
+        /// </summary>
+        private static string NewClipPath(string sourceClip, object name)
+        {
+            string bin = ImageStorePlayBackModel.Instance.GetBinFromClipName(sourceClip);
+            return bin == string.Empty ? Convert.ToString(name) : bin + "/" + Convert.ToString(name);
+        }
+
+        private static SharedEnums.eTimecodeMode GetTimecodeMode()
+        {
+            return (SharedEnums.eTimecodeMode)Enum.Parse(typeof(SharedEnums.eTimecodeMode),
+                Convert.ToString(ImageStorePlayBackModel.Instance.MasterExtDevice.SerialPortTimecodeMode.Property));
         }
 
         #endregion

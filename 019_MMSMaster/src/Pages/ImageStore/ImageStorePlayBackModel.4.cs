@@ -8,7 +8,6 @@ using LogNut;
 using Devices.CplList;
 using SharedEnums;
 using UIShared;
-using RectangleI = UIShared.RectangleI;
 
 using System.Diagnostics;
 using System.Windows.Media;

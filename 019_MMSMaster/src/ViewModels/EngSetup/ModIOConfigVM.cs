@@ -1,4 +1,3 @@
-using CPLClientDotNet;
 using CplClient;
 using CsLib;
 using Devices;

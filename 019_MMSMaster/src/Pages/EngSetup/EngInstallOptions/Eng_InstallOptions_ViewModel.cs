@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using LogNut;
 using MMS_Master.Properties;
+using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
 
 namespace MMS_Master.Pages.EngSetup.EngInstallOptions
 {

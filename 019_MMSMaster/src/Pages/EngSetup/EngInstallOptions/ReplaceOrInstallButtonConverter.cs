@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
 
 namespace MMS_Master.Pages.EngSetup.EngInstallOptions
 {

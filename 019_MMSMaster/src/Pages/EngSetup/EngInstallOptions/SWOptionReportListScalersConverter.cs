@@ -5,6 +5,7 @@ namespace MMS_Master.Pages.EngSetup.EngInstallOptions
     using System.Windows.Data;
     using LogNut;
     using System.Collections.ObjectModel;
+    using SoftwareOptItem = Devices.ListSoftwareOpt.SoftwareOptItem;
 
     /// <summary>
     /// Convert list of scalers to print out 

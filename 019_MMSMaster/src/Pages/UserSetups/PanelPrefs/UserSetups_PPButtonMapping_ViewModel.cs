@@ -624,20 +624,6 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         }
 
         /// <summary>
-        /// The page's logical source list; the page sets it once its list control exists.
-        /// </summary>
-        public ISourceList SourceListInstance { get; set; }
-
-        /// <summary>
-        /// The source list reads the logical sources itself; a refresh brings it up to date.
-        /// </summary>
-        private void UpdateLogicalSourceList()
-        {
-            if (SourceListInstance != null)
-                SourceListInstance.Refresh();
-        }
-
-        /// <summary>
         /// Unlike the other methods here, this one rethrows after logging, so the UI update message
         /// that calls it sees the failure.
         /// </summary>

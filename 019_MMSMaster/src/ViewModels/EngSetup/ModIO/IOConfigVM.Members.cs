@@ -71,6 +71,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 foreach (IProperty property in OutputMappingProperties(SystemResources.Frame.OutputMapping[i]))
                     ((DeviceProperty)property).PropertyChanged += OnUpdateOutputMapping;
             }
+            for (int suiteIndex = 0; suiteIndex < SystemResources.Frame.AuxMappingPerSuite.Count; suiteIndex++)
+            {
+                for (int auxIndex = 0; auxIndex < SystemResources.Frame.AuxMappingPerSuite[suiteIndex].Length; auxIndex++)
+                    ((DeviceProperty)SystemResources.Frame.AuxMappingPerSuite[suiteIndex][auxIndex].AuxVVKName).PropertyChanged += OnUpdateAuxMappingPerSuite;
+            }
             base.Subscribe();
         }
 
@@ -92,6 +97,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 foreach (IProperty property in OutputMappingProperties(SystemResources.Frame.OutputMapping[i]))
                     ((DeviceProperty)property).PropertyChanged -= OnUpdateOutputMapping;
+            }
+            for (int suiteIndex = 0; suiteIndex < SystemResources.Frame.AuxMappingPerSuite.Count; suiteIndex++)
+            {
+                for (int auxIndex = 0; auxIndex < SystemResources.Frame.AuxMappingPerSuite[suiteIndex].Length; auxIndex++)
+                    ((DeviceProperty)SystemResources.Frame.AuxMappingPerSuite[suiteIndex][auxIndex].AuxVVKName).PropertyChanged -= OnUpdateAuxMappingPerSuite;
             }
             base.Unsubscribe();
         }

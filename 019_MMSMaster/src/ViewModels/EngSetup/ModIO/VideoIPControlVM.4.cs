@@ -438,7 +438,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 return;
 
             string newMode = string.Empty;
-            bool is16x8Board = Is16x8Board();
+            Is16x8Board();
+            bool is16x8Board = Is16x8;
 
             // The old mode is read from stream 2 only when stream 2 was chosen and exists. This
             // matches the rule that SetCurrentVideoMode uses to pick which mode to show.

@@ -100,6 +100,30 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         }
 
         /// <summary>
+        /// Shows the TICO group brackets on the four rows of the group holding systemIndex in the
+        /// mode row list (top, upper centre, lower centre, bottom) and brings the two option rows
+        /// of the same direction (2 and 4 for list 0, 3 and 5 otherwise) in step.
+        /// </summary>
+        private void UpdateTICOBrackets(string modeText, int systemIndex, int listNum)
+        {
+            int groupStart = systemIndex - systemIndex % 4;
+            bool isTico = modeText != null && IsModeTICO(modeText);
+            int bcRow = (listNum == 0 ? 2 : 3);
+            int spRow = (listNum == 0 ? 4 : 5);
+
+            for (int i = groupStart; i < groupStart + 4 && i < ListOfIPLists[listNum].Count; i++)
+            {
+                ListOfIPLists[listNum][i].IsTopBracketVisible = isTico && (i % 4 == 0);
+                ListOfIPLists[listNum][i].IsUpperCenterBracketVisible = isTico && (i % 4 == 1);
+                ListOfIPLists[listNum][i].IsLowerCenterBracketVisible = isTico && (i % 4 == 2);
+                ListOfIPLists[listNum][i].IsBottomBracketVisible = isTico && (i % 4 == 3);
+
+                if (i < ListOfIPLists[bcRow].Count) CheckTICOBrackets(bcRow, i, 0);
+                if (i < ListOfIPLists[spRow].Count) CheckTICOBrackets(spRow, i, 0);
+            }
+        }
+
+        /// <summary>
         /// A quad-link frame video mode carries each picture as four streams; every other mode
         /// as one.
         /// </summary>

@@ -47,7 +47,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
         {
             // The enum value is stored as a short in the frame configuration, so each mode's
             // numeric value must fit in a short.
-            SystemResources.SystemResources.Frame.SystemConfig.FrameVideoMode.Property = (short)Type;
+            SystemResources.Frame.SystemConfig.FrameVideoMode.Property = (short)Type;
         }
 
         private void OnParentPropertyChanged(object sender, PropertyChangedEventArgs e)

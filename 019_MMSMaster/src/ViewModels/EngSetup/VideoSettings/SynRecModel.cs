@@ -71,6 +71,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
         }
         #endregion
         
+        private VideoSettingsVM parent;
         private IStrategy _strategy = new SynRecModel_Enchilada();
         public SynRecModel(SharedEnums.eReferenceInputType type, VideoSettingsVM parent)
         {

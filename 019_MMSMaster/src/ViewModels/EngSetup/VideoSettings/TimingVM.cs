@@ -2336,7 +2336,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 // This method also runs from list-ready and property-change handlers, and the
                 // brushes are bound to the view. The brush update therefore takes effect after any
                 // higher-priority work already queued.
-                Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
+                parent.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() =>
                 {
                     switch (currentVal)
                     {

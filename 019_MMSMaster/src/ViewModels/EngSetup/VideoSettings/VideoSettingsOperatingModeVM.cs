@@ -29,7 +29,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
         {
             try
             {
-                if (!value.IsValueValid())
+                if (!Converters.IsValueValid(value))
                     return Binding.DoNothing;
 
                 if (OperatingModeVM.Instance.FrameModes != null)
@@ -81,7 +81,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
         {
             try
             {
-                if (!values.IsValueValid())
+                if (!Converters.IsValueValid(values))
                     return Binding.DoNothing;
 
                 // If values[0] is not a List<FrameOperationModel>, the Count access throws, and

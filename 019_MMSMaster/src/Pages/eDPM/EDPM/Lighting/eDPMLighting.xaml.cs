@@ -551,7 +551,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
         {
             try
             {
-                if (ViewModel.MasterParam == Shared.ParamType.Curve)
+                if (ViewModel.MasterParam == ParamType.Curve)
                 {
                     SetPathControl(pid, value ,dataType);
                 }
@@ -594,7 +594,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
             {
                 did = item.DID;
             }
-            else if (ViewModel.MasterParam == Shared.ParamType.ShadowColor)
+            else if (ViewModel.MasterParam == ParamType.ShadowColor)
 
             {
                 did = ViewModel.ShadowParam.GetDID(item);

@@ -1,0 +1,117 @@
+using System.Windows;
+using System.Windows.Input;
+using CsLib;
+using MMS_Master.CustomControls;
+using MMS_Master.Localization;
+using MMS_Master.Models.EngSetup;
+using MMS_Master.Pages;
+
+namespace MMS_Master.ViewModels.EngSetup.VideoSettings
+{
+    /// <summary>
+    /// View model of the video settings sync panel: the sync choices, the frame status, the video
+    /// input chooser and the PTP master lock states shown beside them.
+    /// </summary>
+    public class VideoSettingsVM : PageModelBase
+    {
+        /// <summary>
+        /// Whether the menu is connected to the frame; the frame status reads it directly.
+        /// </summary>
+        internal bool _isConnected = MMS_Window_Model.GetInstance().IsConnected;
+
+        private Visibility _bncPanelVisibility = Visibility.Collapsed;
+        private ICommand _FeatureModelCmd;
+
+        public VideoSettingsVM()
+        {
+            SyncPanel = new SyncPanel(this);
+        }
+
+        public SyncPanel SyncPanel { get; private set; }
+
+        /// <summary>
+        /// Lock state of the primary PTP master, as the PTP page last read it.
+        /// </summary>
+        public PTPMasterModel.SFPStateText PTPMasterPrimStatus
+        {
+            get { return PTPVM.Instance.PTPMasterList[0].StatusText; }
+        }
+
+        public PTPMasterModel.SFPStateText PTPMasterSecStatus
+        {
+            get { return PTPVM.Instance.PTPMasterList[1].StatusText; }
+        }
+
+        /// <summary>
+        /// Visibility of the BNC inputs to choose the video input from.
+        /// </summary>
+        public Visibility BNCPanelVisibility
+        {
+            get { return _bncPanelVisibility; }
+            set
+            {
+                if (_bncPanelVisibility != value)
+                {
+                    _bncPanelVisibility = value;
+                    OnPropertyChanged("BNCPanelVisibility");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Applies the choice of the FeatureBaseModel passed in; anything else is ignored.
+        /// </summary>
+        public ICommand FeatureModelCmd
+        {
+            get
+            {
+                if (_FeatureModelCmd == null)
+                    _FeatureModelCmd = new RelayCommand(ExecuteFeatureModelCmd);
+                return _FeatureModelCmd;
+            }
+        }
+
+        public override void Subscribe()
+        {
+            _isConnected = MMS_Window_Model.GetInstance().IsConnected;
+            MMS_Window_Model.GetInstance().ConnectionChanged += FrameConnectionChanged;
+            base.Subscribe();
+        }
+
+        public override void Unsubscribe()
+        {
+            MMS_Window_Model.GetInstance().ConnectionChanged -= FrameConnectionChanged;
+            base.Unsubscribe();
+        }
+
+        /// <summary>
+        /// Returns true only when the operator accepts the OK/Cancel caution dialog.
+        /// </summary>
+        public bool DisplayWarningMessage(string message)
+        {
+            string caution = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Caution").InnerText;
+            Dialog_Box dlgBox = new Dialog_Box(caution, message, MessageBoxButton.OKCancel);
+            dlgBox.Owner = Application.Current.MainWindow;
+            dlgBox.Topmost = true;
+            dlgBox.MMS_Icon = DialogBoxIcon.Caution;
+            dlgBox.ShowDialog();
+
+            return dlgBox.IsAccepted;
+        }
+
+        private void ExecuteFeatureModelCmd(object obj)
+        {
+            FeatureBaseModel model = obj as FeatureBaseModel;
+            if (model == null)
+                return;
+
+            model.SetValue();
+        }
+
+        private void FrameConnectionChanged(object sender, bool isConnected)
+        {
+            _isConnected = isConnected;
+            SyncPanel.FrameStatus.Update();
+        }
+    }
+}
