@@ -238,7 +238,7 @@ namespace MMS_Master.Pages
                 {
                     // When this catch runs, masterKeyer may already hold the new value while no
                     // PropertyChanged was raised, so bound views can show stale data.
-                    LogManager.LogException("value=" + CsLib.StringLib.AsNonNullString(value), ex);
+                    LogManager.LogException("value=" + CsLib.StringLib.AsNonNullString(Convert.ToString(value)), ex);
                 }
               
             }

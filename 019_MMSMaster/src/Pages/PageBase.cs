@@ -986,6 +986,24 @@ namespace MMS_Master.Pages
         /// whole loop, so the first failure skips the remaining items of that method but not later
         /// Reset calls.
         /// </summary>
+        /// <summary>
+        /// Resets the state of the page's model, so it reads everything anew from the switcher.
+        /// </summary>
+        public void ResetPageState()
+        {
+            try
+            {
+                if (PageModel != null)
+                {
+                    PageModel.ResetState();
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
         public void ResetMEState()
         {
             try

@@ -1486,7 +1486,7 @@ namespace MMS_Master.Pages
                     {
                         // SetType is assigned before Property so that it is already in place when
                         // the new value is written.
-                        prop.SetType = E_Cpl2SetType.kValue;
+                        prop.SetType = SharedEnums.E_Cpl2SetType.kValue;
                         prop.Property = (Object)index;                       
                     }
                 }

@@ -206,7 +206,7 @@ namespace MMS_Master.Pages.Macros
                             {
                                 int nFrames = MacroHexMgr.GetIntFromHexString(val);
                                 ushort usFrameRate2 = Convert.ToUInt16(MacroMgr.Instance.FrameRate);
-                                DataValue = MMS_Master.Pages.DevicePages.TimeCodeConverter.GetTimeCodeString(nFrames, usFrameRate2, "", false);
+                                DataValue = MMS_Master.Pages.DevicePages.TimeCodeConverter.GetTimeCodeString((uint)nFrames, usFrameRate2, "", false);
                                 break;
                             }
                             default:
