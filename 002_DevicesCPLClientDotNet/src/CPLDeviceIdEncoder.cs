@@ -110,6 +110,8 @@ namespace Devices.CPLClientDotNet
       { "eImageStoreChannelType,eImageStoreType", new Layout(E_DID.kDIDStillStore, 0, 4) },
       { "eImageStoreChannelType,eImageStoreOutputType,eEMemLevel", new Layout(E_DID.kDIDImageStoreOutput, 0, 4, 8) },
       { "eImageStoreChannelType,eImageStoreInputType,eEMemLevel,eImageStoreType", new Layout(E_DID.kDIDStillStoreInput1, 0, 4, 8, 12) },
+      // Input buses: the input in the low nibble, the aux bus type above, the bus (cut, fill ...) at bit 12.
+      { "eImageStoreInputType,AuxVideoVideoKeyBusIDType,BusIDType,eEMemLevel", new Layout(E_DID.kDIDStillStoreInputBus1, 0, 4, 12, 16) },
 
       // Control surfaces.
       { "eCtrlSurface", new Layout(E_DID.kDIDSurface, 0) },

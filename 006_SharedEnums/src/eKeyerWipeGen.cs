@@ -10,7 +10,7 @@ namespace SharedEnums
 		kKeyerWipeGen1		=	0,
 		kKeyerWipeGen2		=	1,
 		kKeyerWipeGenAll	=	2,
-		ColorSub2 = 3,
+		ColorSub2 = kKeyerWipeGenAll,
 		NumWipes = kKeyerWipeGenAll,
     }
 }

@@ -28,6 +28,7 @@ namespace SharedEnums
 		Model_Unknown = 16,
 		Primary = 17,
 		Undefined = 18,
+		kMENei = 19,
 		NONE = kNoIncarnation,
 	}
 }

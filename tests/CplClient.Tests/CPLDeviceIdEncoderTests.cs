@@ -15,6 +15,8 @@ namespace CplClient.Tests
             Assert.Equal(E_DID.kDIDME4Part2PgmOutC, (E_DID)CPLDeviceIdEncoder.Encode((eLogicalMEId)3, eMEPartitionType.kMEPartitionSec, eMEPGMOutputType.kMEOutputC));
             Assert.Equal(E_DID.kDIDME2Partition2TransWipe2Gen2Color2, (E_DID)CPLDeviceIdEncoder.Encode(eLogicalMEId.kLogicalME2, eMEPartitionType.kMEPartitionSec,
                 eTransWipe.kTransitionWipe2, eTransWipeGenType.kTransWipeMatteGen, (ColorIDType)1));
+            Assert.Equal(E_DID.KDIDImageStoreInputBus2Slap, (E_DID)CPLDeviceIdEncoder.Encode(eImageStoreInputType.kImageStoreInput1, AuxVideoVideoKeyBusIDType.AuxVideoBusID,
+                BusIDType.kFillBus, default(eEMemLevel)));
         }
 
         [Fact]

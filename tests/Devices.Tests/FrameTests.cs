@@ -29,12 +29,12 @@ namespace Devices.Tests
             Assert.Equal(Frame.Instance.ResourceModel.NumberOfAuxBusses, Frame.Instance.AuxVVKs.Length);
         }
 
-        [Fact(Skip = "Blocked: the model change rebuild stops in ImageStore, whose bus device ids CPLDeviceIdEncoder has no layout for (eImageStoreInputType,AuxVideoVideoKeyBusIDType,BusIDType,eEMemLevel).")]
+        [Fact]
         public void AModelReportedByTheFrameRebuildsTheModelForIt()
         {
             fixture.FrameSide.Command.SetInt32(E_PID.SystemModel, E_DID.System, E_Cpl2SetType.kCpl2Absolute, (int)E_SystemModel.SlapshotBox);
             // That model has 18 aux busses; the start-up one 96.
-            Assert.True(fixture.WaitFor(() => Frame.Instance.SystemModel == E_SystemModel.SlapshotBox && Frame.Instance.AuxVVKs.Length == 18));
+            Assert.True(fixture.WaitFor(() => Frame.Instance.SystemModel == E_SystemModel.SlapshotBox && Frame.Instance.IsSlapshot && Frame.Instance.AuxVVKs.Length == 18));
         }
 
         [Fact]
