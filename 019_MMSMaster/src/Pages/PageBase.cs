@@ -4005,7 +4005,7 @@ namespace MMS_Master.Pages
         {
             // Unlike most Reset methods here, there is no catch, so a failure propagates to the
             // caller.
-            foreach (ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
+            foreach (Devices.ImageStore.ImageStoreOutput imageStoreOutput in SystemResources.Frame.ImageStore.ImageStoreOutputList)
             {
                 imageStoreOutput.State.ResetState();
             }
@@ -4014,7 +4014,7 @@ namespace MMS_Master.Pages
         public void ResetImageStoreInputState()
         {
             // No catch here: a failure propagates to the caller.
-            foreach (ImageStore.ImageStoreInput imageStoreInput in SystemResources.Frame.ImageStore.ImageStoreInputList)
+            foreach (Devices.ImageStore.ImageStoreInput imageStoreInput in SystemResources.Frame.ImageStore.ImageStoreInputList)
             {
                 imageStoreInput.State.ResetState();
             }
@@ -4027,15 +4027,15 @@ namespace MMS_Master.Pages
             if (SystemResources.Frame.ImageStore.ImageStoreInputBusList != null)
             {
                 if (SystemResources.Frame.ImageStore.ImageStoreInputBusList.FillBusList != null)
-                    foreach (ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.FillBusList)
+                    foreach (Devices.ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.FillBusList)
                         imageStoreInputBus.State.ResetState();
 
                 if (SystemResources.Frame.ImageStore.ImageStoreInputBusList.CutBusList != null)
-                    foreach (ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.CutBusList)
+                    foreach (Devices.ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.CutBusList)
                         imageStoreInputBus.State.ResetState();
 
                 if (SystemResources.Frame.ImageStore.ImageStoreInputBusList.SecondVideoBusList != null)
-                    foreach (ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.SecondVideoBusList)
+                    foreach (Devices.ImageStore.ImageStoreInputBus imageStoreInputBus in SystemResources.Frame.ImageStore.ImageStoreInputBusList.SecondVideoBusList)
                         imageStoreInputBus.State.ResetState();
             }
         }

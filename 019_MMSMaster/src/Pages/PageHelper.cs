@@ -162,12 +162,12 @@ namespace MMS_Master.Pages
         /// <returns></returns>
         public static int GetPbusIndexFromPbusDeviceConfig(int deviceId)
         {
-            int rIndex;
-            int rPbusBoardIndex;
-            int rPbusFrameIndex;
+            int rIndex = 0;
+            int rPbusBoardIndex = 0;
+            int rPbusFrameIndex = 0;
             // Only the board index is used. The frame index and the other index from the decode
             // are discarded.
-            CPLHelper.DecodeDIDPBusDeviceConfig(deviceId, out rPbusBoardIndex, out rIndex, out rPbusFrameIndex);
+            CPLHelper.DecodeDIDPBusDeviceConfig(deviceId, ref rPbusBoardIndex, ref rIndex, ref rPbusFrameIndex);
 
             // The decoded board index is zero-based, but the port router page shows it one-based.
             return rPbusBoardIndex + 1;

@@ -1840,16 +1840,16 @@ namespace MMS_Master.Pages
             if (SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property != null
                 && SelectedAuxBusSource < SystemResources.Frame.AuxBus.Sources.Count)
             {
-                E_SuiteID suiteID = (E_SuiteID)Enum.Parse(typeof(E_SuiteID), SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property.ToString());
+                SharedEnums.SuiteIDType suiteID = (SharedEnums.SuiteIDType)Enum.Parse(typeof(SharedEnums.SuiteIDType), SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property.ToString());
                 int auxBus = SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].AuxBusID - 1;
                 ObservableCollection<AuxBusClipStoreChannel[]> auxClipStoreCollection = null;
                 // Suite 1 uses channel table 0 and suite 2 uses table 1. Any other suite leaves
                 // YUVRGBIsEnabled unchanged.
-                if (suiteID.Equals(E_SuiteID.kSuite1))
+                if (suiteID.Equals(SharedEnums.SuiteIDType.kSuite1))
                 {
                     auxClipStoreCollection = SystemResources.Frame.AuxClipStoreChannel[0];
                 }
-                else if (suiteID.Equals(E_SuiteID.kSuite2))
+                else if (suiteID.Equals(SharedEnums.SuiteIDType.kSuite2))
                 {
                     auxClipStoreCollection = SystemResources.Frame.AuxClipStoreChannel[1];
                 }

@@ -340,7 +340,7 @@ namespace MMS_Master.Pages.DevicePages
         {
             try
             {
-                CplClient.CPLProvider.Instance.Command.SetEvent((CplClient.E_EID)106, unchecked((CplClient.E_DID)(-1828716544)), new byte[] {0}, (short) (0));
+                CplClient.CPLProvider.Instance.Command.SetEvent((SharedEnums.E_EID)106, unchecked((SharedEnums.E_DID)(-1828716544)), new byte[] {0}, (short) (0));
                 // The command goes out first, then the cue device's locally held events are
                 // cleared.
                 SystemResources.Frame.CueDevices.Extra.ClearAllEvents();

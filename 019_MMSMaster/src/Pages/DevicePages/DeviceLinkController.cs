@@ -168,7 +168,7 @@ namespace MMS_Master.Pages.DevicePages
         /// selects index 4. A device that fails validation is ignored and the selection stays
         /// unchanged.
         /// </summary>
-        public void ChoosePrimaryDevice(CplClient.E_DID did)
+        public void ChoosePrimaryDevice(SharedEnums.E_DID did)
         {
             try
             {

@@ -18,6 +18,7 @@ namespace MMS_Master.Pages.DevicePages
 				PageModel = ViewModel;
 				InitializeComponent();
 				DataContext = ViewModel;
+				Resubscribe();
 			}
 			catch (Exception ex)
 			{

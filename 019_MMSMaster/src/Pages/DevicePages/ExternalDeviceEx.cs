@@ -54,7 +54,7 @@ namespace MMS_Master.Pages.DevicePages
                 return dev.Extra;
             }
         }
-        public CplClient.E_DID DID //Main ID
+        public SharedEnums.E_DID DID //Main ID
         {
             get
             {

@@ -14,7 +14,6 @@ using MMS_Master.Utility;
 using MMS_Master.ViewModels.Device;
 using Panel_Control;
 using Parameter_Group;
-using Devices = EMS.Devices;
 using System.Windows.Controls.Primitives;
 
 namespace MMS_Master.Pages.DevicePages

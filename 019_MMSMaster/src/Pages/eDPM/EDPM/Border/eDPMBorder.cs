@@ -57,6 +57,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Border
         public eDPMBorder()
         {
             _viewModel = new eDPMBorder_ViewModel();
+            DataContext = _viewModel;
 
             InitializeComponent();
             InitializeContentManager();

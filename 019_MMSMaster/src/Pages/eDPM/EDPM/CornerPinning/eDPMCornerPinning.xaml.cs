@@ -53,6 +53,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
             try
             {
                 _viewModel = new eDPMCornerPinning_ViewModel();
+                DataContext = _viewModel;
                 // InitializeComponent must run before the next steps, because it creates
                 // MEResourcesGrid, PouTabControl and Knob1 to Knob5, which are used below.
                 InitializeComponent();

@@ -39,6 +39,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Defocus
             // Created before InitializeComponent so PageModel and ViewModel already return this
             // instance while the XAML loads.
             viewModel = new eDPMDefocus_ViewModel();
+            DataContext = viewModel;
 			
 			InitializeComponent();
 			

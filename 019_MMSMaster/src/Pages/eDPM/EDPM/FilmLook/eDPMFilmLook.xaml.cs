@@ -38,6 +38,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.FilmLook
             // Created before InitializeComponent so PageModel and ViewModel already return this
             // instance while the XAML loads.
             viewModel = new eDPMFilmLook_ViewModel();
+            DataContext = viewModel;
 
             InitializeComponent();
 

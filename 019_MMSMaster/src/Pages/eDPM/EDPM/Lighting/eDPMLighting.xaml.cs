@@ -30,6 +30,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
             // The model must exist before Subscribe and before the knob slots are filled, since
             // PageModel and ViewModel both return this field.
             viewModel = new eDPMLighting_ViewModel();
+            DataContext = viewModel;
             // InitializeComponent has to run before InitializeContentManager and the knob
             // assignments below, because they use MEResourcesGrid, PouTabControl and Knob1 to
             // Knob5.

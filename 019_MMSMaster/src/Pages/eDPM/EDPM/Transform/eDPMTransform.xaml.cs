@@ -48,6 +48,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Transform
             // Created before InitializeComponent so PageModel and ViewModel already return this
             // instance while the XAML loads.
             viewModel = new eDPMTransform_ViewModel();
+            DataContext = viewModel;
 
             InitializeComponent();
 

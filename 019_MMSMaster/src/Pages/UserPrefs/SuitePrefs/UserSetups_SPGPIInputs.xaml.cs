@@ -1,0 +1,14 @@
+namespace MMS_Master.Pages.UserPrefs.SuitePrefs
+{
+    /// <summary>
+    /// GPI Inputs tab of the suite prefs. Nothing in the program says more about this page than its
+    /// tab, so it shows its title only and has no page model.
+    /// </summary>
+    public partial class UserSetups_SPGPIInputs : PageBase
+    {
+        public UserSetups_SPGPIInputs()
+        {
+            InitializeComponent();
+        }
+    }
+}
