@@ -1355,7 +1355,15 @@ namespace CsLib
             Slapshot = 6,
             Mustang = 7,
             Salsa = 8,
-            Mocha = 9
+            Mocha = 9,
+            Kayenne15VfiveME = 10,
+            Kayenne2VfiveME = 11,
+            Kayenne25VfiveME = 12,
+            Kayenne3VfiveME = 13,
+            Kayenne3_5VfiveME = 14,
+            Kayenne4VfiveME = 15,
+            Kayenne4VfiveMEAndfiveDVE = 16,
+            Kayenne4VfiveMEAndfiveDVE_SDOnly = 17
         }
         public static string SwitcherSystemType
         {

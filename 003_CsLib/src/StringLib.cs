@@ -26,6 +26,12 @@ namespace CsLib
             return text ?? "null";
         }
 
+        /// <summary>The value's text; null gives "null".</summary>
+        public static string AsNonNullString(object value)
+        {
+            return value == null ? "null" : value.ToString();
+        }
+
         /// <summary>The text with its first letter in upper case: "width" gives "Width".</summary>
         public static string Capitalized(string text)
         {

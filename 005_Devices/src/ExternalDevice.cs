@@ -13,6 +13,22 @@ namespace Devices
 {
     public partial class ExternalDevice : DeviceBase, IPortDevice, IPortNumDevice, IBaudParityDevice, INotifyPropertyChanged
     {
+        /// <summary>
+        /// Values of the device's Extra.Status as the link and gang pages read them: a device that
+        /// is Active or Halted may be linked; only a connected one may be controlled.
+        /// </summary>
+        public enum TransmissionStatus
+        {
+            Not_Active = 0,
+            Halted = 1,
+            Active = 3
+        }
+
+        public enum ExternalDeviceStatus
+        {
+            EN_STATUS_CONNECTED = 3
+        }
+
         // The WPF values (image, margin, brush) are held as object, so the class also loads where
         // WPF's PresentationCore/PresentationFramework are absent (the devices are built at
         // Frame.Initialize); the default margin and brush are made on first read.

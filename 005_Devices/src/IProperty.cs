@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using SharedEnums;
 
 namespace Devices
@@ -7,7 +8,7 @@ namespace Devices
     /// One addressable device value; Property is untyped, so readers must cast to the expected
     /// type.
     /// </summary>
-    public interface IProperty
+    public interface IProperty : INotifyPropertyChanged
     {
         string Name { get; }
         object Property { get; set; }

@@ -83,11 +83,96 @@ namespace Devices
             get { return camSrcItemList; }
         }
 
+        public void SetColorBarsOnItem(bool colorBarsOn, int cameraID)
+        {
+            SetItem(cameraID, item => item.ColorBarsOn = Convert.ToByte(colorBarsOn));
+        }
+
+        /// <summary>
+        /// "Black" sets the auto black flag; any other type sets the auto iris flag.
+        /// </summary>
+        public void SetAutoIrisBlackOnItem(bool on, int cameraID, string type)
+        {
+            if (type == "Black")
+            {
+                SetItem(cameraID, item => item.AutoBlackOn = Convert.ToByte(on));
+            }
+            else
+            {
+                SetItem(cameraID, item => item.AutoIrisOn = Convert.ToByte(on));
+            }
+        }
+
+        public void SetNDFilterItem(int ndFilter, int cameraID)
+        {
+            SetItem(cameraID, item => item.NDfilter = (ushort)ndFilter);
+        }
+
+        public void SetSceneFileItem(int sceneFile, int cameraID)
+        {
+            SetItem(cameraID, item => item.SceneFile = (ushort)sceneFile);
+        }
+
+        public void SetSuiteIDItem(int suiteID, int cameraID)
+        {
+            SetItem(cameraID, item => item.SuiteID = (ushort)suiteID);
+        }
+
+        public void SetTallyRedItem(bool on, int cameraID)
+        {
+            SetItem(cameraID, item => item.TallyRed = Convert.ToByte(on));
+        }
+
+        public void SetTallyGreenItem(bool on, int cameraID)
+        {
+            SetItem(cameraID, item => item.TallyGreen = Convert.ToByte(on));
+        }
+
+        public void SetTallyYellowItem(bool on, int cameraID)
+        {
+            SetItem(cameraID, item => item.TallyYellow = Convert.ToByte(on));
+        }
+
+        /// <summary>
+        /// Sends the camera's item to the switcher with one value changed; the local item changes
+        /// only when the modify echo arrives. A camera ID not in the list sends nothing.
+        /// </summary>
+        private void SetItem(int cameraID, Action<CameraSourceItem> change)
+        {
+            try
+            {
+                CamSrcItem camSrcItem;
+                using (DataLock.AcquireLock())
+                {
+                    camSrcItem = camSrcItemList.Find(i => i.CameraID == cameraID);
+                }
+
+                if (camSrcItem != null)
+                {
+                    CameraSourceItem item = camSrcItem.ToItem();
+                    item.ItemStatus = (ushort)E_ListItemStatusStates.ItemModified;
+                    change(item);
+                    listSub.SetCameraSourceItem(base.DID, base.LID, (ushort)1, item);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
         #region Nested type: CamSrcItem
 
         public class CamSrcItem : INotifyPropertyChanged
         {
             private CameraSource ememSource;
+
+            /// <summary>
+            /// An empty item, standing for no camera.
+            /// </summary>
+            public CamSrcItem()
+            {
+            }
 
             public CamSrcItem(int cameraIndex)
             {
@@ -106,17 +191,17 @@ namespace Devices
             public string CamName { get; private set; }
             public string HeadType { get; private set; }
             public ushort SuiteID { get; private set; }
-            public bool IsConnected { get; private set; }
+            public byte IsConnected { get; private set; }
             public ushort AspectRatio { get; private set; }
             public ushort VideoMode { get; private set; }
             public ushort SceneFile { get; private set; }
-            public ushort NDfilter { get; private set; }
-            public bool AutoBlackOn { get; private set; }
-            public bool AutoIrisOn { get; private set; }
-            public bool ColorBarsOn { get; private set; }
-            public bool TallyRed { get; private set; }
-            public bool TallyGreen { get; private set; }
-            public bool TallyYellow { get; private set; }
+            public ushort NDFilter { get; private set; }
+            public byte AutoBlackOn { get; private set; }
+            public byte AutoIrisOn { get; private set; }
+            public byte ColorBarsOn { get; private set; }
+            public byte TallyRed { get; private set; }
+            public byte TallyGreen { get; private set; }
+            public byte TallyYellow { get; private set; }
 
             /// <summary>
             /// The camera's effects-memory source; its DID follows the camera ID.
@@ -132,23 +217,48 @@ namespace Devices
                 CamName = item.CamName;
                 HeadType = item.HeadType;
                 SuiteID = item.SuiteID;
-                IsConnected = item.IsConnected != 0;
+                IsConnected = item.IsConnected;
                 AspectRatio = item.AspectRatio;
                 VideoMode = item.VideoMode;
                 SceneFile = item.SceneFile;
-                NDfilter = item.NDfilter;
-                AutoBlackOn = item.AutoBlackOn != 0;
-                AutoIrisOn = item.AutoIrisOn != 0;
-                ColorBarsOn = item.ColorBarsOn != 0;
-                TallyRed = item.TallyRed != 0;
-                TallyGreen = item.TallyGreen != 0;
-                TallyYellow = item.TallyYellow != 0;
+                NDFilter = item.NDfilter;
+                AutoBlackOn = item.AutoBlackOn;
+                AutoIrisOn = item.AutoIrisOn;
+                ColorBarsOn = item.ColorBarsOn;
+                TallyRed = item.TallyRed;
+                TallyGreen = item.TallyGreen;
+                TallyYellow = item.TallyYellow;
                 if (ememSource == null || CameraID != item.CameraID)
                 {
                     CameraID = item.CameraID;
                     ememSource = new CameraSource(string.Format("CameraSource {0}", CameraID),
                         (E_DID)((int)E_DID.kDIDCameraSource + CameraID));
                 }
+            }
+
+            /// <summary>
+            /// The item as the switcher's list holds it, to send back modified.
+            /// </summary>
+            internal CameraSourceItem ToItem()
+            {
+                CameraSourceItem item = new CameraSourceItem();
+                item.ItemHandle = ItemHandle;
+                item.CameraID = CameraID;
+                item.CamName = CamName;
+                item.HeadType = HeadType;
+                item.SuiteID = SuiteID;
+                item.IsConnected = IsConnected;
+                item.AspectRatio = AspectRatio;
+                item.VideoMode = VideoMode;
+                item.SceneFile = SceneFile;
+                item.NDfilter = NDFilter;
+                item.AutoBlackOn = AutoBlackOn;
+                item.AutoIrisOn = AutoIrisOn;
+                item.ColorBarsOn = ColorBarsOn;
+                item.TallyRed = TallyRed;
+                item.TallyGreen = TallyGreen;
+                item.TallyYellow = TallyYellow;
+                return item;
             }
 
             /// <summary>

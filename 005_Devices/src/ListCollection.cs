@@ -348,9 +348,9 @@ namespace Devices
 
         public IItemList MacroLog
         {
-            // This reads under the router sources list ID with a DID key, so it is a separate
-            // entry from RouterSources, which uses the bare ID.
-            get { return this.listState[E_LID.E_RouterSources, E_DID.GreetingCard]; }
+            // The frame registers two macro status lists, under list numbers 0 and 1; the log is
+            // the second.
+            get { return this.listState[E_LID.kListMacroStatus, (ushort)1]; }
         }
         public IItemList LUTNames
         {
