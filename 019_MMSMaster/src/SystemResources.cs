@@ -71,6 +71,18 @@ namespace MMS_Master
         }
 
         #endregion
+
+        /// <summary>
+        /// The events the menu sends to the frame's root device.
+        /// </summary>
+        public static class DIDEventCache
+        {
+            /// <summary>
+            /// Allocates a resource to an application: ME ID, part ID and software option index.
+            /// </summary>
+            public const E_EID RESOURCE_ALLOCATION_TABLE = E_EID.kEIDSuiteResourceAllocate;
+        }
+
         //---------------------------------------------------------------------
         public static string GetMenuVersion()
 		{

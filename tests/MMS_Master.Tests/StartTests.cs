@@ -65,5 +65,21 @@ namespace MMS_Master.Tests
             Assert.Equal(keys.Length, keys.Distinct().Count());
             Assert.NotNull(Load("QuickLinkTab.xml").SelectSingleNode("/QuickLink"));
         }
+
+        [Fact]
+        public void EveryTextOfTheLocalizationTableStandsInTheEnglishFile()
+        {
+            // The pages read these paths and take .InnerText of the node, so a path the file lacks
+            // fails where the message is shown.
+            var localization = new MMS_Master.Localization.LocalizationMgr("Localization", "en-US");
+            string[] paths = typeof(MMS_Master.Localization.LocalizationTable).Assembly.GetTypes()
+                .Where(t => t.FullName.StartsWith("MMS_Master.Localization.LocalizationTable+"))
+                .SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                .Where(f => f.IsLiteral && f.FieldType == typeof(string))
+                .Select(f => (string)f.GetRawConstantValue()).ToArray();
+
+            Assert.Contains(MMS_Master.Localization.LocalizationTable.EngSetupTable.Mocha.SharedDirectoryNotSet, paths);
+            Assert.All(paths, path => Assert.NotNull(localization.SelectSingleNode(path)));
+        }
     }
 }

@@ -11,7 +11,13 @@ namespace MMS_Master.Localization
     /// </summary>
     public static class EngSetupTable
     {
-      public const string Mocha = "//MMS_Master/EngSetup/Mocha";
+      /// <summary>
+      /// Texts of the shared-directory (Mocha) node settings.
+      /// </summary>
+      public static class Mocha
+      {
+        public const string SharedDirectoryNotSet = "//MMS_Master/EngSetup/NodeSetting/Mocha/SharedDirectoryNotSet";
+      }
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ namespace MMS_Master.Pages.eDPM
                 // mix/effect is shown as a sample.
                 if (SystemResources.IsInDesignMode)
                 {
-                    MixEffect me = SystemResources.Frame.EDPM[0];
+                    MixEffectBase me = SystemResources.Frame.EDPM[0];
                     return me.ComplexWipeGenerators[0].Wipe;
                 }
 
@@ -35,7 +35,7 @@ namespace MMS_Master.Pages.eDPM
                     // The keyer's DID gives its mix/effect index, so the generators come from the
                     // mix/effect that owns this keyer.
                     CPLHelper.GetKeyerID(localwipe.DID, out meIndex, out keyerIndex, true);
-                    MixEffect me = SystemResources.Frame.EDPM[meIndex];
+                    MixEffectBase me = SystemResources.Frame.EDPM[meIndex];
 
                     if (source == SharedEnums.eKeyerPstPttnSource.Pattern1)
                         return me.ComplexWipeGenerators[0].Wipe;
@@ -88,7 +88,7 @@ namespace MMS_Master.Pages.eDPM
             {
                 if (SystemResources.IsInDesignMode)
                 {
-                    MixEffect me = SystemResources.Frame.EDPM[0];
+                    MixEffectBase me = SystemResources.Frame.EDPM[0];
                     return me.ComplexWipeGenerators[0].Wipe;
                 }
 
@@ -141,7 +141,7 @@ namespace MMS_Master.Pages.eDPM
             {
                 if (SystemResources.IsInDesignMode)
                 {
-                    MixEffect me = SystemResources.Frame.EDPM[0];
+                    MixEffectBase me = SystemResources.Frame.EDPM[0];
                     return me.ComplexWipeGenerators[0].Wipe;
                 }
 
@@ -192,7 +192,7 @@ namespace MMS_Master.Pages.eDPM
             {
                 if (SystemResources.IsInDesignMode)
                 {
-                    MixEffect me = SystemResources.Frame.EDPM[0];
+                    MixEffectBase me = SystemResources.Frame.EDPM[0];
                     return me.ComplexWipeGenerators[0].Wipe;
                 }
 

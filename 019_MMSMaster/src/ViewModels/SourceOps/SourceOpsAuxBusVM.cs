@@ -14,6 +14,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Windows;
 using CplParameters = Devices.CplParameters;
+using SourceOpsAuxBusHelper = MMS_Master.Pages.SourceOps.SourceOpsAuxBusHelper;
 
 namespace MMS_Master.ViewModels.SourceOps
 {

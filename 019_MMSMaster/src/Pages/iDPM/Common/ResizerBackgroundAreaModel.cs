@@ -259,8 +259,8 @@ namespace MMS_Master.Pages.iDPM.Common
                     // Enum.ToObject accepts undefined numbers, and these simply fail the check
                     // below.
                     int meConfig = System.Convert.ToInt16(SystemResources.Frame.ME[index].MEAvatar.Property);
-                    E_MEincarnation enchilada = (E_MEincarnation)Enum.ToObject(typeof(E_MEincarnation), meConfig);
-                    if (enchilada == E_MEincarnation.kMENei || enchilada == E_MEincarnation.kME90HW)
+                    SharedEnums.eMEincarnation enchilada = (SharedEnums.eMEincarnation)Enum.ToObject(typeof(SharedEnums.eMEincarnation), meConfig);
+                    if (enchilada == SharedEnums.eMEincarnation.kMENei || enchilada == SharedEnums.eMEincarnation.kME90HW)
                         avatarProp = true;
                     else
                         avatarProp = false;

@@ -199,18 +199,40 @@ namespace MMS_Master.Pages.iDPM.Kurl
             // The knob panel exists before the groups, which write to its knobs when checked.
             KnobPanel = new iDPMKnobPanelModel(this);
             ParamGroup = new Dictionary<ParamType, iDPMKurlGroupBaseModel>();
-            AddGroup(ParamType.ModeCenter, k => new[] { k.Modulation.X, k.Modulation.Y, k.Modulation.Angle }, "X", "Y", "Angle");
-            AddGroup(ParamType.ModHori, k => new[] { k.Modulation.Horizontal.Amplitude, k.Modulation.Horizontal.Frequency, k.Modulation.Horizontal.Phase, k.Modulation.Horizontal.PhaseSpeed }, "Amplitude", "Frequency", "Phase", "Phase Speed");
-            AddGroup(ParamType.ModVer, k => new[] { k.Modulation.Vertical.Amplitude, k.Modulation.Vertical.Frequency, k.Modulation.Vertical.Phase, k.Modulation.Vertical.PhaseSpeed }, "Amplitude", "Frequency", "Phase", "Phase Speed");
-            AddGroup(ParamType.RippleMod, k => new[] { k.Ripple.ModAmp, k.Ripple.ModFreq, k.Ripple.ModPhase, k.Ripple.ModPhaseSpeed }, "Amplitude", "Frequency", "Phase", "Phase Speed");
-            AddGroup(ParamType.RipplePos, k => new[] { k.Ripple.PosHor, k.Ripple.PosVert, k.Ripple.PosAngle, k.Ripple.PosAspect }, "Horizontal", "Vertical", "Angle", "Aspect");
-            AddGroup(ParamType.SlitMod, k => new[] { k.Slits.ModAmp, k.Slits.ModFreq, k.Slits.ModPhase, k.Slits.ModPhaseSpeed }, "Amplitude", "Frequency", "Phase", "Phase Speed");
-            AddGroup(ParamType.SlitControl, k => new[] { k.Slits.NumOfSlits, k.Slits.PosSlitAngle, k.Slits.PosOffset, k.Slits.WidthRandomness }, "Slits", "Angle", "Offset", "Width Random");
+            AddGroup(ParamType.ModeCenter,
+                k => new[] { k.Modulation.X, k.Modulation.Y, k.Modulation.Angle },
+                "X", "Y", "Angle");
+            AddGroup(ParamType.ModHori,
+                k => new[] { k.Modulation.Horizontal.Amplitude, k.Modulation.Horizontal.Frequency, k.Modulation.Horizontal.Phase, k.Modulation.Horizontal.PhaseSpeed },
+                "Amplitude", "Frequency", "Phase", "Phase Speed");
+            AddGroup(ParamType.ModVer,
+                k => new[] { k.Modulation.Vertical.Amplitude, k.Modulation.Vertical.Frequency, k.Modulation.Vertical.Phase, k.Modulation.Vertical.PhaseSpeed },
+                "Amplitude", "Frequency", "Phase", "Phase Speed");
+            AddGroup(ParamType.RippleMod,
+                k => new[] { k.Ripple.ModAmp, k.Ripple.ModFreq, k.Ripple.ModPhase, k.Ripple.ModPhaseSpeed },
+                "Amplitude", "Frequency", "Phase", "Phase Speed");
+            AddGroup(ParamType.RipplePos,
+                k => new[] { k.Ripple.PosHor, k.Ripple.PosVert, k.Ripple.PosAngle, k.Ripple.PosAspect },
+                "Horizontal", "Vertical", "Angle", "Aspect");
+            AddGroup(ParamType.SlitMod,
+                k => new[] { k.Slits.ModAmp, k.Slits.ModFreq, k.Slits.ModPhase, k.Slits.ModPhaseSpeed },
+                "Amplitude", "Frequency", "Phase", "Phase Speed");
+            AddGroup(ParamType.SlitControl,
+                k => new[] { k.Slits.NumOfSlits, k.Slits.PosSlitAngle, k.Slits.PosOffset, k.Slits.WidthRandomness },
+                "Slits", "Angle", "Offset", "Width Random");
             AddGroup(ParamType.SphereSize, k => new[] { k.Sphere.Size, k.Sphere.Aspect }, "Size", "Aspect");
-            AddGroup(ParamType.SpherePos, k => new[] { k.Sphere.PositionHor, k.Sphere.PositionVert }, "Horizontal", "Vertical");
-            AddGroup(ParamType.Axis, k => new[] { k.PageRoll.SplitAxis.AxisPosH, k.PageRoll.SplitAxis.AxisPosV }, "Horizontal", "Vertical");
-            AddGroup(ParamType.BackColor, k => new[] { k.PageRoll.Back.Hue, k.PageRoll.Back.Saturation, k.PageRoll.Back.Brightness }, "Hue", "Saturation", "Brightness");
-            AddGroup(ParamType.PageFold, k => new[] { k.PageRoll.Radius, k.PageRoll.Angle, k.PageRoll.Offset }, "Radius", "Angle", "Offset");
+            AddGroup(ParamType.SpherePos,
+                k => new[] { k.Sphere.PositionHor, k.Sphere.PositionVert },
+                "Horizontal", "Vertical");
+            AddGroup(ParamType.Axis,
+                k => new[] { k.PageRoll.SplitAxis.AxisPosH, k.PageRoll.SplitAxis.AxisPosV },
+                "Horizontal", "Vertical");
+            AddGroup(ParamType.BackColor,
+                k => new[] { k.PageRoll.Back.Hue, k.PageRoll.Back.Saturation, k.PageRoll.Back.Brightness },
+                "Hue", "Saturation", "Brightness");
+            AddGroup(ParamType.PageFold,
+                k => new[] { k.PageRoll.Radius, k.PageRoll.Angle, k.PageRoll.Offset },
+                "Radius", "Angle", "Offset");
             ParamGroup.Add(ParamType.Curve, new iDPMKurlCurveGroupModel(this));
 
             MasterParam = ParamType.ModeCenter;

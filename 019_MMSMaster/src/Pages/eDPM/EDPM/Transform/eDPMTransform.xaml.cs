@@ -62,6 +62,10 @@ namespace MMS_Master.Pages.eDPM.EDPM.Transform
             PageModel.KnobControls[3] = Knob4;
             PageModel.KnobControls[4] = Knob5;
 
+            // The first group is checked only now: checking a group sets up the knob controls,
+            // which exist only after InitializeComponent.
+            ViewModel.MasterParam = iDPMFrFeature.ResizerTgtRotate;
+
             keypad = new SWR_Num_Input();
             keypad.Type = "eDPM";
             keypad.Enter += new SWR_Num_Input.EnterEventHandler(OnKeypadEnter);

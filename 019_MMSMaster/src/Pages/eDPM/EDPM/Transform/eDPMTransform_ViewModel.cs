@@ -147,8 +147,6 @@ namespace MMS_Master.Pages.eDPM.EDPM.Transform
                 { iDPMFrFeature.ResizerPer, new ResizerPerspectiveModel(this) }
             };
             FrBkgdColor = new FrBkgdColorChkBox("Fr Bkgd Color", this);
-
-            MasterParam = iDPMFrFeature.ResizerTgtRotate;
         }
 
         public void CleanUp()

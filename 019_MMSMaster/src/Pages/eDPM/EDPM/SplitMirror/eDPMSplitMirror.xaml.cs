@@ -1,0 +1,464 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using Devices;
+using Devices.CplParameters;
+using LogNut;
+using MMS_Master.CustomControls;
+using MMS_Master.Pages.eDPM.Common;
+using MMS_Master.Pages.iDPM.Common;
+using MMS_Master.Pages.Shared;
+using SharedEnums;
+using UIShared.UIUpdate;
+
+namespace MMS_Master.Pages.eDPM.EDPM.SplitMirror
+{
+    /// <summary>
+    /// Interaction logic for eDPMSplitMirror.xaml
+    /// </summary>
+    public partial class eDPMSplitMirror : PageBase
+    {
+        #region Members
+
+        SWR_Num_Input keypad;
+        eDPMSplitMirrorUIUpdateMessageFactory uiUpdateMessageFactory = new eDPMSplitMirrorUIUpdateMessageFactory();
+        eDPMSplitMirror_ViewModel viewModel;
+        MMS_Knob_Control currentKeypadKnob;
+        DPMTabManager<IMEResourceContent, eDPMTabViewModel> pouTabContentManager;
+
+        #endregion
+
+        #region Constructor
+
+        public eDPMSplitMirror()
+        {
+            // Created before InitializeComponent so PageModel, ViewModel and the bindings already
+            // see this instance while the XAML loads.
+            viewModel = new eDPMSplitMirror_ViewModel();
+            DataContext = viewModel;
+
+            InitializeComponent();
+
+            InitializeContentManager();
+
+            Subscribe();
+
+            PageModel.KnobControls[0] = Knob1;
+            PageModel.KnobControls[1] = Knob2;
+            PageModel.KnobControls[2] = Knob3;
+            PageModel.KnobControls[3] = Knob4;
+            PageModel.KnobControls[4] = Knob5;
+
+            keypad = new SWR_Num_Input();
+            keypad.Enter += new SWR_Num_Input.EnterEventHandler(OnKeypadEnter);
+            keypad.Cancel += new SWR_Num_Input.CancelEventHandler(OnKeypadCancel);
+            keypad.Trim += new SWR_Num_Input.TrimEventHandler(OnKeypadTrim);
+            keypad.StopUpdateTextInput += new SWR_Num_Input.StopUpdateTextInputEventHandler(OnStopUpdateTextInput);
+
+            keypad.Owner = Application.Current.MainWindow;
+        }
+
+        public void InitializeContentManager()
+        {
+            this.pouTabContentManager = new DPMTabManager<IMEResourceContent, eDPMTabViewModel>(MEResourcesGrid.Children);
+            this.pouTabContentManager.Add(DPMContent.IDPMKeyer, new eDPM_Channel());
+            // SelectionChanged does not report the tab that is already selected, so it is applied
+            // by hand here.
+            OnTabSelectionChanged(PouTabControl, null);
+        }
+
+        #endregion
+
+        #region Subscriptions
+
+        void Subscribe()
+        {
+            ViewModel.Resubscribe();
+
+            SubscribeToSystemModel();
+            SubscribeToSplitsProperties(true);
+        }
+
+        void Unsubscribe()
+        {
+            ViewModel.CleanUp();
+
+            UnsubscribeToSystemModel();
+            SubscribeToSplitsProperties(false);
+        }
+
+        /// <summary>
+        /// Watches the splits and mirrors of every channel of the eDPM.
+        /// </summary>
+        void SubscribeToSplitsProperties(bool subscribe)
+        {
+            foreach (eDPMChannel channel in SystemResources.Frame.EDPM[0].Channel)
+            {
+                SubscribeToDPM(channel.DPM, subscribe);
+            }
+        }
+
+        void SubscribeToDPM(DPM dpm, bool subscribe)
+        {
+            if (dpm == null)
+                return;
+
+            DPM.DPMSplitsMirrors splits = dpm.SplitsMirrors;
+            foreach (IProperty prop in new[] { splits.Mode, splits.DoubleImage, splits.Top, splits.Right, splits.Left, splits.Bottom })
+            {
+                Hook(prop, OnFeaturePropertyChanged, subscribe);
+            }
+            foreach (IProperty prop in new[] { splits.HorAxis, splits.VerAxis, splits.HorSeparation, splits.VertSeparation,
+                splits.AllSeparation, splits.TopSeparation, splits.BottomSeparation, splits.LeftSeparation, splits.RightSeparation })
+            {
+                Hook(prop, OnParamPropertyChanged, subscribe);
+            }
+
+            PathControl path = dpm.SplitMirrorsPath.Path.PathControls;
+            Hook(path.Bias, OnPathControlPropertyChanged, subscribe);
+            Hook(path.Continuity, OnPathControlPropertyChanged, subscribe);
+            Hook(path.Tension, OnPathControlPropertyChanged, subscribe);
+            Hook(path.Hold, OnPathControlPropertyChanged, subscribe);
+            Hook(path.Type, OnPathControlPropertyChanged, subscribe);
+        }
+
+        static void Hook(IProperty property, PropertyChangedEventHandler handler, bool subscribe)
+        {
+            INotifyPropertyChanged notifier = property as INotifyPropertyChanged;
+            if (notifier == null)
+                return;
+            if (subscribe)
+                notifier.PropertyChanged += handler;
+            else
+                notifier.PropertyChanged -= handler;
+        }
+
+        #endregion
+
+        #region Overrides
+
+        public override void CleanUpResources()
+        {
+            try
+            {
+                // Kept in the shared eDPMCommonModel instance and read back in Resubscribe.
+                eDPMCommonModel.Instance.SelectedTab = PouTabControl.SelectedIndex;
+                TabChangedHelper(this.pouTabContentManager.currentTab, null);
+                Unsubscribe();
+                ReseteDPMSplitsMirrorsStates();
+                ResetChannelStates();
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        public override void Resubscribe()
+        {
+            try
+            {
+                TabChangedHelper(null, this.pouTabContentManager.currentTab);
+                PouTabControl.SelectedIndex = eDPMCommonModel.Instance.SelectedTab;
+                Subscribe();
+                base.Resubscribe();
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        #endregion
+
+        #region Private
+
+        private void TabChangedHelper(eDPMTabViewModel current, eDPMTabViewModel changedTo)
+        {
+            // The old selection manager is detached before the new one is attached, so only the
+            // shown tab drives the master key and assigned-list updates.
+            if (current != null)
+            {
+                current.selectionManager.PropertyChanged -= OnMasterKeyChanged;
+                current.selectionManager.AssignedListEvent -= OnAssignedListChanged;
+            }
+
+            if (changedTo != null)
+            {
+                changedTo.selectionManager.PropertyChanged += OnMasterKeyChanged;
+                changedTo.selectionManager.AssignedListEvent += OnAssignedListChanged;
+
+                UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateMasterKeyMessage(this, changedTo.selectionManager.MasterKey));
+                UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, changedTo.selectionManager.AssignedList));
+            }
+        }
+
+        private void OnTabSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Selector selector = sender as Selector;
+            eDPMTabViewModel selectedTabContent = selector.SelectedItem as eDPMTabViewModel;
+
+            if (selectedTabContent != null)
+            {
+                // SelectionChanged can fire while InitializeComponent fills the tab control,
+                // before InitializeContentManager has created the manager.
+                if (pouTabContentManager != null)
+                {
+                    TabChangedHelper(pouTabContentManager.currentTab, selectedTabContent);
+                    pouTabContentManager.ShowAsynchronous(selectedTabContent);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Command Handlers
+
+        private void OnExecuteClearAllCmd(object sender, ExecutedRoutedEventArgs e)
+        {
+            foreach (eDPMBusCommonModel item in SelectedItems)
+            {
+                item.ClearAll();
+            }
+        }
+
+        private void OnExecuteClearXFormsCmd(object sender, ExecutedRoutedEventArgs e)
+        {
+            foreach (eDPMBusCommonModel item in SelectedItems)
+            {
+                item.ClearXForm();
+            }
+        }
+
+        void OnExecuteParamGroupSelect(Object sender, ExecutedRoutedEventArgs e)
+        {
+            eDPMSplitParamGroupBaseModel paramGroup = e.Parameter as eDPMSplitParamGroupBaseModel;
+
+            // With MasterParam at Curve, knob and keypad values go to the path controls.
+            ViewModel.MasterParam = paramGroup.Type;
+        }
+
+        void OnExecuteFrChkBoxCmd(Object sender, ExecutedRoutedEventArgs e)
+        {
+            eDPMSplitChkBoxModel chkBox = e.Parameter as eDPMSplitChkBoxModel;
+            foreach (eDPMBusCommonModel item in SelectedItems)
+            {
+                chkBox.SetValue(item);
+            }
+        }
+
+        void OnExecutePathControlSelect(Object sender, ExecutedRoutedEventArgs e)
+        {
+            object value = null;
+            eDPMPathControlModel model = e.Parameter as eDPMPathControlModel;
+            E_PID pid = ViewModel.eDPMHelper.PathControlPIDDic[model.Type];
+
+            switch (model.Type)
+            {
+                case iDPMFrFeature.PathHold:
+                    // Hold toggles, so the opposite of the current check state is sent.
+                    value = !model.IsChecked;
+                    break;
+
+                case iDPMFrFeature.SLinear:
+                case iDPMFrFeature.Linear:
+                case iDPMFrFeature.Curve:
+                    value = ViewModel.eDPMHelper.PathTypeDic[model.Type];
+                    break;
+            }
+            SetPathControl(pid, value, null);
+        }
+
+        #endregion
+
+        #region Knob Event Handlers
+
+        protected void OnKnobValueSet(Object sender, Object Value)
+        {
+            MMS_Knob_Control KnobControl = null;
+            try
+            {
+                KnobControl = (MMS_Knob_Control)sender;
+                if (KnobControl.KnobProperty != null)
+                {
+                    IProperty prop = KnobControl.KnobProperty;
+                    E_Cpl2SetType type = (KnobControl.IsKnobHardware) ? E_Cpl2SetType.E_SET_HARDWARE : E_Cpl2SetType.E_SET_SOFTWARE;
+                    OnParamValueSet(prop.PID, Value, type);
+                }
+                if (PageModel.MasterKnobControl != KnobControl)
+                    PageModel.MasterKnobControl = KnobControl;
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException("in eDPMSplitMirror.OnKnobValueSet, kc=" + CsLib.StringLib.AsNonNullString(KnobControl), ex);
+            }
+        }
+
+        #endregion
+
+        #region Keypad Event Handlers
+
+        protected void OnExecuteKnobValueEnter(object sender, MouseButtonEventArgs e)
+        {
+            currentKeypadKnob = sender as MMS_Knob_Control;
+
+            MMS_Knob_Control knob = currentKeypadKnob;
+            DeviceProperty deviceProperty = knob.KnobProperty as DeviceProperty;
+            PageModel.MasterKnobControl = knob;
+
+            // The keypad opens only for a knob with a value and with keypad entry enabled.
+            if (knob.KnobValue != null && knob.KeypadShowIsEnable)
+            {
+                keypad.Input = knob.KnobValue;
+                keypad.HeaderMsg = knob.Title.ToString();
+                keypad.Tag = deviceProperty;
+                keypad.KnobMax = knob.KnobValueMax;
+                keypad.KnobMin = knob.KnobValueMin;
+                currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
+                keypad.ShowDialog();
+            }
+        }
+
+        protected void OnKeypadTrim(Object sender, Object Value)
+        {
+            keypad = (SWR_Num_Input)sender;
+            DeviceProperty prop = keypad.Tag as DeviceProperty;
+            if (keypad.IsUpdateStopAwhile)
+            {
+                currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
+            }
+            if (!MMSMasterHelper.IsDot(Value))
+            {
+                OnParamValueSet(prop.PID, Value, prop.SetType);
+            }
+        }
+
+        private void OnKeypadEnter(Object sender, Object Value)
+        {
+            keypad = (SWR_Num_Input)sender;
+            DeviceProperty prop = keypad.Tag as DeviceProperty;
+            if (MMSMasterHelper.IsDot(Value))
+            {
+                OnParamValueSet(prop.PID, Value, E_Cpl2SetType.E_SET_SOFTWARE, keypad.DataType);
+            }
+            else
+            {
+                OnParamValueSet(prop.PID, Value, E_Cpl2SetType.E_SET_SOFTWARE);
+            }
+            keypad.Visibility = Visibility.Collapsed;
+            PageModel.MasterKnobControl = null;
+        }
+
+        private void OnKeypadCancel(Object sender)
+        {
+            PageModel.MasterKnobControl = null;
+        }
+
+        protected void OnStopUpdateTextInput(Object sender, Object Value)
+        {
+            currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
+        }
+
+        protected void OnKeypadTextInputUpdated(Object sender, Object Value)
+        {
+            keypad.UpdateTextInput(Value.ToString());
+        }
+
+        #endregion
+
+        #region Common Helpers
+
+        void SetPathControl(E_PID pid, object value, Type dataType)
+        {
+            foreach (eDPMBusCommonModel item in SelectedItems)
+            {
+                item.SetPathControl(ViewModel.eDPMHelper, pid, value, dataType);
+            }
+        }
+
+        private void OnParamValueSet(E_PID pid, Object value, E_Cpl2SetType type, Type dataType = null)
+        {
+            try
+            {
+                if (this.ViewModel.MasterParam == E_ParamType.Curve)
+                {
+                    SetPathControl(pid, value, dataType);
+                    return;
+                }
+                foreach (eDPMBusCommonModel item in SelectedItems)
+                {
+                    if (dataType == null)
+                    {
+                        CPLHelper.SetProperty(pid, item.DID, value, type);
+                    }
+                    else
+                    {
+                        // A dot entered on the keypad resets the key to the type's default.
+                        CPLHelper.SetDefaultProperty(dataType, pid, item.DID);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException("pid=" + pid + ",value=" + CsLib.StringLib.AsNonNullString(value) + ",dataType=" + CsLib.StringLib.AsNonNullString(dataType), ex);
+            }
+        }
+
+        #endregion
+
+        #region OnPropertyChanged
+
+        void OnMasterKeyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateMasterKeyMessage(this, pouTabContentManager.currentTab.selectionManager.MasterKey));
+        }
+
+        void OnAssignedListChanged(object sender, EventArgs e)
+        {
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems));
+        }
+
+        void OnFeaturePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // The effect state shown for the assigned list includes the splits mode.
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateFeatureMessage(this));
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems));
+        }
+
+        void OnParamPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateParamMessage(this));
+        }
+
+        void OnPathControlPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreatePathControlMessage(this));
+        }
+
+        #endregion
+
+        #region Properties
+
+        public override PageModelBase PageModel
+        {
+            protected set { viewModel = (eDPMSplitMirror_ViewModel)value; }
+            get { return viewModel; }
+        }
+
+        public eDPMSplitMirror_ViewModel ViewModel
+        {
+            get { return viewModel; }
+        }
+
+        private List<eDPMBusCommonModel> SelectedItems
+        {
+            get { return this.pouTabContentManager.currentTab.selectionManager.AssignedList; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,35 @@
+namespace MMS_Master.ViewModels.Device
+{
+    /// <summary>
+    /// View model of the second tab (User 1) of the device control page. requiresDevicePrefRefresh is set when new
+    /// device control preferences are loaded.
+    /// </summary>
+    public class Devices_ControlTab2VM : Pages.PageModelBase
+    {
+        private static readonly object syncLock = new object();
+        private static Devices_ControlTab2VM _instance;
+
+        public bool requiresDevicePrefRefresh = false;
+
+        public Devices_ControlTab2VM()
+        {
+            _instance = this;
+        }
+
+        /// <summary>
+        /// Creates the instance on first use, under syncLock.
+        /// </summary>
+        public static Devices_ControlTab2VM Instance
+        {
+            get
+            {
+                lock (syncLock)
+                {
+                    if (_instance == null)
+                        _instance = new Devices_ControlTab2VM();
+                    return _instance;
+                }
+            }
+        }
+    }
+}
