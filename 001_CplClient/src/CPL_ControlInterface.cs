@@ -48,21 +48,6 @@ namespace CplClient
       kMachineControlMax   = kMachineControlCharGen 
    }; //E_MachineControl 
  
-   public enum E_MachineDeviceType 
-   { 
-      kProfile     =0, 
-      kMSeries     =1, 
-      kMSeriesAnalog=2, 
-      kK2SD        =3, 
-      kK2HD        =4, 
-      kK2Summit    =5, 
-      /// <summary>
-      /// Unknown is 0xFFFF rather than the next number, so device types added later can continue
-      /// from 6 without meeting it.
-      /// </summary>
-      kDeviceTypeUnknown = 0xFFFF 
-   }; 
- 
    public enum E_MarkStatus 
    { 
       kNoMarkDefined  = 0, 

@@ -444,37 +444,6 @@ namespace CplClient
 		kFileTypeError = 20, // 0x00000014
 		kFileTypePmem = 999, // 0x000003E7
 	}
-	public enum E_FrameVideoMode
-	{
-		kVideo_525i_29Hz_4x3 = 0,
-		kVideo_525i_29Hz_16x9 = 1,
-		kVideo_625i_25Hz_4x3 = 2,
-		kVideo_625i_25Hz_16x9 = 3,
-		kVideo_720p_50Hz = 4,
-		kVideo_720p_59Hz = 5,
-		kVideo_720p_60Hz = 6,
-		kVideo_1080i_25Hz = 7,
-		kVideo_1080i_29Hz = 8,
-		kVideo_1080i_30Hz = 9,
-		kVideo_1080sf_23Hz = 10, // 0x0000000A
-		kVideo_1080sf_24Hz = 11, // 0x0000000B
-		kVideo_1080sf_25Hz = 12, // 0x0000000C
-		kVideo_1080sf_29Hz = 13, // 0x0000000D
-		kVideo_1080sf_30Hz = 14, // 0x0000000E
-		kVideo_1080p_50Hz_A = 15, // 0x0000000F
-		kVideo_1080p_59Hz_A = 16, // 0x00000010
-		kVideo_1080p_60Hz_A = 17, // 0x00000011
-		kVideo_1080p_50Hz_B = 18, // 0x00000012
-		kVideo_1080p_59Hz_B = 19, // 0x00000013
-		kVideo_1080p_60Hz_B = 20, // 0x00000014
-		/// <summary>
-		/// The default is 8 (kVideo_1080i_29Hz), not the first entry; kVideo_Last (20) closes an
-		/// inclusive range.
-		/// </summary>
-		kVideo_Default = 8,
-		kVideo_First = 0,
-		kVideo_Last = 20, // 0x00000014
-	}
 	public enum E_GPIOutType
 	{
 		/// <summary>
@@ -755,19 +724,5 @@ namespace CplClient
 		kMETransTallyOff = 0,
 		kMETransTallyInBlack = 1,
 		kMETransTallyOn = 2,
-	}
-	public enum E_MEincarnation
-	{
-		kNoIncarnation = -1, // 0xFFFFFFFF
-		kFullME = 0,
-		kHalfME = 1,
-		kEDPM = 2,
-		kME90HW = 3,
-		kVPErole = 4,
-		/// <summary>
-		/// As with keyers, 5 is the count and 4 the largest value, with -1 meaning none.
-		/// </summary>
-		kMEincarnations = 5,
-		kMaxMEavatar = 4,
 	}
 }

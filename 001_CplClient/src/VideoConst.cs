@@ -1,15 +1,5 @@
 namespace CplClient
 {
-	public enum E_VideoAspect
-	{
-        kAspectRatio4X3 = 0,
-        kVideoAspectDefault = kAspectRatio4X3,
-
-        kVideoAspectFirst = kAspectRatio4X3,
-		kAspectRatio16X9 = kVideoAspectFirst + 1,
-        kVideoAspectLast = kAspectRatio16X9
-    };
-
 	public enum E_VideoFieldDominance
 	{
 		/// <summary>

@@ -39,12 +39,12 @@ namespace CplClient
       return ret;
     }
 
-    public static explicit operator float(Float val)
+    public static implicit operator float(Float val)
     {
       return val._value;
     }
 
-    public static explicit operator double(Float val)
+    public static implicit operator double(Float val)
     {
       return val._value;
     }

@@ -51,7 +51,7 @@ namespace CplClient
       return val._value;
     }
 
-    public static explicit operator double(Percent val)
+    public static implicit operator double(Percent val)
     {
       return val._value;
     }

@@ -7,13 +7,14 @@ namespace CplClient
 {
   /// <summary>
   /// A time stored as float seconds with a line rate used to split it into seconds and frames for
-  /// display.
+  /// display. A value typed as text is kept and read again at the line rate that is set later.
   /// </summary>
   public struct SecFrame
   {
     private float _value;
     private bool _IsInput;
     private eVideoFrameRate _lineRate;
+    private string _input;
 
     #region Utility Functions
 
@@ -93,6 +94,12 @@ namespace CplClient
     public eVideoFrameRate LineRate
     {
       get { return _lineRate; }
+      set
+      {
+        _lineRate = value;
+        if (_input != null)
+          _value = StringToSec(_input);
+      }
     }
 
     #endregion
@@ -104,6 +111,7 @@ namespace CplClient
       _IsInput = false;
       _lineRate = lineRate;
       _value = 0.0f;
+      _input = v;
       _value = StringToSec(v);
 
     }
@@ -113,6 +121,7 @@ namespace CplClient
       _IsInput = false;
       _lineRate = eVideoFrameRate.eVFPS60;
       _value = 0.0f;
+      _input = v;
       _value = StringToSec(v);
 
     }
@@ -122,6 +131,7 @@ namespace CplClient
       _value = (float)v;
       _IsInput = false;
       _lineRate = lineRate;
+      _input = null;
 
     }
 
@@ -130,6 +140,7 @@ namespace CplClient
       _value = (float)v;
       _IsInput = false;
       _lineRate = eVideoFrameRate.eVFPS60;
+      _input = null;
 
     }
 
@@ -138,6 +149,7 @@ namespace CplClient
       _value = v;
       _IsInput = false;
       _lineRate = lineRate;
+      _input = null;
 
     }
 
@@ -146,6 +158,7 @@ namespace CplClient
       _value = v;
       _IsInput = false;
       _lineRate = eVideoFrameRate.eVFPS60;
+      _input = null;
 
     }
 
@@ -153,7 +166,7 @@ namespace CplClient
 
     #region functions
 
-    public static explicit operator float(SecFrame val)
+    public static implicit operator float(SecFrame val)
     {
       return val._value;
     }
@@ -170,6 +183,7 @@ namespace CplClient
       ret._value = (float)(val1._value + val2._value);
       ret._IsInput = false;
       ret._lineRate = val1._lineRate;
+      ret._input = null;
 
       return ret;
     }
@@ -182,6 +196,7 @@ namespace CplClient
       ret._value = (float)(val1._value - val2._value);
       ret._IsInput = false;
       ret._lineRate = val1._lineRate;
+      ret._input = null;
 
       return ret;
     }

@@ -206,5 +206,8 @@ namespace SharedEnums
         #region SET_DEFAULT
         SET_DEFAULT = kCpl2Default,
         #endregion
+        #region kValue
+        kValue = kCpl2Absolute,
+        #endregion
     }
 }

@@ -1540,7 +1540,6 @@ namespace SharedEnums
 		DID_NONE = 117440532,
 		DID_NULL = 117440533,
 		DID_SLOT_STD = 117440534,
-		E_2ME_BASE = 117440535,
 		E_DID_FILEIO = 117440536,
 		e_MC_PROC_A = 117440537,
 		eAES_OUT = 117440538,
@@ -1687,6 +1686,11 @@ namespace SharedEnums
 		SYSTEM_FRAME = 117440679,
 		THIS_DID = 117440680,
 		Unit = 117440681,
+		RouterInput = 117440682,
+		CurrentMethodType_OutputVideo = 117440683,
+		CurrentMethodType_OutputVideo1 = 117440684,
+		CurrentFormat_OutputVideo = 117440685,
+		MultiviewerCurrentLayout = 117440686,
 		DID_SYSTEM_CONFIG = kDIDSystemConfig,
 		IPSFPConfig16x8 = kDIDIPSfpConfig_16x8,
 		IPSFPConfig8x4 = kDIDIPSfpConfig_8x4,
@@ -1703,6 +1707,12 @@ namespace SharedEnums
 		ME_2 = kDIDME2,
 		ME_3 = kDIDME3,
 		ME_4 = kDIDME4,
+		/// <summary>
+		/// The base of the ME family (0x02000000); the M/Es past ME_BK2 (E_2ME_BASE + 1) are the B
+		/// M/Es.
+		/// </summary>
+		E_2ME_BASE = kDIDME1,
+		ME_BK2 = kDIDME2,
 		PtpConfig = kDIDPtpConfig,
 		SYSTEM = kDIDSystem,
 		System = kDIDSystem,

@@ -90,6 +90,7 @@ namespace SharedEnums
 		SYSTEM_MODEL_TORTILLA,
 		SystemModel_Sapphire,
 		SystemModel_Spring,
+		Montana,
 		Enchilada = kSystemKalypsoHD,
 		kEnchiladaRev1 = EnchiladaRack,
 		kEnchiladaRev2 = EnchiladaBox,
@@ -111,5 +112,7 @@ namespace SharedEnums
 		SYSTEM_MODEL_SALSA = kSystemSalsa,
 		SYSTEM_MODEL_SLAPSHOT = kSystemSlapshot,
 		SYSTEM_MODEL_TACO = kSystemTaKO,
+		Missouri = kSystemMissouri,
+		SystemModelUnknown = None,
 	};
 }

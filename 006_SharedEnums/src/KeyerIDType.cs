@@ -25,5 +25,6 @@ namespace SharedEnums
 		/// </summary>
 		kKeyerNone = 127,
 		eKeyer1 = kKeyer1,
+		KEYER6 = kKeyer6,
 	};
 }

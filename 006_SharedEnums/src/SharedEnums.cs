@@ -83,7 +83,6 @@ namespace SharedEnums
 		kSuiteMin = kSuite1,
 		kSuiteMax = kSuiteResourceNone,
 		AudioFrame = 16,
-		AuxSuite = 17,
 		CLIPSTORE1 = 18,
 		CLIPSTORE2 = 19,
 		CLIPSTORE3 = 20,
@@ -108,7 +107,6 @@ namespace SharedEnums
 		IDT_RESOURCES = 39,
 		InVideo = 40,
 		kSuiteID0 = 41,
-		MainSuite = 42,
 		MAX_SUITE_ID_TYPES = 43,
 		ME_Suite = 44,
 		MMSINVALID = 45,
@@ -172,6 +170,11 @@ namespace SharedEnums
 		SuiteIDType_3 = kSuite3,
 		SuiteIDType_4 = kSuite4,
 		SuiteNone = kSuiteNone,
+		MainSuite = kSuite1,
+		AuxSuite = kSuite2,
+		kMainME = kSuite1,
+		SuiteID_2110_DESKTOP = kSuite1,
+		SuiteID_2410_OLIVE = kSuite2,
 	};
 
 	/// <summary>

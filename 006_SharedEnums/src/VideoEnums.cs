@@ -34,6 +34,8 @@ namespace SharedEnums
         SIXTEEN_BY_NINE = kAspectRatio16X9,
         VideoAspect169 = kAspectRatio16X9,
         VideoAspect43 = kAspectRatio4X3,
+        k169FrameAspect = kAspectRatio16X9,
+        kNativeAspect = 2,
     }
 
     /// <summary>

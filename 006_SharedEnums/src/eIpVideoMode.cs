@@ -67,5 +67,8 @@ namespace SharedEnums
         VIDEO_MODE_TICO = k4KTICO_2022_6,
         Video_ST2110_20 = k2110_20,
         Video_TICO_2022_6 = k4KTICO_2022_6,
+        ST202206A = k4KTICO_2022_6,
+        ST202110A = k2110_20,
+        ST202210A = k2110_20_4k,
      }
 }

@@ -21,5 +21,7 @@ namespace SharedEnums
 		MDT_MACHINE_RENLERIX = 82,
 		RenlerixLyric = 83,
 		SummitSolo = 84,
+		CLIPSTORE = CG,
+		IMAGESTORE_RECORDER = 85,
 	}
 }

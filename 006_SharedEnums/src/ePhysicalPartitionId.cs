@@ -8,6 +8,8 @@ namespace SharedEnums
 		kPhysicalPartitionNone = -1,
 		kPhysicalPartitionPri = 0,
 		kPhysicalPartitionSec = 1,
-		kPhysicalPartitionCount = 2
+		kPhysicalPartitionCount = 2,
+		PRIMARY = kPhysicalPartitionPri,
+		SECONDARY = kPhysicalPartitionSec,
 	}
 }

@@ -112,5 +112,6 @@ namespace SharedEnums
 		NotLicensed = kBoardNotLicensed,
 		NotPresent = kBoardNotPresent,
 		Unknown = kBoardIsUnknown,
+		kResourceAvailable = Available,
 	};
 }

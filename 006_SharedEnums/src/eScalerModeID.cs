@@ -40,5 +40,11 @@ namespace SharedEnums
 		Custom = kCustom,
 		eMatchSync = kScalerMatchSync,
 		MatchSync = kScalerMatchSync,
+		BYPASS = kScalerBypass,
+		VNR = kScalerMatchDefDirect,
+		SETDEF = kScalerSetDefDirect,
+		UNKNOWN = kScalerModeInvalid,
+		kScalerMode3G = kScalerSetDefDirect,
+		kScalerMode6G = kScalerMatchDefDirect,
 	}
 }
