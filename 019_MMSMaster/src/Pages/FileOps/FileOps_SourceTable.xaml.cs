@@ -47,6 +47,14 @@ namespace MMS_Master.Pages.FileOps
             set { SetValue(FileInputNameProperty, value); }
         }
 
+        // Eng_SaveLoad and FileOps_SourceRules are this page over their own file type, manager,
+        // extension and view model.
+        protected virtual eFileTypes PageFileType { get { return eFileTypes.kFileTypeSourceTables; } }
+        protected virtual FileOpsFileMgr FileMgr { get { return ShowFilesMgrModel.Instance.SourceTableMgr; } }
+        protected virtual string FileExtension { get { return ".GVT"; } }
+        protected virtual void UpdateCancelEnabled(bool isVisible) { this.ViewModel.UpdateCancelEnabled(isVisible); }
+        protected virtual void DisableCancel() { this.ViewModel.IsCancelEnabled = false; }
+
         public List<eFileTypes> FileType
         {
             get { return fileType; }
@@ -99,13 +107,13 @@ namespace MMS_Master.Pages.FileOps
             // The list must exist before AddFileType runs. Otherwise Clear throws, and that
             // exception is caught and logged inside AddFileType.
             fileType = new List<eFileTypes>();
-            AddFileType(eFileTypes.kFileTypeSourceTables);
+            AddFileType(PageFileType);
 
             this.FileBrowserLeft.CurrentPathChanged += ChangedPath;
             this.SyncAllFileBrowserCurrentPath();
             this.SubscribeEvents();
 
-            ShowFilesMgrModel.Instance.SourceTableMgr.FileOpsStatusEvent += OnFileMgr_FileOpsStatusEvent;
+            FileMgr.FileOpsStatusEvent += OnFileMgr_FileOpsStatusEvent;
 			}
 			catch (Exception e)
 			{
@@ -178,7 +186,7 @@ namespace MMS_Master.Pages.FileOps
                 }
                 // Runs for every handled status, so the Cancel button follows each job state
                 // change.
-                this.ViewModel.UpdateCancelEnabled(IsVisible);
+                UpdateCancelEnabled(IsVisible);
             }
         }
 
@@ -264,15 +272,15 @@ namespace MMS_Master.Pages.FileOps
 			{
             // The cancelled flag is cleared before queuing, and the Cancel state is refreshed
             // right after.
-            ShowFilesMgrModel.Instance.SourceTableMgr.SetIsOpsCancelledFalse();            
-            this.ViewModel.UpdateCancelEnabled(IsVisible);
+            FileMgr.SetIsOpsCancelledFalse();            
+            UpdateCancelEnabled(IsVisible);
 
             // Only the extension literal is lowercased. For example, Field1 "Show1" becomes
             // "Show1.gvt" under SrcParentPath, and the name's own case is kept.
-            if (CheckTargetPathEmpty(TargetLocationPG.Field1) && CheckTargetPathAvailable(UtilitiesPanel.SrcParentPath + "/" + TargetLocationPG.Field1 + ".GVT".ToLower()))
+            if (CheckTargetPathEmpty(TargetLocationPG.Field1) && CheckTargetPathAvailable(UtilitiesPanel.SrcParentPath + "/" + TargetLocationPG.Field1 + FileExtension.ToLower()))
             {
-                ShowFilesMgrModel.Instance.SourceTableMgr.IsShowFiles = false;
-                FileOpsMgrBase.AddFileOpsJobToMainQueue(GetTargetDirectoryPath(), TargetLocationPG.Field1 + ".GVT".ToLower(), E_FileOpsOperation.Saving, eFileTypes.kFileTypeSourceTables,
+                FileMgr.IsShowFiles = false;
+                FileOpsMgrBase.AddFileOpsJobToMainQueue(GetTargetDirectoryPath(), TargetLocationPG.Field1 + FileExtension.ToLower(), E_FileOpsOperation.Saving, PageFileType,
                                                         FileOpsMgrBase.E_FileOpsJobTypes.kFileOpsJobTypeSaving);
             }
 
@@ -299,7 +307,7 @@ namespace MMS_Master.Pages.FileOps
             if (IsCancelAllowed())
             {
                 ShowFilesMgrModel.Instance.CancelAllJobs();
-                this.ViewModel.IsCancelEnabled = false;
+                DisableCancel();
             }
 			}
 			catch (Exception e)
@@ -312,16 +320,16 @@ namespace MMS_Master.Pages.FileOps
         {
 			try
 			{
-            ShowFilesMgrModel.Instance.SourceTableMgr.SetIsOpsCancelledFalse();            
+            FileMgr.SetIsOpsCancelledFalse();            
             // Load needs a name and exactly one selected source path. With zero or several
             // selected, nothing is queued and the Cancel state is left unchanged.
             if (TargetLocationPG.Field1 != string.Empty && UtilitiesPanel.SrcPaths.Count == 1)
             {                
-                ShowFilesMgrModel.Instance.SourceTableMgr.IsShowFiles = false;
-                FileOpsMgrBase.AddFileOpsJobToMainQueue(GetTargetDirectoryPath(), TargetLocationPG.Field1 + ".GVT".ToLower(), E_FileOpsOperation.Loading, eFileTypes.kFileTypeSourceTables,
+                FileMgr.IsShowFiles = false;
+                FileOpsMgrBase.AddFileOpsJobToMainQueue(GetTargetDirectoryPath(), TargetLocationPG.Field1 + FileExtension.ToLower(), E_FileOpsOperation.Loading, PageFileType,
                                                         FileOpsMgrBase.E_FileOpsJobTypes.kFileOpsJobTypeLoading);
 
-                this.ViewModel.UpdateCancelEnabled(IsVisible);
+                UpdateCancelEnabled(IsVisible);
             }
 			}
 			catch (Exception ex)
@@ -337,7 +345,7 @@ namespace MMS_Master.Pages.FileOps
         /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            this.ViewModel.UpdateCancelEnabled(IsVisible);
+            UpdateCancelEnabled(IsVisible);
             this.ViewModel.ClearSelection(this.FileBrowserLeft);
             this.ViewModel.ClearSelection(this.FTPFileBrowserLeft);
         }

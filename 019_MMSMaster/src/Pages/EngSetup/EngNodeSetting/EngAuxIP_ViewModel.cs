@@ -6,7 +6,7 @@ using UIShared.ViewModel;
 
 namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 {
-	public class EngAuxIP_ViewModel : SharedControlModel.Common.PageModelBase
+	public class EngAuxIP_ViewModel : PageModelBase
 	{
 		public EngAuxIP_ViewModel()
 		{

@@ -284,7 +284,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 			return (System.Windows.Forms.DialogResult)confirmDialog.Tag == System.Windows.Forms.DialogResult.Yes;
 		}
 
-		public override SharedControlModel.Common.PageModelBase PageModel
+		public override PageModelBase PageModel
 		{
 			get { return viewModel; }
 			protected set { this.viewModel = (EngAuxIP_ViewModel)value; }

@@ -290,6 +290,24 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
             UpdateSurfaceControlNode(controlIndex);
         }
 
+        /// <summary>
+        /// Copies each controller entry of the frame's list into the node with its index. An
+        /// address of 0 is an empty entry (UpdateFrame sends an empty NodeIP as 0).
+        /// </summary>
+        private void OnNmosControllersListReady(object sender, EventArgs e)
+        {
+            foreach (ListNmosControllers.NmosControllerDispItem item in SystemResources.Frame.ListCollection.NmosControllersList.ItemList)
+            {
+                NodeControlModel node = NodeControlList.Find(a => a.Index == item.IndexId);
+                if (node != null)
+                {
+                    node.NodeName = item.Name;
+                    node.NodeIP = item.Ip == 0 ? string.Empty : ConvertUintToIPAddress(item.Ip).ToString();
+                    node.NodeEnableIS05 = item.Enabled;
+                }
+            }
+        }
+
         private void OnNmosEnabledPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             GlobalEnableNmos = SystemResources.Frame.NmosConfig.NmosEnable();

@@ -480,6 +480,18 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
                 PrimeParam.IPAddr = value;
             }
         }
+
+        /// <summary>
+        /// Update Alt IP from the wp2 MFD IP
+        /// </summary>
+        public void UpdateAltIPChanged() {
+            IProperty propertyObj = PanelConfig.Instance.PcuConfig.Wp2MFDIP;
+            string value = propertyObj.Property as string;
+
+            if (!String.IsNullOrEmpty(value)) {
+                AltParam.IPAddr = value;
+            }
+        }
         #endregion
 
         #region Properties

@@ -2,30 +2,39 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using MMS_Master.Pages.Shared;
 using UIShared.ViewModel;
 
 
 namespace MMS_Master.Pages.iDPM.Common
 {
+    public class SelectionManager : SelectionManager<iDPMMECommonModel>
+    {
+        public SelectionManager(iDPMTabViewModel viewModel)
+            : base(viewModel.commonModel, () => viewModel.commonModel.IsMultiSelect)
+        {
+        }
+    }
+
     /// <summary>
-    /// Tracks the assigned items and the master key for one tab. AssignedListEvent is raised after
+    /// Tracks the assigned items and the master key for one tab (iDPM or eDPM). AssignedListEvent is raised after
     /// every public change and after a multi-select toggle.
     /// </summary>
-    public class SelectionManager : ModelBase
+    public class SelectionManager<T> : ModelBase where T : DPMCommonModel
     {
         public event EventHandler AssignedListEvent;
 
-        private iDPMTabViewModel viewModel;
+        private readonly Func<bool> isMultiSelect;
 
-        private readonly List<iDPMMECommonModel> assignedList;
-        public List<iDPMMECommonModel> AssignedList
+        private readonly List<T> assignedList;
+        public List<T> AssignedList
         {
             get { return this.assignedList; }
         }
 
-        private iDPMMECommonModel masterKey;
+        private T masterKey;
 
-        public iDPMMECommonModel MasterKey
+        public T MasterKey
         {
             get { return this.masterKey; }
             set
@@ -38,12 +47,12 @@ namespace MMS_Master.Pages.iDPM.Common
             }
         }
 
-        public SelectionManager(iDPMTabViewModel viewModel)
+        public SelectionManager(INotifyPropertyChanged commonModel, Func<bool> isMultiSelect)
         {
-            assignedList = new List<iDPMMECommonModel>();
+            assignedList = new List<T>();
 
-            this.viewModel = viewModel;
-            this.viewModel.commonModel.PropertyChanged += OnMultiSelectChanged;
+            this.isMultiSelect = isMultiSelect;
+            commonModel.PropertyChanged += OnMultiSelectChanged;
         }
 
         private void OnMultiSelectChanged(object sender, PropertyChangedEventArgs e)
@@ -59,7 +68,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// Picking the master again clears everything. Picking an item of another METype restarts
         /// the selection with that item. The same type adds it, or toggles it in multi-select.
         /// </summary>
-        public void SelectModel(iDPMMECommonModel s)
+        public void SelectModel(T s)
         {
             if (this.masterKey != null)
             {
@@ -93,9 +102,9 @@ namespace MMS_Master.Pages.iDPM.Common
         /// In multi-select, s moves to the front and becomes master, so the list head is always the
         /// master after this call.
         /// </summary>
-        private void AddAndSetModel(iDPMMECommonModel s)
+        private void AddAndSetModel(T s)
         {
-            if (viewModel.commonModel.IsMultiSelect)
+            if (isMultiSelect())
             {
                 if (assignedList.Contains(s))
                 {
@@ -110,9 +119,9 @@ namespace MMS_Master.Pages.iDPM.Common
                 SingleSelect(s);
             }
         }
-        private void AddModel(iDPMMECommonModel s)
+        private void AddModel(T s)
         {
-            if (viewModel.commonModel.IsMultiSelect)
+            if (isMultiSelect())
             {
                 MultiSelect(s);
             }
@@ -122,7 +131,7 @@ namespace MMS_Master.Pages.iDPM.Common
             }
         }
 
-        public void SetMasterKey(iDPMMECommonModel s)
+        public void SetMasterKey(T s)
         {
             if (this.masterKey != null)
             {
@@ -159,7 +168,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// <summary>
         /// Toggles membership. Removing an item, even the master, leaves MasterKey unchanged.
         /// </summary>
-        private void MultiSelect(iDPMMECommonModel s)
+        private void MultiSelect(T s)
         {
             if (assignedList.Contains(s))
             {
@@ -175,7 +184,7 @@ namespace MMS_Master.Pages.iDPM.Common
             }
         }
 
-        private void SingleSelect(iDPMMECommonModel s)
+        private void SingleSelect(T s)
         {
             assignedList.Clear();
             assignedList.Add(s);
@@ -200,7 +209,7 @@ namespace MMS_Master.Pages.iDPM.Common
         /// Drops s as master and from the list. Nothing changes if s was not selected, but the
         /// event is still raised.
         /// </summary>
-        public void ItemDeactivated(iDPMMECommonModel s)
+        public void ItemDeactivated(T s)
         {
             if (this.MasterKey == s)
             {

@@ -11,7 +11,6 @@ using System.Windows.Data;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages;
 
-using SystemResources = MMS_Master.Resources.SystemResources;
 using LogNut;
 using CplClient;
 using SharedEnums;
