@@ -4067,7 +4067,7 @@ namespace MMS_Master
 					node.SelectSingleNode("Second_Level/Button_01/@ID");
 
 				if (secondLevelNode != null)
-					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<CopySwapME>(secondLevelNode.InnerText));
+					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<Pages.CopySwap.CopySwapME>(secondLevelNode.InnerText));
 
 				secondLevelNode =
 					node.SelectSingleNode("Second_Level/Button_02/@ID");

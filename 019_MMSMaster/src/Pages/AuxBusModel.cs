@@ -289,12 +289,12 @@ namespace MMS_Master.Pages
             try
             {
                 // A suite number with no named enum member matches neither branch below.
-                CplClient.E_SuiteIDType suiteId = (CplClient.E_SuiteIDType) Enum.ToObject(typeof (CplClient.E_SuiteIDType), SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property);
+                SharedEnums.SuiteIDType suiteId = (SharedEnums.SuiteIDType) Enum.ToObject(typeof (SharedEnums.SuiteIDType), SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property);
                 int auxIndex = this.masterAuxBus.AuxBusID - 1;
 
                 // The desktop suite reads table 0 and the other named suite reads table 1. Any
                 // other suite keeps the current list and selections.
-                if (suiteId == CplClient.E_SuiteIDType.SuiteID_2110_DESKTOP)
+                if (suiteId == SharedEnums.SuiteIDType.SuiteID_2110_DESKTOP)
                 {
                     this.auxBusCSList = SystemResources.Frame.AuxClipStoreChannel[0];
                     this.AuxClipStore1 = this.auxBusCSList[auxIndex][0].AuxClipStoreSelect;
@@ -302,7 +302,7 @@ namespace MMS_Master.Pages
                     this.AuxClipStore3 = this.auxBusCSList[auxIndex][2].AuxClipStoreSelect;
                     this.AuxClipStore4 = this.auxBusCSList[auxIndex][3].AuxClipStoreSelect;
                 }
-                else if (suiteId == CplClient.E_SuiteIDType.SuiteID_2410_OLIVE)
+                else if (suiteId == SharedEnums.SuiteIDType.SuiteID_2410_OLIVE)
                 {
                     this.auxBusCSList = SystemResources.Frame.AuxClipStoreChannel[1];
                     this.AuxClipStore1 = this.auxBusCSList[auxIndex][0].AuxClipStoreSelect;

@@ -944,7 +944,7 @@ namespace MMS_Master.Pages
 
                 if (prop != null)
                 {
-                    if (prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
+                    if ((int)prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
                     {
                         Percent p = (Percent)Value;
                         if (!knob.IsKnobHardware)
@@ -1014,7 +1014,7 @@ namespace MMS_Master.Pages
                     }
                     if (prop != null)
                     {
-                        if (prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
+                        if ((int)prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
                         {
                             Percent p = (Percent)Value;
                             if (!knob.IsKnobHardware)

@@ -123,13 +123,13 @@ namespace MMS_Master.Pages
             // ids are swapped; every other id passes through unchanged. GetUIMEIdFromDeviceMEId is
             // the exact mirror of this method, so a change to one must be made to the other.
             int deviceMEId = uiMEId;
-            if (uiMEId == (int)eME.kME3)
+            if (uiMEId == (int)E_MEIdType.kME3)
             {
-                deviceMEId = (int)eME.kME4;
+                deviceMEId = (int)E_MEIdType.kME4;
             }
-            else if (uiMEId == (int)eME.kME4)
+            else if (uiMEId == (int)E_MEIdType.kME4)
             {
-                deviceMEId = (int)eME.kME3;
+                deviceMEId = (int)E_MEIdType.kME3;
             }
             return deviceMEId;
         }
@@ -144,13 +144,13 @@ namespace MMS_Master.Pages
             // Inverse of GetDeviceMEIdFromUIMEId. Because the swap is its own inverse, both
             // methods have the same body.
             int uiMEId = deviceMEId;
-            if (deviceMEId == (int)eME.kME3)
+            if (deviceMEId == (int)E_MEIdType.kME3)
             {
-                uiMEId = (int)eME.kME4;
+                uiMEId = (int)E_MEIdType.kME4;
             }
-            else if (deviceMEId == (int)eME.kME4)
+            else if (deviceMEId == (int)E_MEIdType.kME4)
             {
-                uiMEId = (int)eME.kME3;
+                uiMEId = (int)E_MEIdType.kME3;
             }
             return uiMEId;
         }

@@ -6,6 +6,7 @@ using Devices;
 using LogNut;
 using Devices.CplList;
 using Devices.CplParameters;
+using SharedEnums;
 
 namespace MMS_Master.Pages.DevicePages
 {
@@ -848,13 +849,13 @@ namespace MMS_Master.Pages.DevicePages
                     }
                     else
                     {
-                        // The property's string form must name an E_MachineDeviceType member,
+                        // The property's string form must name an eMachineDeviceType member,
                         // otherwise Enum.Parse throws and no clip is loaded. On a recorder channel
                         // a program clip is refused unless IsSelectRecordClipOn is set. The
                         // channel is int.MinValue when the name has no '-'.
-                        E_MachineDeviceType extDevType = (E_MachineDeviceType)Enum.Parse(
-                            typeof(E_MachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
-                        if (extDevType == E_MachineDeviceType.IMAGESTORE_RECORDER)
+                        eMachineDeviceType extDevType = (eMachineDeviceType)Enum.Parse(
+                            typeof(eMachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
+                        if (extDevType == eMachineDeviceType.IMAGESTORE_RECORDER)
                         {
                             int extDevchannel = GetSelectedExtDevChannel(SelectedExtDevice);
                             if (!ClipStoreExtDev.Instance.IsChannelRecorder(extDevchannel) || isSelectRecordClipOn)
@@ -899,9 +900,9 @@ namespace MMS_Master.Pages.DevicePages
                     {
                         // Same rules as the string overload; only the clip name comes from the
                         // event item.
-                        E_MachineDeviceType extDevType = (E_MachineDeviceType)Enum.Parse(
-                            typeof(E_MachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
-                        if (extDevType == E_MachineDeviceType.IMAGESTORE_RECORDER)
+                        eMachineDeviceType extDevType = (eMachineDeviceType)Enum.Parse(
+                            typeof(eMachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
+                        if (extDevType == eMachineDeviceType.IMAGESTORE_RECORDER)
                         {
                             int extDevchannel = GetSelectedExtDevChannel(SelectedExtDevice);
                             if (!ClipStoreExtDev.Instance.IsChannelRecorder(extDevchannel) || isSelectRecordClipOn)

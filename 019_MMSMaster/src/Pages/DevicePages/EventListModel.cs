@@ -319,9 +319,9 @@ namespace MMS_Master.Pages.DevicePages
                         // The stored device type is matched against each member's numeric text.
                         // Format "d" turns a member with value 3 into "3", so the property must
                         // hold the number as a string. Only the first match starts a thread.
-                        foreach (CplClient.E_MachineDeviceType type in Enum.GetValues(typeof(CplClient.E_MachineDeviceType)))
+                        foreach (eMachineDeviceType type in Enum.GetValues(typeof(eMachineDeviceType)))
                         {
-                            if (SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString() == Enum.Format(typeof(CplClient.E_MachineDeviceType), type, "d").ToString())
+                            if (SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString() == Enum.Format(typeof(eMachineDeviceType), type, "d").ToString())
                             {
                                 ThreadStart threadProc = new ThreadStart(() =>
                                 {
@@ -335,8 +335,8 @@ namespace MMS_Master.Pages.DevicePages
                                             // SelectedExtDevice is read when the thread runs, not
                                             // when it was started, so a newer selection wins.
                                             // Enum.Parse also accepts the numeric text.
-                                            E_MachineDeviceType deviceType = (E_MachineDeviceType)Enum.Parse(typeof(E_MachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
-                                            if (deviceType == E_MachineDeviceType.CLIPSTORE)
+                                            eMachineDeviceType deviceType = (eMachineDeviceType)Enum.Parse(typeof(eMachineDeviceType), SelectedExtDevice.Extra.ExtDevDeviceType.Property.ToString());
+                                            if (deviceType == eMachineDeviceType.CLIPSTORE)
                                             {
                                                 // The ClipStore link is initialized before any list
                                                 // is requested.

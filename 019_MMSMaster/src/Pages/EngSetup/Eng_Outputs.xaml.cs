@@ -816,11 +816,11 @@ namespace MMS_Master.Pages.EngSetup
 
                 switch (selectedType)
                 {
-                    case (int)(eOutputBlanking.eFalse):
+                    case (int)(E_OutputBlanking.eFalse):
                         if (originalType != selectedType)
                             SystemResources.Frame.OutputMapping[ViewModel.SelectedPhysicalOutput].OutputBlanking.Property = false;
                         break;
-                    case (int)(eOutputBlanking.eTrue):
+                    case (int)(E_OutputBlanking.eTrue):
                         if (originalType != selectedType)
                             SystemResources.Frame.OutputMapping[ViewModel.SelectedPhysicalOutput].OutputBlanking.Property = true;
                         break;
@@ -845,11 +845,11 @@ namespace MMS_Master.Pages.EngSetup
                 {
                     switch (selectedType)
                     {
-                        case (int)(eOutputBlanking.eFalse):
+                        case (int)(E_OutputBlanking.eFalse):
                             if (PromptUserToUpdateAllOutputBlanking(Properties.Resources.ALL_FIX_OUTPUT_PASS_ANC_DATA_PROMPT))
                                 CPLProvider.Instance.Command.SetEvent(E_EID.eAll_Output_Pass_Ancillary_Data, E_DID.eGlobal, 0, 0);
                             break;
-                        case (int)(eOutputBlanking.eTrue):
+                        case (int)(E_OutputBlanking.eTrue):
                             if (PromptUserToUpdateAllOutputBlanking(Properties.Resources.ALL_FIX_OUTPUT_REG_BLANKING_PROMPT))
                                 CPLProvider.Instance.Command.SetEvent(E_EID.eAll_Output_Regen_Blanking, E_DID.eGlobal, 0, 0);
                             break;
@@ -859,11 +859,11 @@ namespace MMS_Master.Pages.EngSetup
                 {
                     switch (selectedType)
                     {
-                        case (int)(eOutputBlanking.eFalse):
+                        case (int)(E_OutputBlanking.eFalse):
                             if (PromptUserToUpdateAllOutputBlanking(Properties.Resources.ALL_AUX_OUTPUT_PASS_ANC_DATA_PROMPT))
                                 CPLProvider.Instance.Command.SetEvent(E_EID.eAll_Aux_Output_Pass_Ancillary_Data, E_DID.eGlobal, 0, 0);
                             break;
-                        case (int)(eOutputBlanking.eTrue):
+                        case (int)(E_OutputBlanking.eTrue):
                             if (PromptUserToUpdateAllOutputBlanking(Properties.Resources.ALL_AUX_OUTPUT_REG_BLANKING_PROMPT))
                                 CPLProvider.Instance.Command.SetEvent(E_EID.eAll_Aux_Output_Regen_Blanking, E_DID.eGlobal, 0, 0);
                             break;

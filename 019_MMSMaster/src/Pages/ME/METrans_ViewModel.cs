@@ -1377,12 +1377,12 @@ namespace MMS_Master.Pages.ME
             {
                 isSplitAssignMatchesPartition = true;
             }
-            else if (partIndex == (int)eMEPartitionIndex.PRIMARY
+            else if (partIndex == (int)ePhysicalPartitionId.PRIMARY
                 && splitAssignType.Equals(eMEPartitionType.PRIMARY))
             {
                 isSplitAssignMatchesPartition = true;
             }
-            else if (partIndex == (int)eMEPartitionIndex.SECONDARY
+            else if (partIndex == (int)ePhysicalPartitionId.SECONDARY
                 && splitAssignType.Equals(eMEPartitionType.SECONDARY))
             {
                 isSplitAssignMatchesPartition = true;

@@ -553,7 +553,7 @@ namespace MMS_Master.Pages.Macros
                                 // strings must use lower-case hex. It also matches when the DID
                                 // text merely contains this pattern, for example "0xab" inside
                                 // "0xabc".
-                                string didString = string.Format("0x{0:X}", (int)DID.RouterInput).ToLower();
+                                string didString = string.Format("0x{0:X}", (int)E_DID.RouterInput).ToLower();
                                 if (didNumber.Contains(didString))
                                 {
                                     // Router input DIDs take their names from the Enum on the
@@ -1032,7 +1032,7 @@ namespace MMS_Master.Pages.Macros
                     case E_EID.RemoteGpi:                           // 0x43
                     case E_EID.RemoteGpo:                           // 0x44
                         {
-                            string didString = string.Format("0x{0:X}", (int)DID.RouterInput).ToLower();
+                            string didString = string.Format("0x{0:X}", (int)E_DID.RouterInput).ToLower();
                             if (didNumber.Contains(didString))
                             {
                                 Dictionary<string, int> enumMap = GetEnumListForDifferentSize(didNumber, eidNumber);
@@ -1175,9 +1175,9 @@ namespace MMS_Master.Pages.Macros
 
                 case E_EID.MultiRead:                           // 0x40
                     {
-                        string didString = string.Format("0x{0:X}", (int)DID.CurrentMethodType_OutputVideo).ToLower();
-                        string didString1 = string.Format("0x{0:X}", (int)DID.CurrentFormat_OutputVideo).ToLower();
-                        string didString2 = string.Format("0x{0:X}", (int)DID.MultiviewerCurrentLayout).ToLower();
+                        string didString = string.Format("0x{0:X}", (int)E_DID.CurrentMethodType_OutputVideo).ToLower();
+                        string didString1 = string.Format("0x{0:X}", (int)E_DID.CurrentFormat_OutputVideo).ToLower();
+                        string didString2 = string.Format("0x{0:X}", (int)E_DID.MultiviewerCurrentLayout).ToLower();
 
                         // These are substring tests taken in order, so if one pattern occurs
                         // inside another DID string, the earlier branch wins.
@@ -1214,10 +1214,10 @@ namespace MMS_Master.Pages.Macros
 
                 case E_EID.PinTrace:                           // 0x41
                     {
-                        string didString = string.Format("0x{0:X}", (int)DID.CurrentMethodType_OutputVideo).ToLower();
-                        string didString1 = string.Format("0x{0:X}", (int)DID.CurrentMethodType_OutputVideo1).ToLower();
-                        string didString2 = string.Format("0x{0:X}", (int)DID.CurrentFormat_OutputVideo).ToLower();
-                        string didString3 = string.Format("0x{0:X}", (int)DID.MultiviewerCurrentLayout).ToLower();
+                        string didString = string.Format("0x{0:X}", (int)E_DID.CurrentMethodType_OutputVideo).ToLower();
+                        string didString1 = string.Format("0x{0:X}", (int)E_DID.CurrentMethodType_OutputVideo1).ToLower();
+                        string didString2 = string.Format("0x{0:X}", (int)E_DID.CurrentFormat_OutputVideo).ToLower();
+                        string didString3 = string.Format("0x{0:X}", (int)E_DID.MultiviewerCurrentLayout).ToLower();
 
                         if (didNumber.Contains(didString) || didNumber.Contains(didString1))
                         {
@@ -1296,7 +1296,7 @@ namespace MMS_Master.Pages.Macros
                     {
                         string str = GetDataDefaultHexValue(didNumber, eidNumber, 0, 0);
                         string str1 = GetDataDefaultHexValue(didNumber, eidNumber, 0, 1);
-                        string didString = string.Format("0x{0:X}", (int)DID.MultiviewerCurrentLayout).ToLower();
+                        string didString = string.Format("0x{0:X}", (int)E_DID.MultiviewerCurrentLayout).ToLower();
                         // Only DIDs containing the MultiviewerCurrentLayout pattern get the third
                         // data default. The display side adds that enum only when there are
                         // exactly five tokens.
@@ -1323,7 +1323,7 @@ namespace MMS_Master.Pages.Macros
                 case E_EID.CropMulticast:
                     {
                         string str = GetDataDefaultHexValue(didNumber, eidNumber, 0, 0);
-                        string didString = string.Format("0x{0:X}", (int)DID.MultiviewerCurrentLayout).ToLower();
+                        string didString = string.Format("0x{0:X}", (int)E_DID.MultiviewerCurrentLayout).ToLower();
 
                         if (didNumber.Contains(didString))
                         {
@@ -1339,7 +1339,7 @@ namespace MMS_Master.Pages.Macros
 
                 case E_EID.RtpUrlSelect:                      // 0x10
                     {
-                        string didString = string.Format("0x{0:X}", (int)DID.MultiviewerCurrentLayout).ToLower();
+                        string didString = string.Format("0x{0:X}", (int)E_DID.MultiviewerCurrentLayout).ToLower();
 
                         if (didNumber.Contains(didString))
                         {

@@ -14,7 +14,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
     public class MatchSetDefModel : ModelBase
     {
         #region Var declaration
-        private CplClient.E_ScalerModeID scalarModeID;
+        private SharedEnums.eScalerModeID scalarModeID;
         private string suiteName;
         private SharedEnums.E_ScalerLineRate scalerLineRate;
         private CplClient.E_ScalerFormat scalerFormat;
@@ -63,7 +63,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             this.MatchSetDefIndex = index;
             this.MatchSetDefName = String.Empty;
             this.EntryID = 0;
-            this.ScalarModeID = CplClient.E_ScalerModeID.UNKNOWN;
+            this.ScalarModeID = SharedEnums.eScalerModeID.UNKNOWN;
             // This is still needed after the line above. If the field already held UNKNOWN, the
             // ScalarModeID setter returns early and would not reset IsSetDef.
             this.IsSetDef = false;
@@ -110,7 +110,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         /// Changing the mode re-derives IsSetDef. Only SETDEF gives true; every other mode, UNKNOWN
         /// included, routes writes to the MatchDef collections.
         /// </summary>
-        public CplClient.E_ScalerModeID ScalarModeID
+        public SharedEnums.eScalerModeID ScalarModeID
         {
             get
             {
@@ -124,7 +124,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 {
                     this.scalarModeID = value;
 
-                    if (this.scalarModeID == CplClient.E_ScalerModeID.SETDEF)
+                    if (this.scalarModeID == SharedEnums.eScalerModeID.SETDEF)
                     {
                         this.IsSetDef = true;
                     }

@@ -183,9 +183,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
         }
 
-        private CplClient.E_VideoAspect videoAspect;
+        private SharedEnums.eVideoAspect videoAspect;
 
-        public CplClient.E_VideoAspect VideoAspect
+        public SharedEnums.eVideoAspect VideoAspect
         {
             get { return videoAspect; }
             set
@@ -195,9 +195,9 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             }
         }
 
-        private CplClient.E_FrameVideoMode videoMode;
+        private SharedEnums.eFrameVideoMode videoMode;
 
-        public CplClient.E_FrameVideoMode VideoMode
+        public SharedEnums.eFrameVideoMode VideoMode
         {
             get { return videoMode; }
             set
@@ -423,7 +423,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             // mode gives None, which fills only the input and output sources.
             if (IsEnchilada)
             {
-                model.ScalarModeID = (CplClient.E_ScalerModeID)Enum.ToObject(typeof(CplClient.E_ScalerModeID), MatchSetDefScalarsList[index].Value1);
+                model.ScalarModeID = (SharedEnums.eScalerModeID)Enum.ToObject(typeof(SharedEnums.eScalerModeID), MatchSetDefScalarsList[index].Value1);
                 model.IsEMEM = Convert.ToBoolean(MatchSetDefScalarsList[index].Value2);
                 model.EntryID = MatchSetDefScalarsList[index].EntryID;
 
@@ -434,10 +434,10 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 
                 switch (model.ScalarModeID)
                 {
-                    case CplClient.E_ScalerModeID.kScalerMode3G:
+                    case SharedEnums.eScalerModeID.kScalerMode3G:
                         dataType = E_MatchSetDefModelType.SetDef;
                         break;
-                    case CplClient.E_ScalerModeID.kScalerMode6G:
+                    case SharedEnums.eScalerModeID.kScalerMode6G:
                         dataType = E_MatchSetDefModelType.MatchDef;
                         break;
                     default:
@@ -665,14 +665,14 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
             {
                 if (SystemResources.Frame.OutputMapping[outputMappingIndex].OriginSuite.Property != null)
                 {
-                    // The origin suite is parsed by name into E_SuiteID. A value that is not an
-                    // E_SuiteID name throws ArgumentException.
+                    // The origin suite is parsed by name into SuiteIDType. A value that is not a
+                    // SuiteIDType name throws ArgumentException.
                     object property = SystemResources.Frame.OutputMapping[outputMappingIndex].OriginSuite.Property;
                     string suiteName = string.Empty;
-                    E_SuiteID suiteID = (E_SuiteID)System.Enum.Parse(typeof(E_SuiteID), property.ToString());
+                    SharedEnums.SuiteIDType suiteID = (SharedEnums.SuiteIDType)System.Enum.Parse(typeof(SharedEnums.SuiteIDType), property.ToString());
                     // Only kSuite1 gets the first suite name. Every other suite value is shown
                     // with the second suite name.
-                    if (suiteID == E_SuiteID.kSuite1)
+                    if (suiteID == SharedEnums.SuiteIDType.kSuite1)
                     {
                         suiteName = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/Outputs/S1").InnerText;
                     }
@@ -709,7 +709,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                     case E_OutputOrigin.kOutputAuxBusPair:
                         int auxBus = Convert.ToInt32(outputMapping.AuxBus.Property);
                         string suiteID = outputMapping.OriginSuite.Property.ToString();
-                        E_SuiteID originSuite = (E_SuiteID)Enum.Parse(typeof(E_SuiteID), suiteID);
+                        SharedEnums.SuiteIDType originSuite = (SharedEnums.SuiteIDType)Enum.Parse(typeof(SharedEnums.SuiteIDType), suiteID);
                         // The aux name is looked up by the suite's numeric enum value and then by
                         // aux bus number. A missing name gives an empty string.
                         return (SystemResources.Frame.AuxMappingPerSuite[(int)originSuite][auxBus].AuxVVKName.Property == null) ? string.Empty : SystemResources.Frame.AuxMappingPerSuite[(int)originSuite][auxBus].AuxVVKName.Property.ToString();
@@ -759,23 +759,23 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
         {
             try
             {
-                VideoAspect = (CplClient.E_VideoAspect)Enum.ToObject(typeof(CplClient.E_VideoAspect), SystemResources.Frame.SystemConfig.VideoAspect.Property);
+                VideoAspect = (SharedEnums.eVideoAspect)Enum.ToObject(typeof(SharedEnums.eVideoAspect), SystemResources.Frame.SystemConfig.VideoAspect.Property);
                 // In the Enchilada layout, the aspect read above is replaced by one derived from
                 // the video mode. HD and AES get native aspect, while NTSC, PAL and any other mode
                 // get 16:9. Bindings therefore see two change notifications for VideoAspect.
                 if (IsEnchilada)
                 {
-                    VideoMode = (CplClient.E_FrameVideoMode)Enum.ToObject(typeof(CplClient.E_FrameVideoMode), SystemResources.Frame.SystemConfig.FrameVideoMode.Property);
+                    VideoMode = (SharedEnums.eFrameVideoMode)Enum.ToObject(typeof(SharedEnums.eFrameVideoMode), SystemResources.Frame.SystemConfig.FrameVideoMode.Property);
                     switch (VideoMode)
                     {
-                        case CplClient.E_FrameVideoMode.kHD_MODE:
-                        case CplClient.E_FrameVideoMode.kAES_MODE:
-                            VideoAspect = CplClient.E_VideoAspect.kNativeAspect;
+                        case SharedEnums.eFrameVideoMode.kHD_MODE:
+                        case SharedEnums.eFrameVideoMode.kAES_MODE:
+                            VideoAspect = SharedEnums.eVideoAspect.kNativeAspect;
                             break;
-                        case CplClient.E_FrameVideoMode.kNTSC_MODE:
-                        case CplClient.E_FrameVideoMode.kPAL_MODE:
+                        case SharedEnums.eFrameVideoMode.kNTSC_MODE:
+                        case SharedEnums.eFrameVideoMode.kPAL_MODE:
                         default:
-                            VideoAspect = CplClient.E_VideoAspect.k169FrameAspect;
+                            VideoAspect = SharedEnums.eVideoAspect.k169FrameAspect;
                             break;
                     }
 
@@ -867,10 +867,10 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                         if (phyRsrcID >= startPhyRsrcID && phyRsrcID <= endPhyRsrcID)
                         {
                             bool isIOModulePresent = false;
-                            CplClient.E_PhysicalResourceState resourceState = (CplClient.E_PhysicalResourceState)item.ResourceState;
+                            SharedEnums.ePhysicalResourceState resourceState = (SharedEnums.ePhysicalResourceState)item.ResourceState;
                             // Any resource state other than kResourceAvailable counts as no module
                             // present.
-                            if (resourceState == CplClient.E_PhysicalResourceState.kResourceAvailable)
+                            if (resourceState == SharedEnums.ePhysicalResourceState.kResourceAvailable)
                             {
                                 isIOModulePresent = true;
                                 IsModularIOTabNotPresent = false;

@@ -24,20 +24,20 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 {
                     // Enum.ToObject accepts a numeric value directly. A number that is not a named
                     // mode still converts and then falls through the switch.
-                    E_ScalerModeID scalarModeID = (E_ScalerModeID)Enum.ToObject(typeof(E_ScalerModeID), value);
+                    SharedEnums.eScalerModeID scalarModeID = (SharedEnums.eScalerModeID)Enum.ToObject(typeof(SharedEnums.eScalerModeID), value);
 
                     // Modes other than BYPASS, VNR and SETDEF display as an empty string. VNR is
                     // shown with the MatchDef text.
                     string scalarName = string.Empty;
                     switch (scalarModeID)
                     {
-                        case E_ScalerModeID.BYPASS:
+                        case SharedEnums.eScalerModeID.BYPASS:
                             scalarName = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/SourceOps/Conversion/Bypass").InnerText;
                             break;
-                        case E_ScalerModeID.VNR:
+                        case SharedEnums.eScalerModeID.VNR:
                             scalarName = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/SourceOps/Conversion/MatchDef").InnerText;
                             break;
-                        case E_ScalerModeID.SETDEF:
+                        case SharedEnums.eScalerModeID.SETDEF:
                             scalarName = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/SourceOps/Conversion/SetDef").InnerText;
                             break;
                     }

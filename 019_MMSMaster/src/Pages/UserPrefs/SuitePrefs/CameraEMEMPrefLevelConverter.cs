@@ -25,7 +25,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     int level = 0; 
                     // The main ME suite binds its level to values[0]; every other suite uses
                     // values[1].
-                    if ((E_SuiteIDType)SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property == E_SuiteIDType.kMainME)
+                    if ((SharedEnums.SuiteIDType)SystemResources.Frame.Surface_Global.WhatSuiteAmI.Property == SharedEnums.SuiteIDType.kMainME)
                     {
                         // ToInt16 throws outside the short range, which ends in the catch.
                         level = System.Convert.ToInt16(values[0]);

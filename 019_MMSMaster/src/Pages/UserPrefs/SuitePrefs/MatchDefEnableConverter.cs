@@ -18,9 +18,9 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             {
                 if (Converters.IsValueValid(value))
                 {
-                    // A value that is not an E_SuiteIDType throws on unboxing and gives
+                    // A value that is not a SuiteIDType throws on unboxing and gives
                     // Binding.DoNothing.
-                    if ((E_SuiteIDType)value == E_SuiteIDType.kMainME)
+                    if ((SharedEnums.SuiteIDType)value == SharedEnums.SuiteIDType.kMainME)
                         return true;
                     else
                         return false;

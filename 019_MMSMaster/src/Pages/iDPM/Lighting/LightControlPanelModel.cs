@@ -217,19 +217,7 @@ namespace MMS_Master.Pages.iDPM.Lighting
                     Value2 = GetValueFromProperty(pathControl.Continuity);
                     Value3 = GetValueFromProperty(pathControl.Bias);
 
-                    if (pathControl.Hold.Property != null)
-                    {
-                        parent.PathControlDic[iDPMFrFeature.PathHold].IsChecked = Convert.ToBoolean(pathControl.Hold.Property);
-                    }
-
-                    if (pathControl.Type.Property != null)
-                    {
-                        // Type 1 is Linear, 2 is SLinear and 3 is Curve.
-                        short pathTypeInt = Convert.ToInt16(pathControl.Type.Property);
-                        parent.PathControlDic[iDPMFrFeature.Linear].IsChecked = (pathTypeInt == 1);
-                        parent.PathControlDic[iDPMFrFeature.SLinear].IsChecked = (pathTypeInt == 2);
-                        parent.PathControlDic[iDPMFrFeature.Curve].IsChecked = (pathTypeInt == 3);
-                    }
+                    DPMPathButtons.Show(pathControl, (feature, on) => parent.PathControlDic[feature].IsChecked = on);
 
                     UpdateKnobProperty();
                 }

@@ -152,7 +152,7 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
                 // This is a break, not a continue, so once one ME fails the check every later
                 // entry in Frame.ME is skipped as well. UnSubscribe must apply the same rule or
                 // handlers will be left attached.
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > (E_DEVICE_ID.ME_BK2))
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > (E_DID.ME_BK2))
                 {
                     break;
                 }
@@ -160,9 +160,9 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
                 foreach (KeyerBase keyer in me.Keyers)
                 {
                     // The check runs before i is incremented, so the keyer at index
-                    // (int)E_KEYER.KEYER6 is still subscribed and only the keyers after it are
+                    // (int)KeyerIDType.KEYER6 is still subscribed and only the keyers after it are
                     // skipped.
-                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && i > (int)E_KEYER.KEYER6)
+                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && i > (int)KeyerIDType.KEYER6)
                     {
                         break;
                     }
@@ -265,14 +265,14 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
             ViewModel.CleanUp();
             foreach (MixEffectBase me in SystemResources.Frame.ME)
             {
-                if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > (E_DEVICE_ID.ME_BK2))
+                if (!MMS_Window_Model.GetInstance().EnableBMESub && me.DID > (E_DID.ME_BK2))
                 {
                     break;
                 }
                 int i = 0;
                 foreach (KeyerBase keyer in me.Keyers)
                 {
-                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && i > (int)E_KEYER.KEYER6)
+                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && i > (int)KeyerIDType.KEYER6)
                     {
                         break;
                     }

@@ -860,15 +860,15 @@ namespace MMS_Master.Pages.iDPM.Transform
                 {
                     var me = did & (E_DID.ME_1 | E_DID.ME_2 | E_DID.ME_3 | E_DID.ME_4);
                     var key = did & (E_DID.Keyer_1 | E_DID.Keyer_2 | E_DID.Keyer_3 | E_DID.Keyer_4 | E_DID.Keyer_5 | E_DID.Keyer_6 | E_DID.Keyer_7 | E_DID.Keyer_8);
-                    E_MixEffectID meId = (E_MixEffectID)(int)me;
+                    E_MEIdType meId = (E_MEIdType)(int)me;
                     // The keyer bits of the DID are shifted right by four to give the keyer index
-                    // used with ElementAtInt.
+                    // into the ME's Keyers.
                     int keyerId = ((int)key) >> 4;
                     // This expression always evaluates to keyer mode 0.
                     E_KeyerMode keyerMode = (E_KeyerMode)(((int)0x00 & 0x0f));
-                    if (MixEffectList.Instance.ElementAtInt(meId) == null) return;
-                    if (KeyerList.Instance(meId, keyerMode).ElementAtInt(keyerId) == null) return;
-                    IProperty pp = KeyerList.Instance(meId, keyerMode).ElementAtInt(keyerId).QuadrantSource;
+                    if ((int)meId >= SystemResources.Frame.ME.Count) return;
+                    if (keyerId >= SystemResources.Frame.ME[(int)meId].Keyers.Count) return;
+                    IProperty pp = SystemResources.Frame.ME[(int)meId].Keyers[keyerId].QuadrantSource;
                     object quadrantValue = pp == null ? null : pp.Property;
                     if (quadrantValue == null) return;
                     // The property must hold a boxed short; unboxing throws for any other type.

@@ -361,19 +361,7 @@ namespace MMS_Master.Pages.iDPM.Transform
                     Value2 = GetValueFromProperty(pathControl.Continuity);
                     Value3 = GetValueFromProperty(pathControl.Bias);
 
-                    if (pathControl.Hold.Property != null)
-                    {
-                        parent.FeatureList[iDPMFrFeature.PathHold].IsChecked = Convert.ToBoolean(pathControl.Hold.Property);
-                    }
-
-                    if (pathControl.Type.Property != null)
-                    {
-                        // Type 1 is Linear, 2 is SLinear and 3 is Curve.
-                        short pathTypeInt = Convert.ToInt16(pathControl.Type.Property);
-                        parent.FeatureList[iDPMFrFeature.Linear].IsChecked = (pathTypeInt == 1);
-                        parent.FeatureList[iDPMFrFeature.SLinear].IsChecked = (pathTypeInt == 2);
-                        parent.FeatureList[iDPMFrFeature.Curve].IsChecked = (pathTypeInt == 3);
-                    }
+                    DPMPathButtons.Show(pathControl, (feature, on) => parent.FeatureList[feature].IsChecked = on);
                 }
             }
         }

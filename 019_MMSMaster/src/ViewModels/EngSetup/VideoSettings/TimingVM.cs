@@ -2550,11 +2550,11 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                                 // ST 2022-06A uses the TICO table. ST 2110-20A and ST 2022-10A
                                 // share the ST 2110-20 table. Every other mode falls back to the
                                 // plain ST 2022-06 table.
-                                if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202206A)
+                                if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202206A)
                                 {
                                     CheckHorizVertHelper(ticoSt202206TimingWindowDict, true, false);
                                 }
-                                else if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202110A || IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202210A)
+                                else if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202110A || IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202210A)
                                 {
                                     CheckHorizVertHelper(st211020TimingWindowDict, true, false);
                                 }
@@ -2577,11 +2577,11 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                             ObservableCollection<IPIOConfigDispItem> IPInputConfigVideo8x4 = (ObservableCollection<IPIOConfigDispItem>)SystemResources.Frame.ListCollection.IPInputConfigVideo8x4.ItemList;
                             if ((IPInputConfigVideo8x4.Count > 0) && (selectedInputIndex < IPInputConfigVideo8x4.Count) && (selectedInputIndex >= 0))
                             {
-                                if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202206A)
+                                if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202206A)
                                 {
                                     CheckHorizVertHelper(ticoSt202206TimingWindowDict, true, false);
                                 }
-                                else if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202110A || IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202210A)
+                                else if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202110A || IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202210A)
                                 {
                                     CheckHorizVertHelper(st211020TimingWindowDict, true, false);
                                 }
@@ -2822,7 +2822,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                             ObservableCollection<IPIOConfigDispItem> IPInputConfigVideo16x8 = (ObservableCollection<IPIOConfigDispItem>)SystemResources.Frame.ListCollection.IPInputConfigVideo16x8.ItemList;
                             if ((IPInputConfigVideo16x8.Count > 0) && (SelectedSource < IPInputConfigVideo16x8.Count) && (SelectedSource >= 0))
                             {
-                                if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202206A)
+                                if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202206A)
                                 {
                                     if (ticoSt202206TimingWindowDict.ContainsKey(selectedVideoFormat))
                                     {
@@ -2832,7 +2832,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                                     else
                                         TimingWindow = "";
                                 }
-                                else if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202110A || IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIPMode.ST202210A)
+                                else if (IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202110A || IPInputConfigVideo16x8[SelectedSource].IpMode == (int)eIpVideoMode.ST202210A)
                                 {
                                     if (st211020TimingWindowDict.ContainsKey(selectedVideoFormat))
                                     {
@@ -2864,7 +2864,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                             ObservableCollection<IPIOConfigDispItem> IPInputConfigVideo8x4 = (ObservableCollection<IPIOConfigDispItem>)SystemResources.Frame.ListCollection.IPInputConfigVideo8x4.ItemList;
                             if ((IPInputConfigVideo8x4.Count > 0) && (selectedInputIndex < IPInputConfigVideo8x4.Count) && (selectedInputIndex >= 0))
                             {
-                                if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202206A)
+                                if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202206A)
                                 {
                                     if (ticoSt202206TimingWindowDict.ContainsKey(selectedVideoFormat))
                                     {
@@ -2874,7 +2874,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                                     else
                                         TimingWindow = "";
                                 }
-                                else if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202110A || IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIPMode.ST202210A)
+                                else if (IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202110A || IPInputConfigVideo8x4[selectedInputIndex].IpMode == (int)eIpVideoMode.ST202210A)
                                 {
                                     if (st211020TimingWindowDict.ContainsKey(selectedVideoFormat))
                                     {

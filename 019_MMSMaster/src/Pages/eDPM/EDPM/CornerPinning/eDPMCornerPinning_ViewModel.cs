@@ -393,18 +393,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
             if (pathControl == null)
                 return;
 
-            if (pathControl.Hold.Property != null)
-            {
-                PathControlDic[iDPMFrFeature.PathHold].IsChecked = Convert.ToBoolean(pathControl.Hold.Property);
-            }
-            if (pathControl.Type.Property != null)
-            {
-                // Type 1 is Linear, 2 is SLinear and 3 is Curve.
-                short pathTypeInt = Convert.ToInt16(pathControl.Type.Property);
-                PathControlDic[iDPMFrFeature.Linear].IsChecked = (pathTypeInt == 1);
-                PathControlDic[iDPMFrFeature.SLinear].IsChecked = (pathTypeInt == 2);
-                PathControlDic[iDPMFrFeature.Curve].IsChecked = (pathTypeInt == 3);
-            }
+            DPMPathButtons.Show(pathControl, (feature, on) => PathControlDic[feature].IsChecked = on);
         }
 
         public void UpdateEffectState(List<eDPMBusCommonModel> assignedList)

@@ -618,18 +618,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
                     Value2 = GetValueFromProperty(path.Continuity);
                     Value3 = GetValueFromProperty(path.Bias);
 
-                    if (path.Hold.Property != null)
-                    {
-                        parent.LightPanel.GetPathControl(iDPMFrFeature.PathHold).IsChecked = Convert.ToBoolean(path.Hold.Property);
-                    }
-                    if (path.Type.Property != null)
-                    {
-                        // Type 1 is Linear, 2 is SLinear and 3 is Curve.
-                        short pathTypeInt = Convert.ToInt16(path.Type.Property);
-                        parent.LightPanel.GetPathControl(iDPMFrFeature.Linear).IsChecked = (pathTypeInt == 1);
-                        parent.LightPanel.GetPathControl(iDPMFrFeature.SLinear).IsChecked = (pathTypeInt == 2);
-                        parent.LightPanel.GetPathControl(iDPMFrFeature.Curve).IsChecked = (pathTypeInt == 3);
-                    }
+                    DPMPathButtons.Show(path, (feature, on) => parent.LightPanel.GetPathControl(feature).IsChecked = on);
                     UpdateKnobProperty();
                 }
             }

@@ -419,18 +419,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.SplitMirror
             if (path == null)
                 return null;
 
-            if (path.Hold.Property != null)
-            {
-                parent.PathControlDic[iDPMFrFeature.PathHold].IsChecked = Convert.ToBoolean(path.Hold.Property);
-            }
-            if (path.Type.Property != null)
-            {
-                // Type 1 is Linear, 2 is SLinear and 3 is Curve.
-                short pathTypeInt = Convert.ToInt16(path.Type.Property);
-                parent.PathControlDic[iDPMFrFeature.Linear].IsChecked = (pathTypeInt == 1);
-                parent.PathControlDic[iDPMFrFeature.SLinear].IsChecked = (pathTypeInt == 2);
-                parent.PathControlDic[iDPMFrFeature.Curve].IsChecked = (pathTypeInt == 3);
-            }
+            DPMPathButtons.Show(path, (feature, on) => parent.PathControlDic[feature].IsChecked = on);
             return new[] { path.Tension, path.Continuity, path.Bias };
         }
     }
