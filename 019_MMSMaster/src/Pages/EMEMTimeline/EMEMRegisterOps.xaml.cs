@@ -23,12 +23,20 @@ namespace MMS_Master.Pages.EMEMTimeline
             }
         }
 
+        /// <summary>
+        /// The E-MEM level the ops act on; eDPMRegisterOps uses the first eDPM's.
+        /// </summary>
+        protected virtual MasterEMemLevel Master
+        {
+            get { return SystemResources.Frame.MasterEMEMLevel; }
+        }
+
         private void OnRegisterOperationClick(object sender, RoutedEventArgs e)
         {
             try
             {
                 RegisterOperation operation = (RegisterOperation)Enum.Parse(typeof(RegisterOperation), (string)((FrameworkElement)sender).Tag);
-                MasterEMemLevel master = SystemResources.Frame.MasterEMEMLevel;
+                MasterEMemLevel master = Master;
                 short reg = Convert.ToInt16(RegisterTextBox.Text);
                 bool isRange = ToRegisterTextBox.Text.Trim().Length > 0;
                 switch (operation)
