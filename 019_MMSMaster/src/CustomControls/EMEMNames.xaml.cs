@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 using System.Diagnostics;
 using LogNut;
@@ -177,6 +178,63 @@ namespace MMS_Master.CustomControls
                         base.UpdateView(isScrollUp);
                     }
                 }
+            }
+            catch (Exception exception)
+            {
+                LogManager.LogException(exception);
+            }
+        }
+
+        /// <summary>
+        /// The name box of a register is read-only; a press opens the keyboard on its name.
+        /// </summary>
+        private void OnNameSet(object sender, MouseButtonEventArgs e)
+        {
+            this.EditItemText(sender as TextBox, true);
+        }
+
+        /// <summary>
+        /// The comment box of a register is read-only; a press opens the keyboard on its comment.
+        /// </summary>
+        private void OnCommentSet(object sender, MouseButtonEventArgs e)
+        {
+            this.EditItemText(sender as TextBox, false);
+        }
+
+        /// <summary>
+        /// Shows the keyboard on the name or comment of the register the box belongs to; Enter
+        /// writes the text to the item and the box, and closes the keyboard.
+        /// </summary>
+        private void EditItemText(TextBox textBox, bool isName)
+        {
+            try
+            {
+                EmemNameItem item = textBox?.DataContext as EmemNameItem;
+                if (item == null)
+                {
+                    return;
+                }
+
+                SWR_Keyboard_Input keyboard = new SWR_Keyboard_Input();
+                keyboard.Owner = Application.Current.MainWindow;
+                keyboard.Input = isName ? item.Name : item.Comment;
+                keyboard.Enter += (s, value) =>
+                {
+                    string text = Convert.ToString(value);
+                    if (isName)
+                    {
+                        item.Name = text;
+                    }
+                    else
+                    {
+                        item.Comment = text;
+                    }
+
+                    textBox.Text = text;
+                    keyboard.Close();
+                };
+                keyboard.Cancel += s => keyboard.Close();
+                keyboard.ShowDialog();
             }
             catch (Exception exception)
             {

@@ -115,6 +115,18 @@ namespace MMS_Master.Pages.ImageStore
             PageModel.MasterKnobControl = null;
         }
 
+        private void OnResRecordDurKeypadEnter(object sender, object value)
+        {
+            if (!MMSMasterHelper.IsDot(value))
+                ImageStorePlayBackModel.Instance.ReserveRecordDuration = Convert.ToInt16(value);
+            PageModel.MasterKnobControl = null;
+        }
+
+        private void freezeModeSelector_Deactivated(object sender, EventArgs e)
+        {
+            freezeModeSelector.Hide();
+        }
+
         private void OnKeypadTrim(object sender, object value)
         {
             SWR_Num_Input keypad = (SWR_Num_Input)sender;

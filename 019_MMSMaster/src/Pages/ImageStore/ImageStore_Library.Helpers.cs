@@ -44,6 +44,56 @@ namespace MMS_Master.Pages.ImageStore
         }
 
         /// <summary>
+        /// Reports one failed image conversion, callable from any thread. The boxes stay open side by
+        /// side (dlgBoxes) while the worker goes on; IgnoreAll closes the open ones and shows no more
+        /// until the next operation resets conversionErrorDlgResult; Cancel stops the copy.
+        /// </summary>
+        private void ShowIgnoreAllOkCancelDlg(string message)
+        {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.BeginInvoke((Action)(() => ShowIgnoreAllOkCancelDlg(message)));
+                return;
+            }
+
+            LogManager.LogError(message);
+            if (conversionErrorDlgResult == MMS_DialogResult.IgnoreAll)
+                return;
+
+            var dlg = new MMS_AllOkCancel_Dialog_Box(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Error").InnerText, message);
+            dlg.MMS_Icon = DialogBoxIcon.Error;
+            dlg.Owner = Window.GetWindow(this);
+            dlg.Closed += (s, e) =>
+            {
+                dlgBoxes.Remove(dlg);
+                if (dlg.Result == MMS_DialogResult.None)
+                    return;
+                conversionErrorDlgResult = dlg.Result;
+                if (dlg.Result == MMS_DialogResult.IgnoreAll)
+                {
+                    foreach (var other in dlgBoxes.ToArray())
+                        other.Close();
+                }
+                else if (dlg.Result == MMS_DialogResult.Cancel)
+                {
+                    isForceAbortAll = true;
+                    ImageStoreDelegationModel.Instance.IsCancellingCopy = true;
+                }
+            };
+            dlgBoxes.Add(dlg);
+            dlg.Show();
+        }
+
+        /// <summary>
+        /// The file extension an exported clip is written with. The page offers no other export
+        /// format, so clips leave the store as .MOV.
+        /// </summary>
+        private string GetClipExtFromExportFormatSelection()
+        {
+            return EMS.Interfaces.MMS_Master.MMSMasterConst.EXT_CLIP_MOV;
+        }
+
+        /// <summary>
         /// Reports one step of a copy, delete or folder operation on the status line. Callable from
         /// any thread.
         /// </summary>

@@ -872,7 +872,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     // The chooser index is 0-based and the device expects 1-based. Picking the
                     // third button (index 2) writes 3. SelectedSuitePrefsLutName then follows
                     // through the device notification handled in OnHdrLutFileNumber.
-                    AutoLUT_SuitePrefsSelection = lutChooser.LutSelectionIndex + 1;
+                    AutoLUT_SuitePrefsSelection = (uint)(lutChooser.LutSelectionIndex + 1);
                     IsValidSuitePrefsLUTSelection = true;
                     SystemResources.Frame.SurfaceCtlPoint.HdrLutFileNumber.Property = AutoLUT_SuitePrefsSelection;
                 }

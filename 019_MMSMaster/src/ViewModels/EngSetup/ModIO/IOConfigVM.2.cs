@@ -239,7 +239,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (Commons.verifyLutSelection(dlg.SelectedLutName))
                 {
                     // add one on return so LUT index starts at 1
-                    AutoLUT_HDRBulkSelection = dlg.LutSelectionIndex + 1;
+                    AutoLUT_HDRBulkSelection = (uint)(dlg.LutSelectionIndex + 1);
                     SelectedBulkHDR_LutName = Commons.trimLutSelectionButtonText(dlg.SelectedLutName);
                     IsValidLUTSelection = true;
                 }

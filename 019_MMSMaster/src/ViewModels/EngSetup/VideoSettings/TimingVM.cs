@@ -120,7 +120,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 // Large Salsa frames move the Salsa modular start to 160 on the parent. Every
                 // input constructed runs this, so the parent value is set before the Salsa test
                 // below reads it.
-                if (parent.IsSalsa && parent.IsSystemModelLarge) 
+                if (parent.IsSalsa && Devices.Frame.Instance.IsSystemModelLarge) 
                     parent.startIndexModSalsa = 160;
 
                 if (parent.IsEnchilada)
@@ -2028,7 +2028,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
             {
                 this.parent = parent;
 
-                if (parent.IsSalsa && (!parent.IsSystemModelLarge))
+                if (parent.IsSalsa && (!Devices.Frame.Instance.IsSystemModelLarge))
                 {
                     num16x8Boards = 4;
                 }
@@ -3227,8 +3227,8 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 // matched by name.
                 if (((input.Index < SystemResources.Frame.ResourceModel.InputMax16x8) || // 1 thru 16
                     ((input.Index >= SystemResources.Frame.ResourceModel.NumberOfVideoIOInput16x8) && (input.Index < SystemResources.Frame.ResourceModel.InputMax8x4))) || // 17 thru 24
-                    ((IsSystemModelLarge && (input.Name.Contains("MP")))) || // All mp's on 48 input salsa
-                    (!IsSystemModelLarge && (input.Name.Contains("MP") && (input.Name.Contains("501") || input.Name.Contains("502"))))) // on the 16 input salsa only 2 mp is present
+                    ((Devices.Frame.Instance.IsSystemModelLarge && (input.Name.Contains("MP")))) || // All mp's on 48 input salsa
+                    (!Devices.Frame.Instance.IsSystemModelLarge && (input.Name.Contains("MP") && (input.Name.Contains("501") || input.Name.Contains("502"))))) // on the 16 input salsa only 2 mp is present
                 {
                     return true;
                 }
