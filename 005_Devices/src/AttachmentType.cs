@@ -7,6 +7,8 @@ namespace Devices
 	{
 		PRE,
 		REPLACE,
-		POST
+		POST,
+		/// <summary>No attachment kind: a macro SID that names the widget alone.</summary>
+		Undefined
 	}
 }

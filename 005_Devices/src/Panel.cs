@@ -718,6 +718,10 @@ namespace Devices
             {
                 foreach (AttachmentType type in Enum.GetValues(typeof(AttachmentType)))
                 {
+                    if (type == AttachmentType.Undefined)
+                    {
+                        continue;
+                    }
                     object macro = GetAttachment(widget, type).Macro.Property;
                     if (macro == null || macro.ToString() == string.Empty)
                     {

@@ -184,6 +184,7 @@ namespace MMS_Master.Pages.EngSetup
 
         private const E_PID TwoSampleInterleavePhysicalOutputPid = (E_PID)6666;
         private const E_PID TwoSampleInterleavePhysicalOutputLinkOutPid = (E_PID)4836;
+        private const E_PID TwoSampleInterleavePhysicalOutputPayloadIdenable = E_PID.kPIDOutputPayloadLinkEnable;
 
         /// <summary>
         /// These are numbering bases. The first row of each block is base + 1, so Schooner modular
@@ -1218,11 +1219,11 @@ namespace MMS_Master.Pages.EngSetup
                 //inverse the value due to flag logic.
                 // Enabled maps to false
                 // Disabled maps to True                               
-                Commons.SendPID(SourceDevice.TwoSampleInterleavePhysicalOutputPayloadIdenable,
+                Commons.SendPID(TwoSampleInterleavePhysicalOutputPayloadIdenable,
                                 dId, (E_Cpl2SetType) 0, value);
 
                 var payloadData = " DID: " + string.Format("0x{0:X}", dId) +
-                                  " PID: " + SourceDevice.TwoSampleInterleavePhysicalOutputPayloadIdenable +
+                                  " PID: " + TwoSampleInterleavePhysicalOutputPayloadIdenable +
                                   " Value: " + value;
 
                 // Logs the DID in hex together with the PID and the value actually sent.

@@ -88,6 +88,88 @@ namespace MMS_Master.Pages.ImageStore
                 (SystemResources.Frame.ExternalDevices[i].Extra.ExtDevSourceID as DeviceProperty).PropertyChanged += OnDevicePropertyChanged;
         }
 
+        /// <summary>
+        /// The acquired device and logical name of each clip store channel: a change re-reads the
+        /// channels, as a new source does.
+        /// </summary>
+        private void SubscribeToExtDevExPIDs()
+        {
+            for (int i = (int)eDevice.CSR1a; i <= (int)eDevice.CSR4a; i++)
+            {
+                (SystemResources.Frame.ExternalDevices[i].Extra.AcquiredDeviceID as DeviceProperty).PropertyChanged += OnDevicePropertyChanged;
+                (SystemResources.Frame.ExternalDevices[i].Extra.LogicalDeviceName as DeviceProperty).PropertyChanged += OnDevicePropertyChanged;
+            }
+        }
+
+        /// <summary>
+        /// Whether each clip store channel is enabled; a change re-reads the channels.
+        /// </summary>
+        private void SetCplPidSubscriptions()
+        {
+            for (int i = (int)eDevice.CSR1a; i <= (int)eDevice.CSR4a; i++)
+            {
+                (SystemResources.Frame.ExternalDevices[i].Extra.IsEnabled as DeviceProperty).PropertyChanged += OnDevicePropertyChanged;
+                (SystemResources.Frame.ExternalDevices[i].Enabled as DeviceProperty).PropertyChanged += OnDevicePropertyChanged;
+            }
+        }
+
+        /// <summary>
+        /// The number of enabled clip stores decides whether the page is enabled (the model's
+        /// IsEnabled); the clip store address message re-raises IsEnabled.
+        /// </summary>
+        private void SubscribeToClipStoreProperties()
+        {
+            ClipStore.Instance.PropertyChanged += OnClipStorePropertyChanged;
+        }
+
+        private void OnClipStorePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "NumOfEnabledClipStore")
+                UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.OnClipStoreIpAddPropertyChangedMessage(this, SystemResources.Frame.SystemConfig.ClipStoreIPAddress));
+        }
+
+        /// <summary>
+        /// The page shows no folder list (its XAML has none), so there is nothing to scroll to.
+        /// </summary>
+        private void BringFolderIntoView(string folder)
+        {
+        }
+
+        /// <summary>
+        /// Adds the audio track to the scratch clip once, then stops.
+        /// </summary>
+        private void addAudioTrackTimerTick(object sender, EventArgs e)
+        {
+            addAudioTrackTimer.Stop();
+            ImageStorePlayBackModel.Instance.AddTrackToScratch(TrackType.AudioTrack, false);
+        }
+
+        /// <summary>
+        /// Adds the key track to the scratch clip once, then stops.
+        /// </summary>
+        private void addKeyTrackTimerTick(object sender, EventArgs e)
+        {
+            addKeyTrackTimer.Stop();
+            ImageStorePlayBackModel.Instance.AddTrackToScratch(TrackType.KeyTrack, false);
+        }
+
+        /// <summary>
+        /// Pressing a panel knob makes its (visible) knob control the one the knob and keypad act on.
+        /// </summary>
+        private void OnKnobPressed(int index)
+        {
+            try
+            {
+                MMS_Knob_Control[] knobs = PageModel.KnobControls;
+                if (knobs != null && knobs[index] != null && knobs[index].IsVisible)
+                    PageModel.MasterKnobControl = knobs[index];
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
         #region Keypads
 
         /// <summary>
@@ -120,6 +202,51 @@ namespace MMS_Master.Pages.ImageStore
             if (!MMSMasterHelper.IsDot(value))
                 ImageStorePlayBackModel.Instance.ReserveRecordDuration = Convert.ToInt16(value);
             PageModel.MasterKnobControl = null;
+        }
+
+        /// <summary>
+        /// The jog, sec/frame and go-to keypads write, like the device property keypad, into the
+        /// property they carry in Tag.
+        /// </summary>
+        private void OnJogMovieEnter(object sender, object value)
+        {
+            OnKeypadEnter(sender, value);
+        }
+
+        private void OnSecFrameEnter(object sender, object value)
+        {
+            OnKeypadEnter(sender, value);
+        }
+
+        private void OnGoToClipIDEnter(object sender, object value)
+        {
+            OnKeypadEnter(sender, value);
+        }
+
+        private void OnGoToClipIDTrim(object sender, object value)
+        {
+            OnKeypadTrim(sender, value);
+        }
+
+        private void OnStopUpdateClipID(object sender, object value)
+        {
+            OnStopUpdateTextInput(sender, value);
+        }
+
+        /// <summary>
+        /// The trimmed value is the value shown when the keypad opened plus the (signed) trim
+        /// amount; it goes into Input and from there, through Trim, into the property.
+        /// </summary>
+        private void OnGoToClipIDCalculateTrim(object sender, object value)
+        {
+            try
+            {
+                goToClipIDKeypad.Input = Convert.ToInt32(value) + Convert.ToInt32(goToClipIDKeypad.TrimValue);
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
         }
 
         private void freezeModeSelector_Deactivated(object sender, EventArgs e)
@@ -262,6 +389,9 @@ namespace MMS_Master.Pages.ImageStore
                         break;
                     case KeyboardInputType.RenameFolder:
                         done = Devices.ClipStore.Instance.RenameBin(keyboard.Tag as string, newName);
+                        break;
+                    case KeyboardInputType.SearchClip:
+                        ImageStorePlayBackModel.Instance.FilterString = newName;
                         break;
                 }
 

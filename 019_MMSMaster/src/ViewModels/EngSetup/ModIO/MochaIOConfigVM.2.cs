@@ -61,7 +61,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				this.IsChecked = this.FlowItemIndex == this.parent.SelectedFlow;
 			}
 			else if (e.PropertyName.Equals(nameof(this.parent.SelectedSource), StringComparison.Ordinal) ||
-			         e.PropertyName.Equals(nameof(this.parent.Locals), StringComparison.Ordinal))
+			         e.PropertyName.Equals("Locals", StringComparison.Ordinal))
 			{
 				// On a source or Locals change, the selected flow stays checked only while the
 				// selected source is a flow input or edit mode is checked.

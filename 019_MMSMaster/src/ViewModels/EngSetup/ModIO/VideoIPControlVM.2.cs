@@ -124,7 +124,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 			{
 				// Disable grid, default to old profile information, format
 				for (int i = 0; i < IsVideoBoardPresent.Count; i++)
-					IsVideoBoardPresent[i] = Globals.VideoBoardReadStatus.NotPresent.ToString();
+					IsVideoBoardPresent[i] = "NotPresent";
 
 				SaveBuffer();	// Save work before doing anything else
 				ResetBulbs();	// Make sure reload bulbs reflect new reality

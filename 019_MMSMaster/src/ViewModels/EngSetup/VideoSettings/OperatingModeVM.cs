@@ -56,6 +56,14 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
         public List<FrameOperationModel> FrameModes { get; private set; }
 
         /// <summary>
+        /// The frame is a Salsa or a Mocha, as the frame reports its model.
+        /// </summary>
+        public bool IsSalsaOrMocha
+        {
+            get { return Devices.Frame.Instance.IsSalsa || Devices.Frame.Instance.IsMocha; }
+        }
+
+        /// <summary>
         /// The frame video mode the frame reports.
         /// </summary>
         public eFrameVideoMode SelectedFrameMode
