@@ -173,6 +173,30 @@ namespace MMS_Master.Pages.ImageStore
 
         #endregion
 
+        #region Reserve record duration and search
+
+        /// <summary>
+        /// The reserve record duration starts at its default, 0; the keypad sets it later.
+        /// </summary>
+        private void InitReserveRecordDuration()
+        {
+            ReserveRecordDuration = 0;
+        }
+
+        /// <summary>
+        /// The search text box opens the shared keyboard on the current filter; the page's
+        /// keyboard handler stores the entry in FilterString.
+        /// </summary>
+        public void OnTxtBoxClicked()
+        {
+            ImageStorePlayBack.keyboard.Input = FilterString;
+            ImageStorePlayBack.keyboard.HeaderMsg = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Common/Search").InnerText;
+            ImageStorePlayBack.keyboard.DataContext = KeyboardInputType.SearchClip;
+            ImageStorePlayBack.keyboard.ShowDialog();
+        }
+
+        #endregion
+
         #region Cut and join marks
 
         /// <summary>
