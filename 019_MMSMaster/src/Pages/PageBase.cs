@@ -28,6 +28,9 @@ namespace MMS_Master.Pages
         public static DependencyProperty NavigationPathProperty = DependencyProperty.Register("NavigationPath", typeof(string), typeof(PageBase));
         public static DependencyProperty MenuThemeProperty = DependencyProperty.Register("MenuTheme", typeof(string), typeof(PageBase));
 
+        /// <summary>The page's title, as its XAML root names it.</summary>
+        public string Title { get; set; }
+
         private bool _isDisposed = false;
         private PageBaseUpdateUIMessageFactory _uiPageBaseUpdateMessageFactory = new PageBaseUpdateUIMessageFactory();
 

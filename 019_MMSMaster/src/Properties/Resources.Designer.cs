@@ -37,6 +37,12 @@ namespace MMS_Master.Properties {
             }
         }
 
+        public static string IPINPUTCONFIG_ {
+            get {
+                return ResourceManager.GetString("IPINPUTCONFIG_", resourceCulture);
+            }
+        }
+
         public static string ACQUIRE_RESOURCES {
             get {
                 return ResourceManager.GetString("ACQUIRE_RESOURCES", resourceCulture);

@@ -7,7 +7,7 @@ namespace Panel_Control
   /// A titled panel of a page: <c>Header</c> is its title, the content its controls, and
   /// <see cref="Handle"/> the position of its handle.
   /// </summary>
-  public class Panel_Control : HeaderedContentControl
+  public class Panel_Control : HeaderedItemsControl
   {
     public static readonly DependencyProperty HandleProperty =
       DependencyProperty.Register("Handle", typeof(int), typeof(Panel_Control), new PropertyMetadata(0));

@@ -17,6 +17,7 @@ using System.Net.NetworkInformation;
 using System.IO;
 using UserControl = System.Windows.Controls.UserControl;
 using System.Diagnostics.Eventing;
+using Frame = ModularFrame;
 #endregion
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
