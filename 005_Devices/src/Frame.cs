@@ -300,10 +300,13 @@ namespace Devices
 
                     (SystemSwitcher_Global.SystemModel as DeviceProperty).PropertyChanged += new PropertyChangedEventHandler(OnSystemModelPropertyChanged);
                     (SystemSwitcher_Global.SystemModelIsLarge as DeviceProperty).PropertyChanged += new PropertyChangedEventHandler(OnSystemModelIsLargePropertyChanged);
+                    // A value reported before the hook was attached is taken once here.
+                    OnSystemModelIsLargePropertyChanged(SystemSwitcher_Global.SystemModelIsLarge, null);
 
                     SystemConfig = new SystemConfig("SystemConfig", CPLHelper.EncodeDIDSystemConfigSuite(SuiteIDType.kUIProfileSuite1));
 
                     (SystemConfig.ImageStoreRootPath as INotifyPropertyChanged).PropertyChanged += new PropertyChangedEventHandler(OnImageStoreRootPathChanged);
+                    OnImageStoreRootPathChanged(null, null);
                     SyncOutputConfig1 = new SyncOutputConfig("SyncOutputConfig1", CPLHelper.EncodeDIDSyncOutputConfigSuite(SuiteIDType.kUIProfileSuite1, eSyncOutputIDs.kSyncOutput1));
                     SyncOutputConfig2 = new SyncOutputConfig("SyncOutputConfig2", CPLHelper.EncodeDIDSyncOutputConfigSuite(SuiteIDType.kUIProfileSuite1, eSyncOutputIDs.kSyncOutput2));
                     ImageStoreAutoReStoreSaveLoad = new ImageStoreAutoReStoreSaveLoad("ImageStoreAutoReStoreSaveLoad", CPLHelper.EncodeDIDImageStoreAutoReStoreSaveLoad());
@@ -397,6 +400,7 @@ namespace Devices
                     SystemConfig = new SystemConfig("SystemConfig", CPLHelper.EncodeDIDSystemConfigSuite(SuiteIDType.kUIProfileSuite1));
 
                     (SystemConfig.ImageStoreRootPath as INotifyPropertyChanged).PropertyChanged += new PropertyChangedEventHandler(OnImageStoreRootPathChanged);
+                    OnImageStoreRootPathChanged(null, null);
 
                     ListCollection = new ListCollection();
 

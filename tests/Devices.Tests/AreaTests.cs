@@ -106,11 +106,18 @@ namespace Devices.Tests
             Assert.Equal(E_CrossbarTypes.None, modules.CrossBarType);
         }
 
+        /// <summary>
+        /// The panel stays connected after its test, and the native side calls these back for as
+        /// long as it runs; a wrapper the collector took would be called with no object.
+        /// </summary>
+        static UCPPServerDotNet panelServer;
+        static UCPPConnectorDotNet panelConnector;
+
         [Fact]
         public void PanelConnectsOverUcppSubscribesItsModulesAndSendsLoadedColors()
         {
             BlockingCollection<string> panelSide = new BlockingCollection<string>();
-            UCPPServerDotNet server = new UCPPServerDotNet();
+            UCPPServerDotNet server = panelServer = new UCPPServerDotNet();
             server.Subscribe += sid => panelSide.Add("subscribe " + sid);
             server.Call += (fid, list) =>
             {
@@ -118,7 +125,7 @@ namespace Devices.Tests
                 list.GetBinary(ref text, 4096);
                 panelSide.Add("call " + fid + " " + text);
             };
-            UCPPConnectorDotNet connector = new UCPPConnectorDotNet();
+            UCPPConnectorDotNet connector = panelConnector = new UCPPConnectorDotNet();
             connector.Connection += connection =>
             {
                 connection.SetServer(server);
@@ -172,21 +179,22 @@ namespace Devices.Tests
         public void ImageStoreListFillsFromTheFrameAndSendsAFreezeModeChange()
         {
             Devices.ImageStore.ImageStoreSourceList images = fixture.OnUI(() => Frame.Instance.ImageStore.ImageList);
-            fixture.FrameSide.CreateListSubscription().SetImageMetadata(images.DID, images.LID, images.ListNumber, new ImageMetaItem { ImageID = 5, ImageName = "Logo" });
-            Assert.True(fixture.WaitFor(() => images.ItemList.Any(i => i.ImageID == 5 && i.ImageName == "Logo")));
+            Assert.True(fixture.ChangeAndWaitForListReady(images, () =>
+                fixture.FrameSide.CreateListSubscription().SetImageMetadata(images.DID, images.LID, images.ListNumber, new ImageMetaItem { ImageID = 5, ImageName = "Logo" })));
+            Assert.True(fixture.WaitForItem(images, i => i.ImageID == 5 && i.ImageName == "Logo"));
 
             Frame.Instance.ImageStore.ModifyFreezeMode(5, eFreezeMode.kShowFieldTwo);
-            Assert.True(fixture.WaitFor(() => images.ItemList.Any(i => i.ImageID == 5 && i.FreezeMode == eFreezeMode.kShowFieldTwo)));
+            Assert.True(fixture.WaitForItem(images, i => i.ImageID == 5 && i.FreezeMode == eFreezeMode.kShowFieldTwo));
         }
 
         [Fact]
         public void RouterAssignmentsFillFromTheFramesSuiteList()
         {
             Devices.ResourceAcquisition.RouterAssignmentList routers = Frame.Instance.ResourceAcquisition.Routers;
-            fixture.SetFrameListItem(routers.LID, routers.ListNumber, routers.DID,
-                new SuitePhysItem { PhysicalDID = 0x01000002, LogicalDID = 0x01000001, AcquireState = (uint)SuiteIDType.kUIProfileSuite2 });
+            Assert.True(fixture.ChangeAndWaitForListReady(routers, () => fixture.SetFrameListItem(routers.LID, routers.ListNumber, routers.DID,
+                new SuitePhysItem { PhysicalDID = 0x01000002, LogicalDID = 0x01000001, AcquireState = (uint)SuiteIDType.kUIProfileSuite2 })));
 
-            Assert.True(fixture.WaitFor(() => routers.ItemList.Any(r => r.PhysicalDeviceID == (E_DID)0x01000002 && r.Suite == SuiteIDType.kUIProfileSuite2)));
+            Assert.True(fixture.WaitForItem(routers, r => r.PhysicalDeviceID == (E_DID)0x01000002 && r.Suite == SuiteIDType.kUIProfileSuite2));
         }
 
         [Fact]

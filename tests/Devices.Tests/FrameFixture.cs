@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Threading;
 using CplClient;
 using Devices;
+using Devices.CplList;
 using SharedEnums;
 using Xunit;
 using FrameSideClient = Devices.CPLClientDotNet.CPLClient;
@@ -120,6 +122,42 @@ namespace Devices.Tests
                 throw new InvalidOperationException("on the UI thread: " + error.Message, error);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Polls, on the UI thread, until an item of the list matches or 10 s have passed. The list
+        /// fills on the client's thread, so it is read under its lock, as its readers do.
+        /// </summary>
+        public bool WaitForItem<T>(AsynchronousListBase<T> list, Func<T, bool> match)
+        {
+            return WaitFor(() =>
+            {
+                using (list.DataLock.AcquireLock())
+                {
+                    return list.ItemList.Any(match);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs the change and waits up to 10 s for the list to report ready. A list that fills
+        /// for the first time is cleared first, and its clear does not take the list's lock, so
+        /// it is read only once it is ready.
+        /// </summary>
+        public bool ChangeAndWaitForListReady<T>(AsynchronousListBase<T> list, Action change)
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            EventHandler handler = (sender, e) => ready.Set();
+            list.ListReady += handler;
+            try
+            {
+                change();
+                return ready.WaitOne(TimeSpan.FromSeconds(10));
+            }
+            finally
+            {
+                list.ListReady -= handler;
+            }
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace Devices.Tests
             fixture.FrameSide.CreateListSubscription().SetMacroNamesItem(E_DID.Match, E_LID.Register_Name, 1, new MacroNamesItem { MacroID = 7, macroName = "Opener" });
 
             ListMacroName names = Frame.Instance.ListCollection.MacroNameList;
-            Assert.True(fixture.WaitFor(() => names.ItemList.Any(m => m.MacroID == 7 && m.MacroName == "Opener")));
+            Assert.True(fixture.WaitForItem(names, m => m.MacroID == 7 && m.MacroName == "Opener"));
             Assert.True(fixture.WaitFor(() => manager.Macros.ContainsKey(7)));
 
             manager.RunMacro(7);

@@ -124,8 +124,9 @@ namespace Devices.CplParameters
             // to the caller.
             if (pid != default(E_PID))
             {
-                cplSubscription.Subscribe(pid, DID, flag);
+                // Stored before the subscription, so a value the frame reports at once finds it.
                 SetProperty(pid, property);
+                cplSubscription.Subscribe(pid, DID, flag);
             }
         }
 
