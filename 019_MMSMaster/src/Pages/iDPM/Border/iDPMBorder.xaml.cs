@@ -15,6 +15,7 @@ using MMS_Master.Pages.Shared;
 using SharedEnums;
 using SwitcherMenuShared.Threading;
 using UIShared.UIUpdate;
+using static MMS_Master.Pages.DPMPropertyHook;
 
 namespace MMS_Master.Pages.iDPM.Border
 {
@@ -194,17 +195,6 @@ namespace MMS_Master.Pages.iDPM.Border
                     SubscribeEffectStates(bkgd.DPM, false);
                 }
             }
-        }
-
-        private static void Hook(IProperty prop, PropertyChangedEventHandler handler, bool subscribe)
-        {
-            INotifyPropertyChanged source = prop as INotifyPropertyChanged;
-            if (source == null)
-                return;
-            if (subscribe)
-                source.PropertyChanged += handler;
-            else
-                source.PropertyChanged -= handler;
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.iDPM.Common;
 using MMS_Master.Pages.Shared;
+using static MMS_Master.Pages.DPMPropertyHook;
 using SharedEnums;
 using UIShared.UIUpdate;
 
@@ -23,10 +24,9 @@ namespace MMS_Master.Pages.iDPM.Defocus
     {
         #region Members
 
-        SWR_Num_Input keypad;
+        DPMKnobKeypad knobKeypad;
         iDPMDefocusUIUpdateMessageFactory uiUpdateMessageFactory = new iDPMDefocusUIUpdateMessageFactory();
         iDPMDefocus_ViewModel viewModel;
-        MMS_Knob_Control currentKeypadKnob;
         iDPMTabContentManager<IMEResourceContent> pouTabContentManager;
 
         #endregion
@@ -52,13 +52,7 @@ namespace MMS_Master.Pages.iDPM.Defocus
             PageModel.KnobControls[3] = Knob4;
             PageModel.KnobControls[4] = Knob5;
 
-            keypad = new SWR_Num_Input();
-            keypad.Enter += new SWR_Num_Input.EnterEventHandler(OnKeypadEnter);
-            keypad.Cancel += new SWR_Num_Input.CancelEventHandler(OnKeypadCancel);
-            keypad.Trim += new SWR_Num_Input.TrimEventHandler(OnKeypadTrim);
-            keypad.StopUpdateTextInput += new SWR_Num_Input.StopUpdateTextInputEventHandler(OnStopUpdateTextInput);
-
-            keypad.Owner = Application.Current.MainWindow;
+            knobKeypad = new DPMKnobKeypad(this, "iDPMDefocus", OnParamValueSet);
         }
 
         public void InitializeContentManager()
@@ -128,17 +122,6 @@ namespace MMS_Master.Pages.iDPM.Defocus
             Hook(path.Tension, OnPathControlPropertyChanged, subscribe);
             Hook(path.Hold, OnPathControlPropertyChanged, subscribe);
             Hook(path.Type, OnPathControlPropertyChanged, subscribe);
-        }
-
-        static void Hook(IProperty property, PropertyChangedEventHandler handler, bool subscribe)
-        {
-            INotifyPropertyChanged notifier = property as INotifyPropertyChanged;
-            if (notifier == null)
-                return;
-            if (subscribe)
-                notifier.PropertyChanged += handler;
-            else
-                notifier.PropertyChanged -= handler;
         }
 
         #endregion
@@ -292,93 +275,12 @@ namespace MMS_Master.Pages.iDPM.Defocus
 
         protected void OnKnobValueSet(Object sender, Object Value)
         {
-            MMS_Knob_Control KnobControl = null;
-            try
-            {
-                KnobControl = (MMS_Knob_Control)sender;
-                if (KnobControl.KnobProperty != null)
-                {
-                    IProperty prop = KnobControl.KnobProperty;
-                    E_Cpl2SetType type = (KnobControl.IsKnobHardware) ? E_Cpl2SetType.E_SET_HARDWARE : E_Cpl2SetType.E_SET_SOFTWARE;
-                    OnParamValueSet(prop.PID, Value, type);
-                }
-                if (PageModel.MasterKnobControl != KnobControl)
-                    PageModel.MasterKnobControl = KnobControl;
-            }
-            catch (Exception ex)
-            {
-                LogManager.LogException("in iDPMDefocus.OnKnobValueSet, kc=" + CsLib.StringLib.AsNonNullString(KnobControl), ex);
-            }
+            knobKeypad.OnKnobValueSet(sender, Value);
         }
-
-        #endregion
-
-        #region Keypad Event Handlers
 
         protected void OnExecuteKnobValueEnter(object sender, MouseButtonEventArgs e)
         {
-            currentKeypadKnob = sender as MMS_Knob_Control;
-
-            MMS_Knob_Control knob = currentKeypadKnob;
-            DeviceProperty deviceProperty = knob.KnobProperty as DeviceProperty;
-            PageModel.MasterKnobControl = knob;
-
-            // The keypad opens only for a knob with a value and with keypad entry enabled.
-            if (knob.KnobValue != null && knob.KeypadShowIsEnable)
-            {
-                keypad.Input = knob.KnobValue;
-                keypad.HeaderMsg = knob.Title.ToString();
-                keypad.Tag = deviceProperty;
-                keypad.KnobMax = knob.KnobValueMax;
-                keypad.KnobMin = knob.KnobValueMin;
-                currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
-                keypad.ShowDialog();
-            }
-        }
-
-        protected void OnKeypadTrim(Object sender, Object Value)
-        {
-            keypad = (SWR_Num_Input)sender;
-            DeviceProperty prop = keypad.Tag as DeviceProperty;
-            if (keypad.IsUpdateStopAwhile)
-            {
-                currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
-            }
-            if (!MMSMasterHelper.IsDot(Value))
-            {
-                OnParamValueSet(prop.PID, Value, prop.SetType);
-            }
-        }
-
-        private void OnKeypadEnter(Object sender, Object Value)
-        {
-            keypad = (SWR_Num_Input)sender;
-            DeviceProperty prop = keypad.Tag as DeviceProperty;
-            if (MMSMasterHelper.IsDot(Value))
-            {
-                OnParamValueSet(prop.PID, Value, E_Cpl2SetType.E_SET_SOFTWARE, keypad.DataType);
-            }
-            else
-            {
-                OnParamValueSet(prop.PID, Value, E_Cpl2SetType.E_SET_SOFTWARE);
-            }
-            keypad.Visibility = Visibility.Collapsed;
-            PageModel.MasterKnobControl = null;
-        }
-
-        private void OnKeypadCancel(Object sender)
-        {
-            PageModel.MasterKnobControl = null;
-        }
-
-        protected void OnStopUpdateTextInput(Object sender, Object Value)
-        {
-            currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
-        }
-
-        protected void OnKeypadTextInputUpdated(Object sender, Object Value)
-        {
-            keypad.UpdateTextInput(Value.ToString());
+            knobKeypad.OnExecuteKnobValueEnter(sender, e);
         }
 
         #endregion

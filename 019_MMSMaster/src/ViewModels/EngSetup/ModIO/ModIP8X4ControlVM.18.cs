@@ -22,7 +22,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
     #endregion
 
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         #region Methods
 
@@ -527,109 +527,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             }
         }
 
-        /// <summary>
-        /// Maps the four ST 2110-30 strings to their formatted forms. Any other string comes back
-        /// unchanged, including the video modes passed in by RefreshItem. A null mode throws.
-        /// </summary>
-        private string FormatAudioModeDisplay(string oldMode)
-        {
-            if (oldMode.CompareTo(Resources.STREAM_FORMAT_2110_30_L16_48K_125US) == 0)
-            {
-                return Resources.STREAM_FORMAT_ST2110_30_L16_48K_125US_FORMATTED;
-            }
-            else if (oldMode.CompareTo(Resources.STREAM_FORMAT_2110_30_L16_48K_1MS) == 0)
-            {
-                return Resources.STREAM_FORMAT_ST2110_30_L16_48K_1MS_FORMATTED;
-            }
-            else if (oldMode.CompareTo(Resources.STREAM_FORMAT_2110_30_L24_48K_125US) == 0)
-            {
-                return Resources.STREAM_FORMAT_ST2110_30_L24_48K_125US_FORMATTED;
-            }
-            else if (oldMode.CompareTo(Resources.STREAM_FORMAT_2110_30_L24_48K_1MS) == 0)
-            {
-                return Resources.STREAM_FORMAT_ST2110_30_L24_48K_1MS_FORMATTED;
-            }
-
-            return oldMode;
-        }
-
-        private DialogResult DisplayDialog(string title, string message, MessageBoxButton button)
-        {
-            try
-            {
-                // The result travels back through Tag, which DialogBoxClicked fills before
-                // closing. If the dialog closes without that event, Tag stays null, the unboxing
-                // cast throws, and DialogResult.None is returned.
-                Dialog_Box msgBox = new Dialog_Box(title, message, button);
-                msgBox.DialogBoxClicked += this.DialogBoxClicked;
-                msgBox.Owner = System.Windows.Application.Current.MainWindow;
-                msgBox.Topmost = true;
-
-                // The icon and layout depend on the title exactly matching one of these localized
-                // texts. Any other title gets none of these settings.
-                if (title == LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Information").InnerText)
-                    msgBox.MMS_Icon = DialogBoxIcon.Info;
-                else if (title == LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Error").InnerText)
-                    msgBox.MMS_Icon = DialogBoxIcon.Error;
-                else if (title == LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Warning").InnerText)
-                    msgBox.MMS_Icon = DialogBoxIcon.Warning;
-                else if (title == LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/Status/SWDiagResults").InnerText)
-                {
-                    msgBox.MMS_Icon = DialogBoxIcon.Info;
-                    msgBox.messageBoxTitle.FontSize = 20;
-                    msgBox.messageTextBox.FontSize = 16;
-                    msgBox.messageTextBox.TextAlignment = TextAlignment.Left;
-                }
-
-                msgBox.ShowDialog();
-                DialogResult result = (DialogResult)msgBox.Tag;
-                return result;
-            }
-            catch (Exception ex)
-            {
-                LogManager.LogException(ex);
-            }
-
-            return DialogResult.None;
-        }
-
-        private void DialogBoxClicked(object sender, DialogBoxEventArgs e)
-        {
-            try
-            {
-                Dialog_Box msgBox = (Dialog_Box)sender;
-                msgBox.Tag = e.Result;
-                // Detaches the handler so a closed dialog keeps no reference to this page.
-                msgBox.DialogBoxClicked -= this.DialogBoxClicked;
-                msgBox.Close();
-            }
-            catch (Exception ex)
-            {
-                LogManager.LogException(ex);
-            }
-        }
-
         // ===================== HELPER FUNCTIONS =====================
-
-        private static string ConvertIPVideoModeEnumToStringMode(eIpVideoMode mode)
-        {
-            switch (mode)
-            {
-                case eIpVideoMode.AutoDetect:
-                    return "Auto Detect";
-                case eIpVideoMode.Video_TICO_2022_6:
-                    return Resources.STREAM_FORMAT_2022_6;
-                case eIpVideoMode.Video_ST2110_20:
-                    return Resources.STREAM_FORMAT_2110_20;
-                case eIpVideoMode.Video_4K_TICO_2022_6:
-                    return Resources.STREAM_FORMAT_4K_TICO_2022_6;
-                case eIpVideoMode.Video_4K_2110_20:
-                    return Resources.STREAM_FORMAT_4K_2110_20;
-                default:
-                    // Unknown values display as Auto Detect, the same as AutoDetect itself.
-                    return "Auto Detect";
-            }
-        }
 
         private static string ConvertIPAudioModeEnumToStringMode(eIpAudioMode mode)
         {
@@ -648,31 +546,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     // looks the same as one that really uses that format.
                     return Resources.STREAM_FORMAT_2110_30_L16_48K_125US;
             }
-        }
-
-        /// <summary>
-        /// Expects the board value with the first octet in its most significant byte. Every
-        /// address, mask, gateway and IGMPv3 source on this page goes through here.
-        /// </summary>
-        private static IPAddress ConvertUintToIPAddress(uint source)
-        {
-            // IPAddress stores it as a long, which needs to be flipped first
-            uint flippedIP = FlipAddress(source);
-            // A uint always lies in 0..0xFFFFFFFF, so the IPAddress constructor's range check
-            // never throws here.
-            long longIpAddress = Convert.ToInt64(flippedIP);
-            IPAddress _newIPAddress = new IPAddress(longIpAddress);
-
-            return _newIPAddress;
-        }
-
-        private static uint FlipAddress(uint source)
-        {
-            // Reverses the four bytes so that IPAddress(long), which reads its lowest byte as the
-            // first octet, prints the octets in the order held in source. Example: 0xC0A80001
-            // becomes 0x0100A8C0, which is shown as 192.168.0.1.
-            uint flippedIPaddress = ((source & 0x000000ff) << 24) | ((source & 0x0000ff00) << 8) | ((source & 0x00ff0000) >> 8) | ((source & 0xff000000) >> 24);
-            return flippedIPaddress;
         }
 
         private void OnIPAddressEnter(object sender, object Value)
@@ -700,18 +573,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 _ipKeypad.Tag = true;
                 _ipKeypad.Visibility = Visibility.Collapsed;
             }
-        }
-
-        private void DisplayWarningMessage()
-        {
-            var title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Information").InnerText;
-            var message = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/InvalidIPAddress").InnerText;
-
-            var Dialog = new Dialog_Box(title, message, MessageBoxButton.OK);
-            Dialog.Owner = System.Windows.Application.Current.MainWindow;
-            Dialog.Topmost = true;
-            Dialog.MMS_Icon = DialogBoxIcon.Info;
-            Dialog.ShowDialog();
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// <summary>
 	/// Video I/O 8x4 View Model for NMOS and BCD Only
     /// </summary>
-    public partial class ModIP8x4ControlVM : MMS_Master.Pages.PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Asks for a new IGMPv3 SSM source address for one row and writes it to both the full list

@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         #region "Private Methods"
         /// <summary>

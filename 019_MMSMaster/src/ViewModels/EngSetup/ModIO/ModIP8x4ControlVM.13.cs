@@ -10,7 +10,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// A PageModelBase for Modular I/O Frame IP Board Configuration listing all the IP boards in the system.  Of the 16 possible boards,
     /// videoIPListFiltered only contains the boards list that were detected by MFM_CPL on startup or through the Set Defaults button.
     /// </summary>
-    public partial class ModIP8x4ControlVM : MMS_Master.Pages.PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Executes AutoSFPMode chooser command.

@@ -18,7 +18,7 @@ using MMS_Master.Properties;
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         private void SetDefaultsInputs(int numPerBoard, int totalInputs, int startIndex)
         {
@@ -424,28 +424,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         }
 
         /// <summary>
-        /// Matches exact, case-sensitive literal names. Any other string, including a localized
-        /// one, maps to 0.
-        /// </summary>
-        private static ushort ConvertVideoModeToUint(string mode)
-        {
-            switch (mode)
-            {
-                case "Auto Detect":
-                    return 1;
-                case "ST 2022-6":
-                    return 2;
-                case "ST 2110-20":
-                    return 3;
-                case "4K TICO ST 2022-6":
-                    return 4;
-                case "4K ST 2110-20":
-                    return 5;
-                default:
-                    return 0;
-            }
-        }
-        /// <summary>
         /// Matches against the resource strings using culture-sensitive CompareTo. Anything
         /// unmatched returns 0, and a null mode throws NullReferenceException.
         /// </summary>
@@ -463,29 +441,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 return 0;
         }
 
-        /// <summary>
-        /// IPAddress.Parse throws on null or unparsable text. An IPv6 address yields 16 bytes
-        /// rather than 4.
-        /// </summary>
-        private static byte[] ConvertStringToIPBytes(string ipAddressStr)
-        {
-            IPAddress ip = IPAddress.Parse(ipAddressStr);
-            return ip.GetAddressBytes();
-        }
-        /// <summary>
-        /// A null address returns 0 rather than throwing.
-        /// </summary>
-        private static uint ConvertIPtoUint(IPAddress address)
-        {
-            uint convertedValue = 0;
-            if (address != null)
-            {
-                byte[] bytes = address.GetAddressBytes();
-                uint value = BitConverter.ToUInt32(bytes, 0);
-                convertedValue = FlipAddress(value);
-            }
-            return convertedValue;
-        }
         public bool IsAuto
         {
             get

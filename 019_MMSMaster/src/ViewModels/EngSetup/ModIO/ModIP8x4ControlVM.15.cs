@@ -6,7 +6,7 @@ using System.Windows;
 using System.Windows.Markup;
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Read-only; the view cannot change it through binding, so it is set only inside this

@@ -17,7 +17,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// <summary>
     /// This class is the viewmodel for ModIP8x4Control
     /// </summary>
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// This will update a list

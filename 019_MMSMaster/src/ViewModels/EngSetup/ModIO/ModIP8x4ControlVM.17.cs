@@ -14,7 +14,7 @@ using PhyRsrcItem = Devices.ListPhysicalResource.PhyRsrcItem;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Restores edits made but not yet saved from the buffer lists into the live lists. Only

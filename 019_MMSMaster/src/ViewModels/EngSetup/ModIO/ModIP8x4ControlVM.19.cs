@@ -14,7 +14,7 @@ using System.Windows.Controls;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         #region Keypad Responses
         public UInt32 DisplayKeyPad(String msgHeader, String value, Boolean isShowDeletePort, UInt32 defaultPort, ref Boolean useDefault)
@@ -222,13 +222,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             _keypad.Visibility = Visibility.Collapsed;
         }
 
-        /// <summary>
-        /// Nothing to do: Tag stays false, which the callers treat as cancel.
-        /// </summary>
-        private void OnKeypadCancel(object sender)
-        {
-        }
-
         public IPAddress DisplayIPAddressKeyPad(String msgHeader, String value)
         {
             IPAddress newIpAddr = null;
@@ -308,9 +301,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         #endregion
 
         #region Constants
-        private static readonly string MENU_RX_PORT_DEFAULT = "NA";
-        private static readonly string MENU_TX_PORT_DEFAULT = "1000";
-        private static readonly UInt32 FRAME_TX_PORT_DEFAULT = 1000;
         #endregion
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Fills each stream list and its buffer up to totalInputs entries. It visits every second

@@ -11,7 +11,7 @@ using MMS_Master.Pages;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         //FEATURE10-7155 added for downloadable config file for IP
         void AddDataToModIP8x4Config()

@@ -1,7 +1,7 @@
 using MMS_Master.Pages;
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Enum order fixes each member's underlying number, so inserting or reordering members

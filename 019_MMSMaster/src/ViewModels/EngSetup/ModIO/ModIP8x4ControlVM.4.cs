@@ -8,7 +8,7 @@ using System.Diagnostics.Contracts;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         ///     ExecuteChangeModeCmd - Executes when ChangeModeCMD is pressed changed the mode accordingly(video or audio)

@@ -13,7 +13,7 @@ using MMS_Master.Pages;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         private void ExecuteSetDefaultsCmd(object sender)
         {

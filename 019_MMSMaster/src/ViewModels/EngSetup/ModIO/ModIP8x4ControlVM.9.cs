@@ -14,7 +14,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
     #region CLASS ModIP8x4ControlVM
 
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         #region METHODS
 

@@ -13,12 +13,11 @@ using System.Windows.Threading;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class ModIP8x4ControlVM : PageModelBase
+    public partial class ModIP8x4ControlVM : IPControlVMBase
     {
         /// <summary>
         /// Fixed folder and file names used for import and export of the configuration.
         /// </summary>
-        public const string MMSTempPath = @"C:\MMSTemp";
         public const string InputCSVPath = "InputIPConfig.csv";
         public const string OutputCSVPath = "OutputIPConfig.csv";
         public const string SFPCSVPath = "SFPIPConfig.csv";

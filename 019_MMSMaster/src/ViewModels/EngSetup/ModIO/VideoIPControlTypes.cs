@@ -7,7 +7,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// </summary>
     public enum EthernetBoards { Video8x4IP = 6 };
 
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         /// <summary>
         /// Member order sets each value: the first seven are the indexes of ListOfIPLists (video,

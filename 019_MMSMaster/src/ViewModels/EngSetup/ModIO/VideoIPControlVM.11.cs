@@ -19,7 +19,7 @@ using SharedEnums;
 using Devices;
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
 	{
 		#region Methods
 

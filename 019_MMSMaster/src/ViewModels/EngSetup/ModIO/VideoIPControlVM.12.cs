@@ -4,7 +4,7 @@ using MMS_Master.Properties;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : MMS_Master.Pages.PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         /// <summary>
         /// Executes a command to receive or transmit an IP address.

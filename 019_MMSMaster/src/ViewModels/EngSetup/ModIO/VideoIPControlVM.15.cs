@@ -9,7 +9,7 @@ using System.Net;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : MMS_Master.Pages.PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         private int GetIncPort(string port, string originalPort, int inc, bool isFirst, int index, string ErrorMessageType, string typeString)
         {

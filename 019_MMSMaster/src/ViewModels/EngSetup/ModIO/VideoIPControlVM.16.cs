@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region Commands
         #region AutoSFPMode

@@ -9,7 +9,7 @@ using SwitcherMenuShared;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {       
         /// <summary>
         /// Backing field for SelectedSystemIndex; it starts at the first system.

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region Private Methods
         /// <summary>

@@ -15,7 +15,7 @@ using GearBoxDispItem = Devices.ListGearBox.GearBoxDispItem;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         /// <summary>
         /// Pushes speed and mode for rows flagged unsaved to the frame list, then clears every

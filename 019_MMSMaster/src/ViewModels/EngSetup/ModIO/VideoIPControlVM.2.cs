@@ -13,7 +13,7 @@ using MMS_Master.Properties;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-	public partial class VideoIPControlVM : PageModelBase
+	public partial class VideoIPControlVM : IPControlVMBase
 	{
 		/// <summary>
 		/// Reads the current frame connection state and then listens for changes.

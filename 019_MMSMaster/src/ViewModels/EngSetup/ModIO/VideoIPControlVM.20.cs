@@ -15,7 +15,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
     /// <summary>
     /// Contains various lists for counting the current IP addresses, SFP index, and other things.
     /// </summary>
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
 
         /// <summary>

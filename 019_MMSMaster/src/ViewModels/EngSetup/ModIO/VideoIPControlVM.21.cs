@@ -11,7 +11,7 @@ using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region Methods_SetBuffer
 

@@ -21,7 +21,7 @@ using System.Windows.Controls;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region 16X8 Board
 

@@ -19,7 +19,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
     #region Class VideoIPControlVM
 
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region Refreshers        
 

@@ -16,7 +16,7 @@ using System.Linq;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
 	{
         #region ExportToFile
 

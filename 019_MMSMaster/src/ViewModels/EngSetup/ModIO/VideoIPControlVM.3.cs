@@ -8,7 +8,7 @@ using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : MMS_Master.Pages.PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
 
         //Auto setting fields

@@ -17,7 +17,7 @@ using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         #region Commands
 

@@ -9,7 +9,7 @@ using MMS_Master.Models.EngSetup;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         /// <summary>
         /// Sets the quad-link bracket and enabled state of one row after its gearbox or scaler mode

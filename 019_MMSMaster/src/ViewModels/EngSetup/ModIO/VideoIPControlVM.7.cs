@@ -20,7 +20,7 @@ using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-  public partial class VideoIPControlVM : PageModelBase
+  public partial class VideoIPControlVM : IPControlVMBase
   {
     #region "Define Private Methods"
     /// <summary>

@@ -19,7 +19,7 @@ using MMS_Master;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : Pages.PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         /// <summary>
         /// Returns a cell's text, resolving shared strings. The file must be open and the cell must

@@ -11,7 +11,7 @@ using MMS_Master.Pages;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         //Private Methods
         private bool CheckInputs(List<Row> rows, SpreadsheetDocument ipConfigFile)

@@ -15,7 +15,7 @@ using MMS_Master.Pages;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-  public partial class VideoIPControlVM : PageModelBase
+  public partial class VideoIPControlVM : IPControlVMBase
   {
     /// <summary>
     /// The input whose controller and address the IP input configuration is fetched for.

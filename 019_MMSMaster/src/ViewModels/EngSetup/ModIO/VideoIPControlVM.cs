@@ -22,7 +22,7 @@ using Frame = ModularFrame;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-	public partial class VideoIPControlVM : PageModelBase
+	public partial class VideoIPControlVM : IPControlVMBase
 	{
 		/// <summary>
 		/// Board layout: ten 16x8 boards come first, then four 8x4 boards. Per-board counts, start

@@ -7,7 +7,7 @@ using SharedEnums;
 
 namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
-    public partial class VideoIPControlVM : MMS_Master.Pages.PageModelBase
+    public partial class VideoIPControlVM : IPControlVMBase
     {
         // translate audio modes to engine enum without the problem of enum's always being screwed up by Evertz
         private static eIpAudioMode get16Bit125uSecEnum(int numberOfChannels)
