@@ -192,7 +192,7 @@ internal class Module1
 
 	[DllImport(Library, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe UCPPClient* ucppClientNew(ReceiveConnStatusHandler connStatus);
+	internal static extern unsafe UCPPClient* ucppClientNew(ReceiveTriggerHandler trigger, ReceiveStateHandler state, ReceiveConnStatusHandler connStatus);
 
 	[DllImport(Library, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]

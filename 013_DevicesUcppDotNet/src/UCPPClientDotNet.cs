@@ -18,19 +18,52 @@ namespace Devices.UcppDotNet
 		private unsafe UCPPClient* ucppClient;
 
 		/// <summary>
-		/// Kept in a field so that it lives as long as the native client that calls it.
+		/// Kept in fields so that they live as long as the native client that calls them.
 		/// </summary>
+		private ReceiveTriggerHandler receiveTrigger;
+		private ReceiveStateHandler receiveState;
 		private ReceiveConnStatusHandler receiveConnStatus;
 
 		public unsafe UCPPClientDotNet()
 		{
+			this.receiveTrigger = this.OnReceiveTrigger;
+			this.receiveState = this.OnReceiveState;
 			this.receiveConnStatus = this.OnReceiveConnStatus;
-			this.ucppClient = Module1.ucppClientNew(this.receiveConnStatus);
+			this.ucppClient = Module1.ucppClientNew(this.receiveTrigger, this.receiveState, this.receiveConnStatus);
 		}
 
 		internal unsafe UCPPClient* GetUCPPClient()
 		{
 			return this.ucppClient;
+		}
+
+		/// <summary>
+		/// The value wraps the native one, which lives only until the handlers return; its ID is
+		/// the trigger's ID.
+		/// </summary>
+		private unsafe void OnReceiveTrigger(string id, ParameterValue* e)
+		{
+			var trigger = this.Trigger;
+			if(trigger!=null)
+			{
+				ParameterValueDotNet value = new ParameterValueDotNet(e);
+				value.ID = id;
+				trigger(value);
+			}
+		}
+
+		/// <summary>
+		/// As OnReceiveTrigger; the ID is the SID of the state.
+		/// </summary>
+		private unsafe void OnReceiveState(string id, ParameterValue* e)
+		{
+			var updateState = this.UpdateState;
+			if(updateState!=null)
+			{
+				ParameterValueDotNet value = new ParameterValueDotNet(e);
+				value.ID = id;
+				updateState(value);
+			}
 		}
 
 		private void OnReceiveConnStatus(EConnStatus e)

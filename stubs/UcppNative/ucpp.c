@@ -3,12 +3,15 @@
  *
  * A client connection reaches a listener of this same library over a datagram (UDP) or stream
  * (TCP) transport. Subscriptions, unsubscriptions and function calls with a parameter list travel
- * as small text messages; the server side hands them to its callbacks. Parameter lists and values
- * serialize to a text form (counted names and values) and read back from it.
+ * as small text messages; the server side hands them to its callbacks. The listener's side of a
+ * connection (the panel) sends triggers and state values back; the client hands them to its
+ * callbacks. Parameter lists and values serialize to a text form (counted names and values) and
+ * read back from it.
  *
  * Messages: 'H' hello (datagram only), 'A' accept, 'D' disconnect, 'S'sid subscribe,
- * 'U'sid unsubscribe, 'C'<len>:fid<list> function call. The stream transport puts a 4-byte
- * big-endian length before each message.
+ * 'U'sid unsubscribe, 'C'<len>:fid<list> function call, 'T'<len>:tid<value> trigger,
+ * 'V'<len>:sid<value> state. The stream transport puts a 4-byte big-endian length before each
+ * message.
  */
 #define _GNU_SOURCE
 #include <netdb.h>
@@ -40,7 +43,12 @@ _Static_assert(sizeof(ParameterList) <= 8, "ParameterList fits the wrapper's blo
 _Static_assert(sizeof(ParameterValue) <= 40, "ParameterValue fits the wrapper's block");
 
 typedef struct UCPPConnection UCPPConnection;
-typedef struct UCPPClient { void (*status)(int); } UCPPClient;
+typedef struct UCPPClient
+{
+	void (*trigger)(const char *, ParameterValue *);
+	void (*state)(const char *, ParameterValue *);
+	void (*status)(int);
+} UCPPClient;
 typedef struct UCPPServer
 {
 	void (*subscribe)(const char *);
@@ -367,19 +375,21 @@ static int receive_message(int fd, int transport, char *buffer)
 	return length > 0 && length <= MAX_MESSAGE && recv_all(fd, buffer, length) ? length : -1;
 }
 
-/* Builds kind + text, or kind + counted id + list, and sends it. */
-static int send_built(UCPPConnection *c, char kind, const char *id, ParameterList *list)
+/* Builds kind + text, or kind + counted id + list or value, and sends it. */
+static int send_built(UCPPConnection *c, char kind, const char *id, ParameterList *list, ParameterValue *value)
 {
 	Text t = { NULL, 0, 0 };
 	int sent;
 	for (int pass = 0; pass < 2; pass++)
 	{
 		put(&t, &kind, 1);
-		if (list)
+		if (list || value)
 			put_count(&t, strlen(id));
 		put(&t, id, strlen(id));
 		if (list)
 			put_list(&t, list);
+		if (value)
+			put_value(&t, value);
 		if (pass == 0)
 		{
 			t.size = t.length + 1;
@@ -424,10 +434,11 @@ static void conn_close(UCPPConnection *c, int fd, int tellPeer)
 		ucppConnectionUpdateStatus(c, DEVICE_CONN_DISCONNECTED);
 }
 
-/* Hands one received message to the server; returns 0 when the peer said goodbye. */
+/* Hands one received message to the server or client; returns 0 when the peer said goodbye. */
 static int dispatch(UCPPConnection *c, char *message, int length)
 {
 	UCPPServer *s = c->server;
+	UCPPClient *client = c->client;
 	int pos = 1, fidLength;
 	message[length] = 0;
 	if (message[0] == 'D')
@@ -444,6 +455,16 @@ static int dispatch(UCPPConnection *c, char *message, int length)
 			s->call(fid, &list);
 		list_clear(&list);
 		free(fid);
+	}
+	if ((message[0] == 'T' || message[0] == 'V') && (fidLength = read_count(message, length, &pos)) >= 0)
+	{
+		char *id = strndup(message + pos, fidLength);
+		ParameterValue v;
+		void (*to)(const char *, ParameterValue *) = !client ? NULL : message[0] == 'T' ? client->trigger : client->state;
+		if (read_value(&v, message + pos + fidLength, length - pos - fidLength) && to)
+			to(id, &v);
+		free(v.string);
+		free(id);
 	}
 	return 1;
 }
@@ -636,19 +657,34 @@ int ucppConnect(UCPPConnection *c, const char *host, unsigned short port, UCPPCl
 	return 1;
 }
 
-int ucppSubscribe(UCPPConnection *c, const char *sid) { return send_built(c, 'S', sid, NULL); }
-int ucppUnsubscribe(UCPPConnection *c, const char *sid) { return send_built(c, 'U', sid, NULL); }
+int ucppSubscribe(UCPPConnection *c, const char *sid) { return send_built(c, 'S', sid, NULL, NULL); }
+int ucppUnsubscribe(UCPPConnection *c, const char *sid) { return send_built(c, 'U', sid, NULL, NULL); }
 
 int ucppCallFunctionId(UCPPConnection *c, const char *fid, ParameterList *list)
 {
-	return send_built(c, 'C', fid, list);
+	return send_built(c, 'C', fid, list, NULL);
+}
+
+/* The panel's side: a connection that a listener handed over sends a trigger or a state value to
+   the client at the other end. */
+int ucppConnectionSendTrigger(UCPPConnection *c, const char *tid, ParameterValue *value)
+{
+	return send_built(c, 'T', tid, NULL, value);
+}
+
+int ucppConnectionSendState(UCPPConnection *c, const char *sid, ParameterValue *value)
+{
+	return send_built(c, 'V', sid, NULL, value);
 }
 
 /* ---- clients, servers, connectors, listeners ---- */
 
-UCPPClient *ucppClientNew(void (*status)(int))
+UCPPClient *ucppClientNew(void (*trigger)(const char *, ParameterValue *), void (*state)(const char *, ParameterValue *),
+	void (*status)(int))
 {
 	UCPPClient *client = calloc(1, sizeof *client);
+	client->trigger = trigger;
+	client->state = state;
 	client->status = status;
 	return client;
 }
