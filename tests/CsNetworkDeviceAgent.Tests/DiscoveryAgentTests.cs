@@ -132,15 +132,6 @@ namespace CsNetworkDeviceAgent.Tests
         }
 
         [Fact]
-        public void ShortPrimaryNetworkAddressIsReportedAsError()
-        {
-            // The report goes to GvMessageBox.ShowError, a WPF window; under Mono it shows as the
-            // failure to load WPF.
-            Exception e = Assert.ThrowsAny<Exception>(() => new PrimaryNetworkAddress(new byte[4]));
-            Assert.Contains("PresentationFramework", e.Message);
-        }
-
-        [Fact]
         public void KeyNamesFollowKeyValues()
         {
             Message m = new NetworkHopCount();

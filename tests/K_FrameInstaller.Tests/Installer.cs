@@ -69,6 +69,7 @@ namespace K_FrameInstaller.Tests
         readonly Thread _thread;
         volatile bool _stop;
         public volatile string Alias;
+        public volatile string Address = "127.0.0.1";
 
         public Responder(string alias)
         {
@@ -90,7 +91,7 @@ namespace K_FrameInstaller.Tests
                 var record = new DiscoveryResponse();
                 record.AddMessages(new Message[] {
                     new DeviceTypeDescription("Switcher\\K-FRAME\\Studio\\Frame\\XP"), new DeviceName(Alias),
-                    new ClassId((uint)EClassId.GV_KFrame_X), new PrimaryNetworkAddress("127.0.0.1", "255.0.0.0", "127.0.0.254"),
+                    new ClassId((uint)EClassId.GV_KFrame_X), new PrimaryNetworkAddress(Address, "255.0.0.0", "127.0.0.254"),
                     new MACAddress(new PhysicalAddress(new byte[] { 2, 0, 0, 0, 0, 1 })) });
                 byte[] reply = Message.GetMessages(new List<Message> { record });
                 _udp.Send(reply, reply.Length, new IPEndPoint(from.Address, 18264)); // the agent's reply port

@@ -1,5 +1,13 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Resources;
+using System.Xml.Linq;
 using K_FrameInstaller.Models;
+using K_FrameInstaller.SystemView;
+using K_FrameInstaller.ViewModels;
 using K_FrameInstaller.WindowConfig;
 using Xunit;
 
@@ -27,8 +35,9 @@ namespace K_FrameInstaller.Tests
         /// <summary>
         /// The info pane's boxes write the Display copies (MainWindowView's TextChanged handlers);
         /// sending them opens a MessageBox first, which does not load under Mono, so the send is
-        /// not run here. Discard restores the scanned values; once the device has taken a new
-        /// alias, the next scan shows the device once, under it.
+        /// not run here: the device takes the new address and name itself. Discard restores the
+        /// scanned values; after each rescan the tree, the touch view and the selection show the
+        /// device as it now stands.
         /// </summary>
         [Fact]
         public void EditIsDiscardedOrTakenFromTheNextScan()
@@ -39,8 +48,19 @@ namespace K_FrameInstaller.Tests
                 window.VM.RescanBtnCmd.Execute(null);
                 window.WaitForScan();
                 DeviceModel shown = window.Devices.Single();
-                window.VM.SelectedDevice = shown;
+                TreeItem item = window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Single();
+                var notices = new List<string>();
+                shown.PropertyChanged += (s, e) => notices.Add(e.PropertyName);
+                item.PropertyChanged += (s, e) => notices.Add(e.PropertyName);
 
+                device.Address = "127.0.0.2";
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+                Assert.Equal("Studio A (127.0.0.2)", item.Header);
+                Assert.Contains("TouchViewText", notices);
+                Assert.Contains("Header", notices);
+
+                window.VM.SelectedDevice = shown;
                 shown.Props.DeviceAliasDisplay = "Studio B";
                 shown.Props.SubnetMaskDisplay = "255.255.0.0";
                 Assert.True(shown.Props.HasChangedValue);
@@ -48,12 +68,29 @@ namespace K_FrameInstaller.Tests
                 Assert.Equal("Studio A", shown.Props.DeviceAliasDisplay);
                 Assert.False(shown.Props.HasChangedValue);
 
+                shown.Props.DeviceAliasDisplay = "Studio B";
                 device.Alias = "Studio B";
                 window.VM.RescanBtnCmd.Execute(null);
                 window.WaitForScan();
 
-                Assert.Equal("Studio B", window.Devices.Single().Props.DeviceAlias);
-                Assert.StartsWith("Studio B", window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Single().Header);
+                Assert.Same(window.Devices.Single(), window.VM.SelectedDevice);
+                Assert.Equal("Studio B", shown.Props.DeviceAlias);
+                Assert.False(shown.Props.HasChangedValue);
+                Assert.Equal("Studio B (127.0.0.2)", window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Single().Header);
+            }
+        }
+
+        /// <summary>
+        /// WPF opens the StartupUri of App.xaml (copied beside the tests) as the BAML resource of
+        /// that name in the assembly's .g.resources.
+        /// </summary>
+        [Fact]
+        public void StartupWindowIsBuiltUnderTheNameAppXamlGivesIt()
+        {
+            string startupUri = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App.xaml")).Root.Attribute("StartupUri").Value;
+            using (var reader = new ResourceReader(typeof(MainWindowVM).Assembly.GetManifestResourceStream("K_FrameInstaller.g.resources")))
+            {
+                Assert.Contains(Path.ChangeExtension(startupUri, ".baml").ToLowerInvariant(), reader.Cast<DictionaryEntry>().Select(e => (string)e.Key));
             }
         }
 

@@ -29,6 +29,16 @@ namespace K_FrameInstaller.Models
             get { return string.Format("{0} ({1})", Props.DeviceAlias, Props.DeviceIPAddress); }
         }
 
+        /// <summary>
+        /// Takes the properties of a later scan of the same device.
+        /// </summary>
+        public void Update(DeviceProperties props)
+        {
+            Props = props;
+            Notify("Props");
+            Notify("TouchViewText");
+        }
+
         public bool IsSelected
         {
             get { return _isSelected; }

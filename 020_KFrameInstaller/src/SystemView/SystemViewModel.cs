@@ -4,6 +4,7 @@ using K_FrameInstaller.Models;
 using K_FrameInstaller.Properties;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
@@ -22,6 +23,8 @@ namespace K_FrameInstaller.SystemView
         private readonly Action<object> _updateDevice;
         private readonly Dispatcher _dispatcher = Dispatcher.CurrentDispatcher;
         private readonly ConcurrentQueue<Action> _changes = new ConcurrentQueue<Action>();
+        /// <summary>Removed devices by MAC address, taken up again when the device comes back.</summary>
+        private readonly Dictionary<string, DeviceModel> _removed = new Dictionary<string, DeviceModel>();
         private readonly TreeItem _root;
 
         public SystemViewModel(Action<ISystemDevice> selectDevice, Action<object> updateDevice)
@@ -66,13 +69,20 @@ namespace K_FrameInstaller.SystemView
         }
 
         /// <summary>
-        /// A device already shown (same MAC address) is kept as it is; the refresh queues its
-        /// removal first when its tree data changed.
+        /// A device already shown (same MAC address) takes the new scan's properties where it
+        /// stands; the refresh queues its removal first when its tree data changed. A device that
+        /// comes back is the model it was, so a selection of it follows it.
         /// </summary>
         private void Add(DeviceProperties props)
         {
-            if (GroupList.Any(g => g.DeviceList.Any(d => d.Props.DeviceMACAddressDisplay == props.DeviceMACAddressDisplay)))
+            DeviceModel device = GroupList.SelectMany(g => g.DeviceList).FirstOrDefault(d => d.Props.DeviceMACAddressDisplay == props.DeviceMACAddressDisplay);
+            if (device != null)
             {
+                if (DeviceModel.TreeItemEquality(device.Props, props))
+                {
+                    device.Update(props);
+                    _root.Children.SelectMany(g => g.Children).First(i => i.OriginItem == device).Header = device.TouchViewText;
+                }
                 return;
             }
 
@@ -90,7 +100,15 @@ namespace K_FrameInstaller.SystemView
                 groupItem = _root.Children.First(i => i.OriginItem == group);
             }
 
-            DeviceModel device = new DeviceModel(props);
+            if (_removed.TryGetValue(props.DeviceMACAddressDisplay, out device))
+            {
+                _removed.Remove(props.DeviceMACAddressDisplay);
+                device.Update(props);
+            }
+            else
+            {
+                device = new DeviceModel(props);
+            }
             group.DeviceList.Add(device);
             groupItem.Children.Add(new TreeItem(device.TouchViewText, device));
         }
@@ -104,6 +122,7 @@ namespace K_FrameInstaller.SystemView
             {
                 if (group.DeviceList.Remove(device))
                 {
+                    _removed[device.Props.DeviceMACAddressDisplay] = device;
                     TreeItem groupItem = _root.Children.First(i => i.OriginItem == group);
                     groupItem.Children.Remove(groupItem.Children.First(i => i.OriginItem == device));
                     if (group.DeviceList.Count == 0)

@@ -1,3 +1,4 @@
+using CsLib;
 using System.Collections.ObjectModel;
 
 namespace K_FrameInstaller.SystemView
@@ -6,8 +7,10 @@ namespace K_FrameInstaller.SystemView
     /// A node of the system tree view: its text, the device or group it stands for (null for the
     /// root) and its child nodes.
     /// </summary>
-    public class TreeItem
+    public class TreeItem : BaseViewModel
     {
+        private string _header;
+
         public TreeItem(string header, ISystemDevice originItem)
         {
             Header = header;
@@ -15,7 +18,15 @@ namespace K_FrameInstaller.SystemView
             Children = new ObservableCollection<TreeItem>();
         }
 
-        public string Header { get; private set; }
+        public string Header
+        {
+            get { return _header; }
+            set
+            {
+                _header = value;
+                Notify("Header");
+            }
+        }
         public ISystemDevice OriginItem { get; private set; }
         public ObservableCollection<TreeItem> Children { get; private set; }
         public bool IsExpanded { get; set; } = true;
