@@ -1,7 +1,8 @@
 /*
  * Stand-in for the native codec libraries that ImageStore_Converter imports (LibEIF, LibMIVONOR,
- * LibFFMpeg, LibDALNONEX, LibTGA, LibXtenDD). This header is the part they share: a plain container
- * of their own, so that a file written through one of them reads back the same frames.
+ * LibFFMpeg, LibDALNONEX, LibXtenDD; LibTGA reads Targa files instead). This header is the part they
+ * share: a plain container of their own, so that a file written through one of them reads back the
+ * same frames.
  *
  * File layout: a header (magic "ICSF", width, height, frame count, key flag, line rate, frame rate,
  * description), then the frames. Each frame is a video plane, followed by a key plane when the key
