@@ -1471,18 +1471,18 @@ namespace Devices
                 ListSuiteDesiredDev matchDefEngNames = new ListSuiteDesiredDev(E_LID.kListSuitePreferences,
                     CPLHelper.EncodeDIDSuitePreference(), (int)SetType.kCompetitorSuiteID,
                     E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
-                ListCollection.Add(E_LID.kListSuitePreferences, matchDefEngNames);
+                ListCollection.Add(E_LID.E_DesiredLogicalResources, matchDefEngNames);
                 matchDefEngNames.Subscribe();
 
                 MatchSetDefScalars = new ListSuiteDesiredDev(E_LID.kListSuitePreferences,
                     CPLHelper.EncodeDIDSystemConfigSuite(SuiteIDType.kUIProfileSuite1), 0,
                     E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
-                ListCollection.Add(E_LID.kListSuitePreferences, MatchSetDefScalars);
+                ListCollection.Add(E_LID.E_MatchSetDefScalars, MatchSetDefScalars);
 
                 ListSuiteDesiredDev auxDevPanelNames = new ListSuiteDesiredDev(E_LID.kListSuitePreferences,
                     E_DID.kDIDSourceAdjust, (int)SetType.kCompetitorSuiteID,
                     E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
-                ListCollection.Add(E_LID.kListSuitePreferences, auxDevPanelNames);
+                ListCollection.Add(E_LID.E_SWPWSources, auxDevPanelNames);
 
                 ListResourceAllocation resourceAllocationList = new ListResourceAllocation(E_LID.kListResourceAllocation,
                     CPLHelper.EncodeDIDSuitePreference(), E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
@@ -1506,6 +1506,18 @@ namespace Devices
                 ListPhysicalResource physicalResourceListRouterType = new ListPhysicalResource(E_LID.kListPhysicalResource,
                     (E_DID)(0x01000000), (int)eResourceType.kRouter, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
                 ListCollection.Add(E_LID.kListPhysicalResource, (ushort)eResourceType.kRouter, physicalResourceListRouterType);
+
+                // The board status lists: the modular boards under the bare list ID, and one list
+                // per board type, whose number is also its key.
+                ListPhysicalResource modularBoardStatus = new ListPhysicalResource(E_LID.E_BoardStatus,
+                    (E_DID)(0x01000000), 0, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
+                ListCollection.Add(E_LID.E_BoardStatus, modularBoardStatus);
+                modularBoardStatus.Subscribe();
+                foreach (E_BoardStatus board in new E_BoardStatus[] { E_BoardStatus.REF_8x4, E_BoardStatus.VIDEO_16x8, E_BoardStatus.VIDEO_8x4 })
+                {
+                    ListCollection.Add(E_LID.E_BoardStatus, (ushort)board, new ListPhysicalResource(E_LID.E_BoardStatus,
+                        (E_DID)(0x01000000), (ushort)board, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq));
+                }
 
                 ListSrcAliasNames sourceListWithUserNames = new ListSrcAliasNames(E_LID.kListSrcAliasNames,
                     E_DID.kDIDSuitePreferences, E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubForceUpdates);

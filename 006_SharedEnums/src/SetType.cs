@@ -3,8 +3,9 @@ namespace SharedEnums
     /// <summary>
     /// List numbers a list subscription passes with its E_LID and E_DID. Lists that share one E_LID and
     /// DID (the three destination-plus-name lists on the router DID) are told apart only by this
-    /// number, so every member has its own value. kPhysicalSourceSetStart is last because sets are
-    /// counted up from it (+ 0 sources, + 1 DVEs).
+    /// number, so each of those has its own value. Physical source sets are counted up from the
+    /// frame's input sources (+ 0 sources, + 1 DVEs), the list numbers 1 and 2 the HDR lists are
+    /// read under.
     /// </summary>
     public enum SetType
     {
@@ -30,7 +31,7 @@ namespace SharedEnums
         kCompetitorSuiteID3 = 0x6,
         #endregion
         #region kPhysicalSourceSetStart
-        kPhysicalSourceSetStart = 0x7,
+        kPhysicalSourceSetStart = kFrameInputSource,
         #endregion
     }
 }

@@ -90,18 +90,19 @@ namespace SharedEnums
         /// </summary>
         kVideo_Default                    =  8,
         kVideo_First                      =  0,
-        kVideo_Last                       = 487,
-        kVideo_Last_Frame_Operating_Mode  = 487,
+        kVideo_Last                       = 54,
+        kVideo_Last_Frame_Operating_Mode  = 54,
         /// <summary>
-        /// NumModes must stay Last - First + 1 (487 - 0 + 1 = 488). A new mode needs Last,
-        /// Last_Frame_Operating_Mode and NumModes raised together.
+        /// NumModes must stay Last - First + 1 (54 - 0 + 1 = 55). A new mode needs Last,
+        /// Last_Frame_Operating_Mode and NumModes raised together. The names after
+        /// kVideo_Last_1080p are not modes of this range: they take numbers above it.
         /// </summary>
-        kVideo_NumModes                   = 488,
+        kVideo_NumModes                   = 55,
 
         // these used to remap videomodes to linerates
         kVideo_First_1080p                = 15,
         kVideo_Last_1080p                 = 31,
-        AirMix_OSD = 55,
+        AirMix_OSD = 493,
         ATOM_2SI = 56,
         ATOM_2SI_u2 = 57,
         ATOM_2SI_u3 = 58,

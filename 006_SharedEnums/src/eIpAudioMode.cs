@@ -67,7 +67,7 @@ namespace SharedEnums
 		kL2448K125us_13		=	46,     /* 16 Ch IP Out Level B, 48KHz, 125 us, 13 Channels IP Stream      */
 		kL2448K125us_14		=	47,     /* 16 Ch IP Out Level B, 48KHz, 125 us, 14 Channels IP Stream      */
 		kL2448K125us_15		=	48,     /* 16 Ch IP Out Level B, 48KHz, 125 us, 15 Channels IP Stream      */
-		AES192 = 49,
+		AES192 = 205,
 		AUDIO_MODE_L16_48K_125US = 50,
 		AUDIO_MODE_L16_48K_1MS = 51,
 		AUDIO_MODE_L24_48K_125US = 52,
@@ -224,10 +224,10 @@ namespace SharedEnums
 		STEREO24_8_Chs_125uSec = 203,
 		STEREO24_9_Chs_125uSec = 204,
 	   /// <summary>
-	   /// kIpAudioModeLast is one past the highest mode, 204. It can serve as an exclusive upper
-	   /// bound or as the size of a table indexed by mode. A new mode takes 205, and this marker
-	   /// moves up to 206.
+	   /// kIpAudioModeLast is one past the highest mode, 48. It can serve as an exclusive upper
+	   /// bound or as the size of a table indexed by mode. A new mode takes 49, and this marker
+	   /// moves up to 50. The names above 49 are not modes of this range.
 	   /// </summary>
-	   kIpAudioModeLast		=	205,     /*  Must add new values before this line								 */
+	   kIpAudioModeLast		=	49,     /*  Must add new values before this line								 */
 	}
 }

@@ -1,6 +1,7 @@
 namespace SharedEnums {
     /// <summary>
     /// kSystemAll (16) follows the last component, so new components must be added before it.
+    /// The names from eEngSetup on take numbers above it.
     /// </summary>
     public enum eSystemComponents : int {
         kSystemSwOpsMgr = 0,
@@ -19,12 +20,12 @@ namespace SharedEnums {
         kSystemCameraBag,
         kSystemPBus2DeviceMgr,
         kSystemPBus2AcquisitionMap,
-        eEngSetup,
+        eEngSetup = 17,
         kEngSetup,
         kFrame,
         kSCSwitcherMain,
         kSwitcher,
 
-        kSystemAll
+        kSystemAll = 16
     }
 }

@@ -112,8 +112,8 @@ namespace KSP.Tests
         public void EachBankHasItsOwnBusColours()
         {
             Assert.Equal(ColorSet.Green, MEBusColors.BusColor(MEBank.ME1, MEBus.A));
-            Assert.Equal(ColorSet.Red, MEBusColors.BusColor(MEBank.PGM, MEBus.A));
-            Assert.Equal(ColorSet.LightMagenta, MEBusColors.BusColor(MEBank.ME4, MEBus.C));
+            Assert.Equal(ColorSet.Red, MEBusColors.BusColor(MEBank.ME4, MEBus.A));
+            Assert.Equal(ColorSet.LightMagenta, MEBusColors.BusColor(MEBank.ME5, MEBus.C));
             Assert.Equal(ColorSet.LightBlue, MEBusColors.BusColor(MEBank.ME2, MEBus.Key8));
         }
 

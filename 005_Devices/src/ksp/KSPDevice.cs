@@ -222,10 +222,10 @@ namespace Devices.ksp
         PGM,
         ME4,
         /// <summary>
-        /// The soft panel's fourth ME button: the ME at index 4.
+        /// Banks of their own beside ME4: the soft panel keeps colours and delegations per bank.
         /// </summary>
-        ME5 = ME4,
-        ME67 = ME4
+        ME5,
+        ME67
     }
 
     public enum MEKeyBus

@@ -118,7 +118,7 @@ namespace KSP.Utility
             ME4.Add(MEBus.DTD, ColorSet.LightMagenta);
             ME4.Add(MEBus.DTE, ColorSet.LightBlue);
 
-            meColors.Add(MEBank.PGM, ME4);
+            meColors.Add(MEBank.ME4, ME4);
         }
 
         /// <summary>

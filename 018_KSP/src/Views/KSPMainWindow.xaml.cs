@@ -148,7 +148,7 @@ namespace KSP.Views
             DefaultDelegationForME(MEBank.ME2);
             DefaultDelegationForME(MEBank.ME3);
             DefaultDelegationForME(MEBank.ME5);
-            DefaultDelegationForME(MEBank.PGM);
+            DefaultDelegationForME(MEBank.ME4);
             VerifyAndLoadPreviousRowDelegationXml();
 
             TallyRowDelegationButtons(delegationManager.CurrentRow);
