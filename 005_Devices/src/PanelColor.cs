@@ -32,8 +32,32 @@ namespace Devices
 		{
 		    number = colorNumber;
 		    name = colorName;
-            
+            redColorHi = new PanelColorChannel(this, 0, SetRed);
+            greenColorHi = new PanelColorChannel(this, 2, SetGreen);
+            blueColorHi = new PanelColorChannel(this, 4, SetBlue);
 		}
+
+        private PanelColorChannel redColorHi;
+        private PanelColorChannel greenColorHi;
+        private PanelColorChannel blueColorHi;
+
+        /// <summary>
+        /// The red, green and blue channels of the hi tally, as the colour knobs show and set them.
+        /// </summary>
+        public PanelColorChannel RedColorHi
+        {
+            get { return redColorHi; }
+        }
+
+        public PanelColorChannel GreenColorHi
+        {
+            get { return greenColorHi; }
+        }
+
+        public PanelColorChannel BlueColorHi
+        {
+            get { return blueColorHi; }
+        }
 
         public PanelDeviceProperty HiTally
         {
@@ -227,5 +251,46 @@ namespace Devices
 
         }
         
+    }
+    /// <summary>
+    /// One channel (RR, GG or BB) of a panel colour's hi tally, 0-255. Setting it sends the colour
+    /// with that channel changed, as PanelColor.SetRed, SetGreen and SetBlue do.
+    /// </summary>
+    public class PanelColorChannel : INotifyPropertyChanged
+    {
+        private PanelColor color;
+        private int offset;
+        private Action<int> setChannel;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public PanelColorChannel(PanelColor color, int offset, Action<int> setChannel)
+        {
+            this.color = color;
+            this.offset = offset;
+            this.setChannel = setChannel;
+        }
+
+        public object Property
+        {
+            get
+            {
+                object hi = color.HiTally.Property;
+                if (hi == null)
+                {
+                    return 0;
+                }
+                return Convert.ToInt32(hi.ToString().Replace("0x", string.Empty).Substring(offset, 2), 16);
+            }
+            set
+            {
+                setChannel(Convert.ToInt32(value));
+                PropertyChangedEventHandler handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("Property"));
+                }
+            }
+        }
     }
 }

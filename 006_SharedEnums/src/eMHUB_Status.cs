@@ -7,5 +7,10 @@ namespace SharedEnums
 	{
 		MHUB_OPERATIONAL = 0,
 		MHUB_RECOVERY_MODE = 1,
+		/// <summary>
+		/// No MHUB is present: the status the IP page's auto-detect requests wait for, as they
+		/// are sent in neither of the other two.
+		/// </summary>
+		MHUB_NOT_PRESENT = 2,
 	}
 }

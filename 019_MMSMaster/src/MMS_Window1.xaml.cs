@@ -3097,6 +3097,11 @@ namespace MMS_Master
 					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<SourceOps_BusLink>(secondLevelNode.InnerText));
 
 				secondLevelNode =
+					node.SelectSingleNode("Second_Level/Button_06/@ID");
+				if (secondLevelNode != null)
+					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<Pages.EngSetup.EngMatchSetDefSetup.Eng_MatchSetDefSetup>(secondLevelNode.InnerText));
+
+				secondLevelNode =
 					node.SelectSingleNode("Second_Level/Button_07/@ID");
 				if (secondLevelNode != null)
 					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<SourceOps_SourceRules>(secondLevelNode.InnerText));

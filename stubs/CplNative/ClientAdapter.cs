@@ -1,6 +1,6 @@
 // Stand-in for the connection state of the native CPL client (one CCPLClientAdapter): the frame it
-// is connected to, its registered callbacks and subscriptions, and the receive thread on which the
-// native client reports values and list items.
+// is connected to, its registered callbacks and subscriptions, the receive thread on which the
+// native client reports values and list items, and the link message it posts to the status window.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -8,6 +8,7 @@ using System.IO;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using SharedEnums;
 
@@ -97,6 +98,7 @@ internal unsafe sealed class ClientAdapter
 			Frame = frame;
 		frame.Attach(this);
 		Log("open " + address + ":" + port + " source port " + sourcePort + " " + (eConnType)connType);
+		PostStatus();
 		return true;
 	}
 
@@ -112,7 +114,36 @@ internal unsafe sealed class ClientAdapter
 			return false;
 		frame.Detach(this);
 		Log("close");
+		PostStatus();
 		return true;
+	}
+
+	/// <summary>
+	/// The link message (CM_WM_FRAME_CONNECT_STATUS) that the windows given to SetStatusHandle
+	/// handle: wParam 1 when the link to the frame is up, 0 when it is down; lParam unused.
+	/// </summary>
+	const int WM_COMM_STATUS = 2425;
+
+	[DllImport("user32.dll")]
+	static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+	/// <summary>
+	/// Posts the link's state to the status window: when the link comes up or goes down, and when
+	/// a window is given (the programs open the link before their window exists). Only Windows has
+	/// user32 and window handles; elsewhere nothing is posted.
+	/// </summary>
+	public void PostStatus()
+	{
+		int window;
+		bool linked;
+		lock (m_lock)
+		{
+			window = StatusWindow;
+			linked = Frame != null;
+		}
+		if (window == 0 || Environment.OSVersion.Platform != PlatformID.Win32NT)
+			return;
+		PostMessage(new IntPtr(window), WM_COMM_STATUS, new IntPtr(linked ? 1 : 0), IntPtr.Zero);
 	}
 
 	static bool IsThisMachine(string address)

@@ -93,6 +93,7 @@ public static unsafe class NativeClient
 		if (a == null)
 			return -1;
 		a.StatusWindow = hWnd;
+		a.PostStatus();
 		return 0;
 	}
 

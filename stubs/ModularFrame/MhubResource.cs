@@ -1,17 +1,18 @@
-// Stand-in for the frame library's MHUB resource: the MHUB status and the firmware upgrade state
-// per router type, as last set on the stand-in.
+// Stand-in for the frame library's MHUB resource: the MHUB status, the setting
+// ModularFrame\MhubStatus (an eMHUB_Status name; MHUB_OPERATIONAL when unset), and the firmware
+// upgrade state per router type, as last set on the stand-in.
+using System;
 using System.Collections.Generic;
+using CsLib;
 using SharedEnums;
 
 public static class MhubResource
 {
-    public static eMHUB_Status Status { get; set; }
-
     public static Dictionary<eRouterType, eMHUB_FirmwareUpgradeState> UpgradeStatus { get; } = new Dictionary<eRouterType, eMHUB_FirmwareUpgradeState>();
 
     public static eMHUB_Status MhubGetStatus()
     {
-        return Status;
+        return (eMHUB_Status)Enum.Parse(typeof(eMHUB_Status), GvRegistry.The.GetString("MhubStatus", eMHUB_Status.MHUB_OPERATIONAL.ToString(), "ModularFrame"));
     }
 
     public static eMHUB_FirmwareUpgradeState MhubGetUpgradeStatus(eRouterType routerType)

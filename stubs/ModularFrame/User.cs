@@ -1,5 +1,9 @@
 // Stand-in for the user settings of the frame library: the logged-in user and its privilege level
-// (User_Settings.User.PrivLevel), read through AbstractModel.User.
+// (User_Settings.User.PrivLevel), read through AbstractModel.User. The level is the setting
+// ModularFrame\PrivilegeLevel (a PrivLevel name; NoAccess when unset).
+using System;
+using CsLib;
+
 namespace ModularFrame.User_Settings
 {
     public class User
@@ -7,8 +11,12 @@ namespace ModularFrame.User_Settings
         public enum PrivLevel
         {
             NoAccess,
+            FullAccess,
         }
 
-        public PrivLevel PrivelegeLevel { get; set; }
+        public PrivLevel PrivelegeLevel
+        {
+            get { return (PrivLevel)Enum.Parse(typeof(PrivLevel), GvRegistry.The.GetString("PrivilegeLevel", PrivLevel.NoAccess.ToString(), "ModularFrame")); }
+        }
     }
 }

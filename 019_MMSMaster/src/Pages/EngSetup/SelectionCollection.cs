@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Windows.Threading;
 
 namespace MMS_Master.Pages.EngSetup
 {
@@ -21,6 +25,92 @@ namespace MMS_Master.Pages.EngSetup
     /// </summary>
     public class SelectionCollection<T> : ObservableCollection<T> where T : class, ISelectable
     {
+        private bool isMultipleSelectionSupported;
+        private T pendingItem;
+
+        /// <summary>
+        /// Raised when IsMultipleSelectionSupported changes.
+        /// </summary>
+        public event EventHandler IsMultipleSelectionSupportedChanged;
+
+        /// <summary>
+        /// Whether a pick adds to the items picked before (multi select) or replaces them. Turning
+        /// it off keeps only the first item.
+        /// </summary>
+        public bool IsMultipleSelectionSupported
+        {
+            get { return isMultipleSelectionSupported; }
+            set
+            {
+                if (isMultipleSelectionSupported != value)
+                {
+                    isMultipleSelectionSupported = value;
+                    while (!value && Count > 1)
+                    {
+                        RemoveAt(Count - 1);
+                    }
+                    OnPropertyChanged(new PropertyChangedEventArgs("IsMultipleSelectionSupported"));
+                    if (IsMultipleSelectionSupportedChanged != null)
+                    {
+                        IsMultipleSelectionSupportedChanged(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Picks the items not picked yet, in order.
+        /// </summary>
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                if (!Contains(item))
+                {
+                    Add(item);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Toggles the item as IsMultipleSelectionSupported says.
+        /// </summary>
+        public void ToggleSelection(T item)
+        {
+            ToggleSelection(item, IsMultipleSelectionSupported, false);
+        }
+
+        /// <summary>
+        /// As ToggleSelection(item); with isSelectOnly a picked item stays picked.
+        /// </summary>
+        public void ToggleSelection(T item, bool isSelectOnly)
+        {
+            ToggleSelection(item, IsMultipleSelectionSupported, isSelectOnly);
+        }
+
+        /// <summary>
+        /// Marks the item IsTogglePending and toggles it once the dispatcher is idle, so that of a
+        /// run of picks (a knob being turned) only the item it stops at is toggled.
+        /// </summary>
+        public void DelayToggleSelection(T item)
+        {
+            if (pendingItem != null)
+            {
+                pendingItem.IsTogglePending = false;
+            }
+            pendingItem = item;
+            item.IsTogglePending = true;
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() =>
+            {
+                if (pendingItem == item)
+                {
+                    pendingItem = null;
+                    item.IsTogglePending = false;
+                    ToggleSelection(item);
+                }
+            }));
+        }
+
         /// <summary>
         /// The item picked first, or null when nothing is picked.
         /// </summary>

@@ -9,6 +9,12 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
     /// </summary>
     public abstract class AssignableResourceViewModel : ResourceViewModel
     {
+        /// <summary>
+        /// Where the index of a resource starts in its device ID (image stores: index + 32 above the
+        /// low four bits).
+        /// </summary>
+        protected const int BitShiftAmount = 4;
+
         private int logicalIndex;
         private int physicalIndex;
         /// <summary>

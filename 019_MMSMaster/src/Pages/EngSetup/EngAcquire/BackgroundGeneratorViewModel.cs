@@ -8,7 +8,7 @@ using Devices.ResourceAcquisition;
 using MMS_Master.Localization;
 using SharedEnums;
 using UIShared.UIUpdate;
-using SystemResources = Devices.SystemResources;
+using SystemResources = MMS_Master.SystemResources;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

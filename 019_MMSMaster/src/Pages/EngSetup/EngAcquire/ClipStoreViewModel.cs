@@ -6,7 +6,7 @@ using Devices.CplParameters;
 using Devices.ResourceAcquisition;
 using MMS_Master.Localization;
 using UIShared.UIUpdate;
-using SystemResources = Devices.SystemResources;
+using SystemResources = MMS_Master.SystemResources;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

@@ -3,7 +3,7 @@ using Devices.ResourceAcquisition;
 using SharedEnums;
 using MMS_Master.Localization;
 using Devices;
-using CPLClientDotNet;
+using Devices.CPLClientDotNet;
 
 namespace MMS_Master.Pages.EngSetup.EngAcquire
 {

@@ -31,6 +31,15 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         void AcquireAllResources();
         void AcquireAllResources(bool isHD);
         void ReleaseAllResources();
+        /// <summary>
+        /// Only the release side has a keyer-pair form; there is no matching acquire.
+        /// </summary>
+        void ReleaseSelectedLogicalResourceKeyerPair();
+        bool IsSelected { get; }
+        /// <summary>
+        /// Settable, so the selection manager can be replaced after construction.
+        /// </summary>
+        LogicalPhysicalSelectionManager SelectionManager { get; set; }
     }
 
     /// <summary>
@@ -154,6 +163,16 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             set
             {
             }
+        }
+
+        public bool IsSlapshotOrSalsa
+        {
+            get { return IsSlapshot || IsSalsa; }
+        }
+
+        public bool IsSystemModelLarge
+        {
+            get { return SystemResources.Frame.IsSystemModelLarge; }
         }
 
         /// <summary>
@@ -730,6 +749,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         public virtual void OnSystemTypeChanged()
         {
+        }
+
+        public override void UpdateSystemModel(E_SystemModel systemModel)
+        {
+            OnSystemTypeChanged();
         }
 
         /// <summary>

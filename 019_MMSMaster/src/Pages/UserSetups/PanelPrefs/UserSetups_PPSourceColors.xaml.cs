@@ -23,6 +23,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 {
     public partial class UserSetups_PPSourceColors : PageBase
     {
+        public static RoutedCommand SelectSourceCmd = new RoutedCommand("SelectSourceCmd", typeof(UserSetups_PPSourceColors));
+        public static RoutedCommand ChooseSrcColorCmd = new RoutedCommand("ChooseSrcColorCmd", typeof(UserSetups_PPSourceColors));
+        public static RoutedCommand ToggleINVCmd = new RoutedCommand("ToggleINVCmd", typeof(UserSetups_PPSourceColors));
+        public static RoutedCommand UserColorSelect = new RoutedCommand("UserColorSelect", typeof(UserSetups_PPSourceColors));
         private DispatcherTimer listTimer;
         private UserSetups_PPSourceColors_ViewModel _viewModel;
         private PanelPrefSourceColorUpdateUIMessageFactory _uiUpdateMessageFactory = new PanelPrefSourceColorUpdateUIMessageFactory();

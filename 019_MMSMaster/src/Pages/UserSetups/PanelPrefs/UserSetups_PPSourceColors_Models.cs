@@ -7,6 +7,7 @@ using SharedEnums;
 using System.Windows.Media;
 using UIShared.UIUpdate;
 using System.ComponentModel;
+using System.Windows.Input;
 using CsLib;
 
 namespace MMS_Master.Pages.UserSetups.PanelPrefs
@@ -63,9 +64,21 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
             }
         }
 
+        /// <summary>
+        /// Get whether the color can be chosen: only while a source is selected to take it
+        /// </summary>
+        public bool CanSelect
+        {
+            get { return parent.SelectedIndexList.Count > 0; }
+        }
+
 
         private void OnParentPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (e.PropertyName.Equals("SelectionChanged", StringComparison.Ordinal))
+            {
+                OnPropertyChanged("CanSelect");
+            }
             if (e.PropertyName.Equals("SelectedColor", StringComparison.Ordinal))
             {
                 // The check state is derived, never stored independently: it is true only when the
@@ -309,8 +322,25 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 {
                     sourceName = value;
                     OnPropertyChanged("SourceName");
+                    OnPropertyChanged("SourceAlias");
                 }
             }
+        }
+
+        /// <summary>
+        /// Get the source alias name the source button shows (SourceName)
+        /// </summary>
+        public string SourceAlias
+        {
+            get { return SourceName; }
+        }
+
+        /// <summary>
+        /// Get the page's command that selects this source (its parameter is LogicalSrcID)
+        /// </summary>
+        public ICommand SelectSourceCmd
+        {
+            get { return UserSetups_PPSourceColors.SelectSourceCmd; }
         }
 
         /// <summary>

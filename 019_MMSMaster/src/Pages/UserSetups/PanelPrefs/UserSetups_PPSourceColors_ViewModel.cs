@@ -95,6 +95,14 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         public ObservableCollection<UserColorModel> UserColorList { get; private set; }
 
         /// <summary>
+        /// The five user colors (UserColorList), as the page's user color column lists them.
+        /// </summary>
+        public ObservableCollection<UserColorModel> UserColors
+        {
+            get { return UserColorList; }
+        }
+
+        /// <summary>
         /// Logical IDs currently selected; the color and invert commands apply to all of them.
         /// </summary>
         public List<int> SelectedIndexList { get; private set; }

@@ -26,7 +26,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
       public uint Address { get; set; }
     }
 
-    private IpInputLocation locSelInput = new IpInputLocation();
+    /// <summary>
+    /// The input the page has selected (SelectedSystemIndex, which ExecuteCmdSelectInput sets as
+    /// the page's knob and keypad select it, 1-based): the board it sits on and its 0-based index,
+    /// the address the frame knows it by.
+    /// </summary>
+    private IpInputLocation locSelInput
+    {
+      get { return new IpInputLocation { ControllerID = currentVideoBoard, Address = (uint)(SelectedSystemIndex - 1) }; }
+    }
 
     /// <summary>
     /// Lines of the IP input configuration last fetched by GetConfiguration.

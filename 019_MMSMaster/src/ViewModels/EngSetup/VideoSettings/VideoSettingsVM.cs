@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using CsLib;
+using LogNut;
 using MMS_Master.CustomControls;
 using MMS_Master.Localization;
 using MMS_Master.Models.EngSetup;
@@ -71,17 +75,59 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
             }
         }
 
+        /// <summary>
+        /// The frame's sync reference, reference input, sync mode and reference readings that the
+        /// sync panel's models read.
+        /// </summary>
+        private IEnumerable<INotifyPropertyChanged> SyncProperties
+        {
+            get
+            {
+                yield return SystemResources.Frame.SystemConfig.ReferenceInput as INotifyPropertyChanged;
+                yield return SystemResources.Frame.SystemConfig.ReferenceInputNumber as INotifyPropertyChanged;
+                yield return SystemResources.Frame.SystemConfig.SyncVideoMode as INotifyPropertyChanged;
+                yield return SystemResources.Frame.SystemConfig.SyncMatchedToVideo as INotifyPropertyChanged;
+                yield return SystemResources.Frame.SystemSwitcher.IsRefSignalPresent as INotifyPropertyChanged;
+                yield return SystemResources.Frame.SystemSwitcher.IsRefSignalLocked as INotifyPropertyChanged;
+            }
+        }
+
         public override void Subscribe()
         {
             _isConnected = MMS_Window_Model.GetInstance().IsConnected;
             MMS_Window_Model.GetInstance().ConnectionChanged += FrameConnectionChanged;
+            foreach (INotifyPropertyChanged property in SyncProperties)
+                property.PropertyChanged += OnSyncPropertyChanged;
+            Update();
             base.Subscribe();
         }
 
         public override void Unsubscribe()
         {
             MMS_Window_Model.GetInstance().ConnectionChanged -= FrameConnectionChanged;
+            foreach (INotifyPropertyChanged property in SyncProperties)
+                property.PropertyChanged -= OnSyncPropertyChanged;
             base.Unsubscribe();
+        }
+
+        /// <summary>
+        /// Refreshes the sync choices (each also refreshes the sync rate), the video input and the
+        /// frame status from the frame's values.
+        /// </summary>
+        public override void Update()
+        {
+            try
+            {
+                foreach (SynRecModel sync in SyncPanel.SyncList)
+                    sync.UpdateValue();
+                SyncPanel.SyncRateField.Update();
+                SyncPanel.VideoInput.UpdateValue();
+                SyncPanel.FrameStatus.Update();
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
         }
 
         /// <summary>
@@ -106,6 +152,11 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 return;
 
             model.SetValue();
+        }
+
+        private void OnSyncPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            Dispatcher.BeginInvoke((Action)Update);
         }
 
         private void FrameConnectionChanged(object sender, bool isConnected)
