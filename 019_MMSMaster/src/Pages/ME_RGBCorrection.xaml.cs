@@ -4,7 +4,8 @@ using LogNut;
 namespace MMS_Master.Pages
 {
 	/// <summary>
-	/// RGB correction page of a mix effect. Nothing in the tree describes its controls or a page model for it, so it shows its title.
+	/// RGB correction page of a mix effect: the colour corrector of the M/E's background or keyer
+	/// that the shared MEProcessingModel holds.
 	/// </summary>
 	public partial class ME_RGBCorrection : PageBase
 	{
@@ -13,6 +14,7 @@ namespace MMS_Master.Pages
 			try
 			{
 				InitializeComponent();
+				DataContext = MEProcessingModel.Instance;
 			}
 			catch (Exception ex)
 			{

@@ -4,7 +4,8 @@ using LogNut;
 namespace MMS_Master.Pages
 {
 	/// <summary>
-	/// Video processing page of a mix effect. Nothing in the tree describes its controls or a model for it, so it shows its title.
+	/// Video processing page of a mix effect: the video processor of the M/E's background or keyer
+	/// that the shared MEProcessingModel holds.
 	/// </summary>
 	public partial class ME_VidProc : PageBase
 	{
@@ -13,6 +14,7 @@ namespace MMS_Master.Pages
 			try
 			{
 				InitializeComponent();
+				DataContext = MEProcessingModel.Instance;
 			}
 			catch (Exception ex)
 			{

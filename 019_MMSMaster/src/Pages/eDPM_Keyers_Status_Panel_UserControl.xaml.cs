@@ -8,7 +8,8 @@ using LogNut;
 namespace MMS_Master.Pages
 {
     /// <summary>
-    /// Status strip of the eDPM pages: one entry per channel of the frame's eDPM.
+    /// Status strip of the eDPM pages: one entry per channel of the frame's eDPM; the channel
+    /// clicked becomes the master (and only assigned) channel of the eDPM keyer pages.
     /// </summary>
     public partial class eDPM_Keyers_Status_Panel_UserControl : UserControl
     {
@@ -23,6 +24,21 @@ namespace MMS_Master.Pages
                 {
                     ChannelsItemsControl.ItemsSource = SystemResources.Frame.EDPM[0].Channel;
                 }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        private void OnChannelClick(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                eDPMChannel channel = (eDPMChannel)((FrameworkElement)sender).DataContext;
+                eDPMKeyerModel.Instance.AssignedChannels.Clear();
+                eDPMKeyerModel.Instance.AddAssignedChannel(channel);
+                eDPMKeyerModel.Instance.MasterChannel = channel;
             }
             catch (Exception ex)
             {

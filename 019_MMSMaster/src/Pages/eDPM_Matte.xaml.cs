@@ -1,10 +1,11 @@
 using System;
 using LogNut;
+using MMS_Master.Pages.ME;
 
 namespace MMS_Master.Pages
 {
 	/// <summary>
-	/// eDPM mattes page, on the eDPM matte model.
+	/// eDPM mattes page, on the eDPM matte model: the mattes of its channel and its wipe matte.
 	/// </summary>
 	public partial class eDPM_Matte : PageBase
 	{
@@ -20,6 +21,11 @@ namespace MMS_Master.Pages
 			{
 				LogManager.LogException(ex);
 			}
+		}
+
+		private void OnKnobValueSet(object sender, object Value)
+		{
+			KnobPropertyHelper.OnKnobValueSet(sender, Value);
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using UIShared.UIUpdate;
 using UIShared.Utility;
 using LogNut;
+using MMS_Master.Models.Device;
 using MMS_Master.ViewModels.Device;
 
 namespace MMS_Master.Pages.DevicePages
@@ -106,6 +107,46 @@ namespace MMS_Master.Pages.DevicePages
 			{
 				LogManager.LogException(ex);
 			}
+		}
+
+		private void OnDeviceClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SelectDevice((Devices_EnablesModels.ExtDeviceModel)((FrameworkElement)sender).DataContext);
+		}
+
+		private void OnEnableSelectedClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SetDevicesEnabled(true, false);
+		}
+
+		private void OnDisableSelectedClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SetDevicesEnabled(false, false);
+		}
+
+		private void OnEnableAllClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SetDevicesEnabled(true, true);
+		}
+
+		private void OnDisableAllClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SetDevicesEnabled(false, true);
+		}
+
+		private void OnTimeCodeTypeClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SetTimeCodeMode((int)((FrameworkElement)sender).Tag);
+		}
+
+		private void OnEditorSourceClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.UpdateSelectedEditorSrcID((int)((FrameworkElement)sender).Tag);
+		}
+
+		private void OnLogicalSourceClick(object sender, RoutedEventArgs e)
+		{
+			ViewModel.SelectSwitcherSource((int)((FrameworkElement)sender).Tag);
 		}
 	}
 }

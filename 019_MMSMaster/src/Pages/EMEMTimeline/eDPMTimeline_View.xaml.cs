@@ -1,8 +1,8 @@
 namespace MMS_Master.Pages.EMEMTimeline
 {
     /// <summary>
-    /// eDPM timeline view: the levels of the wide timeline view of the timeline model
-    /// (ViewableLevels_View). Only the level list is shown; the timeline itself is not drawn.
+    /// eDPM timeline view: the eDPM E-MEM levels of the timeline model (Levels) with their register,
+    /// time cursor and timeline delegate. The timeline itself is not drawn.
     /// </summary>
     public partial class eDPMTimeline_View : PageBase
     {

@@ -4,7 +4,8 @@ using LogNut;
 namespace MMS_Master.Pages.ME
 {
 	/// <summary>
-	/// User transition page of a mix effect. Nothing in the tree describes its controls or a model for it, so it shows its title.
+	/// User transition page of a mix effect: the user transition of the M/E partition that the
+	/// shared MEProcessingModel holds.
 	/// </summary>
 	public partial class ME_UserTrans : PageBase
 	{
@@ -13,11 +14,17 @@ namespace MMS_Master.Pages.ME
 			try
 			{
 				InitializeComponent();
+				DataContext = MEProcessingModel.Instance;
 			}
 			catch (Exception ex)
 			{
 				LogManager.LogException(ex);
 			}
+		}
+
+		private void OnKnobValueSet(object sender, object Value)
+		{
+			KnobPropertyHelper.OnKnobValueSet(sender, Value);
 		}
 	}
 }

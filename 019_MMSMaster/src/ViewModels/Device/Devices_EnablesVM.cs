@@ -214,6 +214,84 @@ namespace MMS_Master.ViewModels.Device
         }
 
         /// <summary>
+        /// Checks the device row chosen (SelectedDevice is its device ID - 1, with IDs 43 to 46 on
+        /// 33 to 36 as the rows take them) and the time code mode of its device.
+        /// </summary>
+        public void SelectDevice(Devices_EnablesModels.ExtDeviceModel device)
+        {
+            try
+            {
+                int devDid = device.DevDID;
+                if (devDid >= 43 && devDid <= 46)
+                    devDid = devDid - 10;
+                SelectedDevice = devDid - 1;
+                int mode = Convert.ToInt32(SystemResources.Frame.ExternalDevices[device.DevIndex].SerialPortTimecodeMode.Property);
+                foreach (Devices_EnablesModels.TimeCodeTypeModel type in timeCodeTypes)
+                    type.IsChecked = type.TimeCodeModeIndex == mode;
+            }
+            catch (Exception e)
+            {
+                LogManager.LogException(e);
+            }
+        }
+
+        /// <summary>
+        /// Enables or disables the checked device, or all devices, on the frame.
+        /// </summary>
+        public void SetDevicesEnabled(bool enable, bool all)
+        {
+            try
+            {
+                foreach (Devices_EnablesModels.ExtDeviceModel device in extDevices)
+                {
+                    if (all || device.IsChecked)
+                    {
+                        SystemResources.Frame.ExternalDevices[device.DevIndex].Enabled.Property = enable;
+                        device.IsEnabled = enable;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                LogManager.LogException(e);
+            }
+        }
+
+        /// <summary>
+        /// Sets the time code mode (0 auto, 1 LTC, 2 VITC, 3 tape time) of the checked device.
+        /// </summary>
+        public void SetTimeCodeMode(int mode)
+        {
+            try
+            {
+                foreach (Devices_EnablesModels.ExtDeviceModel device in extDevices)
+                {
+                    if (device.IsChecked)
+                        SystemResources.Frame.ExternalDevices[device.DevIndex].SerialPortTimecodeMode.Property = (short)mode;
+                }
+                foreach (Devices_EnablesModels.TimeCodeTypeModel type in timeCodeTypes)
+                    type.IsChecked = type.TimeCodeModeIndex == mode;
+            }
+            catch (Exception e)
+            {
+                LogManager.LogException(e);
+            }
+        }
+
+        /// <summary>
+        /// Selects the switcher source (0-based here) and maps the checked editor source to it.
+        /// </summary>
+        public void SelectSwitcherSource(int logicalSrcIndex)
+        {
+            SelectedSwitcherSource = logicalSrcIndex + 1;
+            for (int i = 0; i < editorSources.Count; i++)
+            {
+                if (editorSources[i].IsChecked)
+                    UpdateEditorSwitcherSource(i);
+            }
+        }
+
+        /// <summary>
         /// Writes a new devices control preferences file: for each suite, each control tab with one
         /// Device per pane, and the control panel's 32 devices, each Device with its Index.
         /// </summary>
@@ -259,6 +337,7 @@ namespace MMS_Master.ViewModels.Device
                 model.DevNumberDisplay = dev.ID.ToString();
                 model.DevName = dev.Extra.DeviceProtName.Property as string ?? string.Empty;
                 model.MenuName = dev.Extra.LogicalDeviceName.Property as string ?? string.Empty;
+                model.IsEnabled = Convert.ToBoolean(dev.Enabled.Property);
                 extDevices.Add(model);
             }
         }
