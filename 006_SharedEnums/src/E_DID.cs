@@ -1641,7 +1641,11 @@ namespace SharedEnums
 		kPhysicalOutputKnob = 117440652,
 		Level_Enable = 117440653,
 		MacroControlGroup = 117440654,
-		MASK_GROUP = 117440655,
+		/// <summary>
+		/// The group bits of a DID (its low byte), set to subscribe a whole group: AcquireMEList ORs
+		/// the same mask in as (E_DID)0xFF.
+		/// </summary>
+		MASK_GROUP = 0xFF,
 		Match = 117440656,
 		ME_DEVID_TE_ASPECT_PATH = 117440657,
 		ME_DEVID_TE_LOCATE_PATH = 117440658,

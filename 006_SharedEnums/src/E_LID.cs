@@ -76,7 +76,7 @@ namespace SharedEnums
         kListSuitePreferences = 0x46,
         LID_ListGeneric_Input_Name_HD6 = 0x48,
         LID_MaxExternalDeviceEvents = 0x49,
-        MEAcquireResourceList = 0x4A,
+        MEAcquireResourceList = kLIDSuiteAcquiredMEs,
         Register_Name = 0x4B,
         kLIDReservedList = 0x3E7,
         AcquireMEList = kLIDSuiteAcquiredMEs,

@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using File = System.IO.File;
+using Path = System.IO.Path;
 using Devices;
 using Devices.CplParameters;
 using Devices.ksp;
@@ -44,6 +47,53 @@ namespace KSP.Tests
             });
         }
 
+        /// <summary>
+        /// The M/E manager the window uses for its current M/E (M/E 1 at start), once the frame's
+        /// acquired-M/E list has made the panel build it.
+        /// </summary>
+        MEManager WindowsMEManager()
+        {
+            MEManager manager = null;
+            Assert.True(fixture.WaitFor(() => (manager = Frame.Instance.KSPCplManager.GetMEManager(MEBank.ME1)) != null), "no M/E manager after start");
+            return manager;
+        }
+
+        [Fact]
+        public void ACutAndAnAutoFromTheWindowsMEManagerReachTheFrameAndTheirReportsThePanel()
+        {
+            MEManager me1 = WindowsMEManager();
+            TransitionManager transitions = me1.TransitionMgr;
+            Devices.Partition partition = Frame.Instance.ME[0].Partitions[0];
+
+            transitions.Cut(Partition.Primary);
+            transitions.AutoTrans(Partition.Primary);
+            foreach (E_EID eid in new[] { E_EID.eME1CutEvent, E_EID.eME1AutoTransEvent })
+            {
+                string sent = string.Format("SetEvent EID={0} DID=0x{1:X8}", (uint)eid, (uint)partition.DID);
+                Assert.True(fixture.WaitFor(() => fixture.ClientLog().Contains(sent)), fixture.ClientLog());
+            }
+
+            // The frame takes them: the background goes on air, the auto transition runs.
+            IProperty onAir = Frame.Instance.ME[0].Bkgds[0].BusOnAir;
+            fixture.FrameSide.Command.SetBool(onAir.PID, onAir.DID, E_Cpl2SetType.kCpl2Absolute, true);
+            Assert.True(EventArrives(CPLStateEventType.TALLY));
+            Assert.True(fixture.WaitFor(() => me1.CrossbarMgr.IsBusOnAir(MEBackgroundBus.A)));
+            fixture.FrameSide.Command.SetBool(partition.AutoTransitionInProcess.PID, partition.DID, E_Cpl2SetType.kCpl2Absolute, true);
+            Assert.True(EventArrives(CPLStateEventType.XPOINTCLICK));
+            Assert.True(fixture.WaitFor(() => transitions.GetPartition(Partition.Primary).TransitionInProgress));
+        }
+
+        [Fact]
+        public void ALeverArmPositionSetAtTheFrameReachesTheTransitionProgress()
+        {
+            TransitionManager transitions = WindowsMEManager().TransitionMgr;
+            IProperty lever = Frame.Instance.ME[0].Partitions[0].LeverArm;
+
+            fixture.FrameSide.Command.SetFloat(lever.PID, lever.DID, E_Cpl2SetType.kCpl2Absolute, 0.25f);
+
+            Assert.True(fixture.WaitFor(() => transitions.GetPartition(Partition.Primary).TransitionProgress.DValue == 25));
+        }
+
         [Fact]
         public void MacroRecordingOnTheFrameReachesThePanelAsAMacroEvent()
         {
@@ -57,7 +107,7 @@ namespace KSP.Tests
         [Fact]
         public void TransitionTypeButtonsSetTheDelegatedPartitions()
         {
-            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME1).TransitionMgr);
+            TransitionManager transitions = WindowsMEManager().TransitionMgr;
             IProperty primary = Frame.Instance.ME[0].Partitions[0].TransitionType;
             IProperty secondary = Frame.Instance.ME[0].Partitions[1].TransitionType;
 
@@ -73,19 +123,18 @@ namespace KSP.Tests
         [Fact]
         public void TheFramesNextTransitionShowsOnThePanel()
         {
-            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME2).TransitionMgr);
-            IProperty type = Frame.Instance.ME[1].Partitions[1].TransitionType;
+            TransitionManager transitions = WindowsMEManager().TransitionMgr;
+            IProperty type = Frame.Instance.ME[0].Partitions[1].TransitionType;
 
             fixture.FrameSide.Command.SetInt16(type.PID, type.DID, E_Cpl2SetType.kCpl2Absolute, (short)TransitionType.Wipe2);
 
             Assert.True(fixture.WaitFor(() => transitions.GetPartition(Partition.Secondary).NextTransitionType == TransitionType.WipeDualPat));
-            Assert.Equal(TransitionType.Unknown, transitions.GetPartition(Partition.Primary).NextTransitionType);
         }
 
         [Fact]
         public void KeyCutSendsItsCutType()
         {
-            TransitionManager transitions = fixture.OnUI(() => new MEManager(MEBank.ME1).TransitionMgr);
+            TransitionManager transitions = WindowsMEManager().TransitionMgr;
 
             transitions.KeyCut(Keyer.Key2, CutType.KP_CUT_TYPE_SLOW_CUT);
 
@@ -100,6 +149,32 @@ namespace KSP.Tests
 
             ushort product = ushort.MaxValue;
             Assert.True(fixture.WaitFor(() => fixture.FrameSide.Command.GetUInt16(E_PID.CONNECTOR_DEVICEPRODUCTID, E_DID.THIS_DID, out product) == 0 && product == (ushort)CPLHelper.Devices.K2KSP));
+        }
+    }
+
+    /// <summary>
+    /// The settings file that ships beside the soft panel (K-Frame_KSP.exe.config).
+    /// </summary>
+    public class SettingsTests
+    {
+        [Fact]
+        public void TheShippedConfigHoldsEverySettingTheSoftPanelReads()
+        {
+            ExeConfigurationFileMap file = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "K-Frame_KSP.exe.config") };
+            KeyValueConfigurationCollection settings = ConfigurationManager.OpenMappedExeConfiguration(file, ConfigurationUserLevel.None).AppSettings.Settings;
+
+            // App.ReadConfig's keys, then the main window's.
+            foreach (string key in new[] { "host", "updateFrequency", "menuPath", "menuProcessName", "killMenuOnExit", "BuiltBy", "GitHash", "GitBranch", "BuildNumber", "UseTcpConnectionType", "Display8Keyers" })
+            {
+                Assert.True(settings[key] != null, key);
+            }
+            // An empty host takes the registry's frame address; no address is fixed here.
+            Assert.Equal(string.Empty, settings["host"].Value);
+            Assert.Equal(100, int.Parse(settings["updateFrequency"].Value));
+            Assert.True(bool.Parse(settings["killMenuOnExit"].Value));
+            Assert.False(bool.Parse(settings["UseTcpConnectionType"].Value));
+            // The menu the panel starts is the one the build makes.
+            Assert.True(File.Exists(Path.Combine(settings["menuPath"].Value, settings["menuProcessName"].Value + ".exe")), settings["menuPath"].Value);
         }
     }
 

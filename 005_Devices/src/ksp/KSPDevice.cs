@@ -222,10 +222,12 @@ namespace Devices.ksp
         PGM,
         ME4,
         /// <summary>
-        /// Banks of their own beside ME4: the soft panel keeps colours and delegations per bank.
+        /// The soft panel's names within its five banks (the frame's five M/Es, list indexes 0 to
+        /// 4): ME67 is the bank of its fourth ME button, ME4; ME5 is the bank it colours and
+        /// delegates beside ME4, the one its PGM button selects.
         /// </summary>
-        ME5,
-        ME67
+        ME5 = PGM,
+        ME67 = ME4
     }
 
     public enum MEKeyBus

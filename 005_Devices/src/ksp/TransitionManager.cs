@@ -167,7 +167,8 @@ namespace Devices.ksp
               partition.NextTransitionType = (TransitionType)short.Parse(deviceProperty.Property.ToString());
               break;
             case E_PID.eLeverArmPosition_0:
-              partition.TransitionProgress = (CplClient.Percent)deviceProperty.Property;
+              // The frame reports the fraction SetLeverArmPosition sends (0.5 for 50 percent).
+              partition.TransitionProgress = (CplClient.Percent)(System.Convert.ToSingle(deviceProperty.Property) * 100);
               break;
             case E_PID.eAutoTransitionInProcess_0:
               partition.TransitionInProgress = System.Convert.ToBoolean(deviceProperty.Property.ToString());
