@@ -747,10 +747,8 @@ namespace Devices
                     // Rebuilt as a new collection each time, unlike ME.
                     MatchDefsEng = new ObservableCollection<MatchDef>();
                     int matchDefCount = ResourceModel.NumberOfMatchDef;
-                    // Starts at kMatchDef1 and stops once the enum's numeric value reaches
-                    // NumberOfMatchDef. The number of entries therefore depends on kMatchDef1's
-                    // underlying value as well as on the count. The SetDef loop below works the
-                    // same way.
+                    // One MatchDef per source from kMatchDef1 (the first, 0) up to NumberOfMatchDef.
+                    // The SetDef loop below works the same way.
                     for (eMatchDefSource i = eMatchDefSource.kMatchDef1; (int)i < matchDefCount; i++)
                     {
                         string name = string.Format("MatchDef {0}", i);

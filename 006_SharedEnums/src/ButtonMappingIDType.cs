@@ -36,22 +36,22 @@ namespace SharedEnums
         kButtonMapHigh = 0x5,
         #endregion
         #region MasterAux
-        MasterAux = 0x7,
+        MasterAux = kButtonMapAuxPanel,
         #endregion
         #region MasterME1
-        MasterME1 = 0x8,
+        MasterME1 = kButtonMapME1,
         #endregion
         #region MasterME2
-        MasterME2 = 0x9,
+        MasterME2 = kButtonMapME2,
         #endregion
         #region MasterME3
-        MasterME3 = 0xA,
+        MasterME3 = kButtonMapME3,
         #endregion
         #region MasterME4
-        MasterME4 = 0xB,
+        MasterME4 = kButtonMapME4,
         #endregion
         #region MasterMEPgmPst
-        MasterMEPgmPst = 0xC,
+        MasterMEPgmPst = kButtonMapPGM,
         #endregion
         #region Aux
         Aux = kButtonMapAuxPanel,

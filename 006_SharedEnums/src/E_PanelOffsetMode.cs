@@ -9,9 +9,9 @@ namespace SharedEnums
 		// this order cannot be changed as it corresponds to bits in the TE clean mask.
 		EMEMOffset = 0,     // EMem and ME Offset 01-17 use this 
 		MacroOffset = 1,    // Macro offset uses this
-		Offset = 2,
 		EMem = EMEMOffset,
 		EMemOffset = EMEMOffset,
 		Macro = MacroOffset,
+		Offset = MacroOffset,
 	};
 }

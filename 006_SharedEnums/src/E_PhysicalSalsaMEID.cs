@@ -69,7 +69,6 @@ namespace SharedEnums
 		/// Evaluates to 11 - 9 + 1 = 2.
 		/// </summary>
 		kPhysicalMEId_NumDPMs = (kPhysicalMEId_DpmLast - kPhysicalMEId_DpmFirst) + 1,
-		PHYSICAL_SALSA_MU = 12,
 		PHYSICAL_SALSA_MEA1 = kPhysicalMEId_MEA1,
 		PHYSICAL_SALSA_MEA2 = kPhysicalMEId_MEA2,
 		PHYSICAL_SALSA_MEA3 = kPhysicalMEId_MEA3,
@@ -79,5 +78,6 @@ namespace SharedEnums
 		PHYSICAL_SALSA_MEC1 = kPhysicalMEId_MEC1,
 		PHYSICAL_SALSA_MEC2 = kPhysicalMEId_MEC2,
 		PHYSICAL_SALSA_MEC3 = kPhysicalMEId_MEC3,
+		PHYSICAL_SALSA_MU = kPhysicalMEId_MVA,
 	};
 }

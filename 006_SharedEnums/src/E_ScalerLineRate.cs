@@ -25,7 +25,6 @@ namespace SharedEnums
 		kScalerLineRate4KSDQS = 9,
 		kScalerLineRate4K2SI = 10,
 		kScalerLineRate2160p = 11,
-		E_1080 = 12,
 		E_525 = 13,
 		E_625 = 14,
 		eAnyRate = 15,
@@ -61,5 +60,6 @@ namespace SharedEnums
 		SCLR_720P = kScalerLineRate720p,
 		SCLR_SD = kScalerLineRateSDi,
 		SCLR_SD_16X9 = kScalerLineRateSDi_16x9,
+		E_1080 = kScalerLineRate1080i,
 	};
 }

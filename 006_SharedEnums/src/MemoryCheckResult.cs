@@ -9,8 +9,6 @@ namespace SharedEnums
 		SavesPermitted = 1,
 		LoadPermitted = 2,
 		AnyOperationPermitted = 3,
-		FailedEDID_OK = 4,
-		FailedSERDESandPMEIN_OK = 5,
 		kMemCheckNotPermittedOnLoad = SavesPermitted,
 		kMemCheckNotPermittedOnLoadAndSave = NoOperationsPermitted,
 		kMemCheckNotPermittedOnSave = LoadPermitted,
@@ -18,5 +16,7 @@ namespace SharedEnums
 		Pass_Load = LoadPermitted,
 		Pass_Save = SavesPermitted,
 		Save_Load_OK = AnyOperationPermitted,
+		FailedEDID_OK = LoadPermitted,
+		FailedSERDESandPMEIN_OK = SavesPermitted,
 	};
 }

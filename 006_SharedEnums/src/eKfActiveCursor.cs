@@ -7,7 +7,7 @@ namespace SharedEnums
 	{
 		kTimelineTime		= 0,
 		kTimelineEdit		= 1,
-		Live = 2,
 		Edit = kTimelineEdit,
+		Live = kTimelineTime,
 	}
 }

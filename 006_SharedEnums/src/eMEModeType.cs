@@ -21,12 +21,12 @@ namespace SharedEnums
         kNormalPartition = 11,
         MIX = 12,
         MODE_PTW = 13,
-        ProgCFShort = 14,
         Single_Over = 15,
         MEMODE_SPLIT_SCREEN = kMEModeSplit,
         NORMAL = kMEModeNormal,
         Normal = kMEModeNormal,
         Split = kMEModeSplit,
         SplitScreen = kMEModeSplit,
+        ProgCFShort = kMEModeProgCleanfeed,
 	}
 }

@@ -19,9 +19,9 @@ namespace SharedEnums
 		kDeviceTypeUnknown   = 0xFFFF,
 		CG = 81,
 		MDT_MACHINE_RENLERIX = 82,
-		RenlerixLyric = 83,
 		SummitSolo = 84,
 		CLIPSTORE = CG,
 		IMAGESTORE_RECORDER = 85,
+		RenlerixLyric = kLyric,
 	}
 }

@@ -18,7 +18,6 @@ namespace SharedEnums
 		kMacroAppend		= 8,
 		EMPTY = 9,
 		NoActivity = 10,
-		PlayPause = 11,
 		macroStatusLoad = kMacroLoad,
 		macroStatusPause = kMacroPause,
 		macroStatusStop = kMacroStop,
@@ -28,5 +27,6 @@ namespace SharedEnums
 		Playing = kMacroPlay,
 		Rec = kMacroRecord,
 		Stop = kMacroStop,
+		PlayPause = kMacroPause,
 	}
 }

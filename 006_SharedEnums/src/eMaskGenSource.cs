@@ -25,11 +25,7 @@ namespace SharedEnums
         Bars_Luma = 12,
         Bars_RGB = 13,
         BLACK = 14,
-        CW1 = 15,
-        CW2 = 16,
         DVE = 17,
-        ECW1 = 18,
-        ECW2 = 19,
         EXTERNAL = 20,
         FramePak = 21,
         MATTE_1 = 22,
@@ -49,5 +45,9 @@ namespace SharedEnums
         None = kMaskGenSourceNone,
         U1 = kMaskGenSourceUtility1,
         U2 = kMaskGenSourceUtility2,
+        CW1 = kMaskGenSourcePrimaryWipe,
+        CW2 = kMaskGenSourceSecondaryWipe,
+        ECW1 = kMaskGenSourceWipe3,
+        ECW2 = kMaskGenSourceWipe4,
     }
 }

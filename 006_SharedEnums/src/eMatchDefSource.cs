@@ -46,6 +46,6 @@ namespace SharedEnums
 		/// </summary>
 		kMatchDefSourceAll	=	32,
 		kMatchDefSourceInvalid = 32,
-		kMatchDef1 = 33,
+		kMatchDef1 = kMatchDefSource1,
 	}
 }

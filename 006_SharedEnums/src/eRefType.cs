@@ -18,7 +18,6 @@ namespace SharedEnums
 		REF_LAST = REF_1080sf,
 		Disk = 7,
 		eRefTypeCache = 8,
-		HDREF1080sf = 9,
 		HZ30 = 10,
 		HZ40 = 11,
 		HZ50 = 12,
@@ -28,7 +27,6 @@ namespace SharedEnums
 		REF1_WITH_BORDER = 16,
 		REF_HD1080_A = 17,
 		REF_TYPE_VUI = 18,
-		SRREF23601 = 19,
 		SYS = 20,
 		eHD1080i2997_RefType = REF_1080i,
 		eHD1080p2997_RefType = REF_1080p,
@@ -47,5 +45,7 @@ namespace SharedEnums
 		REF_1080sF = REF_1080sf,
 		REF_HD720 = REF_720,
 		REF_NTSC525 = REF_525,
+		HDREF1080sf = REF_1080sf,
+		SRREF23601 = REF_2160p,
 	};
 }

@@ -22,6 +22,6 @@ namespace SharedEnums {
         kSetDefConfig16,
         kSetDefConfigAll,
         kSetDefConfigInvalid = kSetDefConfigAll,
-        kSetDef1,
+        kSetDef1 = kSetDefConfig1,
     }
 }

@@ -73,5 +73,40 @@ namespace Devices.Tests
             Assert.True(ready.WaitOne(TimeSpan.FromSeconds(10)));
             Assert.True(fixture.WaitFor(() => sources.ItemList.Any(i => i.LogicalDID == 0x0A000005 && i.IsDesired == 1)));
         }
+
+        [Fact]
+        public void AProcessorTheFrameReportsAsItsFrameCpuShowsAsTheVideoProcFrame()
+        {
+            IItemList connections = fixture.OnUI(() =>
+            {
+                IItemList list = Frame.Instance.ListCollection.PanelConnections;
+                list.Subscribe();
+                return list;
+            });
+            fixture.SetFrameListItem(E_LID.kListPanelConnections, 1, E_DID.kDIDSystemConfigSuite1, new VersionItem
+            {
+                ControlPointType = (ushort)eCpuType.kFrameCpu,
+                ControlPointName = "Frame B",
+                SWVersion = "7.2",
+            });
+            Assert.True(fixture.WaitFor(() => ((System.Collections.Generic.IEnumerable<ListPanelConnections.VersionDispItem>)connections.ItemList)
+                .Any(row => row.NodeName == "Frame B" && row.NodeType == "Video Proc Frame")));
+        }
+
+        [Fact]
+        public void ATestPatternTheFrameSetsUnderItsParameterIdReachesTheSystemConfig()
+        {
+            IProperty top = fixture.OnUI(() => Frame.Instance.SystemConfig.TestPatternTopSignal);
+            fixture.FrameSide.Command.SetInt32(E_PID.kPIDTestPatternTopSignal, top.DID, E_Cpl2SetType.kCpl2Absolute, 3);
+            Assert.True(fixture.WaitFor(() => Equals(top.Property, 3)));
+        }
+
+        [Fact]
+        public void AValueTheFrameSetsOnItsFirstMatchDefinitionReachesTheModel()
+        {
+            IProperty enable = fixture.OnUI(() => Frame.Instance.MatchDefsEng[0].Enable);
+            fixture.FrameSide.Command.SetBool(enable.PID, E_DID.kDIDMatchDefSource, E_Cpl2SetType.kCpl2Absolute, true);
+            Assert.True(fixture.WaitFor(() => Equals(enable.Property, true)));
+        }
     }
 }

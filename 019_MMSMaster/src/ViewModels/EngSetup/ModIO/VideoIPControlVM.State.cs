@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
@@ -138,7 +139,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private static int getNumberOfChannels(eIpAudioMode audioMode)
         {
-            string name = audioMode.ToString().ToLowerInvariant();
+            // A mode has several names; the first-commit one (kL...) ends in its channel count.
+            string name = (Enum.GetNames(typeof(eIpAudioMode)).FirstOrDefault(n => n.StartsWith("kL") && Enum.Parse(typeof(eIpAudioMode), n).Equals(audioMode)) ?? audioMode.ToString()).ToLowerInvariant();
             if (name.EndsWith("_mono")) return 1;
             if (name.EndsWith("_stereo")) return 2;
             Match match = Regex.Match(name, @"_(\d+)(ch)?$");
