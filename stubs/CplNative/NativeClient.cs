@@ -282,16 +282,20 @@ public static unsafe class NativeClient
 	}
 
 	/// <summary>
-	/// The frame stand-in holds no parameter ranges, so every parameter has unit scale.
+	/// The step of one knob tick, from the value the frame holds for the parameter: a float value
+	/// (a fraction of its range, as the fader and the knob parameters are) moves by a hundredth,
+	/// any other value by one unit. A joystick steps as a knob does.
 	/// </summary>
 	public static double CPLClient_Scale(CCPLClientAdapter* p, ushort pid, uint did)
 	{
-		return 1.0;
+		ClientAdapter a = ClientAdapter.Get(p);
+		object value;
+		return a != null && a.Frame != null && a.Frame.TryGet(did, (short)pid, out value) && value is float ? 0.01 : 1.0;
 	}
 
 	public static double CPLClient_ScaleJoy(CCPLClientAdapter* p, ushort pid, uint did)
 	{
-		return 1.0;
+		return CPLClient_Scale(p, pid, did);
 	}
 
 	#endregion

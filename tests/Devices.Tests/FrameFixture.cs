@@ -37,6 +37,20 @@ namespace Devices.Tests
             FrameSide.Command.SetBool(E_PID.SystemModelIsLarge, E_DID.System, E_Cpl2SetType.kCpl2Absolute, true);
             FrameSide.Command.SetpChar(E_PID.IDPMStoreRootPath, CPLHelper.EncodeDIDSystemConfigSuite(SuiteIDType.kUIProfileSuite1), E_Cpl2SetType.kCpl2Absolute, ImageStoreRootPath);
 
+            UI = StartUIDispatcher();
+
+            OnUI(() => { Frame.Instance.Initialize("127.0.0.1", Port, eConnType.kConnTcp); return true; });
+            // The client's calls, events included, are logged by the stand-in from here on.
+            CPLProvider.Instance.EnableDllLogging(LogFolder);
+        }
+
+        public Dispatcher UI { get; private set; }
+
+        /// <summary>
+        /// The model's UI thread, as the programs have it: a dispatcher that Devices marshals to.
+        /// </summary>
+        public static Dispatcher StartUIDispatcher()
+        {
             ManualResetEvent started = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
@@ -48,14 +62,8 @@ namespace Devices.Tests
             ui.IsBackground = true;
             ui.Start();
             started.WaitOne();
-            UI = Devices.Shared.Support.UIDispatcher;
-
-            OnUI(() => { Frame.Instance.Initialize("127.0.0.1", Port, eConnType.kConnTcp); return true; });
-            // The client's calls, events included, are logged by the stand-in from here on.
-            CPLProvider.Instance.EnableDllLogging(LogFolder);
+            return Devices.Shared.Support.UIDispatcher;
         }
-
-        public Dispatcher UI { get; private set; }
 
         /// <summary>
         /// Adds (or, by its handle and status, modifies or deletes) an item of a list of the frame,

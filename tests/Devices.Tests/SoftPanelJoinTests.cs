@@ -57,18 +57,7 @@ namespace Devices.Tests
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             frameSide = new FrameSideClient("FrameSide");
             frameSide.Connect("127.0.0.1", Port, eConnType.kConnTcp);
-            ManualResetEvent started = new ManualResetEvent(false);
-            Thread thread = new Thread(() =>
-            {
-                Devices.Shared.Support.UIDispatcher = Dispatcher.CurrentDispatcher;
-                started.Set();
-                Dispatcher.Run();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            started.WaitOne();
-            ui = Devices.Shared.Support.UIDispatcher;
+            ui = FrameFixture.StartUIDispatcher();
             OnUI(() => { Frame.Instance.InitializeForKSP("127.0.0.1", Port, 6100, eConnType.kConnTcp); return true; });
         }
 

@@ -30,18 +30,7 @@ namespace KSP.Tests
             FrameSide = new FrameSideClient("FrameSide");
             Assert.True(FrameSide.Connect("127.0.0.1", Port, eConnType.kConnTcp));
 
-            ManualResetEvent started = new ManualResetEvent(false);
-            Thread ui = new Thread(() =>
-            {
-                Devices.Shared.Support.UIDispatcher = Dispatcher.CurrentDispatcher;
-                started.Set();
-                Dispatcher.Run();
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
-            started.WaitOne();
-            UI = Devices.Shared.Support.UIDispatcher;
+            UI = Devices.Tests.FrameFixture.StartUIDispatcher();
 
             OnUI(() => { Frame.Instance.InitializeForKSP("127.0.0.1", Port, SourcePort, eConnType.kConnTcp); return true; });
             // The client's calls, events included, are logged by the stand-in from here on.
