@@ -1,5 +1,8 @@
 // Stand-in for the application model of the media-management client library: the current
-// application and its client, which names the server it talks to.
+// application and its client, which names the server it talks to (the setting
+// ModularFrame\MmsServerName, "localhost" when unset).
+using CsLib;
+
 public class ApplicationModel
 {
     public static ApplicationModel Current { get; } = new ApplicationModel();
@@ -9,5 +12,8 @@ public class ApplicationModel
 
 public class MmsClient
 {
-    public string MmsServerName { get; set; } = "localhost";
+    public string MmsServerName
+    {
+        get { return GvRegistry.The.GetString("MmsServerName", "localhost", "ModularFrame"); }
+    }
 }

@@ -1,28 +1,61 @@
 // Stand-in for the modular frame's analog control port (ModAnalogFrame.tcpport) that the Video IP
-// control page checks before it sends requests. The port is a plain TCP client that connects, when
-// first used, to the frame address the menu connects to (GvRegistry.FrameIPAddress) on the control
-// port of the setting ModularFrame\ControlPort (5000, the frame port of the menu, when unset). It
-// reports Connected once the connection is made.
+// control page checks before it sends requests. The port is a plain TCP client to the frame address
+// the menu connects to (GvRegistry.FrameIPAddress) on the control port of the setting
+// ModularFrame\ControlPort (5000, the frame port of the menu, when unset), both read at each use.
+// A use of the port while it is not connected there (the first use, a use after a failed connect or
+// request, or after either setting changed) connects it before the use returns; it reports
+// Connected once the connection is made. Where the frame address is this machine and nothing
+// listens on the control port (the menu's own frame stand-in is in-process), the stand-in listens
+// there itself as the frame's end (FrameEnd) and connects to it.
+using System;
 using System.Net.Sockets;
 using CsLib;
 
 public static class ModAnalogFrame
 {
-    public static TcpClient tcpport = new TcpClient();
+    // How long a connect, and the frame's answer to a request, may take (ms).
+    private const int Timeout = 1000;
 
-    // A static constructor, so that the settings are read when the port is first used.
-    static ModAnalogFrame()
+    private static TcpClient _port = new TcpClient();
+    private static string _target;
+
+    public static TcpClient tcpport
     {
-        tcpport.BeginConnect(GvRegistry.FrameIPAddress, GvRegistry.The.GetInteger("ControlPort", 5000, "ModularFrame"), result =>
+        get
         {
-            try
+            string address = GvRegistry.FrameIPAddress;
+            int port = GvRegistry.The.GetInteger("ControlPort", 5000, "ModularFrame");
+            if (!_port.Connected || _target != address + ":" + port)
             {
-                tcpport.EndConnect(result);
+                _target = address + ":" + port;
+                if (!Connect(address, port) && FrameEnd.Listen(address, port))
+                {
+                    Connect(address, port);
+                }
             }
-            catch (SocketException)
-            {
-                // No frame answers: the port stays unconnected.
-            }
-        }, null);
+            return _port;
+        }
+    }
+
+    // Drops the connection after a request the frame did not take, so that the next use connects again.
+    internal static void Drop()
+    {
+        _port.Close();
+        _port = new TcpClient();
+    }
+
+    private static bool Connect(string address, int port)
+    {
+        Drop();
+        _port.ReceiveTimeout = Timeout;
+        try
+        {
+            _port.ConnectAsync(address, port).Wait(Timeout);
+        }
+        catch (AggregateException)
+        {
+            // No frame answers: the port stays unconnected.
+        }
+        return _port.Connected;
     }
 }

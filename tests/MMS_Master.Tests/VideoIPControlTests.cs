@@ -11,52 +11,104 @@ namespace MMS_Master.Tests
 {
     /// <summary>
     /// The video IP page's auto-detect request over the frame library stand-in (stubs/ModularFrame),
-    /// its control port connected to a frame on this machine. The page model (a PageModelBase, which
-    /// holds WPF controls) does not load without WPF, so the test makes the calls its AutoRangeEnd
-    /// setter makes, in their order.
+    /// the frame address pointed at this machine. The page model (a PageModelBase, which holds WPF
+    /// controls) does not load without WPF, so SetAutoRangeEnd makes the calls the loaded page's
+    /// AutoRangeEnd setter makes, in their order.
     /// </summary>
-    public class VideoIPControlTests
+    public class VideoIPControlTests : IDisposable
     {
-        [Fact]
-        public void AutoRangeSetOnThePageReachesTheFrameWithItsZeroBasedRange()
+        private readonly string frameAddress = GvRegistry.FrameIPAddress;
+
+        public VideoIPControlTests()
         {
-            TcpListener frame = new TcpListener(IPAddress.Loopback, 0);
-            frame.Start();
-            string frameAddress = GvRegistry.FrameIPAddress;
-            try
+            GvRegistry.FrameIPAddress = "127.0.0.1";
+            GvRegistry.The.SetValue("PrivilegeLevel", "FullAccess", "ModularFrame");
+            GvRegistry.The.SetValue("MhubStatus", "MHUB_NOT_PRESENT", "ModularFrame");
+        }
+
+        public void Dispose()
+        {
+            GvRegistry.FrameIPAddress = frameAddress;
+            GvRegistry.The.DeleteValue("ControlPort", "ModularFrame");
+            GvRegistry.The.DeleteValue("PrivilegeLevel", "ModularFrame");
+            GvRegistry.The.DeleteValue("MhubStatus", "ModularFrame");
+        }
+
+        /// <summary>
+        /// Points the control port setting at a port of this machine where nothing listens.
+        /// </summary>
+        private static void PointAtFreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            GvRegistry.The.SetValue("ControlPort", ((IPEndPoint)free.LocalEndpoint).Port, "ModularFrame");
+            free.Stop();
+        }
+
+        /// <summary>
+        /// The loaded page's AutoRangeEnd setter (AutoRangeStart and AutoRangeEnd 1-based, the video
+        /// mode auto detect): it resends every 100 ms until the request is complete, here for at
+        /// most a second.
+        /// </summary>
+        private static void SetAutoRangeEnd(int autoRangeStart, int autoRangeEnd)
+        {
+            if (ModAnalogFrame.tcpport.Connected)
             {
-                GvRegistry.FrameIPAddress = "127.0.0.1";
-                GvRegistry.The.SetValue("ControlPort", ((IPEndPoint)frame.LocalEndpoint).Port, "ModularFrame");
-                GvRegistry.The.SetValue("PrivilegeLevel", "FullAccess", "ModularFrame");
-                GvRegistry.The.SetValue("MhubStatus", "MHUB_NOT_PRESENT", "ModularFrame");
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (!ModAnalogFrame.tcpport.Connected && DateTime.Now < end)
-                {
-                    Thread.Sleep(20);
-                }
-                Assert.True(ModAnalogFrame.tcpport.Connected, "the control port did not connect to the frame address");
-                Assert.True(AbstractModel.User.PrivelegeLevel != Frame.User_Settings.User.PrivLevel.NoAccess &&
+                if (AbstractModel.User.PrivelegeLevel != Frame.User_Settings.User.PrivLevel.NoAccess &&
                     MhubResource.MhubGetStatus() != eMHUB_Status.MHUB_RECOVERY_MODE &&
                     MhubResource.MhubGetStatus() != eMHUB_Status.MHUB_OPERATIONAL &&
                     MhubResource.MhubGetUpgradeStatus(eRouterType.MODULAR_ROUTER) != eMHUB_FirmwareUpgradeState.MHUB_UPGRADE_BEGIN &&
                     MhubResource.MhubGetUpgradeStatus(eRouterType.MODULAR_ROUTER) != eMHUB_FirmwareUpgradeState.MHUB_UPGRADE_TRANSITION &&
-                    MhubResource.MhubGetUpgradeStatus(eRouterType.MODULAR_ROUTER) != eMHUB_FirmwareUpgradeState.MHUB_UPGRADE_ACTIVE,
-                    "the page's guard keeps the request back");
-
-                // AutoRangeStart 3 and AutoRangeEnd 6 as the page shows them (1-based).
-                MConfigResource.SendIpConfigAutoDetect(3 - 1, 6 - 1, eIpVideoMode.AutoDetect, eIpAudioMode.kIpAudioModeUnknown);
-
-                Assert.True(MConfigResource.ConfigGetIpAutoRequestComplete());
-                Assert.Equal(2, MConfigResource.AutoDetectStart);
-                Assert.Equal(5, MConfigResource.AutoDetectEnd);
+                    MhubResource.MhubGetUpgradeStatus(eRouterType.MODULAR_ROUTER) != eMHUB_FirmwareUpgradeState.MHUB_UPGRADE_ACTIVE)
+                {
+                    MConfigResource.SendIpConfigAutoDetect(autoRangeStart - 1, autoRangeEnd - 1, eIpVideoMode.AutoDetect, eIpAudioMode.kIpAudioModeUnknown);
+                    for (int i = 0; i < 10 && !MConfigResource.ConfigGetIpAutoRequestComplete(); i++)
+                    {
+                        MConfigResource.SendIpConfigAutoDetect(autoRangeStart - 1, autoRangeEnd - 1, eIpVideoMode.AutoDetect, eIpAudioMode.kIpAudioModeUnknown);
+                        Thread.Sleep(100);
+                    }
+                }
             }
-            finally
+        }
+
+        [Fact]
+        public void FirstAutoRangeSetReachesTheFrameEndOverThePortWithItsRange()
+        {
+            PointAtFreePort();
+
+            SetAutoRangeEnd(3, 6);
+
+            Assert.True(MConfigResource.ConfigGetIpAutoRequestComplete());
+            Assert.Equal(2, FrameEnd.AutoDetectStart);
+            Assert.Equal(5, FrameEnd.AutoDetectEnd);
+        }
+
+        [Fact]
+        public void AutoRangeSetIsRefusedWithNoAccess()
+        {
+            PointAtFreePort();
+            GvRegistry.The.SetValue("PrivilegeLevel", "NoAccess", "ModularFrame");
+
+            SetAutoRangeEnd(4, 9);
+
+            Assert.True(ModAnalogFrame.tcpport.Connected);
+            Assert.NotEqual(8, FrameEnd.AutoDetectEnd);
+        }
+
+        [Fact]
+        public void AutoRangeRequestIsNotCompleteWithNoFrameEndReachable()
+        {
+            // The control port is held on this machine, not listening: no frame end answers, and
+            // the stand-in cannot listen there.
+            using (Socket held = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp) { ExclusiveAddressUse = true })
             {
-                GvRegistry.FrameIPAddress = frameAddress;
-                GvRegistry.The.DeleteValue("ControlPort", "ModularFrame");
-                GvRegistry.The.DeleteValue("PrivilegeLevel", "ModularFrame");
-                GvRegistry.The.DeleteValue("MhubStatus", "ModularFrame");
-                frame.Stop();
+                held.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                GvRegistry.The.SetValue("ControlPort", ((IPEndPoint)held.LocalEndPoint).Port, "ModularFrame");
+
+                Assert.False(ModAnalogFrame.tcpport.Connected);
+                MConfigResource.SendIpConfigAutoDetect(0, 3, eIpVideoMode.AutoDetect, eIpAudioMode.kIpAudioModeUnknown);
+
+                Assert.False(MConfigResource.ConfigGetIpAutoRequestComplete());
             }
         }
     }

@@ -111,12 +111,12 @@ namespace KSP.Views
                 if (mgr != null)
                 {
                     IKSPPanelButton button = sender as IKSPPanelButton;
-                    // Buttons tallied Off carry no usable assignment and ignore presses.
-                    if (button != null && button.Tally != TallyState.Off)
+                    // Buttons tallied None carry no usable assignment and ignore presses.
+                    if (button != null && button.Tally != TallyState.None)
                     {
                         if (button.SourceNumber >= 0)
                         {
-                            if (button.Tally == TallyState.Off)
+                            if (button.Tally == TallyState.None)
                             {
                                 return;         // No commands to be sent to the production processor
                             }

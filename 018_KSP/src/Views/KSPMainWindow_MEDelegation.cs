@@ -28,9 +28,9 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey1Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            // Clicks are ignored while this button is tallied Off, and nothing is sent when the
+            // Clicks are ignored while this button is tallied None, and nothing is sent when the
             // current ME has no manager. Keys 2 to 8 follow the same rules.
-            if (this.buttonKey1Auto.Tally == TallyState.Off)
+            if (this.buttonKey1Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -49,7 +49,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey2Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey2Auto.Tally == TallyState.Off)
+            if (this.buttonKey2Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -68,7 +68,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey3Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey3Auto.Tally == TallyState.Off)
+            if (this.buttonKey3Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -87,7 +87,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey4Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey4Auto.Tally == TallyState.Off)
+            if (this.buttonKey4Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -106,7 +106,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey5Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey5Auto.Tally == TallyState.Off)
+            if (this.buttonKey5Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -125,7 +125,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey6Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey6Auto.Tally == TallyState.Off)
+            if (this.buttonKey6Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -144,7 +144,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey7Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey7Auto.Tally == TallyState.Off)
+            if (this.buttonKey7Auto.Tally == TallyState.None)
             {
                 return;
             }
@@ -163,7 +163,7 @@ namespace KSP.Views
         /// <param name="e"></param>
         void buttonKey8Auto_Click(object sender, MouseButtonEventArgs e)
         {
-            if (this.buttonKey8Auto.Tally == TallyState.Off)
+            if (this.buttonKey8Auto.Tally == TallyState.None)
             {
                 return;
             }
