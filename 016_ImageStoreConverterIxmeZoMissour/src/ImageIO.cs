@@ -219,7 +219,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
                     grap.DrawImage(image, new Rectangle(0, 0, image.Width / 2, image.Height / 2), new Rectangle(sourceX * (image.Width / 2), sourceY * (image.Height / 2), image.Width / 2, image.Height / 2), GraphicsUnit.Pixel);
 
                     grap.Dispose();
-                    datacopy[i] = quads[i].LockBits(new Rectangle(0, 0, quads[i].Width / 2, quads[i].Height / 2), ImageLockMode.ReadOnly, image.PixelFormat);
+                    datacopy[i] = quads[i].LockBits(new Rectangle(0, 0, quads[i].Width, quads[i].Height), ImageLockMode.ReadWrite, image.PixelFormat);
                     scansptr[i] = datacopy[i].Scan0;
                     scanbytes[i] = Math.Abs(datacopy[i].Stride) * quads[i].Height;
                 }
@@ -234,7 +234,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
 
                 // copy original image and un-interleave data back:
                 BitmapData pictCopy = image.LockBits(new Rectangle(0, 0,
-                    image.Width / 2, image.Height / 2), System.Drawing.Imaging.ImageLockMode.WriteOnly,
+                    image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite,
                     image.PixelFormat);
   
                 // get point to array start:
@@ -375,7 +375,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
                     grap.DrawImage(img, new Rectangle(0, 0, img.Width / 2, img.Height / 2), new Rectangle(sourceX * (img.Width / 2), sourceY * (img.Height / 2), img.Width / 2, img.Height / 2), GraphicsUnit.Pixel);
 
                     grap.Dispose();
-                    datacopy[i] = quads[i].LockBits(new Rectangle(0, 0, quads[i].Width / 2, quads[i].Height / 2), ImageLockMode.ReadOnly, img.PixelFormat);
+                    datacopy[i] = quads[i].LockBits(new Rectangle(0, 0, quads[i].Width, quads[i].Height), ImageLockMode.ReadWrite, img.PixelFormat);
                     scansptr[i] = datacopy[i].Scan0;
                     scanbytes[i] = Math.Abs(datacopy[i].Stride) * quads[i].Height;
                 }
@@ -390,7 +390,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
 
                 // copy original image and un-interleave data back:
                 BitmapData pictCopy = img.LockBits(new Rectangle(0, 0,
-                    img.Width / 2, img.Height / 2), System.Drawing.Imaging.ImageLockMode.WriteOnly,
+                    img.Width, img.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite,
                     img.PixelFormat);
 
                 // get point to array start:

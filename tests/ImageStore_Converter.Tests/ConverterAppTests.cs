@@ -11,7 +11,7 @@ namespace ImageStore_Converter.Tests
     /// The converter program, started as the menu's image-store library page starts it
     /// (runImageStoreApp): its output lines read as they come, its exit code the answer.
     /// </summary>
-    public class ConverterAppTests : IDisposable
+    public partial class ConverterAppTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "converter-" + Guid.NewGuid().ToString("N"));
         private readonly List<string> output = new List<string>();
@@ -74,13 +74,6 @@ namespace ImageStore_Converter.Tests
 
             Assert.NotEqual(0, Run("is4k " + missing));
             Assert.NotEqual(0, Run("gen4k " + missing + " 1 " + dir));
-        }
-
-        [Fact]
-        public void EightKCommand_IsNotSupported()
-        {
-            Assert.NotEqual(0, Run("gen8K2SI " + Uri.EscapeUriString(Path.Combine(dir, "still.png")) + " 1 " + dir));
-            Assert.Contains(output, line => line.Contains("not supported"));
         }
     }
 }

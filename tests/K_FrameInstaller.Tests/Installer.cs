@@ -41,12 +41,13 @@ namespace K_FrameInstaller.Tests
         public IEnumerable<Models.DeviceModel> Devices => VM.SystemVModel.GroupList.SelectMany(g => g.DeviceList);
 
         /// <summary>
-        /// Waits for the next scan's refresh, then runs what it queued for the UI thread (this
-        /// thread made the system view).
+        /// Waits for the next scan's refresh and the scan's end (a rescan while busy is dropped),
+        /// then runs what it queued for the UI thread (this thread made the system view).
         /// </summary>
         public void WaitForScan()
         {
             Assert.True(_scanned.WaitOne(10000));
+            SpinWait.SpinUntil(() => !VM.DiscoveryAgent.Busy, 10000);
             var frame = new DispatcherFrame();
             Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background,
                 new DispatcherOperationCallback(f => { ((DispatcherFrame)f).Continue = false; return null; }), frame);
@@ -61,7 +62,8 @@ namespace K_FrameInstaller.Tests
     }
 
     /// <summary>
-    /// A switcher frame on loopback: answers a discovery request with its record.
+    /// A switcher frame on loopback: answers a discovery request with its record, and with the
+    /// record of a second frame of its group (the next MAC address) while Second is set.
     /// </summary>
     sealed class Responder : IDisposable
     {
@@ -69,6 +71,7 @@ namespace K_FrameInstaller.Tests
         readonly Thread _thread;
         volatile bool _stop;
         public volatile string Alias;
+        public volatile string Second;
         public volatile string Address = "127.0.0.1";
 
         public Responder(string alias)
@@ -88,12 +91,17 @@ namespace K_FrameInstaller.Tests
                 try { request = _udp.Receive(ref from); } catch (SocketException) { continue; }
                 if (!Message.ParseMessages(request).Any(m => m.Key == EKey.kDiscoveryRequest)) continue;
 
-                var record = new DiscoveryResponse();
-                record.AddMessages(new Message[] {
-                    new DeviceTypeDescription("Switcher\\K-FRAME\\Studio\\Frame\\XP"), new DeviceName(Alias),
-                    new ClassId((uint)EClassId.GV_KFrame_X), new PrimaryNetworkAddress(Address, "255.0.0.0", "127.0.0.254"),
-                    new MACAddress(new PhysicalAddress(new byte[] { 2, 0, 0, 0, 0, 1 })) });
-                byte[] reply = Message.GetMessages(new List<Message> { record });
+                var records = new List<Message>();
+                foreach (string alias in new[] { Alias, Second }.Where(a => a != null))
+                {
+                    var record = new DiscoveryResponse();
+                    record.AddMessages(new Message[] {
+                        new DeviceTypeDescription("Switcher\\K-FRAME\\Studio\\Frame\\XP"), new DeviceName(alias),
+                        new ClassId((uint)EClassId.GV_KFrame_X), new PrimaryNetworkAddress(Address, "255.0.0.0", "127.0.0.254"),
+                        new MACAddress(new PhysicalAddress(new byte[] { 2, 0, 0, 0, 0, (byte)(records.Count + 1) })) });
+                    records.Add(record);
+                }
+                byte[] reply = Message.GetMessages(records);
                 _udp.Send(reply, reply.Length, new IPEndPoint(from.Address, 18264)); // the agent's reply port
             }
         }

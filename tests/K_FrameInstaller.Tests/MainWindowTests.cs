@@ -81,6 +81,32 @@ namespace K_FrameInstaller.Tests
         }
 
         /// <summary>
+        /// The refresh queues one removal per group, so of two frames of a group renamed in one
+        /// scan only the first goes and comes back; the other, selected, takes its scan in place.
+        /// </summary>
+        [Fact]
+        public void TwoRenamedDevicesOfAGroupShowTheirNewNamesAfterOneScan()
+        {
+            using (var device = new Responder("Studio A") { Second = "Studio B" })
+            using (var window = new MainWindow())
+            {
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+                window.VM.SelectedDevice = window.VM.SystemVModel.GroupList.Single().DeviceList[1];
+
+                device.Alias = "Studio C";
+                device.Second = "Studio D";
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+
+                Assert.Equal(new[] { "Studio C", "Studio D" }, window.Devices.Select(d => d.Props.DeviceAlias).OrderBy(a => a));
+                Assert.Equal(new[] { "Studio C (127.0.0.1)", "Studio D (127.0.0.1)" },
+                    window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Select(i => i.Header).OrderBy(h => h));
+                Assert.Equal("Studio D", ((DeviceModel)window.VM.SelectedDevice).Props.DeviceAlias);
+            }
+        }
+
+        /// <summary>
         /// WPF opens the StartupUri of App.xaml (copied beside the tests) as the BAML resource of
         /// that name in the assembly's .g.resources.
         /// </summary>

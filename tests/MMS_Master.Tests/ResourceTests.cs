@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -30,6 +32,9 @@ namespace MMS_Master.Tests
         static readonly Regex LiteralRegex = new Regex(Literal);
         static readonly Regex Markup = new Regex(@"\{(StaticResource|DynamicResource)\s+(?:ResourceKey\s*=\s*)?([^{}\s,]+)\s*\}");
         static readonly Regex Lookup = new Regex(@"(?<!\w)(?:(?<m>TryFindResource|FindResource|GetSolidColorBrushResource)\s*\(|Resources\s*\[)\s*(?<k>" + Literal + @"|[A-Za-z_][\w.]*)\s*[,)\]](?<set>\s*=(?!=))?");
+        static readonly Regex StaticMarkup = new Regex(@"\{x:Static\s+(?:Member\s*=\s*)?([^{}\s,]+)\s*\}");
+        static readonly Regex QualifiedMember = new Regex(@"^(\w+):(\w+)\.(\w+)$");
+        static readonly Regex ClrNamespace = new Regex(@"^clr-namespace:([^;]*)(?:;assembly=(.+))?$");
         static readonly Regex UriLike = new Regex(@"^(pack://application:,,,)?/?[\w.\-;]+([/\\][\w.\-]+)*\.(xaml|png|jpg|jpeg|bmp|gif|ico)$", RegexOptions.IgnoreCase);
 
         [Fact]
@@ -43,6 +48,24 @@ namespace MMS_Master.Tests
                 program.Check(programs, missing);
 
             Assert.True(missing.Count == 0, "Unresolved in the build:\n" + string.Join("\n", missing));
+        }
+
+        /// <summary>
+        /// Every type that the XAML of the three programs names as prefix:Type.Member in a Command
+        /// or an x:Static stands, with that member, in the assembly its prefix maps to (the
+        /// program's own when the clr-namespace names none): they are looked up as the XAML loads,
+        /// and one that stands nowhere stops the page's InitializeComponent. The built assemblies
+        /// are read as metadata, since their WPF types do not load here.
+        /// </summary>
+        [Fact]
+        public void EveryTypeTheXamlNamesInACommandOrStaticStandsInTheBuild()
+        {
+            var missing = new List<string>();
+            foreach (Program program in new[] { new Program("019_MMSMaster/MMS_Master.csproj", "MMS_Master.exe", "UIShared/UIShared.csproj", "KnobDotNet/KnobDotNet.csproj"),
+                new Program("018_KSP/K-Frame_KSP.csproj", "K-Frame_KSP.exe"), new Program("020_KFrameInstaller/K_FrameInstaller.csproj", "K_FrameInstaller.exe") })
+                program.CheckTypes(missing);
+
+            Assert.True(missing.Count == 0, "Named in the XAML and standing nowhere:\n" + string.Join("\n", missing));
         }
 
         /// <summary>
@@ -179,6 +202,26 @@ namespace MMS_Master.Tests
                 }
             }
 
+            public void CheckTypes(List<string> missing)
+            {
+                foreach (string baml in docs.Keys)
+                    foreach (XElement e in docs[baml].Descendants())
+                    {
+                        var names = e.Attributes().SelectMany(a => StaticMarkup.Matches(a.Value).Cast<Match>().Select(m => m.Groups[1].Value))
+                            .Concat(e.Attributes("Command").Select(a => a.Value).Where(v => !v.StartsWith("{")))
+                            .Concat(e.Name == Xaml + "Static" ? e.Attributes("Member").Select(a => a.Value) : Enumerable.Empty<string>());
+                        // Unprefixed names (ApplicationCommands.Cancel) are WPF's own.
+                        foreach (Match name in names.Select(n => QualifiedMember.Match(n)).Where(m => m.Success))
+                        {
+                            XNamespace ns = e.GetNamespaceOfPrefix(name.Groups[1].Value);
+                            Match clr = ClrNamespace.Match(ns == null ? "" : ns.NamespaceName);
+                            string assembly = clr.Groups[2].Success ? clr.Groups[2].Value : AssemblyName;
+                            if (!clr.Success || !Stands(assembly, clr.Groups[1].Value + "." + name.Groups[2].Value, name.Groups[3].Value))
+                                missing.Add(Path.GetDirectoryName(project) + "/" + xamlOf[baml] + ": " + name.Value);
+                        }
+                    }
+            }
+
             /// <summary>
             /// The keys a XAML file defines, with those of the dictionaries it merges.
             /// </summary>
@@ -253,6 +296,95 @@ namespace MMS_Master.Tests
             {
                 return baml.Contains("/") ? baml.Substring(0, baml.LastIndexOf('/') + 1) : "";
             }
+        }
+
+        /// <summary>
+        /// A type of an assembly: the names of its fields and properties, and its base type
+        /// (assembly, full name), null for none or a generic one.
+        /// </summary>
+        class TypeEntry
+        {
+            public HashSet<string> Members;
+            public string BaseAssembly, BaseName;
+        }
+
+        static readonly Dictionary<string, Dictionary<string, TypeEntry>> typesOf = new Dictionary<string, Dictionary<string, TypeEntry>>();
+
+        /// <summary>
+        /// Whether the type stands in the assembly with the member, its own or a base's; a base in
+        /// an assembly that cannot be read here (WPF's) is taken to hold it.
+        /// </summary>
+        static bool Stands(string assembly, string type, string member)
+        {
+            Dictionary<string, TypeEntry> types = TypesOf(assembly);
+            TypeEntry entry;
+            if (types == null || !types.TryGetValue(type, out entry))
+                return false;
+            while (!entry.Members.Contains(member))
+            {
+                if (entry.BaseName == null)
+                    return false;
+                types = TypesOf(entry.BaseAssembly);
+                if (types == null)
+                    return true;
+                if (!types.TryGetValue(entry.BaseName, out entry))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The top-level types of a built assembly (beside the tests) or a framework one, read from
+        /// its metadata; null when it cannot be found.
+        /// </summary>
+        static Dictionary<string, TypeEntry> TypesOf(string assembly)
+        {
+            Dictionary<string, TypeEntry> types;
+            if (typesOf.TryGetValue(assembly, out types))
+                return types;
+            string path = new[] { ".dll", ".exe" }.Select(x => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, assembly + x)).FirstOrDefault(File.Exists);
+            if (path == null)
+            {
+                try
+                {
+                    path = Assembly.Load(assembly).Location;
+                }
+                catch (Exception)
+                {
+                    return typesOf[assembly] = null;
+                }
+            }
+            types = new Dictionary<string, TypeEntry>();
+            using (var pe = new PEReader(File.OpenRead(path)))
+            {
+                MetadataReader md = pe.GetMetadataReader();
+                Func<StringHandle, StringHandle, string> full = (ns, name) => md.GetString(ns).Length == 0 ? md.GetString(name) : md.GetString(ns) + "." + md.GetString(name);
+                foreach (TypeDefinition t in md.TypeDefinitions.Select(h => md.GetTypeDefinition(h)).Where(t => t.GetDeclaringType().IsNil))
+                {
+                    var entry = new TypeEntry
+                    {
+                        Members = new HashSet<string>(t.GetFields().Select(f => md.GetString(md.GetFieldDefinition(f).Name))
+                            .Concat(t.GetProperties().Select(p => md.GetString(md.GetPropertyDefinition(p).Name))))
+                    };
+                    if (t.BaseType.IsNil)
+                    {
+                    }
+                    else if (t.BaseType.Kind == HandleKind.TypeDefinition)
+                    {
+                        TypeDefinition b = md.GetTypeDefinition((TypeDefinitionHandle)t.BaseType);
+                        entry.BaseAssembly = assembly;
+                        entry.BaseName = full(b.Namespace, b.Name);
+                    }
+                    else if (t.BaseType.Kind == HandleKind.TypeReference)
+                    {
+                        TypeReference b = md.GetTypeReference((TypeReferenceHandle)t.BaseType);
+                        entry.BaseAssembly = b.ResolutionScope.Kind == HandleKind.AssemblyReference ? md.GetString(md.GetAssemblyReference((AssemblyReferenceHandle)b.ResolutionScope).Name) : assembly;
+                        entry.BaseName = full(b.Namespace, b.Name);
+                    }
+                    types[full(t.Namespace, t.Name)] = entry;
+                }
+            }
+            return typesOf[assembly] = types;
         }
 
         /// <summary>

@@ -238,19 +238,48 @@ namespace MMS_Master.CustomControls
             get { return Path; }
         }
 
+        /// <summary>
+        /// The file's length as minutes:seconds:frames, read through ImageIO ("00:00:01" for a
+        /// still); empty for a file ImageIO does not read.
+        /// </summary>
         public string Length
         {
-            get { return string.Empty; }
+            get
+            {
+                ReadFile();
+                return length;
+            }
         }
 
         public bool HasAudio
         {
-            get { return false; }
+            get
+            {
+                ReadFile();
+                return hasAudio;
+            }
         }
 
         public float FrameRate
         {
-            get { return 0; }
+            get
+            {
+                ReadFile();
+                return frameRate;
+            }
+        }
+
+        private string length;
+        private float frameRate;
+        private bool hasAudio;
+
+        /// <summary>
+        /// Reads the file through ImageIO once, when first asked for.
+        /// </summary>
+        private void ReadFile()
+        {
+            if (length == null)
+                length = ImageItem.ReadLength(Path, out frameRate, out hasAudio);
         }
     }
 

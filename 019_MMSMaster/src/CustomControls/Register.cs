@@ -76,5 +76,43 @@ namespace MMS_Master.CustomControls
         {
             this.DisplayMemberPath = "RegisterName";
         }
+
+        /// <summary>
+        /// Each register of the list is a button; one that is not enabled ("None") cannot be picked.
+        /// </summary>
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new MMS_Button();
+        }
+
+        protected override bool IsItemItsOwnContainerOverride(object item)
+        {
+            return item is MMS_Button;
+        }
+
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            MMS_Button button = (MMS_Button)element;
+            button.SetBinding(IsEnabledProperty, "IsEnabled");
+            button.Click += OnRegisterClick;
+        }
+
+        /// <summary>
+        /// Raises, from this list, the first of its commands that the page binds around it, with
+        /// the picked RegisterItem as the parameter.
+        /// </summary>
+        private void OnRegisterClick(object sender, RoutedEventArgs e)
+        {
+            object item = ((MMS_Button)sender).DataContext;
+            foreach (RoutedCommand command in new RoutedCommand[] { RegisterSelect, RegisterRecall, RegisterSelectCommand })
+            {
+                if (command.CanExecute(item, this))
+                {
+                    command.Execute(item, this);
+                    return;
+                }
+            }
+        }
     }
 }

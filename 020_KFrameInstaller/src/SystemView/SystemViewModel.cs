@@ -70,20 +70,22 @@ namespace K_FrameInstaller.SystemView
 
         /// <summary>
         /// A device already shown (same MAC address) takes the new scan's properties where it
-        /// stands; the refresh queues its removal first when its tree data changed. A device that
-        /// comes back is the model it was, so a selection of it follows it.
+        /// stands, whether or not its tree data changed (the refresh queues at most one removal
+        /// per group); one that changed group moves to its new group. A device that comes back is
+        /// the model it was, so a selection of it follows it.
         /// </summary>
         private void Add(DeviceProperties props)
         {
             DeviceModel device = GroupList.SelectMany(g => g.DeviceList).FirstOrDefault(d => d.Props.DeviceMACAddressDisplay == props.DeviceMACAddressDisplay);
             if (device != null)
             {
-                if (DeviceModel.TreeItemEquality(device.Props, props))
+                if (device.Props.DeviceGroup == props.DeviceGroup)
                 {
                     device.Update(props);
                     _root.Children.SelectMany(g => g.Children).First(i => i.OriginItem == device).Header = device.TouchViewText;
+                    return;
                 }
-                return;
+                Remove(device);
             }
 
             DeviceGroupModel group = GroupList.FirstOrDefault(g => g.GroupName == props.DeviceGroup);

@@ -1,11 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using Devices;
 using LogNut;
 using MMS_Master.CustomControls;
-using SharedEnums;
+using UIShared.UIUpdate;
 
 namespace MMS_Master.Pages.Macros
 {
@@ -23,7 +22,7 @@ namespace MMS_Master.Pages.Macros
 
         public MacroRunVM()
         {
-            MacroLog = new ObservableCollection<MacroLogItem>();
+            MacroLog = new ObservableCollection<MacroLogModel>();
             this.KnobControls = new MMS_Knob_Control[5];
             instance = this;
         }
@@ -41,7 +40,7 @@ namespace MMS_Master.Pages.Macros
         }
 
         #region Properties
-        public ObservableCollection<MacroLogItem> MacroLog { get; private set; }
+        public ObservableCollection<MacroLogModel> MacroLog { get; private set; }
 
         public int SelectedLogIndex
         {
@@ -80,6 +79,9 @@ namespace MMS_Master.Pages.Macros
             {
                 SystemResources.Frame.ListCollection.MacroLog.ListReady += OnMacroLogReady;
                 SystemResources.Frame.ListCollection.MacroLog.Subscribe();
+                // The register pop-up lists the macro names as the copy/swap page reads them.
+                SystemResources.Frame.ListCollection.MacroNameList.ListReady += OnMacroNamesReady;
+                SystemResources.Frame.ListCollection.MacroNameList.Subscribe();
             }
             catch (Exception ex)
             {
@@ -93,6 +95,8 @@ namespace MMS_Master.Pages.Macros
             {
                 SystemResources.Frame.ListCollection.MacroLog.ListReady -= OnMacroLogReady;
                 SystemResources.Frame.ListCollection.MacroLog.Unsubscribe();
+                SystemResources.Frame.ListCollection.MacroNameList.ListReady -= OnMacroNamesReady;
+                SystemResources.Frame.ListCollection.MacroNameList.Unsubscribe();
             }
             catch (Exception ex)
             {
@@ -112,8 +116,14 @@ namespace MMS_Master.Pages.Macros
             }
         }
 
+        private void OnMacroNamesReady(object sender, EventArgs e)
+        {
+            UIUpdater.Instance.MessageQueue.Add(new UpdateMacroNamesMessage { Model = MacroCopySwapModel.Instance });
+        }
+
         /// <summary>
-        /// Takes the entries of the frame's macro log; the selected entry stays checked.
+        /// Takes the entries of the frame's macro log; the selected entry stays checked. An entry
+        /// reads as its date, register, name, run source and state.
         /// </summary>
         private void UpdateMacroLog()
         {
@@ -132,13 +142,9 @@ namespace MMS_Master.Pages.Macros
                     {
                         continue;
                     }
-                    MacroLogItem item = new MacroLogItem();
-                    item.Index = status.IndexID;
-                    item.MacroID = status.MacroID;
-                    item.MacroName = status.MacroName;
-                    item.Status = status.Status;
-                    item.WhoStartedMacro = status.WhoStartedMacro;
-                    item.Date = status.Date;
+                    // The log's macro IDs count from 0, the registers from 1.
+                    MacroModel macro = new MacroModel(status.IndexID, status.MacroID + 1, status.WhoStartedMacro, status.MacroName, status.Status);
+                    MacroLogModel item = new MacroLogModel(macro.Index, string.Format("{0}  {1}  {2}  {3}  {4}", status.Date, macro.ID, macro.Name, macro.GetMacroType(), macro.StateString));
                     item.IsChecked = (item.Index == SelectedLogIndex);
                     MacroLog.Add(item);
                 }
@@ -147,36 +153,6 @@ namespace MMS_Master.Pages.Macros
             {
                 LogManager.LogException(ex);
             }
-        }
-
-        /// <summary>
-        /// One entry of the macro log, as the page lists it.
-        /// </summary>
-        public class MacroLogItem : INotifyPropertyChanged
-        {
-            private bool isChecked;
-
-            public int Index { get; set; }
-            public ushort MacroID { get; set; }
-            public string MacroName { get; set; }
-            public eMacroStatus Status { get; set; }
-            public eMacroRunSource WhoStartedMacro { get; set; }
-            public string Date { get; set; }
-
-            public bool IsChecked
-            {
-                get { return isChecked; }
-                set
-                {
-                    isChecked = value;
-                    if (PropertyChanged != null)
-                    {
-                        PropertyChanged(this, new PropertyChangedEventArgs("IsChecked"));
-                    }
-                }
-            }
-
-            public event PropertyChangedEventHandler PropertyChanged;
         }
     }
 }

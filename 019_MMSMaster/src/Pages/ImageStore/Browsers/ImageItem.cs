@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
 
 namespace MMS_Master.CustomControls
 {
@@ -44,14 +45,65 @@ namespace MMS_Master.CustomControls
             get { return Extension.TrimStart('.').ToUpper(); }
         }
 
+        /// <summary>
+        /// The file's length as minutes:seconds:frames, read through ImageIO; "00:00:01" for a
+        /// still (one frame). Empty when ImageIO cannot read the file (.isf).
+        /// </summary>
         public string Length
         {
-            get { return string.Empty; }
+            get
+            {
+                ReadFile();
+                return length;
+            }
         }
 
+        /// <summary>
+        /// The frame rate ImageIO reads from the file (LibEIF's rate for an .eif).
+        /// </summary>
         public float FrameRate
         {
-            get { return 0; }
+            get
+            {
+                ReadFile();
+                return frameRate;
+            }
+        }
+
+        private string length;
+        private float frameRate;
+
+        /// <summary>
+        /// Reads the length and frame rate once, when first asked for (the audio of an image store
+        /// file is the audio file beside it).
+        /// </summary>
+        private void ReadFile()
+        {
+            bool audio;
+            if (length == null)
+                length = ReadLength(Path, out frameRate, out audio);
+        }
+
+        /// <summary>
+        /// Opens the file through ImageIO once and gives its length as minutes:seconds:frames, its
+        /// frame rate and whether it holds audio. Seconds count whole frame-rate periods where the
+        /// file has a rate of more than one frame a second, so a one-frame file is "00:00:01".
+        /// </summary>
+        internal static string ReadLength(string path, out float frameRate, out bool hasAudio)
+        {
+            frameRate = 0;
+            hasAudio = false;
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            if (input == null)
+                return string.Empty;
+
+            int rate = input.FrameRate;
+            int seconds = rate > 1 ? input.Length / rate : 0;
+            int frames = rate > 1 ? input.Length % rate : input.Length;
+            frameRate = rate;
+            hasAudio = input.HasAudio;
+            input.close();
+            return string.Format("{0:00}:{1:00}:{2:00}", seconds / 60, seconds % 60, frames);
         }
     }
 }

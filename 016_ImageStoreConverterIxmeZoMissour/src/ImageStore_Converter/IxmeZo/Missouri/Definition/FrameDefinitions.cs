@@ -22,6 +22,9 @@ namespace ImageStore_Converter.IxmeZo.Missouri.Definition
         public const Int32 HD_1080I_WIDTH = 1920;
         public const Int32 HD_1080I_HEIGHT = 1080;
 
+        public const Int32 UHD_2160P_WIDTH = 3840;
+        public const Int32 UHD_2160P_HEIGHT = 2160;
+
 
         /// <summary>
         /// VideoLineRate values without a case of their own (HD_1080p, HD_1080sf, OTHER) fall to
@@ -48,6 +51,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.Definition
 
                 case VideoLineRate.HD_1080i:
                     value = HD_1080I_WIDTH;
+                    break;
+
+                case VideoLineRate.UHD3:
+                    value = UHD_2160P_WIDTH;
                     break;
 
                 // The fallback is the 1080-line size, so Width(OTHER) returns 1920.
@@ -83,6 +90,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.Definition
 
                 case VideoLineRate.HD_1080i:
                     value = HD_1080I_HEIGHT;
+                    break;
+
+                case VideoLineRate.UHD3:
+                    value = UHD_2160P_HEIGHT;
                     break;
 
                 default:
