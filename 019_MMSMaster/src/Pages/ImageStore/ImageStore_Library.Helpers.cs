@@ -314,12 +314,11 @@ namespace MMS_Master.Pages.ImageStore
         #region Clip store names
 
         /// <summary>
-        /// The clip store names a clip "bin/clip"; the browser's selected names are already in
-        /// that form.
+        /// The clip store's "bin/clip" name of a clip the browser lists as "volume/bin/clip".
         /// </summary>
         private static string GetImageURIFromClipSelectedName(string selectedName)
         {
-            return selectedName;
+            return LibraryHelper.GetClipURIFromClipStoreName(selectedName);
         }
 
         /// <summary>

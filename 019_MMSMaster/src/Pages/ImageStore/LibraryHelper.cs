@@ -88,6 +88,16 @@ namespace MMS_Master.Pages.ImageStore
             }
         }
 
+        /// <summary>
+        /// The clip store lists a clip as "volume/bin/clip" and names it "bin/clip" (it puts its
+        /// current volume in front itself), so the volume is dropped: "V:/News/clip1" gives
+        /// "News/clip1".
+        /// </summary>
+        public static string GetClipURIFromClipStoreName(string name)
+        {
+            return name.Substring(name.IndexOf('/') + 1);
+        }
+
         public static bool IsImageSupported(string fileExt)
         {
             return (fileExt.ToLower().Equals(".eif")

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using Devices;
+using Devices.Tests;
+using MediaServerChannelControllerGlobals;
+using MMS_Master.CustomControls;
+using MMS_Master.Pages.ImageStore;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace MMS_Master.Tests
+{
+    /// <summary>
+    /// The image store library page's jobs beneath the page (a WPF page cannot load here): the disk
+    /// browser's items read through ImageIO over the codec stand-ins, and the clip store's bins and
+    /// clips over the media server stand-in (stubs/MediaServerSdk) on this machine.
+    /// </summary>
+    [Collection("Frame")]
+    public class ImageStoreLibraryTests
+    {
+        readonly FrameFixture fixture;
+
+        public ImageStoreLibraryTests(FrameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void StillOnDiskIsOneFrameLongInTheBrowser()
+        {
+            // The sequence import counts the items of this length as its frames.
+            string png = Path.Combine(fixture.LogFolder, "0012.png");
+            using (Bitmap bitmap = new Bitmap(64, 48, PixelFormat.Format32bppArgb))
+            {
+                bitmap.Save(png, ImageFormat.Png);
+            }
+
+            ClipItem item = new ClipItem(new FileInfo(png));
+
+            Assert.Equal("00:00:01", item.Length);
+        }
+
+        [Fact]
+        public void BinDeletedFromTheLibraryIsGoneWithItsClips()
+        {
+            // Close and Initialize run on threads of their own: another test's Close ends first.
+            Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
+            ClipStore.Instance.Initialize("127.0.0.1");
+            Assert.True(fixture.WaitFor(() => ClipStore.Instance.IsConnected));
+            try
+            {
+                // A bin made and filled as the library's new folder and paste make and fill it.
+                Assert.True(ClipStore.Instance.CreateBin("Promos"));
+                Import("V:/Promos/open");
+                Import("V:/Promos/close");
+
+                // DeleteInSummit: the clips of the selected bin, then the bin. The browser and
+                // GetAllClips name a clip "V:/Promos/open"; GetImageURIFromClipSelectedName gives
+                // the clip store's "Promos/open" through LibraryHelper.
+                Assert.True(ClipStore.Instance.IsBinExist("Promos"));
+                List<string> clips = ClipStore.Instance.GetAllClips("Promos");
+                Assert.Equal(2, clips.Count);
+                foreach (string clip in clips)
+                {
+                    Assert.False(ClipStore.Instance.IsClipExist(clip));
+                    string clipURI = LibraryHelper.GetClipURIFromClipStoreName(clip);
+                    Assert.True(ClipStore.Instance.IsClipExist(clipURI));
+                    Assert.True(ClipStore.Instance.DeleteClip(clipURI));
+                }
+                Assert.True(ClipStore.Instance.DeleteBin("Promos"));
+
+                Assert.False(ClipStore.Instance.IsBinExist("Promos"));
+                Assert.DoesNotContain("Promos", ClipStore.Instance.GetAllBins());
+            }
+            finally
+            {
+                ClipStore.Instance.Close();
+                Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
+            }
+        }
+
+        void Import(string clip)
+        {
+            string file = Path.Combine(fixture.LogFolder, Guid.NewGuid().ToString("N") + ".mxf");
+            File.WriteAllBytes(file, new byte[16 * 1024]);
+            int token;
+            Assert.True(ClipStore.Instance.ImportClip("127.0.0.1", clip, file, out token));
+            Assert.True(fixture.WaitFor(() =>
+            {
+                float percentage;
+                string state;
+                int errorCode;
+                return ClipStore.Instance.CheckTransferStatus(token, out percentage, out state, out errorCode)
+                    && (XfrOpState)Enum.Parse(typeof(XfrOpState), state) == XfrOpState.XFR_OP_DONE;
+            }));
+        }
+    }
+}
