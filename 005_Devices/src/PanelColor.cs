@@ -254,15 +254,34 @@ namespace Devices
     }
     /// <summary>
     /// One channel (RR, GG or BB) of a panel colour's hi tally, 0-255. Setting it sends the colour
-    /// with that channel changed, as PanelColor.SetRed, SetGreen and SetBlue do.
+    /// with that channel changed, as PanelColor.SetRed, SetGreen and SetBlue do; the value the
+    /// panel then reports raises PropertyChanged again.
     /// </summary>
     public class PanelColorChannel : INotifyPropertyChanged
     {
         private PanelColor color;
         private int offset;
         private Action<int> setChannel;
+        private PropertyChangedEventHandler propertyChanged;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        /// <summary>
+        /// Raised when the channel is set and when the panel reports its colour's hi tally. The
+        /// hi tally is joined at the first listener, since the panel builds its colours before
+        /// its state can be read.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                color.HiTally.PropertyChanged -= OnHiTallyChanged;
+                color.HiTally.PropertyChanged += OnHiTallyChanged;
+                propertyChanged += value;
+            }
+            remove
+            {
+                propertyChanged -= value;
+            }
+        }
 
         public PanelColorChannel(PanelColor color, int offset, Action<int> setChannel)
         {
@@ -285,11 +304,16 @@ namespace Devices
             set
             {
                 setChannel(Convert.ToInt32(value));
-                PropertyChangedEventHandler handler = PropertyChanged;
-                if (handler != null)
-                {
-                    handler(this, new PropertyChangedEventArgs("Property"));
-                }
+                OnHiTallyChanged(this, new PropertyChangedEventArgs("Property"));
+            }
+        }
+
+        private void OnHiTallyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            PropertyChangedEventHandler handler = propertyChanged;
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs("Property"));
             }
         }
     }

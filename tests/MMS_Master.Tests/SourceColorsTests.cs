@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using CplClient;
 using Devices;
 using Devices.Tests;
@@ -27,41 +31,79 @@ namespace MMS_Master.Tests
             this.fixture = fixture;
         }
 
-        [Fact]
-        public void ColorChosenForTheSelectedSourceReachesTheFrameAsItsColor()
+        /// <summary>
+        /// The page subscribes the list when it loads; the frame holds the sources, red and not
+        /// inverted.
+        /// </summary>
+        ListSrcAliasSrcColors SourcesInTheFrame(params ushort[] ids)
         {
-            // The page subscribes the list when it loads; the frame holds sources 1 and 2.
             ListSrcAliasSrcColors colors = fixture.OnUI(() =>
             {
                 ListSrcAliasSrcColors list = (ListSrcAliasSrcColors)Frame.Instance.ListCollection.SourceAliasSourceColors;
                 list.Subscribe();
                 return list;
             });
-            foreach (ushort id in new ushort[] { 1, 2 })
+            foreach (ushort id in ids)
             {
                 fixture.FrameSide.CreateListSubscription().SetSourceAliasPanelDisplayItem(colors.DID, colors.LID, colors.ListNumber,
                     new SourceAliasPanelDisplayItem { SourceAliasID = id, SourceAliasColor = "RED" });
             }
-            // The list's cache throws for a source it does not hold yet.
-            Func<int, string> colorOf = id =>
+            Assert.True(fixture.WaitFor(() => ids.All(id => ColorOf(colors, id) == "RED" && colors.GetINV(id) == 0)));
+            return colors;
+        }
+
+        /// <summary>
+        /// The list's cache throws for a source it does not hold yet.
+        /// </summary>
+        static string ColorOf(ListSrcAliasSrcColors colors, int id)
+        {
+            try
             {
-                try
-                {
-                    return colors.GetSourceColor(id);
-                }
-                catch (KeyNotFoundException)
-                {
-                    return null;
-                }
-            };
-            Assert.True(fixture.WaitFor(() => colorOf(1) == "RED" && colorOf(2) == "RED"));
+                return colors.GetSourceColor(id);
+            }
+            catch (KeyNotFoundException)
+            {
+                return null;
+            }
+        }
 
-            // SelectSourceCmd with source 2 makes it the selection; ChooseSrcColorCmd with USER3
-            // (ChangeSourceColor) sets the colour of each selected source.
-            fixture.OnUI(() => { colors.SetSourceColor("USER3", 2); return true; });
+        [Fact]
+        public void SystemColorChosenForTwoSelectedSourcesReachesTheFrameForBoth()
+        {
+            ListSrcAliasSrcColors colors = SourcesInTheFrame(1, 2, 3);
 
-            Assert.True(fixture.WaitFor(() => colorOf(2) == "USER3"), "the frame did not take the colour");
-            Assert.Equal("RED", colorOf(1));
+            // SelectSourceCmd with sources 1 and 3 (multi-select) makes them the selection; the
+            // system colour's button (style UserColor) gives ChooseSrcColorCmd the colour's name,
+            // and ChangeSourceColor sets it for each selected source.
+            fixture.OnUI(() =>
+            {
+                foreach (int id in new[] { 1, 3 })
+                {
+                    colors.SetSourceColor(E_SystemUserColors.BLUE.ToString(), id);
+                }
+                return true;
+            });
+
+            Assert.True(fixture.WaitFor(() => ColorOf(colors, 1) == "BLUE" && ColorOf(colors, 3) == "BLUE"), "the frame did not take the colour");
+            Assert.Equal("RED", ColorOf(colors, 2));
+        }
+
+        [Fact]
+        public void InvertOfOneSourceFlipsOnlyItInTheFrame()
+        {
+            ListSrcAliasSrcColors colors = SourcesInTheFrame(1, 2, 3);
+
+            // The INV button of source 2 gives ToggleINVCmd its ID; outside the selection,
+            // ExecuteToggleINV sets it to the opposite of its state (ToggleINVHelperFunction).
+            fixture.OnUI(() =>
+            {
+                colors.ToggleInvert(2, Convert.ToByte(colors.GetINV(2) == 0));
+                return true;
+            });
+
+            Assert.True(fixture.WaitFor(() => colors.GetINV(2) == 1), "the frame did not invert the source");
+            Assert.Equal(0, colors.GetINV(1));
+            Assert.Equal(0, colors.GetINV(3));
         }
 
         /// <summary>
@@ -70,10 +112,22 @@ namespace MMS_Master.Tests
         static UCPPServerDotNet panelServer;
         static UCPPConnectorDotNet panelConnector;
 
+        [DllImport("UcppNative")]
+        static extern unsafe bool ucppConnectionSendState(void* connection, string sid, void* value);
+
+        /// <summary>
+        /// The native object behind a wrapper of Devices.UcppDotNet, through its internal getter.
+        /// </summary>
+        static unsafe void* Native(object wrapper, string getter)
+        {
+            return Pointer.Unbox(wrapper.GetType().GetMethod(getter, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wrapper, null));
+        }
+
         [Fact]
-        public void RedGreenAndBlueOfTheSelectedUserColorReachThePanel()
+        public unsafe void RedGreenAndBlueKnobsStepTheSelectedUserColorAndShowWhatThePanelReports()
         {
             BlockingCollection<string> calls = new BlockingCollection<string>();
+            BlockingCollection<UCPPConnectionDotNet> panelSide = new BlockingCollection<UCPPConnectionDotNet>();
             panelServer = new UCPPServerDotNet();
             panelServer.Call += (fid, list) =>
             {
@@ -86,6 +140,7 @@ namespace MMS_Master.Tests
             {
                 connection.SetServer(panelServer);
                 connection.Start();
+                panelSide.Add(connection);
             };
             ETransportDotNet transport = (ETransportDotNet)CsLib.GvRegistry.PanelUcppTransport;
             ushort port;
@@ -120,6 +175,18 @@ namespace MMS_Master.Tests
                 // The step is the HI value, which ADAPT_OTHERS follows.
                 Assert.Contains(parts[1] + "12:ADAPT_OTHERS", call);
             }
+
+            // The panel reports the colour it made; the red knob's channel is told and reads it.
+            ManualResetEvent told = new ManualResetEvent(false);
+            master.RedColorHi.PropertyChanged += (sender, e) => told.Set();
+            UCPPConnectionDotNet connection;
+            Assert.True(panelSide.TryTake(out connection, TimeSpan.FromSeconds(10)));
+            ParameterValueDotNet hi = new ParameterValueDotNet();
+            string reported = "S0x0A1B2C";
+            hi.CreateFromBinary(ref reported, reported.Length);
+            Assert.True(ucppConnectionSendState(Native(connection, "GetUCPPConnection"), "PANEL.COLOR3.HITALLY", Native(hi, "GetParameterValue")));
+            Assert.True(told.WaitOne(TimeSpan.FromSeconds(10)), "the knob's channel was not told");
+            Assert.Equal(0x0A, master.RedColorHi.Property);
             Panel.Instance.StopReconnectThread();
         }
     }
