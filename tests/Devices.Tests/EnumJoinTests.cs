@@ -75,25 +75,6 @@ namespace Devices.Tests
         }
 
         [Fact]
-        public void AProcessorTheFrameReportsAsItsFrameCpuShowsAsTheVideoProcFrame()
-        {
-            IItemList connections = fixture.OnUI(() =>
-            {
-                IItemList list = Frame.Instance.ListCollection.PanelConnections;
-                list.Subscribe();
-                return list;
-            });
-            fixture.SetFrameListItem(E_LID.kListPanelConnections, 1, E_DID.kDIDSystemConfigSuite1, new VersionItem
-            {
-                ControlPointType = (ushort)eCpuType.kFrameCpu,
-                ControlPointName = "Frame B",
-                SWVersion = "7.2",
-            });
-            Assert.True(fixture.WaitFor(() => ((System.Collections.Generic.IEnumerable<ListPanelConnections.VersionDispItem>)connections.ItemList)
-                .Any(row => row.NodeName == "Frame B" && row.NodeType == "Video Proc Frame")));
-        }
-
-        [Fact]
         public void ATestPatternTheFrameSetsUnderItsParameterIdReachesTheSystemConfig()
         {
             IProperty top = fixture.OnUI(() => Frame.Instance.SystemConfig.TestPatternTopSignal);

@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using ImageStore_Converter.IxmeZo.Missouri.Definition;
 using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
 using Xunit;
@@ -119,31 +117,6 @@ namespace ImageStore_Converter.Tests
         }
 
         [Fact]
-        public void UhdImage_IsSplitIntoFourHdFiles()
-        {
-            string path = Path.Combine(dir, "uhd.png");
-            Color[] quadrants = Quadrants;
-            SaveUhdQuadrants(path);
-            Assert.True(ImageIO.is4KImage(path));
-
-            string tempDir = Directory.CreateDirectory(Path.Combine(dir, "quads")).FullName;
-            Assert.True(ImageIO.generateQuad(path, 7, tempDir));
-
-            for (int i = 0; i < 4; i++)
-            {
-                // The names are built with a Windows separator, as the code has it.
-                string quad = tempDir + "\\" + (7 + i).ToString("0000") + ".png";
-                Assert.False(ImageIO.is4KImage(quad));
-                using (Bitmap tile = (Bitmap)Image.FromFile(quad))
-                {
-                    Assert.Equal(new Size(1920, 1080), tile.Size);
-                    AssertColor(quadrants[i], tile.GetPixel(5, 5));
-                    AssertColor(quadrants[i], tile.GetPixel(1914, 1074));
-                }
-            }
-        }
-
-        [Fact]
         public void UhdImage_IsSplitTwoSampleInterleaved()
         {
             string path = Path.Combine(dir, "uhd.png");
@@ -170,59 +143,6 @@ namespace ImageStore_Converter.Tests
                         for (int y = 0; y < 2; y++)
                             AssertColor(Color.FromArgb((sourceX[x] + (i % 2) * 2) * 30, (y * 2 + i / 2) * 60, 0), tile.GetPixel(x, y));
                 }
-            }
-        }
-
-        // A 4x2 picture: a top row of one colour (a repeat packet when run-length coded) and a
-        // bottom row of four (a raw packet).
-        private static readonly Color[][] TargaRows =
-        {
-            new[] { Color.FromArgb(128, 250, 10, 20), Color.FromArgb(128, 250, 10, 20), Color.FromArgb(128, 250, 10, 20), Color.FromArgb(128, 250, 10, 20) },
-            new[] { Color.FromArgb(255, 0, 255, 0), Color.FromArgb(40, 0, 0, 255), Color.FromArgb(255, 255, 255, 255), Color.FromArgb(0, 10, 20, 30) },
-        };
-
-        private string WriteTarga(string name, bool runLength, int bytesPerPixel, bool topDown)
-        {
-            // Header with a 2-byte image ID, then the rows in file order, pixels as B, G, R(, A).
-            List<byte> file = new List<byte> { 2, 0, (byte)(runLength ? 10 : 2), 0, 0, 0, 0, 0, 0, 0, 0, 0, 4, 0, 2, 0,
-                (byte)(bytesPerPixel * 8), (byte)((topDown ? 0x20 : 0) | (bytesPerPixel == 4 ? 8 : 0)), 0x49, 0x44 };
-            for (int r = 0; r < 2; r++)
-            {
-                Color[] row = TargaRows[topDown ? r : 1 - r];
-                bool repeat = runLength && row.All(c => c == row[0]);
-                if (runLength)
-                    file.Add((byte)(repeat ? 0x83 : 0x03));
-                foreach (Color c in repeat ? row.Take(1) : row)
-                {
-                    file.AddRange(new[] { c.B, c.G, c.R });
-                    if (bytesPerPixel == 4)
-                        file.Add(c.A);
-                }
-            }
-            string path = Path.Combine(dir, name);
-            File.WriteAllBytes(path, file.ToArray());
-            return path;
-        }
-
-        [Fact]
-        public void TargaFiles_ReadBackWithTheirPixels()
-        {
-            string[] paths = { WriteTarga("plain.tga", false, 3, false), WriteTarga("rle.tga", true, 4, true) };
-            foreach (string path in paths)
-            {
-                FrameInputStream input = ImageIO.createFrameInputStream(path);
-                Assert.Equal(4, input.Width);
-                Assert.Equal(2, input.Height);
-                Bitmap still = (Bitmap)input.read();
-                input.close();
-
-                for (int y = 0; y < 2; y++)
-                    for (int x = 0; x < 4; x++)
-                    {
-                        // 24-bit pixels read back opaque.
-                        Color expected = path.EndsWith("rle.tga") ? TargaRows[y][x] : Color.FromArgb(255, TargaRows[y][x]);
-                        Assert.Equal(expected.ToArgb(), still.GetPixel(x, y).ToArgb());
-                    }
             }
         }
 

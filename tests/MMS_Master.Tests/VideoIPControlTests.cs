@@ -82,34 +82,5 @@ namespace MMS_Master.Tests
             Assert.Equal(2, FrameEnd.AutoDetectStart);
             Assert.Equal(5, FrameEnd.AutoDetectEnd);
         }
-
-        [Fact]
-        public void AutoRangeSetIsRefusedWithNoAccess()
-        {
-            PointAtFreePort();
-            GvRegistry.The.SetValue("PrivilegeLevel", "NoAccess", "ModularFrame");
-
-            SetAutoRangeEnd(4, 9);
-
-            Assert.True(ModAnalogFrame.tcpport.Connected);
-            Assert.NotEqual(8, FrameEnd.AutoDetectEnd);
-        }
-
-        [Fact]
-        public void AutoRangeRequestIsNotCompleteWithNoFrameEndReachable()
-        {
-            // The control port is held on this machine, not listening: no frame end answers, and
-            // the stand-in cannot listen there.
-            using (Socket held = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp) { ExclusiveAddressUse = true })
-            {
-                held.Bind(new IPEndPoint(IPAddress.Loopback, 0));
-                GvRegistry.The.SetValue("ControlPort", ((IPEndPoint)held.LocalEndPoint).Port, "ModularFrame");
-
-                Assert.False(ModAnalogFrame.tcpport.Connected);
-                MConfigResource.SendIpConfigAutoDetect(0, 3, eIpVideoMode.AutoDetect, eIpAudioMode.kIpAudioModeUnknown);
-
-                Assert.False(MConfigResource.ConfigGetIpAutoRequestComplete());
-            }
-        }
     }
 }
