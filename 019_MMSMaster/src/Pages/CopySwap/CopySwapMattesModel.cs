@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Devices;
 using SharedEnums;
 using UIShared.ViewModel;
@@ -101,12 +102,19 @@ namespace MMS_Master.Pages.CopySwap
 				}
 			}
 
+			/// <summary>
+			/// The device chosen keeps its place among the channels on the new M/E (its first
+			/// channel where it has fewer).
+			/// </summary>
 			public MixEffectBase MasterME
 			{
 				get { return masterME; }
 				set
 				{
+					int slot = Channels.IndexOf(masterDevice);
 					masterME = value;
+					IList<object> channels = Channels;
+					masterDevice = slot >= 0 && slot < channels.Count ? channels[slot] : channels.FirstOrDefault();
 					OnPropertyChanged("MasterME");
 					OnPropertyChanged("Channels");
 					parent.IsUndoEnabled = false;
