@@ -2,11 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using CplClient;
 using Devices;
-using Devices.UcppDotNet;
 using SharedEnums;
 using Xunit;
 
@@ -106,36 +103,20 @@ namespace Devices.Tests
             Assert.Equal(E_CrossbarTypes.None, modules.CrossBarType);
         }
 
-        /// <summary>
-        /// The panel stays connected after its test, and the native side calls these back for as
-        /// long as it runs; a wrapper the collector took would be called with no object.
-        /// </summary>
-        static UCPPServerDotNet panelServer;
-        static UCPPConnectorDotNet panelConnector;
-
         [Fact]
         public void PanelConnectsOverUcppSubscribesItsModulesAndSendsLoadedColors()
         {
             BlockingCollection<string> panelSide = new BlockingCollection<string>();
-            UCPPServerDotNet server = panelServer = new UCPPServerDotNet();
-            server.Subscribe += sid => panelSide.Add("subscribe " + sid);
-            server.Call += (fid, list) =>
+            LoopbackPanel panel = new LoopbackPanel();
+            panel.Server.Subscribe += sid => panelSide.Add("subscribe " + sid);
+            panel.Server.Call += (fid, list) =>
             {
                 string text = null;
                 list.GetBinary(ref text, 4096);
                 panelSide.Add("call " + fid + " " + text);
             };
-            UCPPConnectorDotNet connector = panelConnector = new UCPPConnectorDotNet();
-            connector.Connection += connection =>
-            {
-                connection.SetServer(server);
-                connection.Start();
-            };
-            ETransportDotNet transport = (ETransportDotNet)CsLib.GvRegistry.PanelUcppTransport;
-            ushort port = FreePort(transport);
-            new UCPPListenerDotNet(transport, "127.0.0.1", port, connector).Start();
 
-            Panel.Instance.Initialize("127.0.0.1", port);
+            Panel.Instance.Initialize("127.0.0.1", panel.Port);
             Assert.True((bool)Panel.Instance.IsConnected.Property);
             Assert.True(Until(panelSide, "subscribe PANEL.PORT[port:1-8].CONNECTOR[con:1-7].ID"));
 
@@ -191,7 +172,7 @@ namespace Devices.Tests
         public void RouterAssignmentsFillFromTheFramesSuiteList()
         {
             Devices.ResourceAcquisition.RouterAssignmentList routers = Frame.Instance.ResourceAcquisition.Routers;
-            Assert.True(fixture.ChangeAndWaitForListReady(routers, () => fixture.SetFrameListItem(routers.LID, routers.ListNumber, routers.DID,
+            Assert.True(fixture.ChangeAndWaitForListReady(routers, () => FrameFixture.SetFrameListItem(FrameFixture.Port, routers.LID, routers.ListNumber, routers.DID,
                 new SuitePhysItem { PhysicalDID = 0x01000002, LogicalDID = 0x01000001, AcquireState = (uint)SuiteIDType.kUIProfileSuite2 })));
 
             Assert.True(fixture.WaitForItem(routers, r => r.PhysicalDeviceID == (E_DID)0x01000002 && r.Suite == SuiteIDType.kUIProfileSuite2));
@@ -218,18 +199,6 @@ namespace Devices.Tests
             Assert.True(ClipStore.Instance.CreateBin("News"));
             Assert.True(ClipStore.Instance.IsBinExist("News"));
             ClipStore.Instance.Close();
-        }
-
-        static ushort FreePort(ETransportDotNet transport)
-        {
-            Socket socket = transport == ETransportDotNet.kStream
-                ? new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp)
-                : new Socket(AddressFamily.InterNetwork, SocketType.Dgram, System.Net.Sockets.ProtocolType.Udp);
-            using (socket)
-            {
-                socket.Bind(new IPEndPoint(IPAddress.Loopback, 0));
-                return (ushort)((IPEndPoint)socket.LocalEndPoint).Port;
-            }
         }
 
         static bool Until(BlockingCollection<string> events, string expected)

@@ -1,6 +1,4 @@
-using System;
 using Devices;
-using MediaServerChannelControllerGlobals;
 using Xunit;
 
 namespace Devices.Tests
@@ -26,18 +24,7 @@ namespace Devices.Tests
             ClipStore.Instance.Initialize("127.0.0.1");
             Assert.True(fixture.WaitFor(() => ClipStore.Instance.IsConnected));
 
-            string file = System.IO.Path.Combine(fixture.LogFolder, "replay.mxf");
-            System.IO.File.WriteAllBytes(file, new byte[100 * 1024]);
-            int token;
-            Assert.True(ClipStore.Instance.ImportClip("127.0.0.1", "V:/default/replay", file, out token));
-            Assert.True(fixture.WaitFor(() =>
-            {
-                float percentage;
-                string state;
-                int errorCode;
-                return ClipStore.Instance.CheckTransferStatus(token, out percentage, out state, out errorCode)
-                    && (XfrOpState)Enum.Parse(typeof(XfrOpState), state) == XfrOpState.XFR_OP_DONE;
-            }));
+            fixture.ImportClip("V:/default/replay");
 
             // "default" is the server's current bin. The menu names a clip by its bin and name
             // ("News/clip1", as ValidateLoadedClipName and the library's paste build them).

@@ -48,7 +48,7 @@ namespace Devices.Tests
             StillStoreOutput output = fixture.OnUI(() => Frame.Instance.StillStoreOutputs[0]);
             // The reserved store's list, which no other test fills.
             ListImageMetaData reserved = fixture.OnUI(() => Frame.Instance.ImageList._reservedList);
-            fixture.SetFrameListItem(reserved.LID, reserved.ListNumber, reserved.DID, new ImageMetaItem { ImageID = 41, AudioOffset = 12 });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, reserved.LID, reserved.ListNumber, reserved.DID, new ImageMetaItem { ImageID = 41, AudioOffset = 12 });
             Assert.True(fixture.WaitFor(() => Frame.Instance.ImageList.GetImageDispItem(41) != null));
 
             IProperty shown = output.DisplayImageID;
@@ -68,7 +68,7 @@ namespace Devices.Tests
             });
             ManualResetEvent ready = new ManualResetEvent(false);
             sources.ListReady += (sender, e) => ready.Set();
-            fixture.SetFrameListItem(sources.LID, sources.ListNumber, sources.DID, new SuiteDesiredDevItem { LogicalDID = 0x0A000005, IsDesired = 1 });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, sources.LID, sources.ListNumber, sources.DID, new SuiteDesiredDevItem { LogicalDID = 0x0A000005, IsDesired = 1 });
 
             Assert.True(ready.WaitOne(TimeSpan.FromSeconds(10)));
             Assert.True(fixture.WaitFor(() => sources.ItemList.Any(i => i.LogicalDID == 0x0A000005 && i.IsDesired == 1)));

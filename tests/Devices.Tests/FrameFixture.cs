@@ -6,6 +6,7 @@ using System.Windows.Threading;
 using CplClient;
 using Devices;
 using Devices.CplList;
+using MediaServerChannelControllerGlobals;
 using SharedEnums;
 using Xunit;
 using FrameSideClient = Devices.CPLClientDotNet.CPLClient;
@@ -66,20 +67,28 @@ namespace Devices.Tests
         }
 
         /// <summary>
-        /// Adds (or, by its handle and status, modifies or deletes) an item of a list of the frame,
-        /// of any item type, as the frame's side.
+        /// Adds (or, by its handle and status, modifies or deletes) an item of a list of the frame
+        /// on the port, of any item type, as the frame's side.
         /// </summary>
-        public unsafe void SetFrameListItem(E_LID lid, ushort listNumber, E_DID did, object item)
+        public static unsafe void SetFrameListItem(int port, E_LID lid, ushort listNumber, E_DID did, object item)
         {
-            if (frameLists == null)
-            {
-                frameLists = NativeClient.CCPLClientAdapter_init_ctor((CCPLClientAdapter*)NativeClient.CCPLClientAdapter_new(0), "FrameLists");
-                Assert.True(NativeClient.CCPLClientAdapter_open_noSource(frameLists, "127.0.0.1", Port, (short)eConnType.kConnTcp));
-            }
+            CCPLClientAdapter* frameLists = NativeClient.CCPLClientAdapter_init_ctor((CCPLClientAdapter*)NativeClient.CCPLClientAdapter_new(0), "FrameLists");
+            Assert.True(NativeClient.CCPLClientAdapter_open_noSource(frameLists, "127.0.0.1", port, (short)eConnType.kConnTcp));
             Assert.Equal(0, NativeClient.CPLClient_SetListItem(frameLists, (short)lid, listNumber, (uint)did, item));
         }
 
-        unsafe CCPLClientAdapter* frameLists;
+        /// <summary>
+        /// Imports a file into the clip store as the clip, through the media server stand-in on this
+        /// machine, and waits up to 10 s for its transfer to end.
+        /// </summary>
+        public void ImportClip(string clip)
+        {
+            string file = System.IO.Path.Combine(LogFolder, Guid.NewGuid().ToString("N") + ".mxf");
+            File.WriteAllBytes(file, new byte[16 * 1024]);
+            Assert.True(ClipStore.Instance.ImportClip("127.0.0.1", clip, file, out int token));
+            Assert.True(WaitFor(() => ClipStore.Instance.CheckTransferStatus(token, out _, out string state, out _)
+                && (XfrOpState)Enum.Parse(typeof(XfrOpState), state) == XfrOpState.XFR_OP_DONE));
+        }
 
         public FrameSideClient FrameSide { get; private set; }
 

@@ -38,14 +38,7 @@ namespace KSP.Tests
 
             // The frame acquires M/E 1 for the panel: the first item of its acquired-M/E list.
             AcquireMEList acquired = Frame.Instance.ListCollection.AcquireMEList;
-            SetFrameListItem(acquired.LID, acquired.ListNumber, acquired.DID, new AcqMEItem { LogicalMeID = 0, MEAvatar = 1 });
-        }
-
-        unsafe void SetFrameListItem(E_LID lid, ushort listNumber, E_DID did, object item)
-        {
-            CCPLClientAdapter* frameLists = NativeClient.CCPLClientAdapter_init_ctor((CCPLClientAdapter*)NativeClient.CCPLClientAdapter_new(0), "FrameLists");
-            NativeClient.CCPLClientAdapter_open_noSource(frameLists, "127.0.0.1", Port, (short)eConnType.kConnTcp);
-            NativeClient.CPLClient_SetListItem(frameLists, (short)lid, listNumber, (uint)did, item);
+            Devices.Tests.FrameFixture.SetFrameListItem(Port, acquired.LID, acquired.ListNumber, acquired.DID, new AcqMEItem { LogicalMeID = 0, MEAvatar = 1 });
         }
 
         public Dispatcher UI { get; private set; }

@@ -143,6 +143,27 @@ namespace KSP.Tests
         }
 
         [Fact]
+        public void AKeyerCutSetAtTheFrameReachesThePanelsKeyerCutState()
+        {
+            TransitionManager transitions = WindowsMEManager().TransitionMgr;
+            IProperty cut = Frame.Instance.ME[0].Keyers[0].TransitionInProcess;
+
+            fixture.FrameSide.Command.SetBool(cut.PID, cut.DID, E_Cpl2SetType.kCpl2Absolute, true);
+
+            Assert.True(fixture.WaitFor(() => transitions.GetKeyCutState(Keyer.Key1)));
+        }
+
+        [Fact]
+        public void ALoadedEmemRegisterSetAtTheFrameReachesTheEmemManager()
+        {
+            IProperty loaded = Frame.Instance.MasterEMEMLevel.CurRegNum;
+
+            fixture.FrameSide.Command.SetInt32(loaded.PID, loaded.DID, E_Cpl2SetType.kCpl2Absolute, 23);
+
+            Assert.True(fixture.WaitFor(() => Frame.Instance.KSPCplManager.ManagerEMEM.LoadedRegister == 23));
+        }
+
+        [Fact]
         public void ThePanelReportsItsProductToTheFrame()
         {
             CPLHelper.SetProperty(E_PID.CONNECTOR_DEVICEPRODUCTID, E_DID.THIS_DID, (ushort)CPLHelper.Devices.K2KSP);

@@ -1,6 +1,5 @@
 using CplClient;
 using Devices;
-using SharedEnums;
 using Xunit;
 
 namespace KSP.Tests
@@ -19,13 +18,11 @@ namespace KSP.Tests
         }
 
         [Fact]
-        public unsafe void ASourceNameInTheMenusSourceListReachesThePanelsSourceManager()
+        public void ASourceNameInTheMenusSourceListReachesThePanelsSourceManager()
         {
             ListSrcAliasNames names = fixture.OnUI(() => (ListSrcAliasNames)Frame.Instance.ListCollection.LogicalSources);
-            CCPLClientAdapter* frameLists = NativeClient.CCPLClientAdapter_init_ctor((CCPLClientAdapter*)NativeClient.CCPLClientAdapter_new(0), "SourceNames");
-            Assert.True(NativeClient.CCPLClientAdapter_open_noSource(frameLists, "127.0.0.1", KspFrameFixture.Port, (short)eConnType.kConnTcp));
-            Assert.Equal(0, NativeClient.CPLClient_SetListItem(frameLists, (short)names.LID, names.ListNumber, (uint)names.DID,
-                new SourceAliasItem { ItemHandle = 7, SourceAliasID = 23, SourceAliasName = "CAM 3" }));
+            Devices.Tests.FrameFixture.SetFrameListItem(KspFrameFixture.Port, names.LID, names.ListNumber, names.DID,
+                new SourceAliasItem { ItemHandle = 7, SourceAliasID = 23, SourceAliasName = "CAM 3" });
 
             Assert.True(fixture.WaitFor(() =>
             {

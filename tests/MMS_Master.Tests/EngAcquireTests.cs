@@ -58,7 +58,7 @@ namespace MMS_Master.Tests
 
             // The frame reports the M/E acquired by suite 2 on the M/E assignment list.
             SuitePhysItem item = new SuitePhysItem { PhysicalDID = (uint)physicalMEA1, LogicalDID = (uint)logicalME1, AcquireState = (uint)SuiteIDType.Suite2 };
-            fixture.SetFrameListItem(mixEffects.LID, 1, mixEffects.DID, item);
+            FrameFixture.SetFrameListItem(FrameFixture.Port, mixEffects.LID, 1, mixEffects.DID, item);
             Assert.True(fixture.WaitForItem(mixEffects, i => i.LogicalDeviceID == logicalME1 && i.PhysicalDeviceID == physicalMEA1 && i.Suite == SuiteIDType.Suite2));
 
             byte[] release = Bytes(logicalME1);
@@ -67,7 +67,7 @@ namespace MMS_Master.Tests
             Assert.True(fixture.WaitFor(() => fixture.ClientLog().Contains(released)), fixture.ClientLog());
 
             // Released, the frame reports it free (no suite) under the same handle.
-            fixture.SetFrameListItem(mixEffects.LID, 1, mixEffects.DID, new SuitePhysItem { ItemHandle = item.ItemHandle, PhysicalDID = (uint)physicalMEA1, LogicalDID = (uint)logicalME1, AcquireState = (uint)SuiteIDType.None });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, mixEffects.LID, 1, mixEffects.DID, new SuitePhysItem { ItemHandle = item.ItemHandle, PhysicalDID = (uint)physicalMEA1, LogicalDID = (uint)logicalME1, AcquireState = (uint)SuiteIDType.None });
             Assert.True(fixture.WaitForItem(mixEffects, i => i.PhysicalDeviceID == physicalMEA1 && i.Suite == SuiteIDType.None));
         }
     }

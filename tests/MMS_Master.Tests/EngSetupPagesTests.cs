@@ -35,7 +35,7 @@ namespace MMS_Master.Tests
                 connections.Subscribe();
                 return connections;
             });
-            fixture.SetFrameListItem(E_LID.kListPanelConnections, 1, E_DID.kDIDSystemConfigSuite1, new VersionItem
+            FrameFixture.SetFrameListItem(FrameFixture.Port, E_LID.kListPanelConnections, 1, E_DID.kDIDSystemConfigSuite1, new VersionItem
             {
                 ControlPointType = (ushort)eCpuType.CPU,
                 ControlPointName = "Frame A",
@@ -79,7 +79,7 @@ namespace MMS_Master.Tests
                 return sources;
             });
             ListEngSource list = Frame.Instance.ListCollection.EngSourceList;
-            fixture.SetFrameListItem(list.LID, list.ListNumber, list.DID, new EngSourceItem { EngSourceID = 42, EngSourceName = "CAM 1", VideoXpt = 3 });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, list.LID, list.ListNumber, list.DID, new EngSourceItem { EngSourceID = 42, EngSourceName = "CAM 1", VideoXpt = 3 });
             Assert.True(fixture.WaitFor(() => model.Sources.Any(s => s.EngSourceID == 42 && s.EngSourceName == "CAM 1" && s.VideoInput == 3)));
 
             fixture.OnUI(() => { model.SetName(model.Sources.Single(s => s.EngSourceID == 42), "CAM 42"); return true; });

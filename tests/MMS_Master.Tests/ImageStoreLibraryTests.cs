@@ -1,11 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Devices;
 using Devices.Tests;
-using MediaServerChannelControllerGlobals;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.ImageStore;
 using Xunit;
@@ -54,8 +52,8 @@ namespace MMS_Master.Tests
             {
                 // A bin made and filled as the library's new folder and paste make and fill it.
                 Assert.True(ClipStore.Instance.CreateBin("Promos"));
-                Import("V:/Promos/open");
-                Import("V:/Promos/close");
+                fixture.ImportClip("V:/Promos/open");
+                fixture.ImportClip("V:/Promos/close");
 
                 // DeleteInSummit: the clips of the selected bin, then the bin. The browser and
                 // GetAllClips name a clip "V:/Promos/open"; GetImageURIFromClipSelectedName gives
@@ -80,22 +78,6 @@ namespace MMS_Master.Tests
                 ClipStore.Instance.Close();
                 Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
             }
-        }
-
-        void Import(string clip)
-        {
-            string file = Path.Combine(fixture.LogFolder, Guid.NewGuid().ToString("N") + ".mxf");
-            File.WriteAllBytes(file, new byte[16 * 1024]);
-            int token;
-            Assert.True(ClipStore.Instance.ImportClip("127.0.0.1", clip, file, out token));
-            Assert.True(fixture.WaitFor(() =>
-            {
-                float percentage;
-                string state;
-                int errorCode;
-                return ClipStore.Instance.CheckTransferStatus(token, out percentage, out state, out errorCode)
-                    && (XfrOpState)Enum.Parse(typeof(XfrOpState), state) == XfrOpState.XFR_OP_DONE;
-            }));
         }
     }
 }

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using CplClient;
 using Devices;
@@ -106,53 +102,18 @@ namespace MMS_Master.Tests
             Assert.Equal(0, colors.GetINV(3));
         }
 
-        /// <summary>
-        /// The panel stays connected after the test, and the native side calls these back.
-        /// </summary>
-        static UCPPServerDotNet panelServer;
-        static UCPPConnectorDotNet panelConnector;
-
-        [DllImport("UcppNative")]
-        static extern unsafe bool ucppConnectionSendState(void* connection, string sid, void* value);
-
-        /// <summary>
-        /// The native object behind a wrapper of Devices.UcppDotNet, through its internal getter.
-        /// </summary>
-        static unsafe void* Native(object wrapper, string getter)
-        {
-            return Pointer.Unbox(wrapper.GetType().GetMethod(getter, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wrapper, null));
-        }
-
         [Fact]
-        public unsafe void RedGreenAndBlueKnobsStepTheSelectedUserColorAndShowWhatThePanelReports()
+        public void RedGreenAndBlueKnobsStepTheSelectedUserColorAndShowWhatThePanelReports()
         {
             BlockingCollection<string> calls = new BlockingCollection<string>();
-            BlockingCollection<UCPPConnectionDotNet> panelSide = new BlockingCollection<UCPPConnectionDotNet>();
-            panelServer = new UCPPServerDotNet();
-            panelServer.Call += (fid, list) =>
+            LoopbackPanel panelSide = new LoopbackPanel();
+            panelSide.Server.Call += (fid, list) =>
             {
                 string text = null;
                 list.GetBinary(ref text, 4096);
                 calls.Add(fid + " " + text);
             };
-            panelConnector = new UCPPConnectorDotNet();
-            panelConnector.Connection += connection =>
-            {
-                connection.SetServer(panelServer);
-                connection.Start();
-                panelSide.Add(connection);
-            };
-            ETransportDotNet transport = (ETransportDotNet)CsLib.GvRegistry.PanelUcppTransport;
-            ushort port;
-            using (Socket socket = transport == ETransportDotNet.kStream
-                ? new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp)
-                : new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
-            {
-                socket.Bind(new IPEndPoint(IPAddress.Loopback, 0));
-                port = (ushort)((IPEndPoint)socket.LocalEndPoint).Port;
-            }
-            new UCPPListenerDotNet(transport, "127.0.0.1", port, panelConnector).Start();
-            Panel.Instance.Initialize("127.0.0.1", port);
+            Panel.Instance.Initialize("127.0.0.1", panelSide.Port);
 
             // Selecting USER3 makes it MasterUserColor (UserColorModel.SetMasterColor); the red,
             // green and blue knobs step it.
@@ -180,11 +141,11 @@ namespace MMS_Master.Tests
             ManualResetEvent told = new ManualResetEvent(false);
             master.RedColorHi.PropertyChanged += (sender, e) => told.Set();
             UCPPConnectionDotNet connection;
-            Assert.True(panelSide.TryTake(out connection, TimeSpan.FromSeconds(10)));
+            Assert.True(panelSide.Connections.TryTake(out connection, TimeSpan.FromSeconds(10)));
             ParameterValueDotNet hi = new ParameterValueDotNet();
             string reported = "S0x0A1B2C";
             hi.CreateFromBinary(ref reported, reported.Length);
-            Assert.True(ucppConnectionSendState(Native(connection, "GetUCPPConnection"), "PANEL.COLOR3.HITALLY", Native(hi, "GetParameterValue")));
+            Assert.True(LoopbackPanel.SendState(connection, "PANEL.COLOR3.HITALLY", hi));
             Assert.True(told.WaitOne(TimeSpan.FromSeconds(10)), "the knob's channel was not told");
             Assert.Equal(0x0A, master.RedColorHi.Property);
             Panel.Instance.StopReconnectThread();
