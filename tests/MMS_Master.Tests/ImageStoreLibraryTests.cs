@@ -4,6 +4,8 @@ using System.Drawing.Imaging;
 using System.IO;
 using Devices;
 using Devices.Tests;
+using ImageStore_Converter.IxmeZo.Missouri.Definition;
+using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
 using MMS_Master.CustomControls;
 using MMS_Master.Pages.ImageStore;
 using Xunit;
@@ -26,19 +28,34 @@ namespace MMS_Master.Tests
             this.fixture = fixture;
         }
 
-        [Fact]
-        public void StillOnDiskIsOneFrameLongInTheBrowser()
+        [Theory]
+        [InlineData("0012.png", 1, "00:00:01")]
+        [InlineData("0013.eif", 50, "00:01:20")]
+        public void FileOnDiskShowsItsLengthInTheBrowser(string name, int frames, string length)
         {
-            // The sequence import counts the items of this length as its frames.
-            string png = Path.Combine(fixture.LogFolder, "0012.png");
-            using (Bitmap bitmap = new Bitmap(64, 48, PixelFormat.Format32bppArgb))
+            // The sequence import counts the items of a still's length as its frames; a clip at
+            // 1080i 29.97 as createclipseq writes it counts 30 frames a second.
+            string path = Path.Combine(fixture.LogFolder, name);
+            if (frames == 1)
             {
-                bitmap.Save(png, ImageFormat.Png);
+                using (Bitmap bitmap = new Bitmap(64, 48, PixelFormat.Format32bppArgb))
+                {
+                    bitmap.Save(path, ImageFormat.Png);
+                }
+            }
+            else
+            {
+                // The writer disposes each frame it is given.
+                Metadata metadata = new Metadata { TotalFrames = frames, LineRate = VideoLineRate.HD_1080i, Description = "clip" };
+                FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+                for (int frame = 0; frame < frames; frame++)
+                    output.write(new Bitmap(64, 48, PixelFormat.Format32bppArgb), null);
+                output.close();
             }
 
-            ClipItem item = new ClipItem(new FileInfo(png));
+            ClipItem item = new ClipItem(new FileInfo(path));
 
-            Assert.Equal("00:00:01", item.Length);
+            Assert.Equal(length, item.Length);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
+using ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams;
 
 namespace MMS_Master.CustomControls
 {
@@ -59,7 +60,7 @@ namespace MMS_Master.CustomControls
         }
 
         /// <summary>
-        /// The frame rate ImageIO reads from the file (LibEIF's rate for an .eif).
+        /// The frame rate ImageIO reads from the file (whole frames a second for an .eif).
         /// </summary>
         public float FrameRate
         {
@@ -98,6 +99,10 @@ namespace MMS_Master.CustomControls
                 return string.Empty;
 
             int rate = input.FrameRate;
+            // An .eif gives LibEIF's rate code (40 25i, 48 29.97i, 320 24p, 400 25p, 480 29.97p/30):
+            // its frames a second, counted whole.
+            if (input is EIFInputStream)
+                rate = rate == 40 || rate == 400 ? 25 : rate == 48 || rate == 480 ? 30 : rate == 320 ? 24 : rate;
             int seconds = rate > 1 ? input.Length / rate : 0;
             int frames = rate > 1 ? input.Length % rate : input.Length;
             frameRate = rate;
