@@ -23,6 +23,13 @@ namespace MMS_Master.Pages.eDPM.EDPM.Border
 {
     public partial class eDPMBorder : PageBase
     {
+        #region Commands
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMBorder));
+        public static RoutedCommand CommonFr = new RoutedCommand("CommonFr", typeof(eDPMBorder));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMBorder));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMBorder));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMBorder));
+        #endregion
         #region Private Fields
         private DPMTabManager<IMEResourceContent, eDPMTabViewModel> _POUTabContentManager;
         private SWR_Num_Input _keypad;

@@ -23,6 +23,17 @@ namespace MMS_Master.Pages.eDPM.EDPM.Borderline
     /// </summary>
     public partial class eDPMBorderline : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMBorderline));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMBorderline));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMBorderline));
+        public static RoutedCommand Button = new RoutedCommand("Button", typeof(eDPMBorderline));
+        public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(eDPMBorderline));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMBorderline));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

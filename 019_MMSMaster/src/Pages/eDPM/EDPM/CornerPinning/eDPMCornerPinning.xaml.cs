@@ -30,6 +30,13 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
     /// </summary>
     public partial class eDPMCornerPinning : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMCornerPinning));
+        public static RoutedCommand CommonFr = new RoutedCommand("CommonFr", typeof(eDPMCornerPinning));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMCornerPinning));
+        public static RoutedCommand CropEdgeSelect = new RoutedCommand("CropEdgeSelect", typeof(eDPMCornerPinning));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMCornerPinning));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMCornerPinning));
+
         private eDPMCornerPinning_ViewModel _viewModel;
         DPMTabManager<IMEResourceContent, eDPMTabViewModel> _POUTabContentManager;
         private SWR_Num_Input _keypad;

@@ -22,6 +22,16 @@ namespace MMS_Master.Pages.eDPM.EDPM.Defocus
 	/// </summary>
 	public partial class eDPMDefocus : PageBase
 	{
+		#region Commands
+
+		public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMDefocus));
+		public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMDefocus));
+		public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMDefocus));
+		public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(eDPMDefocus));
+		public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMDefocus));
+
+		#endregion
+
 		#region Members
 
 		SWR_Num_Input keypad;

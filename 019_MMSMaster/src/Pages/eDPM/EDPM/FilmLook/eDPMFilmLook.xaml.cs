@@ -21,6 +21,15 @@ namespace MMS_Master.Pages.eDPM.EDPM.FilmLook
     /// </summary>
     public partial class eDPMFilmLook : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMFilmLook));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMFilmLook));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMFilmLook));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMFilmLook));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

@@ -23,6 +23,19 @@ namespace MMS_Master.Pages.eDPM.EDPM.Kurl
     /// </summary>
     public partial class eDPMKurl : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMKurl));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMKurl));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMKurl));
+        public static RoutedCommand KurlMode = new RoutedCommand("KurlMode", typeof(eDPMKurl));
+        public static RoutedCommand Fr = new RoutedCommand("Fr", typeof(eDPMKurl));
+        public static RoutedCommand Pattern = new RoutedCommand("Pattern", typeof(eDPMKurl));
+        public static RoutedCommand AdjustPath = new RoutedCommand("AdjustPath", typeof(eDPMKurl));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMKurl));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

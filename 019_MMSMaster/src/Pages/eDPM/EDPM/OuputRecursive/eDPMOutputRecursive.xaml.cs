@@ -23,6 +23,17 @@ namespace MMS_Master.Pages.eDPM.EDPM.OuputRecursive
     /// </summary>
     public partial class eDPMOutputRecursive : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMOutputRecursive));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMOutputRecursive));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMOutputRecursive));
+        public static RoutedCommand Button = new RoutedCommand("Button", typeof(eDPMOutputRecursive));
+        public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(eDPMOutputRecursive));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMOutputRecursive));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

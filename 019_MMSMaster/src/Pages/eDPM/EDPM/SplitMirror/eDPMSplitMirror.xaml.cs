@@ -23,6 +23,16 @@ namespace MMS_Master.Pages.eDPM.EDPM.SplitMirror
     /// </summary>
     public partial class eDPMSplitMirror : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMSplitMirror));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMSplitMirror));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMSplitMirror));
+        public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(eDPMSplitMirror));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(eDPMSplitMirror));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

@@ -21,6 +21,15 @@ namespace MMS_Master.Pages.eDPM.EDPM.Transform
     /// </summary>
     public partial class eDPMTransform : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(eDPMTransform));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(eDPMTransform));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(eDPMTransform));
+        public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(eDPMTransform));
+
+        #endregion
+
         #region Members
 
         DPMKnobKeypad knobKeypad;
