@@ -25,6 +25,12 @@ namespace MMS_Master.Pages.iDPM.Border
     /// </summary>
     public partial class iDPMBorder : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMBorder));
+        public static RoutedCommand CommonFr = new RoutedCommand("CommonFr", typeof(iDPMBorder));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMBorder));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMBorder));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMBorder));
+
         #region Private Fields
         private iDPMTabContentManager<IMEResourceContent> _POUTabContentManager;
         private SWR_Num_Input _keypad;

@@ -23,6 +23,12 @@ namespace MMS_Master.Pages.iDPM.Borderline
 {
   public partial class iDPMBorderline : PageBase
   {
+    public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMBorderline));
+    public static RoutedCommand CommonFr = new RoutedCommand("CommonFr", typeof(iDPMBorderline));
+    public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMBorderline));
+    public static RoutedCommand ParameterGroupCmd = new RoutedCommand("ParameterGroupCmd", typeof(iDPMBorderline));
+    public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMBorderline));
+
     #region variables
     private iDPMBorderline_ViewModel _viewModel;
     private iDPMBorderLineUIUpdateMessageFactory _uiUpdateMessageFactory = new iDPMBorderLineUIUpdateMessageFactory();

@@ -23,6 +23,13 @@ namespace MMS_Master.Pages.iDPM.CornerPinning
 {
     public partial class iDPMCornerPinning : PageBase
     {
+        public static RoutedCommand PinningEnabled = new RoutedCommand("PinningEnabled", typeof(iDPMCornerPinning));
+        public static RoutedCommand CropEdgeSelect = new RoutedCommand("CropEdgeSelect", typeof(iDPMCornerPinning));
+        public static RoutedCommand ParamSelect = new RoutedCommand("ParamSelect", typeof(iDPMCornerPinning));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMCornerPinning));
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMCornerPinning));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMCornerPinning));
+
         private iDPMCornerPinning_ViewModel _viewModel = null;
         private iDPMTabContentManager<IMEResourceContent> _POUTabContentManager;
 

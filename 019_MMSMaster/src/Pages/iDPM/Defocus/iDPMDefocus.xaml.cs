@@ -22,6 +22,13 @@ namespace MMS_Master.Pages.iDPM.Defocus
     /// </summary>
     public partial class iDPMDefocus : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMDefocus));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMDefocus));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMDefocus));
+        public static RoutedCommand Mode = new RoutedCommand("Mode", typeof(iDPMDefocus));
+        public static RoutedCommand NAMMatte = new RoutedCommand("NAMMatte", typeof(iDPMDefocus));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMDefocus));
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

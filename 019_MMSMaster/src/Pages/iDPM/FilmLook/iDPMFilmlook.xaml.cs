@@ -22,6 +22,13 @@ namespace MMS_Master.Pages.iDPM.FilmLook
     /// </summary>
     public partial class iDPMFilmlook : PageBase
     {
+        public static RoutedCommand InterpolationFr = new RoutedCommand("InterpolationFr", typeof(iDPMFilmlook));
+        public static RoutedCommand InputStrobeFr = new RoutedCommand("InputStrobeFr", typeof(iDPMFilmlook));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMFilmlook));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMFilmlook));
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMFilmlook));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMFilmlook));
+
         #region Fields
         /// <summary>
         /// Backs both PageModel and ViewModel.

@@ -24,6 +24,13 @@ namespace MMS_Master.Pages.iDPM.Kurl
     /// </summary>
     public partial class iDPMKurl : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMKurl));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMKurl));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMKurl));
+        public static RoutedCommand ChkBox = new RoutedCommand("ChkBox", typeof(iDPMKurl));
+        public static RoutedCommand ModMode = new RoutedCommand("ModMode", typeof(iDPMKurl));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMKurl));
+
         #region Private Member
 
         /// <summary>

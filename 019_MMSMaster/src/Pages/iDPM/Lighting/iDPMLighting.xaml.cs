@@ -23,6 +23,12 @@ namespace MMS_Master.Pages.iDPM.Lighting
 {
     public partial class iDPMLighting : PageBase
     {
+        public static RoutedCommand Light = new RoutedCommand("Light", typeof(iDPMLighting));
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMLighting));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMLighting));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMLighting));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMLighting));
+
         #region Fields
         private iDPMLighting_ViewModel _viewModel;
 

@@ -22,6 +22,13 @@ namespace MMS_Master.Pages.iDPM.OutputRecursive
     /// </summary>
     public partial class iDPMOutputRecursive : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMOutputRecursive));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMOutputRecursive));
+        public static RoutedCommand ParamGrpSelect = new RoutedCommand("ParamGrpSelect", typeof(iDPMOutputRecursive));
+        public static RoutedCommand Button = new RoutedCommand("Button", typeof(iDPMOutputRecursive));
+        public static RoutedCommand FrChkBox = new RoutedCommand("FrChkBox", typeof(iDPMOutputRecursive));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMOutputRecursive));
+
         #region Members
 
         DPMKnobKeypad knobKeypad;

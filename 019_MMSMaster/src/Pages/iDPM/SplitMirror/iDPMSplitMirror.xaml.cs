@@ -27,6 +27,12 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
     /// </summary>
     public partial class iDPMSplitMirror : PageBase
     {
+        public static RoutedCommand ClearAll = new RoutedCommand("ClearAll", typeof(iDPMSplitMirror));
+        public static RoutedCommand ClearXForms = new RoutedCommand("ClearXForms", typeof(iDPMSplitMirror));
+        public static RoutedCommand FrChkBoxSelect = new RoutedCommand("FrChkBoxSelect", typeof(iDPMSplitMirror));
+        public static RoutedCommand ParameterGroupCmd = new RoutedCommand("ParameterGroupCmd", typeof(iDPMSplitMirror));
+        public static RoutedCommand PathControlSelect = new RoutedCommand("PathControlSelect", typeof(iDPMSplitMirror));
+
         private iDPMSplitMirrorUIUpdateMessageFactory _uiUpdateMessageFactory = new iDPMSplitMirrorUIUpdateMessageFactory();
 
         private iDPMSplitMirror_ViewModel _viewModel;

@@ -29,6 +29,12 @@ namespace MMS_Master.Pages.iDPM.Transform
     /// </summary>
     public partial class iDPMTransform : PageBase
     {
+        public static RoutedCommand CheckedChanged = new RoutedCommand("CheckedChanged", typeof(iDPMTransform));
+        public static RoutedCommand Clear = new RoutedCommand("Clear", typeof(iDPMTransform));
+        public static RoutedCommand PathControlType = new RoutedCommand("PathControlType", typeof(iDPMTransform));
+        public static RoutedCommand Axis = new RoutedCommand("Axis", typeof(iDPMTransform));
+        public static RoutedCommand ParamGrp = new RoutedCommand("ParamGrp", typeof(iDPMTransform));
+
         #region Fields
 
         /// <summary>
