@@ -22,6 +22,48 @@ namespace MMS_Master.Pages.ImageStore
 {
     public partial class ImageStorePlayBack : PageBase
     {
+        public static RoutedCommand KFToggle = new RoutedCommand("KFToggle", typeof(ImageStorePlayBack));
+        public static RoutedCommand AutoLoadToggle = new RoutedCommand("AutoLoadToggle", typeof(ImageStorePlayBack));
+        public static RoutedCommand ViewTypePanel = new RoutedCommand("ViewTypePanel", typeof(ImageStorePlayBack));
+        public static RoutedCommand ImageViewToggle = new RoutedCommand("ImageViewToggle", typeof(ImageStorePlayBack));
+        public static RoutedCommand AutoScrollToggle = new RoutedCommand("AutoScrollToggle", typeof(ImageStorePlayBack));
+        public static RoutedCommand CurrentFolderChange = new RoutedCommand("CurrentFolderChange", typeof(ImageStorePlayBack));
+        public static RoutedCommand ChooseFolder = new RoutedCommand("ChooseFolder", typeof(ImageStorePlayBack));
+        public static RoutedCommand ChooseClip = new RoutedCommand("ChooseClip", typeof(ImageStorePlayBack));
+        public static RoutedCommand ClipStoreChannelSelect = new RoutedCommand("ClipStoreChannelSelect", typeof(ImageStorePlayBack));
+        public static RoutedCommand ClipDelete = new RoutedCommand("ClipDelete", typeof(ImageStorePlayBack));
+        public static RoutedCommand Rewind = new RoutedCommand("Rewind", typeof(ImageStorePlayBack));
+        public static RoutedCommand FastForward = new RoutedCommand("FastForward", typeof(ImageStorePlayBack));
+        public static RoutedCommand GoToBegin = new RoutedCommand("GoToBegin", typeof(ImageStorePlayBack));
+        public static RoutedCommand PlayReverse = new RoutedCommand("PlayReverse", typeof(ImageStorePlayBack));
+        public static RoutedCommand Stop = new RoutedCommand("Stop", typeof(ImageStorePlayBack));
+        public static RoutedCommand Play = new RoutedCommand("Play", typeof(ImageStorePlayBack));
+        public static RoutedCommand GoToEnd = new RoutedCommand("GoToEnd", typeof(ImageStorePlayBack));
+        public static RoutedCommand SetTimeCode = new RoutedCommand("SetTimeCode", typeof(ImageStorePlayBack));
+        public static RoutedCommand MarkIn = new RoutedCommand("MarkIn", typeof(ImageStorePlayBack));
+        public static RoutedCommand MarkOut = new RoutedCommand("MarkOut", typeof(ImageStorePlayBack));
+        public static RoutedCommand CueToIn = new RoutedCommand("CueToIn", typeof(ImageStorePlayBack));
+        public static RoutedCommand RecordEnable = new RoutedCommand("RecordEnable", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemMarkIn = new RoutedCommand("EmemMarkIn", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemPlay = new RoutedCommand("EmemPlay", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemReversePlay = new RoutedCommand("EmemReversePlay", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemStop = new RoutedCommand("EmemStop", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemGoToBegin = new RoutedCommand("EmemGoToBegin", typeof(ImageStorePlayBack));
+        public static RoutedCommand EmemGoToEnd = new RoutedCommand("EmemGoToEnd", typeof(ImageStorePlayBack));
+        public static RoutedCommand ClipRename = new RoutedCommand("ClipRename", typeof(ImageStorePlayBack));
+        public static RoutedCommand FolderCreate = new RoutedCommand("FolderCreate", typeof(ImageStorePlayBack));
+        public static RoutedCommand FolderRename = new RoutedCommand("FolderRename", typeof(ImageStorePlayBack));
+        public static RoutedCommand ClipModeSelect = new RoutedCommand("ClipModeSelect", typeof(ImageStorePlayBack));
+        public static RoutedCommand EditTypeSelect = new RoutedCommand("EditTypeSelect", typeof(ImageStorePlayBack));
+        public static RoutedCommand CutEditMark = new RoutedCommand("CutEditMark", typeof(ImageStorePlayBack));
+        public static RoutedCommand CutEditGoTo = new RoutedCommand("CutEditGoTo", typeof(ImageStorePlayBack));
+        public static RoutedCommand CurrentClipChange = new RoutedCommand("CurrentClipChange", typeof(ImageStorePlayBack));
+        public static RoutedCommand TrimClip = new RoutedCommand("TrimClip", typeof(ImageStorePlayBack));
+        public static RoutedCommand CreateSubclip = new RoutedCommand("CreateSubclip", typeof(ImageStorePlayBack));
+        public static RoutedCommand SetCutEditMarkIn = new RoutedCommand("SetCutEditMarkIn", typeof(ImageStorePlayBack));
+        public static RoutedCommand SetCutEditMarkOut = new RoutedCommand("SetCutEditMarkOut", typeof(ImageStorePlayBack));
+        public static RoutedCommand SetCutEditMarkSplit = new RoutedCommand("SetCutEditMarkSplit", typeof(ImageStorePlayBack));
+        public static RoutedCommand SetCutEditMarkThumb = new RoutedCommand("SetCutEditMarkThumb", typeof(ImageStorePlayBack));
 
         private MMS_Master.CustomControls.Stripe_Numerical_Input stripeKeypad;
         private SWR_Num_Input _keypad;

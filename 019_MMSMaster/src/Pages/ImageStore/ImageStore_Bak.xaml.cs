@@ -25,6 +25,20 @@ namespace MMS_Master.Pages.ImageStore
 {
     public partial class ImageStore_Backup : PageBase
     {
+        public static RoutedCommand Delete = new RoutedCommand("Delete", typeof(ImageStore_Backup));
+        public static RoutedCommand CreateFolder = new RoutedCommand("CreateFolder", typeof(ImageStore_Backup));
+        public static RoutedCommand Rename = new RoutedCommand("Rename", typeof(ImageStore_Backup));
+        public static RoutedCommand AcceptFolderSelection = new RoutedCommand("AcceptFolderSelection", typeof(ImageStore_Backup));
+        public static RoutedCommand CancelFolderSelection = new RoutedCommand("CancelFolderSelection", typeof(ImageStore_Backup));
+        public static RoutedCommand BackupCache = new RoutedCommand("BackupCache", typeof(ImageStore_Backup));
+        public static RoutedCommand RestoreCache = new RoutedCommand("RestoreCache", typeof(ImageStore_Backup));
+        public static RoutedCommand ImageRestoreSave = new RoutedCommand("ImageRestoreSave", typeof(ImageStore_Backup));
+        public static RoutedCommand ImageRestoreLoad = new RoutedCommand("ImageRestoreLoad", typeof(ImageStore_Backup));
+        public static RoutedCommand EnableSchedule = new RoutedCommand("EnableSchedule", typeof(ImageStore_Backup));
+        public static RoutedCommand DayOfWeekSelect = new RoutedCommand("DayOfWeekSelect", typeof(ImageStore_Backup));
+        public static RoutedCommand TimeTypeSelect = new RoutedCommand("TimeTypeSelect", typeof(ImageStore_Backup));
+        public static RoutedCommand SetBackupPath = new RoutedCommand("SetBackupPath", typeof(ImageStore_Backup));
+
         #region Variable
 
         private ImageStoreBackup_ViewModel _viewModel = null;

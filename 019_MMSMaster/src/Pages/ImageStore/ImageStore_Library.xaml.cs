@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Threading;
 
 using LogNut;
@@ -24,6 +25,17 @@ namespace MMS_Master.Pages.ImageStore
 {
 	public partial class ImageStore_Library : PageBase
 	{
+        public static RoutedCommand FileCopy = new RoutedCommand("FileCopy", typeof(ImageStore_Library));
+        public static RoutedCommand FileCut = new RoutedCommand("FileCut", typeof(ImageStore_Library));
+        public static RoutedCommand FilePaste = new RoutedCommand("FilePaste", typeof(ImageStore_Library));
+        public static RoutedCommand FileDelete = new RoutedCommand("FileDelete", typeof(ImageStore_Library));
+        public static RoutedCommand FolderCreate = new RoutedCommand("FolderCreate", typeof(ImageStore_Library));
+        public static RoutedCommand MultiSelectToggle = new RoutedCommand("MultiSelectToggle", typeof(ImageStore_Library));
+        public static RoutedCommand SelectAllToggle = new RoutedCommand("SelectAllToggle", typeof(ImageStore_Library));
+        public static RoutedCommand ImageOperationSelect = new RoutedCommand("ImageOperationSelect", typeof(ImageStore_Library));
+        public static RoutedCommand ImageOperationCancel = new RoutedCommand("ImageOperationCancel", typeof(ImageStore_Library));
+        public static RoutedCommand ImageOperationExecute = new RoutedCommand("ImageOperationExecute", typeof(ImageStore_Library));
+
 		#region DLLImport
 
         /// <summary>
