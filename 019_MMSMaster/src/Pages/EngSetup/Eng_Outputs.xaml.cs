@@ -27,6 +27,18 @@ namespace MMS_Master.Pages.EngSetup
     /// </summary>
     public partial class Eng_Outputs : PageBase
     {
+        #region Public Commands
+        public static RoutedCommand PhysicalOutputSelect = new RoutedCommand("PhysicalOutputSelect", typeof(Eng_Outputs));
+        public static RoutedCommand OutputTypeSelect = new RoutedCommand("OutputTypeSelect", typeof(Eng_Outputs));
+        public static RoutedCommand SuiteTypeSelect = new RoutedCommand("SuiteTypeSelect", typeof(Eng_Outputs));
+        public static RoutedCommand OutputNameEnter = new RoutedCommand("OutputNameEnter", typeof(Eng_Outputs));
+        public static RoutedCommand AuxPairSelect = new RoutedCommand("AuxPairSelect", typeof(Eng_Outputs));
+        public static RoutedCommand OutputBlankingSelect = new RoutedCommand("OutputBlankingSelect", typeof(Eng_Outputs));
+        public static RoutedCommand AllOutputBlankingSelect = new RoutedCommand("AllOutputBlankingSelect", typeof(Eng_Outputs));
+        public static RoutedCommand OutputSrcSelect = new RoutedCommand("OutputSrcSelect", typeof(Eng_Outputs));
+        public static RoutedCommand ShowAllSelect = new RoutedCommand("ShowAllSelect", typeof(Eng_Outputs));
+        #endregion
+
         #region Member Variables
         /// <summary>
         /// Scroll positions of the physical output list, one per list mode. UpdatePhysicalBtnToView

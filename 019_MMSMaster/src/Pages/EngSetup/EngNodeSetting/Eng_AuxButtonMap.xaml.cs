@@ -22,6 +22,13 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
     /// </summary>
     public partial class Eng_AuxButtonMap : PageBase
     {
+        #region Public Commands
+        public static RoutedCommand AuxPanelClick = new RoutedCommand("AuxPanelClick", typeof(Eng_AuxButtonMap));
+        public static RoutedCommand AuxButtonClick = new RoutedCommand("AuxButtonClick", typeof(Eng_AuxButtonMap));
+        public static RoutedCommand NoneClick = new RoutedCommand("NoneClick", typeof(Eng_AuxButtonMap));
+        public static RoutedCommand ShowAllSelect = new RoutedCommand("ShowAllSelect", typeof(Eng_AuxButtonMap));
+        #endregion
+
         #region Private Variables
 
         private EngAuxButtonMap_ViewModel _viewModel;

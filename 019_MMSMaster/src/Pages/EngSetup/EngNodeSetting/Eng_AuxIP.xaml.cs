@@ -13,6 +13,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 	/// </summary>
 	public partial class Eng_AuxIP : PageBase
 	{
+		public static RoutedCommand AuxIPClick = new RoutedCommand("AuxIPClick", typeof(Eng_AuxIP));
+		public static RoutedCommand AuxNameClick = new RoutedCommand("AuxNameClick", typeof(Eng_AuxIP));
+		public static RoutedCommand AuxTypeClick = new RoutedCommand("AuxTypeClick", typeof(Eng_AuxIP));
+		public static RoutedCommand AuxSuiteClick = new RoutedCommand("AuxSuiteClick", typeof(Eng_AuxIP));
+
 		private IP_Numerical_Input ipKeypad;
 		private SWR_Keyboard_Input keyboard;
 		private EngAuxIP_ViewModel viewModel;

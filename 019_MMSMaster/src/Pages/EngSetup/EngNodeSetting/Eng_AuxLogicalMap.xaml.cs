@@ -18,6 +18,10 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
     /// </summary>
     public partial class Eng_AuxLogicalMap : PageBase
     {
+        public static RoutedCommand AuxPanelClick = new RoutedCommand("AuxPanelClick", typeof(Eng_AuxLogicalMap));
+        public static RoutedCommand PanelDelClick = new RoutedCommand("PanelDelClick", typeof(Eng_AuxLogicalMap));
+        public static RoutedCommand AuxBusesClick = new RoutedCommand("AuxBusesClick", typeof(Eng_AuxLogicalMap));
+
         /// <summary>
         /// Also serves as PageModel, so the base page and the XAML bindings share this one
         /// instance.

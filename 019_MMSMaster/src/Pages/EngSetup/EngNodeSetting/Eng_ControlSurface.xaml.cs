@@ -17,6 +17,10 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 {
     public partial class Eng_ControlSurface : PageBase
     {
+        public static RoutedCommand NodeIPClick = new RoutedCommand("NodeIPClick", typeof(Eng_ControlSurface));
+        public static RoutedCommand NodeNameClick = new RoutedCommand("NodeNameClick", typeof(Eng_ControlSurface));
+        public static RoutedCommand NodeSurfaceClick = new RoutedCommand("NodeSurfaceClick", typeof(Eng_ControlSurface));
+
         private EngControlSurface_ViewModel viewModel;
         private IP_Numerical_Input ipKeypad;
         private SWR_Keyboard_Input keyboard;

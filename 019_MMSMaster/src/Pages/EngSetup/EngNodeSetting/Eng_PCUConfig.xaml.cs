@@ -23,6 +23,14 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
     /// Eng_PCUConfig.xaml 的互動邏輯
     /// </summary>
     public partial class Eng_PCUConfig : PageBase {
+        public static RoutedCommand ResetClick = new RoutedCommand("ResetClick", typeof(Eng_PCUConfig));
+        public static RoutedCommand AltAssigned = new RoutedCommand("AltAssigned", typeof(Eng_PCUConfig));
+        public static RoutedCommand AltIPParamClick = new RoutedCommand("AltIPParamClick", typeof(Eng_PCUConfig));
+        public static RoutedCommand ConnectPCUClick = new RoutedCommand("ConnectPCUClick", typeof(Eng_PCUConfig));
+        public static RoutedCommand PrimeAssigned = new RoutedCommand("PrimeAssigned", typeof(Eng_PCUConfig));
+        public static RoutedCommand PrimeIPParamClick = new RoutedCommand("PrimeIPParamClick", typeof(Eng_PCUConfig));
+        public static RoutedCommand ApplyPCUConfig = new RoutedCommand("ApplyPCUConfig", typeof(Eng_PCUConfig));
+
         private DispatcherTimer TimerClock;
         private IP_Numerical_Input ipKeypad;
         private EngPCUConfigUIUpdateMessageFactory uiUpdateMessageFactory = new EngPCUConfigUIUpdateMessageFactory();

@@ -16,6 +16,16 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
 {
     public partial class Eng_SwitcherTally : PageBase
     {
+        public static RoutedCommand FuncSelect = new RoutedCommand("FuncSelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand ChangeCalcName = new RoutedCommand("ChangeCalcName", typeof(Eng_SwitcherTally));
+        public static RoutedCommand TallyRelaySelect = new RoutedCommand("TallyRelaySelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand EngSourceSelect = new RoutedCommand("EngSourceSelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand TallyGroupSelect = new RoutedCommand("TallyGroupSelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand TallyColorSelect = new RoutedCommand("TallyColorSelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand TributarySelect = new RoutedCommand("TributarySelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand MVSuiteSelect = new RoutedCommand("MVSuiteSelect", typeof(Eng_SwitcherTally));
+        public static RoutedCommand TallySystemSelect = new RoutedCommand("TallySystemSelect", typeof(Eng_SwitcherTally));
+
         // **************************************************************
         // ***********************  PageBase  ***************************
         // **************************************************************
