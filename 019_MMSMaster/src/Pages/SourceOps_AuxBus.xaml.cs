@@ -24,6 +24,23 @@ namespace MMS_Master.Pages
     /// </summary>
     public partial class SourceOps_AuxBus : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand AuxBusSelect = new RoutedCommand("AuxBusSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand SourceSelect = new RoutedCommand("SourceSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand BSideVideoSelect = new RoutedCommand("BSideVideoSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand LockedScroll = new RoutedCommand("LockedScroll", typeof(SourceOps_AuxBus));
+        public static RoutedCommand GainColorGrpSelect = new RoutedCommand("GainColorGrpSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand ProcOnSelect = new RoutedCommand("ProcOnSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand YUVResetSelect = new RoutedCommand("YUVResetSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand RedResetSelect = new RoutedCommand("RedResetSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand BlueResetSelect = new RoutedCommand("BlueResetSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand GreenResetSelect = new RoutedCommand("GreenResetSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand AuxBusTransitionSelect = new RoutedCommand("AuxBusTransitionSelect", typeof(SourceOps_AuxBus));
+        public static RoutedCommand ShowAllSelect = new RoutedCommand("ShowAllSelect", typeof(SourceOps_AuxBus));
+
+        #endregion
+
         private EventHandler listReadyHandler;
         private EventHandler softwareOptionsListHandler;
 
@@ -418,6 +435,12 @@ namespace MMS_Master.Pages
 
             DeviceProperty videoMode = SystemResources.Frame.SystemConfig.FrameVideoMode as DeviceProperty;
             videoMode.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnUpdateAuxTransRate);
+
+            foreach (AuxVVK avvk in SystemResources.Frame.AuxBus.AuxBusesVVK)
+            {
+                DeviceProperty transInProcess = avvk.State[(SharedEnums.E_PID)4459] as DeviceProperty;
+                transInProcess.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnUpdateAuxTransitionPropertyChanged);
+            }
         }
 
         private void UnSubscribeFromAuxTransRateProperties()
@@ -427,6 +450,12 @@ namespace MMS_Master.Pages
 
             DeviceProperty videoMode = SystemResources.Frame.SystemConfig.FrameVideoMode as DeviceProperty;
             videoMode.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnUpdateAuxTransRate);
+
+            foreach (AuxVVK avvk in SystemResources.Frame.AuxBus.AuxBusesVVK)
+            {
+                DeviceProperty transInProcess = avvk.State[(SharedEnums.E_PID)4459] as DeviceProperty;
+                transInProcess.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnUpdateAuxTransitionPropertyChanged);
+            }
         }
 
         private void SubscribeToLogicalSrcList()

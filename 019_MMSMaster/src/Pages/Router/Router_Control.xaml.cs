@@ -65,6 +65,7 @@ namespace MMS_Master.Pages.Router
                     // Each source's RouterName is watched so the selected destination's name can
                     // follow device changes. CleanUpResources removes these handlers.
                     dp.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnRouterSrcNameChanged);
+                    dp.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnSourcesRouterNameChanged);
                     dpRouterSrcName.Add(dp);
                 }
 
@@ -712,6 +713,8 @@ namespace MMS_Master.Pages.Router
                 //Remove all router name property handlers
                 foreach (DeviceProperty dp in dpRouterSrcName)
                     dp.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.OnRouterSrcNameChanged);
+                foreach (DeviceProperty dp in dpRouterSrcName)
+                    dp.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.OnSourcesRouterNameChanged);
                 // Cleared so that Resubscribe, which adds every RouterName again, does not hold
                 // duplicates.
                 dpRouterSrcName.Clear();
@@ -755,6 +758,7 @@ namespace MMS_Master.Pages.Router
                 {
                     DeviceProperty dp = SystemResources.Frame.RtrSource[i].RouterName as DeviceProperty;
                     dp.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnRouterSrcNameChanged);
+                    dp.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.OnSourcesRouterNameChanged);
                     dpRouterSrcName.Add(dp);
                 }
 
@@ -814,12 +818,14 @@ namespace MMS_Master.Pages.Router
             SystemResources.Frame.ListCollection.NewRouterSources.Subscribe();
             routerSourcesListReadyHandler += new EventHandler(this.OnRouterSourcesListReady);
             SubscribeToNewRouterSources(routerSourcesListReadyHandler);
+            SubscribeToNewRouterSources(new EventHandler(this.OnNewRouterSourcesListReady));
         }
 
         private void UnsubscribeToNewRouterNameList()
         {
             routerSourcesListReadyHandler -= new EventHandler(this.OnRouterSourcesListReady);
             UnsubscribeFromNewRouterSources(routerSourcesListReadyHandler);  // remove/close the event binding to device/local list subscription.
+            UnsubscribeFromNewRouterSources(new EventHandler(this.OnNewRouterSourcesListReady));
             SystemResources.Frame.ListCollection.NewRouterSources.Unsubscribe();
         }
 

@@ -23,6 +23,14 @@ namespace MMS_Master.Pages.SourceOps
 	/// </summary>
 	public partial class SourceOps_ImageStore : PageBase
     {
+        #region Commands
+
+        public static RoutedCommand FeatureSelect = new RoutedCommand("FeatureSelect", typeof(SourceOps_ImageStore));
+        public static RoutedCommand ChannelSelect = new RoutedCommand("ChannelSelect", typeof(SourceOps_ImageStore));
+        public static RoutedCommand ShowAllSelect = new RoutedCommand("ShowAllSelect", typeof(SourceOps_ImageStore));
+
+        #endregion
+
         #region members
 
         SWR_Num_Input keypad;
