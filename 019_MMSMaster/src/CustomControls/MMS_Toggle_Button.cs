@@ -56,6 +56,21 @@ namespace MMS_Master.CustomControls
         }
 
         /// <summary>
+        /// A button with a "bus|label" CmdParams raises its command with { bus, label, index }, the
+        /// index (of the M/E or keyer the label names) being its CommandParameter as an int.
+        /// </summary>
+        protected override void OnClick()
+        {
+            string cmdParams = CmdParams as string;
+            if (cmdParams != null && !(CommandParameter is object[]))
+            {
+                string[] parts = cmdParams.Split('|');
+                CommandParameter = new object[] { parts[0], parts[1], System.Convert.ToInt32(CommandParameter) };
+            }
+            base.OnClick();
+        }
+
+        /// <summary>
         /// A button with no Content shows its label.
         /// </summary>
         private static void OnLabelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
