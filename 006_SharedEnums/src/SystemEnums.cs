@@ -625,17 +625,21 @@ public enum  eDveChannelOutType
         kEMemIStore3Level = kEMemMisc3Level,
         kEMemIStore5Level = kEMemMisc4Level,
         DefinablePresets = 35,
-        edpmEMEM0 = 36,
-        edpmEMEM1 = 37,
+        edpmEMEM0 = kEMemEDPMLevel,
+        edpmEMEM1 = kEMemEDPMSecLevel,
         kEMemAuxLevel = 38,
         kEMemExtDeviceLevel = 39,
         kEMemGPILevel = 40,
         kEMemPartLevel = 41,
         kEMemPBUSLevel = 42,
-        kLevelKeySource = 43,
-        kLevelMaster = 44,
-        pinpEMEM = 45,
-        pinpTwinEMEM = 46,
+        /// <summary>
+        /// The bounds of the frame's level list (Frame.Levels), which the pages index by level:
+        /// every level from the first up to, not including, the level count.
+        /// </summary>
+        kLevelKeySource = kEMemLevelFirst,
+        kLevelMaster = kEMemLevelCount,
+        pinpEMEM = kEMemPGMLevel,
+        pinpTwinEMEM = kEMemPGMSecLevel,
         eDPM_Pri = kEMemEDPMLevel,
         eDPM_Sec = kEMemEDPMSecLevel,
         ME1_Pri = kEMemME1Level,

@@ -89,5 +89,16 @@ namespace Devices.Tests
             fixture.FrameSide.Command.SetBool(enable.PID, E_DID.kDIDMatchDefSource, E_Cpl2SetType.kCpl2Absolute, true);
             Assert.True(fixture.WaitFor(() => Equals(enable.Property, true)));
         }
+
+        [Fact]
+        public void TheTimelinePagesFindEachLevelAtItsID()
+        {
+            // The copy E-MEM timeline and E-MEM enables pages index Frame.Levels by level.
+            int[] found = fixture.OnUI(() => new[] { eEMemLevels.pinpEMEM, eEMemLevels.pinpTwinEMEM, eEMemLevels.edpmEMEM0,
+                eEMemLevels.edpmEMEM1, eEMemLevels.me4TwinEMEM, eEMemLevels.kEMemEDPMSecProxyLevel }
+                .Select(level => Frame.Instance.Levels[(int)level].EMemLevelID).ToArray());
+
+            Assert.Equal(new[] { 3, 28, 5, 30, 29, 32 }, found);
+        }
     }
 }
