@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace MMS_Master.CustomControls
 {
@@ -34,6 +35,18 @@ namespace MMS_Master.CustomControls
         {
             get { return GetValue(CmdParamsProperty); }
             set { SetValue(CmdParamsProperty, value); }
+        }
+
+        /// <summary>
+        /// A box whose IsChecked is bound two-way to its model toggles it when pressed. Any other box
+        /// shows the state its page gives it: a press raises Click and the command with IsChecked as
+        /// it stood, and the page's handler writes the new state.
+        /// </summary>
+        protected override void OnToggle()
+        {
+            BindingExpression binding = GetBindingExpression(IsCheckedProperty);
+            if (binding != null && binding.ParentBinding.Mode != BindingMode.OneWay && binding.ParentBinding.Mode != BindingMode.OneTime)
+                base.OnToggle();
         }
 
         /// <summary>
