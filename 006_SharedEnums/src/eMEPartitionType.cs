@@ -16,15 +16,12 @@ namespace SharedEnums
         eBkgdTransition,
         eMePartition,
         ePartUSKeyer,
-        Foreground,
         HORIZONTAL,
         kPartitionLinkOn,
-        Matte,
         mePART_FILL,
         mePART_KEY,
         mePART_TDW,
         QUAD,
-        Split,
         VERTICAL,
         BOTH = kMEPartitionAll,
         Both = kMEPartitionAll,
@@ -44,5 +41,10 @@ namespace SharedEnums
         Primary = kMEPartitionPri,
         SECONDARY = kMEPartitionSec,
         Secondary = kMEPartitionSec,
+        // A keyer's SplitAssign as the transition page reads it: on both partitions, on the
+        // primary only, on the secondary only.
+        Foreground = kMEPartitionAll,
+        Split = kMEPartitionPri,
+        Matte = kMEPartitionSec,
     }
 }

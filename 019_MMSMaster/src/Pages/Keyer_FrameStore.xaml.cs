@@ -16,6 +16,9 @@ namespace MMS_Master.Pages
     /// </summary>
     public partial class Keyer_FrameStore : PageBase
     {
+        public static RoutedCommand VideoSourceSelect = new RoutedCommand("VideoSourceSelect", typeof(Keyer_FrameStore));
+        public static RoutedCommand CutOutSourceSelect = new RoutedCommand("CutOutSourceSelect", typeof(Keyer_FrameStore));
+
         private KeyerFrameStore_ViewModel _viewModel;
         private KeyerFrameStoreUpdateUIMessageFactory _uiUpdateMessageFactory = new KeyerFrameStoreUpdateUIMessageFactory();
         /// <summary>

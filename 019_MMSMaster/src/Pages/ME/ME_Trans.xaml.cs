@@ -18,6 +18,18 @@ namespace MMS_Master.Pages.ME
     /// </summary>
     public partial class ME_Trans : PageBase
     {
+        public static RoutedCommand TransElementSelect = new RoutedCommand("TransElementSelect", typeof(ME_Trans));
+        public static RoutedCommand PartitionSelect = new RoutedCommand("PartitionSelect", typeof(ME_Trans));
+        public static RoutedCommand AutoTransRateEnter = new RoutedCommand("AutoTransRateEnter", typeof(ME_Trans));
+        public static RoutedCommand KeyerAutoTransRateChange = new RoutedCommand("KeyerAutoTransRateChange", typeof(ME_Trans));
+        public static RoutedCommand PerformKeyerCut = new RoutedCommand("PerformKeyerCut", typeof(ME_Trans));
+        public static RoutedCommand PerformKeyerAutoTrans = new RoutedCommand("PerformKeyerAutoTrans", typeof(ME_Trans));
+        public static RoutedCommand PerformPartitionCut = new RoutedCommand("PerformPartitionCut", typeof(ME_Trans));
+        public static RoutedCommand PerformPartitionAutoTrans = new RoutedCommand("PerformPartitionAutoTrans", typeof(ME_Trans));
+        public static RoutedCommand PresetBlack = new RoutedCommand("PresetBlack", typeof(ME_Trans));
+        public static RoutedCommand TransitionTypeAssign = new RoutedCommand("TransitionTypeAssign", typeof(ME_Trans));
+        public static RoutedCommand TransitionPVWEnable = new RoutedCommand("TransitionPVWEnable", typeof(ME_Trans));
+
         private METrans_ViewModel _viewModel;
 
         private METransitionUpdateUIMessageFactory _uiUpdateMessageFactory = new METransitionUpdateUIMessageFactory();
