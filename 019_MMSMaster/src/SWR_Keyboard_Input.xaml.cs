@@ -129,6 +129,9 @@ namespace MMS_Master
             try
             {
                 this.InitializeComponent();
+                // A key marks its own mouse-up handled when it clicks, so the key pad takes handled
+                // ones too: after each key the focus goes back to the text box.
+                key_pad.AddHandler(UIElement.MouseUpEvent, new MouseButtonEventHandler(OnMouseButtonUp), true);
                 // This centres using the size set in markup. OnWindowVisibleChanged resizes and
                 // re-centres on show. If there is no main window yet, the exception is only
                 // logged.

@@ -154,17 +154,17 @@ namespace KSP.Views
                 case -2:
                     button.Tally = this.delegationManager.RowShiftStates[button.PanelRow] == ShiftState.Second
                                        ? TallyState.Preview
-                                       : TallyState.Off;
+                                       : TallyState.Low;
                     break;
                 case -3:
                     button.Tally = this.delegationManager.RowShiftStates[button.PanelRow] == ShiftState.Third
                                        ? TallyState.Preview
-                                       : TallyState.Off;
+                                       : TallyState.Low;
                     break;
                 case -4:
                     button.Tally = this.delegationManager.RowShiftStates[button.PanelRow] == ShiftState.Forth
                                        ? TallyState.Preview
-                                       : TallyState.Off;
+                                       : TallyState.Low;
                     break;
                 default:
                     button.Tally = TallyState.Off;

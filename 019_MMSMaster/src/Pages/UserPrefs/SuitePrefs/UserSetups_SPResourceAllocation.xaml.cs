@@ -54,6 +54,14 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
         private MMS_Parameter_Group_Event _currentKeypadParameterGroup;
         #endregion DATA MEMBERS
 
+        #region COMMANDS
+
+        public static RoutedCommand RsrcAllocSelect = new RoutedCommand("RsrcAllocSelect", typeof(UserSetups_SPResourceAllocation));
+        public static RoutedCommand AppAllocSelect = new RoutedCommand("AppAllocSelect", typeof(UserSetups_SPResourceAllocation));
+        public static RoutedCommand AuxTransRateSelect = new RoutedCommand("AuxTransRateSelect", typeof(UserSetups_SPResourceAllocation));
+
+        #endregion COMMANDS
+
         #region CONSTRUCTORS
 
         /// <summary>

@@ -33,6 +33,12 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
         #endregion
 
+        #region Commands
+
+        public static RoutedCommand OffsetItemSelect = new RoutedCommand("OffsetItemSelect", typeof(UserSetups_PPMacroEmemStartNumber));
+
+        #endregion
+
         /// <summary>
         /// This is null until OnLoaded creates the keypad.
         /// </summary>

@@ -68,6 +68,14 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         private string _initialLanguage = string.Empty;
         #endregion Variables
 
+        #region Commands
+
+        public static RoutedCommand LockSelect = new RoutedCommand("LockSelect", typeof(UserSetups_PPPanelUserInteractions));
+        public static RoutedCommand NoneSelect = new RoutedCommand("NoneSelect", typeof(UserSetups_PPPanelUserInteractions));
+        public static RoutedCommand BkdSelectPos = new RoutedCommand("BkdSelectPos", typeof(UserSetups_PPPanelUserInteractions));
+
+        #endregion Commands
+
         #region Constructor/Destructor
 
         public UserSetups_PPPanelUserInteractions()
