@@ -193,12 +193,15 @@ namespace Devices.Tests
         [Fact]
         public void ClipStoreConnectsToTheMediaServerAndMakesABin()
         {
+            // Close and Initialize run on threads of their own: another test's Close ends first.
+            Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
             ClipStore.Instance.Initialize("127.0.0.1");
             Assert.True(fixture.WaitFor(() => ClipStore.Instance.IsConnected));
 
             Assert.True(ClipStore.Instance.CreateBin("News"));
             Assert.True(ClipStore.Instance.IsBinExist("News"));
             ClipStore.Instance.Close();
+            Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
         }
 
         static bool Until(BlockingCollection<string> events, string expected)

@@ -105,6 +105,8 @@ namespace MMS_Master.Tests
         public void VitcLineSetOnTheClipStorePageReachesTheClipStoreWhenSent()
         {
             ClipStore.Instance.NumOfEnabledClipStore = 2;
+            // Close and Initialize run on threads of their own: a Close ends before the next start.
+            Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
             ClipStore.Instance.Initialize("127.0.0.1");
             Assert.True(fixture.WaitFor(() => ClipStore.Instance.IsConnected));
             try
@@ -120,6 +122,7 @@ namespace MMS_Master.Tests
                 // The clip store applies the configuration as it restarts; it is read again once
                 // the menu has connected to it again.
                 ClipStore.Instance.Close();
+                Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
                 ClipStore.Instance.Initialize("127.0.0.1");
                 Assert.True(fixture.WaitFor(() => { model.Update(); return channel.VitcLine1 == expected; }));
                 Assert.NotEqual(expected, model.Channels[0].VitcLine1);
@@ -127,6 +130,7 @@ namespace MMS_Master.Tests
             finally
             {
                 ClipStore.Instance.Close();
+                Assert.True(fixture.WaitFor(() => !ClipStore.Instance.IsConnected));
             }
         }
     }

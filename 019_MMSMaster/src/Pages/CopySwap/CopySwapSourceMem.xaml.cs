@@ -243,7 +243,8 @@ namespace MMS_Master.Pages.CopySwap
             {
                 int nNum = 0;
 
-                // Button parameters "1" to "6" (ME1 to ME4, PGM/PST, EDPM) map to indices 0 to 5.
+                // Button parameters "1" to "6" (ME1 to ME3, PGM/PST, ME4, EDPM, in the frame's M/E order)
+                // map to indices 0 to 5.
                 // Any other parameter leaves nNum at 0.
                 switch (args.Parameter.ToString())
                 {
