@@ -48,6 +48,9 @@ namespace MMS_Master.Pages.FileOps
 
                 //Subscribe
                 SubscribeEvents();
+
+                //Subscribe disk status message
+                SystemResources.Frame.FileIO_Global.DiskStatusMessage.PropertyChanged += DiskStatusMessage_PropertyChanged;
             }
             catch (Exception ex)
             {
