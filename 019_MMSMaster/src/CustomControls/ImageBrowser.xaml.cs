@@ -40,6 +40,11 @@ namespace MMS_Master.CustomControls
         /// The command parameter is the directory path as a string.
         /// </summary>
         public static RoutedCommand OpenDirectory = new RoutedCommand("OpenDirectory", typeof(ImageBrowser));
+
+        /// <summary>
+        /// The command parameter is the chosen file's path as a string.
+        /// </summary>
+        public static RoutedCommand ChooseClip = new RoutedCommand("ChooseClip", typeof(ImageBrowser));
         #endregion
 
         #region DachdowProperties

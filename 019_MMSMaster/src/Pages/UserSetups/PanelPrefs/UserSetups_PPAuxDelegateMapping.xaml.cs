@@ -97,6 +97,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 SubscribeToAuxDelegListProperties();
                 SubscribeToEngLogonProperties();
                 SubscribeToLogicalAuxBusListProperties();
+                SubscribeToISAcquiredDeviceID();
 
                 // Bririlor panels report their button count through MEPanelButtonCount, and all
                 // other panels through AuxPanelButtonCount. Only one of them is subscribed.
@@ -138,6 +139,8 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
             UnSubscribeFromPanelButtonCount();
 
             UnSubscribeFromEngLogonProperties();
+
+            UnSubscribeFromISAcquiredDeviceID();
 
             // Reset the LocalButton delegation state
             ResetLocalAuxBusDelegationState();
@@ -237,6 +240,30 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         {
             CplParameters.DeviceProperty mode = SystemResources.Frame.EngSetups.EngLogon.EICLoginMode as CplParameters.DeviceProperty;
             mode.PropertyChanged -= OnUpdateCurrentSuite;
+        }
+
+        /// <summary>
+        /// Method used to subscribe to the image store devices' acquired device IDs, so the internal destinations follow them
+        /// </summary>
+        private void SubscribeToISAcquiredDeviceID()
+        {
+            foreach (ImageStoreDevice imageStoreDevice in SystemResources.Frame.ImageStoreDevices)
+            {
+                CplParameters.DeviceProperty acquiredDeviceID = imageStoreDevice.Extra.AcquiredDeviceID as CplParameters.DeviceProperty;
+                acquiredDeviceID.PropertyChanged += OnISAcquiredDeviceID;
+            }
+        }
+
+        /// <summary>
+        /// Method used to unsubscribe from the image store devices' acquired device IDs.
+        /// </summary>
+        private void UnSubscribeFromISAcquiredDeviceID()
+        {
+            foreach (ImageStoreDevice imageStoreDevice in SystemResources.Frame.ImageStoreDevices)
+            {
+                CplParameters.DeviceProperty acquiredDeviceID = imageStoreDevice.Extra.AcquiredDeviceID as CplParameters.DeviceProperty;
+                acquiredDeviceID.PropertyChanged -= OnISAcquiredDeviceID;
+            }
         }
 
         private void SubscribeToPanelButtonCount()
