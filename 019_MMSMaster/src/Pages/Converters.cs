@@ -161,4 +161,40 @@ namespace MMS_Master.Pages
 
         #endregion
     }
+
+    /// <summary>
+    /// Class to tell whether a bound value is the one a control stands for.
+    /// </summary>
+    public class ValueEqualsConverter : IValueConverter
+    {
+        #region Members of IValueConverter
+
+        /// <summary>
+        /// Converts a value.
+        /// </summary>
+        /// <param name="value">The value produced by the binding source.</param>
+        /// <param name="targetType">The type of the binding target property.</param>
+        /// <param name="parameter">The converter parameter to use.</param>
+        /// <param name="culture">The culture to use in the converter.</param>
+        /// <returns>True when the value and the parameter print the same text, false otherwise.</returns>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value != null && parameter != null && value.ToString() == parameter.ToString();
+        }
+
+        /// <summary>
+        /// Converts a value.
+        /// </summary>
+        /// <param name="value">The value that is produced by the binding target.</param>
+        /// <param name="targetType">The type to convert to.</param>
+        /// <param name="parameter">The converter parameter to use.</param>
+        /// <param name="culture">The culture to use in the converter.</param>
+        /// <returns>A converted value. If the method returns null, the valid null value is used.</returns>
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return System.Windows.Data.Binding.DoNothing;
+        }
+
+        #endregion
+    }
 }

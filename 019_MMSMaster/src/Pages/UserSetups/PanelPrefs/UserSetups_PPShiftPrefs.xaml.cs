@@ -154,7 +154,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 if (ViewModel.IsSelectME < SystemResources.Frame.SurfaceMEBuses.Count)
                 {
                     MMS_Master.CustomControls.MMS_Check_Box btn = sender as MMS_Master.CustomControls.MMS_Check_Box;
-                    ViewModel.IsSelectAllChecked = btn.IsChecked.Value;
+                    ViewModel.IsSelectAllChecked = !btn.IsChecked.Value;
                     ViewModel.AssignedBuses.Clear();
                     if (ViewModel.IsSelectAllChecked)
                     {
