@@ -178,16 +178,24 @@ namespace Devices.Tests
         }
 
         /// <summary>
-        /// Polls the condition, on the UI thread, until it holds or 10 s have passed.
+        /// Polls the condition, on the UI thread, until it holds or 10 s have passed. Lists fill on
+        /// the client's thread: a read that meets a change there ("collection was modified") is
+        /// read again at the next poll.
         /// </summary>
         public bool WaitFor(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (DateTime.Now < end)
             {
-                if (OnUI(condition))
+                try
                 {
-                    return true;
+                    if (OnUI(condition))
+                    {
+                        return true;
+                    }
+                }
+                catch (InvalidOperationException ex) when (ex.InnerException is InvalidOperationException)
+                {
                 }
                 Thread.Sleep(20);
             }

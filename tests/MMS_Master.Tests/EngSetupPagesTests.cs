@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using CplClient;
@@ -45,19 +44,8 @@ namespace MMS_Master.Tests
                 ControlPointIPAddress = 0x7F000001,
             });
 
-            // The rows are rebuilt on the client's thread: a read that meets a rebuild reads again.
-            Assert.True(fixture.WaitFor(() =>
-            {
-                try
-                {
-                    return ((IEnumerable<ListPanelConnections.VersionDispItem>)list.ItemList)
-                        .Any(row => row.CpuType == eCpuType.CPU && row.NodeName == "Frame A" && row.SwVersion == "7.1" && row.NodeType == "Video Proc Frame");
-                }
-                catch (InvalidOperationException)
-                {
-                    return false;
-                }
-            }));
+            Assert.True(fixture.WaitFor(() => ((IEnumerable<ListPanelConnections.VersionDispItem>)list.ItemList)
+                .Any(row => row.CpuType == eCpuType.CPU && row.NodeName == "Frame A" && row.SwVersion == "7.1" && row.NodeType == "Video Proc Frame")));
         }
 
         [Fact]
