@@ -136,6 +136,7 @@ namespace MMS_Master.Pages.FileOps
                 // The base resubscribes before the browsers reload, so the reloads run with its
                 // subscriptions in place.
                 base.Resubscribe();
+                SystemResources.Frame.FileIO_Global.DiskStatusMessage.PropertyChanged += DiskStatusMessage_PropertyChanged;
                 FileBrowserLeft.Reload();
                 FileBrowserRight.Reload();
 
@@ -214,6 +215,7 @@ namespace MMS_Master.Pages.FileOps
                 UtilitiesPanel.IsCopyButtonChecked = false;
                 // The window model is shared through GetInstance. Clearing the message stops this
                 // page's drive status from showing on other pages.
+                SystemResources.Frame.FileIO_Global.DiskStatusMessage.PropertyChanged -= DiskStatusMessage_PropertyChanged;
                 MMS_Window_Model.GetInstance().Message = String.Empty;
 
                 //Save selected files
