@@ -366,7 +366,7 @@ namespace MMS_Master.CustomControls
 
                 newThread.Start();
 
-                Copy_Button.IsChecked = false;
+                IsCopyButtonChecked = false;
                 IsUtilitiesPanelCopyButtonChecked = false;
             }
             catch (Exception ex)
@@ -427,7 +427,7 @@ namespace MMS_Master.CustomControls
                 // thread has already started.
                 ShowDialogBox(title, message, MessageBoxButton.YesNo, DialogBoxIcon.Confirmation, E_DialogUsage.Delete, null);
 
-                MultiSelect_Button.IsChecked = false;
+                IsMultiSelectButtonChecked = false;
             }
             catch (Exception ex)
             {

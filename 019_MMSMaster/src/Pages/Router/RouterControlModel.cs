@@ -70,6 +70,7 @@ namespace MMS_Master.Pages.Router
 
         /// <summary>
         /// Name of the router source picked for the master destination (by knob or by the frame).
+        /// The knob's value, MasterRouterSrcID, follows it, so a turn starts from the source shown.
         /// </summary>
         public string MasterRouterSrcName
         {
@@ -78,6 +79,7 @@ namespace MMS_Master.Pages.Router
             {
                 masterRouterSrcName = value;
                 OnPropertyChanged("MasterRouterSrcName");
+                MasterRouterSrcID = (int)SearchIndexFromRouterSource(value);
             }
         }
 
