@@ -16,12 +16,17 @@ namespace SharedEnums
         eBkgdTransition,
         eMePartition,
         ePartUSKeyer,
+        // A keyer's SplitAssign as the transition page reads it: on both partitions, on the
+        // primary only, on the secondary only.
+        Foreground = kMEPartitionAll,
         HORIZONTAL = 8,
         kPartitionLinkOn,
+        Matte = kMEPartitionSec,
         mePART_FILL = 11,
         mePART_KEY,
         mePART_TDW,
-        QUAD = 14,
+        QUAD,
+        Split = kMEPartitionPri,
         VERTICAL = 16,
         BOTH = kMEPartitionAll,
         Both = kMEPartitionAll,
@@ -41,10 +46,5 @@ namespace SharedEnums
         Primary = kMEPartitionPri,
         SECONDARY = kMEPartitionSec,
         Secondary = kMEPartitionSec,
-        // A keyer's SplitAssign as the transition page reads it: on both partitions, on the
-        // primary only, on the secondary only.
-        Foreground = kMEPartitionAll,
-        Split = kMEPartitionPri,
-        Matte = kMEPartitionSec,
     }
 }
