@@ -38,14 +38,24 @@ namespace MMS_Master.CustomControls
         }
 
         /// <summary>
-        /// A box whose IsChecked is bound two-way to its model toggles it when pressed. Any other box
-        /// shows the state its page gives it: a press raises Click and the command with IsChecked as
-        /// it stood, and the page's handler writes the new state.
+        /// A box whose IsChecked is bound two-way to its model toggles it when pressed, and one bound
+        /// one-way or one-time shows its model. A box whose IsChecked is not bound raises Click and
+        /// the command with IsChecked as it stood and then toggles, unless the handler set IsChecked
+        /// itself.
         /// </summary>
         protected override void OnToggle()
         {
             BindingExpression binding = GetBindingExpression(IsCheckedProperty);
             if (binding != null && binding.ParentBinding.Mode != BindingMode.OneWay && binding.ParentBinding.Mode != BindingMode.OneTime)
+                base.OnToggle();
+        }
+
+        protected override void OnClick()
+        {
+            bool? state = IsChecked;
+            bool bound = GetBindingExpression(IsCheckedProperty) != null;
+            base.OnClick();
+            if (!bound && IsChecked == state)
                 base.OnToggle();
         }
 

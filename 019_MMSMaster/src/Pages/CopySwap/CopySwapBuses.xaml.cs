@@ -1018,6 +1018,7 @@ namespace MMS_Master.Pages.CopySwap
                     break;
 
                 case "Keyer6":
+                case "Keyer6split_8":
                 case "CH6":
                     keyerOffset = 6;
                     break;
