@@ -3079,7 +3079,7 @@ namespace MMS_Master
 					node.SelectSingleNode("Second_Level/Button_02/@ID");
 
 				if (secondLevelNode != null)
-					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<Pages.SourceOps.SourceOpsAuxBus>(secondLevelNode.InnerText));
+					userControlContainerCollection.AddUserControlContainer(new UserControlContainer<SourceOps_AuxBus>(secondLevelNode.InnerText));
 
 				secondLevelNode =
 					node.SelectSingleNode("Second_Level/Button_03/@ID");
