@@ -1,12 +1,13 @@
 namespace MMS_Master.Pages
 {
     /// <summary>
-    /// Which of the three colour-corrector knob rows a change applies to.
+    /// The bit of each colour in a colour corrector's changes-apply value (A red, B green, C blue),
+    /// as PageHelper.GetChangeApplyCheckedStatus reads it.
     /// </summary>
     public enum E_ChangesApplyIndex
     {
-        A = 0,
-        B = 1,
-        C = 2
+        A = 1,
+        B = 2,
+        C = 4
     }
 }
