@@ -2,6 +2,7 @@ using System;
 using System.Windows.Controls;
 
 using LogNut;
+using MMS_Master.Localization;
 using MMS_Master.ViewModels.Device;
 using UIShared.UIUpdate;
 
@@ -24,6 +25,8 @@ namespace MMS_Master.Pages.DevicePages
 				instance = this;
 				PageModel = ViewModel;
 				InitializeComponent();
+				// LoadUnloadList loads when the pressed button's Value is this text, else unloads.
+				LoadList_Button.Value = LocalizationMgr.Instance.SelectSingleValue("//MMS_Master/Devices/EventList/LoadList");
 				DataContext = ViewModel;
 				Resubscribe();
 			}
