@@ -1637,7 +1637,7 @@ namespace SharedEnums
 		kME2K2WipeR2Modifier2Source = 117440649,
 		kME2K2WipeR2Modifier3Source = 117440650,
 		kME2K2WipeR2ModifierSource = 117440651,
-		kPhysicalOutputKnob = 117440652,
+		kPhysicalOutputKnob = kDIDCfgOutputMap,
 		Level_Enable = 117440653,
 		MacroControlGroup = 117440654,
 		/// <summary>
@@ -1659,7 +1659,7 @@ namespace SharedEnums
 		ME_DEVID_TE_TARGET_SPINY_PATH = 117440667,
 		ME_DEVID_TE_TARGET_SPINZ_PATH = 117440668,
 		MMS_Master = 117440669,
-		OUTLETS_01 = 117440670,
+		OUTLETS_01 = kDIDCfgOutputMap,
 		PIP = 117440671,
 		PIP_1_1 = 117440672,
 		ROOT = 117440674,

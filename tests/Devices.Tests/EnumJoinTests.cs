@@ -91,6 +91,19 @@ namespace Devices.Tests
         }
 
         [Fact]
+        public void TheOutputsPages4KPressReadsBackAsTheOutputsSourceResolution()
+        {
+            // The outputs page's 4K press (Eng_Outputs_ViewModel.ExecCmdSetResolution) sends PID 6666
+            // to kPhysicalOutputKnob + the output's number over the model's client, as Commons.SendPID
+            // does; the page shows the output's SourceResolution.
+            OutputMapping output = fixture.OnUI(() => Frame.Instance.OutputMapping[1]);
+            IProperty resolution = fixture.OnUI(() => output.SourceResolution);
+            fixture.OnUI(() => CPLProvider.Instance.Command.SetBool((E_PID)6666, (E_DID)((int)E_DID.kPhysicalOutputKnob + output.ID), (E_Cpl2SetType)0, true));
+
+            Assert.True(fixture.WaitFor(() => Equals(resolution.Property, true)));
+        }
+
+        [Fact]
         public void TheTimelinePagesFindEachLevelAtItsID()
         {
             // The copy E-MEM timeline and E-MEM enables pages index Frame.Levels by level.
