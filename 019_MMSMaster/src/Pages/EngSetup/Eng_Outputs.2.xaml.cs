@@ -643,7 +643,7 @@ namespace MMS_Master.Pages.EngSetup
                 if (isChecked != value)
                 {
                     isChecked = value;
-                    OnPropertyChanged("isChecked");
+                    OnPropertyChanged("IsChecked");
                 }
             }
         }

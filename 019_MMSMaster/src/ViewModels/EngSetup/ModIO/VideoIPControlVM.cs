@@ -601,6 +601,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				{
 
 					_autoRangeStart = value;
+					OnPropertyChanged();
 
 					// In HD_3G_4K mode, a start of 5 forces ST 2022-6 and a start of 1 selects
 					// auto detect. The radio states are rewritten to match, so exactly one of the
@@ -714,6 +715,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if ((_autoRangeEnd != value) || !this.IsPageLoaded())
 				{
 					_autoRangeEnd = value;
+					OnPropertyChanged();
 
 					if (ModAnalogFrame.tcpport.Connected)
 					{
@@ -1368,6 +1370,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedOctet1 != value)
 				{
 					_isCheckedOctet1 = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1383,6 +1386,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedOctet2 != value)
 				{
 					_isCheckedOctet2 = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1398,6 +1402,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedOctet3 != value)
 				{
 					_isCheckedOctet3 = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1413,6 +1418,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedOctet4 != value)
 				{
 					_isCheckedOctet4 = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1428,6 +1434,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedDHCP != value)
 				{
 					_isCheckedDHCP = value;
+					OnPropertyChanged();
 					
 				}
 			}
@@ -1444,6 +1451,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isCheckedStatic != value)
 				{
 					_isCheckedStatic = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1459,6 +1467,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked10G != value)
 				{
 					_isChecked10G = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1474,6 +1483,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked25G != value)
 				{
 					_isChecked25G = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1489,6 +1499,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked100G != value)
 				{
 					_isChecked100G = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1504,6 +1515,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked100GS != value)
 				{
 					_isChecked100GS = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1587,6 +1599,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked2110_22_JPEGXS != value)
 				{
 					_isChecked2110_22_JPEGXS = value;
+					OnPropertyChanged();
 				}
 			}
 
@@ -1602,6 +1615,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_isChecked2110_20 != value)
 				{
 					_isChecked2110_20 = value;
+					OnPropertyChanged();
 				}
 			}
 
