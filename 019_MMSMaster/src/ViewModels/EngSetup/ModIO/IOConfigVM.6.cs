@@ -602,6 +602,63 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             }
         }
 
+        /// <summary>
+        /// Handles a change of a match def value by refreshing the model of that match def.
+        /// </summary>
+        private void OnMatchDefEngPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            try
+            {
+                DeviceProperty cplParam = sender as DeviceProperty;
+                for (int i = 0; i < SystemResources.Frame.MatchDefsEng.Count; i++)
+                {
+                    if (SystemResources.Frame.MatchDefsEng[i].DID == cplParam.DID)
+                        UpdateMatchDefItem(i);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Handles a change of a set def value by refreshing the model of that set def.
+        /// </summary>
+        private void OnSetDefEngPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            try
+            {
+                DeviceProperty cplParam = sender as DeviceProperty;
+                for (int i = 0; i < SystemResources.Frame.SetDefsEng.Count; i++)
+                {
+                    if (SystemResources.Frame.SetDefsEng[i].DID == cplParam.DID)
+                        UpdateSetDefItem(i);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Handles the match/set def scalar list by refreshing the scalar mode, EMEM flag and entry
+        /// ID of every match and set def model it holds.
+        /// </summary>
+        private void OnMatchSetDefScalarsListReady(object sender, EventArgs e)
+        {
+            try
+            {
+                for (int i = 0; i < MatchSetDefScalarsList.Count; i++)
+                    UpdateMatchSetDefItem(i);
+            }
+            catch (Exception ex)
+            {
+                LogManager.LogException(ex);
+            }
+        }
+
     #endregion
     }
 

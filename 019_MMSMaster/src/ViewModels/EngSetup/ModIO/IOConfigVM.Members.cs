@@ -76,6 +76,20 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 for (int auxIndex = 0; auxIndex < SystemResources.Frame.AuxMappingPerSuite[suiteIndex].Length; auxIndex++)
                     ((DeviceProperty)SystemResources.Frame.AuxMappingPerSuite[suiteIndex][auxIndex].AuxVVKName).PropertyChanged += OnUpdateAuxMappingPerSuite;
             }
+            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefsEng)
+            {
+                foreach (IProperty property in MatchDefProperties(matchDef))
+                    ((DeviceProperty)property).PropertyChanged += OnMatchDefEngPropertyChanged;
+            }
+            foreach (SetDefEng setDef in SystemResources.Frame.SetDefsEng)
+            {
+                foreach (IProperty property in SetDefProperties(setDef))
+                    ((DeviceProperty)property).PropertyChanged += OnSetDefEngPropertyChanged;
+            }
+            SystemResources.Frame.MatchSetDefScalars.ListReady += OnMatchSetDefScalarsListReady;
+            SystemResources.Frame.MatchSetDefScalars.Subscribe();
+            UpdateMatchSetDefList(E_ModIOConfigModelType.MatchDef);
+            UpdateMatchSetDefList(E_ModIOConfigModelType.SetDef);
             base.Subscribe();
         }
 
@@ -103,6 +117,18 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 for (int auxIndex = 0; auxIndex < SystemResources.Frame.AuxMappingPerSuite[suiteIndex].Length; auxIndex++)
                     ((DeviceProperty)SystemResources.Frame.AuxMappingPerSuite[suiteIndex][auxIndex].AuxVVKName).PropertyChanged -= OnUpdateAuxMappingPerSuite;
             }
+            foreach (MatchDef matchDef in SystemResources.Frame.MatchDefsEng)
+            {
+                foreach (IProperty property in MatchDefProperties(matchDef))
+                    ((DeviceProperty)property).PropertyChanged -= OnMatchDefEngPropertyChanged;
+            }
+            foreach (SetDefEng setDef in SystemResources.Frame.SetDefsEng)
+            {
+                foreach (IProperty property in SetDefProperties(setDef))
+                    ((DeviceProperty)property).PropertyChanged -= OnSetDefEngPropertyChanged;
+            }
+            SystemResources.Frame.MatchSetDefScalars.ListReady -= OnMatchSetDefScalarsListReady;
+            SystemResources.Frame.MatchSetDefScalars.Unsubscribe();
             base.Unsubscribe();
         }
 
@@ -126,6 +152,24 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         private static IProperty[] OutputMappingProperties(OutputMapping outputMapping)
         {
             return new IProperty[] { outputMapping.OutputName, outputMapping.OriginSuite, outputMapping.Origin, outputMapping.AuxBus };
+        }
+
+        /// <summary>
+        /// The match def values that UpdateConvConfigModelListItemProperties copies to the model.
+        /// </summary>
+        private static IProperty[] MatchDefProperties(MatchDef matchDef)
+        {
+            return new IProperty[] { matchDef.Source, matchDef.ScalerLineRate, matchDef.InputFormat, matchDef.CropEnable, matchDef.Enable, matchDef.AutoEnable,
+                matchDef.CropTop, matchDef.CropBottom, matchDef.CropLeft, matchDef.CropRight, matchDef.Hue, matchDef.Saturation, matchDef.Brightness };
+        }
+
+        /// <summary>
+        /// The set def values that UpdateConvConfigModelListItemProperties copies to the model.
+        /// </summary>
+        private static IProperty[] SetDefProperties(SetDef setDef)
+        {
+            return new IProperty[] { setDef.Source, setDef.ScalerLineRate, setDef.Format, setDef.CropEnable, setDef.Enable, setDef.HorizontalOffset,
+                setDef.VerticalOffset, setDef.CropTop, setDef.CropBottom, setDef.CropLeft, setDef.CropRight, setDef.Hue, setDef.Saturation, setDef.Brightness };
         }
 
         #endregion
