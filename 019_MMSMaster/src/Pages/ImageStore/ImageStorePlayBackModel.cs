@@ -288,7 +288,7 @@ namespace MMS_Master.Pages.ImageStore
         public string ViewTypeName
         {
             get { return viewTypeName; }
-            set { viewTypeName = value; OnPropertyChanged("viewTypeName"); }
+            set { viewTypeName = value; OnPropertyChanged("ViewTypeName"); }
         }
 
         public ImageStoreTab MasterTab
