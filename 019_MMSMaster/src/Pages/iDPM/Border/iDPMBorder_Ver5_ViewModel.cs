@@ -535,11 +535,12 @@ namespace MMS_Master.Pages.iDPM.Border
                 knobs[2].Title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/iDPM/Border/Size").InnerText;
                 knobs[3].Title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/iDPM/Border/Softness").InnerText;
                 knobs[4].Title = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/iDPM/Border/Opacity").InnerText;
-                // Only knob 4 gets its range set here; knobs 2 and 3 keep whatever range was last
-                // written to them.
-                knobs[4].Interval = 5;
-                knobs[4].ValueMax = 100;
-                knobs[4].ValueMin = 0;
+                for (int i = 2; i < 5; i++)
+                {
+                    knobs[i].Interval = 5;
+                    knobs[i].ValueMax = 100;
+                    knobs[i].ValueMin = 0;
+                }
                 knobs[0].IsValueRestart = false;
                 knobs[0].IsVisible = Visibility.Collapsed;
                 knobs[1].IsVisible = Visibility.Collapsed;
