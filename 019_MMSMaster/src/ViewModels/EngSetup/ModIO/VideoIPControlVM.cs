@@ -1218,6 +1218,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_videoIOKnobTitle != value)
 				{
 					_videoIOKnobTitle = value;
+					OnPropertyChanged();
 				}
 			}
 		}
@@ -1235,6 +1236,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (_videoIOKnobValueMax != value)
 				{
 					_videoIOKnobValueMax = value;
+					OnPropertyChanged();
 					
 				}
 			}
