@@ -2694,10 +2694,7 @@ public enum E_PID
     OutputSelect = 10902,
     OutputSide = 10903,
     OutputSideA = 10904,
-    /// <summary>
-    /// The number the outputs page's 4K press sends to a physical output (kPIDEnable's number).
-    /// </summary>
-    OutputSourceResolution = 6666,
+    OutputSourceResolution = kPIDEnable,
     P_NONE = 10906,
     PATH_HOLD = 10907,
     PatternGeneratorBarMaskPositionerHorz = 10908,

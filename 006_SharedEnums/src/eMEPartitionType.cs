@@ -16,8 +16,6 @@ namespace SharedEnums
         eBkgdTransition,
         eMePartition,
         ePartUSKeyer,
-        // A keyer's SplitAssign as the transition page reads it: on both partitions, on the
-        // primary only, on the secondary only.
         Foreground = kMEPartitionAll,
         HORIZONTAL = 8,
         kPartitionLinkOn,
