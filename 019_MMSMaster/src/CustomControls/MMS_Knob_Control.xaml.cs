@@ -400,8 +400,8 @@ namespace MMS_Master.CustomControls
                 _Xdrag = 0;
                 _Ydrag = 0;
                 _control_value = 0;
-                KnobValue = (double)_control_value;
-                target_text.Text = Convert.ToString(_control_value);
+                SetCurrentValue(KnobValueProperty, (double)_control_value);
+                target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
             }
             catch (Exception ex)
             {
@@ -469,7 +469,7 @@ namespace MMS_Master.CustomControls
 
                     }
                     // Mouse drag clamps only and never wraps, whatever IsValueRestart says.
-                    _control_value += _pdiff;
+                    _control_value = Convert.ToDouble(KnobValue) + _pdiff;
                     if (_control_value >= KnobValueMax)
                     {
                         _control_value = KnobValueMax;
@@ -478,11 +478,11 @@ namespace MMS_Master.CustomControls
                     {
                         _control_value = KnobValueMin;
                     }
-                    target_text.Text = Convert.ToString(_control_value);
+                    target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
                     _pXold = _pX;
                     _pYold = _pY;
-                    KnobValue = (double)_control_value;
-                    target_text.Text = Convert.ToString(_control_value);
+                    SetCurrentValue(KnobValueProperty, (double)_control_value);
+                    target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
 
                 }
             }

@@ -27,6 +27,7 @@ namespace MMS_Master.Pages.DevicePages
 				InitializeComponent();
 				// LoadUnloadList loads when the pressed button's Value is this text, else unloads.
 				LoadList_Button.Value = LocalizationMgr.Instance.SelectSingleValue("//MMS_Master/Devices/EventList/LoadList");
+				LoadEvent_Button.Value = LocalizationMgr.Instance.SelectSingleValue("//MMS_Master/Devices/EventList/LoadEvent");
 				DataContext = ViewModel;
 				Resubscribe();
 			}

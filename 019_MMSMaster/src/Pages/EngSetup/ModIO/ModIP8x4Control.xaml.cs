@@ -205,6 +205,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
             if (knobControl != null)
             {
                 var index = Convert.ToInt32(Value);
+                if (index == ViewModel.SelectedSystemIndex) return;
                 ViewModel.ExecuteCmdSelectInput(index);
 
                 //Bring the input source into view in case a scroll is necessary

@@ -176,6 +176,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
             if (knob != null)
             {
                 int iValue = Convert.ToInt32(Value);
+                if (iValue == ViewModel.SelectedSystemIndex) return;
                 iValue = GetAlteredIndex(iValue);
                 ViewModel.ExecuteCmdSelectInput(iValue);
                 BringSysSourceIntoView(iValue);
