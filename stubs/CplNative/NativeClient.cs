@@ -219,8 +219,9 @@ public static unsafe class NativeClient
 	}
 
 	/// <summary>
-	/// Sends an event to a device. The frame stand-in has no event handlers of its own; the event
-	/// is accepted while connected and written to the client log.
+	/// Sends an event to a device. The event is accepted while connected and written to the client
+	/// log; a router source given eSetRMemValues (source index, big-endian, then the NUL-ended
+	/// name) takes that name as its routed input's name.
 	/// </summary>
 	public static short CPLClient_SetEvent(CCPLClientAdapter* p, uint eid, uint did, void* data, short size, int flags)
 	{
@@ -231,6 +232,8 @@ public static unsafe class NativeClient
 		if (data != null && bytes.Length > 0)
 			Marshal.Copy(new IntPtr(data), bytes, 0, bytes.Length);
 		a.Log("SetEvent EID=" + eid + " DID=0x" + did.ToString("X8") + " DATA=" + BitConverter.ToString(bytes));
+		if (eid == (uint)E_EID.eSetRMemValues && bytes.Length > 4)
+			a.Frame.Set(did, (short)E_PID.eRouter_InputName, E_Cpl2SetType.kCpl2Absolute, System.Text.Encoding.ASCII.GetString(bytes, 4, bytes.Length - 4).TrimEnd('\0'));
 		return 0;
 	}
 

@@ -53,7 +53,7 @@ namespace MMS_Master.CustomControls
         protected override void OnClick()
         {
             bool? state = IsChecked;
-            bool bound = GetBindingExpression(IsCheckedProperty) != null;
+            bool bound = BindingOperations.IsDataBound(this, IsCheckedProperty);
             base.OnClick();
             if (!bound && IsChecked == state)
                 base.OnToggle();

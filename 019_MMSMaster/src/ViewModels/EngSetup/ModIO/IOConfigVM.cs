@@ -1155,6 +1155,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 hpItem.DoConversion = !hpItem.DoConversion;
                 hpItem.Id = (ushort)hdrID;
                 hdrToggleList.SetHDRPropertiesItem(hpItem);
+                ((ConvConfigModel)MasterConvConfigModel).DoHDRConversion = hpItem.DoConversion;
             
         }
 
