@@ -469,7 +469,9 @@ namespace MMS_Master.CustomControls
 
                     }
                     // Mouse drag clamps only and never wraps, whatever IsValueRestart says.
-                    _control_value = Convert.ToDouble(KnobValue) + _pdiff;
+                    // The drag steps on from the number the knob shows (a text knob from its last drag).
+                    double shown;
+                    _control_value = (double.TryParse(Convert.ToString(KnobValue), out shown) ? shown : _control_value) + _pdiff;
                     if (_control_value >= KnobValueMax)
                     {
                         _control_value = KnobValueMax;
