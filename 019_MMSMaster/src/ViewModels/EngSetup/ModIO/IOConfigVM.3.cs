@@ -710,10 +710,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // is selected on a board other than an embedded audio board. The second is when an
             // embedded audio board is shown with the crop/matte tab hidden and the HDR tab not
             // selected.
-            if ((clsIO.InputOutputTabControl.SelectedItem == clsIO.InputOutputCropMatte &&
+            if (clsIO != null && ((clsIO.InputOutputTabControl.SelectedItem == clsIO.InputOutputCropMatte &&
                 CurrentBoardType != ePhysicalResourceState.EmbeddedAudioBoard) ||
                 (CurrentBoardType == ePhysicalResourceState.EmbeddedAudioBoard && !clsIO.InputOutputCropMatte.IsVisible
-                && !clsIO.HDR_Tab.IsSelected))
+                && !clsIO.HDR_Tab.IsSelected)))
             {
                 clsIO.InputOutputTabControl.SelectedItem = clsIO.InputOutputMode;
 

@@ -49,7 +49,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             InitializeBoards();
             UpdateSystemSwitcher();
             UpdateSystemConfig();
-            if (_instance == null) _instance = this;
+            _instance = this;
         }
 
         public override void Subscribe()
