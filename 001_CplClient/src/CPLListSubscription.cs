@@ -381,9 +381,9 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            // The event is invoked without a null check, so an application handler must be
-            // attached before the library raises this event.
-            ReceivedBkdChainEvent(this, args);
+            // The event is raised only when an application handler is attached.
+            if (ReceivedBkdChainEvent != null)
+            { ReceivedBkdChainEvent(this, args); }
         }
 
         /// <summary>
@@ -408,9 +408,9 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            // The event is invoked directly without a null check, so a subscriber must be attached
-            // first.
-            ReceivedBusLinkingEvent(this, args);
+            // The event is raised only when a subscriber is attached.
+            if (ReceivedBusLinkingEvent != null)
+            { ReceivedBusLinkingEvent(this, args); }
         }
 
         /// <summary>
@@ -436,7 +436,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveDefinableSubLevelEvent(this, args);
+            if (ReceiveDefinableSubLevelEvent != null)
+            { ReceiveDefinableSubLevelEvent(this, args); }
         }
 
         /// <summary>
@@ -473,7 +474,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedCameraSourceEvent(this, args);
+            if (ReceivedCameraSourceEvent != null)
+            { ReceivedCameraSourceEvent(this, args); }
         }
 
         /// <summary>
@@ -499,7 +501,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedEMEMNamesEvent(this, args);
+            if (ReceivedEMEMNamesEvent != null)
+            { ReceivedEMEMNamesEvent(this, args); }
         }
 
         /// <summary>
@@ -523,7 +526,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedKeyChainEvent(this, args);
+            if (ReceivedKeyChainEvent != null)
+            { ReceivedKeyChainEvent(this, args); }
         }
 
         /// <summary>
@@ -549,7 +553,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedMacroNamesEvent(this, args);
+            if (ReceivedMacroNamesEvent != null)
+            { ReceivedMacroNamesEvent(this, args); }
         }
 
         /// <summary>
@@ -573,7 +578,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedSourceRulesEvent(this, args);
+            if (ReceivedSourceRulesEvent != null)
+            { ReceivedSourceRulesEvent(this, args); }
         }
 
         /// <summary>
@@ -598,7 +604,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivedSourceRulesPatternEvent(this, args);
+            if (ReceivedSourceRulesPatternEvent != null)
+            { ReceivedSourceRulesPatternEvent(this, args); }
         }
 
         /// <summary>
@@ -621,7 +628,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveExtDevEventItemEvent(this, args);
+            if (ReceiveExtDevEventItemEvent != null)
+            { ReceiveExtDevEventItemEvent(this, args); }
 
         }
 
@@ -666,7 +674,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveImageMetaEvent(this, args);
+            if (ReceiveImageMetaEvent != null)
+            { ReceiveImageMetaEvent(this, args); }
         }
 
 
@@ -702,7 +711,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveJobItemEvent(this, args);
+            if (ReceiveJobItemEvent != null)
+            { ReceiveJobItemEvent(this, args); }
         }
 
         /// <summary>
@@ -728,7 +738,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveKfEvent(this, args);
+            if (ReceiveKfEvent != null)
+            { ReceiveKfEvent(this, args); }
         }
 
         /// <summary>
@@ -751,7 +762,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveListItemEvent(this, args);
+            if (ReceiveListItemEvent != null)
+            { ReceiveListItemEvent(this, args); }
         }
 
         /// <summary>
@@ -778,7 +790,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivePhysicalResourceEvent(this, args);
+            if (ReceivePhysicalResourceEvent != null)
+            { ReceivePhysicalResourceEvent(this, args); }
         }
 
 
@@ -806,7 +819,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveResourceAllocateEvent(this, args);
+            if (ReceiveResourceAllocateEvent != null)
+            { ReceiveResourceAllocateEvent(this, args); }
         }
 
         /// <summary>
@@ -832,7 +846,8 @@ namespace CplClient
                 args.Status = e.Status;
 
             }
-            ReceiveRtrSrcAndExtDevEvent(this, args);
+            if (ReceiveRtrSrcAndExtDevEvent != null)
+            { ReceiveRtrSrcAndExtDevEvent(this, args); }
         }
 
         /// <summary>
@@ -893,7 +908,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSoftwareOptMisEvent(this, args);
+            if (ReceiveSoftwareOptMisEvent != null)
+            { ReceiveSoftwareOptMisEvent(this, args); }
         }
 
         /// <summary>
@@ -925,7 +941,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSourceAliasEvent(this, args);
+            if (ReceiveSourceAliasEvent != null)
+            { ReceiveSourceAliasEvent(this, args); }
         }
 
         /// <summary>
@@ -969,7 +986,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSourceAdjustEvent(this, args);
+            if (ReceiveSourceAdjustEvent != null)
+            { ReceiveSourceAdjustEvent(this, args); }
         }
 
         /// <summary>
@@ -993,7 +1011,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSourceAliasIconEvent(this, args);
+            if (ReceiveSourceAliasIconEvent != null)
+            { ReceiveSourceAliasIconEvent(this, args); }
         }
 
         /// <summary>
@@ -1018,7 +1037,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSourceAliasSourceColorEvent(this, args);
+            if (ReceiveSourceAliasSourceColorEvent != null)
+            { ReceiveSourceAliasSourceColorEvent(this, args); }
         }
 
         /// <summary>
@@ -1042,7 +1062,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSubLevelEvent(this, args);
+            if (ReceiveSubLevelEvent != null)
+            { ReceiveSubLevelEvent(this, args); }
         }
 
         /// <summary>
@@ -1065,8 +1086,7 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            // This event and ReceiveSuitePhysEvent are raised only when someone has subscribed.
-            // The other events are invoked directly.
+            // This event, like the others, is raised only when someone has subscribed.
             if (ReceiveSuiteDesiredDevItemEvent != null)
             { ReceiveSuiteDesiredDevItemEvent(this, args); }
         }
@@ -1090,7 +1110,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveUInt32ItemEvent(this, args);
+            if (ReceiveUInt32ItemEvent != null)
+            { ReceiveUInt32ItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1151,7 +1172,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveVersionEvent(this, args);
+            if (ReceiveVersionEvent != null)
+            { ReceiveVersionEvent(this, args); }
         }
 
         /// <summary>
@@ -1195,7 +1217,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveEngSourceEvent(this, args);
+            if (ReceiveEngSourceEvent != null)
+            { ReceiveEngSourceEvent(this, args); }
         }
 
         /// <summary>
@@ -1227,7 +1250,8 @@ namespace CplClient
             }
             // The arguments are raised on ReceiveAcquireSourceEvent, the application-side name for
             // the library's AcquireME event.
-            ReceiveAcquireSourceEvent(this, args);
+            if (ReceiveAcquireSourceEvent != null)
+            { ReceiveAcquireSourceEvent(this, args); }
         }
 
 
@@ -1251,7 +1275,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveDPMItemEvent(this, args);
+            if (ReceiveDPMItemEvent != null)
+            { ReceiveDPMItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1275,7 +1300,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveNameIntItemEvent(this, args);
+            if (ReceiveNameIntItemEvent != null)
+            { ReceiveNameIntItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1299,7 +1325,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveSourceMemoryLearnedItemEvent(this, args);
+            if (ReceiveSourceMemoryLearnedItemEvent != null)
+            { ReceiveSourceMemoryLearnedItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1324,7 +1351,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveMuViewerInputItemEvent(this, args);
+            if (ReceiveMuViewerInputItemEvent != null)
+            { ReceiveMuViewerInputItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1362,7 +1390,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveIPIOConfigItemEvent(this, args);
+            if (ReceiveIPIOConfigItemEvent != null)
+            { ReceiveIPIOConfigItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1393,7 +1422,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveIPSFPConfigItemEvent(this, args);
+            if (ReceiveIPSFPConfigItemEvent != null)
+            { ReceiveIPSFPConfigItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1422,7 +1452,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveIPSFPBoardConfigItemEvent(this, args);
+            if (ReceiveIPSFPBoardConfigItemEvent != null)
+            { ReceiveIPSFPBoardConfigItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1457,7 +1488,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveFlowItemEvent(this, args);
+            if (ReceiveFlowItemEvent != null)
+            { ReceiveFlowItemEvent(this, args); }
 
         }
 
@@ -1505,7 +1537,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceivePtpConfigItemEvent(this, args);
+            if (ReceivePtpConfigItemEvent != null)
+            { ReceivePtpConfigItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1535,7 +1568,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveMacroStatusItemEvent(this, args);
+            if (ReceiveMacroStatusItemEvent != null)
+            { ReceiveMacroStatusItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1562,7 +1596,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveGearBoxItemEvent(this, args);
+            if (ReceiveGearBoxItemEvent != null)
+            { ReceiveGearBoxItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1588,7 +1623,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveNmosControllerItemEvent(this, args);
+            if (ReceiveNmosControllerItemEvent != null)
+            { ReceiveNmosControllerItemEvent(this, args); }
         }
 
         /// <summary>
@@ -1617,7 +1653,8 @@ namespace CplClient
                 }
                 args.Status = e.Status;
             }
-            ReceiveHDRPropertiesItemEvent(this, args);
+            if (ReceiveHDRPropertiesItemEvent != null)
+            { ReceiveHDRPropertiesItemEvent(this, args); }
         }
 
 
