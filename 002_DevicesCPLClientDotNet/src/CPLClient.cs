@@ -51,6 +51,7 @@ namespace Devices.CPLClientDotNet
 
       // Cleared so a second Dispose does not delete the native object twice.
       m_pCPLClient = null;
+      m_bWinsockInitialized = false;
     }
 
 
