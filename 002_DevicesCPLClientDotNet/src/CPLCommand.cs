@@ -251,10 +251,14 @@ namespace Devices.CPLClientDotNet
       }
 			else if (data.GetType().IsEnum == bIsEnum)
 			{
-				// Enums are sent as four bytes whatever size was passed in; other non-array data
-				// sends the uninitialized buffer with the given size.
+				// Enums are sent as four bytes whatever size was passed in; other non-array value
+				// data is written into the buffer and sent with the given size.
 				Marshal.WriteInt32(ret, 0, (int)data);
 				nSize = 4;
+			}
+			else if (data.GetType().IsValueType)
+			{
+				Marshal.StructureToPtr(data, ret, false);
 			}
 
       short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), ret.ToPointer(), nSize, 0);

@@ -187,5 +187,25 @@ namespace CplClient.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void IntegerEventSendsTheValue()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "CplClientTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Assert.True(CPLProvider.Instance.EnableDllLogging(folder));
+
+                Assert.Equal(0, command.SetEvent((E_EID)326, E_DID.kDIDME1, 0x01020304, sizeof(int)));
+
+                string log = File.ReadAllText(Directory.GetFiles(folder)[0]);
+                Assert.Contains("SetEvent EID=326 DID=0x02000000 DATA=04-03-02-01", log);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
