@@ -49,9 +49,9 @@ namespace Devices.CPLClientDotNet
         kGPI40,
 
         /// <summary>
-        /// Both aliases are 31, the value of kGPI32, not of kGPI40.
+        /// kGPIInLastEnchilada is 39, the value of kGPI40; kGPIInLastMissouri is 31, the value of kGPI32.
         /// </summary>
-        kGPIInLastEnchilada = 31,
+        kGPIInLastEnchilada = 39,
         kGPIInLastMissouri = 31,
 
         /// <summary>

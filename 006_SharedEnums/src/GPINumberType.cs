@@ -47,10 +47,10 @@ namespace SharedEnums
 		kGPI40,
 
 		/// <summary>
-		/// These are last zero-based inputs, so 31 means 32 inputs, 15 means 16 and 7 means 8; they
-		/// share values with kGPI32, kGPI16 and kGPI8.
+		/// These are last zero-based inputs, so 39 means 40 inputs, 31 means 32, 15 means 16 and 7
+		/// means 8; they share values with kGPI40, kGPI32, kGPI16 and kGPI8.
 		/// </summary>
-		kGPIInLastEnchilada = 31,
+		kGPIInLastEnchilada = 39,
 		kGPIInLastSchooner = 15,
 		kGPIInLastSlapshot = 7,
 		kGPIInLastMustang = 31,
