@@ -16,7 +16,7 @@ namespace CsLib
 		/// </summary>
 		public static GvApp The
 		{
-			[DebuggerStepThrough] get { return Current as GvApp; }
+			[DebuggerStepThrough] get { return Application.Current as GvApp; }
 		}
 		public static new GvApp Current
 		{
@@ -60,7 +60,7 @@ namespace CsLib
 			{
 				if (_sProductName == null)
 				{
-					var attribs = Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyProductAttribute));
+					var attribs = Attribute.GetCustomAttribute(GetType().Assembly, typeof(AssemblyProductAttribute));
 					_sProductName = ((AssemblyProductAttribute)attribs).Product;
 				}
 				return _sProductName;

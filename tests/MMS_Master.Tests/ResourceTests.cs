@@ -69,7 +69,8 @@ namespace MMS_Master.Tests
         }
 
         /// <summary>
-        /// GvApp.ProductName reads the product of CsLib's own assembly as the menu starts; the soft
+        /// GvApp.ProductName reads the product of the menu's own assembly as the menu starts (the build
+        /// gives every assembly one; CsLib's is read here, as the menu's needs WPF to load); the soft
         /// panel names its single-instance mutex after its assembly's GUID (App.GetApplicationGuid).
         /// </summary>
         [Fact]
