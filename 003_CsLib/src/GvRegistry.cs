@@ -1680,6 +1680,14 @@ namespace CsLib
             _isAddingPidTid = _isForcingFullScreen = _isSuppressingSplashScreen = _isRenderingInSoftwareOnly =
                 _isRenderingInSoftwareOnly = _isSpeedTestOn = null;
             _fileSizeThreshold = _fileCountThreshold = _fileAgeThreshold = null;
+            _applicationDesignFolder = _scheduledBackKey = _scheduledBackupDays = _fileTemplateName = _fileSizeUnit =
+                _fileLogLevelThreshold = _kspAppName = _gvMenuPath = _primeIp = _switcherSystemType = _timeStampLog =
+                _fileOutputPath = null;
+            _scheduledBackupHour = _scheduledBackupMin = _scheduledTimeType = _cplSourcePort = _mouseDoubleClickSpeed =
+                _panelUcppTransport = _panelConfigUcppTransport = _logLevelThreshold = null;
+            _enableSchedule = _useCategoryAsLogLevel = _isDisplayingKnobDebugInformation = _isLogMessageWindow =
+                _isLogTraceinXML = null;
+            _maximumFileSize = _maximumSizeRollBackups = null;
         }
         #endregion Public methods
 

@@ -24,6 +24,22 @@ namespace CsLib.Tests
         }
 
         [Fact]
+        public void ValueWrittenByKeyIsReadAgainAfterReset()
+        {
+            string before = GvRegistry.GvMenuPath;
+            try
+            {
+                GvRegistry.SetValueByKey("GvMenuPath", "/opt/menu/");
+                GvRegistry.The.Reset();
+                Assert.Equal("/opt/menu/", GvRegistry.GvMenuPath);
+            }
+            finally
+            {
+                GvRegistry.SetValueByKey("GvMenuPath", before);
+            }
+        }
+
+        [Fact]
         public void FlagStoredAsTextAndCountStoredAsInt64ReadBack()
         {
             // IsForcingFullScreen is written as "True"/"False" and read as a boolean;
