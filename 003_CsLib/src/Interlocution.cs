@@ -149,7 +149,9 @@ namespace CsLib {
         /// </summary>
         public void NotifyUserOfError(Exception exception, Window parent) {
             if (parent == null) {
-                parent = Application.Current.MainWindow;
+                if (Application.Current.CheckAccess()) {
+                    parent = Application.Current.MainWindow;
+                }
             }
             string sFullCaption = this.DialogTitlebarPrefix + ":  Error";
             string toUser = "Now this is embarrassing!  The program experienced a problem.";
