@@ -29,7 +29,7 @@ namespace CsLib {
         /// Wraps the inner text in braces, e.g. "{Bad: reason}" or "{Ok}". Subclasses add detail
         /// through ToInnerString.
         /// </summary>
-        public virtual string ToString() {
+        public override string ToString() {
             StringBuilder sb = new StringBuilder();
             sb.Append("{");
             sb.Append(this.ToInnerString(true));
