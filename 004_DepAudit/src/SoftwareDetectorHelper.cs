@@ -449,8 +449,8 @@ namespace DepAudit
             {
                 string windowsOS = WindowsEdition;
 
-                // Only XP editions read the native Microsoft\Updates key. All other listed
-                // editions read the Wow6432Node copy.
+                // XP editions, and other listed editions on a 32-bit OS, read the native
+                // Microsoft\Updates key. Other listed editions on a 64-bit OS read the Wow6432Node copy.
                 if (windowsOS.Contains("Windows XP".ToUpper()))
                 {
                     //checking whether the SubKeyNames contais "Updates"
@@ -476,10 +476,10 @@ namespace DepAudit
                     windowsOS.Contains("Windows 11".ToUpper()))
                 {
                     //checking whether the SubKeyNames contais "Updates"
-                    if ((GetRegistryKey("SOFTWARE\\Wow6432Node\\Microsoft").GetSubKeyNames()).ToList().Contains("Updates"))
+                    if ((GetRegistryKey(Environment.Is64BitOperatingSystem ? "SOFTWARE\\Wow6432Node\\Microsoft" : "SOFTWARE\\Microsoft").GetSubKeyNames()).ToList().Contains("Updates"))
                     {
                         //checking whether the SubKey Names contais "Microsoft .NET Framework 4 Client Profile"
-                        if ((GetRegistryKey("SOFTWARE\\Wow6432Node\\Microsoft\\Updates").GetSubKeyNames()).ToList().Contains("Microsoft .NET Framework 4 Client Profile"))
+                        if ((GetRegistryKey(Environment.Is64BitOperatingSystem ? "SOFTWARE\\Wow6432Node\\Microsoft\\Updates" : "SOFTWARE\\Microsoft\\Updates").GetSubKeyNames()).ToList().Contains("Microsoft .NET Framework 4 Client Profile"))
                         {
                             RegistryKey subKeyName = GetRegistryKey(XmlConfigurationManager.GetXmlInnerText(dotNetFrameworkHotFixXmlNode));
                             if (subKeyName != null)
@@ -871,40 +871,25 @@ namespace DepAudit
                                 continue;
                             }
 
-                            // The release number maps to the highest version whose threshold it
-                            // reaches. For example, Release 394802 or above gives "v4 Full
-                            // v4.6.2", 379893 gives "v4.5.2", and anything below 378389 is
+                            // The release number is listed under every version whose threshold it
+                            // reaches, highest first, so a required version is met by a later one
+                            // too. For example, Release 528040 gives "v4 Full v4.8", "v4 Full
+                            // v4.7.2" and so on down to "v4 Full v4.5", and anything below 378389 is
                             // reported as "Release = <number>".
                             Release = Convert.ToInt32(releaseValue);
-                            if (Release >= 394802)
+                            int[] releases = { 533320, 528040, 461808, 461308, 460798, 394802, 394254, 393295, 379893, 379675, 378389 };
+                            string[] releaseVersions = { "v4.8.1", "v4.8", "v4.7.2", "v4.7.1", "v4.7", "v4.6.2", "v4.6.1", "v4.6", "v4.5.2", "v4.5.1", "v4.5" };
+                            for (int i = 0; i < releases.Length; i++)
                             {
-                                version = "v4.6.2";
+                                if (Release >= releases[i])
+                                {
+                                    versions.Add(versionKeyName + " " + subKeyName + " " + releaseVersions[i]);
+                                }
                             }
-                            else if (Release >= 394254)
+                            if (Release < 378389)
                             {
-                                version = "v4.6.1";
+                                versions.Add(versionKeyName + " " + subKeyName + " Release = " + releaseValue);
                             }
-                            else if (Release >= 393295)
-                            {
-                                version = "v4.6";
-                            }
-                            else if (Release >= 379893)
-                            {
-                                version = "v4.5.2";
-                            }
-                            else if (Release >= 379675)
-                            {
-                                version = "v4.5.1";
-                            }
-                            else if (Release >= 378389)
-                            {
-                                version = "v4.5";
-                            }
-                            else
-                            {
-                                version = "Release = " + releaseValue;
-                            }
-                            versions.Add(versionKeyName + " " + subKeyName + " " + version);
                         }
 
                     }

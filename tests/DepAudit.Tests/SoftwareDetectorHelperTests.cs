@@ -59,6 +59,23 @@ namespace DepAudit.Tests
         }
 
         [Fact]
+        public void FrameworkReleaseMeetsItsOwnAndEarlierVersions()
+        {
+            SetRegValue(@"NDP\v4\Full", "Release", "528040");
+            var versions = new List<string>();
+            using (Microsoft.Win32.RegistryKey ndp = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegRoot + @"\NDP"))
+            {
+                object[] args = { ndp, versions };
+                typeof(SoftwareDetectorHelper).GetMethod("FindDotNetVersionsModern", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, args);
+                versions = ((List<string>)args[1]).Select(v => v.ToLowerInvariant()).ToList(); // Mono keeps key names in lower case
+            }
+
+            // A 4.8 release meets a required "v4.8" and the shipped list's "v4.6.2".
+            Assert.Contains("v4 full v4.8", versions);
+            Assert.Contains("v4 full v4.6.2", versions);
+        }
+
+        [Fact]
         public void AuditPageScansTheTemplatesList()
         {
             string list = WriteList("<SupportedOS>Windows 7,Windows 10</SupportedOS>" +
