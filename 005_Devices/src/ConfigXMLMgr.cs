@@ -1305,7 +1305,7 @@ namespace Devices
 
         /// <summary>
         /// Returns the SD data-rate ceiling for a channel, 25 or 50, chosen from the codec's DV50
-        /// attribute and MPEG profile level.
+        /// element and MPEG profile level.
         /// </summary>
         public long GetMaxSDDataRate(int m_lChanIndex)
         {
@@ -1322,15 +1322,15 @@ namespace Devices
                 sProfileLevel = GetXmlAttributeValue(xmlPath);
 
                 xmlPath = "//VideoCodec[@id=//Channel[@channelIndex=\"" + m_lChanIndex + "\"]/Video/VideoCodecComponent/@id]";
-                // This tests for a Dv50 attribute on the VideoCodec element. HasDvNode looks for a
-                // Dv50 child element instead, so the two checks can disagree.
-                if (Exists(xmlPath + "/@Dv50"))
+                // This tests for a Dv50 child element under the VideoCodec element, as HasDvNode
+                // does.
+                if (Exists(xmlPath + "/Dv50"))
                 {
                     bIsDV50 = true;
                 }
 
                 // DV50, or an MPEG profile level of 422P@HL or MP@HL, gives a ceiling of 50; every
-                // other case gives 25. For example, profileLevel "MP@ML" with no Dv50 attribute
+                // other case gives 25. For example, profileLevel "MP@ML" with no Dv50 element
                 // returns 25. The profile comparison is exact and case sensitive, and the value
                 // has already been trimmed by GetXmlAttributeValue.
                 if ((bIsDV50 == true) || (sProfileLevel == "422P@HL") || (sProfileLevel == "MP@HL"))

@@ -948,14 +948,14 @@ namespace MediaServerChannelController
 				strXPath = string.Format("//VideoCodec[@id=//Channel[@channelIndex=\"{0}\"]/Video/VideoCodecComponent/@id]", m_lChanIndex);
 				// Exists parses the whole configuration again, on top of the parse for the profile
 				// level above.
-				if(Exists(strXPath + "/@Dv50") == true)
+				if(Exists(strXPath + "/Dv50") == true)
 				{
 					bHasDataRate = true;
 				}
 				
-				// The result is 50 when the codec carries a Dv50 attribute or the MPEG profile
+				// The result is 50 when the codec holds a Dv50 element or the MPEG profile
 				// level is 422P@HL or MP@HL, and 25 otherwise, including when the profile level is
-				// missing. The Dv50 check looks only at whether the attribute exists, not its
+				// missing. The Dv50 check looks only at whether the element exists, not its
 				// value.
 				if(bHasDataRate == true || strProfileLevel == "422P@HL" || strProfileLevel == "MP@HL")
 				{
