@@ -33,15 +33,28 @@ namespace Devices.CplList
             // recursively from the worker thread.
             Func<CPLListSubscription> createDelegate = base.CreateListSubscription;
             CPLListSubscription cLDel = null;
+            Exception createException = null;
             System.Threading.Thread ListThread = new System.Threading.Thread(() =>
             {
-                cLDel = createDelegate();
+                try
+                {
+                    cLDel = createDelegate();
+                }
+                catch (Exception ex)
+                {
+                    createException = ex;
+                }
             });
 
             ListThread.Start();
             // Join still blocks the caller until creation finishes. Only the creation work itself
             // runs on a separate thread.
             ListThread.Join();
+
+            if (createException != null)
+            {
+                throw createException;
+            }
 
             return cLDel;
         }
