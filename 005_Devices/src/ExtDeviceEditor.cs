@@ -30,8 +30,8 @@ namespace Devices
     {
       get
       {
-        // Indexed by the current suite, so the suite value must be 0 to 3 or this throws. Until
-        // the first suite change it uses the default suite value.
+        // Indexed by the current suite, so the suite value must be 0 to 3 or this throws. The
+        // suite is read at construction and updated on each suite change.
         return myName[(int)suite];
       }
     }
@@ -116,6 +116,7 @@ namespace Devices
         peripheralSetupEditorIfOn = new peripheralSetupEditor(Name + "_PeriSetupEditor" + 0, 0);
 
         (Frame.Instance.Surface_Global.WhatSuiteAmI as DeviceProperty).PropertyChanged += new PropertyChangedEventHandler(dp_PropertyChanged);
+        suite = (SuiteIDType)Frame.Instance.Surface_Global.WhatSuiteAmI.Property;
       }
       catch (Exception ex)
       {
