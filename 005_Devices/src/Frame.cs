@@ -1437,7 +1437,7 @@ namespace Devices
                 ListPanelConnections listPanelConnections = new ListPanelConnections(E_LID.kListPanelConnections,
                     E_DID.kDIDSystemConfigSuite1, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
                 ListCollection.Add(E_LID.kListPanelConnections, listPanelConnections);
-                // The handler detaches itself after its first call, see
+                // The handler detaches itself after its first ImageStoreIP call, see
                 // OnListPanelSystemConfigPropertyChanged.
                 listPanelConnections.SystemConfig.PropertyChanged += new PropertyChangedEventHandler(OnListPanelSystemConfigPropertyChanged);
 
@@ -1767,7 +1767,7 @@ namespace Devices
 
         /// <summary>
         /// Forwards ImageStoreIP changes to StillStoreIPSet. The handler removes itself after the
-        /// first notification of any property, so later changes are not forwarded. A sender that is
+        /// first ImageStoreIP notification, so later changes are not forwarded. A sender that is
         /// not a SysConfig gives null, and the resulting exception is logged.
         /// </summary>
         void OnListPanelSystemConfigPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -1780,9 +1780,9 @@ namespace Devices
                 {
                     if (this.StillStoreIPSet != null)
                         this.StillStoreIPSet(customSystemConfig.ImageStoreIP);
-                }
 
-                customSystemConfig.PropertyChanged -= new PropertyChangedEventHandler(OnListPanelSystemConfigPropertyChanged);
+                    customSystemConfig.PropertyChanged -= new PropertyChangedEventHandler(OnListPanelSystemConfigPropertyChanged);
+                }
             }
             catch (Exception ex)
             {
@@ -3033,7 +3033,8 @@ namespace Devices
                 {
                     kspCplManager.Deinitialise();
                 }
-                // Expects ExternalDevices to exist, that is, InitializeDevicesWithList has run.
+                // ExternalDevices exists only once InitializeDevicesWithList has run.
+                if (ExternalDevices != null)
                 foreach (ExternalDevice extDev in ExternalDevices)
                 {
                     if (extDev.Extra != null)
