@@ -106,7 +106,9 @@ namespace Devices
                     }
                     else
                     {
-                        edAcquiredDeviceInfo.AddPropertyChangedEventHandler();
+                        // The replaced info drops its suite handler so it is not kept alive.
+                        edAcquiredDeviceInfo.RemovePropertyChangedEventHandler();
+                        edAcquiredDeviceInfo = new ExternalDeviceAcquiredDeviceInfo(string.Format("GraphicDeviceIfProtocolInfo {0}", id), GfxDeviceIf);
                     }
                 }
             }
