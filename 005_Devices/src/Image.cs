@@ -59,9 +59,10 @@ namespace Devices
             {
                 this.imageID = imageID;
                 PopulateState();
-                // Subscribed in addition to PopulateState so values are refreshed once the list
-                // becomes ready.
-                Frame.Instance.ImageList.ListReady += OnImageListReady;
+                // Loads the properties now when possible; otherwise subscribes so values are
+                // refreshed once the list becomes ready.
+                if (imageID == 0 || !state.SetAllProperties(imageID))
+                    Frame.Instance.ImageList.ListReady += OnImageListReady;
                 Frame.Instance.ImageList.ItemChanged += OnImageListItemChanged;
             }
             catch (Exception ex) { LogNut.LogManager.LogException(ex); }
