@@ -1219,7 +1219,7 @@ namespace Devices
 
             public IProperty HorzPositioner
             {
-                get { return _state[E_PID.PatternGeneratorBarMaskPositionerHorz]; }
+                get { return _state[E_PID.PatternGeneratorBoxMaskPositionerHorz]; }
             }
 
             public IProperty VertPositioner

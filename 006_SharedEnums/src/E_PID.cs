@@ -2697,7 +2697,7 @@ public enum E_PID
     OutputSourceResolution = kPIDEnable,
     P_NONE = 10906,
     PATH_HOLD = 10907,
-    PatternGeneratorBarMaskPositionerHorz = 10908,
+    PatternGeneratorBoxMaskPositionerHorz = 10908,
     PatternGeneratorBoxMaskBottom = 10909,
     PatternGeneratorBoxMaskBoxSize = 10910,
     PatternGeneratorBoxMaskLeft = 10911,
