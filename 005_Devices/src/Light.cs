@@ -58,24 +58,24 @@ namespace Devices
 				int i_did = (int)did;
                 string str_did = string.Format("{0:x8}", i_did);
 				
-				// The formatted DID is matched by substring anywhere in its eight hex digits, and
-				// the branches are tried in this order, so a DID containing several patterns takes
+				// The formatted DID is matched by the leading digits of its eight hex digits, and
+				// the branches are tried in this order, so a DID matching several patterns takes
 				// the first match.
-				if( str_did.Contains("080")){
+				if( str_did.StartsWith("080", StringComparison.Ordinal)){
 					path_instance=i_did-0x08000000;
 				}
-				else if( str_did.Contains("040")){
+				else if( str_did.StartsWith("040", StringComparison.Ordinal)){
 					path_instance=i_did-0x04000000;
 				}
-				else if( str_did.Contains("30")){
+				else if( str_did.StartsWith("30", StringComparison.Ordinal)){
 					path_instance=i_did-0x30000000;
 				}
-                else if (str_did.Contains("f0")){
+                else if (str_did.StartsWith("f0", StringComparison.Ordinal)){
                     // The long literal keeps the subtraction from overflowing; the cast back to
                     // int wraps the result into range.
                     path_instance = (int)(i_did - 0xF0000000L);
                 }
-                else if (str_did.Contains("55"))
+                else if (str_did.StartsWith("55", StringComparison.Ordinal))
                 {
                     // A "55" DID leaves every control null, so callers must check the properties
                     // before use.
