@@ -15,6 +15,7 @@ namespace Devices
     public class ListBkdChain : ObservableListBase<ListBkdChain.BkdChainDispElement>
     {
          List<BkdChainItem> bkdChainItemList;
+         bool listEnded;
         public ListBkdChain(E_LID lid, E_DID did, E_SubscribeFlags flag)
             : base(lid, did, flag)
         {
@@ -22,8 +23,8 @@ namespace Devices
             {
                 if (listSub != null)
                 {
-                    // The list is only rebuilt on ready, so adds, modifies and deletes after list
-                    // end take effect only at the next ready.
+                    // The list is rebuilt on ready, and again on each add, modify or delete after
+                    // list end.
                     listSub.ReceivedBkdChainEvent += listSub_ReceivedBkdChainEvent;
                     ListReady += ListBkdChain_ListReadyEvent;
                 }
@@ -47,12 +48,16 @@ namespace Devices
                             bkdChainItemList.Clear();
                         else
                             bkdChainItemList = new List<BkdChainItem>();
+                        listEnded = false;
                         break;
                     case E_ListItemStatusStates.ListEnd:
+                        listEnded = true;
                         OnListReady();
                         break;
                     case E_ListItemStatusStates.ItemAdded:
                         bkdChainItemList.Add(e.Item);
+                        if (listEnded)
+                            ProcessBkdChainItem();
                         break;
                     case E_ListItemStatusStates.ItemModified:
                         // Replaces in place, so the item keeps its position in the chain order.
@@ -64,6 +69,8 @@ namespace Devices
                                 bkdChainItemList.Insert(i, e.Item);
                             }
                         }
+                        if (listEnded)
+                            ProcessBkdChainItem();
                         break;
                     case E_ListItemStatusStates.ItemDeleted:
                         // After RemoveAt the loop moves past the element that slid into slot i, so
@@ -75,6 +82,8 @@ namespace Devices
                                 bkdChainItemList.RemoveAt(i);
                             }
                         }
+                        if (listEnded)
+                            ProcessBkdChainItem();
                         break;
                 }
             }
