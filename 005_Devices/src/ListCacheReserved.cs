@@ -220,7 +220,8 @@ namespace Devices
         {
             // Mirror of the next-image search: current 10, offset 5 looks for the highest id below
             // 6.
-            var target = GetPreviousImage((uint)(currentImageID-offset + 1));
+            long searchID = (long)currentImageID - offset + 1;
+            var target = searchID > 0 ? GetPreviousImage((uint)searchID) : null;
             if (target == null)
             {
                 target = GetPreviousImage((uint)currentImageID);
