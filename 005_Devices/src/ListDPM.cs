@@ -70,6 +70,10 @@ namespace Devices
                         break;
                     case E_ListItemStatusStates.Added:
                         DPMList.Add(e.Item);
+
+                        ////Updated Dispatching List
+                        ProcessDPMItem();
+
                         break;
                     case E_ListItemStatusStates.Modified:
                         for (int k = 0; k < DPMList.Count; k++)
