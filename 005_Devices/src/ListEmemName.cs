@@ -146,7 +146,8 @@ namespace Devices
                             }
                         }
 
-                        // Unlike ItemUpdate, itemList is not rebuilt here.
+                        //Set up item lists
+                        ProcessEMEMNameItem();
                         break;
 
                 }
