@@ -154,10 +154,8 @@ namespace Devices
         /// </summary>
         void ProcessExtDevEventItem()
         {
-            // itemList is cleared only while the pump thread is running. Before the first item, or
-            // after StopPumpThread, new display items are appended to the existing ones.
-            if (isThreadInit)
-                itemList.Clear();
+            // itemList is always cleared, so the display list is rebuilt from extDevEventList alone.
+            itemList.Clear();
 
             foreach (ExtDevEventItem extDevEvent in extDevEventList)
             {
@@ -500,7 +498,9 @@ namespace Devices
         private void PumpThread()
         {
             ThreadQueueItem item;
-            WaitHandle[] waitArray = { exitEvent, resumeEvent };
+            ManualResetEvent threadExitEvent = exitEvent;
+            ItemQueue<ThreadQueueItem> threadQueue = itemQueue;
+            WaitHandle[] waitArray = { threadExitEvent, resumeEvent };
 
             // A missing or non-positive "PumpWait" setting falls back to 100 ms.
             int pumpTimeOut = Devices.Shared.Support.GetConfig("PumpWait");
@@ -509,9 +509,9 @@ namespace Devices
 
             // If the thread was sitting in WaitAny when exit was signalled, this check ends the
             // loop once the wait returns.
-            while (!exitEvent.WaitOne(pumpTimeOut, false))
+            while (!threadExitEvent.WaitOne(pumpTimeOut, false))
             {
-                if ((itemQueue != null) && (itemQueue.GetFirstItem(out item)))
+                if ((threadQueue != null) && (threadQueue.GetFirstItem(out item)))
                     ProcessItem(item);
                 else
                     WaitHandle.WaitAny(waitArray);
