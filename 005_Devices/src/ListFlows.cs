@@ -25,6 +25,9 @@ namespace Devices
     /// </summary>
     public List<FlowItem> FlowItemList = null;
 
+    // Item handles in the same order as itemList, so display rows can be found by handle.
+    private List<UInt32> displayHandles = new List<UInt32>();
+
     public ListFlows(E_LID lid, E_DID did, ushort listNumber, E_SubscribeFlags flag)
       : base(lid, did, listNumber, flag)
     {
@@ -102,6 +105,7 @@ namespace Devices
               {
                 FlowItemList.Clear();
                 this.itemList.Clear();
+                displayHandles.Clear();
               }
               FlowItemList = new List<FlowItem>(); 
             }
@@ -117,6 +121,7 @@ namespace Devices
             {
               // Add item to original List
               AddFlowItem(e.Item);
+              displayHandles.Add(e.Item.ItemHandle);
               // The display item is appended at the end while the flow item is inserted in sorted
               // position, so the two lists can hold items at different indexes.
               InsertFlowListItem(e.Item);
@@ -126,14 +131,15 @@ namespace Devices
             break;
           case E_ListItemStatusStates.Modify:
             {
-              // Uses the FlowItemList index to update itemList, which relies on both lists sharing
-              // the same order.
+              // The display row is found by handle, since itemList is not kept in FlowItemList order.
               for (int i = 0; i < FlowItemList.Count; i++)
               {
                 if (FlowItemList[i].ItemHandle == e.Item.ItemHandle)
                 {
                   // copy the item to the original flow item list
-                  ModifyFlowItem(i, e.Item);
+                  int dispIndex = displayHandles.IndexOf(e.Item.ItemHandle);
+                  if (dispIndex >= 0)
+                    ModifyFlowItem(dispIndex, e.Item);
                   FlowItemList[i] = e.Item;
                 }
               }
@@ -142,7 +148,13 @@ namespace Devices
             break;
           case E_ListItemStatusStates.Delete:
             {
-              // Only FlowItemList loses the item; the display list keeps its entry.
+              // Both FlowItemList and the display list lose the item.
+              int delIndex = displayHandles.IndexOf(e.Item.ItemHandle);
+              if (delIndex >= 0)
+              {
+                this.itemList.RemoveAt(delIndex);
+                displayHandles.RemoveAt(delIndex);
+              }
               for (int i = 0; i < FlowItemList.Count; i++)
               {
                 if (FlowItemList[i].ItemHandle == e.Item.ItemHandle)
