@@ -798,7 +798,8 @@ namespace Devices
 
             for (int i = 0; i < this.oldChangedItems.Count; i++)
             {
-                if (this.oldChangedItems[i].ImageID != this.newChangedMetaItems[i].ImageID)
+                if (this.oldChangedItems[i] != null &&
+                    this.oldChangedItems[i].ImageID != this.newChangedMetaItems[i].ImageID)
                 {
                     list.Add(this.oldChangedItems[i]);
                 }
