@@ -130,6 +130,8 @@ namespace Devices
 
         CplClient.JobItem completedItem;
         CplClient.JobItem cancelledItem;
+        List<CplClient.JobItem> pendingCompleted = new List<CplClient.JobItem>();
+        List<CplClient.JobItem> pendingCancelled = new List<CplClient.JobItem>();
         int currentItemIndex;
         List<CplClient.JobItem> jobList;
 
@@ -177,17 +179,27 @@ namespace Devices
 
                         // Notices deferred during RemoveItem are raised here, after the display
                         // list has been rebuilt, so listeners see the updated list.
-                        if (completedItem != null)  // someone has completed
+                        if (pendingCompleted.Count > 0)  // someone has completed
                         {
-                            if (JobCompleted != null)
-                                JobCompleted(completedItem);
+                            List<CplClient.JobItem> done = new List<CplClient.JobItem>(pendingCompleted);
+                            pendingCompleted.Clear();
+                            foreach (CplClient.JobItem item in done)
+                            {
+                                if (JobCompleted != null)
+                                    JobCompleted(item);
+                            }
                             completedItem = null;
                         }
 
-                        if (cancelledItem != null)
+                        if (pendingCancelled.Count > 0)
                         {
-                            if (JobCancelled != null)
-                                JobCancelled(cancelledItem);
+                            List<CplClient.JobItem> cancelled = new List<CplClient.JobItem>(pendingCancelled);
+                            pendingCancelled.Clear();
+                            foreach (CplClient.JobItem item in cancelled)
+                            {
+                                if (JobCancelled != null)
+                                    JobCancelled(item);
+                            }
                             cancelledItem = null;
                         }
                         if (JobListReady != null)
@@ -198,10 +210,9 @@ namespace Devices
                         jobList.Add(e.Item);
                         break;
                     case E_ListItemStatusStates.ModifyItem:
-                        // The loop is bounded by itemList.Count rather than jobList.Count. This
-                        // assumes both lists have the same length, as they do after
-                        // ProcessJobItem.
-                        for (int i = 0; i < itemList.Count; ++i)
+                        // The loop is bounded by jobList.Count, so jobs added since the last
+                        // ProcessJobItem are found too.
+                        for (int i = 0; i < jobList.Count; ++i)
                         {
                             if (jobList[i].ItemHandle == e.Item.ItemHandle)
                             {
@@ -213,7 +224,7 @@ namespace Devices
                         ProcessJobItem();
                         break;
                     case E_ListItemStatusStates.RemoveItem:
-                        for (int i = 0; i < itemList.Count; ++i)
+                        for (int i = 0; i < jobList.Count; ++i)
                         {
                             if (jobList[i].ItemHandle == e.Item.ItemHandle)
                             {
@@ -224,18 +235,21 @@ namespace Devices
                                     completedItem = jobList[i];
 
                                     // A completed job with State above 300 raises JobCompleted at
-                                    // once. The stored completedItem raises it a second time at
-                                    // the next ListDataComplete.
+                                    // once. Other completed jobs raise it at the next
+                                    // ListDataComplete.
                                     if (completedItem.State > 300)  // If the Job began to Copy, Ingest or Transfer before it was removed, it is considered to have "completed" successfully.
                                     {
                                         if (JobCompleted != null)
                                             JobCompleted(completedItem);
                                     }
+                                    else
+                                        pendingCompleted.Add(completedItem);
                                     
                                 }
                                 else
                                 {
                                     cancelledItem = jobList[i];
+                                    pendingCancelled.Add(cancelledItem);
                                 }
      
                                 jobList.RemoveAt(i);
