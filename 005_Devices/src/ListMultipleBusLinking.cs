@@ -230,9 +230,8 @@ namespace Devices
                     dispItem.SubstitutionTableName = item.Value;
                     // Entry 0 of each table is skipped, and the remaining entries become links
                     // numbered from 1. For example, a table with 4 values gives 3 links with IDs
-                    // 1, 2 and 3, taken from entries 1 to 3. An empty table makes the size -1 and
-                    // throws.
-                    BusLinkingDispElem.DefinedLinkInfo[] definedLinkArray = new BusLinkingDispElem.DefinedLinkInfo[SubstitutionTableListArray[index].UInt32List.Count - 1];
+                    // 1, 2 and 3, taken from entries 1 to 3. An empty table gives no links.
+                    BusLinkingDispElem.DefinedLinkInfo[] definedLinkArray = new BusLinkingDispElem.DefinedLinkInfo[Math.Max(0, SubstitutionTableListArray[index].UInt32List.Count - 1)];
                     for (int linkIndex = 0; linkIndex < SubstitutionTableListArray[index].UInt32List.Count - 1; ++linkIndex)
                     {
                         // Each value is narrowed to ushort, keeping only its low 16 bits.
