@@ -55,7 +55,12 @@ namespace Devices
                     case E_ListItemStatusStates.kList_ItemStatus_New:
                         {
                             // The display item is added before the raw item, so both lists keep
-                            // the same order and their indexes match.
+                            // the same order and their indexes match. A New before any Begin
+                            // creates the raw list.
+                            if (GearBoxItemList == null)
+                            {
+                                GearBoxItemList = new List<CplClient.GearBoxItem>();
+                            }
                             AddGearBoxItem(e.Item);
                             GearBoxItemList.Add(e.Item);
                             OnListReady(e);

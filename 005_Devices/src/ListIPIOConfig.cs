@@ -19,8 +19,8 @@ namespace Devices
     {
         #region Fields
         /// <summary>
-        /// Stays null until the first ListBegin arrives, so SetIPIOConfigItem before then sends
-        /// defaults rather than stored values.
+        /// Stays null until the first ListBegin or ListAdd arrives, so SetIPIOConfigItem before
+        /// then sends defaults rather than stored values.
         /// </summary>
         private List<IPIOConfigItem> IPIOConfigItemList;
         #endregion
@@ -120,9 +120,12 @@ namespace Devices
                         OnListReady(EventArgs.Empty);
                         break;
                     case E_ListItemStatusStates.ListAdd:
-                        // This relies on ListBegin having run first. A ListAdd with no earlier
-                        // ListBegin throws a null reference here after the display item has been
-                        // added, and the exception is only logged.
+                        // A ListAdd with no earlier ListBegin creates the raw list, so both
+                        // copies stay aligned.
+                        if (IPIOConfigItemList == null)
+                        {
+                            IPIOConfigItemList = new List<IPIOConfigItem>();
+                        }
                         AddIPIOConfigItem(e.Item);
                         IPIOConfigItemList.Add(e.Item);
                         // Listeners are told after every single item, not only at ListEnd, so they

@@ -98,6 +98,10 @@ namespace Devices
 
                     case E_ListItemStatusStates.kList_ItemStatus_New:
                         {
+                            if (IPSFPBoardConfigItemList == null)
+                            {
+                                IPSFPBoardConfigItemList = new List<CplClient.IPSFPBoardConfigItem>();
+                            }
                             AddIPSFPBoardConfigItem(e.Item);
                             IPSFPBoardConfigItemList.Add(e.Item);
                             OnListReady(e);

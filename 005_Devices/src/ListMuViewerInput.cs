@@ -98,7 +98,8 @@ namespace Devices
 
         /// <summary>
         /// Protocol stream is Clear, then ItemAdd for each entry, then ListComplete. A refresh
-        /// always starts with Clear, which creates the raw list that ItemAdd relies on.
+        /// always starts with Clear, which creates the raw list; an ItemAdd before any Clear
+        /// creates it.
         /// </summary>
         void OnMuViewerInputListReceived(object sender, MuViewerInputItemEventArgs e)
         {
@@ -126,6 +127,10 @@ namespace Devices
                     // The display item is added before the raw item. Both are appended at the same
                     // position, so index i refers to the same input in each list.
                     case E_ListItemStatusStates.ItemAdd:
+                        if (muViewerInputItemList == null)
+                        {
+                            muViewerInputItemList = new List<MuViewerInputItem>();
+                        }
                         AddMuViewerInputItem(e.Item);
                         muViewerInputItemList.Add(e.Item);
                         break;

@@ -116,9 +116,8 @@ namespace Devices
             {
                 switch (e.Status)
                 {
-                    // ListClear is the only place the raw list is created. An ItemAdd that arrives
-                    // before any ListClear throws a null reference, gets logged, and leaves the
-                    // display item added without its raw counterpart.
+                    // ListClear creates the raw list. An ItemAdd that arrives before any ListClear
+                    // creates it on first use, so both lists stay in step.
                     case E_ListItemStatusStates.ListClear:
                         if (this.NmosControllerItemList != null)
                         {
@@ -133,6 +132,10 @@ namespace Devices
                         break;
 
                     case E_ListItemStatusStates.ItemAdd:
+                        if (this.NmosControllerItemList == null)
+                        {
+                            this.NmosControllerItemList = new List<NmosControllerItem>();
+                        }
                         this.AddNmosControllerItem(e.Item);
                         // The display item is added before the raw item. If the add fails, the two
                         // lists fall out of step by one.

@@ -189,8 +189,8 @@ namespace Devices
             {
                 switch (e.Status)
                 {
-                    // This is the only place the raw list is created. An ItemAdd that arrives
-                    // before ListClear throws and is logged, with the display item already added.
+                    // ListClear creates the raw list. An ItemAdd that arrives before any ListClear
+                    // creates it on first use, so both lists stay in step.
                     case E_ListItemStatusStates.ListClear:
                         if (this.PtpConfigItemList != null)
                         {
@@ -207,6 +207,10 @@ namespace Devices
                     case E_ListItemStatusStates.ItemAdd:
                         // The display item goes in first. If the raw add then fails, the two lists
                         // differ in length and the positions no longer line up.
+                        if (this.PtpConfigItemList == null)
+                        {
+                            this.PtpConfigItemList = new List<PtpConfigItem>();
+                        }
                         this.AddPtpConfigItem(e.Item);
                         this.PtpConfigItemList.Add(e.Item);
                         base.OnListReady(e);

@@ -107,6 +107,10 @@ namespace Devices
                     {
                         // Each ADD appends to both lists, so the same index refers to the same
                         // source in each as long as the ADD order is kept.
+                        if (sourceAdjustItemList == null)
+                        {
+                            sourceAdjustItemList = new List<SourceAdjustItem>();
+                        }
                         AddSourceAdjustItem(e.Item);
                         sourceAdjustItemList.Add(e.Item);
                     }
