@@ -337,7 +337,7 @@ namespace Devices
                 {
                     // Matches the literal text from GetNodeTypeText; renaming that label breaks
                     // this lookup.
-                    if (item.NodeType.Equals("Image Store"))
+                    if ("Image Store".Equals(item.NodeType))
                     {
                         sysConfig.ImageStoreIP = item.IPAddress;
                         break;
@@ -423,10 +423,9 @@ namespace Devices
                         break;
                 }
 
-                // Rows are indexed positionally against versionItemList, so relabelling is only
-                // done when the counts match. Hidden aux entries make the counts differ, and then
-                // names are not refreshed.
-                if ((versionItemList != null) && (versionItemList.Count == itemList.Count))
+                // Rows are matched against versionItemList with hidden aux entries skipped, so
+                // relabelling is only done when the displayed counts match.
+                if ((versionItemList != null) && ((versionItemList.Count - itemToBeNeglected) == itemList.Count))
                 {
                     UpdateNodeNames();
                 }
@@ -438,13 +437,22 @@ namespace Devices
         }
 
         /// <summary>
-        /// Resets the state of the frame config and of all system nodes. The handlers added in
-        /// SubscribePIDs stay attached.
+        /// Detaches the handlers added in SubscribePIDs and resets the state of the frame config
+        /// and of all system nodes.
         /// </summary>
         public void UnsubscribePIDs()
         {
             try
             {
+                (Frame.Instance.SystemConfig.FrameName as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                (Frame.Instance.SystemConfig.ImageStoreName as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                foreach (SystemNode sysNode in Frame.Instance.SystemNodes)
+                {
+                    (sysNode.NodeName as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                    (sysNode.ControlSurfaceNumber as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                    (sysNode.SuiteNumber as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                    (sysNode.IPAddress as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+                }
                 Frame.Instance.SystemConfig.State.ResetState();
                 Frame.Instance.ResetSystemNodesStates();
             }
@@ -459,9 +467,16 @@ namespace Devices
         {
             try
             {
+                int row = 0;
                 for (int i = 0; i < versionItemList.Count; i++)
                 {
-                    itemList[i].NodeName = GetNodeNameText(versionItemList[i].ControlPointType,
+                    eCpuType cpu = (eCpuType)(versionItemList[i].ControlPointType & 0xFF);
+                    if ((cpu == eCpuType.RemoteAuxCPU) ||
+                        (cpu == eCpuType.FRControlLocalAuxCPU) || (cpu == eCpuType.LocalAuxCPU))
+                    {
+                        continue;
+                    }
+                    itemList[row++].NodeName = GetNodeNameText(versionItemList[i].ControlPointType,
                         versionItemList[i].ControlPointName, sysConfig.FrameName,
                         sysConfig.StillStoreName, versionItemList[i].ControlPointIPAddress);
                 }
@@ -620,11 +635,10 @@ namespace Devices
                             verDispItem.NodeType = GetNodeTypeText(cpu, panel);
                             if (versionItemList[i].SWVersion.Contains("\r"))
                             {
-                                // This cuts at one character before the "\r", so for "1.2.3 \r"
-                                // the result is "1.2.3". If "\r" is at index 0, the length is -1
-                                // and Substring throws.
+                                // This cuts at the "\r" and trims trailing whitespace, so for
+                                // "1.2.3 \r" the result is "1.2.3".
                                 verDispItem.SwVersion = versionItemList[i].SWVersion.Substring(0,
-                                    versionItemList[i].SWVersion.IndexOf("\r") - 1);
+                                    versionItemList[i].SWVersion.IndexOf("\r")).TrimEnd();
                             }
                             else
                             {
