@@ -259,8 +259,8 @@ namespace Devices
         }
 
         /// <summary>
-        /// Rebuilds only when called off the UI thread; on the dispatcher thread itself, nothing is
-        /// done.
+        /// Rebuilds the rows, marshalling to the UI thread when called off it; on the dispatcher
+        /// thread itself, rebuilds directly.
         /// </summary>
         private void UpdateDeviceName()
         {
@@ -268,6 +268,10 @@ namespace Devices
             {
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send,
                     new Action(ProcessRtrSrcAndExtDevItem));
+            }
+            else
+            {
+                ProcessRtrSrcAndExtDevItem();
             }
         }
 
@@ -388,6 +392,10 @@ namespace Devices
 
         public void UnsubscribePIDs()
         {
+            foreach (ExternalDevice device in Frame.Instance.ExternalDevices)
+            {
+                (device.DeviceName as DeviceProperty).PropertyChanged -= OnPropertyChanged;
+            }
         }
         #endregion
     }
