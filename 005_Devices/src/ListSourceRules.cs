@@ -126,10 +126,11 @@ namespace Devices
             {
                 if (itemList != null)
                 {
-                    // Items are copied only when the counts differ, and the copy appends the whole
-                    // of sourceList; if itemList was partly filled, entries are duplicated.
+                    // Items are copied only when the counts differ, and the copy rebuilds itemList
+                    // from the whole of sourceList.
                     if (itemList.Count != sourceList.Count)
                     {
+                        itemList.Clear();
                         foreach (var element in sourceList)
                         {
                             itemList.Add(element.Value);
@@ -204,6 +205,7 @@ namespace Devices
             itemList[itemListIdx].Handle            = item.ItemHandle;       
             itemList[itemListIdx].SourceAliasID     = item.SourceAliasID;
             itemList[itemListIdx].RulesAr           = item.RulesAr;
+            itemList[itemListIdx].NotifyRefresh();
         }
 
         /// <summary>
