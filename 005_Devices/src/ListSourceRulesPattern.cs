@@ -81,8 +81,8 @@ namespace Devices
 
         private void UpdateItem(SourceRulesPatternItem item)
         {
-            // The alias ID is both the sorted key and the itemList index in the else branch, which
-            // holds only when aliases start at 0 with no gaps.
+            // The alias ID is the sorted key; the else branch changes the entry itemList holds for
+            // that alias.
             int indexKey = item.SourceAliasID;
 
             if (!sourceRulesPatternList.ContainsKey(indexKey))
@@ -106,12 +106,12 @@ namespace Devices
                 sourceRulePatternElem.RulesAr = item.RulesAr;
                 sourceRulePatternElem.PatternName = item.PatternName;
           
-                // Assigns the same values again; when itemList[indexKey] is the same object as the
-                // sorted entry, this only raises notifications a second time.
-                itemList[indexKey].Handle = item.ItemHandle;
-                itemList[indexKey].SourceAliasID = item.SourceAliasID;
-                itemList[indexKey].RulesAr = item.RulesAr;
-                itemList[indexKey].PatternName = item.PatternName;                
+                // Assigns the same values again; the sorted entry is the same object held in
+                // itemList, so this only raises notifications a second time.
+                sourceRulePatternElem.Handle = item.ItemHandle;
+                sourceRulePatternElem.SourceAliasID = item.SourceAliasID;
+                sourceRulePatternElem.RulesAr = item.RulesAr;
+                sourceRulePatternElem.PatternName = item.PatternName;                
             }
         }
 
