@@ -333,8 +333,8 @@ namespace Devices
                 // Index is one-based to match SourceAliasID, so Index 1 reads
                 // sourceAliasItemList[0]. Every field is copied from the last received item, which
                 // lets each setter change a single field and send the rest unchanged. If Index is
-                // out of range, the exception is logged and the item is still returned with
-                // whatever fields were set before the failure.
+                // out of range, the exception is logged and passed on to the caller, so nothing
+                // is sent.
                 param.ItemHandle = this.sourceAliasItemList[Index - 1].ItemHandle;
                 param.SourceAliasID = this.sourceAliasItemList[Index - 1].SourceAliasID;
                 param.SourceAliasName = this.sourceAliasItemList[Index - 1].SourceAliasName;
@@ -350,6 +350,7 @@ namespace Devices
             catch (Exception e)
             {
                 LogManager.LogException(e);
+                throw;
             }
             return param;
         }
