@@ -224,8 +224,8 @@ namespace Devices
                     item.Invert = temp.Invert;
                     item.SourceAliasColor = color;
 
-                    // This sends list number 1, while the invert setters send ListNumber.
-                    this.listSub.SetSourceAliasPanelDisplayItem(this.DID, this.LID, 1, item);
+                    // This sends ListNumber, as the invert setters do.
+                    this.listSub.SetSourceAliasPanelDisplayItem(this.DID, this.LID, this.ListNumber, item);
                 }
             }
             catch (Exception exc)
