@@ -136,10 +136,12 @@ namespace Devices
                         // Find the item in the list
                         for (int n = 0; n < itemList.Count; n++)
                         {
-                            // Only the raw list drops the item. The display list keeps its entry.
+                            // Both the raw list and the display list drop the item.
                             if (suiteDesiredDevList[n].ItemHandle == e.Item.ItemHandle)
                             {
                                 suiteDesiredDevList.RemoveAt(n);
+                                itemList.RemoveAt(n);
+                                count--;
                                 break;
                             }
                         }
