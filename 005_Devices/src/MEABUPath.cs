@@ -270,11 +270,11 @@ namespace Devices
             int borderType = EncodeBinary(Convert.ToInt32(_borderPath2DPM.Type.Property));
             int edgePinType = EncodeBinary(Convert.ToInt32(_edgePinPath2DPM.Type.Property));
             int perspectiveType = EncodeBinary(Convert.ToInt32(_perspPath2DPM.Type.Property));
-            EncodeBinary(Convert.ToInt32(_rotatePath2DPM.Type.Property));
+            int rotateType = EncodeBinary(Convert.ToInt32(_rotatePath2DPM.Type.Property));
 
             // A one-hot value ANDed with others is either that single bit or 0, so DecodeBinary
             // never sees a mixed bit pattern here.
-            int bitType = vidProcType & aspectType & postXformType & cropType & borderType & edgePinType & perspectiveType & postXformType;
+            int bitType = vidProcType & aspectType & postXformType & cropType & borderType & edgePinType & perspectiveType & rotateType;
             // On these frames the result follows VideoProc alone, and the other stages' types are
             // ignored.
             if (Frame.Instance.IsSchooner || Frame.Instance.IsSlapshot)
