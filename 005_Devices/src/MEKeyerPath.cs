@@ -164,6 +164,7 @@ namespace Devices
 
             this.dpVideoProcPathType.PropertyChanged += OnTypePathChanged;
             this.dpKeyerWipePathType.PropertyChanged += OnTypePathChanged;
+            this.dpKeyerWipe2PathType.PropertyChanged += OnTypePathChanged;
             this.dpBoxGenPathType.PropertyChanged += OnTypePathChanged;
 
             this.dpMaskSetupPathType.PropertyChanged += OnTypePathChanged;
@@ -220,6 +221,7 @@ namespace Devices
 
             this.dpVideoProcPathHold.PropertyChanged += OnHoldPathChanged;
             this.dpKeyerWipePathHold.PropertyChanged += OnHoldPathChanged;
+            this.dpKeyerWipe2PathHold.PropertyChanged += OnHoldPathChanged;
             this.dpBoxGenPathHold.PropertyChanged += OnHoldPathChanged;
 
             this.dpMaskSetupPathHold.PropertyChanged += OnHoldPathChanged;
@@ -251,6 +253,7 @@ namespace Devices
         {
             this.dpVideoProcPathType.PropertyChanged -= OnTypePathChanged;
             this.dpKeyerWipePathType.PropertyChanged -= OnTypePathChanged;
+            this.dpKeyerWipe2PathType.PropertyChanged -= OnTypePathChanged;
             this.dpBoxGenPathType.PropertyChanged -= OnTypePathChanged;
 
             this.dpMaskSetupPathType.PropertyChanged -= OnTypePathChanged;
@@ -281,6 +284,7 @@ namespace Devices
         {
             this.dpVideoProcPathHold.PropertyChanged -= OnHoldPathChanged;
             this.dpKeyerWipePathHold.PropertyChanged -= OnHoldPathChanged;
+            this.dpKeyerWipe2PathHold.PropertyChanged -= OnHoldPathChanged;
             this.dpBoxGenPathHold.PropertyChanged -= OnHoldPathChanged;
 
             this.dpMaskSetupPathHold.PropertyChanged -= OnHoldPathChanged;
@@ -376,7 +380,8 @@ namespace Devices
                 // also returns 0 for it.
                 darray = binary_VideoProc & binary_KeyerWipe & binary_KeyerWipe2 & binary_BoxGen
                             & binary_MaskSetup & binary_Opacity & binary_Setup & binary_Chroma
-                            & binary_PstPtnSize & binary_PstPtnBorder & binary_PstPtnWash
+                            & binary_PstPtnSize & binary_PstPtnBorder & binary_PstPtnColor & binary_PstPtnWash
+                            & binary_BLineWash & binary_BLineSetup & binary_BLineColor
                             & binary_MatFillColor & binary_MatFillWash & binary_Shadow & binary_Glow;
                 // DecodeBinary maps any result that matches none of the four codes to 0, so mixed
                 // inputs give 0 unless their AND happens to equal one of the codes.
@@ -417,7 +422,8 @@ namespace Devices
                 // single false flag makes it false.
                 if (hold_VideoProc && hold_KeyerWipe && hold_KeyerWipe2 && hold_BoxGen
                 && hold_MaskSetup && hold_Opacity && hold_Setup && hold_Chroma
-                && hold_PstPtnSize && hold_PstPtnBorder && hold_PstPtnWash
+                && hold_PstPtnSize && hold_PstPtnBorder && hold_PstPtnColor && hold_PstPtnWash
+                && hold_BLineWash && hold_BLineSetup && hold_BLineColor
                 && hold_MatFillColor && hold_MatFillWash && hold_Shadow && hold_Glow)
                 {
                     this._Hold.ModifyProperty(true);
