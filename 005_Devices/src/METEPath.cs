@@ -439,7 +439,7 @@ namespace Devices
 			int type = locateType & rotateType & sourceSpinXType & sourceSpinYType & sourceSpinZType & targetSpinXType & 
 				targetSpinYType & targetSpinZType & aspectType & perspType & postXformType & cropType & cornerType & 
 				interpType & shadowType & kurlType & splitMirrorsType & aspect2DPMType & postXform2DPMType & crop2DPMType & 
-				border2DPMType & rotate2DPMType & persp2DPMType;
+				border2DPMType & rotate2DPMType & persp2DPMType & skewType & edgePin2DPMType;
 
 			// DecodeBinary undoes EncodeBinary for single bits and maps 0 to 0. So _Type ends up
 			// holding either the shared path type or 0.
@@ -486,7 +486,7 @@ namespace Devices
 			if (locateHold && rotateHold && sourceSpinXHold && sourceSpinYHold && sourceSpinZHold && targetSpinXHold && 
 				targetSpinYHold && targetSpinZHold && aspectHold && perspHold && postXformHold && cropHold && cornerHold && 
 				interpHold && shadowHold && kurlHold && splitMirrorsHold && aspect2DPMHold && postXform2DPMHold && crop2DPMHold && 
-				border2DPMHold && rotate2DPMHold && persp2DPMHold)
+				border2DPMHold && rotate2DPMHold && persp2DPMHold && skewHold && edgePin2DPMHold)
 			{
 				// ModifyProperty is called on both branches, so _Hold is rewritten on every update
 				// even when the result has not changed.
