@@ -308,7 +308,7 @@ namespace Devices
 				bkgdDID = (E_DID)CPLDeviceIdEncoder.Encode(phyMEId, j, eEMemLevel.eTop);
 
 				// Logical ids from 11 up are labelled with 11 taken off the 1-based number.
-				if((int)phyMEId >= 11)
+				if((int)phyMEId >= 11 && mEID == (int)phyMEId + 1)
 				{
 					mEID -= 11;
 				}
@@ -763,7 +763,7 @@ namespace Devices
 			{
 				// The wipe index 0 to 3 goes in the second nybble above the bank nybble. For
 				// example, nybble 2 with wipeNum 13 gives 0x52000012.
-				DeviceID = 0x52000000 + lowerNybble + ((wipeNum - 12) << 4);
+				DeviceID = 0x52000000 + ((int)DID & 0x000F) + ((wipeNum - 12) << 4);
 				deviceDID = (E_DID)Enum.Parse(typeof(E_DID), DeviceID.ToString());
 				if (lowerNybble >= 0x0B)
 				{
@@ -781,7 +781,7 @@ namespace Devices
 			long lowerNybble = (int)DID & 0x000F;
 			for (int j = 0; j < numKeyers; j++)
 			{
-				DeviceID = lowerNybble + (j << 4);
+				DeviceID = ((int)DID & 0x000F) + (j << 4);
 				deviceDID = (E_DID)Enum.Parse(typeof(E_DID), DeviceID.ToString());
 				if (lowerNybble >= 0x0B)
 				{
@@ -801,7 +801,7 @@ namespace Devices
 			long lowerNybble = (int)DID & 0x000F;
 			for (int wipeNum = 16; wipeNum <= 17; wipeNum++)
 			{
-				DeviceID = lowerNybble + ((wipeNum - 16) << 4);
+				DeviceID = ((int)DID & 0x000F) + ((wipeNum - 16) << 4);
 				deviceDID = (E_DID)Enum.Parse(typeof(E_DID), DeviceID.ToString());
 				if (lowerNybble >= 0x0B)
 				{
@@ -819,7 +819,7 @@ namespace Devices
 			long lowerNybble = (int)DID & 0x000F;
 			for (int wipeNum = 10; wipeNum <= 11; wipeNum++)
 			{
-				DeviceID = lowerNybble + ((wipeNum - 10) << 4);
+				DeviceID = ((int)DID & 0x000F) + ((wipeNum - 10) << 4);
 				deviceDID = (E_DID)Enum.Parse(typeof(E_DID), DeviceID.ToString());
 				if (lowerNybble >= 0x0B)
 				{
@@ -838,7 +838,7 @@ namespace Devices
 			long lowerNybble = (int)DID & 0x000F;
 			for (int j = 0; j < numKeyers; j++)
 			{
-				DeviceID = lowerNybble + (j << 4);
+				DeviceID = ((int)DID & 0x000F) + (j << 4);
 				deviceDID = (E_DID)Enum.Parse(typeof(E_DID), DeviceID.ToString());
 				if (lowerNybble >= 0x0B)
 				{
@@ -864,7 +864,7 @@ namespace Devices
 			{
 				// The keyer's top-level id is encoded first, then re-encoded as the suite-level
 				// chain device.
-				uint suiteID = CPLDeviceIdEncoder.Encode(phyMEId, (KeyerIDType)j, eEMemLevel.eTop);
+				uint suiteID = CPLDeviceIdEncoder.Encode((eLogicalMEId)mEID, (KeyerIDType)j, eEMemLevel.eTop);
 
 				//this routine encodes the suitelevel device
 				chainDID = (E_DID)CPLDeviceIdEncoder.Encode((eSuiteProfileDeviceIDType)Enum.ToObject(typeof(eSuiteProfileDeviceIDType), suiteID));
@@ -873,7 +873,7 @@ namespace Devices
 					phyMEId = phyMEId - 11;
 				}
 
-				name = string.Format(header, mEID + 1, (j + 1));
+				name = string.Format(header, (mEID >= 11 ? mEID - 11 : mEID) + 1, (j + 1));
 				keyChain.Add(new KeyChain(name, chainDID));
 			}
 		}
