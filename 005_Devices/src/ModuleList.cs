@@ -581,7 +581,7 @@ namespace Devices
                 foreach (Module newModule in ModuleObs)
                 {
                     // Modules whose type number has not arrived yet are left out of the count.
-                    if (newModule.RCNumber.Property != null)
+                    if (newModule.RCNumber.Property != null && newModule.RCNumber.Property.ToString() != "ffff")
                     {
                         if (module.GroupID.Equals(newModule.GroupID))
                         {
@@ -637,7 +637,7 @@ namespace Devices
 
                 foreach (Module newModule in ModuleObs)
                 {
-                    if (newModule.RCNumber.Property != null)
+                    if (newModule.RCNumber.Property != null && newModule.RCNumber.Property.ToString() != "ffff")
                     {
                         if (module.GroupID.Equals(newModule.GroupID))
                         {
