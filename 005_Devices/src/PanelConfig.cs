@@ -244,18 +244,19 @@ namespace Devices
         {
             try
             {
-                if (dispatcherUIThread != null)
+                // The call is posted only from a thread other than the UI thread. If the
+                // dispatcher is null, or this runs on the UI thread, the reconnect thread is
+                // started directly.
+                if (dispatcherUIThread != null && dispatcherUIThread.CheckAccess() == false)
                 {
-                    // The call is posted only from a thread other than the UI thread. If the
-                    // dispatcher is null, or this runs on the UI thread, no reconnect thread is
-                    // started.
-                    if (dispatcherUIThread.CheckAccess() == false)
-                    {
-                        // Send is the highest dispatcher priority, so the callback runs before
-                        // other queued UI work.
-                        dispatcherUIThread.BeginInvoke(DispatcherPriority.Send,
-                            new ReconnectCallBack(CallReconnectThread));//Invoke useres contral thread and BeginInvoke is async call.
-                    }
+                    // Send is the highest dispatcher priority, so the callback runs before
+                    // other queued UI work.
+                    dispatcherUIThread.BeginInvoke(DispatcherPriority.Send,
+                        new ReconnectCallBack(CallReconnectThread));//Invoke useres contral thread and BeginInvoke is async call.
+                }
+                else
+                {
+                    CallReconnectThread();
                 }
             }
             catch (Exception ex)
@@ -271,9 +272,14 @@ namespace Devices
         {
             try
             {
-                // A new thread is made on every call and IsBackground is left false. While
-                // WaitTillPanelPresent loops, this thread keeps the process alive.
+                // A new thread is made only when no earlier one is still running. It is a
+                // background thread, so it does not keep the process alive.
+                if (waitTillPanelPresentThread != null && waitTillPanelPresentThread.IsAlive)
+                {
+                    return;
+                }
                 waitTillPanelPresentThread = new Thread(TryToConnect);
+                waitTillPanelPresentThread.IsBackground = true;
                 waitTillPanelPresentThread.Start();
             }
             catch (Exception ex)
@@ -365,15 +371,16 @@ namespace Devices
         {
             try
             {
-                if (dispatcherUIThread != null)
+                // Same rule as when starting the retry: Reconnect is posted from a non-UI thread,
+                // so Resubscribe runs on the UI thread; with no dispatcher it runs directly.
+                if (dispatcherUIThread != null && dispatcherUIThread.CheckAccess()==false)
                 {
-                    // Same rule as when starting the retry: Reconnect is posted only from a non-UI
-                    // thread, so Resubscribe runs on the UI thread.
-                    if (dispatcherUIThread.CheckAccess()==false)
-                    {
-                        dispatcherUIThread.BeginInvoke(DispatcherPriority.Send, 
-                            new ReconnectCallBack(Reconnect));//Invoke useres contral thread and BeginInvoke is async call.
-                    }
+                    dispatcherUIThread.BeginInvoke(DispatcherPriority.Send, 
+                        new ReconnectCallBack(Reconnect));//Invoke useres contral thread and BeginInvoke is async call.
+                }
+                else
+                {
+                    Reconnect();
                 }
             }
             catch (Exception ex)
