@@ -31,13 +31,13 @@ namespace Devices
 				int i_did=(int)did;
 				string str_did = string.Format("{0:x8}", i_did);
 				
-				if( str_did.Contains("080")){
+				if( str_did.StartsWith("080", StringComparison.Ordinal)){
 					path_instance=i_did-0x08000000;
 				}
-				else if( str_did.Contains("040")){
+				else if( str_did.StartsWith("040", StringComparison.Ordinal)){
 					path_instance=i_did-0x04000000;
 				}
-				else if( str_did.Contains("030")){
+				else if( str_did.StartsWith("030", StringComparison.Ordinal)){
 					path_instance=i_did-0x03000000;
 				}
 				else{
@@ -79,17 +79,17 @@ namespace Devices
 				string str_did = string.Format("{0:x8}", i_did);
 				uint header=0x4D000000u;
 				
-				if( str_did.Contains("080"))
+				if( str_did.StartsWith("080", StringComparison.Ordinal))
 				{
 					path_instance=i_did-0x08000000u;
 					header=0x4D000000u;
 				}
-				else if( str_did.Contains("040"))
+				else if( str_did.StartsWith("040", StringComparison.Ordinal))
 				{
 					path_instance=i_did-0x04000000u;
 					header=0xA2000000u;
 				}
-				else if( str_did.Contains("030"))
+				else if( str_did.StartsWith("030", StringComparison.Ordinal))
 				{
 					path_instance=i_did-0x03000000u;
 					header=0xA1000000u;
