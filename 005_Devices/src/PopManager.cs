@@ -159,8 +159,8 @@ namespace Devices
             }
             else if (fid.Equals("MF.DPOP.BUSSEL.RULESHOLD")
                 || fid.Equals("MF.DPOP.BUSSEL.EMEM")
-                || Regex.IsMatch(fid, @"MF[].DPOP[].BUSSEL[.]ME[0-4][.]BKGD[1-4]")
-                || Regex.IsMatch(fid, @"MF[].DPOP[].BUSSEL[.]ROW[1-4]")
+                || Regex.IsMatch(fid, @"MF[.]DPOP[.]BUSSEL[.]ME[0-4][.]BKGD[1-4]")
+                || Regex.IsMatch(fid, @"MF[.]DPOP[.]BUSSEL[.]ROW[1-4]")
                 || fid.Equals("MF.DPOP.BUSSEL.HOLD"))
             {
                 // no menu is delegated for these; menuID stays null
@@ -451,9 +451,16 @@ namespace Devices
                         }
                     }
 
-                    // Only MISS1 and MISS2 are copied in. For MISS, the previous contents stay in
-                    // place and are unsubscribed and then subscribed again.
-                    if (whatWorkplaceAmI == E_Workplace.MISS1)
+                    // The table of the requested workplace is copied in.
+                    if (whatWorkplaceAmI == E_Workplace.MISS)
+                    {
+                        popDelegations.Clear();
+                        foreach (var deleg in popDelegationsMISS)
+                        {
+                            popDelegations.Add(deleg.Key, deleg.Value);
+                        }
+                    }
+                    else if (whatWorkplaceAmI == E_Workplace.MISS1)
                     {
                         popDelegations.Clear();
                         foreach (var deleg in popDelegationsMISS1)
