@@ -90,8 +90,7 @@ namespace Devices.ResourceAcquisition
             using (DataLock.AcquireLock())
             {
                 // The item goes into the group for its IsDesired value. Modify and delete look
-                // only in the group for the incoming value, so an item whose value changed is not
-                // found in its old group.
+                // in every group, so an item whose value changed is found in its old group.
                 GetItemsByID(value.IsDesired).Add(item);
             }
         }
@@ -100,7 +99,19 @@ namespace Devices.ResourceAcquisition
         {
             using (DataLock.AcquireLock())
             {
-                GetItemsByID(value.IsDesired).FindAll(i => i.ItemHandle == value.ItemHandle).ForEach(i => i.AssignFrom(value));
+                // An item whose value changed moves from its old group to the end of the new one;
+                // an item whose value is unchanged keeps its place.
+                List<DesiredSuiteDeviceListItem> target = GetItemsByID(value.IsDesired);
+                foreach (var group in items.Values)
+                {
+                    List<DesiredSuiteDeviceListItem> found = group.FindAll(i => i.ItemHandle == value.ItemHandle);
+                    found.ForEach(i => i.AssignFrom(value));
+                    if (group != target)
+                    {
+                        group.RemoveAll(i => i.ItemHandle == value.ItemHandle);
+                        target.AddRange(found);
+                    }
+                }
             }
         }
 
@@ -108,7 +119,10 @@ namespace Devices.ResourceAcquisition
         {
             using (DataLock.AcquireLock())
             {
-                GetItemsByID(value.IsDesired).RemoveAll(i => i.ItemHandle == value.ItemHandle);
+                foreach (var group in items.Values)
+                {
+                    group.RemoveAll(i => i.ItemHandle == value.ItemHandle);
+                }
             }
         }
 
