@@ -317,10 +317,6 @@ namespace Devices.Shared
             {
                 string[] words = fileName.Split('/');
                 destPath = destPath + "\\" + words[words.Length - 1];
-                // The local file is created, truncating any old one, before the server is
-                // contacted. A failed transfer therefore leaves an empty or partial file, and a
-                // retry overwrites it.
-                outputStream = new FileStream(destPath, FileMode.Create);
                 
                 FtpWebRequest request = CreateWebRequest(WebRequestMethods.Ftp.DownloadFile, fileName);
                 if (request == null)
@@ -343,6 +339,9 @@ namespace Devices.Shared
 
                 response = request.GetResponse() as FtpWebResponse;
                 stream = response.GetResponseStream();
+                // The local file is created, truncating any old one, once the server has accepted
+                // the download, so a refused download keeps a local file of that name.
+                outputStream = new FileStream(destPath, FileMode.Create);
                 int bufferSize = 2048;
                 int readCount;
 
@@ -482,6 +481,7 @@ namespace Devices.Shared
         public void DownloadFileLocal(string fileName, string destPath)
         {
             FileStream outputStream = null;
+            FileStream outputYaLo = null;
             try
             {
                 // This is a plain file-system copy. The destination name is the text after the
@@ -492,7 +492,7 @@ namespace Devices.Shared
                 FileInfo fileInfo = new FileInfo(fileName);
 
                 LogManager.LogDebug("destPath is:" + destPath);
-                FileStream outputYaLo = new FileStream(destPath, FileMode.Create, FileAccess.Write);
+                outputYaLo = new FileStream(destPath, FileMode.Create, FileAccess.Write);
 
                 outputStream = fileInfo.OpenRead();
 
@@ -529,6 +529,12 @@ namespace Devices.Shared
                 {
                     GC.SuppressFinalize(outputStream);
                 }
+                try
+                {
+                    if (outputYaLo != null)
+                        outputYaLo.Close();
+                }
+                catch { }
             }
         }
 
@@ -540,6 +546,7 @@ namespace Devices.Shared
         public void UploadFileLocal(string fileName, string destPath)
         {
             FileStream outputStream = null;
+            FileStream outputYaLo = null;
             try
             {
                 FileInfo fileInfo = new FileInfo(fileName);
@@ -548,7 +555,7 @@ namespace Devices.Shared
                 destPath = destPath + "\\" + fileInfo.Name;
 
                 LogManager.LogDebug("destPath is:" + destPath);
-                FileStream outputYaLo = new FileStream(destPath, FileMode.Create, FileAccess.Write);
+                outputYaLo = new FileStream(destPath, FileMode.Create, FileAccess.Write);
 
                 int bufferSize = 2048;
                 byte[] buffer = new byte[bufferSize];
@@ -578,6 +585,12 @@ namespace Devices.Shared
                 {
                     if (outputStream != null)
                         outputStream.Close();
+                }
+                catch { }
+                try
+                {
+                    if (outputYaLo != null)
+                        outputYaLo.Close();
                 }
                 catch { }
                 LogManager.LogDebug("Successfully wrote file");
@@ -804,7 +817,16 @@ namespace Devices.Shared
                             switch (_directoryListStyle)
                             {
                                 case FileListStyle.UnixStyle:
-                                    f = ParseFileStructFromUnixStyleRecord(s);
+                                    // A record that is not an entry, such as a "total" header,
+                                    // keeps the preset name and is dropped.
+                                    try
+                                    {
+                                        f = ParseFileStructFromUnixStyleRecord(s);
+                                    }
+                                    catch (Exception)
+                                    {
+                                        LogManager.LogDebug("Skipping FTP listing line: " + s);
+                                    }
                                     break;
                                 case FileListStyle.WindowsStyle:
                                     f = ParseFileStructFromWindowsStyleRecord(s);
