@@ -306,6 +306,7 @@ namespace Devices
 
             this.dpVideoProcPathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpKeyerWipePathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
+            this.dpKeyerWipe2PathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpBoxGenPathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpMaskSetupPathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpOpacityPathType.PropertyChanged +=new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
@@ -345,6 +346,7 @@ namespace Devices
 
             this.dpVideoProcPathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpKeyerWipePathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
+            this.dpKeyerWipe2PathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpBoxGenPathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpMaskSetupPathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpOpacityPathHold.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
@@ -368,6 +370,7 @@ namespace Devices
         {
             this.dpVideoProcPathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpKeyerWipePathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
+            this.dpKeyerWipe2PathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpBoxGenPathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpMaskSetupPathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
             this.dpOpacityPathType.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnTypePathChanged);
@@ -390,6 +393,7 @@ namespace Devices
         {
             this.dpVideoProcPathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpKeyerWipePathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
+            this.dpKeyerWipe2PathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpBoxGenPathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpMaskSetupPathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
             this.dpOpacityPathHold.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(OnHoldPathChanged);
