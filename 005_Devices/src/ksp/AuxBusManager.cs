@@ -510,18 +510,17 @@ namespace Devices.ksp
 
         private void setISBusSrcProperties(int source)
         {
-            // IS1 writes to the fill bus list here, while subscription pairs IS1 with the cut bus
-            // list.
+            // IS1 writes to the cut bus list and IS2 to the fill bus list, matching subscription.
             if (kfBus == KFrameDelegationBus.IS1)
             {
-                foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.FillBusList)
+                foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.CutBusList)
                 {
                     busObject.BusSourceFront.Property = source;
                 }
             }
             else if (kfBus == KFrameDelegationBus.IS2)
             {
-                foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.CutBusList)
+                foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.FillBusList)
                 {
                     busObject.BusSourceFront.Property = source;
                 }
@@ -535,9 +534,40 @@ namespace Devices.ksp
             int m = (int)kfBus;
             try
             {
-                // Hold is always written through AuxBusVVKs by the bus enum value, whatever the
-                // bus kind; an index out of range throws and is logged.
-                Frame.Instance.AuxBusVVKs[m].IsBusHeld.Property = value;
+                // Hold is written to the hold property of this bus kind; a failure throws and is
+                // logged.
+                switch (type)
+                {
+                    case BusType.AUX:
+                        Frame.Instance.AuxBusVVKs[m].IsBusHeld.Property = value;
+                        break;
+
+                    case BusType.ImageStore:
+                        if (kfBus == KFrameDelegationBus.IS1)
+                        {
+                            foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.CutBusList)
+                                busObject.IsBusHeld.Property = value;
+                        }
+                        else if (kfBus == KFrameDelegationBus.IS2)
+                        {
+                            foreach (Devices.ImageStore.ImageStoreInputBus busObject in Frame.Instance.ImageStore.ImageStoreInputBusList.FillBusList)
+                                busObject.IsBusHeld.Property = value;
+                        }
+                        break;
+
+                    case BusType.eDPM:
+                        {
+                            int channel = m - (int)KFrameDelegationBus.eDPM1;
+                            if (kfBus >= KFrameDelegationBus.eDPM7)
+                                channel--;
+                            Frame.Instance.EDPM[0].Channel[channel].IsBusHeld.Property = value;
+                            break;
+                        }
+
+                    case BusType.Pvw:
+                        Frame.Instance.FileIO.IsBusHeld.Property = value;
+                        break;
+                }
             }
             catch (Exception e)
             {
