@@ -29,7 +29,7 @@ namespace SwitcherMenuShared.Utility
       bool ok = Tracer.GetConfig("DebugLogFile", ref logFile);
       if (ok)
       {
-        MenuDebugListener = new TextWriterTraceListener(logFile, "MenuDebugListener");
+        MenuDebugListener = new TextWriterTraceListener(logFile ?? @"C:\K-FrameLog\MenuDebug.log", "MenuDebugListener");
         MenuDebugListener.WriteLine(DateTime.UtcNow.ToString("O") + " DebugListener now listening...");
         MenuDebugListener.Flush();
       }
