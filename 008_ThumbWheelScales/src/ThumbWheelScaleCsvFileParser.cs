@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using LogNut;
 
 namespace ThumbWheelScales
@@ -123,8 +124,8 @@ namespace ThumbWheelScales
         }
 
         /// <summary>
-        /// Blank fields map to zero, which the caller treats as missing; parsing follows the
-        /// current culture.
+        /// Blank fields map to zero, which the caller treats as missing; parsing uses the
+        /// invariant culture.
         /// </summary>
         protected virtual double ValidateAndExtractScaleEntry(String[] splits, int index)
         {
@@ -136,7 +137,7 @@ namespace ThumbWheelScales
             {
                 return DEFAULT_SCALE_ENTRY;
             }
-            return Double.Parse(splits[index]);
+            return Double.Parse(splits[index], CultureInfo.InvariantCulture);
         }
 
         private void LogError(string error)

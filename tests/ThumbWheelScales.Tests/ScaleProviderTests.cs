@@ -48,6 +48,27 @@ namespace ThumbWheelScales.Tests
         }
 
         [Fact]
+        public void DotDecimalsReadTheSameUnderACommaDecimalCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            string path = Path.GetTempFileName();
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                File.WriteAllLines(path, new[] { "A,0.5,2.5" });
+                var provider = new ThumbWheelScaleProvider(path);
+
+                Assert.Equal(0.5, provider.GetFineScale("A"));
+                Assert.Equal(2.5, provider.GetCourseScale("A"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void AMissingFileGivesNoScales()
         {
             var provider = new ThumbWheelScaleProvider(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv"));
