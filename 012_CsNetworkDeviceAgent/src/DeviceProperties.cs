@@ -173,9 +173,9 @@ namespace CsNetworkDeviceAgent
                 if (_ipAddress!= value)
                 {
                     _ipAddress = value;
-                    // The notification name differs from the property name, so bindings to
-                    // DeviceIPAddress get no change notice from this setter.
-                    Notify("IPAddress");
+                    // The notification name matches the property name, so bindings to
+                    // DeviceIPAddress get a change notice from this setter.
+                    Notify("DeviceIPAddress");
                     // Every editable pair also notifies HasChangedValue, because that value is
                     // computed and has no setter of its own.
                     Notify("HasChangedValue");
