@@ -354,15 +354,14 @@ namespace CsNetworkDeviceAgent
             if (ReferenceEquals(this, m))
                 return true;
 
-            // SourceIPAddress is left out here but included in GetHashCode, so equal messages from
-            // different sources can hash differently.
+            // SourceIPAddress is left out here and in GetHashCode.
             return Key == m.Key && 
                   MessageSize == m.MessageSize && 
                   Get().SequenceEqual(m.Get());
         }
 
         public override int GetHashCode() {
-            return Tuple.Create((ushort) Key, Get(), MessageSize, SourceIPAddress).GetHashCode();
+            return Tuple.Create((ushort) Key, MessageSize).GetHashCode();
         }
     }
 
@@ -437,7 +436,7 @@ namespace CsNetworkDeviceAgent
         }
 
         public KeyListMessage(EKey key, IEnumerable<EKey> childKeys) : base(key) {
-            KeyList = childKeys.ToList();
+            KeyList = new List<EKey>();
             AddKeys(childKeys);
         }
 
@@ -467,7 +466,8 @@ namespace CsNetworkDeviceAgent
         }
 
         public ResponseMessage(EKey key, IEnumerable<Message> messages) : base(key) {
-            Messages = messages.ToList();
+            Messages = new List<Message>();
+            AddMessages(messages);
         }
 
         public ResponseMessage(EKey key, IEnumerable<byte> data) : base(key) {

@@ -132,6 +132,16 @@ namespace CsNetworkDeviceAgent.Tests
         }
 
         [Fact]
+        public void ResponseBuiltFromAListEncodesItsChildren()
+        {
+            var children = new Message[] { new DeviceName("Frame"), new ClassId((uint)EClassId.GV_KFrame_X) };
+            var added = new DiscoveryResponse();
+            added.AddMessages(children);
+
+            Assert.Equal(added.Get(), new DiscoveryResponse(children).Get());
+        }
+
+        [Fact]
         public void KeyNamesFollowKeyValues()
         {
             Message m = new NetworkHopCount();
