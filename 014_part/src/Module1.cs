@@ -1655,9 +1655,9 @@ internal unsafe partial class Module1
 		TIFFSetField(tif, 254u, 1);
 		// Integer division sets the block side. A width of 840 gives 10, so each preview pixel
 		// averages a 10x10 block of 100 source pixels. If the width is under 84, blockSize is 0,
-		// and the division below then has a divisor of zero.
+		// and the area is taken as 1 so that every channel comes out as 0.
 		int blockSize = *(int*)((nint)self + 64) / 84;
-		int blockArea = blockSize * blockSize;
+		int blockArea = Math.Max(blockSize * blockSize, 1);
 		for (int row = 0; row < 48; row++)
 		{
 			// 252 bytes is 84 columns times 3 bytes for RGB.
@@ -2186,12 +2186,12 @@ internal unsafe partial class Module1
 						}
 						catch (OutOfMemoryException)
 						{
-							// On allocation failure, it retries with just two extra slots, but the
-							// recorded size grows by 4.
+							// On allocation failure, it retries with just two extra slots, and the
+							// recorded size grows by 2.
 							IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
 							end = (delegate*<void>*)((nint)block.ToPointer() - (nint)begin + (nint)end);
 							begin = (delegate*<void>*)block.ToPointer();
-							*__pexit_list_size = *__pexit_list_size + 4;
+							*__pexit_list_size = *__pexit_list_size + 2;
 						}
 					}
 					*end = func;
