@@ -49,7 +49,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
 
 
 
-            BitmapData data = alphaImage.LockBits(new Rectangle(0, 0, alphaImage.Width, alphaImage.Height), ImageLockMode.ReadOnly, maskImage.PixelFormat);
+            BitmapData data = alphaImage.LockBits(new Rectangle(0, 0, alphaImage.Width, alphaImage.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             byte[] alphaBytes = new byte[data.Stride * data.Height];
             Marshal.Copy(data.Scan0, alphaBytes, 0, alphaBytes.Length);
             alphaImage.UnlockBits(data);
