@@ -8,8 +8,8 @@ using ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams;
 namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
 {
     /// <summary>
-    /// Single-frame stream over any image that Image.FromFile can open. Length is always 1, and the
-    /// stream is exhausted after one read or after seek(0).
+    /// Single-frame stream over any image that Image.FromFile can open. Length is always 1, the
+    /// stream is exhausted after one read, and seek(0) makes the frame available again.
     /// </summary>
     public class BitmapInputStream : FrameInputStream
     {
@@ -61,13 +61,13 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// Only position 0 is accepted. Seeking to it sets Remaining to 0, so a later read()
-        /// throws.
+        /// Only position 0 is accepted. Seeking to it sets Remaining to 1, so a later read()
+        /// returns the frame again.
         /// </summary>
         public override void seek(int position)
         {
             if (position != 0) throw new ArgumentException("Seek position cannot be any value other than zero.", "position");
-            remainingCount = 0;
+            remainingCount = 1;
         }
 
         public override bool HasKeySignal
