@@ -55,11 +55,11 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// remainingCount is never assigned in this class, so it keeps its default of 0.
+        /// Number of frames left after the ones already read through this stream.
         /// </summary>
         public override int Remaining
         {
-            get { return remainingCount; }
+            get { return LibFFMpegWrapper.length(handle) - index; }
         }
 
         public override void seek(int position)
@@ -91,6 +91,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             BitmapData data = source.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, pixel);
 
             LibFFMpegWrapper.readFrame(handle, data.Scan0);
+            index++;
             source.UnlockBits(data);
 
             return source;

@@ -137,7 +137,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
             get
             {
-                return remainingCount;
+                return LibFFMpegWrapper.length(handle) - index;
             }
         }
 
@@ -205,6 +205,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             width, height), ImageLockMode.ReadWrite, pixelFormat);
 
             LibFFMpegWrapper.readFrame(handle, bmpData.Scan0);
+            index++;
 
             bitmap.UnlockBits(bmpData);
 
