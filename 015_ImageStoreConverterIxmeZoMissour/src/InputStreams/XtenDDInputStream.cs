@@ -21,6 +21,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // Opens in read mode and moves the native reader to frame 0.
             this.handle = LibXtenDDWrapper.openXtenDD(sourceFilePath, 'r');
             LibXtenDDWrapper.seek(handle, 0);
+            this.frameCount = LibXtenDDWrapper.getLength(handle);
 
         }
 
@@ -64,6 +65,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
 
         public override void seek(int position)
         {
+            LibXtenDDWrapper.seek(handle, position);
             currentIndex = position;
         }
 
@@ -105,6 +107,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
                 bitmap.UnlockBits(data);
                 // A vertical flip, the same one EIFOutputStream applies before writing.
                 bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
+                currentIndex++;
             }
             else
             {
