@@ -50,7 +50,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         public List<string> getSupportedMIMETypes()
         {
             List<String> types = new List<String>();
-            types.Add("image/tif");
+            types.Add("image/tiff");
             types.Add("image/png");
             types.Add("image/jpeg");
             types.Add("image/x-icon");

@@ -42,7 +42,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
         {
             // This MIME list is fixed and is not derived from the encoders.
             List<String> mimeTypes = new List<String>();
-            mimeTypes.Add("image/tif");
+            mimeTypes.Add("image/tiff");
             mimeTypes.Add("image/png");
             mimeTypes.Add("image/jpeg");
             mimeTypes.Add("image/x-icon");
