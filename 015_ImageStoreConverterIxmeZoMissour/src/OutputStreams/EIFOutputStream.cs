@@ -118,18 +118,20 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
             }
             else if (metadata.HasKey && key != null)
             {
-                Image tmpA = ResizeByHeight(key, key.Height);
-                tmpA.RotateFlip(RotateFlipType.Rotate180FlipX);
                 if (!creatAlphaforKey)
                 {
                     // With creatAlphaforKey false, the key image is written as an ordinary frame
                     // through write(Image), not through writeKeyFrame.
-                    write(tmpA);
+                    write(key);
                 }
                 else
                 {
+                    Image tmpA = ResizeByHeight(key, key.Height);
+                    tmpA.RotateFlip(RotateFlipType.Rotate180FlipX);
                     // Otherwise the alpha of the key image becomes the grey key frame.
                     CreateAlphaChannel(tmpA);
+                    if (tmpA != key)
+                    { tmpA.Dispose(); tmpA = null; }
                 }
 
             }
