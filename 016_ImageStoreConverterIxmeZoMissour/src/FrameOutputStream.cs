@@ -25,7 +25,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
         /// <summary>
         /// Returns a new 32bpp ARGB bitmap. Its colour comes from maskImage and its alpha from the
         /// first byte of each alphaImage pixel, which is blue in GDI+'s BGRA memory order.
-        /// alphaImage is locked in maskImage's pixel format. The caller owns both inputs and the
+        /// alphaImage is locked as 32bpp ARGB. The caller owns both inputs and the
         /// result.
         /// </summary>
         public Bitmap CombinedKeyFrame(Bitmap maskImage, Bitmap alphaImage)
@@ -44,9 +44,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
 
             BitmapData alphaPixelData = alphaImage.LockBits(new Rectangle(0, 0, alphaImage.Width, alphaImage.Height),
                                                            ImageLockMode.ReadOnly,
-                                                           maskImage.PixelFormat);
+                                                           PixelFormat.Format32bppArgb);
             byte[] alphaData = new byte[(alphaPixelData.Stride) * alphaPixelData.Height];
             Marshal.Copy(alphaPixelData.Scan0, alphaData, 0, alphaData.Length);
+            alphaImage.UnlockBits(alphaPixelData);
 
             // Steps 4 bytes per ARGB pixel across the padded buffer, and offset i+3 is alpha.
             // alphaData is read at the same offsets, so its buffer must be at least as long as
