@@ -143,7 +143,11 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
             }
 
             if (image != null)
-                return (image.Width == width4K) && (image.Height == height4K);
+            {
+                bool is4K = (image.Width == width4K) && (image.Height == height4K);
+                image.Dispose();
+                return is4K;
+            }
             else
                 return false;
         }
@@ -200,6 +204,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
                 Graphics g = Graphics.FromImage(newBitmap);
                 g.DrawImage(image, 0, 0);
                 g.Dispose();
+                image.Dispose();
                 image = newBitmap;
 
                 int sourceX = 0;
@@ -328,6 +333,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO
             catch (Exception ex)
             {
                 ret = false;
+                if (image != null)
+                    image.Dispose();
             }
             return ret;
         }
