@@ -110,7 +110,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
                 throw new ArgumentException("Seek position cannot be any value other than zero.",
                         "position");
             }
-            remainingCount = 0;
+            remainingCount = 1;
         }
 
         // <summary>
