@@ -76,8 +76,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// read() does not check Remaining and does not advance currentIndex. The caller owns the
-        /// returned bitmap.
+        /// read() does not check Remaining and advances currentIndex. The caller owns the returned
+        /// bitmap.
         /// </summary>
         public override Image read()
         {
@@ -92,6 +92,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             BitmapData data = source.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, pixel);
 
             LibDALNONEXWrapper.readFrame(handle, data.Scan0);
+            currentIndex++;
             source.UnlockBits(data);
 
             return source;

@@ -150,6 +150,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
 
             //Read the next frame from the library
             fullFrame = readFrame();
+            currentIndex++;
 
             //Return a 32bpp RGB copy of the frame
             Rectangle sourceRectangle = new Rectangle(0, 0, fullFrame.Width, fullFrame.Height);
