@@ -25,8 +25,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         private int frameCount;
 
         /// <summary>
-        /// Index of the next frame to read. It is only changed by seek, so read does not move it
-        /// forward.
+        /// Index of the next frame to read. seek sets it and read moves it forward.
         /// </summary>
         private int currentIndex;
 
@@ -158,6 +157,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             Bitmap bitmap = new Bitmap(width, height);
             BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, format);
             LibEIFWrapper.readFrame(handle, data.Scan0);
+            currentIndex++;
             bitmap.UnlockBits(data);
            
             // The decoded rows arrive flipped vertically. Rotate180FlipX comes down to a vertical
@@ -171,8 +171,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
           
             // Key frames come from the same read path, because enableKeyFrames was turned on at
-            // open.
-            return read();
+            // open. The key belongs to the frame read last, so the position does not move on.
+            Image keyFrame = read();
+            currentIndex--;
+            return keyFrame;
         }
         
         /// <summary>

@@ -105,7 +105,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         public override void seek(int position)
         {
             // The position is stored as given, without bounds checking, and in this class only
-            // Remaining reads it.
+            // Remaining reads it. read advances it; the native reader is not moved.
             currentIndex = position;
         }
 
@@ -171,6 +171,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // the bitmap.
             BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, width, height),ImageLockMode.ReadWrite, pixelFormat);
             LibEIFWrapper.readFrame(handle, bitmapData.Scan0);
+            currentIndex++;
             bitmap.UnlockBits(bitmapData);
             // Rotate180FlipX is the same as a vertical flip, so the first row the library writes
             // ends up at the bottom of the image.
@@ -185,7 +186,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// <returns> The next key frame. </returns>
         public override System.Drawing.Image readKeyFrame()
         {
-            return read();
+            // The key belongs to the frame read last, so the position does not move on.
+            System.Drawing.Image keyFrame = read();
+            currentIndex--;
+            return keyFrame;
         }
 
         /// <summary>
