@@ -91,8 +91,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// read() checks for exhaustion but does not advance currentIndex, so Remaining stays the
-        /// same after a read. Only seek changes it.
+        /// read() checks for exhaustion and advances currentIndex, so Remaining drops by one after
+        /// a read.
         /// </summary>
         public override Image read()
         {
@@ -109,18 +109,19 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             BitmapData data = source.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, pixel);
 
             LibMIVONORWrapper.readFrame(handle, data.Scan0);
+            currentIndex++;
             source.UnlockBits(data);
 
             return source;
         }
 
         /// <summary>
-        /// Reads the key signal of the current frame into a new ARGB bitmap, using the same bounds
-        /// check and buffer rules as read().
+        /// Reads the key signal of the frame read last into a new ARGB bitmap, using the same
+        /// buffer rules as read(). Only an empty stream has no key to read.
         /// </summary>
         public override Image readKeyFrame()
         {
-            if (frameCount - currentIndex == 0) throw new InvalidOperationException("There are no frames remaining on this stream.");
+            if (frameCount == 0) throw new InvalidOperationException("There are no frames remaining on this stream.");
 
             int width = LibMIVONORWrapper.getWidth(handle);
             int height = LibMIVONORWrapper.getHeight(handle);

@@ -122,6 +122,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // bitmap size exactly.
             BitmapData imageData = image.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, format);
             LibMIVONORWrapper.readFrame(handle, imageData.Scan0);
+            currentIndex++;
             // UnlockBits must follow the native write so GDI+ takes the filled buffer back into
             // the bitmap. Without it the bitmap stays locked and cannot be drawn.
             image.UnlockBits(imageData);
@@ -134,7 +135,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// </summary>
         public override System.Drawing.Image readKeyFrame()
         {
-            if (frameCount - currentIndex == 0)
+            // The key is that of the frame read last, so only an empty stream has none.
+            if (frameCount == 0)
             {
                 // Too many reads.
                 throw new System.InvalidOperationException("There are no frames remaining on this stream.");
