@@ -92,8 +92,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
 
 
-            // Throws only when exactly zero frames remain. read itself never changes currentIndex;
-            // only seek does.
+            // Throws only when exactly zero frames remain. read moves currentIndex on by one.
             if (frameCount - currentIndex == 0)
             {
                 throw new System.InvalidOperationException("There are no frames remaining on this stream.");
@@ -106,6 +105,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             Bitmap bitmap = new Bitmap(width, height);
             BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, pixel);
             LibVideoWrapper.readFrame(handle, data.Scan0);
+            currentIndex++;
             bitmap.UnlockBits(data);
             // A vertical flip, the same one the XtenDD reader applies.
             bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);

@@ -108,6 +108,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // The native reader fills width * height * 4 bytes. For example, 640x480 gives
             // 1,228,800 bytes.
             LibVideoWrapper.readFrame(handle, imageData.Scan0);
+            currentIndex++;
             image.UnlockBits(imageData);
 
             // Image is flipped upside-down...
