@@ -29,6 +29,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // read.
             handle = LibXtenDDWrapper.openXtenDD(sourceFilePath, 'r');
             LibXtenDDWrapper.seek(handle, 0);
+            frameCount = LibXtenDDWrapper.getLength(handle);
         }
 
         /// <summary>
@@ -62,7 +63,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// <param name="position">The position to seek to.</param>
         public override void seek(int position)
         {
-            // Only the local index changes; the native reader keeps its position.
+            // The local index and the native reader move together.
+            LibXtenDDWrapper.seek(handle, position);
             currentIndex = position;
         }
 
@@ -104,6 +106,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // never left locked.
             if (LibXtenDDWrapper.readFrame(handle, imageData.Scan0))
             {
+                currentIndex++;
                 image.UnlockBits(imageData);
                 // Rotate180FlipX works out to a vertical flip only, so left and right stay in
                 // place.
