@@ -59,7 +59,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
 
             // This fixed list does not depend on the decoders that are installed.
             List<String> result = new List<string>();
-            result.Add("image/tif");
+            result.Add("image/tiff");
             result.Add("image/png");
             result.Add("image/jpeg");
             result.Add("image/jpg");

@@ -40,7 +40,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
         public List<String> getSupportedMIMETypes()
         {
             List<String> mimeTypes = new List<string>();
-            mimeTypes.Add("image/tif");
+            mimeTypes.Add("image/tiff");
             mimeTypes.Add("image/png");
             mimeTypes.Add("image/jpeg");
             mimeTypes.Add("image/x-icon");
