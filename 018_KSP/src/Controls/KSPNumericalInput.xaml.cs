@@ -204,7 +204,15 @@ namespace KSP.Controls
             }
             // The result is discarded. This only throws FormatException when the text plus the
             // digit is not a number, and then nothing is inserted.
-            Convert.ToDouble(preConv + Convert.ToDouble((sender as KSPButton).Value));
+            try
+            {
+                Convert.ToDouble(preConv + Convert.ToDouble((sender as KSPButton).Value));
+            }
+            catch (FormatException)
+            {
+                Text_Input.Focus();
+                return;
+            }
             // Insertion is refused at 8 characters, the same limit onTextChanged enforces.
             if (Text_Input.Text.Length < 8)
             {
