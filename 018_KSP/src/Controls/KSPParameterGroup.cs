@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Controls;
 using System.Windows;
@@ -15,6 +16,10 @@ namespace KSP.Controls
     {
         public KSPParameterGroup()
             : base() {
+            DependencyPropertyDescriptor.FromProperty(DesignerSytleProperty, typeof(KSPParameterGroup))
+                .AddValueChanged(this, DesignerStylePropertyChanged);
+            DependencyPropertyDescriptor.FromProperty(DesignerTemplateProperty, typeof(KSPParameterGroup))
+                .AddValueChanged(this, DesignerTemplatePropertyChanged);
         }
 
         // These properties allow the designers to select a substituted control template and/or style for this button
