@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
+using System.ComponentModel;
 
 namespace KSP.Controls
 {
@@ -26,6 +27,8 @@ namespace KSP.Controls
 
         public KSPRadioButton()
         {
+            DependencyPropertyDescriptor.FromProperty(DesignerSytleProperty, typeof(KSPRadioButton)).AddValueChanged(this, DesignerStylePropertyChanged);
+            DependencyPropertyDescriptor.FromProperty(DesignerTemplateProperty, typeof(KSPRadioButton)).AddValueChanged(this, DesignerTemplatePropertyChanged);
         }
 
         protected void CommandPropertyChanged(object sender, EventArgs args)
