@@ -31,6 +31,16 @@ namespace KSP.Views
 			// Default the button tall states
 			this.buttonDelA.Tally = TallyState.Low;
 			this.buttonDelB.Tally = TallyState.Low;
+			this.buttonDelC.Tally = TallyState.Low;
+			this.buttonDelD.Tally = TallyState.Low;
+			this.buttonDelKey1.Tally = TallyState.Low;
+			this.buttonDelKey2.Tally = TallyState.Low;
+			this.buttonDelKey3.Tally = TallyState.Low;
+			this.buttonDelKey4.Tally = TallyState.Low;
+			this.buttonDelKey5.Tally = TallyState.Low;
+			this.buttonDelKey6.Tally = TallyState.Low;
+			this.buttonDelKey7.Tally = TallyState.Low;
+			this.buttonDelKey8.Tally = TallyState.Low;
 			this.buttonDelU1.Tally = TallyState.Low;
 			this.buttonDelU2.Tally = TallyState.Low;
 			this.buttonDelU1Enchilada.Tally = TallyState.Low;
