@@ -639,6 +639,7 @@ namespace MMS_Master.CustomControls
                     IComparer filesorter = new FileSorter(SortType);
                     Array.Sort(comboList, filesorter);
                     Array.Sort(comboList1, filesorter);
+                    Array.Sort(folders, filesorter);
                 }
 
                 // reverse order
@@ -683,7 +684,8 @@ namespace MMS_Master.CustomControls
                             else if (FileFolderSystemHelper.IsFileExist(s))
                             {
                                 FileInfo file = new FileInfo(s);
-                                tempItems.Add(new FileAdapter(file));
+                                if (showAll || !showShareDrive)
+                                    tempItems.Add(new FileAdapter(file));
                             }
                         }
                     }
