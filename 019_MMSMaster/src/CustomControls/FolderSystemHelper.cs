@@ -87,7 +87,7 @@ namespace MMS_Master.CustomControls
                             string[] permissions = rule.FileSystemRights.ToString().Split(',');
                             foreach (string permission in permissions)
                             {
-                                if (permission == "Write" || permission == "Modify" || permission == "ReadAndExecute")
+                                if (permission.Trim() == "Write" || permission.Trim() == "Modify" || permission.Trim() == "ReadAndExecute")
                                 {
                                     return false;
                                 }
@@ -98,7 +98,7 @@ namespace MMS_Master.CustomControls
                             string[] permissions = rule.FileSystemRights.ToString().Split(',');
                             foreach (string permission in permissions)
                             {
-                                if (permission == "Write" || permission == "FullControl")
+                                if (permission.Trim() == "Write" || permission.Trim() == "FullControl")
                                 {
                                     return true;
                                 }
