@@ -17,7 +17,7 @@ namespace MMS_Master.CustomControls
         /// </summary>
         public static DependencyProperty PanelStyleProperty =
             DependencyProperty.Register(
-                "KnobValueBackground",
+                "PanelStyle",
                 typeof(Style),
                 typeof(Dialog_Box));
 
@@ -368,13 +368,19 @@ namespace MMS_Master.CustomControls
         /// <param name="e">The e<see cref="RoutedEventArgs"/>.</param>
         private void OnYesButtonClicked(object sender, RoutedEventArgs e)
         {
+            // Setting DialogResult is only valid on a window opened with ShowDialog; WPF
+            // throws otherwise, so a modeless window skips it. Yes and OK set it. No and
+            // Cancel never set it.
+            try
+            {
+                this.DialogResult = true;
+            }
+            catch (InvalidOperationException)
+            {
+            }
+
             if (this.DialogBoxClicked != null)
             {
-                // Setting DialogResult is only valid on a window opened with ShowDialog; WPF
-                // throws otherwise. Yes and OK set it only when a handler is attached. No and
-                // Cancel never set it.
-                this.DialogResult = true;
-
                 this.DialogBoxClicked(this, new DialogBoxEventArgs(System.Windows.Forms.DialogResult.Yes, ""));
             }
 
@@ -391,10 +397,16 @@ namespace MMS_Master.CustomControls
         /// <param name="e">The e<see cref="RoutedEventArgs"/>.</param>
         private void OnOkButtonClicked(object sender, RoutedEventArgs e)
         {
-            if (this.DialogBoxClicked != null)
+            try
             {
                 this.DialogResult = true;
+            }
+            catch (InvalidOperationException)
+            {
+            }
 
+            if (this.DialogBoxClicked != null)
+            {
                 this.DialogBoxClicked(this, new DialogBoxEventArgs(System.Windows.Forms.DialogResult.OK, ""));
             }
 
