@@ -347,6 +347,18 @@ namespace MMS_Master.CustomControls
 
                 DependencyPropertyDescriptor dpd2 = DependencyPropertyDescriptor.FromProperty(KnobThemeProperty, typeof(MMS_Knob_Control));
                 dpd2.AddValueChanged(this, OnKnobThemePropertyChanged);
+                Loaded += (s, e) =>
+                {
+                    dpd.RemoveValueChanged(this, OnKnobValuePropertyChanged);
+                    dpd.AddValueChanged(this, OnKnobValuePropertyChanged);
+                    dpd2.RemoveValueChanged(this, OnKnobThemePropertyChanged);
+                    dpd2.AddValueChanged(this, OnKnobThemePropertyChanged);
+                };
+                Unloaded += (s, e) =>
+                {
+                    dpd.RemoveValueChanged(this, OnKnobValuePropertyChanged);
+                    dpd2.RemoveValueChanged(this, OnKnobThemePropertyChanged);
+                };
                 IsMouse = false;
                 IsJoyed = false;
                 IsJoySelect = false;
@@ -432,6 +444,10 @@ namespace MMS_Master.CustomControls
                 // Capture keeps move events coming while the pointer is outside the knob, until
                 // mouseup releases it.
                 target.CaptureMouse();
+                if ((KnobValue != null) && !(KnobValue is string))
+                {
+                    _control_value = GetKnobValue();
+                }
             }
             catch (Exception ex)
             {
