@@ -41,6 +41,7 @@ namespace MMS_Master.CustomControls
 
                 _displayedSelectedLogicalSrc = value;
                 OnPropertyChanged("DisplayedSelectedLogicalSrc");
+                OnPropertyChanged("DisplaySelectedLogicalSrcName");
             }
         }
 
