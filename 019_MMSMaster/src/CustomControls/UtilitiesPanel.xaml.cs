@@ -1957,13 +1957,14 @@ namespace MMS_Master.CustomControls
                             String mmsFolderPath = "C:\\MMSTemp1";
                             FileOpsHelper.InitializeMMSTempFolder(mmsFolderPath);
                             // If the download does not return Success, nothing is renamed or
-                            // uploaded. The method still returns normally, so no failure status is
-                            // posted from here.
+                            // uploaded, and the failure is thrown to the catch below.
                             if (FTPManager.RetryFtpCopyFileToHD(srcPath, mmsFolderPath, true, 5, 100) == FileOpError.Success)
                             {
                                 File.Move(mmsFolderPath + "\\" + itemsWithShow[itemsWithShow.Length - 1], mmsFolderPath + "\\" + destPathName + srcExt);
                                 FTPManager.RetryHDCopyFileToFTP(mmsFolderPath + "\\" + destPathName + srcExt, destCurrentPath, true, 5, 200);
                             }
+                            else
+                                throw new IOException(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationFailed").InnerText);
 
                             return;
                         }
@@ -2156,6 +2157,8 @@ namespace MMS_Master.CustomControls
                                 File.Move(mmsFolderPath + "\\" + itemsWithShow[itemsWithShow.Length - 1], mmsFolderPath + "\\" + destPathName + srcExt);
                                 HDMgr.HDCopyFileToHD(mmsFolderPath + "\\" + destPathName + srcExt, destCurrentPath);
                             }
+                            else
+                                throw new IOException(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationFailed").InnerText);
 
                             return;
                         }
@@ -2168,7 +2171,8 @@ namespace MMS_Master.CustomControls
                         FileFolderSystemHelper.DeleteFile(destPath);
                     }
 
-                    FTPManager.RetryFtpCopyFileToHD(checkedItem, destCurrentPath, true, 5, 100);
+                    if (FTPManager.RetryFtpCopyFileToHD(checkedItem, destCurrentPath, true, 5, 100) != FileOpError.Success)
+                        throw new IOException(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationFailed").InnerText);
                 }
             }
             catch (Exception ex)
