@@ -30,6 +30,7 @@ namespace MMS_Master.Models.HardwareControls
         private string _selectedMenu = string.Empty;
         private E_DID _delegatedDID = 0;
         private E_DID _delegatedWipeDID = 0;
+        private bool _isSecondaryWipe = false;
         private bool _iDPM = false;
         private bool _2DPM = false;
 
@@ -155,11 +156,11 @@ namespace MMS_Master.Models.HardwareControls
         private bool IsWipeDelegationPrimary()
         {
             // The top byte holds the type code. For example, 0x0F000000 gives 15, which the setter
-            // below produces for primary wipes.
+            // below produces for both primary and secondary part wipes.
             uint didInt = (uint)DelegatedWipeDID;
             uint typeCode = (didInt & 0xFF000000) >> 24;
 
-            return typeCode == 15; // Primary portion
+            return typeCode == 15 && !_isSecondaryWipe; // Primary portion
         }
 
         private bool IsWipeMenuDelegations()
@@ -343,6 +344,7 @@ namespace MMS_Master.Models.HardwareControls
                 if (_delegatedWipeDID != value)
                 {
                     E_DID didUsed = value;
+                    _isSecondaryWipe = false;
 
                     // Need to manually delegate to a primary RGB+Alpha did rather than Alpha did to get smooth parameter updates
                     if (((int)didUsed & 0xff000000) >> 24 == (int)E_CompType.Part_Trans_Wipe)
@@ -360,6 +362,7 @@ namespace MMS_Master.Models.HardwareControls
                         else // Secondary; 0b0010 == 0x2 in HWCT
                         {
                             didUsed = CPLHelper.DIDEncoder(15, 0, 0, fillNum + 2, branchType);
+                            _isSecondaryWipe = true;
                         }
                     }
                     // The stored value may differ from the one assigned, so assigning the same raw
