@@ -51,8 +51,8 @@ namespace MMS_Master.Models.SourceOps
             this.parent.PropertyChanged += OnParentPropertyChanged;
             this.parent.AuxBusTrans.PropertyChanged += OnAuxBusTransPropertyChanged;
 
-            // Mode and lock are not copied here. They follow only the next change raised by
-            // AuxBusTrans.
+            // Mode and lock are not copied here. They follow the next change raised by
+            // AuxBusTrans or the next selection change.
             IsChecked = index == selectedIndex;
 
         }
@@ -255,6 +255,12 @@ namespace MMS_Master.Models.SourceOps
             if (e.PropertyName.Equals("SelectedAuxBusSource", System.StringComparison.Ordinal))
             {
                 IsChecked = (AuxBusSrcIndex == parent.SelectedAuxBusSource);
+                if (IsChecked)
+                {
+                    AuxTransMode = parent.AuxBusTrans.AuxTransMode;
+                    IsTransLockOn = parent.AuxBusTrans.IsTransLockOn;
+                    UpdateAuxBusSrcCorrection();
+                }
             }
         }
 
