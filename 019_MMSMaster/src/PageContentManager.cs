@@ -305,9 +305,8 @@ namespace MMS_Master
     {
       try
       {
-        // The path is chosen by whether the container itself is an IPageBase, not by IsModern as
-        // in ShowPage.
-        if (container is IPageBase) ShowPageInDropDownTabModern(container, menuID);
+        // The path is chosen by IsModern, as in ShowPage.
+        if (container.IsModern) ShowPageInDropDownTabModern(container, menuID);
         else ShowPageInDropDownTabLegacy(container, menuID);
       }
       catch (Exception e)
@@ -326,7 +325,7 @@ namespace MMS_Master
         ContentControl contentControl;
         // Needs a current main or tab page. If both are null, GetType throws and
         // ShowPageInDropDownTab logs it.
-        PageBase currentPage = CurrentTabPage ?? CurrentPage;
+        IPageBase currentPage = CurrentTabPageModern ?? CurrentPageModern;
 
         if (container.ContainsPage(currentPage.GetType()))
         {
@@ -467,14 +466,15 @@ namespace MMS_Master
     }
 
     /// <summary>
-    /// Uses InitializePage, so Content must be a PageBase. No eviction check is made when adding to
-    /// pageList.
+    /// Uses InitializePage for PageBase content and InitializePageModern otherwise. No eviction check
+    /// is made when adding to pageList.
     /// </summary>
     private void ReattachCurrentContentControl()
     {
       if (CurrentContentControl != null)
       {
-        InitializePage(CurrentContentControl, CurrentMenuID, false);
+        if (CurrentContentControl.Content is PageBase) InitializePage(CurrentContentControl, CurrentMenuID, false);
+        else InitializePageModern(CurrentContentControl, CurrentMenuID, false);
         pageElements.Add(CurrentContentControl);
         pageList.Add(CurrentContentControl);
       }
