@@ -412,6 +412,7 @@ namespace MMS_Master.Pages.CopySwap
             if (auxModel != null)
             {
                 CopySwapBusesModel.AuxBusOffsetFrom = auxModel.AuxBusOffset;
+                SetUndoButtonIsEnable(false);
             }
         }
 
@@ -421,6 +422,7 @@ namespace MMS_Master.Pages.CopySwap
             if (auxModel != null)
             {
                 CopySwapBusesModel.AuxBusOffsetTo = auxModel.AuxBusOffset;
+                SetUndoButtonIsEnable(false);
             }
         }
 
@@ -478,8 +480,9 @@ namespace MMS_Master.Pages.CopySwap
                     CopySwapBusesModel.FromMEKeyer[newMEIndex].IsCurrentME = true;
                     CopySwapBusesModel.CurrentFromME = CopySwapBusesModel.FromMEKeyer[newMEIndex];
                     // The keyer offset is set from the new ME's remembered keyer index, not from
-                    // GetKeyerBkgndBusOffset. That index can be -1 after UpdateKeyer clears it.
-                    CopySwapBusesModel.KeyerBusOffsetFrom = CopySwapBusesModel.FromMEKeyer[newMEIndex].CurrentSelectedKeyerIndex;
+                    // GetKeyerBkgndBusOffset. That index can be -1 after UpdateKeyer clears it; it
+                    // then counts as 0, the first keyer.
+                    CopySwapBusesModel.KeyerBusOffsetFrom = Math.Max(0, CopySwapBusesModel.FromMEKeyer[newMEIndex].CurrentSelectedKeyerIndex);
                     CopySwapBusesModel.IsCurrentFromMEEnabled = true;
 
                     // Any change of selection disables Undo, so Undo only applies to the last Copy
@@ -513,7 +516,7 @@ namespace MMS_Master.Pages.CopySwap
                     CopySwapBusesModel.CurrentToSelectedMEIndex = newMEIndex;
                     CopySwapBusesModel.ToMEKeyer[newMEIndex].IsCurrentME = true;
                     CopySwapBusesModel.CurrentToME = CopySwapBusesModel.ToMEKeyer[newMEIndex];
-                    CopySwapBusesModel.KeyerBusOffsetTo = CopySwapBusesModel.ToMEKeyer[newMEIndex].CurrentSelectedKeyerIndex;
+                    CopySwapBusesModel.KeyerBusOffsetTo = Math.Max(0, CopySwapBusesModel.ToMEKeyer[newMEIndex].CurrentSelectedKeyerIndex);
                     CopySwapBusesModel.IsCurrentToMEEnabled = true;
 
                     SetUndoButtonIsEnable(false);
@@ -852,6 +855,10 @@ namespace MMS_Master.Pages.CopySwap
 
                 if (tabItem != null)
                 {
+                    if (tabItem != CopySwapBusesModel.CurrentFromButtons.CurrTabItem)
+                    {
+                        SetUndoButtonIsEnable(false);
+                    }
                     CopySwapBusesModel.CurrentFromButtons.CurrTabItem = tabItem;
                 }
             }
@@ -867,6 +874,10 @@ namespace MMS_Master.Pages.CopySwap
 
                 if (tabItem != null)
                 {
+                    if (tabItem != CopySwapBusesModel.CurrentToButtons.CurrTabItem)
+                    {
+                        SetUndoButtonIsEnable(false);
+                    }
                     CopySwapBusesModel.CurrentToButtons.CurrTabItem = tabItem;
                 }
             }
