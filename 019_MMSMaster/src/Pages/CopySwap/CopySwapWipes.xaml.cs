@@ -1655,8 +1655,8 @@ namespace MMS_Master.Pages.CopySwap
         /// <summary>
         /// Adds MATTE when mattes are included. Generator bits are added only when destGen is 0,
         /// that is, when the caller has not already put a generator number into option. The
-        /// numbering follows the source side: transition-source numbers for a transition-wipe
-        /// source, keyer numbers otherwise.
+        /// numbering follows the destination side: transition-source numbers for a transition-wipe
+        /// destination, keyer numbers otherwise.
         /// </summary>
         private int GetOption(int destGen)
         {
@@ -1667,7 +1667,7 @@ namespace MMS_Master.Pages.CopySwap
             }
             if (destGen == 0)
             {
-                if (copySwapWipesModel.Source.IsTransWipe())
+                if (copySwapWipesModel.Dest.IsTransWipe())
                 {
                     option |= (int)TranslateWipeIDToTransSource(copySwapWipesModel.MasterGenerator);
                 }
@@ -1746,7 +1746,7 @@ namespace MMS_Master.Pages.CopySwap
                 case E_WipeGenerator.K1:
                     return SharedEnums.WipesCopySwapInfo.kPPMGSourceKeyerWipe;
                 case E_WipeGenerator.K2:
-                    return SharedEnums.WipesCopySwapInfo.SqueezeBack;
+                    return SharedEnums.WipesCopySwapInfo.kPPMGSourceKeyerWipe2;
                 default:
                     return default(SharedEnums.WipesCopySwapInfo);
             }
