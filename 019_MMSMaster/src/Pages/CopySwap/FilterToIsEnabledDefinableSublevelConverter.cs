@@ -38,7 +38,7 @@ namespace MMS_Master.Pages.CopySwap
                 var deviceConfig = FilterToIsEnabledSublevelConverter.GetSubLevelNameProperty(subLevelType, subLevelID);
                 if (deviceConfig.Property == null)
                 {
-                    return "";
+                    return FilterToIsEnabledSublevelConverter.GetEmemSubLevelMEeDPMEquivalentName(subLevelType, subLevelID);
                 }
                 sublevelName = System.Convert.ToString(deviceConfig.Property);
 

@@ -45,12 +45,12 @@ namespace MMS_Master.Pages.CopySwap
                     // ID is widened to int for the property lookup.
                     int subLevelID = System.Convert.ToInt16(fromItems.SubLevelID);
                     var deviceConfig = FilterToIsEnabledSublevelConverter.GetSubLevelNameProperty(subLevelType, subLevelID);
-                    // A null Property means the device has not been instantiated. The empty name
-                    // returned here is then compared in Convert like any other name.
+                    // A null Property means the device has not been instantiated. The MED name
+                    // is then used instead, as for an unnamed device.
                     if (deviceConfig.Property == null)
                     {
                         // This should not happen, but we do have an exception catch so lets just leave it in
-                        return "";
+                        return FilterToIsEnabledSublevelConverter.GetEmemSubLevelMEeDPMEquivalentName(subLevelType, subLevelID);
                     }
                     // The device's own name takes priority. A named device matches only an entry
                     // whose device carries the same name, not one with the same type and number.
@@ -100,8 +100,8 @@ namespace MMS_Master.Pages.CopySwap
                     {
                         int tempID = System.Convert.ToInt32(prop.Property);
                         // A stored DID of 0 means no device config is assigned. The property then
-                        // comes back with a null Property, and the callers return an empty name
-                        // rather than the localized one.
+                        // comes back with a null Property, and the callers fall back to the
+                        // localized name.
                         if (tempID != 0)
                         {
                             int pBusDevNum = PageHelper.GetPbusIndexFromPbusDeviceConfig(tempID);
