@@ -1870,6 +1870,7 @@ namespace MMS_Master.Pages.CopySwap
                            }));
                    }
                });
+                t.Start();
             }
             catch (Exception ex)
             {
@@ -1933,11 +1934,10 @@ namespace MMS_Master.Pages.CopySwap
                     (SharedEnums.eEMemSublevelType)Enum.Parse(typeof(SharedEnums.eEMemSublevelType), fromItems.SubLevelType.ToString());
                     Int16 sublevelID1 = Convert.ToInt16(fromItems.SubLevelID);
                     DeviceProperty infoDevice = this.GetSubLevelNameProperty(sublevelType1, sublevelID1);
-                    // A configured device with no name yields an empty string here, not the
-                    // generated name.
+                    // A device that is not configured falls back to the generated name.
                     if (infoDevice.Property == null)
                     {
-                        return "";
+                        return GetEmemSubLevelMEeDPMEquivalentName(sublevelType1, sublevelID1);
                     }
                     returnName = infoDevice.Property.ToString();
                     // An empty configured name falls back to the generated name, e.g. the Aux text
@@ -1953,8 +1953,8 @@ namespace MMS_Master.Pages.CopySwap
             {
                 LogManager.LogException(ex);
             }
-            // Both the null-name path and the exception path return an empty string. Two such
-            // items compare equal in the filters.
+            // The exception path returns an empty string. Two such items compare equal in the
+            // filters.
             return returnName;
         }
 
@@ -1982,7 +1982,7 @@ namespace MMS_Master.Pages.CopySwap
                     DeviceProperty infoDevice = this.GetSubLevelNameProperty(sublevelType1, sublevelID1);
                     if (infoDevice.Property == null)
                     {
-                        return "";
+                        return GetEmemSubLevelMEeDPMEquivalentName(sublevelType1, sublevelID1);
                     }
                     returnName = Convert.ToString(infoDevice.Property);
                     if (returnName == string.Empty) returnName = GetEmemSubLevelMEeDPMEquivalentName(sublevelType1, sublevelID1);
@@ -2027,7 +2027,7 @@ namespace MMS_Master.Pages.CopySwap
                             return prop;
                         }
                     }
-                    // A property with a null value makes the callers return an empty name.
+                    // A property with a null value makes the callers use the generated name.
                     return new Devices.CplParameters.DeviceProperty((string)null, (object)null);
                 case SharedEnums.eEMemSublevelType.eEMemSubLevelExtDevice:
                     // External device IDs are one-based here, so ID 1 reads ExternalDevices[0] and
