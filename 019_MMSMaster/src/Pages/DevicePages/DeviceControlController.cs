@@ -45,11 +45,10 @@ namespace MMS_Master.Pages.DevicePages
 
         public void ResetDeviceList()
         {
-            // Fills the main pane only when it is empty, using the fifth entry of DevicesEx. The
-            // list must hold at least five devices, or the indexer throws and nothing here catches
-            // it.
-            if (MainDevice == null)
-                MainDevice = DevicesEx[4];
+            // Fills the main pane only when it is empty, using the first entry of DevicesEx. An
+            // empty list leaves the main pane empty.
+            if (MainDevice == null && DevicesEx.Count > 0)
+                MainDevice = DevicesEx[0];
         }
 
         /// <summary>
