@@ -804,6 +804,7 @@ namespace MMS_Master.Pages.DevicePages
                     if (eganNo == 0)
                     {
                         eganNo = Convert.ToUInt16(selectedExtDevice.ID);
+                        selectedExtDevice.Extra.EGangDevice.Property = eganNo;
                     }
 
                     foreach (ExternalDevice extDev in SystemResources.Frame.ExternalDevices)
