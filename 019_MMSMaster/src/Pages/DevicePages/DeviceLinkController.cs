@@ -507,6 +507,10 @@ namespace MMS_Master.Pages.DevicePages
                 {
                     dispatcherUIThread.BeginInvoke(DispatcherPriority.Send, new ListResubscribeCallBack(this.UpdateGangs));
                 }
+                else
+                {
+                    UpdateGangs();
+                }
             }
             catch (Exception ex)
             {
