@@ -904,9 +904,10 @@ namespace MMS_Master.Pages
                     _keypad.Tag = prop;
                     _keypad.IsValueRestart = currentKeypadKnob.IsValueRestart;
                     // While the keypad is open, knob turns are echoed into its text.
-                    // OnStopUpdateTextInput detaches this handler.
+                    // OnStopUpdateTextInput or closing the keypad detaches this handler.
                     currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     _keypad.ShowDialog();
+                    currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             }
             catch (Exception ex)

@@ -2038,6 +2038,7 @@ public partial class Keyer_Mode : PageBase
 
                 // ShowDialog blocks until the keypad is dismissed.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
             }
         }
         catch (Exception ex)

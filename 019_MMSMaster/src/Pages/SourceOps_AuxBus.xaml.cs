@@ -1254,6 +1254,7 @@ namespace MMS_Master.Pages
                 // ShowDialog keeps the keypad modal over the main window. Results come back
                 // through its Enter, Cancel and Trim events.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
             }
             catch (Exception ex)
             {

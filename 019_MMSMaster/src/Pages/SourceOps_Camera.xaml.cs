@@ -428,9 +428,10 @@ namespace MMS_Master.Pages
                 _keypad.Tag = prop;
                 // This is attached before ShowDialog, which blocks until the keypad closes. Knob
                 // moves made while it is open are echoed into the keypad text, and
-                // OnStopUpdateTextInput detaches the handler.
+                // OnStopUpdateTextInput or the keypad closing detaches the handler.
                 currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
             catch (Exception ex)
             {

@@ -636,6 +636,7 @@ namespace MMS_Master.Pages
                         OnKeypadTextInputUpdated);
                 // ShowDialog blocks until the keypad closes.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= new MMS_Master.CustomControls.MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
             }
             catch (Exception ex)
             {

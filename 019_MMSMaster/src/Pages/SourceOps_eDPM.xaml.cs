@@ -135,11 +135,12 @@ namespace MMS_Master.Pages
                     _keypad.KnobMax = _currentKeypadKnob.KnobValueMax;
                     _keypad.KnobMin = _currentKeypadKnob.KnobValueMin;
                     _keypad.Type = "eDPM";
-                    // Each opening adds one more KnobValueChanged subscription, so the keypad text
-                    // follows the knob while it is open. It is balanced only by the single removal
-                    // in OnStopUpdateTextInput, and Cancel does not remove it.
+                    // Each opening adds one KnobValueChanged subscription, so the keypad text
+                    // follows the knob while it is open. OnStopUpdateTextInput removes it when a
+                    // key is typed, and the removal after ShowDialog on every close, Cancel too.
                     _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             }
             catch (Exception ex)

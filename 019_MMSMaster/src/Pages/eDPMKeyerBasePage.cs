@@ -461,10 +461,11 @@ namespace MMS_Master.Pages
                         _keypad.Tag = selectedKnob;
 
                         // Subscribing before the modal ShowDialog lets knob movement echo into the
-                        // keypad text while it is open. Each opening adds one more subscription,
-                        // and OnStopUpdateTextInput removes one.
+                        // keypad text while it is open. Each opening adds one subscription, and
+                        // OnStopUpdateTextInput or the close removes it.
                         _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                         _keypad.ShowDialog();
+                        _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     }
                 
             }

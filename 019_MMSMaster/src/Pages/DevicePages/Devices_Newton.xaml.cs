@@ -98,7 +98,7 @@ namespace MMS_Master.Pages.DevicePages
             {
                 // The same condition guards UnsubscribeMEBkgdProperty, so handlers are removed
                 // from exactly the buses they were added to.
-                if(me.Bkgds.Count>0)
+                if(me.Bkgds.Count>1)
                  ((INotifyPropertyChanged)me.Bkgds[1].Sources.Near.ID).PropertyChanged += new PropertyChangedEventHandler(OnNewtonSourceNearChanged);
             }
         }
@@ -116,7 +116,7 @@ namespace MMS_Master.Pages.DevicePages
         {
             foreach (MixEffectBase me in SystemResources.Frame.ME)
             {
-                if (me.Bkgds.Count > 0)
+                if (me.Bkgds.Count > 1)
                 ((INotifyPropertyChanged)me.Bkgds[1].Sources.Near.ID).PropertyChanged -= new PropertyChangedEventHandler(OnNewtonSourceNearChanged);
             }
         }
@@ -320,6 +320,7 @@ namespace MMS_Master.Pages.DevicePages
                         // detaches it and OnKeypadTrim attaches it again.
                         _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                         _keypad.ShowDialog();
+                        _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     }
                     else if (newtonKnob.Type == KnobType.ENUM)
                     {

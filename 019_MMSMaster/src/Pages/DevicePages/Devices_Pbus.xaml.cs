@@ -401,6 +401,7 @@ namespace MMS_Master.Pages.DevicePages {
                     // for <spinkey feature>.
                     _currentKeypadKnob.KnobValueChanged += new MMS_Master.CustomControls.MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Master.CustomControls.MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             } catch (Exception ex) {
                 LogNut.LogManager.LogException(ex);

@@ -453,6 +453,7 @@ namespace MMS_Master.Pages.EMEMTimeline
                 _keypad.IsValueRestart = knob.IsValueRestart;
                 currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
             catch (Exception ex)
             {

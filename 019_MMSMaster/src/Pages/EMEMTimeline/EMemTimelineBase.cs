@@ -384,9 +384,10 @@ namespace MMS_Master.Pages.EMEMTimeline
                         _keypad.IsValueRestart = tempKnob.IsValueRestart;
 
                         // While the keypad is open its text follows the knob.
-                        // OnStopUpdateTextInput detaches this handler again.
+                        // OnStopUpdateTextInput or the closing keypad detaches this handler again.
                         _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                         _keypad.ShowDialog();                                               
+                        _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     }
             }
             catch (System.Exception ex)

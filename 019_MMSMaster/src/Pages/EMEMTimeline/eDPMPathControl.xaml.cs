@@ -134,12 +134,12 @@ namespace MMS_Master.Pages.EMEMTimeline
                     _keypad.KnobMin = knob.KnobValueMin;
                     _keypad.Type = "eDPM";
                     _keypad.IsValueRestart = knob.IsValueRestart;
-                    // A handler is added on every press and none is removed here, so pressing the
-                    // same knob twice leaves it subscribed twice.
+                    // A handler is added on every press and removed when the pad closes.
                     this.currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     // ShowDialog blocks this handler until the pad closes, so the keypad fields
                     // above must be set before it is called.
                     _keypad.ShowDialog();
+                    this.currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
 
             }

@@ -1599,6 +1599,7 @@ namespace MMS_Master.Pages.EngSetup
                     // when keypad is open, update the value in keypad
                     currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                     keypad.ShowDialog();
+                    currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (Exception ex)

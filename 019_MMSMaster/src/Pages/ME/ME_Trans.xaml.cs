@@ -954,6 +954,7 @@ namespace MMS_Master.Pages.ME
                 _currentKeypadKnob.KnobValueChanged += OnKnobValueChanged;
 
                 _transJogKeypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKnobValueChanged;
             }
         }
 

@@ -226,6 +226,7 @@ namespace MMS_Master.Pages.Macros
                     // ShowDialog blocks until the keypad closes.
                     _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (Exception ex)

@@ -211,6 +211,7 @@ namespace MMS_Master.Pages.Router
                     currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
 
                     _keypad.ShowDialog();
+                    currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             }
             catch (Exception ex)

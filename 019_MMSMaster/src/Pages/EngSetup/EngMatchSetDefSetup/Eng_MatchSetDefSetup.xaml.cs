@@ -1117,6 +1117,7 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
 
 
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (Exception ex)

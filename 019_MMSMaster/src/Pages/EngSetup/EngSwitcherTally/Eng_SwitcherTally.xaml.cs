@@ -694,7 +694,7 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
 
             // The keypad starts from the knob's value and limits. The value must fit in a short.
             // The knob's changes are then mirrored into the keypad text until
-            // OnStopUpdateTextInput detaches the handler.
+            // OnStopUpdateTextInput detaches the handler or the keypad closes.
             if (ctl.KnobValue != null)
             {
                 keypad.Input = Convert.ToInt16(currentKeypadKnob.KnobValue);
@@ -703,6 +703,7 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
                 keypad.KnobMin = ctl.KnobValueMin;
                 currentKeypadKnob.KnobValueChanged += new MMS_Master.CustomControls.MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= new MMS_Master.CustomControls.MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
             }
         }
 

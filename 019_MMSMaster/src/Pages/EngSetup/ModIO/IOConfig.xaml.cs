@@ -141,6 +141,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
                     _keypad.Owner = Application.Current.MainWindow;
                     // Show the Keypad
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
 
                 }
             }

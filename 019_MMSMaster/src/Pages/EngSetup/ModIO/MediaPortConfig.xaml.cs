@@ -164,6 +164,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
                     _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                     _keypad.Owner = Application.Current.MainWindow;
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (Exception ex)

@@ -237,9 +237,10 @@ namespace MMS_Master.Pages.EngSetup.ModIO
                     _keypad.KnobMax = _currentKeypadKnob.KnobValueMax;
                     _keypad.KnobMin = _currentKeypadKnob.KnobValueMin;
                     // While the keypad is open, knob turns are mirrored into the keypad text.
-                    // OnStopUpdateTextInput removes this handler.
+                    // OnStopUpdateTextInput or closing the keypad removes this handler.
                     _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             }
             catch(Exception ex)

@@ -297,6 +297,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
                     _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                     // Blocks until the keypad closes.
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (Exception ex)

@@ -639,10 +639,11 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     _keypad.KnobMin = _currentKeypadKnob.KnobValueMin;
 
                     // Attached before the modal ShowDialog so turning the knob while the keypad is
-                    // open updates its text. OnStopUpdateTextInput detaches it.
+                    // open updates its text. OnStopUpdateTextInput or the close detaches it.
                     _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
 
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
                 }
             }
             catch (System.Exception ex)

@@ -356,6 +356,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 // ShowDialog comes last so the header, limits, input, target and listener are all
                 // set before the keypad shows.
                 this._keypad.ShowDialog();
+                this._currentKeypadKnob.KnobValueChanged -= this.OnKeypadTextInputUpdated;
             }
             catch (Exception ex)
             {

@@ -864,9 +864,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     _keypad.KnobMax = knob.KnobValueMax;
                     _keypad.KnobMin = knob.KnobValueMin;
                     // While the keypad is open, knob movement is echoed into its text through
-                    // OnKeypadTextInputUpdated until OnStopUpdateTextInput removes the handler.
+                    // OnKeypadTextInputUpdated until OnStopUpdateTextInput or the close removes it.
                     _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                     _keypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 }
             }
             catch (Exception ex)
@@ -894,9 +895,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     _brightnessKeypad.KnobMax = knob.KnobValueMax;
                     _brightnessKeypad.KnobMin = knob.KnobValueMin;
                     // Same echo as for the general keypad, through OnBrightnessInputUpdated until
-                    // OnStopUpdateBrightness removes it.
+                    // OnStopUpdateBrightness or the close removes it.
                     _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnBrightnessInputUpdated);
                     _brightnessKeypad.ShowDialog();
+                    _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnBrightnessInputUpdated);
                 }
             }
             catch (Exception ex)

@@ -90,6 +90,7 @@ namespace MMS_Master.Pages
                 keypad.KnobMin = knob.KnobValueMin;
                 currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

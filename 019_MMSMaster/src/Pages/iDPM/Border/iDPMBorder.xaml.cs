@@ -461,6 +461,7 @@ namespace MMS_Master.Pages.iDPM.Border
                 // While the dialog is open, knob changes are mirrored into the keypad text.
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

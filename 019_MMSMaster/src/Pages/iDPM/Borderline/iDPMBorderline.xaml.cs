@@ -817,6 +817,7 @@ namespace MMS_Master.Pages.iDPM.Borderline
         _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
         // ShowDialog blocks here until the keypad closes.
         this._keypad.ShowDialog();
+        _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
       }
     }
 

@@ -816,6 +816,7 @@ namespace MMS_Master.Pages.iDPM.CornerPinning
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 // Blocks until the keypad closes.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

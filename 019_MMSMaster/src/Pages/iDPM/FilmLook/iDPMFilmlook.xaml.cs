@@ -602,9 +602,10 @@ namespace MMS_Master.Pages.iDPM.FilmLook
                 _keypad.KnobMax = knobControl.KnobValueMax;
                 _keypad.KnobMin = knobControl.KnobValueMin;
                 // Attached before the modal ShowDialog so that turning the knob while the keypad
-                // is open updates the keypad text. OnStopUpdateTextInput removes it.
+                // is open updates the keypad text. OnStopUpdateTextInput or the close removes it.
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

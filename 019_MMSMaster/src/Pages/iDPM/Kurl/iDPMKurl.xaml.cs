@@ -1220,12 +1220,13 @@ namespace MMS_Master.Pages.iDPM.Kurl
                 _keypad.KnobMax = knobControl.KnobValueMax;
                 _keypad.KnobMin = knobControl.KnobValueMin;
                 // While the keypad is open, turning the knob updates its text. A handler is added
-                // on each opening, and OnStopUpdateTextInput removes one.
+                // on each opening, and OnStopUpdateTextInput or the close removes it.
                 _currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
 
 
                 // Blocks until the keypad closes.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 
             }
         }

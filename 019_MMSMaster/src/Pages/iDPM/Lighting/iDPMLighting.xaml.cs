@@ -1068,6 +1068,7 @@ namespace MMS_Master.Pages.iDPM.Lighting
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 // ShowDialog blocks here until the keypad closes.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
 
             }
 

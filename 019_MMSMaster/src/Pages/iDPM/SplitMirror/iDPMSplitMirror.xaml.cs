@@ -561,10 +561,11 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
                 _keypad.KnobMax = knob.KnobValueMax;
                 _keypad.KnobMin = knob.KnobValueMin;
                 // The keypad text follows this knob while the dialog is open. The handler is
-                // removed only by OnStopUpdateTextInput, and each opening adds it again.
+                // removed by OnStopUpdateTextInput or the close, and each opening adds it again.
                 _currentKeypadKnob.KnobValueChanged += this.OnKeypadTextInputUpdated;
                 // ShowDialog blocks until the keypad is hidden or closed.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= this.OnKeypadTextInputUpdated;
             }
 
         }

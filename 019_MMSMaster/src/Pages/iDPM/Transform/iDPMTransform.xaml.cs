@@ -2376,6 +2376,7 @@ namespace MMS_Master.Pages.iDPM.Transform
                 // blocks until the keypad is closed.
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
 
         }

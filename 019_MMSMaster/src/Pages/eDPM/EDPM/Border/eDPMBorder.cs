@@ -512,6 +512,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Border
                 // keypad has paused updates.
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

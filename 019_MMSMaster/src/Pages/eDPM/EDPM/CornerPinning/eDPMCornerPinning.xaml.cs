@@ -624,13 +624,14 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
                 _keypad.KnobMax = knobControl.KnobValueMax;
                 _keypad.KnobMin = knobControl.KnobValueMin;
 
-                // This mirrors knob changes into the keypad text while the keypad is open. Only
-                // OnStopUpdateTextInput removes this subscription.
+                // This mirrors knob changes into the keypad text while the keypad is open.
+                // OnStopUpdateTextInput or the close removes this subscription.
                 _currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 // ShowDialog blocks until the keypad closes. Enter, Cancel and Trim arrive through
                 // the handlers wired in the constructor, and they read the target property back
                 // from Tag.
                 _keypad.ShowDialog();
+                _currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

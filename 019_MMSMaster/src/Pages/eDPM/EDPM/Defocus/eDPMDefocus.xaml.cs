@@ -394,6 +394,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Defocus
                 // OnStopUpdateTextInput detaches this handler and OnKeypadTrim attaches it again.
                 currentKeypadKnob.KnobValueChanged += OnKeypadTextInputUpdated;
                 keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= OnKeypadTextInputUpdated;
             }
         }
 

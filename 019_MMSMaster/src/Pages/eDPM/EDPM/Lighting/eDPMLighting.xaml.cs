@@ -446,6 +446,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
                 currentKeypadKnob.KnobValueChanged += new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
                 // ShowDialog blocks until the pad closes.
                 keypad.ShowDialog();
+                currentKeypadKnob.KnobValueChanged -= new MMS_Knob_Control.KnobValueEventHandler(OnKeypadTextInputUpdated);
             }
         }
 
