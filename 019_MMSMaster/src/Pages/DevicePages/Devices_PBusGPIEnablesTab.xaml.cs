@@ -101,6 +101,7 @@ namespace MMS_Master.Pages.DevicePages
                     // Throws KeyNotFoundException for a tab name that has no entry in childPages.
                     IPageContainer pageContainer = childPages[pageNameToShow];
                     ShowPage(pageContainer);
+                    currentPageName = pageNameToShow;
                 }
             }
         }
@@ -108,8 +109,8 @@ namespace MMS_Master.Pages.DevicePages
         private void ShowPage(IPageContainer pageContainer)
         {
             PageBase newChildPage;
-            // Only a page created by this call is resubscribed here. A kept page is added to
-            // content once and is afterwards just made visible.
+            // GetPage returns true for a kept page, which is resubscribed here. A kept page is
+            // added to content once and is afterwards just made visible.
             bool isNewPageCreated = pageContainer.GetPage(out newChildPage);
             if (isNewPageCreated)
             {

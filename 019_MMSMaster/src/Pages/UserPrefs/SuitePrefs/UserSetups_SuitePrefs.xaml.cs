@@ -149,6 +149,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 // KeyNotFoundException.
                 IPageContainer pageContainer = childPages[pageNameToShow];
                 ShowPage(pageContainer);
+                currentPageName = pageNameToShow;
             }
         }
 
