@@ -262,8 +262,8 @@ namespace MMS_Master.Pages.DevicePages
         [ExcludeFromCodeCoverage] 
         public void UpdateDevice()
         {
-            Instance.SelectSource(Instance.SelectedExtDevice);
             Instance.ResetSelectedExtDev();
+            Instance.SelectSource(Instance.SelectedExtDevice);
         }
 
         /// <summary>
@@ -788,13 +788,26 @@ namespace MMS_Master.Pages.DevicePages
             }
 
             /// <summary>
-            /// The disposing flag is ignored, and each call decrements the count, so each deferer
-            /// must be disposed exactly once.
+            /// From the finalizer, the work is posted to the dispatcher when there is one. Each call
+            /// decrements the count, so each deferer must be disposed exactly once.
             /// </summary>
             protected void Dispose(bool disposing)
             {
-                Parent.AutoLoadCurrentClipDeferCount--;
-                Parent.AutoLoadCurrentClip();
+                EventListModel parent = Parent;
+                if (!disposing && parent.Dispatcher != null && !parent.Dispatcher.CheckAccess())
+                {
+                    parent.Dispatcher.BeginInvoke(new Action(() => Dispose(true)));
+                    return;
+                }
+                try
+                {
+                    parent.AutoLoadCurrentClipDeferCount--;
+                    parent.AutoLoadCurrentClip();
+                }
+                catch (Exception ex)
+                {
+                    LogManager.LogException(ex);
+                }
             }
 
             private EventListModel TransferedParent;
