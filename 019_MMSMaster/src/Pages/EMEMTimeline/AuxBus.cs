@@ -180,7 +180,7 @@ namespace MMS_Master.Pages.EMEMTimeline
 
       // IsChecked follows the selection only, not the reported checked flag, so a row can be
       // checked while its Value is "NotAssigned".
-      this.IsChecked = parent.FirstSelectedLevelName.Equals(Field);
+      this.IsChecked = string.Equals(parent.FirstSelectedLevelName, Field);
     }
 
     #endregion
