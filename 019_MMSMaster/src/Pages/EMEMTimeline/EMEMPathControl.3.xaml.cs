@@ -550,6 +550,7 @@ namespace MMS_Master.Pages.EMEMTimeline
                         path.MatFillColorPath[0].SetIsChecked(Convert.ToBoolean(PathControlModel.Instance.FullSimpleKeyerPathModel.MatFillColorPath[0].IsChecked.Property));
                         break;
                     case "HalfME":
+                        path.VideoProcPath.SetIsChecked(Convert.ToBoolean(PathControlModel.Instance.HalfKeyerPathModel.VideoProcPath.IsChecked.Property));
                         path.OpacityPath.SetIsChecked(Convert.ToBoolean(PathControlModel.Instance.HalfKeyerPathModel.OpacityPath.IsChecked.Property));
                         path.SetupPath.SetIsChecked(Convert.ToBoolean(PathControlModel.Instance.HalfKeyerPathModel.SetupPath.IsChecked.Property));
                         path.MatFillColorPath[0].SetIsChecked(Convert.ToBoolean(PathControlModel.Instance.HalfKeyerPathModel.MatFillColorPath[0].IsChecked.Property));
