@@ -217,6 +217,11 @@ namespace MMS_Master.Pages.EMEMTimeline
                 {
                     if(SubLevels.Count > index)
                     {
+                        if (SubLevels[index] != EmemSubLevelModel.Empty)
+                        {
+                            SubLevels[index].Updated -= OnSubLevelUpdated;
+                            SubLevels[index].Dispose();
+                        }
                         SubLevels[index] = EmemSubLevelModel.Empty;
                     }
                     else
