@@ -34,7 +34,7 @@ namespace MMS_Master.Pages.EMEMTimeline
 				SystemResources.Frame.GPIOutSysConfigs.Count <= subLevelID)
 				return name;
 			else if (subLevelType == eEMemSublevelType.PatternBox && 
-				SystemResources.Frame.PBus2DeviceConfigs.Count <= subLevelID)
+				SystemResources.Frame.PBus2Devices.Count <= subLevelID)
 				return name;
 			else if (subLevelType == eEMemSublevelType.UHM && 
 				SystemResources.Frame.ExternalDevices.Count <= subLevelID - 1)
