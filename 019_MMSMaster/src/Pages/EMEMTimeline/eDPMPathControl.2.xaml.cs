@@ -363,7 +363,7 @@ namespace MMS_Master.Pages.EMEMTimeline
 
 					eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Clear();
 					// Both level types are present, so the shared type becomes MixedLike.
-					eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Add(SharedEnums.E_LikeLevelInfo.EDPM, 1);
+					eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Add(SharedEnums.E_LikeLevelInfo.EDPM, SystemResources.Frame.EDPM.Count);
 					eDPMPathControlModel.Instance.SelectedLevelTypeHashtable.Add(SharedEnums.E_LikeLevelInfo.Background, 1);
 					eDPMPathControlModel.Instance.SelectedLevelType = SharedEnums.E_LikeLevelInfo.MixedLike;
 
