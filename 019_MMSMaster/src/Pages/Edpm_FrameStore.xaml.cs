@@ -210,8 +210,8 @@ namespace MMS_Master.Pages
                 string name = srcButton.Name.ToString();
                 Int16 Button_State = TBStateNameToInt(name);
                 // The branch is picked by a substring of the button name, so a toggle named
-                // without "Fill" or "Cut" returns without writing anything.
-                if (name.Contains("Fill"))
+                // without "Video" or "Cut" returns without writing anything.
+                if (name.Contains("Video"))
                 {
                     // When the stored grab value is non-zero it is first written back as 0. When
                     // it is already 0, the field takes the button's code instead. Either way the
