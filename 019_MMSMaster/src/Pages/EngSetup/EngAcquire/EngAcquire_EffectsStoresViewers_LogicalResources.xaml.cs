@@ -44,13 +44,19 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             // The HD choice is read at click time from the view model's IsHDSelected, which is
             // bound to the HD radio button.
             bool isHDSelected = (DataContext as EffectStoresViewersModel).IsHDSelected;
-            manager.AcquireAllResources(isHDSelected);
+            if (manager != null)
+            {
+                manager.AcquireAllResources(isHDSelected);
+            }
         }
 
         private void OnReleaseAllResourceCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             IResourceAssignmentManager manager = GetPhysicalResourceAssignmentManager();
-            manager.ReleaseAllResources();
+            if (manager != null)
+            {
+                manager.ReleaseAllResources();
+            }
         }
 
         /// <summary>
