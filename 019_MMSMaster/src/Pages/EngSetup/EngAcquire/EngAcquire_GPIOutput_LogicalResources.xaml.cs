@@ -27,6 +27,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             if (assignmentManager == null)
             {
                 Trace.WriteLine("assignmentManager is null");
+                return;
             }
 
             assignmentManager.ReleaseSelectedLogicalResource();
@@ -39,6 +40,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             if (assignmentManager == null)
             {
                 Trace.WriteLine("assignmentManager is null");
+                return;
             }
 
             assignmentManager.AcquireAllResources();
@@ -51,6 +53,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             if (assignmentManager == null)
             {
                 Trace.WriteLine("assignmentManager is null");
+                return;
             }
 
             assignmentManager.ReleaseAllResources();
