@@ -62,7 +62,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         protected virtual void InitializePhysicalViewModel()
         {
-            for (int i = 0; i < ExpectedLogicalCount; ++i)
+            for (int i = 0; i < ExpectedPhysicalCount; ++i)
             {
                 this.PhysicalResources.Add(new TPhysicalResource());
             }
