@@ -579,8 +579,12 @@ namespace MMS_Master.Pages.DevicePages
                 // index is found through the resource assignment list.
                 CPLHelper.DecodeDIDGPIOut(did, ref gpiPhysicalOutputID, ref physicalResourceID);
 
-                List<PhysicalResourceAssignmentListItem> lstGPIOutListItem =
-                    Devices.Frame.Instance.ResourceAcquisition.GPIOutputList.ItemList.ToList<PhysicalResourceAssignmentListItem>();
+                List<PhysicalResourceAssignmentListItem> lstGPIOutListItem;
+                using (Devices.Frame.Instance.ResourceAcquisition.GPIOutputList.DataLock.AcquireLock())
+                {
+                    lstGPIOutListItem =
+                        Devices.Frame.Instance.ResourceAcquisition.GPIOutputList.ItemList.ToList<PhysicalResourceAssignmentListItem>();
+                }
 
                 // Only the first assignment matching the physical output is used; with no match,
                 // no name is changed.

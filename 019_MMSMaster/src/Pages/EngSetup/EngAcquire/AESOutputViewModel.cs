@@ -232,7 +232,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             // One snapshot of the list feeds both passes, so physical and logical views see the
             // same items.
-            List<PhysicalResourceAssignmentListItem> items = (SystemResources.Frame.ResourceAcquisition.AESOutputResources.ItemList.ToList());
+            List<PhysicalResourceAssignmentListItem> items;
+            using (SystemResources.Frame.ResourceAcquisition.AESOutputResources.DataLock.AcquireLock())
+            {
+                items = SystemResources.Frame.ResourceAcquisition.AESOutputResources.ItemList.ToList();
+            }
             UpdatePhysicalResourceAssignment(items);
             UpdateLogicalResourceAssignment(items);
 
@@ -242,7 +246,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 
         public void UpdateLogicalResources()
         {
-            List<DesiredSuiteDeviceListItem> items = (SystemResources.Frame.ResourceAcquisition.AESOutputLogicalDevices.ItemList.ToList());
+            List<DesiredSuiteDeviceListItem> items;
+            using (SystemResources.Frame.ResourceAcquisition.AESOutputLogicalDevices.DataLock.AcquireLock())
+            {
+                items = SystemResources.Frame.ResourceAcquisition.AESOutputLogicalDevices.ItemList.ToList();
+            }
 
             //Ugly, only relies on the fact that logical and physical resources are in one-to-one corresspondence
             for (int i = 0; i < items.Count && i < LogicalResources.Count; i++)

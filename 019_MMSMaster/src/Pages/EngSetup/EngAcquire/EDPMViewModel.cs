@@ -238,7 +238,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 
         public virtual void UpdateLogicalResources()
         {
-            List<DesiredSuiteDeviceListItem> desiredDevicesList = SystemResources.Frame.ResourceAcquisition.MixEffectLogicalDevices.ItemList.ToList();
+            List<DesiredSuiteDeviceListItem> desiredDevicesList;
+            using (SystemResources.Frame.ResourceAcquisition.MixEffectLogicalDevices.DataLock.AcquireLock())
+            {
+                desiredDevicesList = SystemResources.Frame.ResourceAcquisition.MixEffectLogicalDevices.ItemList.ToList();
+            }
 
             // Only the controller entry is used. If it is absent, LogicalResources[0] keeps its
             // previous values.

@@ -185,7 +185,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             // One snapshot feeds both the physical and the logical update, so they work from the
             // same list.
-            var items = SystemResources.Frame.ResourceAcquisition.ImageStoreInputResources.ItemList.ToList();
+            List<PhysicalResourceAssignmentListItem> items;
+            using (SystemResources.Frame.ResourceAcquisition.ImageStoreInputResources.DataLock.AcquireLock())
+            {
+                items = SystemResources.Frame.ResourceAcquisition.ImageStoreInputResources.ItemList.ToList();
+            }
 
             UpdatePhysicalResourceAssignment(items);
             UpdateLogicalResourceAssignment(items);
@@ -196,7 +200,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 
         public void UpdateLogicalResources()
         {
-            var items = SystemResources.Frame.ResourceAcquisition.ImageStoreInputLogicalDevices.ItemList.ToList();
+            List<DesiredSuiteDeviceListItem> items;
+            using (SystemResources.Frame.ResourceAcquisition.ImageStoreInputLogicalDevices.DataLock.AcquireLock())
+            {
+                items = SystemResources.Frame.ResourceAcquisition.ImageStoreInputLogicalDevices.ItemList.ToList();
+            }
 
             // Paired by position. With the single logical resource, only the first item is used.
             for( int i=0; i<items.Count && i<LogicalResources.Count; i++ )

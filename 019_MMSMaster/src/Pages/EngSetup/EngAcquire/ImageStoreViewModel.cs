@@ -212,7 +212,11 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         public override void UpdateResourceAssignment()
         {
-            var items = SystemResources.Frame.ResourceAcquisition.ImageStoreChannels.ItemList.ToList();
+            List<PhysicalResourceAssignmentListItem> items;
+            using (SystemResources.Frame.ResourceAcquisition.ImageStoreChannels.DataLock.AcquireLock())
+            {
+                items = SystemResources.Frame.ResourceAcquisition.ImageStoreChannels.ItemList.ToList();
+            }
             UpdatePhysicalResourceAssignment(items);
 
             UpdateLogicalResourceAssignment(items);
@@ -225,11 +229,14 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         public void UpdateLogicalResources()
         {
-            var dsdList = SystemResources.Frame.ResourceAcquisition.MachineControlLogicalDevices.ImageStoreDevices;
-
-            for (int i = 0; i < dsdList.Count && i < LogicalResources.Count; ++i)
+            using (SystemResources.Frame.ResourceAcquisition.MachineControlLogicalDevices.DataLock.AcquireLock())
             {
-                LogicalResources[i].AssignFrom(dsdList[i]);
+                var dsdList = SystemResources.Frame.ResourceAcquisition.MachineControlLogicalDevices.ImageStoreDevices;
+
+                for (int i = 0; i < dsdList.Count && i < LogicalResources.Count; ++i)
+                {
+                    LogicalResources[i].AssignFrom(dsdList[i]);
+                }
             }
         }
 

@@ -743,15 +743,19 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 
             MixEffectAssignmentList items = SystemResources.Frame.ResourceAcquisition.MixEffects;
             KeyerPairAssignmentList keyerPairItems = SystemResources.Frame.ResourceAcquisition.KeyerPairResource;
-            List<PhysicalResourceAssignmentListItem> listMEs = items.ItemList.ToList();
-            List<PhysicalResourceAssignmentListItem> listKeyerpair = keyerPairItems.ItemList.ToList();
-            // Items are matched to PhysicalResources by position, so the ME items come first and
-            // the keyer-pair items after them, in the same order as the entries built in
-            // InitializeViewModel.
-            List<PhysicalResourceAssignmentListItem> listSum = listMEs.Concat<PhysicalResourceAssignmentListItem>(listKeyerpair).ToList();
+            List<PhysicalResourceAssignmentListItem> listKeyerpair;
+            using (keyerPairItems.DataLock.AcquireLock())
+            {
+                listKeyerpair = keyerPairItems.ItemList.ToList();
+            }
             
             using (items.DataLock.AcquireLock())
             {
+                List<PhysicalResourceAssignmentListItem> listMEs = items.ItemList.ToList();
+                // Items are matched to PhysicalResources by position, so the ME items come first and
+                // the keyer-pair items after them, in the same order as the entries built in
+                // InitializeViewModel.
+                List<PhysicalResourceAssignmentListItem> listSum = listMEs.Concat<PhysicalResourceAssignmentListItem>(listKeyerpair).ToList();
                 // Physical must run before logical, because UpdateLogicalResourceAssignment reads
                 // the per-logical board counts built here.
                 UpdatePhysicalResourceAssignment(listSum);
