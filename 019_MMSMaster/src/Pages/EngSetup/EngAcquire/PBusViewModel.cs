@@ -239,11 +239,12 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 
 		public void UpdateLogicalPBuses()
 		{
-			List<DesiredSuiteDeviceListItem> logicalPBuses = SystemResources.Frame.ResourceAcquisition.PBusLogicalDevices.ItemList.ToList();
+			List<DesiredSuiteDeviceListItem> logicalPBuses;
 
 			IDataLock acquisitionList = SystemResources.Frame.ResourceAcquisition.PBusLogicalDevices.DataLock;
 			using (acquisitionList.AcquireLock())
 			{
+				logicalPBuses = SystemResources.Frame.ResourceAcquisition.PBusLogicalDevices.ItemList.ToList();
 				System.Diagnostics.Trace.WriteLine(String.Format("Logical PBus Count is {0}", logicalPBuses.Count));
 
 				// Rows pair with items by position, and the shorter list bounds the loop.
