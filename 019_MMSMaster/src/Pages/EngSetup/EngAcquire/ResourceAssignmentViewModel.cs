@@ -704,6 +704,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
                 // is selected, not that physical resources exist.
                 E_DID resourceMgrID = PhysicalResources[0].PhysicalDeviceID;
                 byte[] physicalDeviceIDBytes = BitConverter.GetBytes((int)resourceMgrID);
+                ByteHelper.SwapByteOrder(physicalDeviceIDBytes);
                 byte[] logicalDeviceIDBytes = BitConverter.GetBytes((int)selectedLogicalResourceViewModel.LogicalDeviceID);
                 ByteHelper.SwapByteOrder(logicalDeviceIDBytes);
 
