@@ -456,7 +456,8 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                         {
                             model.MatchSetDefName = MissouriSetDefName[index];
                             // Override is read only for the non-Enchilada set defs.
-                            model.IsOverride = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].Override.Property);
+                            if (SystemResources.Frame.SetDefsEng.Count > index)
+                                model.IsOverride = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].Override.Property);
                         }
                         if (!model.IsEMEM)
                         {
