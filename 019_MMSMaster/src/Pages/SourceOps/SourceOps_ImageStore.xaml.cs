@@ -378,7 +378,6 @@ namespace MMS_Master.Pages.SourceOps
                 // example, with 40 sources the range is 0 to 40.
                 keypad.KnobMax = ViewModel.NumberOfLogicalSourceList;
                 keypad.KnobMin = 0;
-                keypad.Visibility = Visibility.Visible;
                 keypad.ShowDialog();
             }
         }

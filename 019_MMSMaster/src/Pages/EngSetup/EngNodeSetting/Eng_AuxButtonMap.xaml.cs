@@ -38,6 +38,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         private SWR_Keyboard_Input filterkeyboard;
 
         private bool isDisplayed = false;
+        private bool isConfirmed = false;
 
         private delegate void BringIntoViewCallBack(int id);
 
@@ -286,7 +287,6 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                 // The keypad range runs from 0 (None) up to the number of logical sources.
                 keypad.KnobMax = ViewModel.LogicalSourceListModel.Count;
                 keypad.KnobMin = 0;
-                keypad.Visibility = Visibility.Visible;
                 keypad.ShowDialog();
             }
         }
@@ -370,7 +370,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 
                     // A source that is not yet used is written at once. A source already used
                     // needs the dialog; after the first dialog, DisplayConfirmationMessage returns
-                    // true without asking again.
+                    // the first answer without asking again.
                     if (!isAssigned || (isAssigned && DisplayConfirmationMessage()))
                     {
                         // The button that held this source on the same panel and group is set to 0
@@ -450,9 +450,10 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                 msgBox.ShowDialog();
 
                 // The dialog reports the answer in Tag as a Windows Forms DialogResult.
-                return (System.Windows.Forms.DialogResult)msgBox.Tag == System.Windows.Forms.DialogResult.Yes;
+                isConfirmed = (System.Windows.Forms.DialogResult)msgBox.Tag == System.Windows.Forms.DialogResult.Yes;
+                return isConfirmed;
             }
-            return true;
+            return isConfirmed;
         }
 
         #endregion
