@@ -98,7 +98,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 
 			ResetSystemConfigSuite2State();
 			ResetSystemConfigSuite3State();
-			ResetSystemConfigSuite3State();
+			ResetSystemConfigSuite4State();
 			ResetExternalIFState();
 			ResetSystemConfigState();
 		}
@@ -132,6 +132,9 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 			if (auxPanel != null)
 			{
 				ipKeypad.Input = auxPanel.NodeIP;
+				// Cleared first so that closing the keypad without Enter or Cancel counts as not
+				// confirmed.
+				ipKeypad.Tag = false;
 				ipKeypad.ShowDialog();
 				// Tag is true only after a valid or empty entry (see keypad_Enter).
 				if ((bool)ipKeypad.Tag == true)
