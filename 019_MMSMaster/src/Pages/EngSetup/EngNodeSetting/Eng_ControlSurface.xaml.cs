@@ -132,10 +132,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                 ipKeypad.Input = model.NodeIP;
                 ipKeypad.HeaderMsg = string.Format("{0}{1}{2}", LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/IPAddress-").InnerText,
                     LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/Node").InnerText, model.Index);
+                ipKeypad.Tag = false;
                 ipKeypad.ShowDialog();
 
-                // Tag is written by keypad_Enter or keypad_Cancel. The cast needs one of them to
-                // have run before ShowDialog returns.
+                // Tag is true only when keypad_Enter accepted the entry; closing the keypad any
+                // other way leaves it false.
                 if ((bool)ipKeypad.Tag)
                 {
                     // An empty IP is the delete request shown in the keypad message. It resets the

@@ -464,16 +464,16 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
             int tmpIndex = (int)nodeIndex;
             if (tmpIndex >= 0 && tmpIndex < NodeControlList.Count)
             {
-                portKeypad.Input = NodeControlList[tmpIndex].NodeName;
+                keyboard.Input = NodeControlList[tmpIndex].NodeName;
                 portKeypad.HeaderMsg = "IP Port" + tmpIndex;
-                portKeypad.ShowDialog();
+                keyboard.ShowDialog();
 
                 string output = "0";
-                output = portKeypad.Input as string;
+                output = keyboard.Input as string;
 
                 // The name changes only when the entry is confirmed and non-empty. An empty result
                 // keeps the old name.
-                if ((bool)portKeypad.Tag)
+                if ((bool)keyboard.Tag)
                 {
                     if (!string.IsNullOrEmpty(output))
                     {
@@ -493,6 +493,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
             {
                 ipKeypad.Input = NodeControlList[tmpIndex].NodeIP;
                 ipKeypad.HeaderMsg = string.Format("{0}{1}{2}", LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/IPAddress-").InnerText, LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/Node").InnerText, tmpIndex);
+                ipKeypad.Tag = false;
                 ipKeypad.ShowDialog();
 
                 if ((bool)ipKeypad.Tag)
@@ -847,10 +848,16 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         {
             ipKeypad.Input = RegistryIPAddress;
             ipKeypad.HeaderMsg = "NMOS IP Address";
+            ipKeypad.Tag = false;
             ipKeypad.ShowDialog();
 
-            // Unless the entry is confirmed, non-empty and not ".", the address sent is 0.0.0.0.
-            // The command is sent in every case.
+            if (!(bool)ipKeypad.Tag)
+            {
+                return;
+            }
+
+            // A cancelled or rejected entry sends nothing. A confirmed entry that is empty or "."
+            // sends 0.0.0.0.
             string ipResult = "0.0.0.0";
 
             if ((bool)ipKeypad.Tag)
@@ -876,8 +883,13 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
             portKeypad.HeaderMsg = "NMOS Port";
             portKeypad.ShowDialog();
 
-            // Unless the entry is confirmed and non-empty, port 0 is sent. The sender flag picks
-            // the control port or the event port.
+            if (!(bool)portKeypad.Tag)
+            {
+                return;
+            }
+
+            // A cancelled entry sends nothing, and a confirmed empty entry sends port 0. The sender
+            // flag picks the control port or the event port.
             string portResult = "0";
             if ((bool)portKeypad.Tag)
             {
@@ -889,11 +901,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 
             if (IsPortInput)
             {
-                CPLProvider.Instance.Command.SetUInt16(E_PID.PID_NMOS_CONTROL_PORT, E_DID.DID_NMOS_NODE, E_Cpl2SetType.SETREQ, Convert.ToInt16(portResult));
+                CPLProvider.Instance.Command.SetUInt16(E_PID.PID_NMOS_CONTROL_PORT, E_DID.DID_NMOS_NODE, E_Cpl2SetType.SETREQ, Convert.ToUInt16(portResult));
             }
             else
             {
-                CPLProvider.Instance.Command.SetUInt16(E_PID.PID_NMOS_WEBSOCETS_PORT, E_DID.DID_NMOS_NODE, E_Cpl2SetType.SETREQ, Convert.ToInt16(portResult));
+                CPLProvider.Instance.Command.SetUInt16(E_PID.PID_NMOS_WEBSOCETS_PORT, E_DID.DID_NMOS_NODE, E_Cpl2SetType.SETREQ, Convert.ToUInt16(portResult));
             }
         }
 
