@@ -247,6 +247,14 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
                     ipKeypad.Input = ViewModel.AltParam.IPAddr;
                     ipKeypad.Tag = false;
                     ipKeypad.ShowDialog();
+
+                    if ((bool)ipKeypad.Tag) {
+                        altIP = ipKeypad.Input as string;
+                        if (!ViewModel.PrimeParam.IPAddr.Equals(altIP)) {
+                            ViewModel.AltParam.SetIPAddress(altIP);
+                            ConnectToAltIP();
+                        }
+                    }
                 } else {
                     ViewModel.AltParam.SetIPAddress(altIP);
                     ConnectToAltIP();
