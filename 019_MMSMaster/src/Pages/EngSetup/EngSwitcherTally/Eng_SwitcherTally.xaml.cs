@@ -124,7 +124,7 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
             ResetEngSetupState();
             ResetSystemConfigState();
             ResetSystemConfigSuite2State();
-            ResetSystemConfigSuite4State();
+            ResetSystemConfigSuite3State();
             ResetSystemConfigSuite4State();
         }
 
