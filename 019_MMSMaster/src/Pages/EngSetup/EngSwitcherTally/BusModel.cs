@@ -17,7 +17,7 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
             {
                 SystemResources.Frame.TallyCalculator[parent.CalcIndex].CalcType.Property = (short)TallyType;
             }
-            SystemResources.Frame.TallyCalculator[parent.CalcIndex].TallyType[parent.TribIndex].State[parent.METallyPIDDic[TallyType]].Property = Index;
+            SystemResources.Frame.TallyCalculator[parent.CalcIndex].TallyType[parent.TribIndex].State[parent.METallyPIDDic[TallyType]].Property = (short)Index;
         }
 
         public override void UpdateValue()

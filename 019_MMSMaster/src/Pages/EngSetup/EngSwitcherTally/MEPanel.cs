@@ -495,6 +495,8 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
 
         public override void UpdateValue()
         {
+            if (!parent.METallyPIDDic.ContainsKey(parent.TallyType))
+                return;
             var prop = SystemResources.Frame.TallyCalculator[parent.CalcIndex].TallyType[parent.TribIndex].State[parent.METallyPIDDic[parent.TallyType]];
             if (prop.Property != null)
             {
@@ -600,7 +602,7 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
             int tribIndex = parent.TribIndex;
             // Aux assignments are stored as AuxID * 2 - 2, so Aux 1 is stored as 0, Aux 2 as 2 and
             // Aux 3 as 4. GetValue and TributaryModel.Update reverse this with value / 2 + 1.
-            SystemResources.Frame.TallyCalculator[parent.CalcIndex].TallyType[tribIndex].State[parent.AuxTallyPIDDic[parent.TallyType]].Property = Convert.ToInt16(AuxID) * 2 - 2;
+            SystemResources.Frame.TallyCalculator[parent.CalcIndex].TallyType[tribIndex].State[parent.AuxTallyPIDDic[parent.TallyType]].Property = (short)(Convert.ToInt16(AuxID) * 2 - 2);
         }
 
         public override void UpdateValue()
