@@ -174,7 +174,7 @@ namespace MMS_Master.Pages.EngSetup
         {
             // The chosen surface is stored as the login mode before the suite value is parsed from
             // it.
-            SystemResources.Frame.EngSetups.EngLogon.EICLoginMode.Property = currentSelectedSurface;
+            SystemResources.Frame.EngSetups.EngLogon.EICLoginMode.Property = (short)currentSelectedSurface;
             // Enum.Parse accepts a numeric string, so a button value such as "12" becomes the
             // member with that number.
             SharedEnums.eAccessMapID selectedSuite = (SharedEnums.eAccessMapID)(Enum.Parse(typeof(SharedEnums.eAccessMapID), currentSelectedSurface.ToString()));
