@@ -268,6 +268,8 @@ namespace MMS_Master.Pages.EngSetup
         /// </summary>
         private void SubscribeToLogicalSrcList()
         {
+            if (logicallistReadyHandler != null)
+                UnsubscribeFromLogicalSources(logicallistReadyHandler);
             logicallistReadyHandler = OnLogicalSourceListReady;
             SubscribeToLogicalSources(logicallistReadyHandler);
 
@@ -309,6 +311,7 @@ namespace MMS_Master.Pages.EngSetup
         /// </summary>
         private void SubscribeToLogicalAuxBusListProperties()
         {
+            UnSubscribeToLogicalAuxBusListProperties();
             int i, j;
             for (i = 0; i < SystemResources.Frame.AuxMappingPerSuite.Count; i++)
             {
