@@ -878,7 +878,7 @@ namespace MMS_Master.Pages.EngSetup
                         var startHDMI = 15;
                         var startModIO = firstSlapshotHDMI;
                         var endModIO = (firstSlapshotHDMI + 2);
-                        var modIOOffset = 80;
+                        var modIOOffset = SlapshotOffset;
                         var MaxSDI = 96;
 
                         if (!isAlreadyConverted)
