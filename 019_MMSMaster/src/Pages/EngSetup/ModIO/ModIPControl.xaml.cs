@@ -1,5 +1,6 @@
 namespace MMS_Master.Pages.EngSetup.ModIO
 {
+    using System;
     using System.Windows;
     using System.Windows.Controls;
     using MMS_Master;
@@ -45,6 +46,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
         private void scrollBoards_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
             ((ModIPControlVM)DataContext).IsModeChooserVisible = Visibility.Collapsed;
+            if (e.VerticalChange == 0) return;
             // ScrollToVerticalOffset below raises ScrollChanged again, so this flag alternates and
             // every other event returns here. That stops the snap from re-snapping its own scroll;
             // one stray unpaired event leaves the parity inverted.
@@ -71,6 +73,7 @@ namespace MMS_Master.Pages.EngSetup.ModIO
                 else offset = 15;
             }
             ((ModIPControlVM)DataContext).ScrollBoardsOffset = offset;
+            if (Math.Max(0.0, Math.Min(offset, scrollBoards.ScrollableHeight)) == scrollBoards.VerticalOffset) _isScrolling = true;
             scrollBoards.ScrollToVerticalOffset(offset);
         }
     }
