@@ -472,10 +472,10 @@ namespace MMS_Master.Pages.FileOps
 
                 try
                 {
-                    // Any result other than Success removes the local file. FileMode.Create had
-                    // already truncated any earlier file of that name, so nothing of it is kept
-                    // either.
-                    if (errorCode != FileOpError.Success && File.Exists(destPath))
+                    // Any result other than Success removes the local file once this call has
+                    // opened it. FileMode.Create had already truncated any earlier file of that
+                    // name, so nothing of it is kept either.
+                    if (writeStream != null && errorCode != FileOpError.Success && File.Exists(destPath))
                     {
                         File.Delete(destPath);
                     }

@@ -239,7 +239,16 @@ namespace MMS_Master.Pages.FileOps
                         switch (_directoryListStyle)
                         {
                             case FileListStyle.UnixStyle:
-                                f = ParseFileStructFromUnixStyleRecord(s);
+                                // A record that is not an entry, such as a "total" header, keeps
+                                // the preset name and is dropped.
+                                try
+                                {
+                                    f = ParseFileStructFromUnixStyleRecord(s);
+                                }
+                                catch (Exception)
+                                {
+                                    LogManager.LogDebug("Skipping FTP listing line: " + s);
+                                }
                                 break;
                             case FileListStyle.WindowsStyle:
                                 f = ParseFileStructFromWindowsStyleRecord(s);
@@ -300,7 +309,16 @@ namespace MMS_Master.Pages.FileOps
                         switch (_directoryListStyle)
                         {
                             case FileListStyle.UnixStyle:
-                                f = ParseFileStructFromUnixStyleRecord(s);
+                                // A record that is not an entry, such as a "total" header, keeps
+                                // the preset name and is dropped.
+                                try
+                                {
+                                    f = ParseFileStructFromUnixStyleRecord(s);
+                                }
+                                catch (Exception)
+                                {
+                                    LogManager.LogDebug("Skipping FTP listing line: " + s);
+                                }
                                 break;
                             case FileListStyle.WindowsStyle:
                                 f = ParseFileStructFromWindowsStyleRecord(s);
@@ -1311,29 +1329,12 @@ namespace MMS_Master.Pages.FileOps
             }
 
             /// <summary>
-            /// A failed download deletes the local file it was writing. That file is named
-            /// newFileName, or else the last URL segment. A failed delete is only logged.
+            /// A failed download deletes the local file it was writing (DownloadFile does); a
+            /// local file of that name that the download never opened is kept.
             /// </summary>
             public FileOpError FtpCopyFileToHD(string ftpFile, string destPath, string newFileName = "")
             {
                 FileOpError RetVal = ftpClient.DownloadFile(ftpFile, destPath, newFileName, true);
-                if (RetVal != FileOpError.Success)
-                {
-                    string fileName = string.IsNullOrEmpty(newFileName) ? ftpFile.Split('/').Last() : newFileName;
-
-                    string localFile = Path.Combine(destPath, fileName);
-                    if (File.Exists(localFile))
-                    {
-                        try
-                        {
-                            File.Delete(localFile);
-                        }
-                        catch (Exception ex)
-                        {
-                            LogManager.LogException(ex);
-                        }
-                    }
-                }
 
                 return RetVal;
 
