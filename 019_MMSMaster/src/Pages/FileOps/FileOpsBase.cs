@@ -125,7 +125,10 @@ namespace MMS_Master.Pages.FileOps
             UtilitiesPanel.CopyPasteStarted -= new UtilitiesPanel.CopyPasteStartedHandler(OnCopyPasteStarted);
             UtilitiesPanel.DeleteIsReady -= new UtilitiesPanel.DeleteIsReadyHandler(OnDeleteIsReady);
             UtilitiesPanel.UtilityControlEvent -= new UtilitiesPanel.UtilityControlEventHandler(OnUtilityControlEvent);
-            FTPFileBrowserLeft.FTPFileBrowserStatus -= new FTPFileBrowser.FTPFileBrowserStatusHandler(OnFTPFileBrowserStatusMsg);
+            if (FTPFileBrowserLeft != null)
+            {
+                FTPFileBrowserLeft.FTPFileBrowserStatus -= new FTPFileBrowser.FTPFileBrowserStatusHandler(OnFTPFileBrowserStatusMsg);
+            }
         }
 
         /// <summary>
@@ -553,8 +556,14 @@ namespace MMS_Master.Pages.FileOps
         /// </summary>
         public void MultiSelectBothSet(bool isChecked)
         {
-            FileBrowserLeft.IsMultiSelect = isChecked;
-            FTPFileBrowserLeft.IsMultiSelect = isChecked;
+            if (FileBrowserLeft != null)
+            {
+                FileBrowserLeft.IsMultiSelect = isChecked;
+            }
+            if (FTPFileBrowserLeft != null)
+            {
+                FTPFileBrowserLeft.IsMultiSelect = isChecked;
+            }
         }
     
         /// <summary>
