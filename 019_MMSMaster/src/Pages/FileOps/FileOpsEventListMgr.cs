@@ -118,7 +118,7 @@ namespace MMS_Master.Pages.FileOps
             {
                 string toHDPath = "C:\\MMSTemp1";
                 // If this copy does not return Success, the USB target receives nothing and the
-                // method simply logs its exit.
+                // job is cancelled.
                 if (ftpManager.RetryFtpCopyFileToHD(strTempFilePathInFrame, toHDPath, true, 5, 100) == FileOpError.Success)
                 {
                     strTempFilePathInFrame = toHDPath + "\\" + mActiveJobQueueItem.JobFileName;
@@ -127,6 +127,11 @@ namespace MMS_Master.Pages.FileOps
                         return;
 
                     hdManager.HDCopyFileToHD(strTempFilePathInFrame, mActiveJobQueueItem.JobTargetPath);
+                }
+                else
+                {
+                    Cancel();
+                    return;
                 }
             }
             else

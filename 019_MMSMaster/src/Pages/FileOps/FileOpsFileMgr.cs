@@ -130,8 +130,8 @@ namespace MMS_Master.Pages.FileOps
                 // USB targets are reached only through a local HD copy, so the file is first
                 // pulled from the frame into this folder.
                 string toHDPath = "C:\\MMSTemp1";
-                // If this copy does not return Success, nothing reaches the USB drive. Execution
-                // still continues to base.TransferFilesAfterSave.
+                // If this copy does not return Success, nothing reaches the USB drive and the job
+                // is cancelled.
                 if ( ftpManager.RetryFtpCopyFileToHD( strTempFilePathInFrame , toHDPath , true , 5 , 100 ) == FileOpError.Success )
                 {
                     // The staged file is addressed with a backslash because it now sits on local
@@ -143,6 +143,11 @@ namespace MMS_Master.Pages.FileOps
 
                     hdManager.HDCopyFileToHD( strTempFilePathInFrame , mActiveJobQueueItem.JobTargetPath );
                 }
+                else
+                {
+                    Cancel();
+                    return;
+                }
             }
             else // If save the file in HD/ftp
             {               
@@ -152,7 +157,7 @@ namespace MMS_Master.Pages.FileOps
                 ftpManager.RetryFtpCopyFileToHD( strTempFilePathInFrame , mActiveJobQueueItem.JobTargetPath , true , 5 , 100 );
             }
 
-            // Every path reaches this call except the cancel returns, including a staging copy
+            // Every path reaches this call except the cancel returns and a staging copy
             // that did not succeed.
             base.TransferFilesAfterSave();
 
