@@ -43,6 +43,7 @@ namespace MMS_Master.Pages.FileOps
         /// </summary>
         private static uint mJobIDCntr = 0;
         private static Queue<C_MainJobQueueItem> mMainFileOpsJobQueue = new Queue<C_MainJobQueueItem>();
+        private static readonly object mMainQueueLock = new object();
         public static C_MainJobQueueItem mActiveJobQueueItem = null;
         private static eDiskStatus mFtpLastToggleState = eDiskStatus.kDiskWaitingFTP1;
         private static bool gbBeforeJobStart = true;
@@ -532,7 +533,7 @@ namespace MMS_Master.Pages.FileOps
                                 jType,
                                 regFlagForTargetPath,
                                 0, isAttachSelected, isColorSelected, isHistoryFavouritesSelected, isDeviceControlPrefsSelected, 0);
-                        mMainFileOpsJobQueue.Enqueue(jobEntry);
+                        lock (mMainQueueLock) { mMainFileOpsJobQueue.Enqueue(jobEntry); }
                     }
 
                 }
@@ -577,7 +578,7 @@ namespace MMS_Master.Pages.FileOps
                 jobRegFlag,
                 0, false, false, false, false, 0);
 
-            mMainFileOpsJobQueue.Enqueue(jobEntry);
+            lock (mMainQueueLock) { mMainFileOpsJobQueue.Enqueue(jobEntry); }
             mJobIDCntr++;
             ProcessNextMainQueueEntry();
         }
@@ -638,7 +639,7 @@ namespace MMS_Master.Pages.FileOps
                     E_RegFileFlags.kClearAllRegisters,
                     fileSections, isAttachSelected, isColorSelected, isHistoryFavouritesSelected, isDeviceControlPrefsSelected, device);
 
-            mMainFileOpsJobQueue.Enqueue(jobEntry);
+            lock (mMainQueueLock) { mMainFileOpsJobQueue.Enqueue(jobEntry); }
             mJobIDCntr++;
             ProcessNextMainQueueEntry();
         }
@@ -647,6 +648,8 @@ namespace MMS_Master.Pages.FileOps
         {
             LogNut.LogManager.LogDebug("***ProcessNextMainQueueEntry ");
 
+            lock (mMainQueueLock)
+            {
             // Only Idle or MainQueueJobEnd may start the next job. In any other state the call
             // only logs, and pending entries stay queued until the running job ends and calls this
             // again.
@@ -690,6 +693,7 @@ namespace MMS_Master.Pages.FileOps
             else
             {
                 LogNut.LogManager.LogDebug("***ProcessNextMainQueueEntry - Invalid Job State , MenuJobState = " + MenuJobState);
+            }
             }
         }
 
@@ -759,7 +763,7 @@ namespace MMS_Master.Pages.FileOps
             // The pending queue is cleared before the active job is cancelled, so that job's end
             // finds nothing left to dequeue. Cancel is forwarded only while a load or save is
             // current.
-            mMainFileOpsJobQueue.Clear();
+            lock (mMainQueueLock) { mMainFileOpsJobQueue.Clear(); }
             if ((CurrentFileOpsJobType == E_FileOpsJobTypes.kFileOpsJobTypeLoading) ||
                 (CurrentFileOpsJobType == E_FileOpsJobTypes.kFileOpsJobTypeSaving))
             {
@@ -1587,6 +1591,7 @@ namespace MMS_Master.Pages.FileOps
                 // The inner exception message is appended to the log entry. The Exception status
                 // set here is not forwarded by OnFileOpsStatusEvent.
                 mCurrfileInfo.status = E_FileOpsStatus.Exception;
+                if (kDiskFTPCompleteTimer != null) kDiskFTPCompleteTimer.Stop();
                 string fileOpsFormat = "FileOpsBundleMgr.ProcessFileTransfer FAILED: {0}";
                 string message = string.Format(fileOpsFormat, ex.Message);
 
