@@ -581,9 +581,13 @@ namespace MMS_Master.Pages.FileOps
                     MMS_Master.Utility.FileFolderSystemHelper.DeleteFile(srcPath);
                     MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/DeleteLoadShowHistoryCompleted").InnerText;
                 }
-                MMS_Window_Model.GetInstance().Message = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SavingLoadShowHistory").InnerText;
-                System.IO.File.Copy("History_Favourite.xml", srcPath, true);
-                MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SaveLoadShowHistoryCompleted").InnerText;
+                // No load-show history has been written yet: there is nothing to save.
+                if (System.IO.File.Exists("LoadShowHistory.xml"))
+                {
+                    MMS_Window_Model.GetInstance().Message = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SavingLoadShowHistory").InnerText;
+                    System.IO.File.Copy("LoadShowHistory.xml", srcPath, true);
+                    MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SaveLoadShowHistoryCompleted").InnerText;
+                }
 
             }
             else
@@ -595,9 +599,12 @@ namespace MMS_Master.Pages.FileOps
                     ftpManager.FtpDeleteFile(srcPath);
                     MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/DeleteLoadShowHistoryCompleted").InnerText;
                 }
-                MMS_Window_Model.GetInstance().Message = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SavingLoadShowHistory").InnerText;
-                ftpManager.RetryHDCopyFileToFTP("History_Favourite.xml", dirPath, true, 5, 200);
-                MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SaveLoadShowHistoryCompleted").InnerText;
+                if (System.IO.File.Exists("LoadShowHistory.xml"))
+                {
+                    MMS_Window_Model.GetInstance().Message = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SavingLoadShowHistory").InnerText;
+                    ftpManager.RetryHDCopyFileToFTP("LoadShowHistory.xml", dirPath, true, 5, 200);
+                    MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/SaveLoadShowHistoryCompleted").InnerText;
+                }
             }
         }
 
@@ -660,8 +667,8 @@ namespace MMS_Master.Pages.FileOps
                 if (System.IO.File.Exists(srcPath))
                 {
                     MMS_Window_Model.GetInstance().Message = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/LoadingLoadShowHistory").InnerText;
-                    System.IO.File.Copy(srcPath, "History_Favourite.xml", true);
-                    UnsetReadOnlyAttributes("History_Favourite.xml");
+                    System.IO.File.Copy(srcPath, "LoadShowHistory.xml", true);
+                    UnsetReadOnlyAttributes("LoadShowHistory.xml");
                     MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("/MMS_Master/Message/LoadLoadShowHistoryCompleted").InnerText;
                 }
             }
@@ -679,7 +686,7 @@ namespace MMS_Master.Pages.FileOps
                     }
                     else if (ftpError == FileOpError.Success)
                     {
-                        UnsetReadOnlyAttributes("History_Favourite.xml");
+                        UnsetReadOnlyAttributes("LoadShowHistory.xml");
                         MMS_Window_Model.GetInstance().StaticMessage = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/LoadLoadShowHistoryCompleted").InnerText;
                     }
                 }
