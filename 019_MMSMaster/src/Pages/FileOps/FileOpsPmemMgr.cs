@@ -151,6 +151,7 @@ namespace MMS_Master.Pages.FileOps
 
         private void SaveThread()
         {
+            C_FileInfo fileInfo = mPMemFileInfo;
             workerThread = new Thread(() =>
             {
                 // Saves and loads lock the same object, so a second job started while one runs
@@ -160,50 +161,50 @@ namespace MMS_Master.Pages.FileOps
                     try
                     {
                         IsOpsInProgress = true;
-                        mPMemFileInfo.status = E_FileOpsStatus.InProgress;
-                        OnFileOpsStatusEvent(mPMemFileInfo);
+                        fileInfo.status = E_FileOpsStatus.InProgress;
+                        OnFileOpsStatusEvent(fileInfo);
 
                         // The registers come from the active job queue item, not from the
                         // regRanges argument. The queue item must therefore be set before this
                         // thread runs.
                         List<int> regList = AddRegInList(FileOpsMgrBase.mActiveJobQueueItem.JobRegRanges);
-                        if (IsRemoteStorage(mPMemFileInfo.targetPath))
+                        if (IsRemoteStorage(fileInfo.targetPath))
                         {
-                            if (!Directory.Exists(mPMemFileInfo.targetPath + "\\" + PMEMDIR))
+                            if (!Directory.Exists(fileInfo.targetPath + "\\" + PMEMDIR))
                             {
                                 // Cancellation is polled between steps. A return here skips the
                                 // success report and PMemSetState, because the IsOpsCancelled
                                 // setter has already reported Aborted.
                                 if (isOpsCancelled) return; //abort check
-                                Directory.CreateDirectory(mPMemFileInfo.targetPath + "\\" + PMEMDIR);
+                                Directory.CreateDirectory(fileInfo.targetPath + "\\" + PMEMDIR);
                             }
                             if (isOpsCancelled) return; //abort check
-                            Panel.Instance.SavePMEMFile(mPMemFileInfo.targetPath + "\\" + PMEMDIR, regList);
+                            Panel.Instance.SavePMEMFile(fileInfo.targetPath + "\\" + PMEMDIR, regList);
                         }
                         else
                         {
-                            if (!ftpManager.FtpFileOrFolderExists(mPMemFileInfo.targetPath + "/" + PMEMDIR))
+                            if (!ftpManager.FtpFileOrFolderExists(fileInfo.targetPath + "/" + PMEMDIR))
                             {
                                 if (isOpsCancelled) return; //abort check
-                                ftpManager.FtpCreateFolder(mPMemFileInfo.targetPath + "/" + PMEMDIR);
+                                ftpManager.FtpCreateFolder(fileInfo.targetPath + "/" + PMEMDIR);
                             }
                             if (isOpsCancelled) return; //abort check
-                            Panel.Instance.SavePMEMFile(mPMemFileInfo.targetPath + "/" + PMEMDIR, regList);
+                            Panel.Instance.SavePMEMFile(fileInfo.targetPath + "/" + PMEMDIR, regList);
                         }
                         if (isOpsCancelled) return; //abort check
                         IsOpsInProgress = false;
-                        mPMemFileInfo.status = E_FileOpsStatus.Successful;
-                        OnFileOpsStatusEvent(mPMemFileInfo);
+                        fileInfo.status = E_FileOpsStatus.Successful;
+                        OnFileOpsStatusEvent(fileInfo);
 
                         FileOpsMgrBase.PMemSetState(E_PMemStatus.kPMemStatusJobComplete);
                     }
                     catch (Exception ex)
                     {
                         IsOpsInProgress = false;
-                        mPMemFileInfo.status = E_FileOpsStatus.Exception;
+                        fileInfo.status = E_FileOpsStatus.Exception;
                         FileOpsHelper.LogFrameIsNotFullyOperationalStatus();
-                        FireFileOpsStatusEvent(mPMemFileInfo.name, mPMemFileInfo.fileType, mPMemFileInfo.operation,
-                                               mPMemFileInfo.status, mPMemFileInfo.regRange, ex.Message );
+                        FireFileOpsStatusEvent(fileInfo.name, fileInfo.fileType, fileInfo.operation,
+                                               fileInfo.status, fileInfo.regRange, ex.Message );
                         LogManager.LogException(ex);
                         
                         FileOpsMgrBase.PMemSetState(E_PMemStatus.kPMemStatusExitedWithError);
@@ -215,6 +216,7 @@ namespace MMS_Master.Pages.FileOps
 
         private void LoadThread()
         {
+            C_FileInfo fileInfo = mPMemFileInfo;
             workerThread = new Thread(() => 
             { 
                 lock (this)
@@ -222,39 +224,39 @@ namespace MMS_Master.Pages.FileOps
                     try
                     {
                         IsOpsInProgress = true;
-                        mPMemFileInfo.status = E_FileOpsStatus.InProgress;
-                        OnFileOpsStatusEvent(mPMemFileInfo);
+                        fileInfo.status = E_FileOpsStatus.InProgress;
+                        OnFileOpsStatusEvent(fileInfo);
 
                         LogManager.LogDebug("***PMem LoadReg for Range(" + FileOpsMgrBase.mActiveJobQueueItem.JobRegRanges +
                                             ") offset (" + FileOpsMgrBase.mActiveJobQueueItem.JobOffset + 
-                                            ") Targetpath = " + mPMemFileInfo.targetPath);
+                                            ") Targetpath = " + fileInfo.targetPath);
 
                         List<int> regList = AddRegInList(FileOpsMgrBase.mActiveJobQueueItem.JobRegRanges);
  
-                        if (IsRemoteStorage(mPMemFileInfo.targetPath))
+                        if (IsRemoteStorage(fileInfo.targetPath))
                         {
                             if (isOpsCancelled) return; //abort check
-                            Panel.Instance.LoadPMEMFile(mPMemFileInfo.targetPath + "\\" + PMEMDIR, regList, FileOpsMgrBase.mActiveJobQueueItem.JobOffset);
+                            Panel.Instance.LoadPMEMFile(fileInfo.targetPath + "\\" + PMEMDIR, regList, FileOpsMgrBase.mActiveJobQueueItem.JobOffset);
                         }
                         else
                         {
                             if (isOpsCancelled) return; //abort check
-                            Panel.Instance.LoadPMEMFile(mPMemFileInfo.targetPath + "/" + PMEMDIR, regList, FileOpsMgrBase.mActiveJobQueueItem.JobOffset);
+                            Panel.Instance.LoadPMEMFile(fileInfo.targetPath + "/" + PMEMDIR, regList, FileOpsMgrBase.mActiveJobQueueItem.JobOffset);
                         }
 
                         if (isOpsCancelled) return; //abort check
                         IsOpsInProgress = false;
-                        mPMemFileInfo.status = E_FileOpsStatus.Successful;
-                        OnFileOpsStatusEvent(mPMemFileInfo);
+                        fileInfo.status = E_FileOpsStatus.Successful;
+                        OnFileOpsStatusEvent(fileInfo);
                         FileOpsMgrBase.PMemSetState(E_PMemStatus.kPMemStatusJobComplete);
                     }
                     catch (Exception ex)
                     {
                         IsOpsInProgress = false;
-                        mPMemFileInfo.status = E_FileOpsStatus.Exception;
+                        fileInfo.status = E_FileOpsStatus.Exception;
                         FileOpsHelper.LogFrameIsNotFullyOperationalStatus();
-                        FireFileOpsStatusEvent(mPMemFileInfo.name, mPMemFileInfo.fileType, mPMemFileInfo.operation,
-                            mPMemFileInfo.status, mPMemFileInfo.regRange, ex.Message);
+                        FireFileOpsStatusEvent(fileInfo.name, fileInfo.fileType, fileInfo.operation,
+                            fileInfo.status, fileInfo.regRange, ex.Message);
                         LogManager.LogException(ex);
                         
                         FileOpsMgrBase.PMemSetState(E_PMemStatus.kPMemStatusExitedWithError);
