@@ -825,7 +825,7 @@ namespace MMS_Master.Pages.FileOps
                             // Must stay in step with the names built by GetRegFileName.
                             // "EMEM012.gvr" gives 12 and "RMEM07.gvy" gives 7, while "macro5.gvg"
                             // is not matched.
-                            Match verificationMatch = Regex.Match(f.Name, @"^[A-Za-z]{4,5}[0-9]{2,3}\.[A-Za-z]{3}$");
+                            Match verificationMatch = Regex.Match(f.Name, @"^[A-Za-z]{4,5}[0-9]{2,3}\.([A-Za-z]{3}|[A-Za-z]{8})$");
                             if (verificationMatch.Success)
                             {
                                 // The first run of digits is the register number; Convert.ToInt32
@@ -853,7 +853,7 @@ namespace MMS_Master.Pages.FileOps
                                || (f.Extension.ToUpper() == ".GVY") || (f.Extension.ToUpper() == ".GVB")
                                || (f.Extension.ToUpper() == ".DALNONEX")))
                         {
-                            Match verificationMatch = Regex.Match(f.Name, @"^[A-Za-z]{4,5}[0-9]{2,3}\.[A-Za-z]{3}$");
+                            Match verificationMatch = Regex.Match(f.Name, @"^[A-Za-z]{4,5}[0-9]{2,3}\.([A-Za-z]{3}|[A-Za-z]{8})$");
                             if (verificationMatch.Success)
                             {
                                 string reg3datDigit = Regex.Match(f.Name, @"\d+").Value;
