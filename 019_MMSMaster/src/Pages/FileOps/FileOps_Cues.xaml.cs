@@ -172,11 +172,11 @@ namespace MMS_Master.Pages.FileOps
                 bool? result = _keypad.ShowDialog();
 
                 // non-cancelled (valid input) close
-                if (result.HasValue && ((bool)_keypad.Tag))
+                if (result.HasValue && true.Equals(_keypad.Tag))
                 {
                     text.Text = _keypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && false.Equals(_keypad.Tag))
                 {
                     ShowErrorDialog();
                 }
@@ -223,11 +223,11 @@ namespace MMS_Master.Pages.FileOps
                 bool? result = swrKeypad.ShowDialog();
 
                 // non-cancelled (valid input) close
-                if (result.HasValue && ((bool)swrKeypad.Tag))
+                if (result.HasValue && true.Equals(swrKeypad.Tag))
                 {
                     text.Text = swrKeypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && false.Equals(swrKeypad.Tag))
                 {
                     ShowErrorDialog();
                 }
@@ -574,6 +574,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                _keypad.Tag = null;
                 _keypad.Visibility = System.Windows.Visibility.Collapsed;
             }
             catch (Exception ex)
@@ -628,6 +629,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                swrKeypad.Tag = null;
                 swrKeypad.Visibility = System.Windows.Visibility.Collapsed;
             }
             catch (Exception ex)
