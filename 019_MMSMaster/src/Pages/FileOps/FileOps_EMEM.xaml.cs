@@ -168,11 +168,11 @@ namespace MMS_Master.Pages.FileOps
 
                 bool? result = _keypad.ShowDialog();
 
-                if (result.HasValue && (bool)_keypad.Tag)
+                if (result.HasValue && true.Equals(_keypad.Tag))
                 {
                     registerTB.Text = _keypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && _keypad.Tag != null)
                 {
                     ShowErrorDialog();
                 }
@@ -224,11 +224,11 @@ namespace MMS_Master.Pages.FileOps
 
                 bool? result = _swrKeypad.ShowDialog();
 
-                if (result.HasValue && (bool)_swrKeypad.Tag)
+                if (result.HasValue && true.Equals(_swrKeypad.Tag))
                 {
                     startRegisterTB.Text = _swrKeypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && _swrKeypad.Tag != null)
                 {
                     ShowErrorDialog();
                 }
@@ -568,6 +568,7 @@ namespace MMS_Master.Pages.FileOps
 		{
 			try
 			{
+				_keypad.Tag = null;
 				_keypad.Visibility = Visibility.Hidden;
 			}
 			catch (Exception exc)
@@ -613,6 +614,7 @@ namespace MMS_Master.Pages.FileOps
 		{
 			try
 			{
+				_swrKeypad.Tag = null;
 				_swrKeypad.Visibility = Visibility.Hidden;
 			}
 			catch (Exception exc)

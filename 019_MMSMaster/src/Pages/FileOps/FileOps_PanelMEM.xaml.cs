@@ -237,11 +237,11 @@ namespace MMS_Master.Pages.FileOps
                 _swrKeypad.Topmost = true;
                 bool? result = _swrKeypad.ShowDialog();
 
-                if (result.HasValue && (bool)_swrKeypad.Tag)
+                if (result.HasValue && true.Equals(_swrKeypad.Tag))
                 {
                     tb.Text = _swrKeypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && _swrKeypad.Tag != null)
                 {
                     ShowErrorDialog();                    
                 }
@@ -578,6 +578,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                _swrKeypad.Tag = null;
                 _swrKeypad.Visibility = Visibility.Collapsed;
             }
             catch (Exception ex)
