@@ -162,7 +162,8 @@ namespace MMS_Master.Pages.FileOps
                 }
 
                 // Tag is reset so that only a fresh acceptance by Register_Enter updates the text
-                // box. Any other return that has a value shows the invalid-range dialog.
+                // box. Cancel clears Tag and shows nothing; any other return that has a value
+                // shows the invalid-range dialog.
                 _keypad.Tag = false;
                 // Same full range as the "All" option and GetRegRangeInString. Keep these literals
                 // in step.
@@ -174,11 +175,11 @@ namespace MMS_Master.Pages.FileOps
                 _keypad.Topmost = true;
 
                 bool? result = _keypad.ShowDialog();
-                if (result.HasValue && (bool)_keypad.Tag == true)
+                if (result.HasValue && true.Equals(_keypad.Tag))
                 {
                     textBox.Text = _keypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && _keypad.Tag != null)
                 {
                     ShowErrorDialog();
                 }
@@ -234,11 +235,11 @@ namespace MMS_Master.Pages.FileOps
                 string headerMsg = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/EnterStartRegister").InnerText;
                 _swrKeypad.HeaderMsg = headerMsg;
                 bool? result = _swrKeypad.ShowDialog();
-                if (result.HasValue && (bool)_swrKeypad.Tag == true)
+                if (result.HasValue && true.Equals(_swrKeypad.Tag))
                 {
                     textBox.Text = _swrKeypad.Input.ToString();
                 }
-                else if (result.HasValue)
+                else if (result.HasValue && _swrKeypad.Tag != null)
                 {
                     ShowErrorDialog();
                 }
@@ -594,6 +595,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                _keypad.Tag = null;
                 _keypad.Visibility = Visibility.Hidden;
             }
             catch (System.Exception exc)
@@ -636,6 +638,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                _swrKeypad.Tag = null;
                 _swrKeypad.Visibility = Visibility.Hidden;
             }
             catch (System.Exception exc)
