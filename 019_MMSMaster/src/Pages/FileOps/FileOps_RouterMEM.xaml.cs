@@ -132,16 +132,16 @@ namespace MMS_Master.Pages.FileOps
                 var returnValue = _keypad.ShowDialog();
 
                 // Tag is set only in Register_Enter, true unless the keypad reports ERRORCODE. The
-                // text box is updated only when Tag is true; otherwise the invalid-range dialog is
-                // shown.
-                if (returnValue.HasValue && (bool)_keypad.Tag)
+                // text box is updated only when Tag is true; Cancel clears Tag and shows nothing;
+                // otherwise the invalid-range dialog is shown.
+                if (returnValue.HasValue && true.Equals(_keypad.Tag))
                 {
                     //If True
                     textBox.Text = _keypad.Input.ToString();
                 }
                 else
                 {
-                    if (returnValue.HasValue)
+                    if (returnValue.HasValue && _keypad.Tag != null)
                     {
                         //If False
                         ShowErrorDialog();
@@ -203,14 +203,14 @@ namespace MMS_Master.Pages.FileOps
                 swrKeypad.HeaderMsg = macroInputMacroName;
                 var returnValue = swrKeypad.ShowDialog();
 
-                if (returnValue.HasValue && (bool)swrKeypad.Tag)
+                if (returnValue.HasValue && true.Equals(swrKeypad.Tag))
                 {
                     //If True
                     textBox.Text = swrKeypad.Input.ToString();
                 }
                 else
                 {
-                    if (returnValue.HasValue)
+                    if (returnValue.HasValue && swrKeypad.Tag != null)
                     {
                         //If False
                         ShowErrorDialog();
@@ -520,6 +520,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                _keypad.Tag = null;
                 _keypad.Visibility = Visibility.Collapsed;
             }
             catch (Exception exp) { LogManager.LogException(exp); }
@@ -558,6 +559,7 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
+                swrKeypad.Tag = null;
                 swrKeypad.Visibility = Visibility.Collapsed;
             }
             catch (Exception exp) { LogManager.LogException(exp); }
