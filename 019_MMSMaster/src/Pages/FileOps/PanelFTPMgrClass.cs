@@ -95,7 +95,16 @@ namespace MMS_Master.Pages.FileOps
                         switch (_directoryListStyle)
                         {
                             case FileListStyle.UnixStyle:
-                                f = ParseFileStructFromUnixStyleRecord(s);
+                                // A record that is not an entry, such as a "total" header, keeps
+                                // the preset name and is dropped.
+                                try
+                                {
+                                    f = ParseFileStructFromUnixStyleRecord(s);
+                                }
+                                catch (Exception)
+                                {
+                                    LogManager.LogDebug("Skipping FTP listing line: " + s);
+                                }
                                 break;
                             case FileListStyle.WindowsStyle:
                                 f = ParseFileStructFromWindowsStyleRecord(s);
@@ -424,6 +433,11 @@ namespace MMS_Master.Pages.FileOps
 
             FtpFileInfo[] fileInfos = FtpGetListDirectoryDetails(basePath);
 
+            if (fileInfos == null)
+            {
+                return false;
+            }
+
             foreach (FtpFileInfo fi in fileInfos)
             {
                 // Case-insensitive match against the full path as GetList builds it, so a trailing
@@ -558,10 +572,6 @@ namespace MMS_Master.Pages.FileOps
                 }
                 destPath = destPath + "\\" + localName;
 
-                // FileMode.Create truncates an existing file of the same name before the transfer
-                // starts.
-                os = new FileStream(destPath, FileMode.Create);
-
                 FtpWebRequest remoteServer = CreateWebRequest(WebRequestMethods.Ftp.DownloadFile, fileName);
 
                 remoteServer.Proxy = null;
@@ -570,6 +580,10 @@ namespace MMS_Master.Pages.FileOps
                 remoteServer.UseBinary = true;
 
                 ftpResponse = remoteServer.GetResponse() as FtpWebResponse;
+
+                // The local file is created only after the server has accepted the download;
+                // FileMode.Create truncates an existing file of the same name.
+                os = new FileStream(destPath, FileMode.Create);
 
                 str = ftpResponse.GetResponseStream();
 
@@ -635,6 +649,10 @@ namespace MMS_Master.Pages.FileOps
                 if (Download(folderName, destPath, turnOnWinMsg))
                 {
                     return true;
+                }
+                if (isOpCancelled)
+                {
+                    return false;
                 }
                 retryCount--;
 
