@@ -135,7 +135,7 @@ namespace MMS_Master.Pages.ImageStore
                             // Compares counts only, not contents, and lists the folder again on
                             // each evaluation. With no clips on disk and nothing selected, 0
                             // equals 0 and the box shows checked.
-                            if (allclips.Count == LibraryHelper.GetAllClips(currClipPath).Count)
+                            if (selClips.Count == LibraryHelper.GetAllClips(currClipPath).Count)
                                 return true;
                             else
                                 return false;
