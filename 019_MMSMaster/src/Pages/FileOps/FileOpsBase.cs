@@ -188,11 +188,11 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
-                // If called from a non-UI thread, the check is re-posted to the UI thread and this
-                // call falls through to return false. The posted call's result goes nowhere.
+                // If called from a non-UI thread, the check runs on the UI thread and its result
+                // is returned.
                 if (uiDispatcher != null && !uiDispatcher.CheckAccess())
                 {
-                    uiDispatcher.BeginInvoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInFrameCallBack(OnIsFreeSpaceAvailableInFrame));
+                    return (bool)uiDispatcher.Invoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInFrameCallBack(OnIsFreeSpaceAvailableInFrame));
                 }
                 else
                 {
@@ -262,11 +262,11 @@ namespace MMS_Master.Pages.FileOps
         {
             try
             {
-                // Same threading rule as the frame check: an off-thread call returns false and the
-                // re-posted check's result is discarded.
+                // Same threading rule as the frame check: an off-thread call runs the check on the
+                // UI thread and returns its result.
                 if (uiDispatcher != null && !uiDispatcher.CheckAccess())
                 {
-                    uiDispatcher.BeginInvoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInHDCallBack(OnIsFreeSpaceAvailableInHD));
+                    return (bool)uiDispatcher.Invoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInHDCallBack(OnIsFreeSpaceAvailableInHD));
                 }
                 else
                 {
@@ -1129,8 +1129,9 @@ namespace MMS_Master.Pages.FileOps
                         string sourceExt = fileName.Substring(pos);
                         if (sourceExt.ToUpper() == ext)
                         {
-                            int reg = Convert.ToInt32(filenameWithoutExt.Substring(regFileType.Length));
-                            if (IsValidReg(reg, defaultRegRange))
+                            string tmpReg = filenameWithoutExt.Length >= regFileType.Length ? filenameWithoutExt.Substring(regFileType.Length) : String.Empty;
+                            int reg;
+                            if (int.TryParse(tmpReg, out reg) && IsValidReg(reg, defaultRegRange))
                             {
                                 regNumList.Add(reg);
                             }
@@ -1525,11 +1526,10 @@ namespace MMS_Master.Pages.FileOps
                 }
                 else
                 {
-                    // Precondition: targetPath contains a '.'. Otherwise LastIndexOf gives -1 and
-                    // Substring throws, and that exception is not caught here. Example:
-                    // ".../show.gvv" gives ".gvv".
+                    // A targetPath without a '.' gives an empty ext, so nothing is created.
+                    // Example: ".../show.gvv" gives ".gvv".
                     int extentPos = targetPath.LastIndexOf(".");
-                    string ext = targetPath.Substring(extentPos);
+                    string ext = extentPos >= 0 ? targetPath.Substring(extentPos) : String.Empty;
 
                     // A .GVV target is a folder, so it is created before the copy writes into it.
                     if (ext.ToUpper() == ".GVV")
@@ -1571,7 +1571,7 @@ namespace MMS_Master.Pages.FileOps
                 else
                 {
                     int extentPos = targetPath.LastIndexOf(".");
-                    string ext = targetPath.Substring(extentPos);
+                    string ext = extentPos >= 0 ? targetPath.Substring(extentPos) : String.Empty;
 
                     if (ext.ToUpper() == ".GVV")
                     {

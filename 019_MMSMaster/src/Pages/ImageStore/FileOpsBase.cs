@@ -103,6 +103,7 @@ namespace MMS_Master.Pages.ImageStore
             // target and method.
             UtilitiesPanel.UtilityStatus -= new UtilitiesPanel.UtilityStatusHandler(OnUtilityStatusMsg);
             UtilitiesPanel.CopyPasteIsReady -= new UtilitiesPanel.CopyPasteIsReadyHandler(OnCopyPasteIsReady);
+            UtilitiesPanel.CopyPasteStarted -= new UtilitiesPanel.CopyPasteStartedHandler(OnCopyPasteStarted);
             UtilitiesPanel.DeleteIsReady -= new UtilitiesPanel.DeleteIsReadyHandler(OnDeleteIsReady);
             UtilitiesPanel.UtilityControlEvent -= new UtilitiesPanel.UtilityControlEventHandler(OnUtilityControlEvent);
         }
@@ -169,7 +170,7 @@ namespace MMS_Master.Pages.ImageStore
             {
                 if (uiDispatcher != null && !uiDispatcher.CheckAccess())
                 {
-                    uiDispatcher.BeginInvoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInFrameCallBack(OnIsFreeSpaceAvailableInFrame));
+                    return (bool)uiDispatcher.Invoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInFrameCallBack(OnIsFreeSpaceAvailableInFrame));
                 }
                 else
                 {
@@ -239,7 +240,7 @@ namespace MMS_Master.Pages.ImageStore
             {
                 if (uiDispatcher != null && !uiDispatcher.CheckAccess())
                 {
-                    uiDispatcher.BeginInvoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInHDCallBack(OnIsFreeSpaceAvailableInHD));
+                    return (bool)uiDispatcher.Invoke(DispatcherPriority.Send, new OnIsFreeSpaceAvailableInHDCallBack(OnIsFreeSpaceAvailableInHD));
                 }
                 else
                 {
@@ -1341,7 +1342,7 @@ namespace MMS_Master.Pages.ImageStore
                 else
                 {
                     int pos = targetPath.LastIndexOf(".");
-                    String targetExt = targetPath.Substring(pos);
+                    String targetExt = pos >= 0 ? targetPath.Substring(pos) : String.Empty;
                     if (targetExt.ToUpper() == ".GVV")//Folder.
                     {
                         FTPManager.FtpCreateDirectories(targetPath);
@@ -1373,7 +1374,7 @@ namespace MMS_Master.Pages.ImageStore
                     // as a local directory now. Any other missing name is left for the caller to
                     // write.
                     int pos = targetPath.LastIndexOf(".");
-                    String targetExt = targetPath.Substring(pos);
+                    String targetExt = pos >= 0 ? targetPath.Substring(pos) : String.Empty;
                     if (targetExt.ToUpper() == ".GVV")//Folder.
                     {
                         Directory.CreateDirectory(targetPath);
@@ -1527,11 +1528,10 @@ namespace MMS_Master.Pages.ImageStore
                         {
                             // Only the length of the type-name prefix is used; the prefix text
                             // itself is never compared. "EMEM5.GVR" and "xxxx5.GVR" both give 5.
-                            // If the remainder is not a number, Convert.ToInt32 throws, and
-                            // nothing in this method catches it.
-                            String tmpReg = filenameWithoutExt.Substring(regFileType.Length);
-                            int reg = Convert.ToInt32(tmpReg);
-                            if (IsValidReg(reg, defaultRegRange))
+                            // If the remainder is not a number, the file is skipped.
+                            String tmpReg = filenameWithoutExt.Length >= regFileType.Length ? filenameWithoutExt.Substring(regFileType.Length) : String.Empty;
+                            int reg;
+                            if (Int32.TryParse(tmpReg, out reg) && IsValidReg(reg, defaultRegRange))
                             {
                                 regNumList.Add(reg);
                             }
