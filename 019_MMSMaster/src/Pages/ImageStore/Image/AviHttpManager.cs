@@ -361,9 +361,9 @@ namespace MMS_Master.Pages.ImageStore.Image
         {
             try
             {
-                // Subscribers are called only when a bitmap exists, so a Failed with no bitmap
-                // notifies nobody. The temp file is deleted in every case.
-                if (ThumbnailDownloadEvent != null && BitMapSource != null)
+                // Subscribers are called for Failed, and for Completed only when a bitmap exists.
+                // The temp file is deleted in every case.
+                if (ThumbnailDownloadEvent != null && (BitMapSource != null || downloadType == DownloadEventType.Failed))
                 {
                     // get the event and invoke the handler
                     ThumbnailDownloadEvent(imageID, BitMapSource, downloadType);
