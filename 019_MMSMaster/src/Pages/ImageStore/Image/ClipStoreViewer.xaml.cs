@@ -796,7 +796,8 @@ namespace MMS_Master.Pages.ImageStore.Image
 
             if (!input.Contains("."))
             {
-                ImageID = Convert.ToUInt32(input);
+                if (!uint.TryParse(input, out ImageID))
+                    return;
                 SetSelectImageID(ImageID, false);
             }
             else
@@ -811,10 +812,11 @@ namespace MMS_Master.Pages.ImageStore.Image
                     int outIdx = 0;
                     //switch by channel
                     string[] parts = input.Split('.');
-                    if (parts.Length.Equals(2))
+                    if (parts.Length.Equals(2)
+                        && uint.TryParse(parts[0], out ImageID)
+                        && int.TryParse(parts[1], out outIdx))
                     {
-                        ImageID = Convert.ToUInt32(parts[0]);
-                        outIdx = Convert.ToInt32(parts[1]) - 1;
+                        outIdx -= 1;
                         if (outIdx >= 0
                             && outIdx < SystemResources.Frame.ImageStore.NumberOfImageStoreOutput
                             && (bool)SystemResources.Frame.ImageStore.ImageStoreOutputList[outIdx].IsEnabled.Property)
