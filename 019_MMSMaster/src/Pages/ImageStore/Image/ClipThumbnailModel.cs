@@ -91,9 +91,15 @@ namespace MMS_Master.Pages.ImageStore.Image
             Uri source;
             if (Uri.TryCreate(ThumbnailUrl, UriKind.RelativeOrAbsolute, out source))
             {
-                // Only one download manager exists at a time. A new one is created only when none
-                // exists or the previous one was disposed. A URL that fails to parse starts
+                // Only one download manager exists at a time. A download still in progress is
+                // dropped so that the current URL is fetched. A URL that fails to parse starts
                 // nothing.
+                if (httpManager != null && !httpManager.IsDispose)
+                {
+                    httpManager.ThumbnailDownloadEvent -= new AviHttpManager.ThumbnailDownloadHandler(OnThumbnailDownloadEvent);
+                    httpManager.Dispose();
+                    httpManager = null;
+                }
                 if (httpManager == null || (httpManager !=null && httpManager.IsDispose))
                 {
                     httpManager = new AviHttpManager(ImageID, source);
