@@ -548,8 +548,9 @@ namespace MMS_Master.Pages.ImageStore
                             {
                                 var trimTimecode = TimeCodeConverter.GetTimeCodeFromString(trim, type,PageHelper.IsVideoFrameRateSlowProgressive());
 
-                                clipsKeypad.Input = TimeCodeConverter.GetTimeCodeString(inPointTimecode - trimTimecode, type, "",
-                                    PageHelper.IsVideoFrameRateSlowProgressive());
+                                if (trimTimecode <= inPointTimecode)
+                                    clipsKeypad.Input = TimeCodeConverter.GetTimeCodeString(inPointTimecode - trimTimecode, type, "",
+                                        PageHelper.IsVideoFrameRateSlowProgressive());
                             }
                         }
                         else

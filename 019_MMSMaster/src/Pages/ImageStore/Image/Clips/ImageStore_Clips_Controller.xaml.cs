@@ -419,7 +419,8 @@ namespace MMS_Master.Pages.ImageStore.Image.Clips
 							if (TimeCodeCalculator.ValidateTimeCode(ref newTrim, videoFrameRate))
 							{
 								uint trimCount = TimeCodeCalculator.GetTimeCodeFromString(newTrim, videoFrameRate, false);
-								keypad.Input = TimeCodeCalculator.GetTimeCodeString(startTimeCode - trimCount, videoFrameRate, "", false);
+								if (trimCount <= startTimeCode)
+									keypad.Input = TimeCodeCalculator.GetTimeCodeString(startTimeCode - trimCount, videoFrameRate, "", false);
 							}
 						}
 						else
