@@ -351,6 +351,8 @@ namespace MMS_Master.Pages.ImageStore.Image.KayenneStills
 
             if (!input.Contains("."))
             {
+                if (input.Length == 0)
+                    return;
                 id = Convert.ToUInt32(input);
                 SetSelectImageID(id);
             }
@@ -365,7 +367,7 @@ namespace MMS_Master.Pages.ImageStore.Image.KayenneStills
                 {
                     int selectedIndex = 0;
                     string[] Value = input.Split(new char[] { '.' });
-                    if (Value.Length.Equals(2))
+                    if (Value.Length.Equals(2) && Value[0].Length > 0 && Value[1].Length > 0)
                     {
                         id = Convert.ToUInt32(Value[0]);
                         // The channel number is 1-based, so "12.2" picks ProgramList[1].
