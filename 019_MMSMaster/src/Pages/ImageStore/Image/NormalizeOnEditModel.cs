@@ -38,9 +38,9 @@ namespace MMS_Master.Pages.ImageStore.Image
             // Check to see if the master index is out of range
             if (parent.MasterIndex >= 0 && parent.MasterIndex < SystemResources.Frame.ImageStore.NumberOfImageStoreOutput)
             {
-                // Writes the inverse of the shown value, so each call flips the device setting;
+                // Writes the shown value to the device setting;
                 // the shown value is only re-read when ClipID changes.
-                SystemResources.Frame.StillStore.NormalizeImageOnEdit.Property = !NormalizeOnEditValue;
+                SystemResources.Frame.StillStore.NormalizeImageOnEdit.Property = NormalizeOnEditValue;
             }
         }
         void OnParentPropertyChanged(object sender, PropertyChangedEventArgs e)
