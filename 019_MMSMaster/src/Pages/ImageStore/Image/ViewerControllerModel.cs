@@ -30,6 +30,7 @@ namespace MMS_Master.Pages.ImageStore.Image
            Modifier = new ChangeDescModel(parent);
            CacheInfo = new CacheInformationModel(parent);
            ViewerType = new ThumbnailViewController(parent);
+           FreezePanel = new FreezePanelModel();
        }
    }
 }
