@@ -1882,6 +1882,7 @@ namespace MMS_Master.Pages.ImageStore
                     string msg = LocalizationMgr.Instance.SelectSingleNode(LocalizationTable.ImageStoreBackupRestoreTable.NoDefinedBackupPath).InnerText;
                     ShowErrorMsg(msg);
                     AddBackUpStatusMsgList(msg);
+                    ResetBackupRestoreFlags();
                     return;
                 }
 
@@ -2992,7 +2993,7 @@ namespace MMS_Master.Pages.ImageStore
         /// </summary>
         private void MoveImageFromISFTPtoDisk(CplClient.JobItem jobItem)
         {
-            PendingJobCount++;
+            Interlocked.Increment(ref PendingJobCount);
             MoveImageFromISFTPtoDiskThread = new Thread(() =>
             {
                 // The lock serialises the moves. Concurrent job completions queue here, so files
@@ -3002,7 +3003,7 @@ namespace MMS_Master.Pages.ImageStore
                 // runs.
                 lock (this)
                 {
-                    PendingJobCount--;
+                    Interlocked.Decrement(ref PendingJobCount);
 
                     if (BackupRestoreCanceled)
                     {
