@@ -70,7 +70,7 @@ namespace MMS_Master.Pages.ImageStore
                 if (this.itemCount != value)
                 {
                     this.itemCount = value;
-                    this.OnPropertyChanged("CurrentPath");
+                    this.OnPropertyChanged("ItemCount");
                 }
             }
         }
@@ -85,7 +85,8 @@ namespace MMS_Master.Pages.ImageStore
             set
             {
                 selectedPaths = value;
-                this.OnPropertyChanged("CurrentPath");
+                this.OnPropertyChanged("SelectedPaths");
+                this.OnPropertyChanged("IsSelectedPathEmpty");
             }
         }
 
