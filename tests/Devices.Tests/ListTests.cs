@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using CplClient;
 using Devices;
 using SharedEnums;
@@ -53,6 +55,121 @@ namespace Devices.Tests
         public void MacroLogIsAMacroStatusListOfTheFrame()
         {
             Assert.True(fixture.WaitFor(() => Frame.Instance.ListCollection.MacroLog is ListMacroStatus));
+        }
+    
+
+        // The mended list handlers of Devices (first part): a rename keeps the source's other
+        // values, every job removed before the list completes is reported, a flow is changed and
+        // deleted by its handle.
+
+        /// <summary>
+        /// Subscribes the list again and waits up to 10 s for the frame's whole list to be reported.
+        /// </summary>
+        bool Resubscribe(ListEngSource list)
+        {
+            return fixture.ChangeAndWaitForListReady(list, () => fixture.OnUI(() => { list.Unsubscribe(); list.Subscribe(); return true; }));
+        }
+
+        [Fact]
+        public void RenamingAnEngineeringSourceKeepsItsRightEyeCrosspointsAndKeyTiming()
+        {
+            ListEngSource sources = Frame.Instance.ListCollection.EngSourceList;
+            fixture.FrameSide.CreateListSubscription().SetEngSourceListItem(sources.DID, sources.LID, sources.ListNumber,
+                new EngSourceItem { EngSourceID = 41, EngSourceName = "Src41", RouterSrcName = "", CameraSrcName = "", VideoXptR = 12, KeyXptR = 13, KeyTiming = 2 });
+            Assert.True(Resubscribe(sources));
+
+            sources.SetEngSrcName("Renamed", 41);
+            Assert.True(Resubscribe(sources));
+            using (sources.DataLock.AcquireLock())
+            {
+                ListEngSource.EngSrcItem source = sources.ItemList.Single(s => s.EngSourceID == 41);
+                Assert.Equal("Renamed", source.EngSourceName);
+                Assert.Equal((ushort)12, source.VideoInputRight);
+                Assert.Equal((ushort)13, source.SourceKeyInputRight);
+                Assert.Equal((ushort)2, source.SourceKeyTiming);
+            }
+        }
+
+        [Fact]
+        public void EveryJobRemovedBeforeTheListCompletesIsReportedCompleted()
+        {
+            ListJob jobs = (ListJob)Frame.Instance.ListCollection.JobList;
+            CPLClientDotNet.CPLListSubscription frameLists = fixture.FrameSide.CreateListSubscription();
+            Func<bool> resubscribe = () =>
+            {
+                ManualResetEvent ready = new ManualResetEvent(false);
+                ListJob.JobListReadyDeleg handler = () => ready.Set();
+                jobs.JobListReady += handler;
+                try
+                {
+                    fixture.OnUI(() => { jobs.Unsubscribe(); jobs.Subscribe(); return true; });
+                    return ready.WaitOne(TimeSpan.FromSeconds(10));
+                }
+                finally
+                {
+                    jobs.JobListReady -= handler;
+                }
+            };
+            frameLists.SetJobItem(jobs.DID, jobs.LID, jobs.ListNumber, new JobItem { ImageID = 501, State = 100, Path = "", User = "", Pass = "", Desc = "" });
+            frameLists.SetJobItem(jobs.DID, jobs.LID, jobs.ListNumber, new JobItem { ImageID = 502, State = 100, Path = "", User = "", Pass = "", Desc = "" });
+            Assert.True(resubscribe());
+            uint[] handles = fixture.OnUI(() => jobs.ItemList.Where(j => j.ImageID == 501 || j.ImageID == 502).Select(j => j.ItemHandle).ToArray());
+            Assert.Equal(2, handles.Length);
+
+            List<uint> completed = new List<uint>();
+            ListJob.JobCompletedDeleg onCompleted = job => { lock (completed) completed.Add(job.ImageID); };
+            jobs.JobCompleted += onCompleted;
+            try
+            {
+                // Both leave the list before it is sent complete again.
+                foreach (uint handle in handles)
+                {
+                    frameLists.SetJobItem(jobs.DID, jobs.LID, jobs.ListNumber, new JobItem { ItemHandle = handle, ItemStatus = (ushort)E_ListItemStatusStates.DeletedItem, Path = "", User = "", Pass = "", Desc = "" });
+                }
+                Assert.True(fixture.WaitFor(() => !jobs.ItemList.Any(j => j.ImageID == 501 || j.ImageID == 502)));
+                Assert.True(resubscribe());
+                lock (completed)
+                {
+                    Assert.Equal(new uint[] { 501, 502 }, completed.OrderBy(id => id).ToArray());
+                }
+            }
+            finally
+            {
+                jobs.JobCompleted -= onCompleted;
+            }
+        }
+
+        [Fact]
+        public void AFlowIsChangedAndDeletedInTheDisplayListByItsHandle()
+        {
+            // A list of its own (number 2), so the frame's flow list 1 stays as other cases left it.
+            ListFlows flows = fixture.OnUI(() =>
+            {
+                ListFlows list = new ListFlows(E_LID.kListFlows, (E_DID)0x62000000, 2, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq);
+                list.Subscribe();
+                return list;
+            });
+            CPLClientDotNet.CPLListSubscription frameLists = fixture.FrameSide.CreateListSubscription();
+            Func<string, FlowItem> flow = name => new FlowItem { Name = name, SystemName = "Sys", Alias = "", Identifier = "", FabricId = "", FillFlowId = "", CutFlowId = "", AudioFlowId = "", AncFlowId = "" };
+            // Cam12 arrives first and sorts after Cam11.
+            frameLists.SetFlowItem(flows.DID, flows.LID, flows.ListNumber, flow("Cam12"));
+            frameLists.SetFlowItem(flows.DID, flows.LID, flows.ListNumber, flow("Cam11"));
+            Func<string, uint> handle = name => fixture.OnUI(() => flows.FlowItemList.Single(f => f.Name == name).ItemHandle);
+            Assert.True(fixture.WaitFor(() => flows.FlowItemList != null && flows.FlowItemList.Count == 2));
+
+            FlowItem wide = flow("Cam11");
+            wide.Alias = "Wide";
+            wide.ItemHandle = handle("Cam11");
+            frameLists.SetFlowItem(flows.DID, flows.LID, flows.ListNumber, wide);
+            Assert.True(fixture.WaitFor(() => flows.ItemList.Any(f => f.Name == "Cam11" && f.Alias == "Wide")));
+            Assert.True(fixture.OnUI(() => flows.ItemList.Single(f => f.Name == "Cam12").Alias == ""));
+
+            FlowItem gone = flow("Cam12");
+            gone.ItemHandle = handle("Cam12");
+            gone.ItemStatus = (ushort)E_ListItemStatusStates.DeletedItem;
+            frameLists.SetFlowItem(flows.DID, flows.LID, flows.ListNumber, gone);
+            Assert.True(fixture.WaitFor(() => flows.FlowItemList.All(f => f.Name != "Cam12")));
+            Assert.True(fixture.WaitFor(() => flows.ItemList.Select(f => f.Name).SequenceEqual(new[] { "Cam11" })));
         }
     }
 }
