@@ -78,6 +78,67 @@ namespace ImageStore_Converter.Tests
         }
 
         [Fact]
+        public void EifClipWithKey_RemainingCountsTheFramesRead()
+        {
+            string path = Path.Combine(dir, "remaining.eif");
+            Metadata metadata = new Metadata { HasKey = true, TotalFrames = 2, LineRate = VideoLineRate.HD720 };
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+            for (int i = 0; i < 2; i++)
+                output.write(TwoTone(1280, 720, Color.Red, Color.Blue), TwoTone(1280, 720, Color.White, Color.Black));
+            output.close();
+
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            Assert.Equal(2, input.Remaining);
+            input.read();
+            input.readKeyFrame();
+            Assert.Equal(1, input.Remaining);
+            input.read();
+            input.readKeyFrame();
+            Assert.Equal(0, input.Remaining);
+            input.close();
+        }
+
+        [Fact]
+        public void MivonorStillWithKey_ReadsVideoAndKeyThenIsExhausted()
+        {
+            string path = Path.Combine(dir, "still.mivonor");
+            Metadata metadata = new Metadata { HasKey = true, LineRate = VideoLineRate.HD720 };
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+            output.write(TwoTone(1280, 720, Color.FromArgb(200, Color.Red), Color.FromArgb(40, Color.Blue)), null);
+            output.close();
+
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            Assert.Equal(1, input.Remaining);
+            Bitmap video = (Bitmap)input.read();
+            Bitmap key = (Bitmap)input.readKeyFrame();
+            AssertColor(Color.Red, video.GetPixel(10, 10));
+            AssertColor(Color.FromArgb(200, 200, 200), key.GetPixel(10, 10));
+            AssertColor(Color.FromArgb(40, 40, 40), key.GetPixel(10, 710));
+            Assert.Equal(0, input.Remaining);
+            input.close();
+        }
+
+        [Fact]
+        public void PngWithKey_From24BitFrame_TakesItsAlphaFromTheKey()
+        {
+            string path = Path.Combine(dir, "keyed.png");
+            Bitmap frame = new Bitmap(1280, 720, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(frame))
+                g.Clear(Color.Red);
+            Metadata metadata = new Metadata { HasKey = true, LineRate = VideoLineRate.HD720 };
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+            output.write(frame, TwoTone(1280, 720, Color.FromArgb(200, 200, 200), Color.FromArgb(40, 40, 40)));
+            output.close();
+
+            using (Bitmap written = (Bitmap)Image.FromFile(path))
+            {
+                Assert.InRange(written.GetPixel(10, 10).A, 198, 202);
+                Assert.InRange(written.GetPixel(10, 710).A, 38, 42);
+                AssertColor(Color.Red, written.GetPixel(10, 10));
+            }
+        }
+
+        [Fact]
         public void Png_IsReadAsOneStill()
         {
             string path = Path.Combine(dir, "still.PNG");
