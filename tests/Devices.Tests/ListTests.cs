@@ -171,5 +171,74 @@ namespace Devices.Tests
             Assert.True(fixture.WaitFor(() => flows.FlowItemList.All(f => f.Name != "Cam12")));
             Assert.True(fixture.WaitFor(() => flows.ItemList.Select(f => f.Name).SequenceEqual(new[] { "Cam11" })));
         }
+
+        #region Mended list jobs (panel connections, suite desired devices, desired logical devices)
+
+        [Fact]
+        public void PanelConnectionsShowWholeVersionsAndGiveTheImageStoreAddress()
+        {
+            ListPanelConnections connections = (ListPanelConnections)Frame.Instance.ListCollection.PanelConnections;
+            // A comms processor (a node type with no label) is listed before the image store.
+            FrameFixture.SetFrameListItem(FrameFixture.Port, connections.LID, connections.ListNumber, connections.DID,
+                new VersionItem { ControlPointType = (ushort)eCpuType.kCommsCpu, ControlPointName = "Comms", SWVersion = "7.1", ControlPointIPAddress = 0x0300007F });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, connections.LID, connections.ListNumber, connections.DID,
+                new VersionItem { ControlPointType = (ushort)eCpuType.StillStoreCPU, ControlPointName = "Store", SWVersion = "7.1\r", ControlPointIPAddress = 0x0200007F });
+            fixture.OnUI(() => { connections.Subscribe(); return true; });
+
+            Assert.True(fixture.WaitFor(() => ((IEnumerable<ListPanelConnections.VersionDispItem>)connections.ItemList)
+                .Any(row => row.NodeType == "Image Store" && row.SwVersion == "7.1")));
+            Assert.True(fixture.WaitFor(() => connections.SystemConfig.ImageStoreIP == ListPanelConnections.LongToIPAddress(0x0200007F)));
+        }
+
+        [Fact]
+        public void ARemovedSuiteDesiredDeviceLeavesTheDisplayedList()
+        {
+            ListSuiteDesiredDev sources = fixture.OnUI(() =>
+            {
+                ListSuiteDesiredDev list = (ListSuiteDesiredDev)Frame.Instance.ListCollection.SWPWSources;
+                list.Subscribe();
+                return list;
+            });
+            Func<IEnumerable<ListSuiteDesiredDev.SuiteDesiredDevDispItem>> rows = () => (IEnumerable<ListSuiteDesiredDev.SuiteDesiredDevDispItem>)sources.ItemList;
+            sources.AddItem(0x0A000001, 1);
+            Assert.True(fixture.WaitFor(() => rows().Any(r => r.LogicalDID == 0x0A000001)));
+            sources.AddItem(0x0A000002, 1);
+            Assert.True(fixture.WaitFor(() => rows().Any(r => r.LogicalDID == 0x0A000002)));
+
+            sources.RemoveItem(rows().Single(r => r.LogicalDID == 0x0A000001).EntryID);
+            Assert.True(fixture.WaitFor(() => sources.GetList().All(i => i.LogicalDID != 0x0A000001)));
+            Assert.True(fixture.WaitFor(() => rows().Select(r => r.LogicalDID).SequenceEqual(sources.GetList().Select(i => i.LogicalDID))));
+        }
+
+        [Fact]
+        public void ADesiredDeviceWhoseKindChangesMovesToItsNewGroup()
+        {
+            Devices.ResourceAcquisition.MachineControlLogicalDeviceList devices = Frame.Instance.ResourceAcquisition.MachineControlLogicalDevices;
+            fixture.OnUI(() => { devices.Subscribe(); return true; });
+            // The list is read under its lock, as its readers do.
+            Func<Func<Devices.ResourceAcquisition.MachineControlLogicalDeviceList, IList<Devices.ResourceAcquisition.DesiredSuiteDeviceListItem>>, E_DID, bool> holds = (group, did) =>
+            {
+                using (devices.DataLock.AcquireLock())
+                {
+                    return group(devices).Any(i => i.LogicalDID == did);
+                }
+            };
+            FrameFixture.SetFrameListItem(FrameFixture.Port, devices.LID, devices.ListNumber, devices.DID,
+                new SuiteDesiredDevItem { LogicalDID = 0x0B000007, IsDesired = 1 });
+            Assert.True(fixture.WaitFor(() => holds(d => d.ExternalDevices, (E_DID)0x0B000007)));
+            uint handle;
+            using (devices.DataLock.AcquireLock())
+            {
+                handle = devices.ExternalDevices.First(i => i.LogicalDID == (E_DID)0x0B000007).ItemHandle;
+            }
+
+            // The frame now reports the device as a clip store device.
+            FrameFixture.SetFrameListItem(FrameFixture.Port, devices.LID, devices.ListNumber, devices.DID,
+                new SuiteDesiredDevItem { ItemHandle = handle, LogicalDID = 0x0B000007, IsDesired = 2 });
+            Assert.True(fixture.WaitFor(() => holds(d => d.ClipStoreDevices, (E_DID)0x0B000007)));
+            Assert.False(holds(d => d.ExternalDevices, (E_DID)0x0B000007));
+        }
+
+        #endregion
     }
 }
