@@ -381,7 +381,7 @@ namespace MMS_Master.Pages.ImageStore
                     var isValid = TimeCodeConverter.ValidateTimeCode(ref time, type);
                     if (isValid)
                     {
-                        var timecode = TimeCodeConverter.GetTimeCodeFromString(time, type, false);
+                        var timecode = TimeCodeConverter.GetTimeCodeFromString(time, type, PageHelper.IsVideoFrameRateSlowProgressive());
                         ImageStorePlayBackModel.Instance.MasterExtDevice.Extra.MarkOutPointField.Property = timecode;
                     }
                 }
