@@ -283,7 +283,7 @@ namespace MMS_Master.Pages.ImageStore
 
         protected void ExecuteKFToggle(object sender, ExecutedRoutedEventArgs args)
         {
-            ImageStorePlayBackModel.Instance.IsAudioMuteEnabled = !ImageStorePlayBackModel.Instance.IsKFTrigsOn;
+            ImageStorePlayBackModel.Instance.IsKFTrigsOn = !ImageStorePlayBackModel.Instance.IsKFTrigsOn;
         }
 
         protected void ExecuteAutoLoadToggle(object sender, ExecutedRoutedEventArgs args)
