@@ -92,7 +92,7 @@ namespace MMS_Master.Pages.ImageStore
             }
             else
             {
-                IsRemainingRecordTimeValid = true;
+                IsRemainingRecordTimeValid = false;
             }
         }
 
