@@ -172,7 +172,7 @@ namespace MMS_Master.Pages.ImageStore
                         // "<folder>/Clip1".
                         if (!loadedClip.Contains("/"))
                         {
-                            loadedClip = Convert.ToString(MasterExtDevice.Extra.CurrentFolder) + "/" + loadedClip;
+                            loadedClip = Convert.ToString(MasterExtDevice.Extra.CurrentFolder.Property) + "/" + loadedClip;
                         }
                     }
                     if (loadedClip != newClip)
@@ -256,7 +256,7 @@ namespace MMS_Master.Pages.ImageStore
                     {
                         if (!loadedClip.Contains("/"))
                         {
-                            loadedClip = Convert.ToString(MasterExtDevice.Extra.CurrentFolder) + "/" + loadedClip;
+                            loadedClip = Convert.ToString(MasterExtDevice.Extra.CurrentFolder.Property) + "/" + loadedClip;
                         }
                     }
 
