@@ -341,6 +341,8 @@ namespace MMS_Master.Pages.ImageStore
                         {
                             lock(this)
                             {
+                                try
+                                {
                                 if (Devices.ClipStore.Instance.IsBinExist(newName))
                                 {
                                     ShowDuplicateFileExistMessage(newName);
@@ -348,6 +350,11 @@ namespace MMS_Master.Pages.ImageStore
                                 }
                                 Devices.ClipStore.Instance.CreateBin(newName);
                                 ClipThumbnailBrowserRefresh();
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogManager.LogException(ex);
+                                }
                             }
                         });
                         thread.Start();
@@ -535,6 +542,8 @@ namespace MMS_Master.Pages.ImageStore
                    {
                        lock (this)
                        {
+                           try
+                           {
                            // The file list is built inside the thread and under the lock, so
                            // building it waits for any transfer already holding this page.
                            List<string> fileFolderCopyList = InvokeGetFilesToBeCopy(targetDir, selectedPaths);
@@ -606,6 +615,13 @@ namespace MMS_Master.Pages.ImageStore
                                    }
                                }
                            }
+                           }
+                           catch (Exception ex)
+                           {
+                               LogManager.LogException("ExecuteFilePaste-B", ex);
+                               this.SetStaticMessage(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Library/PasteFailed").InnerText + " " + ex.Message);
+                               ViewModel.IsPasteTransferring = false;
+                           }
                        }
                    });
                 t.Start();
@@ -647,6 +663,8 @@ namespace MMS_Master.Pages.ImageStore
                 {
                     Thread t = new Thread(() =>
                     {
+                        try
+                        {
                         // Free space is checked against the folder actually written to, which is
                         // the temp folder when staging.
                         bool isFreeSpaceAvailableInHD = InvokeIsFreeSpaceAvailableInHDForClipFromSummit(selectedPaths, targetDirPath);
@@ -741,6 +759,13 @@ namespace MMS_Master.Pages.ImageStore
                                 }
                             }
                         }
+                        }
+                        catch (Exception ex)
+                        {
+                            LogManager.LogException("ExecuteFilePaste-C", ex);
+                            this.SetStaticMessage(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Library/PasteFailed").InnerText + " " + ex.Message);
+                            ViewModel.IsPasteTransferring = false;
+                        }
                     });
                     t.Start();
                 }
@@ -752,6 +777,8 @@ namespace MMS_Master.Pages.ImageStore
                 {
                     Thread t = new System.Threading.Thread(() =>
                         {
+                            try
+                            {
                             List<string> getClipPathList = InvokeGetClipToBeCopyToSummit(selectedPaths, targetDirPath);
                             if (getClipPathList.Count >= 0)
                             {
@@ -784,6 +811,13 @@ namespace MMS_Master.Pages.ImageStore
                                         ViewModel.IsPasteTransferring = false;
                                     }
                                 }
+                            }
+                            }
+                            catch (Exception ex)
+                            {
+                                LogManager.LogException("ExecuteFilePaste-E", ex);
+                                this.SetStaticMessage(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Library/PasteFailed").InnerText + " " + ex.Message);
+                                ViewModel.IsPasteTransferring = false;
                             }
                         });
                     t.Start();

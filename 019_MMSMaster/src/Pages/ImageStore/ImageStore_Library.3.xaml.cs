@@ -51,10 +51,18 @@ namespace MMS_Master.Pages.ImageStore
                         // guaranteed.
                         lock (this)
                         {
+                            try
+                            {
                             this.SetMessage(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationStarted").InnerText);
                             FTPManager.FTPCopyFolderToFTP(sourcePath, targetDir, true);
                             FireStatusUpdateEvent(E_Operation.Copy, E_Status.Completed, "", "");
                             ImageStoreFTPBrowserRefresh();
+                            }
+                            catch (Exception ex)
+                            {
+                                LogManager.LogException(ex);
+                                FireStatusUpdateEvent(E_Operation.Copy, E_Status.Failed, sourcePath, ex.Message);
+                            }
                         }
                     })).Start();
                 }
