@@ -797,9 +797,16 @@ namespace MMS_Master.Pages.ImageStore
                             if (isMocha == true)
                             {
                                 //copy files from mocha directory into target directory
-                                string outpath = oriTargetPathDir + @"\" + imageItem.ImageName;
-                                FileInfo ifile = new System.IO.FileInfo(mochaPath + @"\" + imageItem.ImageName);
-                                ifile.CopyTo(outpath, true);
+                                try
+                                {
+                                    string outpath = oriTargetPathDir + @"\" + imageItem.ImageName;
+                                    FileInfo ifile = new System.IO.FileInfo(mochaPath + @"\" + imageItem.ImageName);
+                                    ifile.CopyTo(outpath, true);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogManager.LogException(ex);
+                                }
                                
                             }
                             else
