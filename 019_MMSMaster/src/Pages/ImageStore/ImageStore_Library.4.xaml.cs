@@ -70,6 +70,7 @@ namespace MMS_Master.Pages.ImageStore
                     }               
                 }
 
+                uint quadStartID = currID;
                 inPath = Uri.EscapeUriString(imageItem.Path);
                 // An exit code of 0 from is4k or is8k is taken as the source qualifying for that
                 // mode; only the result matching the current mode is used below.
@@ -177,10 +178,11 @@ namespace MMS_Master.Pages.ImageStore
                 if (!Path.GetExtension(imageItem.Path).Equals(".tga") && !isMovie(Path.GetExtension(imageItem.Path)) &&
                         (Is4kMode() & success4k || Is8kMode() & success8k))
                 {
-                    // The generator loop advanced currID by four, so this rewinds to the first ID
-                    // of the set. E.g. a set at 13 to 16 leaves currID at 17; it is rewound to 13
-                    // and reaches 17 again once all four parts load.
-                    currID -= 4;
+                    // The generator loop advanced currID by four (or not at all if the generator
+                    // failed), so this goes back to the first ID of the set. E.g. a set at 13 to
+                    // 16 leaves currID at 17; it is set back to 13 and reaches 17 again once all
+                    // four parts load.
+                    currID = quadStartID;
                     
                     for (int i = 0; i < 4; i++)                    
                     {
@@ -254,6 +256,7 @@ namespace MMS_Master.Pages.ImageStore
                                     success = LoadImage(item, targetImageID + i, convertedPath, destinationPath);
                                 }
                             }
+                            currID += (uint)numQuads;
                         }
                         else
                         {
@@ -265,6 +268,7 @@ namespace MMS_Master.Pages.ImageStore
                                 ImageItem item = new ImageItem(fi);
                                 success = LoadImage(item, targetImageID, convertedPath, destinationPath);
                             }
+                            currID++;
                            
 
                         }
@@ -318,6 +322,7 @@ namespace MMS_Master.Pages.ImageStore
                     if (IsQuadLinkMode() && splitSource)
                     {
                         // clean up temp files
+                        currID = targetImageID;
                         for (int i = 0; i < 4; i++)                    
                         {
                             convertedPath = GetConvertedPathEif(imageItem.Path, currID);
@@ -427,8 +432,8 @@ namespace MMS_Master.Pages.ImageStore
             {
 
                
-                // success never changes. A false result comes only from the space check or an
-                // exception.
+                // success never changes. A false result comes only from the space check, an
+                // invalid destination or an exception.
                 bool success = true;
                 // image file ext
                 var ext = DetermineImageFileExt(sourcePath);
@@ -464,6 +469,7 @@ namespace MMS_Master.Pages.ImageStore
                     if (destinationPath.Equals(ImageStoreBrowserRight.ViewModel.ImageStoreFTPRootPath))
                     {
                         ShowErrorMsg(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/InvalidDestPath").InnerText);
+                        return false;
                     }
                     dir = destinationPath;
                     destPath = $"{dir}/{destAudioName}";
@@ -475,7 +481,7 @@ namespace MMS_Master.Pages.ImageStore
                     // The destination name is the four-digit target ID plus the source extension,
                     // lowercased; e.g. 42 gives "0042" plus the extension.
                     FTPManager.HDCopyFileRenameToFTP(sourcePath, dir, destImageName.ToLower(), true);
-                    if (imageItem.Type.Equals("MA"))
+                    if (imageItem.Type != null && imageItem.Type.Equals("MA"))
                     {
                         FTPManager.HDCopyFileRenameToFTP(srcAudioPath, dir, destAudioName.ToLower(), true);
                     }
@@ -912,6 +918,8 @@ namespace MMS_Master.Pages.ImageStore
                 {
                     LogManager.LogException(ex);
                     ShowErrorMsg("Copy Files failed " + ex.Message);
+                    ImageBrowserRight.SetImageUIRefuseUpdate(true, false);
+                    ViewModel.IsImageOpExecuting = false;
                     // The flag is also cleared here so an aborted batch does not leave it set for
                     // the next one.
                     splitSource = false; 
