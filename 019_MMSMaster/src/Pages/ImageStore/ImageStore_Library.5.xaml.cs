@@ -447,6 +447,11 @@ namespace MMS_Master.Pages.ImageStore
 					}
 				}
 
+				if (success == false)
+				{
+					break;
+				}
+
 				// This marks the last of the four IDs reserved for this image. For example,
 				// startingId 14 gives destEndId 17, so the next image cannot start below 18.
 				destEndId = startingId + 3;
@@ -493,7 +498,7 @@ namespace MMS_Master.Pages.ImageStore
 			// This holds the last reserved ID, which is the fourth ID of the final image
 			// processed, not its starting ID.
 			lastIDUsed = (int)destEndId;
-			return successBool;
+			return success;
 		}
 
 		private void removeTempImages()
@@ -694,8 +699,9 @@ namespace MMS_Master.Pages.ImageStore
 
 				var items = SystemResources.Frame.ListCollection.JobList.ItemList as ObservableCollection<ListJob.JobDispItem>;
 				// Progress is reported only for a non-empty list whose current item is not in
-				// ERROR activity. Otherwise the idle branch below may end the operation.
-				if (items != null && (items.Count > 0) && (items[currentIndex].Activity != (uint)eJobActivity.ERROR))
+				// ERROR activity. Otherwise the idle branch below may end the operation. A current
+				// index past the end of the list keeps the operation running without progress.
+				if (items != null && (items.Count > 0) && (currentIndex >= items.Count || items[currentIndex].Activity != (uint)eJobActivity.ERROR))
 				{
 					ViewModel.IsImageOpExecuting = true;
 
