@@ -621,7 +621,7 @@ namespace MMS_Master.Pages.ImageStore
                         case XfrOpState.XFR_ST_DONE:
                         case XfrOpState.XFR_ST_ABORT:
                             // The item removed here is the one returned by Peek above, because
-                            // both happen under the same lock. Percent is still checked below to
+                            // both happen under the same lock. The state is checked again below to
                             // report completion or abort.
                             RemoveItemFromUpdateStatusQueue(diskFileInfo);
                             break;
@@ -720,7 +720,7 @@ namespace MMS_Master.Pages.ImageStore
                     // A temp export has only reached the temp folder at this point. The copy to
                     // the real target then runs, and IsPasteTransferring stays true until that
                     // copy finishes.
-                    if (percent == 100 || xfrOpState == XfrOpState.XFR_ST_DONE)
+                    if (xfrOpState == XfrOpState.XFR_ST_DONE)
                     {
                         if (diskFileInfo.IsTemp && !diskFileInfo.IsImport)
                         {
@@ -748,7 +748,7 @@ namespace MMS_Master.Pages.ImageStore
 
                         }
                     }
-                    else if (percent == 0 && xfrOpState == XfrOpState.XFR_ST_ABORT)
+                    else if (xfrOpState == XfrOpState.XFR_ST_ABORT)
                     {
                         string Message = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Library/Transferring").InnerText
                                         + " " + diskFileInfo.ClipName + " " + LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ImageStore/Library/aborted").InnerText;
