@@ -395,6 +395,7 @@ namespace MMS_Master.Pages.ImageStore
                         catch (Exception ex)
                         {
                             LogManager.LogException(ex);
+                            parent.ViewModel.IsImageOpExecuting = false;
                             parent.ShowErrorMsg("Move failed " + ex.Message);
                         }
                     });
