@@ -211,6 +211,8 @@ namespace MMS_Master.Pages.ImageStore
         {
             thumbnailsSuite1.Clear();
             thumbnailsSuite2.Clear();
+            thumbnailsSuite3.Clear();
+            thumbnailsSuite4.Clear();
         }
     }
 
