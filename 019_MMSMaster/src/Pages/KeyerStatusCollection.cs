@@ -773,8 +773,8 @@ namespace MMS_Master.Pages
                 }
                 else
                 {
-                    // 999 is out of range for any ME, so with no previous master the "ME changed"
-                    // branch always runs.
+                    // 999 is out of range for any ME and marks that there was no previous master,
+                    // so no previous ME's keyers are reset.
                     previousMasterMEIndex = 999;
                     masterkeyerIndex = 999;
                 }
@@ -786,12 +786,12 @@ namespace MMS_Master.Pages
                 CPLHelper.GetKeyerID(selectedIKeyer.DID, out currentMEIndex, out currentKeyerIndex, true);
 
                 // check if keyer switched from one ME to another ME
-                if (previousMasterMEIndex != currentMEIndex)
+                if (previousMasterMEIndex != currentMEIndex && previousMasterMEIndex != 999)
                 {
 
-                    // Iterates the ME of the master as it stands after SelectKeyer, not the ME
-                    // from before the selection. SelectKeyer can also have cleared the master.
-                    foreach (IKeyer Keyer in SystemResources.Frame.ME[MasterMEIndex].Keyers)
+                    // Iterates the ME of the master from before the selection, whose keyers are
+                    // left behind by the switch.
+                    foreach (IKeyer Keyer in SystemResources.Frame.ME[previousMasterMEIndex].Keyers)
                     {
                         // Check  for Upstream state and Keyer is Assigned for CPS
                         if (
