@@ -948,7 +948,7 @@ namespace MMS_Master.Pages
                     if ((int)prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
                     {
                         Percent p = (Percent)Value;
-                        if (!knob.IsKnobHardware)
+                        if (knob != null && !knob.IsKnobHardware)
                         {
                             p = knob.IsValueIncrease == true ? new Percent(5) : new Percent(-5);
                         }
@@ -1018,7 +1018,7 @@ namespace MMS_Master.Pages
                         if ((int)prop.PID == (int)E_ParameterIndex.OscInfo_Rate)
                         {
                             Percent p = (Percent)Value;
-                            if (!knob.IsKnobHardware)
+                            if (knob != null && !knob.IsKnobHardware)
                             {
                                 p = knob.IsValueIncrease == true ? new Percent(5) : new Percent(-5);
                             }
