@@ -1983,9 +1983,15 @@ namespace MMS_Master.Pages
             else
             {
                 // Without a master keyer, every knob binding listed here is cleared, so no knob
-                // keeps driving a keyer that is no longer selected. The clip knob pairs are not
-                // cleared here; only the IsDisplay…AsClipGain setters and
+                // keeps driving a keyer that is no longer selected. The clip knob pairs are
+                // cleared here too; only the IsDisplay…AsClipGain setters and
                 // UpdateKnobPropertyBasedOnDisplayClipGain assign them.
+                ClipHiOffsetKnobProperty = null;
+                ClipLoGainKnobProperty = null;
+                ClipHiOffsetLumaKnobProperty = null;
+                ClipLoGainLumaKnobProperty = null;
+                ClipHiOffsetChromaKnobProperty = null;
+                ClipLoGainChromaKnobProperty = null;
                 OpacityKnobProperty = null;
                 KeySizeKnobProperty = null;
                 KeyHorzPosKnobProperty = null;
