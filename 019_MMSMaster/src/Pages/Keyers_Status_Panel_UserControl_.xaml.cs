@@ -351,7 +351,7 @@ namespace MMS_Master.Pages
                             KeyerStatusModel keyer = ME_KeyerStatusCollection.Instance.MEKeyerStatus[me_ui_res_index].KeyersStatus[keyer_index];
                             KeyerStatusModelList me = ME_KeyerStatusCollection.Instance.MEKeyerStatus[me_ui_res_index];
                             bool MEIsEnabled = Convert.ToBoolean(SystemResources.Frame.ME[me_index].IsEnabled.Property);
-                            if (IsEnabled)
+                            if (MEIsEnabled)
                             {
                                 // Without multi-select, the relinked keyer replaces earlier
                                 // assignments instead of joining them.
