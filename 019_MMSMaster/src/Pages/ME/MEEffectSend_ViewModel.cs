@@ -477,6 +477,14 @@ namespace MMS_Master.Pages.ME
                         newIndex++;
                     }
                 }
+                else
+                {
+                    // Step past this ME's rows so later MEs still land on their own rows.
+                    if (MMS_Window_Model.GetInstance().IsExtrasOn)
+                        newIndex += Frame.Instance.ResourceModel.NumberOfMEBackground - 2;
+                    if (SystemResources.Frame.ME[firstIndex].Keyers != null)
+                        newIndex += SystemResources.Frame.ME[firstIndex].Keyers.Count;
+                }
             }
         }
 
@@ -754,17 +762,18 @@ namespace MMS_Master.Pages.ME
             int index = 0;
 
             // Maps a decoded bus to its row in MEListModel. meID must already be the display-order
-            // ME (3 and 4 swapped). With extras on, each ME takes a block of ten rows: its
+            // ME (3 and 4 swapped). With extras on, each ME takes a block of NumberOfBkgd +
+            // NumberOfMEKeyer rows: its
             // NumberOfBkgd backgrounds first, then its keyers. Without extras, each ME takes
             // NumberOfMEKeyer rows. These lookups only land on the right row while that block size
             // matches what IntializeMEListModel adds for each ME.
             if (!isKeyer && MMS_Window_Model.GetInstance().IsExtrasOn)
-                index = meID * 10 + busID;
+                index = meID * (NumberOfBkgd + NumberOfMEKeyer) + busID;
             else if (MMS_Window_Model.GetInstance().IsExtrasOn)
-                index = (meID * 10) + (busID + NumberOfBkgd);
+                index = (meID * (NumberOfBkgd + NumberOfMEKeyer)) + (busID + NumberOfBkgd);
             else
                 index = (meID * SystemResources.Frame.ResourceModel.NumberOfMEKeyer) + busID;
-            // Worked numbers with extras on and NumberOfBkgd 4: background 3 on display ME 2 is
+            // Worked numbers with extras on, NumberOfBkgd 4 and NumberOfMEKeyer 6: background 3 on display ME 2 is
             // row 2*10+3 = 23, and keyer 1 on display ME 2 is row 2*10+1+4 = 25. With extras off
             // and NumberOfMEKeyer 4, keyer 1 on display ME 2 is row 2*4+1 = 9.
             return index;
