@@ -988,24 +988,25 @@ namespace MMS_Master.Pages.ME
                 {
                     bool isMEEnabled = Convert.ToBoolean(SystemResources.Frame.ME[tempMeIndex].IsEnabled.Property);
                     eMEModeType meMode = (eMEModeType)Enum.Parse(typeof(eMEModeType), SystemResources.Frame.ME[tempMeIndex].Mode.Property.ToString());
+                    MEModel secModel = GetSecListModel(i);
 
                     if (meMode == eMEModeType.NORMAL)
                     {
                         // In NORMAL mode the secondary partition is not offered. If it was the
                         // master, it is dropped from the selection and the master is reset.
-                        if (i < this.MESecListModel.Count 
-                            && MasterMEDID == (int)this.MESecListModel[i].DID)
+                        if (secModel != null 
+                            && MasterMEDID == (int)secModel.DID)
                         {
-                            RemovedFromSelectedPartitionList(this.MESecListModel[i].DID);
+                            RemovedFromSelectedPartitionList(secModel.DID);
                             MasterMEDID = 0;
                         }
                     }
 
-                    // Position i in both lists holds the ME read at tempMeIndex, because they were
-                    // filled in the same swapped order.
+                    // Position i in the primary list holds the ME read at tempMeIndex. Its secondary
+                    // entry, if any, is looked up by ME.
                     this.MEPriListModel[i].IsEnabled = Convert.ToBoolean(SystemResources.Frame.ME[tempMeIndex].IsEnabled.Property);
 
-                    if (i < this.MESecListModel.Count) this.MESecListModel[i].IsEnabled = 
+                    if (secModel != null) secModel.IsEnabled = 
                         PageHelper.GetMEAcquiredSecPartEnabled(isMEEnabled, meMode);
 
                     // MasterMEDID is passed in as itself, so the equality test inside
@@ -1443,8 +1444,9 @@ namespace MMS_Master.Pages.ME
             
             for (int i = 0; i < this.MEPriListModel.Count; i++)
             {
+                MEModel secModel = GetSecListModel(i);
                 if( eDid.Equals( this.MEPriListModel[i].DID ) ||
-                   ( i < this.MESecListModel.Count && eDid.Equals( this.MESecListModel[i].DID ) ) )
+                   ( secModel != null && eDid.Equals( secModel.DID ) ) )
                 {
                     if (this.MEPriListModel[i].IsEnabled.Equals(false))
                     {
@@ -1477,6 +1479,21 @@ namespace MMS_Master.Pages.ME
             }
 
             return newMEDID;
+        }
+
+        private MEModel GetSecListModel(int priIndex)
+        {
+            int priME, secME, partIndex;
+            CPLHelper.GetPartitionID(this.MEPriListModel[priIndex].DID, out priME, out partIndex);
+            foreach (MEModel secModel in this.MESecListModel)
+            {
+                CPLHelper.GetPartitionID(secModel.DID, out secME, out partIndex);
+                if (secME == priME)
+                {
+                    return secModel;
+                }
+            }
+            return null;
         }
         
         #endregion
