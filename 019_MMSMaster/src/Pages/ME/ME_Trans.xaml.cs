@@ -864,6 +864,8 @@ namespace MMS_Master.Pages.ME
 
                     foreach (E_DID partitionDID in ViewModel.SelectedPartitionList)
                     {
+                        CPLHelper.GetPartitionID(partitionDID, out meid_mark, out partitionid_mark);
+
                         //Keyer 1-4 and DSK
                         if ((bitPos >= 1 && bitPos <= 4) ||
                             (bitPos >= 7 && bitPos <= 8))
