@@ -474,7 +474,9 @@ namespace MMS_Master.Pages
     }
 
     /// <summary>
-    /// Same ordering as UpdateMode, with mode enabling last because it depends only on SelectedME.
+    /// Same ordering as UpdateMode, except that the layered flags are refreshed before the
+    /// program-output enabling, because until then they still hold the previous ME's. Mode
+    /// enabling comes last because it depends only on SelectedME.
     /// </summary>
     public void UpdateSelectedME(int index)
     {
@@ -482,9 +484,9 @@ namespace MMS_Master.Pages
       UpdateSecAssignChecked();
       UpdatePriKeyerListModelIsEnable();
       UpdateKeyerVisibleChecked();
+      UpdatePriSecLayered();
       UpdatePGMOutEnabled();
       UpdatePGMOutChecked();
-      UpdatePriSecLayered();
       UpdateSelectedMEName();
       UpdateModeEnabled(SelectedME);
     }
@@ -500,12 +502,12 @@ namespace MMS_Master.Pages
         {
           if (allocateItem[i].MEID.Equals(SelectedME))
           {
-            // The matched row and the row after it are both read, so the matched row must not be
-            // the last in the list. An allocation of 2 in either row turns mode selection off for
+            // The matched row and the row after it, when there is one, are both read. An
+            // allocation of 2 in either row turns mode selection off for
             // the selected ME. The index argument is ignored; SelectedME decides the row.
             int item_i        = allocateItem[i].Allocation;
 
-            int item_next     = allocateItem[i + 1].Allocation;
+            int item_next     = (i + 1 < allocateItem.Count) ? allocateItem[i + 1].Allocation : 0;
 
             if ((item_i == 2) || (item_next == 2)) // ME1 is already double take
               ModeEnabled = false;
