@@ -166,9 +166,10 @@ namespace MMS_Master.Pages.Macros
 
         public bool LoadMacroXML(string xmlPath)
         {           
-            // The argument is always replaced by the fixed file name, so the given path has no
-            // effect and the file is resolved against the current working directory.
-            xmlPath = MacroBuilderXmlMgr.macroXMLfile;
+            // When no path is given, the fixed file name is used and resolved against the current
+            // working directory.
+            if (string.IsNullOrEmpty(xmlPath))
+                xmlPath = MacroBuilderXmlMgr.macroXMLfile;
             using (StreamReader reader = new StreamReader(xmlPath))
             {
                 XmlSerializer deserializer = new XmlSerializer(typeof(MacroBuilderXML));
