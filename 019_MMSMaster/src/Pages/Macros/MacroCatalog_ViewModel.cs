@@ -245,10 +245,9 @@ namespace MMS_Master.Pages.Macros
                             IsEnabled = true
                         };
 
-                        // Existing entries are replaced in place and new ones appended. Nothing is
-                        // ever removed, so entries beyond the current catalog length stay. For
-                        // example, 3 macros with Count 1 gives Count 4, and a later list of 2
-                        // still leaves Count 4.
+                        // Existing entries are replaced in place and new ones appended. Entries
+                        // beyond the current list are removed after the loop. For example, 3
+                        // macros with Count 1 gives Count 4, and a later list of 2 gives Count 3.
                         if (item < MacroItems.Count)
                         {
                             MacroItems[item] = registerItem;
@@ -269,6 +268,11 @@ namespace MMS_Master.Pages.Macros
                         }
 
                         item++;
+                    }
+
+                    while (MacroItems.Count > item)
+                    {
+                        MacroItems.RemoveAt(MacroItems.Count - 1);
                     }
                 }
             }

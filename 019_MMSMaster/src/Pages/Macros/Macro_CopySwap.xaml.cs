@@ -965,8 +965,8 @@ namespace MMS_Master.Pages.Macros
                             RegisterComment = macroItem.MacroComment,
                             IsEnabled=true
                         };
-                        // Existing entries are replaced in place and the list only grows. If fewer
-                        // names arrive than before, the extra entries remain.
+                        // Existing entries are replaced in place and new ones appended. Entries
+                        // beyond the current list are removed after the loop.
                         if (count < MacroItems.Count)
                         {
                             MacroItems[count] = items;
@@ -976,6 +976,11 @@ namespace MMS_Master.Pages.Macros
                             MacroItems.Add(items);
                         }
                         count++;
+                    }
+
+                    while (MacroItems.Count > count)
+                    {
+                        MacroItems.RemoveAt(MacroItems.Count - 1);
                     }
                 }
             }
