@@ -491,12 +491,12 @@ namespace MMS_Master.Pages.Macros
                                 string bitDataStr = string.Empty;
                                 int bitDataInt = Convert.ToInt32(MacroHexMgr.GetInt32StringFromHexString(hexStrArray[2]));
                                 int testValue = 0;
-                                if (bitDataInt != 0 && bitDataInt % Convert.ToInt32(Math.Pow(2, testValue)) == 0)
+                                if ((bitDataInt & Convert.ToInt32(Math.Pow(2, testValue))) != 0)
                                 {
                                     bitDataInt -= Convert.ToInt32(Math.Pow(2, testValue));
                                 }
                                 testValue = 1;
-                                if (bitDataInt != 0 && bitDataInt % Convert.ToInt32(Math.Pow(2, testValue)) == 0)
+                                if ((bitDataInt & Convert.ToInt32(Math.Pow(2, testValue))) != 0)
                                 {
                                     bitDataInt -= Convert.ToInt32(Math.Pow(2, testValue));
                                     Dictionary<string, int> bitDataValue = GetEnumListForBitData(didNumber, eidNumber, 0, 1, testValue);
@@ -509,7 +509,7 @@ namespace MMS_Master.Pages.Macros
                                 }
                                 
                                 testValue = 6;
-                                if (bitDataInt != 0 && bitDataInt % Convert.ToInt32(Math.Pow(2, testValue)) == 0)
+                                if ((bitDataInt & Convert.ToInt32(Math.Pow(2, testValue))) != 0)
                                 {
                                     bitDataInt -= Convert.ToInt32(Math.Pow(2, testValue));
                                     Dictionary<string, int> bitDataValue = GetEnumListForBitData(didNumber, eidNumber, 0, 1, testValue);
@@ -824,12 +824,12 @@ namespace MMS_Master.Pages.Macros
                                     int bitDataInt = Convert.ToInt32(MacroHexMgr.GetInt32StringFromHexString(elements[1]));
 
                                     int testValue = 0;
-                                    if (bitDataInt != 0 && bitDataInt % Convert.ToInt32(Math.Pow(2, testValue)) == 0)
+                                    if ((bitDataInt & Convert.ToInt32(Math.Pow(2, testValue))) != 0)
                                     {
                                         bitDataInt -= Convert.ToInt32(Math.Pow(2, testValue));
                                     }
                                     testValue = 1;
-                                    if (bitDataInt != 0 && bitDataInt % Convert.ToInt32(Math.Pow(2, testValue)) == 0)
+                                    if ((bitDataInt & Convert.ToInt32(Math.Pow(2, testValue))) != 0)
                                     {
                                         bitDataInt -= Convert.ToInt32(Math.Pow(2, testValue));
                                         Dictionary<string, int> bitDataValue = GetEnumListForBitData(didNumber, eidNumber, 1, 1, testValue);
