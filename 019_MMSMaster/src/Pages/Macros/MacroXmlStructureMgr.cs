@@ -566,10 +566,9 @@ namespace MMS_Master.Pages.Macros
             string pidString = Convert.ToString(nPid);
 
             IComponent c = Instance.FindIComponent(didString, pidString);
-            // The component must exist and be a parameter. If it is missing, pidInfo is null and
-            // the EnumSet access throws; if it is an event, the cast throws.
-            PidInfo pidInfo = (PidInfo)c;
-            if (pidInfo.EnumSet != null)
+            // The component must exist and be a parameter. If it is missing or an event, empty is
+            // returned.
+            if (c is PidInfo pidInfo && pidInfo.EnumSet != null)
             {
                 List<string> keysAsString = new List<string>(pidInfo.EnumSet.EnumMap.Keys);
                 foreach (string key in keysAsString)
