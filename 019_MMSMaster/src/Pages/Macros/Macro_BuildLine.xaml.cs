@@ -164,7 +164,7 @@ namespace MMS_Master.Pages.Macros
             ItemsControl itemsControl = FindItemsControl(itemsControlName);
             if (itemsControl == null) return;
             // The first visual child is expected to be the template's ScrollViewer.
-            var childContainer = VisualTreeHelper.GetChild(itemsControl, 0) as ScrollViewer;
+            var childContainer = VisualTreeHelper.GetChildrenCount(itemsControl) != 0 ? VisualTreeHelper.GetChild(itemsControl, 0) as ScrollViewer : null;
             
             // With no selection, no ItemsSource or no visual children yet, the list scrolls to the
             // top instead.
@@ -176,7 +176,8 @@ namespace MMS_Master.Pages.Macros
             }
             else
             {
-                childContainer.ScrollToTop();
+                if (childContainer != null)
+                    childContainer.ScrollToTop();
             }
         }
 
