@@ -251,8 +251,8 @@ namespace MMS_Master.Pages
         {
             // The stored delegate is removed from the event and then dropped, so the next
             // subscribe starts from a single handler.
-            logicallistReadyHandler -= this.OnLogicalSourceListReady;
             SystemResources.Frame.ListCollection.LogicalSources.ListReady -= logicallistReadyHandler;
+            logicallistReadyHandler -= this.OnLogicalSourceListReady;
             logicallistReadyHandler = null;
         }
 

@@ -150,6 +150,18 @@ namespace MMS_Master.Pages.Macros
                         // The destination keeps the source span. Source 5 to 7 recalled at
                         // register 20 becomes 20 to 22.
                         int range = MacroCopySwapModel.Instance.SrcEndMacroID - MacroCopySwapModel.Instance.SrcStartMacroID;
+                        if (!isValidRange(regNumber, regNumber + range))
+                        {
+                            ShowErrorMsg(infoTitle, outOfRangeMsg, MessageBoxButton.OK);
+                            break;
+                        }
+                        if (range != 0 && isOverlapped(MacroCopySwapModel.Instance.SrcStartMacroID,
+                                                       MacroCopySwapModel.Instance.SrcEndMacroID,
+                                                       regNumber, regNumber + range))
+                        {
+                            ShowErrorMsg(infoTitle, overlappingMsg, MessageBoxButton.OK);
+                            break;
+                        }
                         MacroCopySwapModel.Instance.DestStartMacroID = regNumber;
                         MacroCopySwapModel.Instance.DestEndMacroID = regNumber + range;
                         // Enable IsForceNoRegisterChecked if source is not single register
@@ -780,8 +792,8 @@ namespace MMS_Master.Pages.Macros
                 SystemResources.Frame.ListCollection.MacroNameList.Unsubscribe();
 
                 // This handler is attached only in Resubscribe, not in the constructor.
-                currentSurfaceMacroStatusListHandler -= OnMacroStatusListReady;
                 SystemResources.Frame.ListCollection.CurrentSurfaceMacroStatus.ListReady -= currentSurfaceMacroStatusListHandler;
+                currentSurfaceMacroStatusListHandler -= OnMacroStatusListReady;
                 SystemResources.Frame.ListCollection.CurrentSurfaceMacroStatus.Unsubscribe();
 
                 ResetMacroState();

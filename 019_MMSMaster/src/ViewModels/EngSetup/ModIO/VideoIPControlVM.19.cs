@@ -304,10 +304,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
         private void UnSubscribeToGearboxList()
         {
-            // Removing the method from gearboxHandler before detaching leaves a null delegate, so
-            // the ListReady removal then removes nothing.
-            gearboxHandler -= OnGearboxListReady;
             SystemResources.Frame.ListCollection.GearBoxList.ListReady -= gearboxHandler;
+            gearboxHandler -= OnGearboxListReady;
             SystemResources.Frame.ListCollection.GearBoxList.Unsubscribe();
 
             
