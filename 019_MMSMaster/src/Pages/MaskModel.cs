@@ -513,25 +513,25 @@ namespace MMS_Master.Pages
             DeviceProperty prop = SystemResources.Frame.ME[me].Keyers[key].MPartition[0].Data.GenSource as DeviceProperty;
             if (prop.Property != null)
             {
-                me = KeyerHelper.GetMEKeyerStatusMEIndex(me);
+                int statusMe = KeyerHelper.GetMEKeyerStatusMEIndex(me);
                 // The converter turns the Int16 gen source into the label string shown on the
                 // panel.
-                MEKeyerMask[me].KeyersMasks[key].ForcePartition = operation.Convert(Convert.ToInt16(prop.Property.ToString()), null, null, null).ToString();
+                MEKeyerMask[statusMe].KeyersMasks[key].ForcePartition = operation.Convert(Convert.ToInt16(prop.Property.ToString()), null, null, null).ToString();
                 // On Slapshot with internal DPM enabled, a "D-U2" label is shown as "*" instead.
-                if (IsSlapshot && MEKeyerMask[me].KeyersMasks[key].ForcePartition.Equals("D-U2") && Convert.ToBoolean(SystemResources.Frame.ME[me].Keyers[key].DPM.EnableInternal.Property))
+                if (IsSlapshot && MEKeyerMask[statusMe].KeyersMasks[key].ForcePartition.Equals("D-U2") && Convert.ToBoolean(SystemResources.Frame.ME[me].Keyers[key].DPM.EnableInternal.Property))
                 {
-                    MEKeyerMask[me].KeyersMasks[key].ForcePartition = "*";
+                    MEKeyerMask[statusMe].KeyersMasks[key].ForcePartition = "*";
                 }
             }
 
             prop = SystemResources.Frame.ME[me].Keyers[key].MPartition[1].Data.GenSource as DeviceProperty;
             if (prop.Property != null)
             {
-                me = KeyerHelper.GetMEKeyerStatusMEIndex(me);
-                MEKeyerMask[me].KeyersMasks[key].InhibitPartition = operation.Convert(Convert.ToInt16(prop.Property.ToString()), null, null, null).ToString();
-                if (IsSlapshot && MEKeyerMask[me].KeyersMasks[key].InhibitPartition.Equals("D-U2") && Convert.ToBoolean(SystemResources.Frame.ME[me].Keyers[key].DPM.EnableInternal.Property))
+                int statusMe = KeyerHelper.GetMEKeyerStatusMEIndex(me);
+                MEKeyerMask[statusMe].KeyersMasks[key].InhibitPartition = operation.Convert(Convert.ToInt16(prop.Property.ToString()), null, null, null).ToString();
+                if (IsSlapshot && MEKeyerMask[statusMe].KeyersMasks[key].InhibitPartition.Equals("D-U2") && Convert.ToBoolean(SystemResources.Frame.ME[me].Keyers[key].DPM.EnableInternal.Property))
                 {
-                    MEKeyerMask[me].KeyersMasks[key].InhibitPartition = "*";
+                    MEKeyerMask[statusMe].KeyersMasks[key].InhibitPartition = "*";
                 }
             }
         }
@@ -676,7 +676,7 @@ namespace MMS_Master.Pages
 			else if (name == "_Wipe_RotateControls_Canvas")
 			{
 				// ...focus on the rotation parameter depending on the mode of the property
-				switch( (Int16) Instance.MasterWipe.Rotation.Mode.Property )
+				switch( Instance.MasterWipe.Rotation.Mode.Property != null ? (Int16) Instance.MasterWipe.Rotation.Mode.Property : (short) 0 )
 				{
 					case (int) RotationIDType.Angle: 
 						name = "_RotateAngle_Button";
@@ -726,30 +726,7 @@ namespace MMS_Master.Pages
                         Instance.MasterForceInhibit = keyer.MPartition[0];
                 }
 
-                if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.CW1)
-                {
-                    Instance.MasterWipe = meCopy.CWPartition[0].Wipe;
-                }
-                else if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.CW2)
-                {
-                    Instance.MasterWipe = meCopy.CWPartition[1].Wipe;
-                }
-                else if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.ECW1)
-                {
-                    Instance.MasterWipe = meCopy.CWPartition[2].Wipe;
-                }
-                else if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.ECW2)
-                {
-                    Instance.MasterWipe = meCopy.CWPartition[3].Wipe;
-                }
-                else if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW1)
-                {
-                    Instance.MasterWipe = keyer.EnchiladaKeyerWipe[0];
-                }
-                else if((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW2)
-                {
-                    Instance.MasterWipe = keyer.EnchiladaKeyerWipe[1];
-                }
+                UpdateMasterWipe(meCopy, keyer);
 
 				// The clicked parameter group's Name becomes the mask parameter set.
 				Instance.MasterMask = element.Name;
@@ -1060,11 +1037,11 @@ namespace MMS_Master.Pages
                     Instance.MasterForceInhibit = Instance.MasterKeyer.MPartition[0];
             }
 
-            if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW1)
+            if (Instance.MasterForceInhibit.Data.GenSource.Property != null && (Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW1)
             {
                 Instance.MasterWipe = Instance.MasterKeyer.EnchiladaKeyerWipe[0];
             }
-            else if((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW2)
+            else if(Instance.MasterForceInhibit.Data.GenSource.Property != null && (Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW2)
             {
                 Instance.MasterWipe = Instance.MasterKeyer.EnchiladaKeyerWipe[1];
             }
@@ -1091,11 +1068,11 @@ namespace MMS_Master.Pages
                         Instance.MasterForceInhibit = Instance.MasterKeyer.MPartition[0];
                 }
 
-                if ((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW1)
+                if (Instance.MasterForceInhibit.Data.GenSource.Property != null && (Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW1)
                 {
                     Instance.MasterWipe = Instance.MasterKeyer.EnchiladaKeyerWipe[0];
                 }
-                else if((Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW2)
+                else if(Instance.MasterForceInhibit.Data.GenSource.Property != null && (Int16)Instance.MasterForceInhibit.Data.GenSource.Property == (Int16)eMaskGenSource.KW2)
                 {
                     Instance.MasterWipe = Instance.MasterKeyer.EnchiladaKeyerWipe[1];
                 }
