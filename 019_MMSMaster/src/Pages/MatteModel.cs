@@ -367,11 +367,12 @@ namespace MMS_Master.Pages
             try
             {
                 // Clearing MasterMEBkgnd is what marks background mode for SelectGlobalDelegation.
-                // Only the delegation keyer is cleared here, and its bank stays as it was.
+                // The delegation keyer and bank are both cleared here.
                 MasterMEBkgnd = null;
                 MasterME = null;
                 MasterKeyer = null;
                 Delegation_Model.GetInstance().MasterKeyer = MasterKeyer;
+                Delegation_Model.GetInstance().MasterME = MasterME;
             }
             catch (System.Exception ex)
             {
