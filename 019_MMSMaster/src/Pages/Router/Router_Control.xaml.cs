@@ -646,9 +646,8 @@ namespace MMS_Master.Pages.Router
                         rtrItemTemp = dd;
                         isLastEnabled = true;
                     }
-                    // MasterRouterDestItem must be non-null here. If it is null, the
-                    // NullReferenceException is logged and the master is left unchanged.
-                    if (RouterControlModel.Instance.MasterRouterDestItem.SwitcherSourceID == dd.SwitcherSourceID)
+                    // A null MasterRouterDestItem is treated as not found.
+                    if (RouterControlModel.Instance.MasterRouterDestItem != null && RouterControlModel.Instance.MasterRouterDestItem.SwitcherSourceID == dd.SwitcherSourceID)
                     {
                         isMasterEnabled = true;
                         if (!isEnable)
@@ -668,7 +667,8 @@ namespace MMS_Master.Pages.Router
                     // its RouterSourceName is null, or when it was not found at all. It never
                     // fires unless some enabled destination exists. Example: A disabled (master),
                     // B and C enabled gives master B.
-                    if (!(isMasterChanged == false && RouterControlModel.Instance.MasterRouterDestItem.RouterSourceName != null)
+                    if (RouterControlModel.Instance.MasterRouterDestItem == null
+                        || !(isMasterChanged == false && RouterControlModel.Instance.MasterRouterDestItem.RouterSourceName != null)
                         || (RouterControlModel.Instance.MasterRouterDestItem.RouterSourceName != null && !isMasterEnabled))
                     {
                         RouterControlModel.Instance.MasterRouterDestItem = rtrItemTemp;
@@ -691,9 +691,9 @@ namespace MMS_Master.Pages.Router
             {
                 foreach (RouterControlModel.RouterDestItem item in RouterControlModel.Instance.RouterDestItems)
                 {
-                    // Only enabled destinations are changed. An exception on one item ends the
-                    // loop and leaves the later items as they were.
-                    if (Convert.ToBoolean(item.RtrSource.IsEnabled.Property))
+                    // Only enabled destinations with a suite preference are changed. An exception
+                    // on one item ends the loop and leaves the later items as they were.
+                    if (Convert.ToBoolean(item.RtrSource.IsEnabled.Property) && item.RtrSuitePref != null)
                         item.RtrSuitePref.ProtectionLevel.Property = (short)protectionLevel;
                 }
             }
@@ -798,17 +798,16 @@ namespace MMS_Master.Pages.Router
             // Subscribe to our master list of router names
             // When modified, a notification will trigger our function to load them.
             SystemResources.Frame.ListCollection.RouterSources.Subscribe();
-            // This field is shared with SubscribeToNewRouterNameList and grows with each +=. Which
-            // delegate each list registration receives depends on the call order of these four
-            // methods, so keep subscribe and unsubscribe in the same order.
-            routerSourcesListReadyHandler += new EventHandler(this.OnRouterSourcesListReady);
+            // This field is shared with SubscribeToNewRouterNameList and holds a single delegate.
+            // The unsubscribe methods pass an equal delegate of their own.
+            routerSourcesListReadyHandler = new EventHandler(this.OnRouterSourcesListReady);
             SubscribeToRouterSources(routerSourcesListReadyHandler);
         }
 
         private void UnsubscribeToRouterNameList()
         {
             routerSourcesListReadyHandler -= new EventHandler(this.OnRouterSourcesListReady);
-            UnsubscribeFromRouterSources(routerSourcesListReadyHandler);  // remove/close the event binding to device/local list subscription.
+            UnsubscribeFromRouterSources(new EventHandler(this.OnRouterSourcesListReady));  // remove/close the event binding to device/local list subscription.
             SystemResources.Frame.ListCollection.RouterSources.Unsubscribe();
         }
 
@@ -817,7 +816,7 @@ namespace MMS_Master.Pages.Router
             // Subscribe to our master list of router names
             // When modified, a notification will trigger our function to load them.
             SystemResources.Frame.ListCollection.NewRouterSources.Subscribe();
-            routerSourcesListReadyHandler += new EventHandler(this.OnRouterSourcesListReady);
+            routerSourcesListReadyHandler = new EventHandler(this.OnRouterSourcesListReady);
             SubscribeToNewRouterSources(routerSourcesListReadyHandler);
             SubscribeToNewRouterSources(new EventHandler(this.OnNewRouterSourcesListReady));
         }
@@ -825,7 +824,7 @@ namespace MMS_Master.Pages.Router
         private void UnsubscribeToNewRouterNameList()
         {
             routerSourcesListReadyHandler -= new EventHandler(this.OnRouterSourcesListReady);
-            UnsubscribeFromNewRouterSources(routerSourcesListReadyHandler);  // remove/close the event binding to device/local list subscription.
+            UnsubscribeFromNewRouterSources(new EventHandler(this.OnRouterSourcesListReady));  // remove/close the event binding to device/local list subscription.
             UnsubscribeFromNewRouterSources(new EventHandler(this.OnNewRouterSourcesListReady));
             SystemResources.Frame.ListCollection.NewRouterSources.Unsubscribe();
         }

@@ -500,7 +500,7 @@ namespace MMS_Master.Pages.Router
 
                     // Items are matched by SwitcherSourceID, not by reference, so a rebuilt list
                     // still matches the same source.
-                    if (RouterRMemModel.Instance.MasterRouterDestItem.SwitcherSourceID == item.SwitcherSourceID)
+                    if (RouterRMemModel.Instance.MasterRouterDestItem != null && RouterRMemModel.Instance.MasterRouterDestItem.SwitcherSourceID == item.SwitcherSourceID)
                     {
                         sourceMatchFound = true;
 
@@ -516,7 +516,7 @@ namespace MMS_Master.Pages.Router
                  * 1 - source source DID where master has been switched or deleteds 
                  * 2 - selected source is disabled   */
                 if (masterSourceFound && 
-                        ( selectedRouterSourceDisabled || RouterRMemModel.Instance.MasterRouterDestItem.RouterSourceName == null || 
+                        ( RouterRMemModel.Instance.MasterRouterDestItem == null || selectedRouterSourceDisabled || RouterRMemModel.Instance.MasterRouterDestItem.RouterSourceName == null || 
                         (RouterRMemModel.Instance.MasterRouterDestItem.RouterSourceName != null && sourceMatchFound == false)))
                 {
                     RouterRMemModel.Instance.MasterRouterDestItem = firstEnabledRouterDest;
@@ -633,8 +633,8 @@ namespace MMS_Master.Pages.Router
 
         private void UnsubscribeToNewRouterNameList()
         {
-            routerSourcesListReadyHandler -= OnRouterSourcesListReady;
             UnsubscribeFromNewRouterSources(routerSourcesListReadyHandler);
+            routerSourcesListReadyHandler -= OnRouterSourcesListReady;
             SystemResources.Frame.ListCollection.NewRouterSources.Unsubscribe();
         }
 
