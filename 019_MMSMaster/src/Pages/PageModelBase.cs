@@ -203,6 +203,8 @@ namespace MMS_Master.Pages
                 model.IsConfigurable = item.IsConfigurable;
                 i++;
             }
+            while (LogicalSourceListModel.Count > i)
+                LogicalSourceListModel.RemoveAt(LogicalSourceListModel.Count - 1);
             if (SourceListInstance != null)
             {
                 SourceListInstance.Refresh();

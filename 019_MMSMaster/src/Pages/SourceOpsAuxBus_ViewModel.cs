@@ -981,6 +981,11 @@ namespace MMS_Master.Pages
                 previewPrimaryItem.Name = PreviewPrimary;
                 previewPrimaryItem.SourceAliasID = PreviewPrimaryID;
             }
+            while (LogicalSourceListModel.Count > idx)
+                LogicalSourceListModel.RemoveAt(LogicalSourceListModel.Count - 1);
+            int meReentryCount = (idx2 != 0) ? idx2 + 1 : 0;
+            while (LogicalSourceForMEReentryAndPri.Count > meReentryCount)
+                LogicalSourceForMEReentryAndPri.RemoveAt(LogicalSourceForMEReentryAndPri.Count - 1);
             SourceListInstance.Refresh();
         }
 
@@ -1082,7 +1087,7 @@ namespace MMS_Master.Pages
         /// <returns></returns>
         public int GetLogicalSourceListModelIndex(int value)
         {
-            for (int i = 0; i < LogicalSourceListModel.Count - 1; i++)
+            for (int i = 0; i < LogicalSourceListModel.Count; i++)
             {
                 if (value == LogicalSourceListModel[i].ID)
                 {
@@ -1261,7 +1266,7 @@ namespace MMS_Master.Pages
                     SourceNumberValue = fileIO.PreviewPrimary.Property;
                     SourceNumberProperty = fileIO.PreviewPrimary as DeviceProperty;
                 }
-                else if (SystemResources.Frame.AuxBus.Sources.Count > 0 && SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near.Property != null)
+                else if (SystemResources.Frame.AuxBus.Sources.Count > SelectedAuxBusSource && SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near.Property != null)
                 {
                     SourceNumberValue = SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near.Property;
                     SourceNumberProperty = SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near as DeviceProperty;
@@ -1526,7 +1531,7 @@ namespace MMS_Master.Pages
                         YUVCorrection.LinearUNCALVisibility = PageHelper.GetLinearGraphUNCAL(
                             YUVCorrection.LumGainDouble, YUVCorrection.BlackLevelDouble);
                         YUVCorrection.RadialUNCALVisibility = PageHelper.GetRadialGraphUNCAL(
-                            YUVCorrection.ChromaGainDouble, YUVCorrection.CbGainDouble, YUVCorrection.CrOffsetDouble,
+                            YUVCorrection.ChromaGainDouble, YUVCorrection.CbGainDouble, YUVCorrection.CbOffsetDouble,
                             YUVCorrection.CrGainDouble, YUVCorrection.CrOffsetDouble, hueProperty);
                     }
                 }

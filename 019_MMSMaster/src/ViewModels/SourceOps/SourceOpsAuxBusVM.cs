@@ -940,8 +940,8 @@ namespace MMS_Master.ViewModels.SourceOps
                         }
 
                         AuxBusLogicalSrcModel model;
-                        // Rows are reused by position and only appended. This method never removes
-                        // rows, so it leaves any rows beyond the last one written in place.
+                        // Rows are reused by position and appended; rows beyond the last one
+                        // written are removed at the end.
                         if (i < LogicalSourceForMEReentryAndPri.Count)
                         {
                             model = LogicalSourceForMEReentryAndPri[i];
@@ -980,6 +980,9 @@ namespace MMS_Master.ViewModels.SourceOps
                     model.Name = PreviewPrimary;
                     model.SourceAliasID = PreviewPrimaryID;
                 }
+                int meReentryCount = (i != 0) ? i + 1 : 0;
+                while (LogicalSourceForMEReentryAndPri.Count > meReentryCount)
+                    LogicalSourceForMEReentryAndPri.RemoveAt(LogicalSourceForMEReentryAndPri.Count - 1);
             }
             catch (Exception ex)
             {
@@ -1231,10 +1234,7 @@ namespace MMS_Master.ViewModels.SourceOps
 
         public int GetLogicalSourceListModelIndex(int value)
         {
-            // -1 because we're taking into account 0 as undefine. The original
-            // observablelist for auxnear already defines undefine as 0 as well,
-            // so as a result, this value needs to be incremented by 1.
-            for (int i = 0; i < LogicalSourceListModel.Count - 1; i++)
+            for (int i = 0; i < LogicalSourceListModel.Count; i++)
             {
                 if (value == LogicalSourceListModel[i].ID)
                 {
@@ -1408,7 +1408,7 @@ namespace MMS_Master.ViewModels.SourceOps
                     SourceNumberValue = fileIO.PreviewPrimary.Property;
                     SourceNumberProperty = fileIO.PreviewPrimary as Devices.CplParameters.DeviceProperty;
                 }
-                else if ((SystemResources.Frame.AuxBus.Sources.Count > 0)
+                else if ((SystemResources.Frame.AuxBus.Sources.Count > SelectedAuxBusSource)
                     && (SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near.Property != null))
                 {
                     SourceNumberValue = SystemResources.Frame.AuxBus.Sources[SelectedAuxBusSource].Near.Property;
