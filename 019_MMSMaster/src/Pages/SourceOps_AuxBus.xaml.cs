@@ -1474,9 +1474,9 @@ namespace MMS_Master.Pages
                         // InvalidCastException, which is logged below.
                         int diff = (int)Value - (int)knob.KnobValue;
                         int index = (int)ViewModel.SourceNumberValue + diff;
-                        // The new index is used only if it is at least 0 and below Count - 1.
+                        // The new index is used only if it is at least 0 and below Count.
                         // Otherwise the turn is dropped and nothing is sent.
-                        if (index < ViewModel.LogicalSourceListModel.Count - 1 && index >= 0)
+                        if (index < ViewModel.LogicalSourceListModel.Count && index >= 0)
                         {
                             ViewModel.SourceNumberValue = index;
                             SetTransition(Convert.ToInt32(ViewModel.LogicalSourceListModel[index].ID));
