@@ -118,8 +118,8 @@ namespace MMS_Master.Pages
                 }
                 else
                 {
-                    // With no connected source the page has no master.
-                    CameraModel.Instance.MasterCameraSource = null;
+                    // With no connected source the master is an empty item, as after a deselect.
+                    CameraModel.Instance.MasterCameraSource = new CamSrcItem();
                 }
 
                 UpdateAssignedCameraSources();
