@@ -1049,7 +1049,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 foreach (Devices.ListResourceAllocation.RsrcAllocateItem item in resource)
                 {
                     // Resource index 10 is the first eDPM. The only eDPM resource is this Salsa headend
-                    if (item.MEID != 10)  
+                    if (item.MEID != 10 || (IsSalsa && DisplayBMEs))
                     { 
                         RsrcAllocModel model;
                         // Existing models are updated in place so bindings keep their objects.
