@@ -289,7 +289,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 if (ChannelListModel.Count > 0)
                     SelectedChannelOutputModel = ChannelListModel[0];
                 if (ChannelListModelAES.Count > 0)
-                    SelectedChannelOutputModel = ChannelListModel[0];
+                    SelectedChannelOutputAESModel = ChannelListModelAES[0];
             }
             catch (Exception ex)
             {
@@ -365,7 +365,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 if (allIsSelected != value)
                 {
                     allIsSelected = value;
-                    OnPropertyChanged("NoneIsSelected");
+                    OnPropertyChanged("AllIsSelected");
                 }
             }
         }
@@ -403,16 +403,17 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             int index = 0;
             int type = 0;
             // The DID encodes a type and a one-based output index. Only an index above zero is
-            // applied, so output n maps to list position n-1.
+            // applied. Output n is ImageStoreOutputList position n-1; its row is found by ChannelIndex.
             CPLHelper.DecodeDIDMachineSuitePrefforImagStoreAudioGroup(did, ref type, ref index);
+            int pos = FindListPosition(index - 1);
             
-            if (index > 0)
+            if (index > 0 && pos >= 0)
             {
-                // ChannelListModel, ChannelListModelAES and ImageStoreOutputList are assumed to
-                // keep the same position for each output.
-                ChannelListModel[index - 1].IsAudioEnable = Convert.ToBoolean(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.AudioEnable.Property);
-                ChannelListModel[index - 1].OutputGroupID = Convert.ToInt32(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.OutputAudioGroup.Property);
-                ChannelListModelAES[index - 1].IsAESEnable = Convert.ToBoolean(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.AESOutputEnable.Property);
+                // ChannelListModel and ChannelListModelAES are assumed to keep the same position
+                // for each output.
+                ChannelListModel[pos].IsAudioEnable = Convert.ToBoolean(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.AudioEnable.Property);
+                ChannelListModel[pos].OutputGroupID = Convert.ToInt32(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.OutputAudioGroup.Property);
+                ChannelListModelAES[pos].IsAESEnable = Convert.ToBoolean(SystemResources.Frame.ImageStore.ImageStoreOutputList[index - 1].AudioGroup.AESOutputEnable.Property);
                 UpdatAllChannelDisplay();
                 // This re-derives the AES toggle state from the value just read.
                 UpdateOutputAESChannel(did);
@@ -423,17 +424,28 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             int index = 0;
             int type = 0;
             CPLHelper.DecodeDIDMachineSuitePrefforImagStoreAudioGroup(did, ref type, ref index);
-            if (index > 0)
+            int pos = FindListPosition(index - 1);
+            if (index > 0 && pos >= 0)
             {
-                if (ChannelListModelAES[index - 1].IsAESEnable)
+                if (ChannelListModelAES[pos].IsAESEnable)
                 {
-                    ChannelListModelAES[index - 1].IsChecked = true;    //there should be only one True at a time
+                    ChannelListModelAES[pos].IsChecked = true;    //there should be only one True at a time
                 }
                 else
                 {
-                    ChannelListModelAES[index - 1].IsChecked = false;
+                    ChannelListModelAES[pos].IsChecked = false;
                 }
             }
+        }
+
+        private int FindListPosition(int outputIndex)
+        {
+            for (int i = 0; i < ChannelListModel.Count; i++)
+            {
+                if (ChannelListModel[i].ChannelIndex == outputIndex)
+                    return i;
+            }
+            return -1;
         }
 
         /// <summary>
