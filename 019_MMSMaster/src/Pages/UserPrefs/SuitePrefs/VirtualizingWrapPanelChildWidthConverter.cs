@@ -24,9 +24,9 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     // Binding.DoNothing.
                     bool convertValue = System.Convert.ToBoolean(value);
                     if(convertValue)
-                        return 425;
+                        return 425.0;
                     else
-                        return 353;
+                        return 353.0;
 
                 }
 
