@@ -393,16 +393,16 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
                         isVisible = PR <= visiblePanelRange - 1;        //count start from zero
 
+                        if (PageHelper.IsBririlorPanel && ID == 0)
+                        {
+                            isVisible = false;
+                        }
+
                         // The same fallback applies to the macro selection.
                         if (MasterMacroSelectedIndex == index && !isVisible)
                         {
                             MasterMacroSelectedIndex = 0;
                             MasterMacroOffsetItem = MacroOffsetItemsList[0];
-                        }
-
-                        if (PageHelper.IsBririlorPanel && ID == 4)
-                        {
-                            isVisible = false;
                         }
 
                         MacroOffsetItemsList[index].IsVisible = isVisible ? Visibility.Visible : Visibility.Collapsed;
