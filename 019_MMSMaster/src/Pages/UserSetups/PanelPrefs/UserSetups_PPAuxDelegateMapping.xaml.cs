@@ -512,7 +512,10 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 UpdateSelectedAuxBusIDInMessageQueue(SystemResources.Frame.LocalAuxBusDelegButtonMap[ViewModel.MasterButtonMap].AuxBusDelegations[ViewModel.SelectedAuxDelegBtnIndex].DID);
 
                 // Fill the textbox with the current LocalButton Name.
-                keyboard.Input = SystemResources.Frame.AuxBus.AuxBusesVVK[ViewModel.SelectedAuxDelegBtnIndex]?.BusName?.LogAuxBusName?.Property?.ToString();
+                var auxBusID = SystemResources.Frame.LocalAuxBusDelegButtonMap[ViewModel.MasterButtonMap].AuxBusDelegations[ViewModel.SelectedAuxDelegBtnIndex].AuxBusID.Property;
+                int busIndex = auxBusID != null ? Convert.ToInt32(auxBusID) : -1;
+                keyboard.Input = (busIndex >= Convert.ToInt32(SharedEnums.ePanelAuxDelegation.AuxBusA) && busIndex <= SystemResources.Frame.AuxBus.AuxBusesVVK.Count - 1)
+                    ? SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex]?.BusName?.LogAuxBusName?.Property?.ToString() : null;
 
                 // Set the text entry settings and attach the event handlers.
                 keyboard.InputLimit = 12;
