@@ -64,15 +64,15 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 KnobControls = new MMS_Knob_Control[2];
                 MasterKnobControl = null;
 
+                sourceDispItem = new Hashtable();
+                buttonMapItems = new ObservableCollection<ButtonMapItem>();
+                selectedButtonMapType = new List<ButtonMappingIDType>();
                 // Setting the property rather than the field builds the rows for 15 buttons and
                 // picks a master button straight away.
                 CurrentButtonCount = 15;
                 // Keeps the row-size list in step with the starting count of 15.
                 // ButtonCountMasterAssignedConverter treats the last entry as the master.
                 CurrentButtonCountList.Add(15);
-                sourceDispItem = new Hashtable();
-                buttonMapItems = new ObservableCollection<ButtonMapItem>();
-                selectedButtonMapType = new List<ButtonMappingIDType>();
                 isAutoScroll = true;
                 LogSrcFilterModel = new LogSrcFilterViewModel(-4,0);
                 #region Default data only for design mode
@@ -505,9 +505,8 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
         /// <summary>
         /// btnMapID is the one-based row. 0 is treated as row 1, and a negative value looks up the
-        /// name but writes nothing. A positive assignment ID is looked up in SourceDispItem only
-        /// when it is below the table's entry count. Otherwise, or when no item matches, the name
-        /// is empty.
+        /// name but writes nothing. A positive assignment ID is looked up by key in SourceDispItem.
+        /// When no item matches, the name is empty.
         /// </summary>
         public void SetButtonMappingName(int btnMapID, int buttonAssignmentID, ButtonMappingType type)
         {
@@ -519,7 +518,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
             if (buttonAssignmentID > 0)
             {
-                if (buttonAssignmentID < SourceDispItem.Count)
+                if (SourceDispItem.ContainsKey(buttonAssignmentID))
                 {
                     SourceDispItem asignedSource = SourceDispItem[buttonAssignmentID] as SourceDispItem;
 
