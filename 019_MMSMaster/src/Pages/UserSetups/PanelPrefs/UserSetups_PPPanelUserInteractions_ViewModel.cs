@@ -1318,7 +1318,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                         ExtDevListModel[index].DevNumberDisplay = display;
 
                         // Name
-                        if (extDev.DeviceName.Property != null)
+                        if (extDev.DeviceName.Property != null && extDev.Extra.LogicalDeviceName.Property != null)
                         {
                             string name = extDev.Extra.LogicalDeviceName.Property.ToString();
                             // An empty name is stored as "---", which IsExtDevVisible treats as no
