@@ -800,10 +800,11 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
 
         private void InitializeSurfaceAux()
         {
-            // This index sits just past the ME range. Code that handles only ME rows is guarded by
-            // IsSelectME < SurfaceMEBuses.Count, so the aux branches are reached only while this
-            // value is not below that count. For example, NumberOfMEID 4 gives aux index 5.
-            localAuxIndex = SystemResources.Frame.ResourceModel.NumberOfMEID + 1;
+            // This index sits just past the ME and BME rows. Code that handles only ME rows is
+            // guarded by IsSelectME < SurfaceMEBuses.Count, so the aux branches are reached only
+            // while this value is not below that count. For example, NumberOfMEID 4 with no BMEs
+            // gives aux index 4.
+            localAuxIndex = SystemResources.Frame.ResourceModel.NumberOfMEID + SystemResources.Frame.ResourceModel.NumberOfBMEPerFrame;
             SurfaceLocalAuxModel = new SurfaceAuxModel(localAuxIndex, this);
         }
 

@@ -234,7 +234,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         {
             // IsSelectME takes this value when the local aux row is selected, and AuxShiftModel
             // compares against it.
-            localAuxIndex = SystemResources.Frame.ResourceModel.NumberOfMEID + 1;
+            localAuxIndex = SystemResources.Frame.ResourceModel.NumberOfMEID + SystemResources.Frame.ResourceModel.NumberOfBMEPerFrame;
             SurfaceLocalAuxModel = new AuxShiftModel(localAuxIndex, this);
         }
 
