@@ -483,7 +483,8 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 InternalDestListModel[4].DestVisibility = visibility;
                 InternalDestListModel[5].DestVisibility = visibility;
 
-                if (SystemResources.Frame.ResourceModel.NumberOfEDPMChannel >= 6)
+                if (SystemResources.Frame.ResourceModel.NumberOfEDPMChannel >= 6 &&
+                    InternalDestListModel.Count >= 8)
                 {
                     InternalDestListModel[6].DestVisibility = visibility;
                     InternalDestListModel[7].DestVisibility = visibility;
