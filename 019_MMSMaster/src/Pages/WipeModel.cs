@@ -161,9 +161,12 @@ namespace MMS_Master.Pages
                 {
                     for (int keyer = 0; keyer < 4; keyer++)
                     {                        
-                        WipePOU keyerwipepou = MEs[me].Keyers[keyer];
-                        keyerwipepou.E_WipeGenerator = SystemResources.Frame.ME[me].Keyers[keyer].PresetPatternSource;
-                        keyerwipepou.KeyerSplitAssign = SystemResources.Frame.ME[me].Keyers[keyer].SplitAssign;
+                        for (int partition = 0; partition < SystemResources.Frame.ResourceModel.NumberOfPartition; partition++)
+                        {
+                            WipePOU keyerwipepou = MEs[me].Keyers[keyer * SystemResources.Frame.ResourceModel.NumberOfPartition + partition];
+                            keyerwipepou.E_WipeGenerator = SystemResources.Frame.ME[me].Keyers[keyer].PresetPatternSource;
+                            keyerwipepou.KeyerSplitAssign = SystemResources.Frame.ME[me].Keyers[keyer].SplitAssign;
+                        }
                     }
                 }
             }
