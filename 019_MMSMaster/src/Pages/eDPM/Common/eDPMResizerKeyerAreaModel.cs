@@ -122,6 +122,7 @@ namespace MMS_Master.Pages.eDPM.Common
 
         public override void Unsubscribe()
         {
+            (SystemResources.Frame.EDPM[0].IsEnabled as INotifyPropertyChanged).PropertyChanged -= OnEDPMEnabledPropertyChanged;
             foreach (eDPMChannel channel in SystemResources.Frame.EDPM[0].Channel)
             {
                 (channel.Resizer.Crop.ResizerCropOn as INotifyPropertyChanged).PropertyChanged -= OnItemPropertyChanged;
