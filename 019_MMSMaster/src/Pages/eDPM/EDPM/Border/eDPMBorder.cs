@@ -328,8 +328,11 @@ namespace MMS_Master.Pages.eDPM.EDPM.Border
         /// </summary>
         private void OnEDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
-            var effectUpdateMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(effectUpdateMessage);
+            if (_POUTabContentManager.currentTab != null)
+            {
+                var effectUpdateMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(effectUpdateMessage);
+            }
         }
 
         private void OnMasterKeyChanged(object sender, PropertyChangedEventArgs e)

@@ -639,8 +639,11 @@ namespace MMS_Master.Pages.eDPM.EDPM.Lighting
         /// </summary>
         private void OnEDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
-            UIUpdateMessage message = uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(message);
+            if (pouTabContentManager.currentTab != null)
+            {
+                UIUpdateMessage message = uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(message);
+            }
         }
 
         /// <summary>
