@@ -379,9 +379,8 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
         }
         public override void UpdateKnobProperty()
         {
-            // Only IsChecked is tested here, not IsUpdateValid, so MasterKey must be set whenever
-            // this runs while checked.
-            if (IsChecked)
+            // Both IsUpdateValid and IsChecked are tested here, as in the edge model.
+            if (IsUpdateValid && IsChecked)
             {
                 var knobs = parent.KnobPanel.Knobs;
                 var EdgeDic = parent.IsDPM ? iDPMEdgeDic : ResizerEdgeDic;
@@ -518,7 +517,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
 
         public override void Update()
         {
-            if (parent.MasterKey != null)
+            if (parent.MasterKey != null && parent.MasterKey.CornerPin != null)
             {
                 var prop = parent.MasterKey.CornerPin.State[E_PID.ePID_ViewThroughEnable];
                 if (prop != null && prop.Property != null)

@@ -108,7 +108,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
 
         public override void UpdateKnobProperty()
         {
-            if (IsChecked)
+            if (IsUpdateValid && IsChecked)
             {
                 List<eDPMKnobBaseModel> knobs = parent.KnobPanel.Knobs;
                 Dictionary<Edge, E_PID> dict = parent.IsDPM ? iDPMEdgeDic : ResizerEdgeDic;

@@ -30,7 +30,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
 
         public override void Update()
         {
-            if (parent.MasterKey != null)
+            if (parent.MasterKey != null && parent.MasterKey.Resizer != null)
             {
                 IProperty im = parent.MasterKey.Resizer.Crop.ResizerCropOn;
                 if (im != null && im.Property != null)

@@ -28,9 +28,9 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
 
         public override void Update()
         {
-            // Without a key, or with an unset SeeThruModeEnable value, the checkbox and knob keep
-            // their previous state.
-            if (parent.MasterKey != null)
+            // Without a key or a resizer, or with an unset SeeThruModeEnable value, the checkbox
+            // and knob keep their previous state.
+            if (parent.MasterKey != null && parent.MasterKey.Resizer != null)
             {
                 IProperty im = parent.MasterKey.Resizer.Edge.SeeThruModeEnable;
                 if (im != null && im.Property != null)
