@@ -39,6 +39,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
         public eDPMAdjustPanel(eDPMCornerPinning_ViewModel parent)
         {
             this.parent = parent;
+            this.parent.PropertyChanged += OnCurvePropertyChanged;
         }
 
         /// <summary>
