@@ -442,8 +442,11 @@ namespace MMS_Master.Pages.eDPM.EDPM.CornerPinning
         /// </summary>
         private void OnEDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
-            UIUpdateMessage editMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(editMessage);
+            if (_POUTabContentManager.currentTab != null)
+            {
+                UIUpdateMessage editMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(editMessage);
+            }
         }
 
         private void OnCornerAdjustPropertyChanged(object sender, PropertyChangedEventArgs e)
