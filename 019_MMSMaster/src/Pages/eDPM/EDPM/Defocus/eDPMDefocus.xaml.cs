@@ -61,7 +61,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.Defocus
 			PageModel.KnobControls[0] = Knob1;
 			PageModel.KnobControls[1] = Knob2;
 			PageModel.KnobControls[2] = Knob3;
-			PageModel.KnobControls[4] = Knob4;
+			PageModel.KnobControls[3] = Knob4;
 			
 			keypad            = new SWR_Num_Input();
 			keypad.Type       = "eDPM";
