@@ -114,7 +114,7 @@ namespace MMS_Master.Pages.eDPM.EDPM.FilmLook
         {
             if (IsChecked && IsUpdateValid)
             {
-                PathControl path = parent.MasterKey.GetPathControlByEnum(parent.eDPMHelper, iDPMFrFeature.SplitMirrorPath);
+                PathControl path = parent.MasterKey.GetPathControlByEnum(parent.eDPMHelper, iDPMFrFeature.FilmBlurPath);
                 if (path != null)
                 {
                     var knobs = parent.KnobPanel.Knobs;
