@@ -159,8 +159,8 @@ namespace MMS_Master.Pages.eDPM
                     {
                         WipePOU wipePOU = MEs[j].Keyers[k];
 
-                        wipePOU.E_WipeGenerator = ((KeyerBase)SystemResources.Frame.EDPM[0].Channel[k]).PresetPatternSource;
-                        wipePOU.KeyerSplitAssign = ((KeyerBase)SystemResources.Frame.EDPM[0].Channel[k]).SplitAssign;
+                        wipePOU.E_WipeGenerator = ((KeyerBase)SystemResources.Frame.EDPM[0].Channel[k / SystemResources.Frame.ResourceModel.NumberOfPartition]).PresetPatternSource;
+                        wipePOU.KeyerSplitAssign = ((KeyerBase)SystemResources.Frame.EDPM[0].Channel[k / SystemResources.Frame.ResourceModel.NumberOfPartition]).SplitAssign;
                     }
                 }
             }
