@@ -48,14 +48,14 @@ namespace MMS_Master.Pages.eDPM
                 {
                     masterWipePOU = value;
                     // MasterME is reassigned only when one is already set and the low four bits of
-                    // the DID are a valid EDPM index. In both cases the value assigned is EDPM[0].
+                    // the DID are a valid EDPM index. The value assigned is the EDPM entry at that index.
                     // For example, DID 0x31000002 gives me 2, which needs at least 3 EDPM entries.
                     if (MasterME != null && MasterWipePOU != null)
                     {
                         int did = (int)MasterWipePOU.DID;
                         int me = did & 15;
                         if (SystemResources.Frame.EDPM.Count > me)
-                            MasterME = SystemResources.Frame.EDPM[0];
+                            MasterME = SystemResources.Frame.EDPM[me];
                     }
 
                     if (MasterWipePOUType != null && MasterWipePOU != null)
