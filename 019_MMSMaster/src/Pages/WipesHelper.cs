@@ -866,13 +866,12 @@ namespace MMS_Master.Pages
                     {
                          string generatorSource = wipePOUModel.GeneratorName;
                         // Names are matched against the localized text from GetGeneratorText, so
-                        // GeneratorName must come from that same source. Any name containing an
-                        // uppercase K, such as K1 or K3, enables every function.
+                        // GeneratorName must come from that same source. Any other name containing
+                        // an uppercase K, such as K1 or K3, enables all but PatternMix and Modulation.
                         if (generatorSource.Equals(WipesHelper.GetGeneratorText(WipesHelper.EGeneratorNameType.ET_P1 , 0))
                             || generatorSource.Equals(WipesHelper.GetGeneratorText(WipesHelper.EGeneratorNameType.ET_P2 , 0))
                             || generatorSource.Equals(WipesHelper.GetGeneratorText(WipesHelper.EGeneratorNameType.ET_S1 , 0))
-                            || generatorSource.Equals(WipesHelper.GetGeneratorText(WipesHelper.EGeneratorNameType.ET_S2, 0))
-                            || generatorSource.Contains("K"))
+                            || generatorSource.Equals(WipesHelper.GetGeneratorText(WipesHelper.EGeneratorNameType.ET_S2, 0)))
                         {
                             isEnabled = true;
                         }

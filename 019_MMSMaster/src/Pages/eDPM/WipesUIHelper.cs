@@ -608,9 +608,9 @@ namespace MMS_Master.Pages.eDPM
             return sizeText;
         }
         /// <summary>
-        /// A null model or a null generator name gives false for every function. P1, P2, S1, S2 and
-        /// any name containing an uppercase K allow every function. Box, U1 and U2 allow only
-        /// Generator, and any other name allows none.
+        /// A null model or a null generator name gives false for every function. P1, P2, S1 and S2
+        /// allow every function. Box, U1 and U2 allow only Generator. Any other name containing an
+        /// uppercase K allows all but PatternMix and Modulation, and any other name allows none.
         /// </summary>
         public static bool GetWipeFunction(WipePOUModel wipePOUModel, E_WipeFunction function)
         {
@@ -624,8 +624,7 @@ namespace MMS_Master.Pages.eDPM
                     if (generatorName.Equals(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Wipe/Patterns/P1").InnerText)
                         || generatorName.Equals(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Wipe/Patterns/P2").InnerText)
                         || generatorName.Equals(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Wipe/Patterns/S1").InnerText)
-                        || generatorName.Equals(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Wipe/Patterns/S2").InnerText)
-                        || generatorName.Contains("K"))
+                        || generatorName.Equals(MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Wipe/Patterns/S2").InnerText))
                     {
                         state = true;
                     }
