@@ -166,11 +166,11 @@ namespace MMS_Master.Pages
                 int states = Convert.ToInt16(outputStates.Property);
 
                 int totalKeyers = 6;
-                // The width of the mask depends on the frame. Eight channels are decoded only on
-                // that frame type when eight keyers are displayed, otherwise six. Channels 7 and 8
+                // The width of the mask depends on the system model. Eight channels are decoded
+                // when the system model reports eight keyers, otherwise six. Channels 7 and 8
                 // on a six-channel frame always read as clear, so toggling them always adds their
                 // bit.
-                if (Devices.Frame.Instance.IsSalsa && Devices.Frame.Instance.Display8Keyers) 
+                if (MMS_Window_Model.GetInstance().SystemModel == E_SystemModel.Salsa) 
                     totalKeyers = 8;
                 bool bitSet = EDPMBitConverter.BitConverterHelper(states, channelIndex, totalKeyers);
 
@@ -277,9 +277,8 @@ namespace MMS_Master.Pages
 
                 int power = number - 1;
 
-                // This width comes from the system model and is not the same test the toggle
-                // command uses, so for channels 7 and 8 the displayed state and the toggle logic
-                // can decode different widths.
+                // This width comes from the system model, the same test the toggle command uses,
+                // so the displayed state and the toggle logic decode the same width.
                 int totalChannels = MMS_Window_Model.GetInstance().SystemModel == E_SystemModel.Salsa ? 8 : 6;
 
                 int intValue = System.Convert.ToInt16(value);
