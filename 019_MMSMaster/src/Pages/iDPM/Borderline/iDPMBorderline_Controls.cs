@@ -90,6 +90,8 @@ namespace MMS_Master.Pages.iDPM.Borderline
                 // IsValueRestart is on only for the hue knob. Every other model writes false to
                 // knob 0 each time, so the flag never carries over from a color selection.
                 knobs[0].IsValueRestart = true;
+                knobs[0].IsVisible = Visibility.Visible;
+                knobs[1].IsVisible = Visibility.Visible;
 
                 // For a color, knob 2 carries the lightness and must be visible. Knobs 3 and 4
                 // have no color component.
@@ -557,6 +559,8 @@ namespace MMS_Master.Pages.iDPM.Borderline
 
                 // Glow uses knobs 0, 1, 3 and 4. Knob 2 is hidden, so its title and range are left
                 // as the previous selection set them.
+                knobs[0].IsVisible = Visibility.Visible;
+                knobs[1].IsVisible = Visibility.Visible;
                 knobs[2].IsVisible = Visibility.Collapsed;
                 knobs[3].IsVisible = Visibility.Visible;
                 knobs[4].IsVisible = Visibility.Visible;
@@ -706,6 +710,8 @@ namespace MMS_Master.Pages.iDPM.Borderline
                 // IsValueRestart is on only for the hue knob. The glow and crop models write false
                 // to knob 0 each time.
                 knobs[0].IsValueRestart = true;
+                knobs[0].IsVisible = Visibility.Visible;
+                knobs[1].IsVisible = Visibility.Visible;
 
                 // For a color, knob 2 carries the lightness and must be visible. Knobs 3 and 4
                 // have no color component.
