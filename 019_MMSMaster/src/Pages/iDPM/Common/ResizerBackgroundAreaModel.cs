@@ -299,7 +299,7 @@ namespace MMS_Master.Pages.iDPM.Common
             }            
             // Re-evaluates every bank so a licence change takes effect at once. ToList is needed
             // because ObservableCollection has no ForEach.
-            MEBusList.ToList().ForEach(a => UpdateMEProperty(a.MEID));
+            Enumerable.Range(0, MEBusList.Count).ToList().ForEach(i => UpdateMEProperty(i));
         }
 
         /// <summary>
