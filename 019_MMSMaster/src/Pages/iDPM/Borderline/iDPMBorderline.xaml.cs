@@ -615,8 +615,11 @@ namespace MMS_Master.Pages.iDPM.Borderline
     #endregion
     private void OnIDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
     {
-      UIUpdateMessage message = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
-      UIUpdater.Instance.MessageQueue.Add(message);
+      if (this._POUTabContentManager.currentTab != null)
+      {
+        UIUpdateMessage message = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
+        UIUpdater.Instance.MessageQueue.Add(message);
+      }
     }
     #region Button state - Glow
     private void onGlowEnabledPropertyChanged(object sender, PropertyChangedEventArgs e)

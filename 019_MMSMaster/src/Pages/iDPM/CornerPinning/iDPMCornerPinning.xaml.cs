@@ -594,8 +594,11 @@ namespace MMS_Master.Pages.iDPM.CornerPinning
         private void OnIDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
             // Refreshes only the effect indicators. Corner and crop values are left as shown.
-            UIUpdateMessage effMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(effMessage);
+            if (_POUTabContentManager.currentTab != null)
+            {
+                UIUpdateMessage effMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(effMessage);
+            }
         }
 
         private void OnCornerAdjustPropertyChanged(object sender, PropertyChangedEventArgs e)

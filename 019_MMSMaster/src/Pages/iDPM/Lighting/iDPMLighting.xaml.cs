@@ -781,14 +781,13 @@ namespace MMS_Master.Pages.iDPM.Lighting
             }
         }
 
-        /// <summary>
-        /// Unlike the other device handlers, this one reads SelectedItems with no currentTab test.
-        /// It therefore relies on a tab being current whenever an effect state changes.
-        /// </summary>
         private void OnIDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
-            UIUpdateMessage updateMsg = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(updateMsg);
+            if (_POUTabContentManager.currentTab != null)
+            {
+                UIUpdateMessage updateMsg = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(updateMsg);
+            }
         }
 
         private void OnShadowControlPropertyChanged(object sender, PropertyChangedEventArgs e)
