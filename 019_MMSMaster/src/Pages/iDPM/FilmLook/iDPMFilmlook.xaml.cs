@@ -579,6 +579,9 @@ namespace MMS_Master.Pages.iDPM.FilmLook
 
         private void OnIDPMEffectStateChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
+            if (_POUTabContentManager.currentTab == null)
+                return;
+
             UIUpdateMessage message = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
             UIUpdater.Instance.MessageQueue.Add(message);
         }
