@@ -185,6 +185,7 @@ namespace MMS_Master.Pages.iDPM.Kurl
         {
             SubscribeToSystemModel();
             ViewModel.Resubscribe();
+            SubscribeToMEProperties();
 
             // Background DPM handlers exist only when extras are on. UnSubscribe checks the same
             // flag, so the flag must not change between the two calls or background handlers stay
@@ -933,6 +934,7 @@ namespace MMS_Master.Pages.iDPM.Kurl
 		/// </summary>
 		private void OnIDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (_POUTabContentManager.currentTab == null) return;
             var kurlMessage = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
 
             UIUpdater.Instance.MessageQueue.Add(kurlMessage);
