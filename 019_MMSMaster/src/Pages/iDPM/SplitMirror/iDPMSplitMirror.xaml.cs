@@ -403,8 +403,11 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
         /// </summary>
         private void OnIDPMEffectStateChanged(object sender, PropertyChangedEventArgs e)
         {
-             UIUpdateMessage message1 = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
-            UIUpdater.Instance.MessageQueue.Add(message1);
+            if (_POUTabContentManager.currentTab != null)
+            {
+                UIUpdateMessage message1 = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, this.SelectedItems);
+                UIUpdater.Instance.MessageQueue.Add(message1);
+            }
         }
 
         private void onSplitsParameterPropertyChanged(object sender, PropertyChangedEventArgs e)
