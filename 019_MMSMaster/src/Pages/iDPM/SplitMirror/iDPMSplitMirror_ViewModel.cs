@@ -776,7 +776,7 @@ namespace MMS_Master.Pages.iDPM.SplitMirror
 
         public override void UpdateKnobProperty()
         {
-            if (IsChecked)
+            if (IsUpdateValid && IsChecked)
             {
                 List<iDPMKnobBaseModel> knobModels = parent.KnobControl.Knobs;
                 knobModels[0].Prop = parent.MasterKey.State[dic[FrType.Top]];
