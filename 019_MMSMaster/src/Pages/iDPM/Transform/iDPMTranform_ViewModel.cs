@@ -1043,6 +1043,15 @@ namespace MMS_Master.Pages.iDPM.Transform
             else if (Delegation_Model.GetInstance().MasterBus != null)
             {
                 CPLHelper.GetBkgdID(Delegation_Model.GetInstance().MasterBus.DID, out meId, out bindex, true);
+
+                iDPMKeyerAreaModelME.Instance.SelectGlobalDelegation(meId, bindex, METype.Bkgd);
+                ResizerKeyerAreaModelME.Instance.SelectGlobalDelegation(meId, bindex, METype.Bkgd);
+
+                if (DisplayBMEs)
+                {
+                    iDPMKeyerAreaModelBME.Instance.SelectGlobalDelegation(meId, bindex, METype.Bkgd);
+                    ResizerKeyerAreaModelBME.Instance.SelectGlobalDelegation(meId, bindex, METype.Bkgd);
+                }
             }
         }
 
