@@ -339,7 +339,7 @@ namespace MMS_Master.Pages.iDPM.Transform
 
                     if (!MMS_Window_Model.GetInstance().EnableBMESub)
                         if ((int)me.DID > (int)E_DID.E_2ME_BASE + 1) // if this is bme subscribing
-                            return;
+                            continue;
 
                     int MEID;
                     int temp = (int)me.DID;
@@ -850,6 +850,46 @@ namespace MMS_Master.Pages.iDPM.Transform
 
                 #endregion
 
+                #region PathControl
+
+                keyer.Resizer.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+
+                keyer.Resizer.Source.Rotate.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Source.Rotate.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Source.Rotate.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Source.Rotate.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Source.Rotate.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Skew.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Skew.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Skew.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Skew.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Skew.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Aspect.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Aspect.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Aspect.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Aspect.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Aspect.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Perspective.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Perspective.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Perspective.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Perspective.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Perspective.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Crop.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Crop.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Crop.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Crop.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.Crop.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.BkgdColor.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.BkgdColor.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.BkgdColor.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.BkgdColor.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                keyer.Resizer.BkgdColor.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                #endregion
+
                 #region State
                 keyer.Resizer.Edge.EdgePinOn.PropertyChanged -= OnIDPMEffectStateChanged;
                 #endregion
@@ -880,6 +920,42 @@ namespace MMS_Master.Pages.iDPM.Transform
                 partition.Resizer.BkgdColor.Hue.PropertyChanged -= OnTwoDimensionPropertyChanged;
                 partition.Resizer.BkgdColor.Brightness.PropertyChanged -= OnTwoDimensionPropertyChanged;
                 partition.Resizer.BkgdColor.Saturation.PropertyChanged -= OnTwoDimensionPropertyChanged;
+
+                partition.Resizer.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Crop.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Crop.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Crop.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Crop.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Crop.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Source.Rotate.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Source.Rotate.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Source.Rotate.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Source.Rotate.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Source.Rotate.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Skew.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Skew.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Skew.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Skew.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Skew.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Aspect.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Aspect.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Aspect.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Aspect.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Aspect.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Perspective.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Perspective.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Perspective.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Perspective.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.Perspective.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.BkgdColor.PathControl.Bias.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.BkgdColor.PathControl.Type.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.BkgdColor.PathControl.Hold.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.BkgdColor.PathControl.Tension.PropertyChanged -= OnPathControlPropertyChanged;
+                partition.Resizer.BkgdColor.PathControl.Continuity.PropertyChanged -= OnPathControlPropertyChanged;
             }
 
             #endregion
@@ -1093,6 +1169,37 @@ namespace MMS_Master.Pages.iDPM.Transform
                     c.Resizer.PathControl.Hold as INotifyPropertyChanged,
                     c.Resizer.PathControl.Tension as INotifyPropertyChanged,
                     c.Resizer.PathControl.Continuity as INotifyPropertyChanged,
+
+                    c.Resizer.Source.Rotate.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.Source.Rotate.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.Source.Rotate.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.Source.Rotate.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.Source.Rotate.PathControl.Continuity as INotifyPropertyChanged,
+                    c.Resizer.Skew.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.Skew.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.Skew.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.Skew.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.Skew.PathControl.Continuity as INotifyPropertyChanged,
+                    c.Resizer.Aspect.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.Aspect.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.Aspect.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.Aspect.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.Aspect.PathControl.Continuity as INotifyPropertyChanged,
+                    c.Resizer.Perspective.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.Perspective.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.Perspective.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.Perspective.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.Perspective.PathControl.Continuity as INotifyPropertyChanged,
+                    c.Resizer.Crop.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.Crop.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.Crop.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.Crop.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.Crop.PathControl.Continuity as INotifyPropertyChanged,
+                    c.Resizer.BkgdColor.PathControl.Bias as INotifyPropertyChanged,
+                    c.Resizer.BkgdColor.PathControl.Type as INotifyPropertyChanged,
+                    c.Resizer.BkgdColor.PathControl.Hold as INotifyPropertyChanged,
+                    c.Resizer.BkgdColor.PathControl.Tension as INotifyPropertyChanged,
+                    c.Resizer.BkgdColor.PathControl.Continuity as INotifyPropertyChanged,
                 };
                 foreach (var path in pathControlSubscriptions)
                 {
@@ -2243,6 +2350,7 @@ namespace MMS_Master.Pages.iDPM.Transform
         {
             // Effect on/off changes and assignment changes both rebuild the effect state from the
             // full current selection.
+            if (_POUTabContentManager.currentTab == null) return;
             var message = _uiUpdateMessageFactory.CreateAssignedListEffectUpdateMessage(this, SelectedItems);
             UIUpdater.Instance.MessageQueue.Add(message);
         }
