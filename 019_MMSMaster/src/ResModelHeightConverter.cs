@@ -63,6 +63,7 @@ namespace MMS_Master {
           error += ex.InnerException.Message;
         }
         LogManager.LogException(error, ex);
+        returnValue = 0;
       }
       return returnValue;
     }
