@@ -211,8 +211,7 @@ namespace MMS_Master
             try
             {
                control_value = KnobValue;
-               control_value = control_value + e.Delta/120;
-               control_value = control_value * SoftWheelSensitivity;
+               control_value = control_value + (e.Delta/120) * SoftWheelSensitivity;
 
                if (control_value >= KnobValueMax)
                {
