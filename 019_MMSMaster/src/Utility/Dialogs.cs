@@ -22,18 +22,24 @@ namespace MMS_Master.Utility
                     lock (_boxLock)
                     {
                         _isBoxVisible = true;
-                        // A localisation node that is not found ends in the catch, where the
-                        // failure is only logged.
-                        var node = LocalizationMgr.Instance.SelectSingleNode( msgNode );
-                        string strText = node.InnerText;
+                        try
+                        {
+                            // A localisation node that is not found ends in the catch, where the
+                            // failure is only logged.
+                            var node = LocalizationMgr.Instance.SelectSingleNode( msgNode );
+                            string strText = node.InnerText;
 
-                        var box = new Dialog_Box(LocalizationMgr.Instance.SelectSingleNode(titleNode).InnerText, strText, MessageBoxButton.OK);
-                        box.messageTextBox.FontSize = 14;
-                        box.MMS_Icon = DialogBoxIcon.Error;
-                        box.Owner = Application.Current.MainWindow;
-                        box.Topmost = true;
-                        box.ShowDialog();
-                        _isBoxVisible = false;
+                            var box = new Dialog_Box(LocalizationMgr.Instance.SelectSingleNode(titleNode).InnerText, strText, MessageBoxButton.OK);
+                            box.messageTextBox.FontSize = 14;
+                            box.MMS_Icon = DialogBoxIcon.Error;
+                            box.Owner = Application.Current.MainWindow;
+                            box.Topmost = true;
+                            box.ShowDialog();
+                        }
+                        finally
+                        {
+                            _isBoxVisible = false;
+                        }
                     }
                 }
             }
