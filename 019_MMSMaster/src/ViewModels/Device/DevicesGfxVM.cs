@@ -1512,9 +1512,9 @@ namespace MMS_Master.ViewModels.Device {
             // set, not only on a change of TakeId, BufferNumber or Layer.
             if (setsModel.IsChecked)
             {
-                // On the standard tab this overwrites the take-ID knob display with the set's
-                // TakeId, even though commands on that tab send LocalTakeId.
-                KnobValueTakeId = setsModel.TakeId;
+                // The take-ID knob shows the set's TakeId on the extended tab and LocalTakeId
+                // otherwise, matching what the take command sends.
+                KnobValueTakeId = TabIndex == kGfxExtendedTabIndex ? setsModel.TakeId : LocalTakeId;
                 KnobValueBufferNum = setsModel.BufferNumber;
                 KnobValueLayer = setsModel.Layer;
             }
