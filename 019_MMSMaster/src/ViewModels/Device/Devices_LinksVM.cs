@@ -345,6 +345,10 @@ namespace MMS_Master.ViewModels.Device
                 {
                     clipStoreIP = newClipStoreIP;
                     OnPropertyChanged("GangDeviceCollection");
+                    if (!base.Dispatcher.Thread.Equals(Thread.CurrentThread))
+                        base.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, (Action)(() => { GangDeviceView.Refresh(); }));
+                    else
+                        GangDeviceView.Refresh();
                 }
             }
             catch (Exception ex)
@@ -369,6 +373,10 @@ namespace MMS_Master.ViewModels.Device
                     {
                         dispatcherUIThread.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send,
                             new ListResubscribeCallBack(UpdateGangs));
+                    }
+                    else
+                    {
+                        UpdateGangs();
                     }
                 }
             }
