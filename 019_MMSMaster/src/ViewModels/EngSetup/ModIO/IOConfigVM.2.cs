@@ -152,9 +152,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
                 max = SystemResources.Frame.ResourceModel.NumberOfVideoIOOutput16x8 +
                             SystemResources.Frame.ResourceModel.NumberOfVideoIOOutput8x4;
-                // Output end is compared against the 16x8 count alone, but is reset to the
-                // combined max. An end between the two limits therefore jumps to the combined max.
-                if (AutoHDRBulkRangeEnd > SystemResources.Frame.ResourceModel.NumberOfVideoIOOutput16x8)
+                // Output end is compared against the combined max and reset to it when beyond.
+                if (AutoHDRBulkRangeEnd > max)
                 {
                     AutoHDRBulkRangeEnd = max;
                 }
