@@ -124,7 +124,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 }
 
                                 //Update the match field def model
-                                for (int j = startInputNumber; j < (numInputsPerBoard8x4 * (i + 1)+startInputNumber); j++)
+                                for (int j = startInputNumber; j < (numInputsPerBoard8x4 + startInputNumber); j++)
                                 {
                                     if(j < MatchDefList.Count)
                                     {   
@@ -156,7 +156,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 }
 
                                 //Update the set field def model
-                                for (int k = indexOut; k < (numOutputsPerBoard8x4 * (i + 1)+indexOut); k++)
+                                for (int k = indexOut; k < (numOutputsPerBoard8x4 + indexOut); k++)
                                 {
                                     if (k < SetDefList.Count)
                                     {
