@@ -1066,9 +1066,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // been selected, MasterConvConfigModel may be null and this throws.
                 if (MasterConvConfigModel.IsOutput)
                 {
-                    // Out-of-range or null entries are skipped for the edit, but the block below
-                    // still indexes the same entry. A range past the list end therefore throws
-                    // there, and no exception handler is present in this method.
+                    // Out-of-range or null entries are skipped for the edit, and the block below
+                    // skips the same entries before pushing them.
                     if (i-1 < GearboxOutputList.Count && GearboxOutputList[i-1] != null)
                     {
                         if (BulkScalerModeEnable)
@@ -1103,12 +1102,16 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (MasterConvConfigModel.IsOutput)
                 {
+                    if (i-1 >= GearboxOutputList.Count || GearboxOutputList[i-1] == null)
+                        continue;
                     gbItem.ScalerMode = GearboxOutputList[i-1].ScalarModeID;
                     gbItem.Mode = GearboxOutputList[i-1].Mode;
                     gbItem.Id = GearboxOutputList[i - 1].GearboxID;
                 }
                 else
                 {
+                    if (i-1 >= GearboxInputList.Count || GearboxInputList[i-1] == null)
+                        continue;
                     gbItem.ScalerMode = GearboxInputList[i-1].ScalarModeID;
                     gbItem.Mode = GearboxInputList[i-1].Mode;
                     gbItem.Id = GearboxInputList[i - 1].GearboxID;
