@@ -732,7 +732,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         public void SetFlowModeData()
         {
             //Set List with mode selected values.
-            if (IsCheckedEditMode == false)
+            if ((IsCheckedEditMode == false) && (SelectedFlow >= 0))
             {
                 SetFlowSource();
             }
