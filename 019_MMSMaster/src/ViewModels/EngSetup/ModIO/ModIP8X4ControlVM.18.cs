@@ -303,13 +303,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
         /// <summary>
         /// Sets a row's bracket and enabled state from the mode of the first row of its block of
-        /// four. Audio tab 2 follows video tab 0, tabs 3 and 5 follow video tab 1, and every other
+        /// four. Tabs 2 and 4 follow video tab 0, tabs 3 and 5 follow video tab 1, and every other
         /// tab follows its own rows. Rows 1 to 3 of a 4K block are shown as part of that stream and
         /// are disabled, except as noted for tab 1.
         /// </summary>
         private void CheckTICO4K211020Brackets(int activeTab, int input)
         {
-            if (activeTab == 2) // Audio tab
+            if (activeTab == 2 || activeTab == 4) // Audio and ancillary input tabs
             {
                 // Row 0 indexes the video list without a bounds check. The video tab therefore
                 // needs at least as many rows as this tab, or this throws into the caller's catch.
