@@ -164,9 +164,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                             if (incIP.CompareTo(ListOfIPLists[ListNumber][i - 1].Mode) != 0)
                             {
-                                ListOfIPLists[ListNumber][i - 1].Mode = incIP;
-                                ListOfIPLists[ListNumber][i - 1].IsSaved[0] = "Unsaved";
-                                ListOfIPLists[ListNumber][i - 1].HasUnsavedValue = true;
+                                if (!IsCheckedVideo)
+                                {
+                                    ListOfIPLists[ListNumber][i - 1].Mode = incIP;
+                                    ListOfIPLists[ListNumber][i - 1].IsSaved[0] = "Unsaved";
+                                    ListOfIPLists[ListNumber][i - 1].HasUnsavedValue = true;
+                                }
 
                                 if (IsCheckedVideo)
                                 {
