@@ -167,13 +167,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (_gridWidth != value)
                 {
                     _gridWidth = value;
-                    // A width of exactly 1095 sets the backing field to 502 directly, so no
-                    // GridHeight change notification is raised for that case; any other width goes
-                    // through the GridHeight setter, which notifies only if the height differs
-                    // from 370.
+                    // A width of exactly 1095 sets the height to 502 and any other width sets it
+                    // to 370; both go through the GridHeight setter, which notifies only if the
+                    // height actually changes.
                     if (_gridWidth == 1095)
                     {
-                        _gridHeight = 502;
+                        GridHeight = 502;
                     }
                     else
                     {

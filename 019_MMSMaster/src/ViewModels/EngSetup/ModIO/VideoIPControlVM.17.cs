@@ -79,11 +79,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         public Visibility BulkConfigButtonsVisibility { get { return _bulkConfigButtonsVisibility; } set { if (value != _bulkConfigButtonsVisibility) { _bulkConfigButtonsVisibility = value; OnPropertyChanged("BulkConfigButtonsVisibility"); } } }
         public Visibility BoardButtonsVisibility { get { return _boardButtonsVisibility; } set { if (value != _boardButtonsVisibility) { _boardButtonsVisibility = value; OnPropertyChanged("BoardButtonsVisibility"); } } }
         /// <summary>
-        /// Setting width to exactly 1095 writes the 502 height straight to the field, so GridHeight
-        /// raises no change notification in that case; any other width goes through the GridHeight
-        /// setter and notifies a height of 370.
+        /// Setting width to exactly 1095 sets the height to 502 and any other width sets it to 370,
+        /// both through the GridHeight setter.
         /// </summary>
-        public int GridWidth { get { return _gridWidth; } set { if (value != _gridWidth) { _gridWidth = value; _gridWidth = value;if (_gridWidth == 1095) { _gridHeight = 502; } else { GridHeight = 370; } OnPropertyChanged("GridWidth"); } } }
+        public int GridWidth { get { return _gridWidth; } set { if (value != _gridWidth) { _gridWidth = value; _gridWidth = value;if (_gridWidth == 1095) { GridHeight = 502; } else { GridHeight = 370; } OnPropertyChanged("GridWidth"); } } }
         public int GridHeight { get { return _gridHeight; } set { if (value != _gridHeight) { _gridHeight = value; OnPropertyChanged("GridHeight"); } } }
         public Visibility BulkConfigVisibility { get { return _bulkConfigVisibility; } set { if (value != _bulkConfigVisibility) { _bulkConfigVisibility = value; OnPropertyChanged("BulkConfigVisibility"); } } }
         public Visibility BulkConfigFileOpsVisibility { get { return _bulkConfigFileOpsVisibility; } set { if (value != _bulkConfigFileOpsVisibility) {_bulkConfigFileOpsVisibility = value; OnPropertyChanged("BulkConfigFileOpsVisibility"); } } }
