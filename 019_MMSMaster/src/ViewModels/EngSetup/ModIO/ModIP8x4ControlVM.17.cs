@@ -329,7 +329,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         }
 
         private void UnsubscribeSFP8x4List() {
-            SystemResources.Frame.ListCollection.IPSFPConfig8x4.ListReady -= SFP8x4ListReadyHandler;
+            SystemResources.Frame.ListCollection.IPSFPConfig8x4.ListReady -= new System.EventHandler(OnSFP8x4ListReady);
 
             SFP8x4ListReadyHandler -= new System.EventHandler(OnSFP8x4ListReady);
 
@@ -339,8 +339,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         private void SubscribeSFPBoardConfig8x4List()
         {
             // This shares the SFP8x4ListReadyHandler field with SubscribeSFP8x4List, so whichever
-            // of the two subscribes last owns the field. The unsubscribe calls depend on the order
-            // in which they run.
+            // of the two subscribes last owns the field. The SFP list unsubscribe therefore removes
+            // its handler by method rather than through the field.
             SFP8x4ListReadyHandler = new System.EventHandler(OnSFPBoardConfig8x4ListReady);
             SubscribeSFPBoardConfig8x4List(SFP8x4ListReadyHandler);
         }
