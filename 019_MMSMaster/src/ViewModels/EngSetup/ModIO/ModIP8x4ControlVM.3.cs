@@ -280,6 +280,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 //Set mode buttons
                 IsAudioModeChooserVisible = System.Windows.Visibility.Hidden;
                 IsVideoModeChooserVisible = System.Windows.Visibility.Hidden;
+                IsStream2VideoModeChooserVisible = System.Windows.Visibility.Hidden;
 
                 //Check to see if indeed this board doesn't contain all cleared video modes. If the board is in disable mode there is a chance
                 //this board cannot handle the mode campared to a previous board. Clear before you check to ensure none of the modes are
@@ -294,11 +295,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 _currentBoardIndex = buttonNum;
                 _currentSystemIndex = activeSystemNum;
                 SetCurrentVideoMode(buttonNum);
-                // The length check comes first because BoardStatuses can be shorter than the
-                // button range. Any board without a status entry gets the normal video chooser.
-                // Example: with 4 statuses, buttonNum 4 is past the end and is not treated as
-                // "AIP".
-                if (_currentBoardIndex < BoardStatuses.Length && BoardStatuses[_currentBoardIndex] == "AIP")
+                // The button number is the row within the shown board, so the status is read for
+                // the board the rows belong to. Any board without a status entry gets the normal
+                // video chooser.
+                if (currentVideoBoard < BoardStatuses.Length && BoardStatuses[currentVideoBoard] == "AIP")
                 {
                     // An "AIP" board gets the stream-2 video chooser in place of the normal one.
                     // IsVideoModeChooserVisible stays Hidden from the step above.
@@ -314,6 +314,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 //Set mode buttons
                 IsVideoModeChooserVisible = System.Windows.Visibility.Hidden;
                 IsAudioModeChooserVisible = System.Windows.Visibility.Hidden;
+                IsStream2VideoModeChooserVisible = System.Windows.Visibility.Hidden;
 
                 // The audio branch does the same as the video branch: clear every audio flag, then
                 // mark only the board's current format.
