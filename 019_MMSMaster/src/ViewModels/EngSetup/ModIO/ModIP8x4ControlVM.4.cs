@@ -333,6 +333,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             ListOfIPLists[listNum][systemIndex + ch].ModeDisplay = modeText;
                         }
                         ListOfIPLists[_ListNum3][systemIndex + ch].IsEnabled = true;
+                        ListOfIPLists[_ListNum4][systemIndex + ch].IsEnabled = true;
 
                         if (boardIndex != -1)
                         {
