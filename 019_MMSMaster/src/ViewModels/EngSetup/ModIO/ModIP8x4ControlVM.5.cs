@@ -511,21 +511,21 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 IsVideoBoardChecked[i] = newBoardIndex == i;
             }
 
-            // Set prev board, then set new current board (destination board)
-            selectedVideoBoard = currentVideoBoard;
+            // The selected board is the board now shown, which the SFP and DHCP edits write to.
+            selectedVideoBoard = newBoardIndex;
             currentVideoBoard = newBoardIndex;
 
-            ActiveBoardVersion = BoardVersion[selectedVideoBoard];           
+            ActiveBoardVersion = BoardVersion[currentVideoBoard];           
 
-            ActiveSFPMode = SFPMode[selectedVideoBoard];
-            ActiveSFPSpeed = SFPSpeed[selectedVideoBoard];
+            ActiveSFPMode = SFPMode[currentVideoBoard];
+            ActiveSFPSpeed = SFPSpeed[currentVideoBoard];
 
-            IsSavedSpeed = SFPSpeedSaved[selectedVideoBoard];
-            IsSavedMode = SFPModeSaved[selectedVideoBoard];
+            IsSavedSpeed = SFPSpeedSaved[currentVideoBoard];
+            IsSavedMode = SFPModeSaved[currentVideoBoard];
 
 
-            ActiveDHCPMode = DHCPMode[selectedVideoBoard];
-            IsSavedDHCPMode = DHCPModeSaved[selectedVideoBoard];
+            ActiveDHCPMode = DHCPMode[currentVideoBoard];
+            IsSavedDHCPMode = DHCPModeSaved[currentVideoBoard];
 
             // This resets the selection to the first row of the new board in the view already
             // chosen. The SFP view is the fallback when neither inputs nor outputs is checked.
