@@ -66,7 +66,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 if (hasPayloadType && i < ConfigFileInputHeadersV3.Count() && GetCellValue(ipConfigFile, rows[0].Descendants<Cell>().ElementAt(i)).ToLower().CompareTo(ConfigFileInputHeadersV3[i].ToLower()) != 0) //Can't compare if nulls, values wrong, or too many in file
                 {
-                    LogManager.LogDebug("Invalid Column Header. Column " + i.ToString() + " should be " + (isTico4ST2110 ? ConfigFileInputHeadersV2[i].ToLower() : ConfigFileInputHeadersV1[i].ToLower()) + ".");
+                    LogManager.LogDebug("Invalid Column Header. Column " + i.ToString() + " should be " + ConfigFileInputHeadersV3[i].ToLower() + ".");
                     headerCheck = true;
                 }
                 else if (isTico4ST2110 && i < ConfigFileInputHeadersV2.Length && GetCellValue(ipConfigFile, rows[0].Descendants<Cell>().ElementAt(i)).ToLower().CompareTo(ConfigFileInputHeadersV2[i].ToLower()) != 0) //Can't compare if nulls, values wrong, or too many in file
