@@ -301,12 +301,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         if ((eVideoMode != eIpVideoMode.NONE) && (eVideoMode != eIpVideoMode.DISABLED)
                             && (curEncodeMode.CompareTo(newEncodeMode) != 0 && !IsModeTICOOr4K2110(newEncodeMode)))
                         {
-                            this.ListOfIPLists[0][iSystemIndex - 1].Mode = newEncodeMode;
-                            this.ListOfIPLists[0][iSystemIndex - 1].ModeDisplay = FormatAudioModeDisplay(
-                            ListOfIPLists[0][iSystemIndex - 1].Mode);
+                            this.ListOfIPLists[1][iSystemIndex - 1].Mode = newEncodeMode;
+                            this.ListOfIPLists[1][iSystemIndex - 1].ModeDisplay = FormatAudioModeDisplay(
+                            ListOfIPLists[1][iSystemIndex - 1].Mode);
 
-                            this.ListOfIPLists[0][iSystemIndex - 1].IsSaved[0] = "Unsaved";
-                            this.ListOfIPLists[0][iSystemIndex - 1].HasUnsavedValue = true;
+                            this.ListOfIPLists[1][iSystemIndex - 1].IsSaved[0] = "Unsaved";
+                            this.ListOfIPLists[1][iSystemIndex - 1].HasUnsavedValue = true;
                         }
                     }
                     else if (eVideoMode == eIpVideoMode.NONE)
