@@ -394,12 +394,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             break;
                         case SharedEnums.ePhysicalResourceState.eProVideoBoard16x8IP:
                         case SharedEnums.ePhysicalResourceState.eProVideoBoard16x8AIP:
-                            // This test reads IOConfigVM.Instance.CurrentVideoBoard, not the bound
-                            // board number. The binding therefore reruns only when one of its
-                            // bound values changes, not when the current board alone changes.
-                            if ((IOConfigVM.Instance.CurrentVideoBoard >= Devices.Frame.Instance.ResourceModel.NumberOf16x8Boards &&
+                            // This test reads the bound board number, so the binding reruns
+                            // whenever one of its bound values changes.
+                            if ((boardNumber >= Devices.Frame.Instance.ResourceModel.NumberOf16x8Boards &&
                             IOConfigVM.Instance.EnableGearboxIP8x4) ||
-                            IOConfigVM.Instance.CurrentVideoBoard < Devices.Frame.Instance.ResourceModel.NumberOf16x8Boards)
+                            boardNumber < Devices.Frame.Instance.ResourceModel.NumberOf16x8Boards)
                                 visibility = Visibility.Visible;
                             break;
 
