@@ -341,7 +341,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     invalidCell = true;
                 }
 
-                string col4 = (GetCellValue(ipConfigFile, rows[i].Descendants<Cell>().ElementAt(3))).ToLower().Trim();
+                string col4 = (rows[i].Descendants<Cell>().Count() > 3) ? (GetCellValue(ipConfigFile, rows[i].Descendants<Cell>().ElementAt(3))).ToLower().Trim() : strNA.ToLower();
                 if (IsValidVideoInputFormat(col4).CompareTo("") != 0)
                 {
                     if ((i - 1) < SFPVideoInputStreamFormat.Length && IsValidVideoInputFormat(col4).CompareTo(SFPVideoInputStreamFormat[i - 1]) != 0)
