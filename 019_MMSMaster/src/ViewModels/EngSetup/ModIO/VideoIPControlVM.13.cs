@@ -774,7 +774,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             {
                                 // When 100GS is requested, a board of the listed type whose
                                 // version differs from the listed value is given 100G instead.
-                                if ((AutoSFPSpeedActiveEIP == Properties.Resources.SFP_SPEED_100GS) && (boardType[fak] == (SharedEnums.ePhysicalResourceState)(0x14)) && (boardVersion[fak] != 100))
+                                if ((AutoSFPSpeedActiveEIP == Properties.Resources.SFP_SPEED_100GS) && (boardType[fak] == (SharedEnums.ePhysicalResourceState)(0x14)) && (boardVersion[fak] != 110))
                                     SFPSpeed[fak] = Properties.Resources.SFP_SPEED_100G;
                                 else
                                     SFPSpeed[fak] = AutoSFPSpeedActiveEIP;
@@ -874,8 +874,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
 
 
-                ActiveVideoInputStreamFormat = SFPMode[selectedVideoBoard];
-                IsSavedMode = SFPVideoInputStreamFormatSaved[selectedVideoBoard];
+                ActiveVideoInputStreamFormat = SFPVideoInputStreamFormat[selectedVideoBoard];
+                IsSavedVideoInputStreamFormat = SFPVideoInputStreamFormatSaved[selectedVideoBoard];
             }
 
             // The stream mode is set on every board whose status is not "GB". The grey-out call
@@ -944,15 +944,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 switch (AutoSFPModeActive)
                                 {
                                     case "- 4 in / 2 out -":
-                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_4_2, fak);
+                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_4_2, finalValue);
                                         break;
 
                                     case "- 8 in / 4 out -":
-                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_8_4, fak);
+                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_8_4, finalValue);
                                         break;
 
                                     default:
-                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_2_1, fak);
+                                        GreyOutInputsOutputs(eIpSfpStreamMode.Stream_2_1, finalValue);
                                         break;
                                 }
                             }
