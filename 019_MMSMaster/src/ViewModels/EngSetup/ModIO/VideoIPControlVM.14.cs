@@ -621,19 +621,19 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 {
                                     case "- 4 in / 2 out -":
                                         {
-                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode4in2out, rangeCount);
+                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode4in2out, i);
                                         }
                                         break;
 
                                     case "- 8 in / 4 out -":
                                         {
-                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode8in4out, rangeCount);
+                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode8in4out, i);
                                         }
                                         break;
 
                                     default:
                                         {
-                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode2in1out, rangeCount);
+                                            GreyOutInputsOutputs(eIpSfpStreamMode.mode2in1out, i);
                                         }
                                         break;
                                 }
