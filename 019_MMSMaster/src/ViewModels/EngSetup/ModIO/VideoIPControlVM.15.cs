@@ -233,15 +233,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             if (IsCheckedSFPs)
             {
                 int number = numSFPsPer16x8Board;
-                // The ports-per-board size is picked from AutoRangeEnd for both the start board
-                // and the end board, and the same size is used for every board in the loop.
+                // The ports-per-board size is picked from AutoRangeEnd for the end board and from
+                // AutoRangeStart for the start board; the start board's size is used in the loop.
                 if (AutoRangeEnd >= startIndex8x4Input)
                 {
                     number = numSFPsPer8x4Board;
                 }
                 int tempRangeEnd = (AutoRangeEnd - 1) / number;
                 number = numSFPsPer16x8Board;
-                if (AutoRangeEnd >= startIndex8x4Input)
+                if (AutoRangeStart >= startIndex8x4Input)
                 {
                     number = numSFPsPer8x4Board;
                 }
