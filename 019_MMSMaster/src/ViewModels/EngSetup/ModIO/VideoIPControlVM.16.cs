@@ -44,9 +44,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (AutoSFPModEnable)
                 {
                     // Mod boards come after all video boards in the same array, so the 1-based mod
-                    // start is shifted by num16x8Boards; the end bound is not shifted, so
-                    // AutoSFPModEnd acts as an index into the whole array.
-                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd; index++)
+                    // start and the inclusive end are both shifted by num16x8Boards.
+                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd + num16x8Boards; index++)
                     {
                         SFPModeAuto[index] = AutoSFPModeActive;
                     }
@@ -79,7 +78,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
                 if (AutoSFPModEnable)
                 {
-                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd; index++)
+                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd + num16x8Boards; index++)
                     {
                         SFPVideoInputAuto[index] = AutoSFPVideoInputActive;
                     }
@@ -92,11 +91,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         private void ExecuteCmdAutoSFPVideoEnable(object sFPInfo)
         {
             AutoSFPVideoEnable = !(Boolean)sFPInfo;
-            if (!AutoSFPModeEnable)
+            if (!AutoSFPVideoEnable)
             {
-                // Only the video board part of the array (the first Length - num16x8Boards
-                // entries) is restored from the current SFP modes.
-                for (int index = 0; index < SFPModeAuto.Length - num16x8Boards; index++)
+                // Only the video board part of the array (the first num16x8Boards entries) is
+                // restored from the current SFP modes.
+                for (int index = 0; index < num16x8Boards && index < SFPMode.Length; index++)
                 {
                     SFPModeAuto[index] = SFPMode[index];
                 }
@@ -119,7 +118,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         {
             AutoSFPModEnable = !(Boolean)sFPInfo;
 
-            if (!AutoSFPModeEnable)
+            if (!AutoSFPModEnable)
             {
                 // Mod boards start at index num16x8Boards, so only that part of the array is
                 // restored.
@@ -132,7 +131,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 if (AutoSFPModeEnable)
                 {
-                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd; index++)
+                    for (int index = AutoSFPModStart - 1 + num16x8Boards; index < AutoSFPModEnd + num16x8Boards; index++)
                     {
                         SFPModeAuto[index] = AutoSFPModeActive;
                     }
@@ -175,7 +174,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 SFPModeAuto[i] = AutoSFPModeActive;
             }
-            for (int i = AutoSFPModStart - 1 + num16x8Boards; i < AutoSFPModEnd; i++)
+            for (int i = AutoSFPModStart - 1 + num16x8Boards; i < AutoSFPModEnd + num16x8Boards; i++)
             {
                 SFPModeAuto[i] = AutoSFPModeActive;
             }
@@ -208,7 +207,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 SFPVideoInputAuto[i] = AutoSFPVideoInputActive;
             }
-            for (int i = AutoSFPModStart - 1 + num16x8Boards; i < AutoSFPModEnd; i++)
+            for (int i = AutoSFPModStart - 1 + num16x8Boards; i < AutoSFPModEnd + num16x8Boards; i++)
             {
                 SFPVideoInputAuto[i] = AutoSFPVideoInputActive;
             }
