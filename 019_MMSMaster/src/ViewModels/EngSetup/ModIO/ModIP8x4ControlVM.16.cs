@@ -125,7 +125,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
                                         ConvertAudioModeToUint(this.ListOfIPLists[linkedTab1][i].Mode),
-                                        Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
+                                        Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].PayloadType),
                                         this.ListOfIPLists[linkedTab1][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab1][i].SFPIndex),
                                         ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab1][i].IPAddressPrimary)),
@@ -141,7 +141,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     ip.SetIPIOConfigItem(
                                         Convert.ToUInt16(i),
                                         ConvertAudioModeToUint(this.ListOfIPLists[linkedTab2][i].Mode),
-                                        Convert.ToUInt16(this.ListOfIPLists[activeTab][i].PayloadType),
+                                        Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].PayloadType),
                                         this.ListOfIPLists[linkedTab2][i].IsST20227Enabled,
                                         Convert.ToUInt16(this.ListOfIPLists[linkedTab2][i].SFPIndex),
                                         ConvertIPtoUint(IPAddress.Parse(this.ListOfIPLists[linkedTab2][i].IPAddressPrimary)),

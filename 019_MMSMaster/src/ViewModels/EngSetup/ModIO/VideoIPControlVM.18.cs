@@ -296,7 +296,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                         ipIOList = ipList1;
                                         ipIOList.SetIPIOConfigItem(Convert.ToUInt16(index - startIndex),
                                             Convert.ToUInt16(ListOfIPLists[linkedTab1][index].Mode),
-                                            Convert.ToUInt16(ListOfIPLists[activeTab][index].PayloadType),
+                                            Convert.ToUInt16(ListOfIPLists[linkedTab1][index].PayloadType),
                                             ListOfIPLists[linkedTab1][index].IsST20227Enabled,
                                             Convert.ToUInt16(ListOfIPLists[linkedTab1][index].SFPIndex),
                                             ConvertIPtoUint(IPAddress.Parse(ListOfIPLists[linkedTab1][index].IPAddressPrimary)),
@@ -311,7 +311,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                         ipIOList = ipList2;
                                         ipIOList.SetIPIOConfigItem(Convert.ToUInt16(index - startIndex),
                                             Convert.ToUInt16(ListOfIPLists[linkedTab2][index].Mode),
-                                            Convert.ToUInt16(ListOfIPLists[activeTab][index].PayloadType),
+                                            Convert.ToUInt16(ListOfIPLists[linkedTab2][index].PayloadType),
                                             ListOfIPLists[linkedTab2][index].IsST20227Enabled,
                                             Convert.ToUInt16(ListOfIPLists[linkedTab2][index].SFPIndex),
                                             ConvertIPtoUint(IPAddress.Parse(ListOfIPLists[linkedTab2][index].IPAddressPrimary)),
