@@ -483,8 +483,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
 			// The drop-down starts with the SFPs of the first board only.
 			VideoIOSFPListFiltered = new ObservableCollection<VideoIPControlModel>(ListOfIPLists[(int)MenuIPLists.SFPIP].Where(w => w.SystemIndex <= (numSFPsPer16x8Board)));
-			// The static route list is rebuilt on every call, while its buffer is only appended
-			// to.
+			// The static route list is rebuilt on every call, while its buffer keeps its entries
+			// and only gains the ones it lacks.
 			VideoIOSFPStaticRouteList = new ObservableCollection<VideoIPControlModel>();
 
 			if (VideoIOSFPStaticRouteListBuffer == null)
@@ -513,7 +513,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 					);
 
 				vm4.PopulateIsSaved(6);
-				VideoIOSFPStaticRouteListBuffer.Add(vm4);
+				if (VideoIOSFPStaticRouteListBuffer.Count == j)
+					VideoIOSFPStaticRouteListBuffer.Add(vm4);
 
 				// The first ten boards are treated as 16x8 boards, matching the switch made at
 				// iMod == 10 in the SFP list above.
