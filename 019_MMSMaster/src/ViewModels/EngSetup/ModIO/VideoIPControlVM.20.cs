@@ -122,32 +122,29 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         //we need to parse out the other systems
                         if (TempIndex == (int)VideoIPControlModel.Modes.RX_UNDERSTREAM && ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2 != null)
                         {
-                            // The second understream stream takes the first row's live values, not
-                            // values from a live Stream2. The two stay identical in the buffer.
+                            // The second understream stream takes its values from the live row's
+                            // Stream2.
                             // This is skipped when the buffered row has no Stream2.
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IsST20227Enabled = ListOfIPLists[TempIndex][TempIndex1].IsST20227Enabled;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPIndex = ListOfIPLists[TempIndex][TempIndex1].SFPIndex;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPPrimary = ListOfIPLists[TempIndex][TempIndex1].SFPPrimary;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPSecondary = ListOfIPLists[TempIndex][TempIndex1].SFPSecondary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IsST20227Enabled = ListOfIPLists[TempIndex][TempIndex1].Stream2.IsST20227Enabled;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPIndex = ListOfIPLists[TempIndex][TempIndex1].Stream2.SFPIndex;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPPrimary = ListOfIPLists[TempIndex][TempIndex1].Stream2.SFPPrimary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.SFPSecondary = ListOfIPLists[TempIndex][TempIndex1].Stream2.SFPSecondary;
                             //only apply when processing video strings!
 
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IPAddressPrimary = ListOfIPLists[TempIndex][TempIndex1].IPAddressPrimary;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IPAddressSecondary = ListOfIPLists[TempIndex][TempIndex1].IPAddressSecondary;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.UDPPortPrimary = ListOfIPLists[TempIndex][TempIndex1].UDPPortPrimary;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.UDPPortSecondary = ListOfIPLists[TempIndex][TempIndex1].UDPPortSecondary;
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.PayloadType = ListOfIPLists[TempIndex][TempIndex1].PayloadType;
-                            // HasUnsavedValue is taken from the parent live row, so Stream2 shows
-                            // the same unsaved state as its parent.
-                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.HasUnsavedValue = ListOfIPLists[TempIndex][TempIndex1].HasUnsavedValue;
-                            // The loop runs over the live Stream2's IsSaved count but reads the
-                            // live parent's IsSaved. The live row needs a non-null Stream2
-                            // whenever the buffered row has one, and the parent's IsSaved must be
-                            // at least that long.
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IPAddressPrimary = ListOfIPLists[TempIndex][TempIndex1].Stream2.IPAddressPrimary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IPAddressSecondary = ListOfIPLists[TempIndex][TempIndex1].Stream2.IPAddressSecondary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.UDPPortPrimary = ListOfIPLists[TempIndex][TempIndex1].Stream2.UDPPortPrimary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.UDPPortSecondary = ListOfIPLists[TempIndex][TempIndex1].Stream2.UDPPortSecondary;
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.PayloadType = ListOfIPLists[TempIndex][TempIndex1].Stream2.PayloadType;
+                            // HasUnsavedValue is taken from the live row's Stream2.
+                            ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.HasUnsavedValue = ListOfIPLists[TempIndex][TempIndex1].Stream2.HasUnsavedValue;
+                            // The loop runs over and reads the live Stream2's IsSaved. The live
+                            // row needs a non-null Stream2 whenever the buffered row has one.
                             for (int SavedIndex = 0; SavedIndex < ListOfIPLists[TempIndex][TempIndex1].Stream2.IsSaved.Count(); SavedIndex++)
                             {
                                 // Each saved flag is copied one by one into the existing array, so
                                 // the buffer's array must be as long as the live one.
-                                ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IsSaved[SavedIndex]    = ListOfIPLists[TempIndex][TempIndex1].IsSaved[SavedIndex];
+                                ListOfIPListsBuffer[TempIndex][TempIndex1].Stream2.IsSaved[SavedIndex]    = ListOfIPLists[TempIndex][TempIndex1].Stream2.IsSaved[SavedIndex];
                             }
                         }
                     }
