@@ -313,33 +313,31 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         //If Board module Mode property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[0].CompareTo(STR_Unsaved) == 0)
                         {
-                            // Mode is written to the item's top-level Mode, not to Stream2, so
-                            // restoring stream 2's mode also changes the value seen by stream 1.
-                            ListOfIPLists[listNum][i].Mode = ListOfIPListsBuffer[listNum][i].Mode;
-                            ListOfIPLists[listNum][i].Stream2.ModeDisplay = ListOfIPListsBuffer[listNum][i].ModeDisplay;
+                            ListOfIPLists[listNum][i].Stream2.Mode = ListOfIPListsBuffer[listNum][i].Stream2.Mode;
+                            ListOfIPLists[listNum][i].Stream2.ModeDisplay = ListOfIPListsBuffer[listNum][i].Stream2.ModeDisplay;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[0] = STR_Unsaved;
                         }
                         //If Board module Payload Type property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[10].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.PayloadType = ListOfIPListsBuffer[listNum][i].PayloadType;
+                            ListOfIPLists[listNum][i].Stream2.PayloadType = ListOfIPListsBuffer[listNum][i].Stream2.PayloadType;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[10] = STR_Unsaved;
                         }
                         //If Board module Payload Mode (91,95) property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[1].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.IsST20227Enabled = ListOfIPListsBuffer[listNum][i].IsST20227Enabled;
+                            ListOfIPLists[listNum][i].Stream2.IsST20227Enabled = ListOfIPListsBuffer[listNum][i].Stream2.IsST20227Enabled;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[1] = STR_Unsaved;
                         }
                         //If SFP Board module Source property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[2].CompareTo(STR_Unsaved) == 0 || ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[3].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.SFPIndex = ListOfIPListsBuffer[listNum][i].SFPIndex;
-                            ListOfIPLists[listNum][i].Stream2.SFPPrimary = ListOfIPListsBuffer[listNum][i].SFPPrimary;
-                            ListOfIPLists[listNum][i].Stream2.SFPSecondary = ListOfIPListsBuffer[listNum][i].SFPSecondary;
+                            ListOfIPLists[listNum][i].Stream2.SFPIndex = ListOfIPListsBuffer[listNum][i].Stream2.SFPIndex;
+                            ListOfIPLists[listNum][i].Stream2.SFPPrimary = ListOfIPListsBuffer[listNum][i].Stream2.SFPPrimary;
+                            ListOfIPLists[listNum][i].Stream2.SFPSecondary = ListOfIPListsBuffer[listNum][i].Stream2.SFPSecondary;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[2] = STR_Unsaved;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[3] = STR_Unsaved;
@@ -347,28 +345,28 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         //If Board module Primary IP Address property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[4].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.IPAddressPrimary = ListOfIPListsBuffer[listNum][i].IPAddressPrimary;
+                            ListOfIPLists[listNum][i].Stream2.IPAddressPrimary = ListOfIPListsBuffer[listNum][i].Stream2.IPAddressPrimary;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[4] = STR_Unsaved;
                         }
                         //If Board module Secondary IP Address property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[5].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.IPAddressSecondary = ListOfIPListsBuffer[listNum][i].IPAddressSecondary;
+                            ListOfIPLists[listNum][i].Stream2.IPAddressSecondary = ListOfIPListsBuffer[listNum][i].Stream2.IPAddressSecondary;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[5] = STR_Unsaved;
                         }
                         //If Board module Primary UDP Port property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[6].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.UDPPortPrimary = ListOfIPListsBuffer[listNum][i].UDPPortPrimary;
+                            ListOfIPLists[listNum][i].Stream2.UDPPortPrimary = ListOfIPListsBuffer[listNum][i].Stream2.UDPPortPrimary;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[6] = STR_Unsaved;
                         }
                         //If Board module Secondary UDP Port property has changed
                         if(ListOfIPListsBuffer[listNum][i].Stream2.IsSaved[7].CompareTo(STR_Unsaved) == 0)
                         {
-                            ListOfIPLists[listNum][i].Stream2.UDPPortSecondary = ListOfIPListsBuffer[listNum][i].UDPPortSecondary;
+                            ListOfIPLists[listNum][i].Stream2.UDPPortSecondary = ListOfIPListsBuffer[listNum][i].Stream2.UDPPortSecondary;
                             ListOfIPLists[listNum][i].Stream2.HasUnsavedValue = true;
                             ListOfIPLists[listNum][i].Stream2.IsSaved[7] = STR_Unsaved;
                         }
