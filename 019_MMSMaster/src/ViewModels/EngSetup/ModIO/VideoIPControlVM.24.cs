@@ -163,7 +163,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
                     {
                         cntBrd++;
-                        if (cntBrd > 10)
+                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
                         {
                             numOutputsPerBoard = numOutputsPer8x4Board;
                         }
@@ -235,7 +235,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
                     {
                         cntBrd++;
-                        if (cntBrd > 10)
+                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
                         {
                             numOutputsPerBoard = numOutputsPer8x4Board;
                         }
@@ -291,7 +291,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         (i >= ResourceModel.NumberOfVideoIOSFP16x8 && i % numSFPsPer8x4Board == 0))
                     {
                         cntBrd++;
-                        if (cntBrd > 10)
+                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
                         {
                             numSFPsPerBoard = numSFPsPer8x4Board;
                         }
@@ -1144,7 +1144,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             {
                                 Type = DataValidationValues.List,
                                 AllowBlank = true,
-                                SequenceOfReferences = new ListValue<StringValue>() { InnerText = "D2:D1048576" },
+                                SequenceOfReferences = new ListValue<StringValue>() { InnerText = "E2:E1048576" },
                                 Formula1 = new Formula1("\"" + options + "\"")
                             };
                             dataValidations = worksheetPart.Worksheet.GetFirstChild<DocumentFormat.OpenXml.Spreadsheet.DataValidations>();
@@ -1350,13 +1350,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     if (i < startIndexInput8x4)
                                     {
                                         // The status cell mirrors the board's Board Config column
-                                        // D, at row cntBrd1 + 2, so that it follows edits made
+                                        // E, at row cntBrd1 + 2, so that it follows edits made
                                         // there.
-                                        cellFormula.Text = "'Board Config'!D" + (cntBrd1 + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (cntBrd1 + 2);
                                     }
                                     else
                                     {
-                                        cellFormula.Text = "'Board Config'!D" + (cntBrd1 + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (cntBrd1 + 2);
                                     }
                                 }
                                 else if (table.TableName.CompareTo("Inputs") == 0 && j == 4)
@@ -1377,11 +1377,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     {
                                         // The Outputs status column follows the same Board Config
                                         // link as on the Inputs sheet.
-                                        cellFormula.Text = "'Board Config'!D" + (cntBrd1 + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (cntBrd1 + 2);
                                     }
                                     else
                                     {
-                                        cellFormula.Text = "'Board Config'!D" + (cntBrd1 + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (cntBrd1 + 2);
                                     }
                                 }
                                 else if (table.TableName.CompareTo("Outputs") == 0 && j == 4)
@@ -1402,11 +1402,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                         // boards, i = 80 gives 80 / 4 - 10 + 2 = 12, which is row
                                         // 12 for board 11. In the same setup, i = 15 gives 15 / 8
                                         // + 2 = 3, which is row 3 for board 2.
-                                        cellFormula.Text = "'Board Config'!D" + (i / numSFPsPer16x8Board + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (i / numSFPsPer16x8Board + 2);
                                     }
                                     else
                                     {
-                                        cellFormula.Text = "'Board Config'!D" + (i / numSFPsPer8x4Board - num16x8Boards + 2);
+                                        cellFormula.Text = "'Board Config'!E" + (i / numSFPsPer8x4Board - num16x8Boards + 2);
                                     }
                                 }
 
