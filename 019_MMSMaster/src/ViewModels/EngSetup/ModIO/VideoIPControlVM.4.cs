@@ -191,6 +191,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 _currentBoardIndex = boardNum;
                 _currentSystemIndex = systemIndex;
                 
+                _isCurrentStreamNumber1 = true;
                 SetCurrentAudioChannel(boardNum);
 
                 
