@@ -367,10 +367,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
       bool success = true;
       try
       {
-        // The fetch and the report generation run on a background thread, so the UI thread is not
-        // blocked while they work.
+        // The fetch and the report generation run on a background thread, and the caller waits for
+        // it to finish so the result reflects the fetch.
         Thread thread1 = new Thread(() =>
         {
+          try
+          {
           string outputFileName1 = string.Empty;
 
           if(Directory.Exists(@"C:\\MMSTemp") == false)
@@ -397,9 +399,16 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
               GenerateReport(outputFileName1, (FileContentTypes)t);
             }
           }
+          }
+          catch(Exception ex)
+          {
+            LogManager.LogDebug("Error creating report data in C:\\MMSTemp. " + ex);
+            success = false;
+          }
         });
 
         thread1.Start();
+        thread1.Join();
       }
       catch(Exception e)
       {
