@@ -371,16 +371,18 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                             DisplayWindowMsg("Incompatible File Format", 5);
                                             incompatibleType = true;
                                         }
-
-                                        hasErrorOutputs = CheckOutputs(rows, file, SharedEnums.eIpStreamNumber.STREAM1);
-
-                                        if (hasErrorOutputs)
-                                        {
-                                            DisplayWindowMsg("Outputs Import Completed With Errors.", 3);
-                                        }
                                         else
                                         {
-                                            DisplayWindowMsg("Outputs Import Completed Successfully.", 3);
+                                            hasErrorOutputs = CheckOutputs(rows, file, SharedEnums.eIpStreamNumber.STREAM1);
+
+                                            if (hasErrorOutputs)
+                                            {
+                                                DisplayWindowMsg("Outputs Import Completed With Errors.", 3);
+                                            }
+                                            else
+                                            {
+                                                DisplayWindowMsg("Outputs Import Completed Successfully.", 3);
+                                            }
                                         }
                                     }
 
@@ -421,9 +423,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                             }
                                             else
                                             {
-                                                hasErrorOutputs = CheckOutputs(rows, file, SharedEnums.eIpStreamNumber.STREAM2);
+                                                bool hasErrorOutputsStr2 = CheckOutputs(rows, file, SharedEnums.eIpStreamNumber.STREAM2);
+                                                hasErrorOutputs = hasErrorOutputs || hasErrorOutputsStr2;
 
-                                                if (hasErrorOutputs)
+                                                if (hasErrorOutputsStr2)
                                                 {
                                                     DisplayWindowMsg("Video Outputs Stream 2 Import Completed With Errors.", 3);
                                                 }
