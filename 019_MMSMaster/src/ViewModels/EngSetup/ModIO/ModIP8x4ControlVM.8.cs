@@ -130,7 +130,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (rows[i] == null)
                 {
                 }
-                else if (rows[i].Count() != 24 && rows[i].Count() != 25 && rows[i].Count() != 26 && rows[i].Count() != 28 && (rows[i].Count() != 31)) // 24 is old config file,  25 if it has the payload type header at the end of the spreadsheet, 26 indicates it has mode and/or payload
+                else if ((rows[i].Count() != 24 && rows[i].Count() != 25 && rows[i].Count() != 26 && rows[i].Count() != 28 && (rows[i].Count() != 31)) || // 24 is old config file,  25 if it has the payload type header at the end of the spreadsheet, 26 indicates it has mode and/or payload
+                         (isTico4ST2110 && rows[i].Count() < 26) || (hasPayloadType && rows[i].Count() < 29))
                 {
                     invalidInput = true;
                     LogManager.LogDebug("Input: All Entries in a Row Must be Filled.  Skipping row " + i.ToString());

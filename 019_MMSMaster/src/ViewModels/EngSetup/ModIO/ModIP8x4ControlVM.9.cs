@@ -164,10 +164,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     // An empty row is skipped without marking the check as failed.
                     continue;
                 }
-                else if ((rows[ioIndex].Count() != 18) && (rows[ioIndex].Count() != 19) && (rows[ioIndex].Count() != 20)
+                else if (((rows[ioIndex].Count() != 18) && (rows[ioIndex].Count() != 19) && (rows[ioIndex].Count() != 20)
                          && (rows[ioIndex].Count() != 22) && (rows[ioIndex].Count() != 25))
+                         || (V2 && (rows[ioIndex].Count() < 20)) || (V3 && (rows[ioIndex].Count() < 23)))
                 {
-                    // A row with an unexpected cell count marks the check as failed but does not
+                    // A row with an unexpected cell count, or shorter than the header version
+                    // reads (20 cells for V2, 23 for V3), marks the check as failed but does not
                     // stop later rows.
                     retval = true;
 

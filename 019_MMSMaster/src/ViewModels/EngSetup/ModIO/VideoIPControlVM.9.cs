@@ -136,8 +136,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 }
 
                 // Data rows also accept 30 cells, which the header check does not, but the column
-                // map still comes from the header's version.
-                if (rows[row].Count() != 24 && rows[row].Count() != 25 && rows[row].Count() != 26 && rows[row].Count() != 28 && rows[row].Count() != 30 && rows[row].Count() != 31 && rows[row].Count() != 32)
+                // map still comes from the header's version, so a row shorter than that version
+                // reads (26 cells for V2, 30 for V3 and V4) is skipped.
+                if ((rows[row].Count() != 24 && rows[row].Count() != 25 && rows[row].Count() != 26 && rows[row].Count() != 28 && rows[row].Count() != 30 && rows[row].Count() != 31 && rows[row].Count() != 32) ||
+                    (isConfigurationFileV2 && rows[row].Count() < 26) ||
+                    ((isConfigurationFileV3 || isConfigurationFileV4) && rows[row].Count() < 30))
                 {
                     errorsFound = true;
                     LogManager.LogDebug("Input: All Entries in a Row Must be Filled.  Skipping row " + row);
@@ -455,14 +458,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                             if (isModeValid && origMode.CompareTo(newMode) != 0 && forceIO == false && IsJPEGXSBoard(colNum - 1) == false) // If the mode changed and we are not forced into IO because of TICO encoders
                                             {
                                                 ListOfIPLists[0][nSystemIndex - 1].Mode = newMode;
+                                                ListOfIPLists[0][nSystemIndex - 1].ModeDisplay = newMode;
                                                 if (eMode == eIpVideoMode.VIDEO_MODE_TICO_1080_25p) // If TICO, the display mode is 1080i @50hz
                                                 {
-                                                    // newMode is replaced here, so the TICO check below
-                                                    // looks at the display string rather than the TICO
-                                                    // mode.
-                                                    newMode = ConvertIPVideoModeEnumToStringMode(eIpVideoMode.VIDEO_MODE_1080i_2500);
+                                                    // Only the display string changes here; newMode keeps
+                                                    // the TICO mode for the check below.
+                                                    ListOfIPLists[0][nSystemIndex - 1].ModeDisplay = ConvertIPVideoModeEnumToStringMode(eIpVideoMode.VIDEO_MODE_1080i_2500);
                                                 }
-                                                ListOfIPLists[0][nSystemIndex - 1].ModeDisplay = newMode;
                                                 ListOfIPLists[0][nSystemIndex - 1].IsSaved[(int)eVidIPLocs.VIDEO_STREAM_TYPE_LOC] = STR_Unsaved;
                                                 ListOfIPLists[0][nSystemIndex - 1].HasUnsavedValue = true;
 
