@@ -597,7 +597,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		{
 			set
 			{
-				if (_autoRangeStart != value)
+				bool rangeStartChanged = _autoRangeStart != value;
+				if (rangeStartChanged)
 				{
 
 					_autoRangeStart = value;
@@ -645,7 +646,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 				if (VideoMode != SharedEnums.eFrameVideoMode.HD_3G_4K)
 				{
 
-					if ((_autoRangeStart != value) || !this.IsPageLoaded())
+					if (rangeStartChanged || !this.IsPageLoaded())
 					 {
 					_autoRangeStart = value;
 					if (ModAnalogFrame.tcpport.Connected)
