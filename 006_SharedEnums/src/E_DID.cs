@@ -1518,7 +1518,7 @@ namespace SharedEnums
 		kDIDStillStoreInputPair3 = -1946144029,
 		DevCopySwap = 257,
 		_NULL = 117440512,
-		D_DESTINATION_1MODIO_BD1 = 117440513,
+		D_DESTINATION_1MODIO_BD1 = kDIDModIOBoards,
 		dev_BkgdMixEffect_TE = 117440514,
 		dev_BkgdMixEffectCornerPin_PGM4 = 117440515,
 		dev_BkgdMixEffectDPM_PGM4 = 117440516,

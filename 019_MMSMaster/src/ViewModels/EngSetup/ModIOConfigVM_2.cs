@@ -195,9 +195,9 @@ namespace MMS_Master.ViewModels.EngSetup
 		private void UpdateBoardMode(uint mode, ref short board)
 		{
 			E_DID did = E_DID.D_DESTINATION_1MODIO_BD1;
-			// The destination ID is the first board's ID offset by the zero-based board number.
-			// Board 2 gives two enum steps past D_DESTINATION_1MODIO_BD1.
-			did += board;
+			// The destination ID is the first board's ID offset by this tab's first card (4) plus
+			// the zero-based board number. Board 2 gives six enum steps past D_DESTINATION_1MODIO_BD1.
+			did += (short)(board + 4);
 			string message = @"Board mode updated successfully. Board: " + board + " Mode: " + FetchBoardMode((int)mode);
 
 			// Any non-zero result counts as failure. Nothing is retried or rolled back.
@@ -881,9 +881,16 @@ namespace MMS_Master.ViewModels.EngSetup
 
 		public override void UpdateSystemModel(E_SystemModel systemModel)
 		{
-			UpdateModelLists();
-			UpdateModIOConfigModelList2(E_ModIOConfigModelType.DecoderRequestscaler);
-			UpdateModIOConfigModelList2(E_ModIOConfigModelType.OutputRequestscaler);
+			try
+			{
+				UpdateModelLists();
+				UpdateModIOConfigModelList2(E_ModIOConfigModelType.DecoderRequestscaler);
+				UpdateModIOConfigModelList2(E_ModIOConfigModelType.OutputRequestscaler);
+			}
+			catch (Exception ex)
+			{
+				LogManager.LogException(ex);
+			}
 		}
 
 
