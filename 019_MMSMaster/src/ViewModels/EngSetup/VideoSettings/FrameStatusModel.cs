@@ -168,11 +168,11 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
 
         private EngVideoSetting.FrameState FrameStateWithPTP()
         {
-            #region --- if ((this.parent.PTPMasterPrimStatus == SFPStateText.NotPresent) || (this.parent.PTPMasterSecStatus == SFPStateText.Locked)) ---
+            #region --- if ((this.parent.PTPMasterPrimStatus == SFPStateText.Locked) || (this.parent.PTPMasterSecStatus == SFPStateText.Locked)) ---
             // This branch is tested first, so it wins over the Unlocked branch. For example,
-            // primary NotPresent with secondary Unlocked is judged here, using the same frame
+            // primary Locked with secondary Unlocked is judged here, using the same frame
             // readings as a non-PTP reference.
-            if ((this.parent.PTPMasterPrimStatus == PTPMasterModel.SFPStateText.NotPresent) || (this.parent.PTPMasterSecStatus == PTPMasterModel.SFPStateText.Locked))
+            if ((this.parent.PTPMasterPrimStatus == PTPMasterModel.SFPStateText.Locked) || (this.parent.PTPMasterSecStatus == PTPMasterModel.SFPStateText.Locked))
             {
                 #region --- if (Convert.ToBoolean(SystemResources.Frame.SystemSwitcher.IsRefSignalPresent.Property)) ---
                 if (Convert.ToBoolean(SystemResources.Frame.SystemSwitcher.IsRefSignalPresent.Property))
@@ -186,7 +186,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                     return EngVideoSetting.FrameState.NoInput;
                 }
             }
-            #endregion --- if ((this.parent.PTPMasterPrimStatus == SFPStateText.NotPresent) || (this.parent.PTPMasterSecStatus == SFPStateText.Locked)) ---
+            #endregion --- if ((this.parent.PTPMasterPrimStatus == SFPStateText.Locked) || (this.parent.PTPMasterSecStatus == SFPStateText.Locked)) ---
             #region --- else if (((this.parent.PTPMasterPrimStatus == SFPStateText.Unlocked) || (this.parent.PTPMasterSecStatus == SFPStateText.Unlocked))) ---
             else if (((this.parent.PTPMasterPrimStatus == PTPMasterModel.SFPStateText.Unlocked) ||
                     (this.parent.PTPMasterSecStatus == PTPMasterModel.SFPStateText.Unlocked)))
@@ -226,7 +226,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
             else
             {
                 // Every other combination of master states reports NoInput. For example, primary
-                // Locked with secondary NotPresent fails both tests above.
+                // NotPresent with secondary NotPresent fails both tests above.
                 return EngVideoSetting.FrameState.NoInput;
             }
         }
