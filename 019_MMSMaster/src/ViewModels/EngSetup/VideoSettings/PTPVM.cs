@@ -1656,9 +1656,9 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
 
         private int GetIndexFromIntervalValue(double val)
         {
-            if (val == 0.125) return 0;
-            else if(val == 0.25) return 1;
-            else if(val == 0.5) return 2;
+            if (val == -8) return 0;
+            else if(val == -4) return 1;
+            else if(val == -2) return 2;
             else if(val == 1) return 3;
             else if(val == 2) return 4;
             else return 0;
