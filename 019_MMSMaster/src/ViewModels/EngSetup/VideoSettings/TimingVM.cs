@@ -2233,7 +2233,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 {
                     // Any other text must parse as a number here and at curHoriz below. Only the
                     // two placeholders are filtered out beforehand.
-                    double curVert = Convert.ToDouble(timingAnalyzerVertA);
+                    double curVert = Convert.ToDouble(timingAnalyzerVertA, CultureInfo.InvariantCulture);
                     eFrameVideoMode selectedVideoFormat = parent.SelectedFrameMode;
                     // On Slapshot and Mustang, a 2160p source is judged against the 2160p rows
                     // selected from the analyzer's own format text rather than the frame mode.
@@ -2271,7 +2271,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                     }
                     double minVert = timingWindowArr[(int)HorizVertValues.minVert];
                     double maxVert = timingWindowArr[(int)HorizVertValues.maxVert];
-                    double curHoriz = Convert.ToDouble(timingAnalyzerHorizA);
+                    double curHoriz = Convert.ToDouble(timingAnalyzerHorizA, CultureInfo.InvariantCulture);
                     double minHoriz = timingWindowArr[(int)HorizVertValues.minHoriz];
                     double maxHoriz = timingWindowArr[(int)HorizVertValues.maxHoriz];
 
