@@ -1185,11 +1185,11 @@ namespace MMS_Master.Pages
                 {
                     if (!selectedModel.AuxBusType.Equals("A") && selectedModel.IsAuxPair.Equals(false))
                     {
-                        int auxBusID = selectedModel.AuxBusSrcIndex;
+                        int auxBusID = selectedModel.AuxBusID;
                         // A bus that is neither type "A" nor part of a pair moves the selection to
-                        // 3 × AuxBusSrcIndex − 3. For example, index 2 gives 2*2 + (2-3) = 3 and
-                        // index 4 gives 8 + 1 = 9. Every later step of an update reads this new
-                        // selection, so it has to run before them.
+                        // the A entry of the same bus, 3 × AuxBusID − 3 with the 1-based bus ID.
+                        // For example, bus 2 gives 2*2 + (2-3) = 3. Every later step of an update
+                        // reads this new selection, so it has to run before them.
                         SelectedAuxBusSource = (auxBusID * 2) + (auxBusID - 3);
                     }
                 }

@@ -1329,13 +1329,13 @@ namespace MMS_Master.ViewModels.SourceOps
                 {
                     if (!srcModel.AuxBusType.Equals("A") && srcModel.IsAuxPair.Equals(false))
                     {
-                        int auxBusSrcIndex = srcModel.AuxBusSrcIndex;
+                        int auxBusID = srcModel.AuxBusID;
                         // A bus whose type is not "A" and which is not paired moves the selection
-                        // to auxBusSrcIndex * 2 + (auxBusSrcIndex - 3). For example, index 5 gives
-                        // 10 + 2 = 12 and index 1 gives 2 - 2 = 0. This writes
-                        // SelectedAuxBusSource, so every step the caller runs afterwards uses the
-                        // new index.
-                        SelectedAuxBusSource = auxBusSrcIndex * 2 + (auxBusSrcIndex - 3);
+                        // to the A entry of the same bus, auxBusID * 2 + (auxBusID - 3), i.e.
+                        // 3 * (auxBusID - 1) with the 1-based bus ID. For example, bus 2 (entries
+                        // 3 to 5) gives 3. This writes SelectedAuxBusSource, so every step the
+                        // caller runs afterwards uses the new index.
+                        SelectedAuxBusSource = auxBusID * 2 + (auxBusID - 3);
                     }
                 }
             }
@@ -1689,7 +1689,7 @@ namespace MMS_Master.ViewModels.SourceOps
                         // The uncalibrated markers are computed last because they read the doubles
                         // set just above.
                         YUVCorrection.LinearUNCALVisibility = PageHelper.GetLinearGraphUNCAL(YUVCorrection.LumGainDouble, YUVCorrection.BlackLevelDouble);
-                        YUVCorrection.RadialUNCALVisibility = PageHelper.GetRadialGraphUNCAL(YUVCorrection.ChromaGainDouble, YUVCorrection.CbGainDouble, YUVCorrection.CrOffsetDouble, YUVCorrection.CrGainDouble, YUVCorrection.CrOffsetDouble, hueRotateAngle);
+                        YUVCorrection.RadialUNCALVisibility = PageHelper.GetRadialGraphUNCAL(YUVCorrection.ChromaGainDouble, YUVCorrection.CbGainDouble, YUVCorrection.CbOffsetDouble, YUVCorrection.CrGainDouble, YUVCorrection.CrOffsetDouble, hueRotateAngle);
                     }
                 }
             }
