@@ -154,9 +154,9 @@ namespace MMS_Master
                 else if (MMS_Lift > -10)
                 {
                     lower_trace.Visibility = Visibility.Hidden;
+                    upper_mask_shape.Margin = new Thickness(0, 0, 0, 0);
                     // A positive lift shortens the lower mask by 3 per unit, so lift 50 gives a
-                    // height of 250. Between -10 and 0, the mask height and upper margin keep
-                    // their previous values.
+                    // height of 250. Between -10 and 0, the mask height keeps its previous value.
                     if (MMS_Lift > 0)
                     {
                         lower_mask1.Height = 400 - (MMS_Lift * 3);

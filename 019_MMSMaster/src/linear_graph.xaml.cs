@@ -177,6 +177,7 @@ namespace MMS_Master
                 else if (MMS_Black_Level > -10)
                 {
                     lower_trace.Visibility = System.Windows.Visibility.Collapsed;
+                    upper_mask_shape.Margin = new Thickness(0, 0, 0, 0);
                 }
             }
             catch (Exception ex)
