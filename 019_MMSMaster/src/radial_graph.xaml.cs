@@ -166,8 +166,8 @@ namespace MMS_Master
         {
             try
             {
-                // Default image. The Type setter picks the eDPM image.
-                RadialSourcePath = "..\\bitmaps\\SWR_radial.png";
+                // Default image, or the eDPM image when Type is already eDPM.
+                RadialSourcePath = "eDPM".Equals(_type) ? "..\\bitmaps\\eDPM_radial.png" : "..\\bitmaps\\SWR_radial.png";
             }
             catch (Exception ex)
             {
