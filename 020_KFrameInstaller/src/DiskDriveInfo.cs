@@ -134,10 +134,9 @@ namespace K_FrameInstaller
                 return bRetVal;
             }
 
-            // The code never waits for the process to exit. The fixed three second sleep is the
-            // only thing that lets the tool finish writing before the file is read. A slower run
-            // leaves a partial file, or an older file from an earlier run.
-            System.Threading.Thread.Sleep(3000);
+            // The code waits for the process to exit, so the tool has finished writing the file
+            // before it is read.
+            proc.WaitForExit();
 
 
             if (!File.Exists(sGdiskFileName_BaseStatus))
@@ -174,7 +173,7 @@ namespace K_FrameInstaller
                         sLine = readStream.ReadLine();
 
                         //if is not a blank line
-                        if (sLine[0] != '\0')
+                        if (sLine.Length > 0 && sLine[0] != '\0')
                         {  //then
 
                             int iRetNum = 0;
@@ -304,6 +303,8 @@ namespace K_FrameInstaller
             }
             catch (Exception)
             {
+                bRetVal = false;
+                m_driveStatusList.Clear();
                 LogManager.LogDebug("Error Accessing File.  Please Make sure it is not open in another location.");
             }
 
@@ -347,7 +348,7 @@ namespace K_FrameInstaller
                         return false;
                     }
 
-                    System.Threading.Thread.Sleep(3000);
+                    proc.WaitForExit();
 
 
                     if (!File.Exists(sGdiskFileName_DriveStatus))
@@ -393,7 +394,7 @@ namespace K_FrameInstaller
                                         int iRetVal;
                                         //if is not a blank line
 
-                                        if (sLine[0] != '\0')
+                                        if (sLine.Length > 0 && sLine[0] != '\0')
                                         { //then
                                             sLineInfo = sLine;
                                             startPos = 0;
@@ -459,8 +460,12 @@ namespace K_FrameInstaller
 
             // The number ends at the next space only. A number that runs to the end of the line
             // has no space after it, so IndexOf returns -1 and the field counts as failed. If no
-            // digit is found, startPos becomes -1 and the next IndexOf throws.
+            // digit is found, startPos becomes -1 and the field counts as failed.
             startPos = inputStr.IndexOfAny(cNumeric, startPos);
+            if (startPos < 0)
+            {
+                return retVal;
+            }
             endPos = inputStr.IndexOf(cSpaceChar, startPos);
 
             if (endPos > startPos)
@@ -486,6 +491,10 @@ namespace K_FrameInstaller
             // Parsed with the invariant culture, so "1024.5" reads as 1024.5 whatever the system
             // locale is.
             startPos = inputStr.IndexOfAny(cFloat, startPos);
+            if (startPos < 0)
+            {
+                return retVal;
+            }
             endPos = inputStr.IndexOf(cSpaceChar, startPos);
 
             if (endPos > startPos)
