@@ -30,10 +30,17 @@ namespace K_FrameInstaller.Models
         }
 
         /// <summary>
-        /// Takes the properties of a later scan of the same device.
+        /// Takes the properties of a later scan of the same device. An edit of the info pane not
+        /// yet sent (a Display copy that differs from its scanned value) is kept.
         /// </summary>
         public void Update(DeviceProperties props)
         {
+            if (Props.DeviceAliasDisplay != Props.DeviceAlias) props.DeviceAliasDisplay = Props.DeviceAliasDisplay;
+            if (Props.DeviceIPAddressDisplay != Props.DeviceIPAddress) props.DeviceIPAddressDisplay = Props.DeviceIPAddressDisplay;
+            if (Props.SubnetMaskDisplay != Props.SubnetMask) props.SubnetMaskDisplay = Props.SubnetMaskDisplay;
+            if (Props.GatewayAddressDisplay != Props.GatewayAddress) props.GatewayAddressDisplay = Props.GatewayAddressDisplay;
+            if (Props.LocationDisplay != Props.Location) props.LocationDisplay = Props.LocationDisplay;
+            if (Props.AssetTagDisplay != Props.AssetTag) props.AssetTagDisplay = Props.AssetTagDisplay;
             Props = props;
             Notify("Props");
             Notify("TouchViewText");

@@ -70,9 +70,8 @@ namespace K_FrameInstaller.SystemView
 
         /// <summary>
         /// A device already shown (same MAC address) takes the new scan's properties where it
-        /// stands, whether or not its tree data changed (the refresh queues at most one removal
-        /// per group); one that changed group moves to its new group. A device that comes back is
-        /// the model it was, so a selection of it follows it.
+        /// stands, whether or not its tree data changed; one that changed group moves to its new
+        /// group. A device that comes back is the model it was, so a selection of it follows it.
         /// </summary>
         private void Add(DeviceProperties props)
         {

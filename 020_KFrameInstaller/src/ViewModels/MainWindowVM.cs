@@ -146,7 +146,7 @@ namespace K_FrameInstaller.ViewModels
                         // Removal goes through SystemVModel's queue instead of changing GroupList
                         // or DeviceList while they are being enumerated.
                         SystemVModel.QueueRemove(device);
-                        break;
+                        continue;
                     }
 
                     // refresh the selected device's fields from the new scan results.
@@ -158,28 +158,33 @@ namespace K_FrameInstaller.ViewModels
                             {
                                 if (newDevice.DeviceMACAddressDisplay == selDeviceModel.Props.DeviceMACAddressDisplay)
                                 {
-                                    // Both the scanned value and its Display copy are overwritten,
-                                    // which throws away any unsent edits in the info pane.
+                                    // The scanned value is always overwritten; its Display copy
+                                    // follows only when it holds no unsent edit in the info pane.
                                     // ExecUpdateDeviceInfoCmd sends only fields whose Display
-                                    // differs from the scanned value, so after this nothing is
-                                    // pending.
+                                    // differs from the scanned value, so edits stay pending.
+                                    if (selDeviceModel.Props.DeviceAliasDisplay == selDeviceModel.Props.DeviceAlias)
+                                        selDeviceModel.Props.DeviceAliasDisplay = newDevice.DeviceAlias;
                                     selDeviceModel.Props.DeviceAlias = newDevice.DeviceAlias;
-                                    selDeviceModel.Props.DeviceAliasDisplay = newDevice.DeviceAlias;
 
+                                    if (selDeviceModel.Props.DeviceIPAddressDisplay == selDeviceModel.Props.DeviceIPAddress)
+                                        selDeviceModel.Props.DeviceIPAddressDisplay = newDevice.DeviceIPAddress;
                                     selDeviceModel.Props.DeviceIPAddress = newDevice.DeviceIPAddress;
-                                    selDeviceModel.Props.DeviceIPAddressDisplay = newDevice.DeviceIPAddress;
 
+                                    if (selDeviceModel.Props.SubnetMaskDisplay == selDeviceModel.Props.SubnetMask)
+                                        selDeviceModel.Props.SubnetMaskDisplay = newDevice.SubnetMask;
                                     selDeviceModel.Props.SubnetMask = newDevice.SubnetMask;
-                                    selDeviceModel.Props.SubnetMaskDisplay = newDevice.SubnetMask;
 
+                                    if (selDeviceModel.Props.GatewayAddressDisplay == selDeviceModel.Props.GatewayAddress)
+                                        selDeviceModel.Props.GatewayAddressDisplay = newDevice.GatewayAddress;
                                     selDeviceModel.Props.GatewayAddress = newDevice.GatewayAddress;
-                                    selDeviceModel.Props.GatewayAddressDisplay = newDevice.GatewayAddress;
 
+                                    if (selDeviceModel.Props.LocationDisplay == selDeviceModel.Props.Location)
+                                        selDeviceModel.Props.LocationDisplay = newDevice.Location;
                                     selDeviceModel.Props.Location = newDevice.Location;
-                                    selDeviceModel.Props.LocationDisplay = newDevice.Location;
 
+                                    if (selDeviceModel.Props.AssetTagDisplay == selDeviceModel.Props.AssetTag)
+                                        selDeviceModel.Props.AssetTagDisplay = newDevice.AssetTag;
                                     selDeviceModel.Props.AssetTag = newDevice.AssetTag;
-                                    selDeviceModel.Props.AssetTagDisplay = newDevice.AssetTag;
                                 }
                             }
                         }
@@ -542,6 +547,8 @@ namespace K_FrameInstaller.ViewModels
                     Notify(nameof(CurrentView));
                     Notify(nameof(SelectedAuditVM)); // updates the selected audit page
                     Notify(nameof(SystemViewVisibility));
+                    Notify(nameof(SystemTreeViewVisibility));
+                    Notify(nameof(SystemTouchViewVisibility));
                     Notify(nameof(AuditViewVisibility));
                     Notify(nameof(CreateCFViewVisibility));
                     Notify(nameof(MenuAuditSelected));
