@@ -58,6 +58,8 @@ namespace K_FrameUpdate.Jobs
                     Client.CreateDirectory(_dir);
                     Result = true;
                 }
+
+                Disconnect();
             }
             catch (Renci.SshNet.Common.SshException exception)
             {
