@@ -43,11 +43,12 @@ namespace MediaServerChannelController
         {
             if (isDisposable)
             {
-                // Each cached controller is disposed through IDisposable before the cache is
+                // Each cached controller that implements IDisposable is disposed before the cache is
                 // cleared. Pass false to drop the references only.
                 foreach (ISimplePlayerRecorder controller in this.ValueList)
                 {
-                    ((IDisposable)controller).Dispose();
+                    IDisposable disposable = controller as IDisposable;
+                    if (disposable != null) disposable.Dispose();
                 }
             }
 
@@ -72,7 +73,7 @@ namespace MediaServerChannelController
                 ISimplePlayerRecorder controller = Find(ChannelIndex);
 
                 // For STOLEN or TIMEOUT the entry is removed so that the retry's Find creates a
-                // new controller. For UNKNOWN the entry stays cached.
+                // new controller. For UNKNOWN the entry stays cached unless it is null.
                 switch (ControllerValidator(controller))
                 {
                     case InfoType.NORMAL:
@@ -83,6 +84,7 @@ namespace MediaServerChannelController
                         // Only one retry is made, and a failed one returns null.
                         return Retry(ChannelIndex);
                     case InfoType.UNKNOWN:
+                        if (controller == null) Remove(ChannelIndex);
                         return null;
                 }
             }
@@ -135,12 +137,13 @@ namespace MediaServerChannelController
         {
             ISimplePlayerRecorder controller = Find(ChannelIndex);
 
-            // A retried controller that fails validation stays cached.
+            // A retried controller that fails validation stays cached unless it is null.
             if (ControllerValidator(controller) == InfoType.NORMAL)
             {
                 return controller;
             }
 
+            if (controller == null) Remove(ChannelIndex);
             return null;
         }
     }
