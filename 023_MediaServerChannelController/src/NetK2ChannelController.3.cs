@@ -500,11 +500,14 @@ namespace MediaServerChannelController
             object obj;
 
             // This returns the queue's raw percentage text without parsing it.
+            if (m_xfrQueue == null)
+                return string.Empty;
+
             m_xfrQueue.GetXfrItemProperty(token,     // token
                                           "percentage",   // property_name
                                           out obj);  // property_data
 
-            return obj.ToString();
+            return obj == null ? string.Empty : obj.ToString();
         }
 
         /// ############################
