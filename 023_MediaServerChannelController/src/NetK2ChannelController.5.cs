@@ -29,8 +29,7 @@ namespace MediaServerChannelController
 				// Every setter follows this pattern and only overwrites an attribute that already
 				// exists; it never creates one. If the attribute or channel is missing, nothing is
 				// written and the method still returns true. PutXmlAttributeValue logs and
-				// swallows its own exceptions, so a failed write also returns true; only
-				// exceptions raised before that call reach the catch.
+				// rethrows its exceptions, so a failed write reaches the catch and returns false.
 				if(Exists(vCodecXPath + "/@" + attribute) == true)
 				{
 					PutXmlAttributeValue(vCodecXPath, attribute, compressionFormat);
@@ -803,7 +802,7 @@ namespace MediaServerChannelController
 
         /// <summary>
         /// The final argument to SetConfigAttribute is passed as true on every write in this file.
-        /// Exceptions are logged and not rethrown, so callers never learn that a write failed.
+        /// Exceptions are logged and rethrown, so callers learn that a write failed.
         /// </summary>
         public void PutXmlAttributeValue(string xPath, string attribute, object attributeValue)
         {
@@ -822,6 +821,7 @@ namespace MediaServerChannelController
             catch (Exception e)
             {
                 Log(LogType.LOG_TYPE_ERROR, "[{0}] PutXmlAttributeValue -> Exception [{1}]", m_strServerName, e.ToString());
+                throw;
             }
             finally
             {
