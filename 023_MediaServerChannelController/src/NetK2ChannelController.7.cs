@@ -749,9 +749,7 @@ namespace MediaServerChannelController
         /// </summary>
         private bool IsVideoTrack(string trackType)
         {
-            if (string.Compare(trackType, "AudioTrack", true) == 0 ||
-                string.Compare(trackType, "TimecodeTrack", true) == 0 ||
-                string.Compare(trackType, "VideoTrack", true) == 0)
+            if (string.Compare(trackType, "VideoTrack", true) == 0)
                 return true;
 
             return false;
