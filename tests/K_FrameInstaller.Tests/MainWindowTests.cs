@@ -81,8 +81,8 @@ namespace K_FrameInstaller.Tests
         }
 
         /// <summary>
-        /// The refresh queues one removal per group, so of two frames of a group renamed in one
-        /// scan only the first goes and comes back; the other, selected, takes its scan in place.
+        /// Both frames of a group renamed in one scan go and come back under their new names; the
+        /// selected one comes back as the model it was, so the selection follows it.
         /// </summary>
         [Fact]
         public void TwoRenamedDevicesOfAGroupShowTheirNewNamesAfterOneScan()
@@ -103,6 +103,60 @@ namespace K_FrameInstaller.Tests
                 Assert.Equal(new[] { "Studio C (127.0.0.1)", "Studio D (127.0.0.1)" },
                     window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Select(i => i.Header).OrderBy(h => h));
                 Assert.Equal("Studio D", ((DeviceModel)window.VM.SelectedDevice).Props.DeviceAlias);
+            }
+        }
+
+        /// <summary>
+        /// One scan renames the first frame of a group and no longer finds the second: the
+        /// renamed frame comes back under its new name and the missing one leaves the view.
+        /// </summary>
+        [Fact]
+        public void AFrameGoneInTheScanThatRenamesItsGroupMateLeavesTheView()
+        {
+            using (var device = new Responder("Studio A") { Second = "Studio B" })
+            using (var window = new MainWindow())
+            {
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+                Assert.Equal(2, window.Devices.Count());
+
+                device.Alias = "Studio C";
+                device.Second = null;
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+
+                Assert.Equal("Studio C", Assert.Single(window.Devices).Props.DeviceAlias);
+                Assert.Equal("Studio C (127.0.0.1)", window.VM.SystemVModel.TreeItems[0].Children.Single().Children.Single().Header);
+            }
+        }
+
+        /// <summary>
+        /// An edit typed into the info pane and not yet sent outlasts a rescan that reports the
+        /// device unchanged, so it can still be sent or discarded.
+        /// </summary>
+        [Fact]
+        public void UnsentEditOutlastsARescan()
+        {
+            using (new Responder("Studio A"))
+            using (var window = new MainWindow())
+            {
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+                DeviceModel shown = window.Devices.Single();
+                window.VM.SelectedDevice = shown;
+                shown.Props.SubnetMaskDisplay = "255.255.0.0";
+
+                window.VM.RescanBtnCmd.Execute(null);
+                window.WaitForScan();
+
+                Assert.Same(shown, window.VM.SelectedDevice);
+                Assert.Equal("255.255.0.0", shown.Props.SubnetMaskDisplay);
+                Assert.Equal("255.0.0.0", shown.Props.SubnetMask);
+                Assert.True(shown.Props.HasChangedValue);
+
+                window.VM.DiscardChangesCmd.Execute(null);
+                Assert.Equal("255.0.0.0", shown.Props.SubnetMaskDisplay);
+                Assert.False(shown.Props.HasChangedValue);
             }
         }
 
