@@ -40,8 +40,8 @@ namespace MMS_Master.Tests
         [Fact]
         public void EveryResourceKeyAndUriResolvesInTheBuild()
         {
-            var menu = new Program("019_MMSMaster/MMS_Master.csproj", "MMS_Master.exe", "UIShared/UIShared.csproj", "KnobDotNet/KnobDotNet.csproj");
-            var programs = new[] { menu, new Program("018_KSP/K-Frame_KSP.csproj", "K-Frame_KSP.exe"), new Program("020_KFrameInstaller/K_FrameInstaller.csproj", "K_FrameInstaller.exe") };
+            var menu = new Program("MMS_Master/MMS_Master.csproj", "MMS_Master.exe", "UIShared/UIShared.csproj", "KnobDotNet/KnobDotNet.csproj");
+            var programs = new[] { menu, new Program("KSP/K-Frame_KSP.csproj", "K-Frame_KSP.exe"), new Program("K_FrameInstaller/K_FrameInstaller.csproj", "K_FrameInstaller.exe") };
             var missing = new List<string>();
 
             foreach (Program program in programs)
@@ -61,8 +61,8 @@ namespace MMS_Master.Tests
         public void EveryTypeTheXamlNamesInACommandOrStaticStandsInTheBuild()
         {
             var missing = new List<string>();
-            foreach (Program program in new[] { new Program("019_MMSMaster/MMS_Master.csproj", "MMS_Master.exe", "UIShared/UIShared.csproj", "KnobDotNet/KnobDotNet.csproj"),
-                new Program("018_KSP/K-Frame_KSP.csproj", "K-Frame_KSP.exe"), new Program("020_KFrameInstaller/K_FrameInstaller.csproj", "K_FrameInstaller.exe") })
+            foreach (Program program in new[] { new Program("MMS_Master/MMS_Master.csproj", "MMS_Master.exe", "UIShared/UIShared.csproj", "KnobDotNet/KnobDotNet.csproj"),
+                new Program("KSP/K-Frame_KSP.csproj", "K-Frame_KSP.exe"), new Program("K_FrameInstaller/K_FrameInstaller.csproj", "K_FrameInstaller.exe") })
                 program.CheckTypes(missing);
 
             Assert.True(missing.Count == 0, "Named in the XAML and standing nowhere:\n" + string.Join("\n", missing));

@@ -7,7 +7,7 @@ using Xunit;
 namespace MMS_Master.Tests
 {
     /// <summary>
-    /// The menu documents the main window loads at start (019_MMSMaster/src/Menus): a page is found
+    /// The menu documents the main window loads at start (MMS_Master/src/Menus): a page is found
     /// by the part of its ID before the last colon, which must be the ID of the main button it
     /// stands under, and the shuttle keys are read for every setting type.
     /// </summary>
@@ -16,10 +16,10 @@ namespace MMS_Master.Tests
         private static string MenusFolder()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "019_MMSMaster", "src", "Menus")))
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "MMS_Master", "src", "Menus")))
                 dir = dir.Parent;
             Assert.NotNull(dir);
-            return Path.Combine(dir.FullName, "019_MMSMaster", "src", "Menus");
+            return Path.Combine(dir.FullName, "MMS_Master", "src", "Menus");
         }
 
         private static XmlDocument Load(string name)

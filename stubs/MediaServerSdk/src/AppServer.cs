@@ -1,5 +1,5 @@
 // Stand-in for the connection part of the outside media-server SDK that
-// 023_MediaServerChannelController imports: the manager proxy that connects to a server, the app
+// MediaServerChannelController imports: the manager proxy that connects to a server, the app
 // servers it creates and the exception a stolen channel raises. The server it reaches is the
 // in-memory MediaServer at ServerSettings.HostAddress.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the channel status reader of the outside media-server SDK that
-// 023_MediaServerChannelController imports: what a channel of the in-memory server has loaded,
+// MediaServerChannelController imports: what a channel of the in-memory server has loaded,
 // where it stands, and its reference and timecode signals as the configuration gives them.
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the configuration manager of the outside media-server SDK that
-// 023_MediaServerChannelController imports: reads and changes the in-memory server's
+// MediaServerChannelController imports: reads and changes the in-memory server's
 // configuration XML. A whole new document (SetConfigXml) is validated and takes effect at the next
 // SystemRestart.
 using System;

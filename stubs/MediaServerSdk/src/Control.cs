@@ -1,5 +1,5 @@
 // Stand-in for the channel controllers of the outside media-server SDK that
-// 023_MediaServerChannelController imports: load, cue and eject clips on a channel of the
+// MediaServerChannelController imports: load, cue and eject clips on a channel of the
 // in-memory server, channel properties, E-to-E and storage. A controller answers only while its
 // client owns the channel; once another client has taken it, it raises StolenChannelException.
 using System;

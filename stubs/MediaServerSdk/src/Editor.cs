@@ -1,5 +1,5 @@
 // Stand-in for the clip editors of the outside media-server SDK that
-// 023_MediaServerChannelController imports: marks, trimming, thumbnails, subclips, inserts and
+// MediaServerChannelController imports: marks, trimming, thumbnails, subclips, inserts and
 // track edits on the in-memory server's clips. A mark is a field count (int) or a timecode string
 // ("HH:MM:SS.FF" for an even field, "HH:MM:SS:FF" for an odd one).
 using System;

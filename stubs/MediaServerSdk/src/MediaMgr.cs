@@ -1,5 +1,5 @@
 // Stand-in for the media manager of the outside media-server SDK that
-// 023_MediaServerChannelController imports: volumes, bins and clips (assets) of the in-memory
+// MediaServerChannelController imports: volumes, bins and clips (assets) of the in-memory
 // server, enumerations read back through result cookies, and the asynchronous bin rename and
 // media consolidation.
 using System;

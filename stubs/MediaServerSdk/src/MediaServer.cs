@@ -1,5 +1,5 @@
 // Stand-in for the media server that the outside media-server SDK talks to (used by
-// 023_MediaServerChannelController). It is a small in-memory server: one volume with bins, clips
+// MediaServerChannelController). It is a small in-memory server: one volume with bins, clips
 // with tracks and marks, channels that load clips, a configuration XML document and a transfer
 // queue. Every answer is computed from what earlier calls did; nothing is canned.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the status enums of the outside media-server SDK that
-// 023_MediaServerChannelController imports (system boot state, component ids).
+// MediaServerChannelController imports (system boot state, component ids).
 namespace MediaServerSdk.Status
 {
     public enum BootStage

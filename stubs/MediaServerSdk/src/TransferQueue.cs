@@ -1,5 +1,5 @@
 // Stand-in for the transfer queue of the outside media-server SDK that
-// 023_MediaServerChannelController imports: file transfers between the in-memory server's clips
+// MediaServerChannelController imports: file transfers between the in-memory server's clips
 // and files of this machine. Items run one at a time at ServerSettings.TransferBytesPerSecond; an
 // export writes the clip's stored media to the file, an import makes a clip of the file's length.
 using System;
