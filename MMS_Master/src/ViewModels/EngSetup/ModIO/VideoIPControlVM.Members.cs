@@ -265,14 +265,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         ListOfIPLists[i][j].SFPIndex = sfpIndex - 1;
                         ListOfIPLists[i][j].SFPPrimary = sfpIndex + "A";
                         ListOfIPLists[i][j].SFPSecondary = sfpIndex + "B";
-                        ListOfIPLists[i][j].IsSaved[2] = "Unsaved";
-                        ListOfIPLists[i][j].IsSaved[3] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[2] = STR_Unsaved;
+                        ListOfIPLists[i][j].IsSaved[3] = STR_Unsaved;
                         isValueChanged = true;
                     }
                     if (ListOfIPLists[i][j].IsST20227Enabled == true)
                     {
                         ListOfIPLists[i][j].IsST20227Enabled = false;
-                        ListOfIPLists[i][j].IsSaved[1] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[1] = STR_Unsaved;
                         isValueChanged = true;
                     }
                     // List 1 holds video outputs and list 3 holds audio outputs. Any other output
@@ -283,14 +283,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         {
                             ListOfIPLists[i][j].Mode = MMS_Master.Properties.Resources.STREAM_FORMAT_2022_6;
 
-                            ListOfIPLists[i][j].IsSaved[0] = "Unsaved";
+                            ListOfIPLists[i][j].IsSaved[0] = STR_Unsaved;
                             isValueChanged = true;
                         }
 
                         if (Convert.ToInt16(ListOfIPLists[i][j].PayloadType) != defaultPayloadType20226)
                         {
                             ListOfIPLists[i][j].PayloadType = defaultPayloadType20226.ToString();
-                            ListOfIPLists[i][j].IsSaved[10] = "Unsaved";
+                            ListOfIPLists[i][j].IsSaved[10] = STR_Unsaved;
                             isValueChanged = true;
                         }
                         // Unlike the other branches, the video output display text is refreshed
@@ -306,14 +306,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             ListOfIPLists[i][j].Mode = MMS_Master.Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_125US;
 
                             ListOfIPLists[i][j].ModeDisplay = FormatAudioModeDisplay(ModeTextDisplay[i]);
-                            ListOfIPLists[i][j].IsSaved[0] = "Unsaved";
+                            ListOfIPLists[i][j].IsSaved[0] = STR_Unsaved;
                             isValueChanged = true;
                         }
 
                         if (Convert.ToInt16(ListOfIPLists[i][j].PayloadType) != defaultPayloadTypeAudio)
                         {
                             ListOfIPLists[i][j].PayloadType = defaultPayloadTypeAudio.ToString();
-                            ListOfIPLists[i][j].IsSaved[10] = "Unsaved";
+                            ListOfIPLists[i][j].IsSaved[10] = STR_Unsaved;
                             isValueChanged = true;
                         }
                     }
@@ -324,7 +324,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         if (Convert.ToInt16(ListOfIPLists[i][j].PayloadType) != defaultPayloadTypeAnc)
                         {
                             ListOfIPLists[i][j].PayloadType = defaultPayloadTypeAnc.ToString();
-                            ListOfIPLists[i][j].IsSaved[10] = "Unsaved";
+                            ListOfIPLists[i][j].IsSaved[10] = STR_Unsaved;
                             isValueChanged = true;
                         }
                     }
@@ -333,26 +333,26 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     if (ListOfIPLists[i][j].IPAddressPrimary.CompareTo(defaultIP) != 0)
                     {
                         ListOfIPLists[i][j].IPAddressPrimary = defaultIP;
-                        ListOfIPLists[i][j].IsSaved[4] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[4] = STR_Unsaved;
                         isValueChanged = true;
                     }
                     if (ListOfIPLists[i][j].IPAddressSecondary.CompareTo(defaultIP) != 0)
                     {
                         ListOfIPLists[i][j].IPAddressSecondary = defaultIP;
-                        ListOfIPLists[i][j].IsSaved[5] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[5] = STR_Unsaved;
                         isValueChanged = true;
                     }
                     if (ListOfIPLists[i][j].UDPPortPrimary.CompareTo(defaultPort) != 0)
                     {
                         ListOfIPLists[i][j].UDPPortPrimary = defaultPort;
-                        ListOfIPLists[i][j].IsSaved[6] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[6] = STR_Unsaved;
                         isValueChanged = true;
 
                     }
                     if (ListOfIPLists[i][j].UDPPortSecondary.CompareTo(defaultPort) != 0)
                     {
                         ListOfIPLists[i][j].UDPPortSecondary = defaultPort;
-                        ListOfIPLists[i][j].IsSaved[7] = "Unsaved";
+                        ListOfIPLists[i][j].IsSaved[7] = STR_Unsaved;
                         isValueChanged = true;
                     }
                     if (isValueChanged)
@@ -395,39 +395,39 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (ListOfIPLists[startIndex][j].IPAddressPrimary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].IPAddressPrimary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[0] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[0] = STR_Unsaved;
                     isValueChanged = true;
 
                 }
                 if (ListOfIPLists[startIndex][j].IPAddressSecondary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].IPAddressSecondary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[1] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[1] = STR_Unsaved;
                     isValueChanged = true;
                 }
                 // Subnet mask and gateway are reset to the same defaultIP value as the address.
                 if (ListOfIPLists[startIndex][j].SubnetMaskPrimary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].SubnetMaskPrimary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[2] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[2] = STR_Unsaved;
                     isValueChanged = true;
                 }
                 if (ListOfIPLists[startIndex][j].SubnetMaskSecondary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].SubnetMaskSecondary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[3] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[3] = STR_Unsaved;
                     isValueChanged = true;
                 }
                 if (ListOfIPLists[startIndex][j].GatewayPrimary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].GatewayPrimary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[4] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[4] = STR_Unsaved;
                     isValueChanged = true;
                 }
                 if (ListOfIPLists[startIndex][j].GatewaySecondary.CompareTo(defaultIP) != 0)
                 {
                     ListOfIPLists[startIndex][j].GatewaySecondary = defaultIP;
-                    ListOfIPLists[startIndex][j].IsSaved[5] = "Unsaved";
+                    ListOfIPLists[startIndex][j].IsSaved[5] = STR_Unsaved;
                     isValueChanged = true;
                 }
 
@@ -458,12 +458,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 {
                     SFPMode[i] = Resources.SFP_MODE_2_1;
 
-                    SFPModeSaved[i] = "Unsaved";
+                    SFPModeSaved[i] = STR_Unsaved;
                     // The Active* and IsSaved* values back the controls for the board currently
                     // shown. They are kept in step only when that board is the one being reset.
                     if (i == currentVideoBoard)
                     {
-                        IsSavedMode = "Unsaved";
+                        IsSavedMode = STR_Unsaved;
                         ActiveSFPMode = Resources.SFP_MODE_2_1;
                     }
 
@@ -472,10 +472,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 {
                     SFPSpeed[i] = Resources.SFP_SPEED_10G;
 
-                    SFPSpeedSaved[i] = "Unsaved";
+                    SFPSpeedSaved[i] = STR_Unsaved;
                     if (i == currentVideoBoard)
                     {
-                        IsSavedSpeed = "Unsaved";
+                        IsSavedSpeed = STR_Unsaved;
                         ActiveSFPSpeed = Resources.SFP_SPEED_10G;
                     }
                 }
@@ -485,10 +485,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 {
                     DHCPMode[i] = Resources.NMOS_BOARD_CONFIG_STATIC;
 
-                    DHCPModeSaved[i] = "Unsaved";
+                    DHCPModeSaved[i] = STR_Unsaved;
                     if (i == currentVideoBoard)
                     {
-                        IsSavedDHCPMode = "Unsaved";
+                        IsSavedDHCPMode = STR_Unsaved;
                         ActiveDHCPMode = Resources.NMOS_BOARD_CONFIG_STATIC;
                     }
                 }

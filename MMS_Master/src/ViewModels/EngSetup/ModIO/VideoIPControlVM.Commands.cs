@@ -417,12 +417,12 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 eIpAudioMode prevAudioMode = (eIpAudioMode)Enum.Parse(typeof(eIpAudioMode), currAudioMode);
                 eIpAudioMode newAudioMode = EncodeAudioMode(prevAudioMode, _currentCheckedAudioChannel + 1);
                 ListOfIPLists[ListNumber][_currentSystemIndex - 1].Mode = ConvertIPAudioModeEnumToStringMode((ushort)newAudioMode).ToString();
-                ListOfIPLists[ListNumber][_currentSystemIndex - 1].IsSaved[0] = "Unsaved";
+                ListOfIPLists[ListNumber][_currentSystemIndex - 1].IsSaved[0] = STR_Unsaved;
                 ListOfIPLists[ListNumber][_currentSystemIndex - 1].HasUnsavedValue = true;
 
                 VideoIOIPListFiltered[_currentBoardIndex - 1].Mode = ConvertIPAudioModeEnumToStringMode((ushort)newAudioMode).ToString();
                 ListOfIPLists[ListNumber][_currentSystemIndex - 1].ModeDisplay = FormatAudioModeDisplay(newAudioMode);
-                VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = "Unsaved";
+                VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = STR_Unsaved;
                 VideoIOIPListFiltered[_currentBoardIndex - 1].HasUnsavedValue = true;
             }
 
@@ -569,7 +569,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     if (_isCurrentStreamNumber1)
                     {
                         ListOfIPLists[ListNumber][_currentSystemIndex - 1].Mode = newMode;
-                        ListOfIPLists[ListNumber][_currentSystemIndex - 1].IsSaved[0] = "Unsaved";
+                        ListOfIPLists[ListNumber][_currentSystemIndex - 1].IsSaved[0] = STR_Unsaved;
                         ListOfIPLists[ListNumber][_currentSystemIndex - 1].HasUnsavedValue = true;
 
                         VideoIOIPListFiltered[_currentBoardIndex - 1].Mode = newMode;
@@ -577,7 +577,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     else
                     {
                         ListOfIPLists[ListNumber][_currentSystemIndex - 1].Stream2.Mode = newMode;
-                        ListOfIPLists[ListNumber][_currentSystemIndex - 1].Stream2.IsSaved[0] = "Unsaved";
+                        ListOfIPLists[ListNumber][_currentSystemIndex - 1].Stream2.IsSaved[0] = STR_Unsaved;
                         ListOfIPLists[ListNumber][_currentSystemIndex - 1].Stream2.HasUnsavedValue = true;
 
                         VideoIOIPListFiltered[_currentBoardIndex - 1].Stream2.Mode = newMode;
@@ -590,7 +590,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         // display text is the mode string itself.
                         eIpAudioMode modeEnum = (eIpAudioMode)Enum.Parse(typeof(eIpAudioMode), newMode.ToString());
                         ListOfIPLists[ListNumber][_currentSystemIndex - 1].ModeDisplay = FormatAudioModeDisplay(modeEnum);
-                        VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = "Unsaved";
+                        VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = STR_Unsaved;
                         VideoIOIPListFiltered[_currentBoardIndex - 1].HasUnsavedValue = true;
                     }
                     else if (ListNumber == 0 || ListNumber == 1)
@@ -598,13 +598,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         if (_isCurrentStreamNumber1)
                         {
                             ListOfIPLists[ListNumber][_currentSystemIndex - 1].ModeDisplay = newMode;
-                            VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = "Unsaved";
+                            VideoIOIPListFiltered[_currentBoardIndex - 1].IsSaved[0] = STR_Unsaved;
                             VideoIOIPListFiltered[_currentBoardIndex - 1].HasUnsavedValue = true;
                         }
                         else
                         {
                             ListOfIPLists[ListNumber][_currentSystemIndex - 1].Stream2.ModeDisplay = newMode;
-                            VideoIOIPListFiltered[_currentBoardIndex - 1].Stream2.IsSaved[0] = "Unsaved";
+                            VideoIOIPListFiltered[_currentBoardIndex - 1].Stream2.IsSaved[0] = STR_Unsaved;
                             VideoIOIPListFiltered[_currentBoardIndex - 1].Stream2.HasUnsavedValue = true;
                         }
                     }

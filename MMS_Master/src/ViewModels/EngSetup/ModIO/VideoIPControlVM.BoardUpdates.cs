@@ -109,7 +109,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 {
                     // The whole mask is sent in one frame-level command, so every board's current
                     // choice is written, not only the changed ones.
-                    CplClient.CPLProvider.Instance.Command.SetInt32(SharedEnums.E_PID.eNMOSBoardConfig, (E_DID)(Convert.ToUInt32((uint)E_DID.DID_FRAME) + (uint)E_DID.DID_SLOT_STD + (uint)E_SID.SID_BOARD), E_Cpl2SetType.GUI_SAVE_PER_SLOT_STD, mode);
+                    CplClient.CPLProvider.Instance.Command.SetInt32(SharedEnums.E_PID.eNMOSBoardConfig, (E_DID)((uint)E_DID.DID_FRAME + (uint)E_DID.DID_SLOT_STD + (uint)E_SID.SID_BOARD), E_Cpl2SetType.GUI_SAVE_PER_SLOT_STD, mode);
                 }
             }
         }
@@ -233,10 +233,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             // Unsubscribe removes the same handler, so subscribing twice without unsubscribing
             // would run the handler twice.
-            DeviceProperty q = Devices.Frame.Instance.NmosConfig.DHCPBoardConfig as DeviceProperty;
-            if (q != null)
+            DeviceProperty dhcpBoardConfig = Devices.Frame.Instance.NmosConfig.DHCPBoardConfig as DeviceProperty;
+            if (dhcpBoardConfig != null)
             {
-                q.PropertyChanged += OnNMosDHCPPropertyChanged;
+                dhcpBoardConfig.PropertyChanged += OnNMosDHCPPropertyChanged;
             }
 
             UpdateVideoBoardChecked(IOConfigVM.Instance.CurrentVideoBoard);
@@ -259,10 +259,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             UnsubscribeToFrameConnection();
 
-            DeviceProperty q = Devices.Frame.Instance.NmosConfig.DHCPBoardConfig as DeviceProperty;
-            if (q != null)
+            DeviceProperty dhcpBoardConfig = Devices.Frame.Instance.NmosConfig.DHCPBoardConfig as DeviceProperty;
+            if (dhcpBoardConfig != null)
             {
-                q.PropertyChanged -= OnNMosDHCPPropertyChanged;
+                dhcpBoardConfig.PropertyChanged -= OnNMosDHCPPropertyChanged;
             }
 
             SaveBuffer();
@@ -326,7 +326,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private SharedEnums.eGearBoxMode GetGBMode(int index, int activeTab)
         {
-            ObservableCollection<GearBoxDispItem> retVal = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
+            ObservableCollection<GearBoxDispItem> gearboxes = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
 
             if (activeTab == 0)
             {
@@ -334,7 +334,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 SharedEnums.eGearBoxID gbIndex = IOConfigVM.Instance.gearboxLookupDictInput.FirstOrDefault(x => x.Value == index).Key;
                 // The key is used as a position in the list, which assumes the list is ordered by
                 // gearbox ID.
-                if ((int)gbIndex < retVal.Count) return retVal[(int)gbIndex].Mode;
+                if ((int)gbIndex < gearboxes.Count) return gearboxes[(int)gbIndex].Mode;
                 else
                 {
                     LogManager.LogDebug("Error in GetGBMode");
@@ -345,7 +345,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             else
             {
                 SharedEnums.eGearBoxID gbIndex = IOConfigVM.Instance.gearboxLookupDictOutput.FirstOrDefault(x => x.Value == index).Key;
-                if ((int)gbIndex < retVal.Count) return retVal[(int)gbIndex].Mode;
+                if ((int)gbIndex < gearboxes.Count) return gearboxes[(int)gbIndex].Mode;
                 else
                 {
                     LogManager.LogDebug("Error in GetGBMode");
@@ -356,11 +356,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
         private SharedEnums.eScalerModeID GetScalerModeID(int index, int activeTab)
         {
-            ObservableCollection<GearBoxDispItem> retVal = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
+            ObservableCollection<GearBoxDispItem> gearboxes = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
             if (activeTab == 0)
             {
                 SharedEnums.eGearBoxID gbIndex = IOConfigVM.Instance.gearboxLookupDictInput.FirstOrDefault(x => x.Value == index).Key;
-                if ((int)gbIndex < retVal.Count) return retVal[(int)gbIndex].ScalerMode;
+                if ((int)gbIndex < gearboxes.Count) return gearboxes[(int)gbIndex].ScalerMode;
                 else
                 {
                     LogManager.LogDebug("Error in GetScalerModeID");
@@ -372,7 +372,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             else
             {
                 SharedEnums.eGearBoxID gbIndex = IOConfigVM.Instance.gearboxLookupDictOutput.FirstOrDefault(x => x.Value == index).Key;
-                if ((int)gbIndex < retVal.Count) return retVal[(int)gbIndex].ScalerMode;
+                if ((int)gbIndex < gearboxes.Count) return gearboxes[(int)gbIndex].ScalerMode;
                 else
                 {
                     LogManager.LogDebug("Error in GetScalerModeID");
@@ -572,26 +572,26 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void UpdateAllQuadLinkBrackets()
         {
-            ObservableCollection<GearBoxDispItem> retVal = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
+            ObservableCollection<GearBoxDispItem> gearboxes = (SystemResources.Frame.ListCollection.GearBoxList.ItemList as ObservableCollection<GearBoxDispItem>);
 
             //Find the direction of the gb
-            for (int index = 0; index < retVal.Count; index++)
+            for (int index = 0; index < gearboxes.Count; index++)
             {
-                SharedEnums.eGearBoxID key = retVal[index].Id; // Get the index or ID of the GB
+                SharedEnums.eGearBoxID key = gearboxes[index].Id; // Get the index or ID of the GB
                 if (IOConfigVM.Instance.gearboxLookupDictInput.ContainsKey(key))
                 {
                     int gbIndex = IOConfigVM.Instance.gearboxLookupDictInput[key];
                     // Indexed by key rather than by index, which also assumes list position equals
                     // gearbox ID.
-                    SharedEnums.eGearBoxMode mode = retVal[(int)key].Mode;
-                    SharedEnums.eScalerModeID scalerMode = retVal[(int)key].ScalerMode;
+                    SharedEnums.eGearBoxMode mode = gearboxes[(int)key].Mode;
+                    SharedEnums.eScalerModeID scalerMode = gearboxes[(int)key].ScalerMode;
                     //Update Brackets
                     UpdateQuadLinkBrackets(gbIndex, 0, mode, scalerMode);
                 } else if (IOConfigVM.Instance.gearboxLookupDictOutput.ContainsKey(key))
                 {
                     int gbIndex = IOConfigVM.Instance.gearboxLookupDictOutput[key];
-                    SharedEnums.eGearBoxMode mode = retVal[(int)key].Mode;
-                    SharedEnums.eScalerModeID scalerMode = retVal[(int)key].ScalerMode;
+                    SharedEnums.eGearBoxMode mode = gearboxes[(int)key].Mode;
+                    SharedEnums.eScalerModeID scalerMode = gearboxes[(int)key].ScalerMode;
                     //Update Brackets
                     UpdateQuadLinkBrackets(gbIndex, 1, mode, scalerMode);
                 }
@@ -607,14 +607,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void OnNMosDHCPPropertyChanged(Object sender, PropertyChangedEventArgs e)
         {
-            int q = Convert.ToInt32((sender as DeviceProperty).Property);
+            int dhcpMask = Convert.ToInt32((sender as DeviceProperty).Property);
 
             int bitSweep = 0x01;
             for (int i = 0; i < DHCPMode.Length; i++)
             {
               // x is the masked bit, not 0 or 1, so the test is >= 1. This is correct for bits
               // 0..30 only.
-              int x = q & (bitSweep << i);
+              int x = dhcpMask & (bitSweep << i);
                 DHCPMode[i] = x >= 1 ? Properties.Resources.NMOS_BOARD_CONFIG_DHCP : Properties.Resources.NMOS_BOARD_CONFIG_STATIC;
                 if (i == currentVideoBoard)
                 {

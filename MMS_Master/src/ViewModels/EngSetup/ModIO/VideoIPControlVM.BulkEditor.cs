@@ -704,19 +704,19 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 {
                     // Video boards occupy the first indices of the shared arrays. The loop also
                     // stops at the array length, so an end past the last board is clipped.
-                    for (int fak = AutoSFPVideoStart - 1; fak < AutoSFPVideoEnd && fak < SFPSpeed.Count(); fak++)
+                    for (int boardIndex = AutoSFPVideoStart - 1; boardIndex < AutoSFPVideoEnd && boardIndex < SFPSpeed.Count(); boardIndex++)
                     {
                         // Video Values
-                        newSpeed = SFPSpeed[fak];
+                        newSpeed = SFPSpeed[boardIndex];
 
                         // Boards whose status is STR_AIP are left out of the standard speed
                         // change.
-                        if (BoardStatuses[fak] != STR_AIP)
+                        if (BoardStatuses[boardIndex] != STR_AIP)
                         {
                             if (newSpeed.CompareTo(AutoSFPSpeedActive) != 0)
                             {
-                                SFPSpeed[fak] = AutoSFPSpeedActive;
-                                SFPSpeedSaved[fak] = STR_Unsaved;
+                                SFPSpeed[boardIndex] = AutoSFPSpeedActive;
+                                SFPSpeedSaved[boardIndex] = STR_Unsaved;
                             }
                         }
                     }
@@ -724,10 +724,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (AutoSFPModEnable)
                 {
-                    for (int fak = AutoSFPModStart - 1; fak < AutoSFPModEnd; fak++)
+                    for (int boardIndex = AutoSFPModStart - 1; boardIndex < AutoSFPModEnd; boardIndex++)
                     {
                         // Mod Values
-                        int finalValue = fak + num16x8Boards;   // Tracking for 32x32 Routers
+                        int finalValue = boardIndex + num16x8Boards;   // Tracking for 32x32 Routers
 
                         if (finalValue < SFPSpeed.Count())
                         {
@@ -763,23 +763,23 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // Create New Video/Mod Values
                 if (AutoSFPVideoEnable)
                 {
-                    for (int fak = AutoSFPVideoStart - 1; fak < AutoSFPVideoEnd && fak < SFPSpeed.Count(); fak++)
+                    for (int boardIndex = AutoSFPVideoStart - 1; boardIndex < AutoSFPVideoEnd && boardIndex < SFPSpeed.Count(); boardIndex++)
                     {
                         // Video Values
-                        newSpeed = SFPSpeed[fak];
+                        newSpeed = SFPSpeed[boardIndex];
 
-                        if (IsJPEGXSBoard(fak))
+                        if (IsJPEGXSBoard(boardIndex))
                         {
                             if (newSpeed.CompareTo(AutoSFPSpeedActiveEIP) != 0)
                             {
                                 // When 100GS is requested, a board of the listed type whose
                                 // version differs from the listed value is given 100G instead.
-                                if ((AutoSFPSpeedActiveEIP == Properties.Resources.SFP_SPEED_100GS) && (boardType[fak] == (SharedEnums.ePhysicalResourceState)(0x14)) && (boardVersion[fak] != 110))
-                                    SFPSpeed[fak] = Properties.Resources.SFP_SPEED_100G;
+                                if ((AutoSFPSpeedActiveEIP == Properties.Resources.SFP_SPEED_100GS) && (boardType[boardIndex] == (SharedEnums.ePhysicalResourceState)(0x14)) && (boardVersion[boardIndex] != 110))
+                                    SFPSpeed[boardIndex] = Properties.Resources.SFP_SPEED_100G;
                                 else
-                                    SFPSpeed[fak] = AutoSFPSpeedActiveEIP;
+                                    SFPSpeed[boardIndex] = AutoSFPSpeedActiveEIP;
 
-                                SFPSpeedSaved[fak] = STR_Unsaved;
+                                SFPSpeedSaved[boardIndex] = STR_Unsaved;
                             }
                         }
                     }
@@ -787,10 +787,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (AutoSFPModEnable)
                 {
-                    for (int fak = AutoSFPModStart - 1; fak < AutoSFPModEnd; fak++)
+                    for (int boardIndex = AutoSFPModStart - 1; boardIndex < AutoSFPModEnd; boardIndex++)
                     {
                         // Mod Values
-                        int finalValue = fak + num16x8Boards;   // Tracking for 32x32 Routers
+                        int finalValue = boardIndex + num16x8Boards;   // Tracking for 32x32 Routers
 
                         if (finalValue < SFPSpeed.Count())
                         {
@@ -834,17 +834,17 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // Create New Video/Mod Values
                 if (AutoSFPVideoEnable)
                 {
-                    for (int fak = AutoSFPVideoStart - 1; fak < AutoSFPVideoEnd && fak < SFPMode.Count(); fak++)
+                    for (int boardIndex = AutoSFPVideoStart - 1; boardIndex < AutoSFPVideoEnd && boardIndex < SFPMode.Count(); boardIndex++)
                     {
                         // Video Values
-                        newMode = SFPMode[fak];
+                        newMode = SFPMode[boardIndex];
 
-                        if (IsJPEGXSBoard(fak))
+                        if (IsJPEGXSBoard(boardIndex))
                         {
                             if (newMode.CompareTo(AutoSFPVideoInputActive) != 0)
                             {
-                                SFPVideoInputStreamFormat[fak] = AutoSFPVideoInputActive;
-                                SFPVideoInputStreamFormatSaved[fak] = STR_Unsaved;
+                                SFPVideoInputStreamFormat[boardIndex] = AutoSFPVideoInputActive;
+                                SFPVideoInputStreamFormatSaved[boardIndex] = STR_Unsaved;
                             }
                         }
                     }
@@ -852,10 +852,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (AutoSFPModEnable)
                 {
-                    for (int fak = AutoSFPModStart - 1; fak < AutoSFPModEnd; fak++)
+                    for (int boardIndex = AutoSFPModStart - 1; boardIndex < AutoSFPModEnd; boardIndex++)
                     {
                         // Mod Values
-                        int finalValue = fak + num16x8Boards;   // Tracking for 32x32 Routers
+                        int finalValue = boardIndex + num16x8Boards;   // Tracking for 32x32 Routers
 
                         if (finalValue < SFPMode.Count())
                         {
@@ -889,17 +889,17 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // Create New Video/Mod Values
                 if (AutoSFPVideoEnable)
                 {
-                    for (int fak = AutoSFPVideoStart - 1; fak < AutoSFPVideoEnd && fak < SFPMode.Count(); fak++)
+                    for (int boardIndex = AutoSFPVideoStart - 1; boardIndex < AutoSFPVideoEnd && boardIndex < SFPMode.Count(); boardIndex++)
                     {
                         // Video Values
-                        newMode = SFPMode[fak];
+                        newMode = SFPMode[boardIndex];
 
-                        if (BoardStatuses[fak] != "GB")
+                        if (BoardStatuses[boardIndex] != "GB")
                         {
                             if (newMode.CompareTo(AutoSFPModeActive) != 0)
                             {
-                                SFPMode[fak] = AutoSFPModeActive;
-                                SFPModeSaved[fak] = STR_Unsaved;
+                                SFPMode[boardIndex] = AutoSFPModeActive;
+                                SFPModeSaved[boardIndex] = STR_Unsaved;
                             }
 
                             // Mode names are matched against these exact display strings. Any
@@ -907,15 +907,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             switch (AutoSFPModeActive)
                             {
                                 case "- 4 in / 2 out -":
-                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_4_2, fak);
+                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_4_2, boardIndex);
                                     break;
 
                                 case "- 8 in / 4 out -":
-                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_8_4, fak);
+                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_8_4, boardIndex);
                                     break;
 
                                 default:
-                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_2_1, fak);
+                                    GreyOutInputsOutputs(eIpSfpStreamMode.Stream_2_1, boardIndex);
                                     break;
                             }
                         }
@@ -924,10 +924,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (AutoSFPModEnable)
                 {
-                    for (int fak = AutoSFPModStart - 1; fak < AutoSFPModEnd; fak++)
+                    for (int boardIndex = AutoSFPModStart - 1; boardIndex < AutoSFPModEnd; boardIndex++)
                     {
                         // Mod Values
-                        int finalValue = fak + num16x8Boards;   // Tracking for 32x32 Routers
+                        int finalValue = boardIndex + num16x8Boards;   // Tracking for 32x32 Routers
 
                         if (finalValue < SFPMode.Count())
                         {

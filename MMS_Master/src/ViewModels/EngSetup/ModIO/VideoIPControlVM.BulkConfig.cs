@@ -508,7 +508,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // just written.
                 if (AutoSFPSpeedEnable)
                 {
-                    string tempas;
+                    string currentSpeed;
 
                     if (AutoSFPVideoEnable)
                     {
@@ -517,9 +517,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         // at the end of SFPSpeed.
                         for (int rangeCount = AutoSFPVideoStart - 1; rangeCount <  AutoSFPVideoEnd && rangeCount < SFPSpeed.Count(); rangeCount++)
                         {
-                            tempas = SFPSpeed[rangeCount];
+                            currentSpeed = SFPSpeed[rangeCount];
 
-                            if (tempas.CompareTo(AutoSFPSpeedActive) != 0)
+                            if (currentSpeed.CompareTo(AutoSFPSpeedActive) != 0)
                             {
                                 SFPSpeed[rangeCount] = AutoSFPSpeedActive;
                                 SFPSpeedSaved[rangeCount] = STR_Unsaved;
@@ -538,9 +538,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                             if (i < SFPSpeed.Count())
                             {
-                                tempas = SFPSpeed[i];
+                                currentSpeed = SFPSpeed[i];
 
-                                if (tempas.CompareTo(AutoSFPSpeedActive) != 0)
+                                if (currentSpeed.CompareTo(AutoSFPSpeedActive) != 0)
                                 {
                                     SFPSpeed[i] = AutoSFPSpeedActive;
                                     SFPSpeedSaved[i] = STR_Unsaved;
@@ -562,15 +562,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                 if (AutoSFPModeEnable)
                 {
-                    string tempas;
+                    string currentMode;
 
                     if (AutoSFPVideoEnable)
                     {
                         for (int rangeCount = AutoSFPVideoStart - 1; rangeCount < AutoSFPVideoEnd && rangeCount < SFPMode.Count(); rangeCount++)
                         {
-                            tempas = SFPMode[rangeCount];
+                            currentMode = SFPMode[rangeCount];
 
-                            if (tempas.CompareTo(AutoSFPModeActive) != 0)
+                            if (currentMode.CompareTo(AutoSFPModeActive) != 0)
                             {
                                 SFPMode[rangeCount] = AutoSFPModeActive;
                                 SFPModeSaved[rangeCount] = STR_Unsaved;
@@ -609,9 +609,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                             if (i < SFPMode.Count())
                             {
-                                tempas = SFPMode[i];
+                                currentMode = SFPMode[i];
 
-                                if (tempas.CompareTo(AutoSFPModeActive) != 0)
+                                if (currentMode.CompareTo(AutoSFPModeActive) != 0)
                                 {
                                     SFPMode[i] = AutoSFPModeActive;
                                     SFPModeSaved[i] = STR_Unsaved;
