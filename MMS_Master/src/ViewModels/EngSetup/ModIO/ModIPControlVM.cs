@@ -1497,7 +1497,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 string[] octets = ip.Split('.');
                 // walk the octets in reverse order
                 StringBuilder sb = new StringBuilder();
-                string temp = string.Empty;
+                string hexOctet = string.Empty;
                 int parts = 0;
                 for (int i = 3; i >= 0; i--)
                 {
@@ -1505,14 +1505,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     // then gets shorter and the remaining octets shift into other byte positions.
                     if (int.TryParse(octets[i], out parts))
                     {
-                        temp = parts.ToString("X");
+                        hexOctet = parts.ToString("X");
                         // Every octet must take exactly two hex digits so its byte position is
                         // fixed. Without the pad, 10 ("A") and 3 ("3") would merge into "A3".
-                        if (temp.Length == 1)
+                        if (hexOctet.Length == 1)
                         {
                             sb.Append("0");
                         }
-                        sb.Append(temp);
+                        sb.Append(hexOctet);
                     }
                 }
 

@@ -518,10 +518,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             {
                 IsAudioModeChooserVisible = Visibility.Collapsed;
             }
-            System.Net.IPAddress ipAddress = DisplayIPAddressKeyPad(caption, oldIp);
-
             // return the new address
-            return ipAddress;
+            return DisplayIPAddressKeyPad(caption, oldIp);
         }
 
         /// <summary>

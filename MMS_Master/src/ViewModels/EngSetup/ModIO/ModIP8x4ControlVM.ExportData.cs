@@ -13,10 +13,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 {
     public partial class ModIP8x4ControlVM : IPControlVMBase
     {
-        //FEATURE10-7155 added for downloadable config file for IP
         void AddDataToModIP8x4Config()
         {
-            //FEATURE10-7155 added for downloadable config file for IP
             DataSet dSet = new DataSet("IP Configuration");
             DataTable dTableInput = new DataTable("Inputs");
 
@@ -33,7 +31,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // first column.
             for (int i = 0; i < ListOfIPLists[0].Count; i++)
             {
-                //IPMOD-1201 Added IGMP fields to output
                 if (ListOfIPLists[0][i]?.IsST20227Enabled != null && ListOfIPLists[0][i]?.SFPIndex != null && ListOfIPLists[0][i]?.Mode != null && ListOfIPLists[0][i]?.PayloadType != null && ListOfIPLists[0][i]?.IPAddressPrimary != null && ListOfIPLists[0][i]?.UDPPortPrimary != null && ListOfIPLists[0][i]?.IGMPv3SSMPrimary != null
                     && ListOfIPLists[0][i]?.IPAddressSecondary != null && ListOfIPLists[0][i]?.UDPPortSecondary != null && ListOfIPLists[0][i]?.IGMPv3SSMSecondary != null && ListOfIPLists[2][i]?.Mode != null && ListOfIPLists[2][i]?.PayloadType != null && ListOfIPLists[2][i]?.IPAddressPrimary != null && ListOfIPLists[2][i]?.UDPPortPrimary != null
                     && ListOfIPLists[2][i]?.IGMPv3SSMPrimary != null && ListOfIPLists[2][i]?.IPAddressSecondary != null && ListOfIPLists[2][i]?.UDPPortSecondary != null && ListOfIPLists[2][i]?.IGMPv3SSMSecondary != null && ListOfIPLists[4][i]?.Mode != null

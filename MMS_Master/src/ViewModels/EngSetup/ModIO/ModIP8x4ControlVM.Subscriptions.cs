@@ -593,7 +593,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (ipList == null)
                     return;
                 ObservableCollection<ListIPIOConfig.IPIOConfigDispItem> lists = itemList.ItemList as ObservableCollection<ListIPIOConfig.IPIOConfigDispItem>;
-                if (((Devices.CplList.ListBase<ListIPIOConfig.IPIOConfigDispItem>)ipList).ItemList != null && lists.Count > 0) {
+                if (ipList.ItemList != null && lists.Count > 0) {
                     for (int i = 0; i < total; i++) {
                         if (i < lists.Count && i < ListOfIPLists[activeTab].Count) {
                             //Refreshing

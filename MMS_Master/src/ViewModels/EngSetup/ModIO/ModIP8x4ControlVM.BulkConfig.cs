@@ -640,23 +640,23 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 range = (AutoRangeEnd - 1) / numSFPsPer8x4Board;
 
 
-                int temp = 0;
+                int sfpCount = 0;
                 for (int i = (AutoRangeStart - 1) / numSFPsPer8x4Board; i <= range; i++)
                 {
                     if (SFPModeAuto[i].CompareTo(Properties.Resources.SFP_MODE_4_2) == 0)
                     {
-                        temp = temp + (numSFPsPer8x4Board/2);
+                        sfpCount = sfpCount + (numSFPsPer8x4Board/2);
                     }
                     else if (SFPModeAuto[i].CompareTo(Properties.Resources.SFP_MODE_8_4) == 0)
                     {
-                        temp = temp + (numSFPsPer8x4Board / 4);
+                        sfpCount = sfpCount + (numSFPsPer8x4Board / 4);
                     }
                     else
                     {
-                        temp = temp + numSFPsPer8x4Board;
+                        sfpCount = sfpCount + numSFPsPer8x4Board;
                     }
                 }
-                return temp - 1;
+                return sfpCount - 1;
             }
             else
             {

@@ -854,7 +854,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             // gui needs to update to zero disables configuration section
             eHDRMode hdrMode = (eHDRMode)Enum.Parse(typeof(eHDRMode), value);
-            if (hdrMode == eHDRMode.OFF) item.BitDepth = (uint)0;
+            if (hdrMode == eHDRMode.OFF) item.BitDepth = 0;
 
             item.Mode = (uint)hdrMode;
             item.Id = (UInt16)index;
@@ -947,12 +947,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             if (index > 192) isOutput = false;
 
             // copy existing data to maintain other settings/properties
-            Devices.ListHDRProperties hdrListModel =
-            ((isOutput) ?
+            return ((isOutput) ?
             SystemResources.Frame.ListCollection.HDRPropertiesOutput :
             SystemResources.Frame.ListCollection.HDRPropertiesInput) as Devices.ListHDRProperties;
-
-            return hdrListModel;
         }
     } // end class 
 } //end namespace

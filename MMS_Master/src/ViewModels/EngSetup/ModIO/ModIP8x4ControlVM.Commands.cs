@@ -606,10 +606,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void SetCurrentVideoMode(int boardNumber)
         {
-            string test = string.Empty;
-            test = ModIOIPListFiltered[boardNumber - 1].Mode;
+            string mode = string.Empty;
+            mode = ModIOIPListFiltered[boardNumber - 1].Mode;
 
-            switch (test)
+            switch (mode)
             {
                 case "Auto Detect":
                     // Each enum value is converted to an index into IsCheckedVideoMode. That
@@ -645,25 +645,25 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void SetCurrentAudioMode(int boardNumber)
         {
-            string test = string.Empty;
+            string mode = string.Empty;
 
-            test = ModIOIPListFiltered[boardNumber - 1].Mode;
+            mode = ModIOIPListFiltered[boardNumber - 1].Mode;
 
             // Example: a board whose Mode equals STREAM_FORMAT_2110_30_L16_48K_1MS marks only the
             // flag at AudioModes.L1648K1ms.
-            if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_125US) == 0)
+            if (mode.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_125US) == 0)
             {
                 IsCheckedAudioMode[Convert.ToInt16(AudioModes.L1648K125us)] = true;
             }
-            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_1MS) == 0)
+            else if (mode.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L16_48K_1MS) == 0)
             {
                 IsCheckedAudioMode[Convert.ToInt16(AudioModes.L1648K1ms)] = true;
             }
-            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_125US) == 0)
+            else if (mode.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_125US) == 0)
             {
                 IsCheckedAudioMode[Convert.ToInt16(AudioModes.L2448K125us)] = true;
             }
-            else if (test.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_1MS) == 0)
+            else if (mode.CompareTo(Properties.Resources.STREAM_FORMAT_2110_30_L24_48K_1MS) == 0)
             {
                 IsCheckedAudioMode[Convert.ToInt16(AudioModes.L2448K1ms)] = true;
             }
@@ -680,57 +680,57 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // Starting with the first-SFP receive/transmit octet covers isReceiveTransmit 0 with
             // currSFP 1. That case has no branch of its own below, so it only works because of
             // this start value.
-            string test = AutoReceiveTransmitOctet;
+            string octet = AutoReceiveTransmitOctet;
 
             if (isReceiveTransmit == 0)
             {
                 if (currSFP == 2)
                 {
-                    test = AutoReceiveTransmitOctet2;
+                    octet = AutoReceiveTransmitOctet2;
                 }
             }
             else if (isReceiveTransmit == 1)
             {
                 if (currSFP == 1)
                 {
-                    test = AutoiGMPv3SSMOctet;
+                    octet = AutoiGMPv3SSMOctet;
                 }
                 else
                 {
-                    test = AutoiGMPv3SSMOctet2;
+                    octet = AutoiGMPv3SSMOctet2;
                 }
             }
             else if (isReceiveTransmit == 2)
             {
                 if (currSFP == 1)
                 {
-                    test = AutoSFPLocalIPOctet;
+                    octet = AutoSFPLocalIPOctet;
                 }
                 else
                 {
-                    test = AutoSFPLocalIPOctet2;
+                    octet = AutoSFPLocalIPOctet2;
                 }
             }
             else if (isReceiveTransmit == 3)
             {
                 if (currSFP == 1)
                 {
-                    test = AutoSFPSubnetMaskOctet;
+                    octet = AutoSFPSubnetMaskOctet;
                 }
                 else
                 {
-                    test = AutoSFPSubnetMaskOctet2;
+                    octet = AutoSFPSubnetMaskOctet2;
                 }
             }
             else
             { //assume = 4
                 if (currSFP == 1)
                 {
-                    test = AutoSFPGatewayOctet;
+                    octet = AutoSFPGatewayOctet;
                 }
                 else
                 {
-                    test = AutoSFPGatewayOctet2;
+                    octet = AutoSFPGatewayOctet2;
                 }
             }
 
@@ -738,7 +738,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // This method only sets flags to true and never clears the other three. A caller
             // showing the octet chooser has to reset IsCheckedOctet1..4 first, or two radios can
             // end up checked.
-            switch (test)
+            switch (octet)
             {
                 case "1st":
                     IsCheckedOctet1 = true;

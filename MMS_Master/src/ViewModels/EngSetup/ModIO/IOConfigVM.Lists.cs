@@ -260,7 +260,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // -1 placeholder until real data fills it.
                 MasterConvConfigModels[indx] = new ConvConfigModel(-1);
                 BoardType.Add(ePhysicalResourceState.NotConfigured);
-                BoardVersion.Add((short)0); // Zero == not configured
+                BoardVersion.Add(0); // Zero == not configured
             }
 
             // This will only run on start up
@@ -719,7 +719,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             // Board numbers are made 8x4-relative by subtracting num16x8Boards.
                             // With 8 inputs per board, relative board 1 covers MatchSetDefIndex
                             // 8-15.
-                            if (CurrentVideoBoard == 10 && model.MatchSetDefIndex < numInputsPerBoard8x4 || (CurrentVideoBoard > 10 &&
+                            if (CurrentVideoBoard == num16x8Boards && model.MatchSetDefIndex < numInputsPerBoard8x4 || (CurrentVideoBoard > num16x8Boards &&
                                 model.MatchSetDefIndex >= (CurrentVideoBoard - num16x8Boards)*numInputsPerBoard8x4 &&
                                     model.MatchSetDefIndex < (CurrentVideoBoard - num16x8Boards + 1) * numInputsPerBoard8x4))
                             {
@@ -742,45 +742,45 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     case E_ModIOConfigModelType.SetDef:
                         if (SystemResources.Frame.SetDefsEng.Count > 0)
                         {
-                            if ((((SetDef)SystemResources.Frame.SetDefsEng[index]).Source.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).ScalerLineRate.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).Format.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).CropEnable.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).Enable.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).HorizontalOffset.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).VerticalOffset.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).CropTop.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).CropBottom.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).CropLeft.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).CropRight.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).Hue.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).Saturation.Property != null) &&
-                                (((SetDef)SystemResources.Frame.SetDefsEng[index]).Brightness.Property != null))
+                            if ((SystemResources.Frame.SetDefsEng[index].Source.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].ScalerLineRate.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].Format.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].CropEnable.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].Enable.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].CropTop.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].CropBottom.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].CropLeft.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].CropRight.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].Hue.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].Saturation.Property != null) &&
+                                (SystemResources.Frame.SetDefsEng[index].Brightness.Property != null))
                             {
-                                model.OutputSource = ((SetDef)SystemResources.Frame.SetDefsEng[index]).Source.Property.ToString();
+                                model.OutputSource = SystemResources.Frame.SetDefsEng[index].Source.Property.ToString();
                                 model.ScalerLineRate = (E_ScalerLineRate)Enum.ToObject(
-                                 typeof(E_ScalerLineRate), ((SetDef)SystemResources.Frame.SetDefsEng[index]).ScalerLineRate.Property);
+                                 typeof(E_ScalerLineRate), SystemResources.Frame.SetDefsEng[index].ScalerLineRate.Property);
                                 model.ScalerFormat = (eScalerFormat)Enum.ToObject(
-                                 typeof(eScalerFormat), ((SetDef)SystemResources.Frame.SetDefsEng[index]).Format.Property);
-                                model.IsCropEnabled = Convert.ToBoolean(((SetDef)SystemResources.Frame.SetDefsEng[index]).CropEnable.Property);
-                                model.IsEnabled = Convert.ToBoolean(((SetDef)SystemResources.Frame.SetDefsEng[index]).Enable.Property);
-                                model.HorizontalOffset = (Float)((SetDef)SystemResources.Frame.SetDefsEng[index]).HorizontalOffset.Property;
+                                 typeof(eScalerFormat), SystemResources.Frame.SetDefsEng[index].Format.Property);
+                                model.IsCropEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].CropEnable.Property);
+                                model.IsEnabled = Convert.ToBoolean(SystemResources.Frame.SetDefsEng[index].Enable.Property);
+                                model.HorizontalOffset = (Float)SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property;
                                 // Convert.ToInt16 throws OverflowException outside -32768 to
                                 // 32767, and the catch below logs it.
-                                model.VerticalOffset = Convert.ToInt16(((SetDef)SystemResources.Frame.SetDefsEng[index]).VerticalOffset.Property);
-                                model.CropTop = (Float)((SetDef)SystemResources.Frame.SetDefsEng[index]).CropTop.Property;
-                                model.CropBottom = (Float)((SetDef)SystemResources.Frame.SetDefsEng[index]).CropBottom.Property;
-                                model.CropLeft = (Float)((SetDef)SystemResources.Frame.SetDefsEng[index]).CropLeft.Property;
-                                model.CropRight = (Float)((SetDef)SystemResources.Frame.SetDefsEng[index]).CropRight.Property;
-                                model.Hue = (Degree)((SetDef)SystemResources.Frame.SetDefsEng[index]).Hue.Property;
-                                model.Saturation = (Percent)((SetDef)SystemResources.Frame.SetDefsEng[index]).Saturation.Property;
-                                model.Brightness = (Percent)((SetDef)SystemResources.Frame.SetDefsEng[index]).Brightness.Property;
+                                model.VerticalOffset = Convert.ToInt16(SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property);
+                                model.CropTop = (Float)SystemResources.Frame.SetDefsEng[index].CropTop.Property;
+                                model.CropBottom = (Float)SystemResources.Frame.SetDefsEng[index].CropBottom.Property;
+                                model.CropLeft = (Float)SystemResources.Frame.SetDefsEng[index].CropLeft.Property;
+                                model.CropRight = (Float)SystemResources.Frame.SetDefsEng[index].CropRight.Property;
+                                model.Hue = (Degree)SystemResources.Frame.SetDefsEng[index].Hue.Property;
+                                model.Saturation = (Percent)SystemResources.Frame.SetDefsEng[index].Saturation.Property;
+                                model.Brightness = (Percent)SystemResources.Frame.SetDefsEng[index].Brightness.Property;
                             }
                         }
 
                         if (IsMustangOrSalsa)
                         {
-                            if (CurrentVideoBoard == 10 && model.MatchSetDefIndex < numOutputsPerBoard8x4 || (CurrentVideoBoard > 10 &&
+                            if (CurrentVideoBoard == num16x8Boards && model.MatchSetDefIndex < numOutputsPerBoard8x4 || (CurrentVideoBoard > num16x8Boards &&
                                 model.MatchSetDefIndex >= (CurrentVideoBoard - num16x8Boards) * numOutputsPerBoard8x4 &&
                                     model.MatchSetDefIndex < (CurrentVideoBoard - num16x8Boards + 1) * numOutputsPerBoard8x4))
                             {
@@ -814,9 +814,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         }
                         if (model.IsOutput &&
                             SystemResources.Frame.SetDefsEng.Count > 0 &&
-                                ((SetDef)SystemResources.Frame.SetDefsEng[index]).Source.Property != null)
+                                SystemResources.Frame.SetDefsEng[index].Source.Property != null)
                         {
-                            model.OutputSource = ((SetDef)SystemResources.Frame.SetDefsEng[index]).Source.Property.ToString();
+                            model.OutputSource = SystemResources.Frame.SetDefsEng[index].Source.Property.ToString();
                             if (CurrentVideoBoard == 0 && model.MatchSetDefIndex < numOutputsPerBoard8x4 || (CurrentVideoBoard > 0 &&
                                 model.MatchSetDefIndex >= CurrentVideoBoard * numOutputsPerBoard8x4 &&
                                     model.MatchSetDefIndex < (CurrentVideoBoard + 1) * numOutputsPerBoard8x4))

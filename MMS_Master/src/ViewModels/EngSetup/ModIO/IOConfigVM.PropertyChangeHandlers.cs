@@ -1001,8 +1001,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     }
                     else if (Converters.IsValueValid(values[0]))
                     {
-                        string modelName = values[0].ToString();
-                        return modelName; // This will simply be a number, but is useful so the field isn't blank
+                        return values[0].ToString(); // This will simply be a number, but is useful so the field isn't blank
                     }
                     else
                     {

@@ -238,9 +238,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // takes. A uint always fits, so the value stays within the 0 to 0xFFFFFFFF range that
             // constructor accepts.
             long longVal = Convert.ToInt64(newValue);
-            IPAddress result = new IPAddress(longVal);
-
-            return result;
+            return new IPAddress(longVal);
         }
 
         /// <summary>
@@ -253,8 +251,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // Reverses the byte order of the 32-bit value, because IPAddress(long) reads its
             // argument with the first octet in the low byte. Example: 0x0A000001 becomes
             // 0x0100000A, which IPAddress shows as 10.0.0.1.
-            uint newValue = (source & 0x000000ff) << 24 | (source & 0x0000ff00) << 8 | (source & 0x00ff0000) >> 8 | (source & 0xff000000) >> 24;
-            return newValue;
+            return (source & 0x000000ff) << 24 | (source & 0x0000ff00) << 8 | (source & 0x00ff0000) >> 8 | (source & 0xff000000) >> 24;
         }
         #endregion
         #region Private methods

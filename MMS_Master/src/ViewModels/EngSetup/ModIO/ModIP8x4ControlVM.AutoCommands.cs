@@ -360,10 +360,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void ExecuteCmdAutoPayloadType(object payloadTypeInfo)
         {
-            string OriginalTest = "";
-            string temp = "Payload";
-            string MinMaxTest = "";
-            OriginalTest = AutoPayloadType.ToString();
+            string originalPayload = "";
+            string caption = "Payload";
+            string newPayload = "";
+            originalPayload = AutoPayloadType.ToString();
 
             // Default is the 20226
             int defaultType = defaultPayloadType20226;
@@ -383,14 +383,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             // Convert.ToInt16 throws if AutoPayloadType is not numeric or is outside the Int16
             // range.
-            MinMaxTest = GetNewPayload(temp, (int)Convert.ToInt16(OriginalTest), ref defaulted).ToString();
+            newPayload = GetNewPayload(caption, Convert.ToInt16(originalPayload), ref defaulted).ToString();
 
             // The value is written only when the edited value differs from the old one. A value
             // that GetNewPort flagged as defaulted is then replaced with the default for the
             // current mode.
-            if (OriginalTest.CompareTo(MinMaxTest) != 0)
+            if (originalPayload.CompareTo(newPayload) != 0)
             {
-                AutoPayloadType = MinMaxTest;
+                AutoPayloadType = newPayload;
 
                 if (defaulted)
                 {

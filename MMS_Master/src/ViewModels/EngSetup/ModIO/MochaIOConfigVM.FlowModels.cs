@@ -15,7 +15,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 		private bool isAvailable = false;
 		private bool isValid = false;
 		private bool isFixedSrc = false;
-		private UInt16 input = (UInt16)0;
+		private UInt16 input = 0;
 		private string inputStr = "---";
 		private string identifier = string.Empty;
 		private string fabricId = string.Empty;
