@@ -165,8 +165,7 @@ namespace MMS_Master.Pages.EMEMTimeline
 			// design mode nothing is queued.
 			if (!CsLib.DesignerProperties.IsInDesignMode)
 			{
-				UIShared.UIUpdate.UIUpdateMessage message = uiUpdateMessageFactory.CreateRefreshEmemLevelModelCollectionMessage();
-				UIShared.UIUpdate.UIUpdater.Instance.MessageQueue.Add(message);
+				UIShared.UIUpdate.UIUpdater.Instance.MessageQueue.Add(uiUpdateMessageFactory.CreateRefreshEmemLevelModelCollectionMessage());
 			}
 		}
 

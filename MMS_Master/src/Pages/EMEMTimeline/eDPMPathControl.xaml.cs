@@ -201,11 +201,9 @@ namespace MMS_Master.Pages.EMEMTimeline
         {
             try
             {
-                bool toggle = Convert.ToBoolean(e.NewValue);
-
                 // Only a canvas becoming visible rebinds knobs; hiding it leaves the previous knob
                 // slots in place.
-                if (toggle)
+                if (Convert.ToBoolean(e.NewValue))
                 {
                     //Clear master knob
                     PageModel.MasterKnobControl = null;

@@ -411,8 +411,8 @@ namespace MMS_Master.Pages.EMEMTimeline
 					foreach (MEWipePath _wipePath in eDPMPathControlModel.Instance.EDPMModel.WipePath)
 						_wipePath.SetIsChecked(true);
 
-					foreach (MEGlobalTEPath _mainTEPath in eDPMPathControlModel.Instance.EDPMModel.GlobalTEPath)
-						_mainTEPath.SetIsChecked(true);
+					foreach (MEGlobalTEPath _globalTEPath in eDPMPathControlModel.Instance.EDPMModel.GlobalTEPath)
+						_globalTEPath.SetIsChecked(true);
 
 					foreach (METEPath _mainTEPath in eDPMPathControlModel.Instance.EDPMModel.TEPath)
 						_mainTEPath.SetIsChecked(true);
@@ -451,8 +451,8 @@ namespace MMS_Master.Pages.EMEMTimeline
 					foreach (MEWipePath _wipePath in eDPMPathControlModel.Instance.EDPMModel.WipePath)
 						_wipePath.SetIsChecked(false);
 
-					foreach (MEGlobalTEPath _mainTEPath in eDPMPathControlModel.Instance.EDPMModel.GlobalTEPath)
-						_mainTEPath.SetIsChecked(false);
+					foreach (MEGlobalTEPath _globalTEPath in eDPMPathControlModel.Instance.EDPMModel.GlobalTEPath)
+						_globalTEPath.SetIsChecked(false);
 
 					foreach (METEPath _mainTEPath in eDPMPathControlModel.Instance.EDPMModel.TEPath)
 						_mainTEPath.SetIsChecked(false);
