@@ -31,7 +31,7 @@ namespace MMS_Master.Pages
                 // source value never changes visibility.
                 if (Converters.IsValueValid(value))
                 {
-                    var visibility = System.Convert.ToBoolean(value);
+                    var boundFlag = System.Convert.ToBoolean(value);
 
                     // A null ConverterParameter throws here; the exception is logged below and the
                     // binding keeps its current value.
@@ -47,7 +47,7 @@ namespace MMS_Master.Pages
                                 // BooleanToVisibilityConverter maps true to Visible and false to
                                 // Collapsed, so negating the flag gives the reverse mapping.
                                 // Hidden is never produced.
-                                return boolVisibilityConverter.Convert(!visibility, null, null, null);
+                                return boolVisibilityConverter.Convert(!boundFlag, null, null, null);
                             }
                             return Visibility.Collapsed;
                         // The element shows only when the bound flag is false on a Schooner or
@@ -56,7 +56,7 @@ namespace MMS_Master.Pages
                             if (Frame.Instance.IsSchooner || Frame.Instance.IsSlapshot)
                             {
                                 var boolVisibilityConverter = new BooleanToVisibilityConverter();
-                                return boolVisibilityConverter.Convert(!visibility, null, null, null);
+                                return boolVisibilityConverter.Convert(!boundFlag, null, null, null);
                             }
                             return Visibility.Collapsed;
                         // An unrecognised parameter always collapses the element, so a misspelled

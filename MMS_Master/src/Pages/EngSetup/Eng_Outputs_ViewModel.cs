@@ -1115,7 +1115,7 @@ namespace MMS_Master.Pages.EngSetup
                 // The DID is built from the device number, not the list index, and only the
                 // selected output is addressed. The four rows are updated locally below.
                 Commons.SendPID(TwoSampleInterleavePhysicalOutputPid,
-                                (E_DID)((int)E_DID.kPhysicalOutputKnob + selectedPhysicalOutputID), (E_Cpl2SetType)0, setTrue);
+                                (E_DID)((int)E_DID.kPhysicalOutputKnob + selectedPhysicalOutputID), E_Cpl2SetType.kCpl2Absolute, setTrue);
 
                 // Each row shows its link name only when payload ID is checked on that row.
                 PhysicalOutputListModel[firstIndex].LineOneText = PhysicalOutputListModel[firstIndex].IsCheckedPayloadId ? PhysicalOutputListModel[firstIndex].LinkName : string.Empty;

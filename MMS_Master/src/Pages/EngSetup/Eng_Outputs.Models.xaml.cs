@@ -29,7 +29,7 @@ namespace MMS_Master.Pages.EngSetup
         /// <summary>
         /// This is the modular IO base for Enchilada and Schooner.
         /// </summary>
-        private int slapshotIndex = 64;
+        private int firstEnchiladaModIO = 64;
         private int firstSlapshotHDMI = 500;
 
         public PhysicalOutputModel(int index, int displayIndex, Eng_Outputs_ViewModel parent)
@@ -39,7 +39,7 @@ namespace MMS_Master.Pages.EngSetup
 
             // DID is offset from OUTLETS_01 by DisplayedIndex, not OutputIndex, so DisplayedIndex
             // 0 maps to OUTLETS_01. Subscribe addresses the device with this DID.
-            DID = (SharedEnums.E_DID)(SharedEnums.E_DID.OUTLETS_01 + DisplayedIndex);
+            DID = SharedEnums.E_DID.OUTLETS_01 + DisplayedIndex;
             this.parent = parent;
 
             // IsChecked has a private setter, so after construction it changes only through this
@@ -59,7 +59,7 @@ namespace MMS_Master.Pages.EngSetup
                 else if (parent.IsSalsa)
                     ModularIOName = string.Format("M{0}", (DisplayedIndex - firstSalsaModIO)) + "\n" + DisplayedIndex.ToString();
                 else
-                    ModularIOName = string.Format("M{0}", (DisplayedIndex - slapshotIndex)) + "\n" + DisplayedIndex.ToString();
+                    ModularIOName = string.Format("M{0}", (DisplayedIndex - firstEnchiladaModIO)) + "\n" + DisplayedIndex.ToString();
             }
                 
             else
@@ -78,7 +78,7 @@ namespace MMS_Master.Pages.EngSetup
             // Numbering starts one above each base. Enchilada and Schooner modular IO start at 65,
             // and Mustang and Salsa start at 81. The base number itself counts as a regular
             // output.
-            get { return ((parent.IsEnchilada || parent.IsSchooner) && (DisplayedIndex >= (slapshotIndex + 1)) || (parent.IsMustang && DisplayedIndex >= (firstMustangModIO + 1))  || (parent.IsSalsa && DisplayedIndex >= (firstSalsaModIO + 1)) ); }
+            get { return ((parent.IsEnchilada || parent.IsSchooner) && (DisplayedIndex >= (firstEnchiladaModIO + 1)) || (parent.IsMustang && DisplayedIndex >= (firstMustangModIO + 1))  || (parent.IsSalsa && DisplayedIndex >= (firstSalsaModIO + 1)) ); }
         }
 
         public bool IsHDMIIO
@@ -124,7 +124,7 @@ namespace MMS_Master.Pages.EngSetup
                     isAvailable = true;
                 }
                 // Enchilada Modular IO            
-                else if ((parent.IsEnchilada || parent.IsSchooner) && DisplayedIndex > slapshotIndex && DisplayedIndex < (slapshotIndex + 1 + SystemResources.Frame.ResourceModel.NumberOfModularIO))
+                else if ((parent.IsEnchilada || parent.IsSchooner) && DisplayedIndex > firstEnchiladaModIO && DisplayedIndex < (firstEnchiladaModIO + 1 + SystemResources.Frame.ResourceModel.NumberOfModularIO))
                 {
                     isAvailable = true;
                 }
@@ -557,8 +557,7 @@ namespace MMS_Master.Pages.EngSetup
             if (e == null) return;
 
             // A null value counts as disabled. Any other value is unboxed as a bool.
-            bool payIdEn = e.Value != null && (bool)e.Value;
-            this.IsCheckedPayloadId = payIdEn;            
+            this.IsCheckedPayloadId = e.Value != null && (bool)e.Value;
             // This recomputes LineOneText with the LinkName from the latest ID update. Before any
             // ID arrives it uses the "Link 1" default.
             this.LineOneText = IsCheckedPayloadId ? LinkName : string.Empty;

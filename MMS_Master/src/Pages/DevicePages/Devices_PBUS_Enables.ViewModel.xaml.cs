@@ -241,12 +241,12 @@ namespace MMS_Master.Pages.DevicePages
         private string GetDescText(int state, string deviceName)
         {
             string sCaption = "";
-            string ORin = "";
+            string deviceText = "";
 
             if (!string.IsNullOrEmpty(deviceName))
-                ORin = deviceName;
+                deviceText = deviceName;
             else
-                ORin = "---";
+                deviceText = "---";
 
             var memLevel = (eEMemLevels)Enum.ToObject(typeof(eEMemLevels), state);
 
@@ -332,7 +332,7 @@ namespace MMS_Master.Pages.DevicePages
 
                 if ((Localization.LocalizationMgr.Instance.SelectSingleNode(SourcePath) != null))
                 {
-                    return string.Format("{0}\r\n{1}", sCaption, ORin);
+                    return string.Format("{0}\r\n{1}", sCaption, deviceText);
                 }
             }
             else if (memLevel.ToString().Contains("kEMemMisc"))
@@ -377,7 +377,7 @@ namespace MMS_Master.Pages.DevicePages
                 }
             }
 
-            return string.Format("{0}\r\n{1}", sCaption, ORin);
+            return string.Format("{0}\r\n{1}", sCaption, deviceText);
         }
 
         public void SetValue()

@@ -27,7 +27,7 @@ namespace MMS_Master.Pages
                     eMEincarnation currentMEincarnation = (eMEincarnation)Enum.ToObject(typeof(eMEincarnation), System.Convert.ToInt16(values[0]));
                     bool valueFromPutSetDataFieldToDM = (System.Convert.ToInt16(values[1]) == -1) ? false : true;
 
-                    if ((currentMEincarnation.Equals((eMEincarnation)0)) || (currentMEincarnation.Equals((eMEincarnation)3)))
+                    if ((currentMEincarnation.Equals(eMEincarnation.kFullME)) || (currentMEincarnation.Equals(eMEincarnation.kME90HW)))
                     {
                         return valueFromPutSetDataFieldToDM;
                     }
@@ -462,7 +462,7 @@ namespace MMS_Master.Pages
                 if (Converters.IsValueValid(value))
                 {
                    
-                    if ((short)value == (short)1)
+                    if ((short)value == 1)
                     {
                         // A null parameter throws here, and the catch hands back the raw input
                         // value.
@@ -472,7 +472,7 @@ namespace MMS_Master.Pages
                         if (parameter.ToString() == "Wipe2")
                             return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ME/Matte/S2").InnerText;
                     }
-                    else if ((short)value == (short)0)
+                    else if ((short)value == 0)
                     {
                         if (parameter.ToString() == "Wipe1")
                             return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/ME/Matte/P1").InnerText;
