@@ -116,62 +116,53 @@ namespace Devices.CPLClientDotNet
     // REGISTER MESSAGE CALLBACK FUNCTION...
     public int RegisterMessage(int hWnd)
     {
-      int ret = NativeClient.CCPLClientAdapter_RegisterMessage(m_pCPLClient, hWnd);
-      return ret;
+      return NativeClient.CCPLClientAdapter_RegisterMessage(m_pCPLClient, hWnd);
     }
 
     // UNSUBSCRIBE...
     unsafe public short Unsubscribe(int callbackID)
     {
-      short ret = NativeClient.CPLClient_Unsubscribe(m_pCPLClient, callbackID);
-      return ret;
+      return NativeClient.CPLClient_Unsubscribe(m_pCPLClient, callbackID);
 		}
 
 		// LOAD...
     unsafe public short Load(short fileType, UInt16 flags, UInt32 device, UInt32 ipAddr, string pFileName, UInt16 returnId)
     {
-      short ret = NativeClient.CPLClient_Load(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, returnId);
-      return ret;
+      return NativeClient.CPLClient_Load(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, returnId);
     }
 
     // LOAD REGISTERS...
     unsafe public short LoadReg(short fileType, UInt16 flags, UInt32 device, UInt32 ipAddr, string pFileName, UInt32 levels, UInt16 beginReg, UInt16 endReg, short offsetReg, UInt16 returnId)
     {
-      short ret = NativeClient.CPLClient_LoadReg(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, levels, beginReg, endReg, offsetReg, returnId);
-      return ret;
+      return NativeClient.CPLClient_LoadReg(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, levels, beginReg, endReg, offsetReg, returnId);
     }
 
     // SAVE...
     unsafe public short Save(short fileType, UInt16 flags, UInt32 device, UInt32 ipAddr, string pFileName, UInt16 returnId)
     {
-      short ret = NativeClient.CPLClient_Save(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, returnId);
-      return ret;
+      return NativeClient.CPLClient_Save(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, returnId);
     }
 
     // SAVE REGISTERS...
     unsafe public short SaveReg(short fileType, UInt16 flags, UInt32 device, UInt32 ipAddr, string pFileName, UInt32 levels, UInt16 beginReg, UInt16 endReg, UInt16 returnId)
     {
-      short ret = NativeClient.CPLClient_SaveReg(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, levels, beginReg, endReg, returnId);
-      return ret;
+      return NativeClient.CPLClient_SaveReg(m_pCPLClient, fileType, flags, device, ipAddr, pFileName, levels, beginReg, endReg, returnId);
     }
 
     // UILITY FUNCTIONS...
     public double Scale(E_PID nPid, E_DID nDid)
     {
-      double ret = NativeClient.CPLClient_Scale(m_pCPLClient, (ushort)Convert.ToInt16(nPid), Convert.ToUInt32((uint)nDid));
-      return ret;
+      return NativeClient.CPLClient_Scale(m_pCPLClient, (ushort)Convert.ToInt16(nPid), Convert.ToUInt32((uint)nDid));
     }
 
     public double ScaleJoy(E_PID nPid, E_DID nDid)
     {
-      double ret = NativeClient.CPLClient_ScaleJoy(m_pCPLClient, (ushort)Convert.ToInt16(nPid), Convert.ToUInt32((uint)nDid));
-      return ret;
+      return NativeClient.CPLClient_ScaleJoy(m_pCPLClient, (ushort)Convert.ToInt16(nPid), Convert.ToUInt32((uint)nDid));
     }
 
     unsafe public int SetStatusHandle(int hWnd)
     {
-      int ret = NativeClient.CCPLClientAdapter_SetStatusHandle(m_pCPLClient, hWnd);
-      return ret;
+      return NativeClient.CCPLClientAdapter_SetStatusHandle(m_pCPLClient, hWnd);
     }
 
     public CPLCommand Command

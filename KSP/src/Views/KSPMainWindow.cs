@@ -131,7 +131,7 @@ namespace KSP.Views
                 // Only keyers 1 to 6 are checked. Keyers in keysThatNeedChainDisplay blink in step
                 // with the toggle. All others are forced off on every tick, so a keyer removed
                 // from the set stops showing as chained on the next tick.
-                for (int iKey = 1; iKey <= 6; iKey++)
+                for (int iKey = KEYER_STARTING_INDEX; iKey <= MAX_NUM_OF_KEYERS; iKey++)
                 {
                     if (this.keysThatNeedChainDisplay.Contains(iKey))
                     {
@@ -354,7 +354,7 @@ namespace KSP.Views
             if (msg == CPL_CONNECTION_MESSAGE_TOKEN)
             {
                 //connected to frame
-                if (((IntPtr)wParam).ToInt32() == 0)
+                if (wParam.ToInt32() == CPL_CONNECTION_NO_CONNECTION)
                 {
                     LogManager.LogDebug("KSP is not connected to Frame");
                 }
@@ -531,8 +531,7 @@ namespace KSP.Views
             KSPRadioButton button = sender as KSPRadioButton;
             if (button != null)
             {
-                uint currentMacro = UInt32.Parse(button.Value.ToString());
-                this.uiSelectedMacro = currentMacro;
+                this.uiSelectedMacro = UInt32.Parse(button.Value.ToString());
                 // The three buttons follow the selection on every register click.
                 this.buttonMacroRecord.IsEnabled = (this.uiSelectedMacro != NoMacroSelected);
                 this.buttonMacroAppend.IsEnabled = (this.uiSelectedMacro != NoMacroSelected);
@@ -674,8 +673,8 @@ namespace KSP.Views
             // If the current ME has no manager, nothing happens. Tally None ignores the press, Low
             // sends a fast cut, High a slow cut, and any other tally the default cut type. Keyers
             // 2 to 8 below follow the same rule.
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey1Cut.Tally == TallyState.None)
                 {
@@ -683,23 +682,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey1Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey1Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key1);
                 }
             }
         }
 
         private void buttonKey2Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey2Cut.Tally == TallyState.None)
                 {
@@ -707,23 +706,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey2Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey2Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key2);
                 }
             }
         }
 
         private void buttonKey3Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey3Cut.Tally == TallyState.None)
                 {
@@ -731,23 +730,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey3Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey3Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key3);
                 }
             }
         }
 
         private void buttonKey4Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey4Cut.Tally == TallyState.None)
                 {
@@ -755,23 +754,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey4Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey4Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key4);
                 }
             }
         }
 
         private void buttonKey5Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey5Cut.Tally == TallyState.None)
                 {
@@ -779,23 +778,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey5Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey5Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key5);
                 }
             }
         }
 
         private void buttonKey6Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey6Cut.Tally == TallyState.None)
                 {
@@ -803,23 +802,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey6Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey6Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key6);
                 }
             }
         }
 
         private void buttonKey7Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey7Cut.Tally == TallyState.None)
                 {
@@ -827,23 +826,23 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey7Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey7Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key7);
                 }
             }
         }
 
         private void buttonKey8Cut_Click(object sender, MouseButtonEventArgs e)
         {
-            var teams = this.manager.GetMEManager(this.delegationManager.CurrentME);
-            if (teams != null)
+            var meManager = this.manager.GetMEManager(this.delegationManager.CurrentME);
+            if (meManager != null)
             {
                 if (this.buttonKey8Cut.Tally == TallyState.None)
                 {
@@ -851,15 +850,15 @@ namespace KSP.Views
                 }
                 else if (this.buttonKey8Cut.Tally == TallyState.Low)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8, CutType.KP_CUT_TYPE_FAST_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8, CutType.KP_CUT_TYPE_FAST_CUT);
                 }
                 else if (this.buttonKey8Cut.Tally == TallyState.High)
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8, CutType.KP_CUT_TYPE_SLOW_CUT);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8, CutType.KP_CUT_TYPE_SLOW_CUT);
                 }
                 else
                 {
-                    teams.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8);
+                    meManager.TransitionMgr.KeyCut(Devices.ksp.Keyer.Key8);
                 }
             }
         }

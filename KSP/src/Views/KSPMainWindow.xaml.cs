@@ -138,7 +138,7 @@ namespace KSP.Views
             manager = this.MainApp.Frame.KSPCplManager;
 
             buttonEmemRecall.IsChecked = true;
-            uiSelectedMacro = 65536;
+            uiSelectedMacro = NoMacroSelected;
             appendRecording = false;
             delegationManager = new DelegationManager();
 
@@ -339,8 +339,7 @@ namespace KSP.Views
                 // example ME5 (index 4) when only four entries are listed.
                 if ((int)currentME < itemList.Count)
                 {
-                    var keyerCount = itemList[(int)currentME].KeyerCount;
-                    currentMENumberKeyers = keyerCount;
+                    currentMENumberKeyers = itemList[(int)currentME].KeyerCount;
                     this.UpdateKeyerState();
                     this.UpdateTransState();
                 }

@@ -237,8 +237,7 @@ namespace KSP.Views
                 // previous ME's count.
                 if (meList != null && (int)num < meList.Count)
                 {
-                    int keyerNum = meList[(int)num].KeyerCount;
-                    this.currentMENumberKeyers = keyerNum;
+                    this.currentMENumberKeyers = meList[(int)num].KeyerCount;
                 }
 
 
@@ -428,12 +427,12 @@ namespace KSP.Views
             {
                 // Exceptions are logged and not rethrown, so any refresh after the failing step is
                 // skipped. The inner exception's message is appended when one exists.
-                string ex = "KSPMainWindow.BusButton_Click FAILED: " + busEx.Message;
+                string msg = "KSPMainWindow.BusButton_Click FAILED: " + busEx.Message;
                 if (busEx.InnerException != null)
                 {
-                    ex += " " + busEx.InnerException.Message;
+                    msg += " " + busEx.InnerException.Message;
                 }
-                LogNut.LogManager.LogException(ex, busEx);
+                LogNut.LogManager.LogException(msg, busEx);
             }            
         }
 
@@ -522,7 +521,7 @@ namespace KSP.Views
                 EMEMManager emem = this.manager.ManagerEMEM;
 
                 // update the window for the currently loaded EMEM.
-                if (emem.LoadedRegister != 1023)
+                if (emem.LoadedRegister != EMEMManager.NoSelectedRegister)
                 {
                     // Register 1023 replaces these four fields with dashes instead.
                     this.groupEmem.Value1 = emem.LoadedRegister.ToString();
@@ -568,7 +567,7 @@ namespace KSP.Views
             uint bank = 255;
 
             // update the plane/bank indicators.
-            if (register != 1023)
+            if (register != EMEMManager.NoSelectedRegister)
             {
                 // This splits the register into its hundreds and tens digits. For 347, plane = 3
                 // and bank = (347 - 300) / 10 = 4, which checks p3 and b4.
@@ -714,11 +713,11 @@ namespace KSP.Views
             }
 
             // rec, append and delete all go together
-            this.buttonMacroRecord.IsEnabled = (this.uiSelectedMacro != 65536);
+            this.buttonMacroRecord.IsEnabled = (this.uiSelectedMacro != NoMacroSelected);
             // When GetCurrentMacro returns 65536, record, append and delete are all disabled
             // together.
-            this.buttonMacroAppend.IsEnabled = (this.uiSelectedMacro != 65536);
-            this.buttonMacroDelete.IsEnabled = (this.uiSelectedMacro != 65536);
+            this.buttonMacroAppend.IsEnabled = (this.uiSelectedMacro != NoMacroSelected);
+            this.buttonMacroDelete.IsEnabled = (this.uiSelectedMacro != NoMacroSelected);
 
             // toggle are set correctly here, but all the transitions between states are handled by the function buttonMacroAppend_Click
             if (macroManager.Status == MacroSystemStatus.AppendRecording)
@@ -759,7 +758,7 @@ namespace KSP.Views
             uint bank = 255;
 
             // nothing is updated if no macro is selected (65536)
-            if (macro != 65536)
+            if (macro != NoMacroSelected)
             {
                 // update the plane/bank indicators.
                 plane = macro / 100;
@@ -869,7 +868,7 @@ namespace KSP.Views
                     // bank 0.
                     macroRadio.IsEnabled = (macro != 0);
                     // With 65536 the radio keeps whatever check state it already had.
-                    if (this.manager.ManagerMacro.CurrentMacro != 65536)
+                    if (this.manager.ManagerMacro.CurrentMacro != MacroManager.NoSelectedRegister)
                     {
                         macroRadio.IsChecked = this.manager.ManagerMacro.CurrentMacro.ToString().Equals(macroRadio.Value);
                     }

@@ -401,7 +401,7 @@ namespace KSP.Views
                 {
                     // This scans the ME banks whose enum values are 0 to 4. Banks with no queued
                     // keyers are left out of the dictionary.
-                    for (int i = 0; i < 5; i++)
+                    for (int i = ME_STARTING_INDEX; i < MAX_NUM_OF_ME; i++)
                     {
                         List<int> keyersInCurrentTransition = FindKeyersInNextTransition((MEBank) i);
                         if (keyersInCurrentTransition.Count > 0)
@@ -685,13 +685,13 @@ namespace KSP.Views
             try
             {
                 Array meBankArray = Enum.GetValues(typeof(MEBank));
-                string currentMane = DelegationXmlManager.ReadDelegationXmlInnerText
+                string currentMeName = DelegationXmlManager.ReadDelegationXmlInnerText
                     ("LastDelegation", string.Empty);
                 // Enum.Parse throws on an empty or unknown name. The catch below then abandons the
                 // whole restore, so none of the partition, row or current-row settings are
                 // applied.
                 this.delegationManager.CurrentME 
-                    = (MEBank)Enum.Parse(typeof (MEBank), currentMane.ToString(), true);
+                    = (MEBank)Enum.Parse(typeof (MEBank), currentMeName.ToString(), true);
                 // Every bank gets all nine row delegations, three rows each for the primary,
                 // secondary and both-partition cases, and then its saved partition delegation if
                 // one is stored.
@@ -745,8 +745,7 @@ namespace KSP.Views
                         // Unlike the other parses in this method, this one is case-sensitive. A
                         // bad value throws and stops the rest of the restore, but the banks
                         // already handled in earlier passes stay applied.
-                        Partition meRowDelegation = (Partition)Enum.Parse(typeof(Partition), meDelegations);
-                        this.delegationManager.DelegationMEPartitions[meBankItem] = meRowDelegation;
+                        this.delegationManager.DelegationMEPartitions[meBankItem] = (Partition)Enum.Parse(typeof(Partition), meDelegations);
                     }
 
                 }
@@ -794,10 +793,10 @@ namespace KSP.Views
                     ("CurrentSelectedRow", string.Empty);
                 // This parse ignores case. An empty or unknown name throws, and then the current
                 // row, its tally and the row assignments are all left unchanged.
-                KSPPanelRow row1 
+                KSPPanelRow savedRow 
                     = (KSPPanelRow)Enum.Parse(typeof (KSPPanelRow), currentRow, true);
-                this.delegationManager.CurrentRow = row1;
-                TallyRowDelegationButtons(row1);
+                this.delegationManager.CurrentRow = savedRow;
+                TallyRowDelegationButtons(savedRow);
                 UpdateRowAssignemnts();
             }
             catch (Exception innerXcp)

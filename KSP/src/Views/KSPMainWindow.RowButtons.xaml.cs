@@ -263,8 +263,8 @@ namespace KSP.Views
 			switch (type)
 			{
 				case BusType.Background:
-					MEBackgroundBus busType = MEManager.MEBusToBackGroundBus(bus);
-					mgr.CrossbarMgr.SelectSource(busType, button.SourceNumber);
+					MEBackgroundBus bkgBus = MEManager.MEBusToBackGroundBus(bus);
+					mgr.CrossbarMgr.SelectSource(bkgBus, button.SourceNumber);
 					break;
 
 				case BusType.Key:

@@ -51,38 +51,38 @@ namespace KSP.Views {
         /// </summary>
         private void SetDelegation(String bank, String xmlNodeSelection, String selectionValue) {
             Device.MEBus mEBus;
-            Device.MEBank Bank;
+            Device.MEBank meBank;
             if (!String.IsNullOrEmpty(selectionValue)
                 && Enum.TryParse(selectionValue, out mEBus)
                 && !String.IsNullOrEmpty(bank)
-                && Enum.TryParse(bank, out Bank)) {
+                && Enum.TryParse(bank, out meBank)) {
                 switch (xmlNodeSelection) {
                     case "PartitionPrimaryRow1":
-                        delegationManager.SetBus(Bank, Device.Partition.Part1, KSPPanelRow.Row1, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part1, KSPPanelRow.Row1, mEBus);
                         break;
                     case "PartitionPrimaryRow2":
-                        delegationManager.SetBus(Bank, Device.Partition.Part1, KSPPanelRow.Row2, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part1, KSPPanelRow.Row2, mEBus);
                         break;
                     case "PartitionPrimaryRow3":
-                        delegationManager.SetBus(Bank, Device.Partition.Part1, KSPPanelRow.Row3, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part1, KSPPanelRow.Row3, mEBus);
                         break;
                     case "PartitionSecondaryRow1":
-                        delegationManager.SetBus(Bank, Device.Partition.Part2, KSPPanelRow.Row1, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part2, KSPPanelRow.Row1, mEBus);
                         break;
                     case "PartitionSecondaryRow2":
-                        delegationManager.SetBus(Bank, Device.Partition.Part2, KSPPanelRow.Row2, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part2, KSPPanelRow.Row2, mEBus);
                         break;
                     case "PartitionSecondaryRow3":
-                        delegationManager.SetBus(Bank, Device.Partition.Part2, KSPPanelRow.Row3, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Part2, KSPPanelRow.Row3, mEBus);
                         break;
                     case "PartitionBothRow1":
-                        delegationManager.SetBus(Bank, Device.Partition.Both, KSPPanelRow.Row1, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Both, KSPPanelRow.Row1, mEBus);
                         break;
                     case "PartitionBothRow2":
-                        delegationManager.SetBus(Bank, Device.Partition.Both, KSPPanelRow.Row2, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Both, KSPPanelRow.Row2, mEBus);
                         break;
                     case "PartitionBothRow3":
-                        delegationManager.SetBus(Bank, Device.Partition.Both, KSPPanelRow.Row3, mEBus);
+                        delegationManager.SetBus(meBank, Device.Partition.Both, KSPPanelRow.Row3, mEBus);
                         break;
                 }
             }
