@@ -843,15 +843,15 @@ namespace CsLib
                     }
                     else if (StringLib.IsExpressedInHexadecimal(s2))
                     {
-                        var r2 = ParseLib.ParseForHexadecimalValue(s2);
-                        if (r2.IsOk)
+                        var hexResult = ParseLib.ParseForHexadecimalValue(s2);
+                        if (hexResult.IsOk)
                         {
-                            if (r2.IntegerValue == 0)
+                            if (hexResult.IntegerValue == 0)
                             {
                                 result.BooleanValue = false;
                                 result.Status = ParseStatus.Ok;
                             }
-                            else if (r2.IntegerValue == 1)
+                            else if (hexResult.IntegerValue == 1)
                             {
                                 result.BooleanValue = true;
                                 result.Status = ParseStatus.Ok;
@@ -1795,39 +1795,39 @@ namespace CsLib
                 result.Status = ParseStatus.Ok;
                 // The number must be non-negative. Status starts as Ok and is overwritten only on
                 // failure.
-                ParseForNumber r0 = ParseForDecimal(tokens[0], false);
-                if (r0.IsOk)
+                ParseForNumber numberResult = ParseForDecimal(tokens[0], false);
+                if (numberResult.IsOk)
                 {
                     string sUnit = tokens[1];
                     if (StringLib.Matches(sUnit, "second"))
                     {
-                        result.ValueInSeconds = r0.DecimalValue;
+                        result.ValueInSeconds = numberResult.DecimalValue;
                         result.Unit = "second";
                     }
                     else if (StringLib.Matches(sUnit, "millisecond"))
                     {
-                        result.ValueInSeconds = r0.DecimalValue / 1000m;
+                        result.ValueInSeconds = numberResult.DecimalValue / 1000m;
                         result.Unit = "millisecond";
                     }
                     else if (StringLib.Matches(sUnit, "microsecond"))
                     {
-                        result.ValueInSeconds = r0.DecimalValue / 1000000m;
+                        result.ValueInSeconds = numberResult.DecimalValue / 1000000m;
                         result.Unit = "microsecond";
                     }
                     else if (StringLib.Matches(sUnit, "nanosecond"))
                     {
-                        result.ValueInSeconds = r0.DecimalValue / 1000000000m;
+                        result.ValueInSeconds = numberResult.DecimalValue / 1000000000m;
                         result.Unit = "nanosecond";
                     }
                     else if (StringLib.Matches(sUnit, "femtosecond"))
                     {
-                        result.ValueInSeconds = r0.DecimalValue / 1000000000000000m;
+                        result.ValueInSeconds = numberResult.DecimalValue / 1000000000000000m;
                         result.Unit = "femtosecond";
                     }
                     else if (StringLib.Matches(sUnit, "day"))
                     {
                         // One day is 60 × 60 × 24 = 86400 seconds, so "2 day" gives 172800.
-                        result.ValueInSeconds = r0.DecimalValue * (decimal)(1.0 * 60 * 60 * 24);
+                        result.ValueInSeconds = numberResult.DecimalValue * (decimal)(1.0 * 60 * 60 * 24);
                         result.Unit = "day";
                     }
                     else
@@ -1838,8 +1838,8 @@ namespace CsLib
                 }
                 else
                 {
-                    result.Status = r0.Status;
-                    result.Reason = r0.Reason;
+                    result.Status = numberResult.Status;
+                    result.Reason = numberResult.Reason;
                 }
             }
             else

@@ -419,11 +419,8 @@ namespace CsNetworkDeviceAgent
         {
             get
             {
-                string[] outarr;
-
-                outarr = DeviceMACAddress.GetAddressBytes().Select(macAddrByte =>
-                        macAddrByte.ToString("X2")).ToArray();
-                return String.Join(":", outarr);
+                return String.Join(":", DeviceMACAddress.GetAddressBytes().Select(macAddrByte =>
+                        macAddrByte.ToString("X2")).ToArray());
             }
         }
 

@@ -221,19 +221,19 @@ namespace CsNetworkDeviceAgent
             {
                 // Fixed 5-byte prefix placed in front of the caller's data; size gives how many
                 // bytes of pData are copied, so pData must hold at least that many.
-                byte[] tmp = {0x00,0x06,0x00,0x01,0x00};
-                int iSizeOfPacket =(int) (tmp.Length + size);
+                byte[] prefix = {0x00,0x06,0x00,0x01,0x00};
+                int iSizeOfPacket = prefix.Length + size;
                 byte[] msg = new byte[iSizeOfPacket];
 
                 int index = 0;
-                foreach (byte mbuff in tmp)
+                foreach (byte prefixByte in prefix)
                 {
-                    msg[index] = mbuff;
+                    msg[index] = prefixByte;
                     index++;
                 }
                 while (index < iSizeOfPacket)
                 {
-                    msg[index] = pData[index - tmp.Length];
+                    msg[index] = pData[index - prefix.Length];
                     index++;
                 }
 

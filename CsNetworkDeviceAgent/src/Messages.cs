@@ -49,8 +49,8 @@ namespace CsNetworkDeviceAgent
         public static IEnumerable<EKey> ParseKeys(IEnumerable<byte> data) {
             List<EKey> messageKeys = new List<EKey>();
             for (int index = 0; index < data.Count();) {
-                EKey key = Message.ParseKey(data.Skip(index).Take(2));
-                index += 2;
+                EKey key = Message.ParseKey(data.Skip(index).Take(KeySize));
+                index += KeySize;
 
                 messageKeys.Add(key);
             }
@@ -260,15 +260,13 @@ namespace CsNetworkDeviceAgent
                 if (data.Count() - index < KeySize + LengthSize) {
                     throw new Exception($"Truncated message header: {data.Count() - index}");
                 }
-                ushort expectedLength = ParseLength (data.Skip(index + 2).Take(2));
-                var messageData = data.Skip(index).Take(4 + expectedLength);
+                ushort expectedLength = ParseLength (data.Skip(index + KeySize).Take(LengthSize));
+                var messageData = data.Skip(index).Take(KeySize + LengthSize + expectedLength);
                 
                 // Advances by header plus declared length; a declared length past the end ends the
                 // loop after this message.
-                index += 4 + expectedLength;
-                Message temp = Message.Parse(messageData);
-
-                messageList.Add(temp);
+                index += KeySize + LengthSize + expectedLength;
+                messageList.Add(Message.Parse(messageData));
             }
 
             return messageList;

@@ -57,7 +57,7 @@ namespace DepAudit {
 
 							// Action values are backslash-separated paths; the package name is
 							// taken by segment index, which assumes enough segments exist.
-							string[] arr = act.Value.Split('\\');
+							string[] pathSegments = act.Value.Split('\\');
 
 							string installerPath = string.Format("{0}\\{1}", Prerequ, act.Value);
 
@@ -72,10 +72,10 @@ namespace DepAudit {
 								_installerProcess.StartInfo.Arguments = "/passive /promptrestart";
 							}
 							else if (failedItem.Contains("hot fix")) {
-								_installerProcess.StartInfo.Arguments = string.Format("/i {0}", arr[2]);
+								_installerProcess.StartInfo.Arguments = string.Format("/i {0}", pathSegments[2]);
 							}
 							else {
-								_installerProcess.StartInfo.Arguments = string.Format("/i {0}", arr[1]);
+								_installerProcess.StartInfo.Arguments = string.Format("/i {0}", pathSegments[1]);
 							}
 
 							LogManager.Log("Starting install for file: " + installerPath);
@@ -84,16 +84,16 @@ namespace DepAudit {
 							_installerProcess.Start();
 
 							// Wait for the installer to become idle, then for it to complete...
-							int iLoad = 3000;
+							int idleWaitMs = 3000;
 							// A missing or non-numeric IdleWait setting falls back to 3000
 							// milliseconds.
-							if (!int.TryParse(ConfigurationManager.AppSettings.Get("IdleWait"), out iLoad)) {
-								iLoad = 3000;
+							if (!int.TryParse(ConfigurationManager.AppSettings.Get("IdleWait"), out idleWaitMs)) {
+								idleWaitMs = 3000;
 							}
 
 							// The idle wait is bounded by IdleWait, but WaitForExit blocks until
 							// the installer ends with no timeout.
-							_installerProcess.WaitForInputIdle(iLoad);
+							_installerProcess.WaitForInputIdle(idleWaitMs);
 							_installerProcess.WaitForExit();
 						}
 					}
@@ -134,12 +134,12 @@ namespace DepAudit {
 					_installerProcess.Start();
 
 					// Wait for the installer to become idle, then for it to complete...
-					int iLoad = 3000;
-					if (!int.TryParse(ConfigurationManager.AppSettings.Get("IdleWait"), out iLoad)) {
-						iLoad = 3000;
+					int idleWaitMs = 3000;
+					if (!int.TryParse(ConfigurationManager.AppSettings.Get("IdleWait"), out idleWaitMs)) {
+						idleWaitMs = 3000;
 					}
 
-					_installerProcess.WaitForInputIdle(iLoad);
+					_installerProcess.WaitForInputIdle(idleWaitMs);
 					_installerProcess.WaitForExit();
 
 					// Set after the installer exits, whatever its exit code, so it is not run

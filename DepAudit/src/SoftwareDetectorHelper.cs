@@ -746,8 +746,8 @@ namespace DepAudit
                     if (openReg == null)
                     {
                         LogNut.LogManager.LogError("Could not find registry key (got null)");
-                        string FAIL_XML_NODE = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
-                        systemInfoBuilder.Add(string.Format("{0} {1}", FAIL_XML_NODE, FAIL_SUMMARY_MSG));
+                        string failMessage = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
+                        systemInfoBuilder.Add(string.Format("{0} {1}", failMessage, FAIL_SUMMARY_MSG));
                         return false;
                     }
 
@@ -761,31 +761,31 @@ namespace DepAudit
                     // string form in the configuration.
                     if (keyValue == REG_ENTRY_VALUE)
                     {
-                        string PASS_XML_NODE = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_MSG_XML_NODE).ToString();
-                        systemInfoBuilder.Add(string.Format("{0} [PASSED]", PASS_XML_NODE));
+                        string passMessage = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_MSG_XML_NODE).ToString();
+                        systemInfoBuilder.Add(string.Format("{0} [PASSED]", passMessage));
                         return true;
                     }
                     else if (keyValue == "*Not Found*" || keyValue == null)
                     {
-                        string FAIL_XML_NODE = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
-                        systemInfoBuilder.Add(string.Format("{0} {1}", FAIL_XML_NODE, FAIL_SUMMARY_MSG));
+                        string failMessage = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
+                        systemInfoBuilder.Add(string.Format("{0} {1}", failMessage, FAIL_SUMMARY_MSG));
                     }
                     else
                     {
-                        string FAIL_XML_NODE = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
+                        string failMessage = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
                         // On a mismatch, the actual registry value is shown on a second line
                         // before the failure tag.
-                        systemInfoBuilder.Add(string.Format("{0}\n{1} {2}", FAIL_XML_NODE, keyValue, FAIL_SUMMARY_MSG));
+                        systemInfoBuilder.Add(string.Format("{0}\n{1} {2}", failMessage, keyValue, FAIL_SUMMARY_MSG));
                     }
                 }
             }
             catch (Exception ex)
             {
                 LogNut.LogManager.LogException(ex);
-                string FAIL_XML_NODE = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
+                string failMessage = XmlConfigurationManager.GetXmlInnerText(REG_ENTRY_FAIL_XML_NODE).ToString();
                 // The full exception text goes into the summary line, tagged [ERROR] rather than
                 // [FAILED].
-                systemInfoBuilder.Add(string.Format("{0}:\n{1} [ERROR]", FAIL_XML_NODE, ex));
+                systemInfoBuilder.Add(string.Format("{0}:\n{1} [ERROR]", failMessage, ex));
             }
 
             return false;

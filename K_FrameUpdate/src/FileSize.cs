@@ -7,9 +7,7 @@ namespace K_FrameUpdate
     {
         public static long Get(string filePath)
         {
-            FileInfo fi = new FileInfo(filePath);
-
-            return fi.Length;
+            return new FileInfo(filePath).Length;
         }
 
         /// <summary>

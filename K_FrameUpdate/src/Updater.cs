@@ -169,7 +169,7 @@ namespace K_FrameUpdate
             {
                 DeviceJobBucket wrapper;
                 var deviceProps = device.Item1;
-                var updater = device.Item2;
+                var updateProcedure = device.Item2;
 
                 UpdateProgress(String.Format("Preparing update files for {0} system: {1}...", deviceProps.DeviceType, deviceProps.DeviceAlias));
                 
@@ -177,7 +177,7 @@ namespace K_FrameUpdate
                 LogManager.Log("Installer's Application Version        = " + installerVersion.ToString());
                 LogManager.Log("Detected Installed Application Version = " + deviceProps.SoftwareVersion);
 
-                var jobs = updater.EnumerateJobs(deviceProps, this.EnqueueResult);
+                var jobs = updateProcedure.EnumerateJobs(deviceProps, this.EnqueueResult);
 
                 if (jobs == null)
                 {
@@ -281,8 +281,8 @@ namespace K_FrameUpdate
                     {
                         // Reboot commands are built without a result callback, so they never count
                         // toward the job totals, and their results are not checked.
-                        var job2 = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
-                        job2.Run(null);
+                        var rebootJob = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
+                        rebootJob.Run(null);
                         UpdateProgress(String.Format("Rebooting {0}: {1} @ {2}", prop.DeviceName, prop.DeviceAlias, prop.DeviceIPAddress));
                         
                         // Only wait when other devices are updated after the image store
@@ -325,8 +325,8 @@ namespace K_FrameUpdate
                         var job = new SshJob(prop.DeviceIPAddress, 1, "echo \"K-Frame Installer resetting Frame now...\" > /dev/console", null, null);
                         job.Run(null);
 
-                        var job2 = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
-                        job2.Run(null);
+                        var rebootJob = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
+                        rebootJob.Run(null);
                         UpdateProgress(String.Format("Rebooting {0}: {1} @ {2}", prop.DeviceType, prop.DeviceAlias, prop.DeviceIPAddress));
                     }
                     else
@@ -360,8 +360,8 @@ namespace K_FrameUpdate
                     {
                         // nohup and & background the reboot so the Telnet command can return
                         // before the panel goes down.
-                        var job2 = new TelnetJob(prop.DeviceIPAddress, 1, "nohup reboot &", null, null, null);
-                        job2.Run(null);
+                        var rebootJob = new TelnetJob(prop.DeviceIPAddress, 1, "nohup reboot &", null, null, null);
+                        rebootJob.Run(null);
 
                         UpdateProgress(String.Format("Rebooting {0}: {1} @ {2}", prop.DeviceType, prop.DeviceAlias, prop.DeviceIPAddress));
                     }
@@ -394,8 +394,8 @@ namespace K_FrameUpdate
                     var prop = bucket.prop;
                     if (rebootDevice)
                     {
-                        var job2 = new TelnetJob(prop.DeviceIPAddress, 1, "nohup reboot &", null, null, null);
-                        job2.Run(null);
+                        var rebootJob = new TelnetJob(prop.DeviceIPAddress, 1, "nohup reboot &", null, null, null);
+                        rebootJob.Run(null);
 
                         UpdateProgress(String.Format("Rebooting {0}: {1} @ {2}", prop.DeviceType, prop.DeviceAlias, prop.DeviceIPAddress));
                     }
@@ -424,8 +424,8 @@ namespace K_FrameUpdate
                         var job = new SshJob(prop.DeviceIPAddress, 1, "echo \"Kayenne V3 PCU Installer resetting Panel now...\" > /dev/console", null, null);
                         job.Run(null);
 
-                        var job2 = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
-                        job2.Run(null);
+                        var rebootJob = new SshJob(prop.DeviceIPAddress, 1, "reboot", null, null);
+                        rebootJob.Run(null);
 
                         UpdateProgress(String.Format("Rebooting {0}: {1} @ {2}", prop.DeviceType, prop.DeviceAlias, prop.DeviceIPAddress));
                     }

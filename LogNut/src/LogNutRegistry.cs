@@ -685,7 +685,7 @@ namespace LogNut
 					// a DWORD. A missing value yields the default, and a missing key is logged and
 					// also yields the default.
 					stringValue = (string) key.GetValue(valueName,
-						(object) stringDefaultValue);
+						stringDefaultValue);
 				}
 				else
 				{
@@ -719,7 +719,7 @@ namespace LogNut
 				{
 					// Unboxing to int requires a DWORD. A QWord or string value throws
 					// InvalidCastException.
-					intValue = (int) key.GetValue(valueName, (object) integerDefaultValue);
+					intValue = (int) key.GetValue(valueName, integerDefaultValue);
 				}
 				else
 				{
@@ -753,7 +753,7 @@ namespace LogNut
 			{
 				if (key != null)
 				{
-					int64Value = (long) key.GetValue(valueName, (object) int64DefaultValue);
+					int64Value = (long) key.GetValue(valueName, int64DefaultValue);
 				}
 				else
 				{
@@ -795,7 +795,7 @@ namespace LogNut
 				{
 					// The stored value must be a DWORD, as SetValue(int) writes it.
 					valueObj = TriStateBoolean.From((int) key.GetValue(valueName,
-						(object) intValue));
+						intValue));
 				}
 				else
 				{
@@ -1052,7 +1052,7 @@ namespace LogNut
 			{
 				if (key != null)
 				{
-					key.SetValue(valueName, (object) integerValue);
+					key.SetValue(valueName, integerValue);
 					return;
 				}
 
@@ -1080,7 +1080,7 @@ namespace LogNut
 				if (key != null)
 				{
 					// QWord is given explicitly so GetInt64 can unbox the value to long.
-					key.SetValue(valueName, (object) integerValue, RegistryValueKind.QWord);
+					key.SetValue(valueName, integerValue, RegistryValueKind.QWord);
 					return;
 				}
 
@@ -1123,7 +1123,7 @@ namespace LogNut
 
 			using (RegistryKey key = _hiveKey.CreateSubKey(keyPath))
 			{
-				key.SetValue(valueName, (object) stringValue);
+				key.SetValue(valueName, stringValue);
 			}
 		} // (string) SetValue
 

@@ -25,8 +25,7 @@ namespace LogNut
 		public LogRecord()
 		{
 			Level = LogRecordLevel.Info;
-			DateTime now = DateTime.Now;
-			_timeStamp = GetTimeStamp(now, false);
+			_timeStamp = GetTimeStamp(DateTime.Now, false);
 		}
 
 

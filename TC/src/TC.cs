@@ -151,8 +151,8 @@ public class TC
         // Only at 100 or 120 fields per second with fields requested does the separator before the
         // last number choose the field parity, so the separators are examined here, before they
         // are normalised below.
-        if ((TCSTD.GetDefaultFieldsPerSec() == 120/* NTSCPROG_FIELDS_PER_SEC */ ||
-        TCSTD.GetDefaultFieldsPerSec() == 100/** PALPROG_FIELDS_PER_SEC */) && bUseField)
+        if ((TCSTD.GetDefaultFieldsPerSec() == TCSTD.NTSCPROG_FIELDS_PER_SEC ||
+        TCSTD.GetDefaultFieldsPerSec() == TCSTD.PALPROG_FIELDS_PER_SEC) && bUseField)
         {
 
             char curChar = lpszHMSf[iLen - 1];
@@ -322,8 +322,8 @@ public class TC
 
                     }                    
 
-                    if ((TCSTD.GetDefaultFieldsPerSec() == 120/* NTSCPROG_FIELDS_PER_SEC */ ||
-                        TCSTD.GetDefaultFieldsPerSec() == 100/** PALPROG_FIELDS_PER_SEC */) && bUseField)
+                    if ((TCSTD.GetDefaultFieldsPerSec() == TCSTD.NTSCPROG_FIELDS_PER_SEC ||
+                        TCSTD.GetDefaultFieldsPerSec() == TCSTD.PALPROG_FIELDS_PER_SEC) && bUseField)
                         {
                             // At progressive rates with fields requested the typed number counts
                             // frames, so it is doubled and the parity flag adds one for the second
@@ -421,8 +421,8 @@ public class TC
                
                  
 
-             if ((TCSTD.GetDefaultFieldsPerSec() == 120/* NTSCPROG_FIELDS_PER_SEC */ ||
-                TCSTD.GetDefaultFieldsPerSec() == 100/** PALPROG_FIELDS_PER_SEC */) && bUseField)
+             if ((TCSTD.GetDefaultFieldsPerSec() == TCSTD.NTSCPROG_FIELDS_PER_SEC ||
+                TCSTD.GetDefaultFieldsPerSec() == TCSTD.PALPROG_FIELDS_PER_SEC) && bUseField)
                 {
                     iFrame *= 2; //this updates field count so that the frame number is correct
                     if (bVarToOne == true)
@@ -580,9 +580,9 @@ public class TC
     public TC(TCSTD rStd)
     {
         // The flag bits are taken from the standard; the field count starts at 0.
-        m_uTC = (uint)(((bool)rStd.IsNTSC())           ? NTSC_MASK      : 0);
-        m_uTC |= (uint)(((bool)rStd.IsDropFrame())     ? DROPFRAME_MASK : 0);
-        m_uTC |= (uint)((bool)rStd.IsProgressive()     ? PROGRESSIVE_MASK: 0);
+        m_uTC = rStd.IsNTSC() ? NTSC_MASK : 0;
+        m_uTC |= rStd.IsDropFrame() ? DROPFRAME_MASK : 0;
+        m_uTC |= rStd.IsProgressive() ? PROGRESSIVE_MASK : 0;
     }
     
     /**
@@ -616,9 +616,9 @@ public class TC
      */
     public TC(uint uHour, uint uMin, uint uSec, uint uFields, TCSTD rStd)
     {
-        m_uTC = (uint)(((bool)rStd.IsNTSC()) ? NTSC_MASK : 0);
-        m_uTC |= (uint)(((bool)rStd.IsDropFrame()) ? DROPFRAME_MASK : 0);
-        m_uTC |= (uint)((bool)rStd.IsProgressive() ? PROGRESSIVE_MASK : 0);
+        m_uTC = rStd.IsNTSC() ? NTSC_MASK : 0;
+        m_uTC |= rStd.IsDropFrame() ? DROPFRAME_MASK : 0;
+        m_uTC |= rStd.IsProgressive() ? PROGRESSIVE_MASK : 0;
         Assign((int)uHour, (int)uMin, (int)uSec, (int)uFields);
     }
     
@@ -668,9 +668,9 @@ public class TC
      */
     public TC(string lpszHMSf, bool bUseField, bool bDuration, TCSTD rStd)
     {
-        m_uTC = (uint)(((bool)rStd.IsNTSC()) ? NTSC_MASK : 0);
-        m_uTC |= (uint)(((bool)rStd.IsDropFrame()) ? DROPFRAME_MASK : 0);
-        m_uTC |= (uint)((bool)rStd.IsProgressive() ? PROGRESSIVE_MASK : 0);
+        m_uTC = rStd.IsNTSC() ? NTSC_MASK : 0;
+        m_uTC |= rStd.IsDropFrame() ? DROPFRAME_MASK : 0;
+        m_uTC |= rStd.IsProgressive() ? PROGRESSIVE_MASK : 0;
         this.Assign(lpszHMSf, bUseField, bDuration);
     }
 
@@ -707,9 +707,9 @@ public class TC
      */
     public TC(int nFieldCount, TCSTD rStd)
     {
-        m_uTC = (uint)(((bool)rStd.IsNTSC()) ? NTSC_MASK : 0);
-        m_uTC |= (uint)(((bool)rStd.IsDropFrame()) ? DROPFRAME_MASK : 0);
-        m_uTC |= (uint)((bool)rStd.IsProgressive() ? PROGRESSIVE_MASK : 0);
+        m_uTC = rStd.IsNTSC() ? NTSC_MASK : 0;
+        m_uTC |= rStd.IsDropFrame() ? DROPFRAME_MASK : 0;
+        m_uTC |= rStd.IsProgressive() ? PROGRESSIVE_MASK : 0;
         this.Assign(nFieldCount, rStd.IsDropFrame());
     }
     /**
@@ -734,9 +734,9 @@ public class TC
      */
     public TC(int nFieldCount, bool bDropFrameCount, TCSTD rStd)
 	{
-        m_uTC = (uint)(((bool)rStd.IsNTSC()) ? NTSC_MASK : 0);
-        m_uTC |= (uint)(((bool)rStd.IsDropFrame()) ? DROPFRAME_MASK : 0);
-        m_uTC |= (uint)((bool)rStd.IsProgressive() ? PROGRESSIVE_MASK : 0);
+        m_uTC = rStd.IsNTSC() ? NTSC_MASK : 0;
+        m_uTC |= rStd.IsDropFrame() ? DROPFRAME_MASK : 0;
+        m_uTC |= rStd.IsProgressive() ? PROGRESSIVE_MASK : 0;
         this.Assign(nFieldCount, bDropFrameCount);
 	}
 
@@ -1109,7 +1109,7 @@ public class TC
         uint uField = (uint)(GetField());
         // Fields are halved to frames before BCD packing, so the low byte carries frames and
         // AssignBCDTC must double it.
-        return ((uint)(DEC2BCD((uint)uHour)  << 24) + (uint)(DEC2BCD(uMin) << 16) + (uint)(DEC2BCD(uSec)<<  8) + (uint)(DEC2BCD(uField/2)));
+        return (DEC2BCD((uint)uHour) << 24) + (DEC2BCD(uMin) << 16) + (DEC2BCD(uSec) << 8) + DEC2BCD(uField/2);
     }
 
    /**
@@ -1307,13 +1307,13 @@ public class TC
         // than; only larger counts are reduced modulo the day.
         if (nFieldCount > dayFields)
         { 
-            nFieldCount = (int)(nFieldCount % dayFields);
+            nFieldCount = nFieldCount % dayFields;
         }
         else if (nFieldCount < 0)
         {
             // A negative count is wrapped once by adding a day, so counts below minus one day
             // remain negative and become large values when cast to uint.
-            nFieldCount = (int)((nFieldCount + dayFields) % dayFields);
+            nFieldCount = (nFieldCount + dayFields) % dayFields;
         }
 
         SetVal((uint)nFieldCount);
@@ -1795,14 +1795,13 @@ public class TC
         uint tempfields = fields;
         // This always uses the interlaced rates, 60 or 50, even when the progressive flag is set.
         uint fieldspersec = (uint)((IsNTSC()) ? 60 : 50);
-        uint frameCount = tempfields / fieldspersec;
-        tempfields = frameCount;
+        uint totalSeconds = tempfields / fieldspersec;
+        tempfields = totalSeconds;
         s = tempfields % 60;
         tempfields /= 60;
         m = tempfields % 60;
 
-        String sTemp = String.Format("{0:00}:{1:00}", m, s);
-        return sTemp;
+        return String.Format("{0:00}:{1:00}", m, s);
 
     }
 
@@ -1848,13 +1847,13 @@ public class TC
                     uField = 49;
                 }
                 //mask out to ensure a PAL TC
-                m_uTC &= (uint)(~NTSC_MASK);
+                m_uTC &= ~NTSC_MASK;
                 Assign(uHour, uMin, uSec, uField);
             }
             else
             {
                 //mask out to ensure a PAL TC
-                m_uTC &= (uint)(~NTSC_MASK);
+                m_uTC &= ~NTSC_MASK;
             }
         }
     }
@@ -1998,11 +1997,11 @@ public class TC
             TC tempTC = new TC(rTC);
             tempTC.Convert(this);
 
-            uTime = (uint)(GetVal() + tempTC.GetVal());
+            uTime = GetVal() + tempTC.GetVal();
         }
         else
         {
-            uTime = (uint)(GetVal() + rTC.GetVal());
+            uTime = GetVal() + rTC.GetVal();
         }
         
 

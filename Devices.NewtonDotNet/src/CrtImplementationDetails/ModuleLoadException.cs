@@ -32,8 +32,8 @@ namespace CrtImplementationDetails{
     internal class ModuleLoadExceptionHandlerException : ModuleLoadException
     {
         /// <summary>
-        /// The slots are type, message, primary exception and nested exception, in that order. obj
-        /// is filled to match.
+        /// The slots are type, message, primary exception and nested exception, in that order.
+        /// formatArgs is filled to match.
         /// </summary>
         private const string formatString = "\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n";
 
@@ -74,62 +74,62 @@ namespace CrtImplementationDetails{
         /// </summary>
         public override string ToString()
         {
-            object[] obj;
-            string text;
-            string text2;
+            object[] formatArgs;
+            string innerText;
+            string nestedText;
             if (InnerException != null)
             {
-                text = InnerException.ToString();
+                innerText = InnerException.ToString();
             }
             else
             {
-                text = string.Empty;
+                innerText = string.Empty;
             }
 
             if (NestedException != null)
             {
-                text2 = NestedException.ToString();
+                nestedText = NestedException.ToString();
             }
             else
             {
-                text2 = string.Empty;
+                nestedText = string.Empty;
             }
 
-            obj = new object[4];
-            obj[0] = GetType();
-            string text4;
-            string text3;
-            string text5;
+            formatArgs = new object[4];
+            formatArgs[0] = GetType();
+            string nestedArg;
+            string innerArg;
+            string messageArg;
             if (Message != null)
             {
-                text5 = Message;
+                messageArg = Message;
             }
             else
             {
-                text5 = string.Empty;
+                messageArg = string.Empty;
             }
 
-            obj[1] = text5;
-            if (text != null)
+            formatArgs[1] = messageArg;
+            if (innerText != null)
             {
-                text3 = text;
+                innerArg = innerText;
             }
             else
             {
-                text3 = string.Empty;
+                innerArg = string.Empty;
             }
 
-            obj[2] = text3;
-            if (text2 != null)
+            formatArgs[2] = innerArg;
+            if (nestedText != null)
             {
-                text4 = text2;
+                nestedArg = nestedText;
             }
             else
             {
-                text4 = string.Empty;
+                nestedArg = string.Empty;
             }
-            obj[3] = text4;
-            return string.Format(formatString, obj);     
+            formatArgs[3] = nestedArg;
+            return string.Format(formatString, formatArgs);     
         }
 
         [SecurityCritical]

@@ -406,13 +406,13 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
                 // For 525-line output, the image is drawn twice at half height, once at the top
                 // and once from row 243.5. Example: a 488-high source gives h=244, so the halves
                 // cover 0–244 and 243.5–487.5.
-                float h = (oriHeight == 488) ? (float)244.0f : (float)243.5f;
+                float h = (oriHeight == 488) ? 244.0f : 243.5f;
                 // The result keeps the size of Img, which is already surface-sized here.
                 Bitmap resizedImage = new Bitmap(Img.Width, Img.Height);
                 Graphics graph = Graphics.FromImage(resizedImage);
                 graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 graph.DrawImage(Img, 0.0f, 0.0f, (float)resizedImage.Width, h);
-                graph.DrawImage(Img, 0.0f, (float)243.5f, (float)resizedImage.Width, h);
+                graph.DrawImage(Img, 0.0f, 243.5f, (float)resizedImage.Width, h);
                 // Happens only when the source height is not 488.
                 if (h == 243.5) //draw a black line in the center of a 487 height image
                 {
@@ -457,8 +457,7 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
             // it.
             int width = FrameDefinitions.Width(metadata.LineRate);
             int height = FrameDefinitions.Height(metadata.LineRate);
-            Bitmap drawingSurface = new Bitmap(width, height);
-            return drawingSurface;
+            return new Bitmap(width, height);
         }
 
 		// <summary>
@@ -472,8 +471,8 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.OutputStreams
 
             // Each dimension is halved separately before subtracting. Example: a 720 container and
             // a 401 image give 360-200=160.
-            int xPoint = (int)(containerImage.Width / 2 - containedImage.Width / 2);
-            int yPoint = (int)(containerImage.Height / 2 - containedImage.Height / 2);
+            int xPoint = containerImage.Width / 2 - containedImage.Width / 2;
+            int yPoint = containerImage.Height / 2 - containedImage.Height / 2;
             return new Point(xPoint, yPoint);
         }
     }

@@ -79,7 +79,7 @@ namespace K_FrameUpdate.Jobs
             else
             {
                 // With AttemptsRemaining at 1 this prints "attempt 2", at 0 "attempt 3".
-                return $"Checking for file on {Hostname}, attempt {3 - AttemptsRemaining}): {_path}/{_filename}";
+                return $"Checking for file on {Hostname}, attempt {MAX_RETRY_ATTEMPTS - AttemptsRemaining}): {_path}/{_filename}";
             }
         }
 

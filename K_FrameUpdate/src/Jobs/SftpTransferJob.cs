@@ -51,7 +51,7 @@ namespace K_FrameUpdate.Jobs
             }
             else
             {
-                return $"Transfer file ({Hostname})({FileSize.Format(Size)}, attempt {3 - AttemptsRemaining}): {FilePath} -> {DestFilePath}";
+                return $"Transfer file ({Hostname})({FileSize.Format(Size)}, attempt {MAX_RETRY_ATTEMPTS - AttemptsRemaining}): {FilePath} -> {DestFilePath}";
             }
         }
 

@@ -49,7 +49,7 @@ namespace K_FrameUpdate.Jobs
             }
             else
             {
-                return $"Run command on {Hostname}, attempt {3 - AttemptsRemaining}: {_command}";
+                return $"Run command on {Hostname}, attempt {MAX_RETRY_ATTEMPTS - AttemptsRemaining}: {_command}";
             }
         }
 

@@ -76,7 +76,7 @@ namespace K_FrameUpdate.Jobs
             }
             else
             {
-                return $"Telnet command on {Hostname}, attempt {3 - AttemptsRemaining}: {_command}";
+                return $"Telnet command on {Hostname}, attempt {MAX_RETRY_ATTEMPTS - AttemptsRemaining}: {_command}";
             }
         }
 

@@ -38,8 +38,7 @@ namespace SwitcherMenuShared.DataStructures
     {
       // XOR makes swapped pairs collide, and equal items cancel out; e.g. (5, 5) hashes to 0 for
       // int items.
-      int hashCode = (this.Item1 == null ? 0 : this.Item1.GetHashCode()) ^ (this.Item2 == null ? 0 : this.Item2.GetHashCode());
-      return hashCode;
+      return (this.Item1 == null ? 0 : this.Item1.GetHashCode()) ^ (this.Item2 == null ? 0 : this.Item2.GetHashCode());
     }
 
   }
