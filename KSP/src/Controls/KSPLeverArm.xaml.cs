@@ -48,21 +48,21 @@ namespace KSP.Controls
                     PositionHandle();
 
                     // Fire Event
-                    uint newY = position;
+                    uint newPosOut = position;
                     // In Forward the handle's 0 to 100 is reported reversed. For example, position
                     // 30 reports 70.
                     if (direction == LeverArmDirection.Forward)
                     {
-                        newY = 100 - position;
+                        newPosOut = 100 - position;
                     }
                     if (TransitionPositionChanged != null) 
                     {
-                        TransitionPositionChanged(this, newY);
+                        TransitionPositionChanged(this, newPosOut);
                     }
 
                     // A stroke that reaches 100 reverses the direction after the event fires. The
                     // next stroke then starts again from 0 at the same handle position.
-                    if (newY == 100)
+                    if (newPosOut == 100)
                     {
                         direction = direction == LeverArmDirection.Reverse ? LeverArmDirection.Forward : LeverArmDirection.Reverse;
                     }
@@ -160,7 +160,7 @@ namespace KSP.Controls
 
                 // The cast truncates. A top of 80 px gives 50, and 159 px gives 99, so only the
                 // bottom stop gives 100.
-                uint newPos = (uint)(((double)newY / offset) * 100);
+                uint newPos = (uint)((newY / offset) * 100);
                 if (position != newPos)
                 {
                     // Fire event
@@ -192,8 +192,7 @@ namespace KSP.Controls
         {
             uint offset = (uint)(imgBase.Height - imgLever.Height);
 
-            uint newPos = position;
-            double newY = ((offset/100.0f) * newPos);
+            double newY = ((offset/100.0f) * position);
 
             Canvas.SetTop(imgLever, newY);
         }

@@ -161,7 +161,7 @@ namespace KSP.Controls
                         // and "50 %" keeps a trailing space.
                         newValue = newValue.Remove(position);
                     }
-                    Text_Input.Text = Convert.ToString(newValue);  
+                    Text_Input.Text = newValue;  
                     Text_Input.SelectAll();
                 }
                 Text_Input.Focus();
@@ -260,13 +260,11 @@ namespace KSP.Controls
         /// </summary>
         private void OnDotClick(object sender, RoutedEventArgs e)
         {
-            int checkPosition;
             // This is also true for an empty box (0 == 0), so a dot on empty input gives ".".
             if (Text_Input.SelectionLength == Text_Input.Text.Length)
             {
                 Text_Input.Text = ".";
-                checkPosition = Text_Input.Text.Length;
-                Text_Input.SelectionStart = checkPosition;
+                Text_Input.SelectionStart = Text_Input.Text.Length;
             }
             else if (Text_Input.Text.IndexOfAny(new char[] { '.' }) < 0)
             {
@@ -410,7 +408,7 @@ namespace KSP.Controls
                 {
                     newValue = newValue.Remove(position);
                 }
-                Text_Input.Text = Convert.ToString(newValue); 
+                Text_Input.Text = newValue; 
                 Text_Input.SelectAll();
             }
             Text_Input.Focus();

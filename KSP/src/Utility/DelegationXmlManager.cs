@@ -406,9 +406,9 @@ namespace KSP.Utility
             {
                 if (!row.ToString().Equals("None"))
                 {
-                    XmlNode newRowKFAuxDelegation = newDoc.CreateElement(string.Format("RowAuxDelegation{0}", row));
-                    newRowKFAuxDelegation.AppendChild(newDoc.CreateTextNode("Nothing"));
-                    newRoot.AppendChild(newRowKFAuxDelegation);
+                    XmlNode newRowAuxDelegation = newDoc.CreateElement(string.Format("RowAuxDelegation{0}", row));
+                    newRowAuxDelegation.AppendChild(newDoc.CreateTextNode("Nothing"));
+                    newRoot.AppendChild(newRowAuxDelegation);
                 }
             }
 
@@ -428,9 +428,9 @@ namespace KSP.Utility
             {
                 if (!row.ToString().Equals("None"))
                 {
-                    XmlNode newRowKFAuxDelegation = newDoc.CreateElement(string.Format("RowShiftState{0}", row));
-                    newRowKFAuxDelegation.AppendChild(newDoc.CreateTextNode("First"));
-                    newRoot.AppendChild(newRowKFAuxDelegation);
+                    XmlNode newRowShiftState = newDoc.CreateElement(string.Format("RowShiftState{0}", row));
+                    newRowShiftState.AppendChild(newDoc.CreateTextNode("First"));
+                    newRoot.AppendChild(newRowShiftState);
                 }
             }
 
@@ -443,39 +443,39 @@ namespace KSP.Utility
                 newRoot.AppendChild(meDelegated);
 
                 //partition Primary
-                XmlNode newRowMode = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 1));
+                XmlNode newPartitionRow = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 1));
                 // The defaults give the Primary and Both partitions the same buses, while
                 // Secondary uses Key3, C and D.
-                newRowMode.AppendChild(newDoc.CreateTextNode("Key1"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 2));
-                newRowMode.AppendChild(newDoc.CreateTextNode("A"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 3));
-                newRowMode.AppendChild(newDoc.CreateTextNode("B"));
-                meDelegated.AppendChild(newRowMode);
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("Key1"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 2));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("A"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionPrimaryRow{0}", 3));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("B"));
+                meDelegated.AppendChild(newPartitionRow);
 
                 // partition secondary
-                newRowMode = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 1));
-                newRowMode.AppendChild(newDoc.CreateTextNode("Key3"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 2));
-                newRowMode.AppendChild(newDoc.CreateTextNode("C"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 3));
-                newRowMode.AppendChild(newDoc.CreateTextNode("D"));
-                meDelegated.AppendChild(newRowMode);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 1));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("Key3"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 2));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("C"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionSecondaryRow{0}", 3));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("D"));
+                meDelegated.AppendChild(newPartitionRow);
 
                 // partition both
-                newRowMode = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 1));
-                newRowMode.AppendChild(newDoc.CreateTextNode("Key1"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 2));
-                newRowMode.AppendChild(newDoc.CreateTextNode("A"));
-                meDelegated.AppendChild(newRowMode);
-                newRowMode = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 3));
-                newRowMode.AppendChild(newDoc.CreateTextNode("B"));
-                meDelegated.AppendChild(newRowMode);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 1));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("Key1"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 2));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("A"));
+                meDelegated.AppendChild(newPartitionRow);
+                newPartitionRow = newDoc.CreateElement(string.Format("PartitionBothRow{0}", 3));
+                newPartitionRow.AppendChild(newDoc.CreateTextNode("B"));
+                meDelegated.AppendChild(newPartitionRow);
 
                 // whether me is full or partition delegation
                 XmlNode newMeDelegationFull_Partition = newDoc.CreateElement("DelegationMEPartitions");

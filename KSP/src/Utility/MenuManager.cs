@@ -346,13 +346,13 @@ namespace KSP.Utility
                      string betaChar = Convert.ToChar(beta).ToString();
                      string betaRevStr = betaRev.ToString();
                      if (betaRev < 10) betaRevStr = "0" + betaRevStr;
-                     res = res = string.Format("{0}.{1}.{2}{3}{4}", verComponents[0], verComponents[1], verComponents[2], betaChar, betaRevStr);
+                     res = string.Format("{0}.{1}.{2}{3}{4}", verComponents[0], verComponents[1], verComponents[2], betaChar, betaRevStr);
                   }
                }
                else if (verComponents.Length == 3)
                {
                   // Any component count other than 3, 4 or 5 leaves res null.
-                  res = res = string.Format("{0}.{1}.{2}", verComponents[0], verComponents[1], verComponents[2]);
+                  res = string.Format("{0}.{1}.{2}", verComponents[0], verComponents[1], verComponents[2]);
                }
             }
             catch (System.ArgumentException)
