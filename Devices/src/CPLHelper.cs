@@ -953,7 +953,7 @@ namespace Devices
         {
             // Math.Pow goes through double, and the result is then cast back to int. For the 0-16
             // bit shifts used here, that equals nValue << nBits.
-            return (int)nValue * (int)Math.Pow(2, nBits);
+            return nValue * (int)Math.Pow(2, nBits);
         }
 
         /// <summary>
@@ -989,8 +989,7 @@ namespace Devices
 
         public static int GetExtDevID(E_DID did)
         {
-            int iTmp = ((int)did & 0xFF0) >> 4;
-            return iTmp;
+            return ((int)did & 0xFF0) >> 4;
         }
 
         /// <summary>
@@ -1074,7 +1073,7 @@ namespace Devices
             }
             else if (type == typeof (bool))
             {
-                const bool tmpValue = (bool) false;
+                const bool tmpValue = false;
                 cpl.SetBool(_pid, _did, E_Cpl2SetType.eSetShadow, tmpValue);
             }
             else if (type == typeof (string))

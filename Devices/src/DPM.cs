@@ -208,12 +208,12 @@ namespace Devices
             // The corner pin device id is the background corner pin base plus the low byte of DID.
             // The added 0 * 0x10000 term contributes nothing. A DID whose low byte is 0x21 gives
             // base + 33. Bits above the low byte never change the result.
-            E_DID dcornerpin = (E_DID)(((int)E_DID.dev_BkgdMixEffectCornerPin_PGM4 + (int)(((int)(DID)) & 0xFF)) + (0 * 0x10000));
+            E_DID dcornerpin = (E_DID)(((int)E_DID.dev_BkgdMixEffectCornerPin_PGM4 + (((int)(DID)) & 0xFF)) + (0 * 0x10000));
 
             // The first number is the low nibble of _did. The second is the next nibble masked but
             // not shifted, so it is always 0 or a multiple of 16. A _did whose low byte is 0x21
             // gives "CornerPinME132", and one ending in 0x05 gives "CornerPinME50".
-            str = string.Format("CornerPinME{0}{1}", (int)(((int)(_did)) & 0xF), (int)(((int)(_did)) & 0xF0));
+            str = string.Format("CornerPinME{0}{1}", ((int)(_did)) & 0xF, ((int)(_did)) & 0xF0);
 
             cornerPin = new CornerPin(str, dcornerpin);
 
@@ -297,7 +297,7 @@ namespace Devices
 
             // Same naming rule as the background corner pin. The name depends only on the low byte
             // of _did.
-            str = string.Format("CornerPinME{0}{1}", (int)(((int)(_did)) & 0xF), (int)(((int)(_did)) & 0xF0));
+            str = string.Format("CornerPinME{0}{1}", ((int)(_did)) & 0xF, ((int)(_did)) & 0xF0);
 
             cornerPin = new CornerPin(str, dcornerpin);
 

@@ -67,7 +67,7 @@ namespace Devices
 				this.EMemLevelID = EMemLevelID;
 				// eDPMLevel is 0 based and each level takes one 0x100 block: level 2 is titled
 				// "eDPMLevel 3" and gets the device ID Level_Enable + 0x200.
-				this.LevelEnable = new LevelEnable(string.Format("eDPMLevel {0}", eDPMLevel + 1), (E_DID)((int)E_DID.Level_Enable + ((int)0x100) * eDPMLevel));
+				this.LevelEnable = new LevelEnable(string.Format("eDPMLevel {0}", eDPMLevel + 1), (E_DID)((int)E_DID.Level_Enable + 0x100 * eDPMLevel));
                 this.ProjectedKfList = new ListKFTimeline(E_LID.NL_Proj_KF_TL, DID, E_SubscribeFlags.Filter_None);
                 this.SubLevelList = new ListSubLevel(E_LID.NL_SubLevel_List, DID, E_SubscribeFlags.Filter_None, EMemLevelID);
                 this.DefinableSubLevelList = new ListDefinableSubLevel(E_LID.NL_Def_SubLevel_List, DID, E_SubscribeFlags.Filter_None, EMemLevelID);

@@ -256,7 +256,7 @@ namespace Devices
             int baseOffset = (int)CPLHelper.EncodeDIDRouterSuite(eEMemLevel.USER) / 256;
             int multiDeviceOffset = 16;
             int index = 0;
-            E_DID did = (E_DID)((int)baseDID + (int)(baseOffset + multiDeviceOffset + index ));
+            E_DID did = (E_DID)((int)baseDID + (baseOffset + multiDeviceOffset + index ));
             routerSuite.Add(new EMemHolder("EMEM_RouterSuite", did));
         }
 

@@ -868,7 +868,7 @@ namespace Devices
                     SurfaceCtlPoint = new SurfaceCtlPoint("SuiteSurfaceCtlPoint", CPLHelper.EncodeDIDSuitePreference());
                     SurfaceCtlPoints = new List<SurfaceCtlPoint>();
                     SurfaceCtlPoints.Add(this.SurfaceCtlPoint);
-                    SurfaceCtlPoint scp2 = new SurfaceCtlPoint("SuiteSurfaceCtlPoint1", (E_DID)(CPLHelper.EncodeDIDSuitePreference() + 1));
+                    SurfaceCtlPoint scp2 = new SurfaceCtlPoint("SuiteSurfaceCtlPoint1", CPLHelper.EncodeDIDSuitePreference() + 1);
                     SurfaceCtlPoints.Add(scp2);
                     FileIO = new FileIO("FileIO", (E_DID)CPLDeviceIdEncoder.Encode(eSystemConfig.kFileSave, SuiteIDType.kUIProfileSuite1));
                     FileIO_Global = new FileIO_Global();
@@ -925,7 +925,7 @@ namespace Devices
                     for (eLogicalMEId i = eLogicalMEId.kMEId5; i <= eLogicalMEId.kMEId5; i++)
                     {
                         string name = string.Format("EDPM Background Generator {0}", i);
-                        E_DID bkgdGen = (E_DID)CPLHelper.EncodeDIDMEPartition(i, eMEPartitionType.kPartitionTypePrimary);
+                        E_DID bkgdGen = CPLHelper.EncodeDIDMEPartition(i, eMEPartitionType.kPartitionTypePrimary);
                         eDPMBkgdGen bg = new eDPMBkgdGen(name, bkgdGen);
                         EdpmBckgdGen.Add(bg);
                     }
@@ -1059,7 +1059,7 @@ namespace Devices
                     AuxBusVVKs = new AuxVVK[ResourceModel.NumberOfAuxBusses];
                     for (int i = 1; i <= ResourceModel.NumberOfAuxBusses; i++)
                     {
-                        AuxVVK outputs = new AuxVVK(string.Format("AuxBusVVK {0}", i), (E_DID)(int)(0x19000000 + (i - 1)));
+                        AuxVVK outputs = new AuxVVK(string.Format("AuxBusVVK {0}", i), (E_DID)(0x19000000 + (i - 1)));
                         AuxBusVVKs[i - 1] = outputs;
                     }
 
@@ -1156,8 +1156,7 @@ namespace Devices
                         string name = string.Format("RemoteAuxPanel{0}", i);
                         // Panels step by 16 from 0x45000000, so panel 2 is 0x45000010.
                         E_DID auxPanel = (E_DID)(0x45000000 + ((i - 1) * 16));
-                        AuxBusPanel ax0 = new AuxBusPanel(name, auxPanel);
-                        AuxBusPanels.Add(ax0);
+                        AuxBusPanels.Add(new AuxBusPanel(name, auxPanel));
                     }
 
                     TallyRelayBlks = new ObservableCollection<TallyRelayBlk>();
@@ -2124,9 +2123,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++) 
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++) 
                     {
-                        for (int i = 0; i < (int) 0x60; i++)
+                        for (int i = 0; i < 0x60; i++)
                         {
                             SharedEnums.E_DID DefineDID= ListSubLevel.EncodeDefineEmenDID(i, (int)eTimelineMotionLevels.kTimelineAux,aemLevels);
                             this.SubLevelDefineParam.CreateParam(DefineDID);
@@ -2154,9 +2153,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x10; i++)
+                for (int i = 0; i < 0x10; i++)
                 {
                     SharedEnums.E_DID DefineDID = ListSubLevel.EncodeDefineEmenDID(i, (int)eTimelineMotionLevels.kTimelineGpiOut, aemLevels);
                     this.SubLevelDefineParam.CreateParam(DefineDID);
@@ -2181,9 +2180,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x8; i++)
+                for (int i = 0; i < 0x8; i++)
                 {
                     SharedEnums.E_DID DefineDID;
 
@@ -2213,9 +2212,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x6; i++)
+                for (int i = 0; i < 0x6; i++)
                 {
                     SharedEnums.E_DID DefineDID;
 
@@ -2244,9 +2243,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x20; i++)
+                for (int i = 0; i < 0x20; i++)
                 {
                     SharedEnums.E_DID DefineDID = ListSubLevel.EncodeDefineEmenDID(i, (int)eTimelineMotionLevels.kTimelineExternal, aemLevels);
                     this.SubLevelDefineParam.CreateParam(DefineDID);
@@ -2273,9 +2272,9 @@ namespace Devices
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x2; i++)
+                for (int i = 0; i < 0x2; i++)
                 {
                     SharedEnums.E_DID DefineDID;
 
@@ -2291,15 +2290,15 @@ namespace Devices
         private void SubscribeMacroSubLevels()
         {
             //AMEM Level
-            SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMacro);
+            SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMacro);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMacro);
+            SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMacro);
             this.SubLevelEnableParam.CreateParam(ID1);
 
 
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
                 //Create eDefineKeyFrameMotionLevelsListPerSuite for AEMEM Levels
                 SharedEnums.E_DID DefineDID;
@@ -2315,14 +2314,14 @@ namespace Devices
         private void SubscribeRMEMSubLevels()
         {
             //RMEM Level
-            SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineRemAux);
+            SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineRemAux);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineRemAux);
+            SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineRemAux);
             this.SubLevelEnableParam.CreateParam(ID1);
 
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
                 //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities 
                 SharedEnums.E_DID DefineDID;
@@ -2344,14 +2343,14 @@ namespace Devices
 
             for (int i = 0; i < 16; i++)
             {
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineMatchDef);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineMatchDef);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x8; i++)
+                for (int i = 0; i < 0x8; i++)
                 {
                     SharedEnums.E_DID DefineDID;
 
@@ -2373,14 +2372,14 @@ namespace Devices
 
             for (int i = 0; i < 8; i++)
             {
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineSetDef);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineSetDef);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
 
             //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
-                for (int i = 0; i < (int)0x8; i++)
+                for (int i = 0; i < 0x8; i++)
                 {
                     SharedEnums.E_DID DefineDID;
 
@@ -2396,14 +2395,14 @@ namespace Devices
         private void SubscribeCueSubLevels()
         {
             //Cue Level
-            SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineCueDevice);
+            SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineCueDevice);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineCueDevice);
+            SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineCueDevice);
             this.SubLevelEnableParam.CreateParam(ID1);
 
-            for (int aemLevels = (int)0x00; aemLevels <= (int)0x20; aemLevels++)
+            for (int aemLevels = 0x00; aemLevels <= 0x20; aemLevels++)
             {
                 //Create eDefineKeyFrameMotionLevelsListPerSuite for EMEM Levels for Suite Entities 
                 SharedEnums.E_DID DefineDID;
@@ -2420,44 +2419,44 @@ namespace Devices
         private void SubscribeMEsSubLevels()
         {
             //PST Keys
-            SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelinePS);
+            SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelinePS);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelinePS);
+            SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelinePS);
             this.SubLevelEnableParam.CreateParam(ID1);
 
             //Timer
-            ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMETimer);
+            ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMETimer);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMETimer);
+            ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMETimer);
             this.SubLevelEnableParam.CreateParam(ID1);
 
             //Master Fader
-            ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMEFader);
+            ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMEFader);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMEFader);
+            ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMEFader);
             this.SubLevelEnableParam.CreateParam(ID1);
 
             //Transparent Background
-            ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMEBackground);
+            ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMEBackground);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMEBackground);
+            ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMEBackground);
             this.SubLevelEnableParam.CreateParam(ID1);
 
 
             //Transition Time
-            ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMETransition);
+            ID = CPLHelper.EncodeSubLevelDID(0, (int)eTimelineMotionLevels.kTimelineMETransition);
             this.SubLevelParam.CreateParam(ID);
             this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-            ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMETransition);
+            ID1 = CPLHelper.EncodeSubLevelEnableDID(0, (int)eTimelineMotionLevels.kTimelineMETransition);
             this.SubLevelEnableParam.CreateParam(ID1);
         }
 
@@ -2565,43 +2564,43 @@ namespace Devices
             for (int i = 0; i <= 3; i++)
             {
                 //kDIDMESWipeReverseDveEmemLevelEmem
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipeReverseDve);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipeReverseDve);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipeReverseDve);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipeReverseDve);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipeBorderPerMESuite
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipe);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipe);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipe);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipe);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipePatternPerMESuite
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipePattern);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipePattern);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipePattern);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipePattern);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipePositionPerMESuite
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipePosition);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipePosition);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipePosition);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipePosition);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipeSizePerMESuite
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipeSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineWipeSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipeSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineWipeSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2626,74 +2625,74 @@ namespace Devices
             {
                 SharedEnums.E_DID ID;
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineMask);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineMask);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineMask);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineMask);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineDropShadow);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineDropShadow);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineDropShadow);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineDropShadow);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBrightness);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBrightness);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBrightness);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBrightness);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineGain);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineGain);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineGain);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineGain);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineGamma);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineGamma);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineGamma);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineGamma);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderSoftness);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderSoftness);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderSoftness);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderSoftness);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderWidth);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderWidth);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderWidth);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderWidth);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderHue);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderHue);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderHue);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderHue);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderSaturation);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderSaturation);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderSaturation);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderSaturation);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderLuma);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBorderLuma);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderLuma);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBorderLuma);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2706,41 +2705,41 @@ namespace Devices
             for (int i = 0; i <= 1; i++)
             {
                 //kDIDMEMotionWipeReverseDveLocal
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeReverseDVE);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeReverseDVE);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeReverseDVE);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeReverseDVE);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipeMaskLocal                                                           
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeMask);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeMask);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeMask);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeMask);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEMotionWipeBorderLocal                                                         
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeBorder);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeBorder);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeBorder);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipeBorder);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePattern);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePattern);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePattern);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePattern);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePosition);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePosition);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePosition);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelinePartWipePosition);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2813,39 +2812,39 @@ namespace Devices
 
             for (int i = 0; i <= 1; i++)
             {
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerClip);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerClip);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerClip);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerClip);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerPosition);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerPosition);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerPosition);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerPosition);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerCropSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerCropSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerCropSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerCropSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerCrop);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineResizerCrop);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerCrop);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineResizerCrop);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2864,43 +2863,43 @@ namespace Devices
 
             for (int i = 0; i <= (ResourceModel.NumberOfMEKeyer - 1); i++)
             {
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerClip);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerClip);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerClip);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerClip);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerPosition);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerPosition);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerPosition);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerPosition);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCropSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCropSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCropSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCropSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCrop);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCrop);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCrop);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyerResizerCrop);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2918,39 +2917,39 @@ namespace Devices
 
             for (int i = 0; i <= 3; i++)
             {
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerClip);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerClip);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerClip);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerClip);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerPosition);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerPosition);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerPosition);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerPosition);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCropSize);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCropSize);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCropSize);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCropSize);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCrop);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCrop);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCrop);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineBkdResizerCrop);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }
@@ -2963,42 +2962,42 @@ namespace Devices
             for (int i = 0; i <= 3; i++)
             {
                 //kDIDMEkeyerMotionWipeReverseDveEmemLevelEmem
-                SharedEnums.E_DID ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeReverseDve);
+                SharedEnums.E_DID ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeReverseDve);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                SharedEnums.E_DID ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeReverseDve);
+                SharedEnums.E_DID ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeReverseDve);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEkeyerMotionWipeBorderEmemLevelEmem
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeBorder);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeBorder);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeBorder);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeBorder);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEkeyerMotionWipeMaskEmemLevelEmem                                                   
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeMask);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeMask);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeMask);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeMask);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
                 //kDIDMEkeyerMotionWipeTransAspectEmemLevelEmem                                            
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeTransAspect);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeTransAspect);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeTransAspect);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipeTransAspect);
                 this.SubLevelEnableParam.CreateParam(ID1);
 
-                ID = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipePattern);
+                ID = CPLHelper.EncodeSubLevelDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipePattern);
                 this.SubLevelParam.CreateParam(ID);
                 this.kfTimelineMgr.CreateKF(E_LID.kListKeyFrameTimeline, ID, E_SubscribeFlags.kSubNotify | E_SubscribeFlags.kSubWaitFirstReq | E_SubscribeFlags.kSubForceUpdates);
 
-                ID1 = (SharedEnums.E_DID)CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipePattern);
+                ID1 = CPLHelper.EncodeSubLevelEnableDID(i, (int)eTimelineMotionLevels.kTimelineKeyWipePattern);
                 this.SubLevelEnableParam.CreateParam(ID1);
             }
         }

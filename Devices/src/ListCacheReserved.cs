@@ -210,7 +210,7 @@ namespace Devices
             var target = GetNextImage((uint)(currentImageID + offset - 1));
             if (target == null)
             {
-                target = GetNextImage((uint)currentImageID);
+                target = GetNextImage(currentImageID);
             }
 
             return target;
@@ -224,7 +224,7 @@ namespace Devices
             var target = searchID > 0 ? GetPreviousImage((uint)searchID) : null;
             if (target == null)
             {
-                target = GetPreviousImage((uint)currentImageID);
+                target = GetPreviousImage(currentImageID);
             }
             return target;
         }

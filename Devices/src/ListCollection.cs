@@ -126,12 +126,12 @@ namespace Devices
 
         public IItemList KeyChainList
         {
-            get { return this.listState[E_LID.E_KeyChainList] as IItemList; }
+            get { return this.listState[E_LID.E_KeyChainList]; }
         }
 
         public IItemList BkdChainList
         {
-            get { return this.listState[E_LID.E_BkdChainList] as IItemList; }
+            get { return this.listState[E_LID.E_BkdChainList]; }
         }
 
         public ListMacroName MacroNameList
@@ -161,7 +161,7 @@ namespace Devices
 
         public IItemList DPMList
         {
-            get { return this.listState[E_LID.E_DPMList] as IItemList; }
+            get { return this.listState[E_LID.E_DPMList]; }
         }
 
         #region Multi Viewer CPL List

@@ -190,7 +190,7 @@ namespace Devices
             {
                 // Only the handle from the lookup matters; every value sent comes from configItem,
                 // apart from the Modified status set just below.
-                CplClient.HDRPropertiesItem item = LoadHDRPropertiesItem((ushort)configItem.Id);
+                CplClient.HDRPropertiesItem item = LoadHDRPropertiesItem(configItem.Id);
 
                 item.ItemStatus = (ushort)E_ListItemStatusStates.kList_ItemStatus_Modified;
 
@@ -216,7 +216,7 @@ namespace Devices
         {
             try
             {
-                ushort index = (ushort)item.Id;
+                ushort index = item.Id;
                 if (itemList[index] != null)
                 {
                     itemList[index].Id = item.Id;

@@ -207,7 +207,7 @@ namespace Devices
         {
             try
             {
-                ushort index = ((ushort)IPSFPBoardConfig.BoardID);
+                ushort index = IPSFPBoardConfig.BoardID;
                 if (itemList[index] != null)
                 {
                     itemList[index].BoardID = IPSFPBoardConfig.BoardID;

@@ -65,7 +65,6 @@ namespace Devices
         }
 
         /// <summary>
-        /// OSX-227 
         /// Unsubscribe and re-subscribe after changing property value in device
         /// </summary>
         private void ResubscribeList()
@@ -397,7 +396,7 @@ namespace Devices
                 }
                 var param = loadAlias(AliasID);
                 param.EngSourceID = vData;
-                //OSX-159 Clear Name if source are zero.
+                //Clear Name if source are zero.
                 if (vData == 0)
                 {
                     param.EngSourceName = "";
@@ -781,7 +780,7 @@ namespace Devices
                 }
             }
 
-            //OSX-955 Added IsConfigurable property to be used for check if the item is configurable or not.
+            //IsConfigurable property to be used for check if the item is configurable or not.
             public bool IsConfigurable
             {
                 get { return isConfigurable; }

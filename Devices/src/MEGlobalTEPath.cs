@@ -18,11 +18,11 @@ namespace Devices
         /// Derived value, not read from State. Only UpdateMEGlobalTEPathType writes it, and 0 means
         /// the sub-devices disagree.
         /// </summary>
-        protected DeviceProperty _Type = new DeviceProperty("Type", (SuiteIDType)SuiteIDType.ME_Suite);
+        protected DeviceProperty _Type = new DeviceProperty("Type", SuiteIDType.ME_Suite);
         /// <summary>
         /// Derived value, not read from State. Only UpdateMEGlobalTEPathHold writes it.
         /// </summary>
-        protected DeviceProperty _Hold = new DeviceProperty("Hold", (SuiteIDType)SuiteIDType.ME_Suite);
+        protected DeviceProperty _Hold = new DeviceProperty("Hold", SuiteIDType.ME_Suite);
         /// <summary>
         /// Local state for the user interface, not part of State.
         /// </summary>

@@ -273,13 +273,13 @@ namespace Devices
 
             // Channel IDs are built as the channel base plus this device's DID. The second wipe
             // sits 0x100 above the first.
-            long t1 = (long)MediaServerChannelController.E_CHANID.BTW1_CC + (int)DID;
+            long wipe1ChannelId = (long)MediaServerChannelController.E_CHANID.BTW1_CC + (int)DID;
             // Enum.Parse accepts a numeric string, so the sum becomes an E_DID even when it
             // matches no named member.
-            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), t1.ToString());
+            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), wipe1ChannelId.ToString());
 
-            long t2 = (long)MediaServerChannelController.E_CHANID.BTW1_CC + (int)DID + 0x100;
-            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), t2.ToString());
+            long wipe2ChannelId = (long)MediaServerChannelController.E_CHANID.BTW1_CC + (int)DID + 0x100;
+            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), wipe2ChannelId.ToString());
 
             tempName = string.Format("{0}BorderTransWipe1", Name);
             _borderPath.Add(new Border(tempName, tmpDID));
@@ -296,11 +296,11 @@ namespace Devices
             string tempName;
             // Matte colour channels take an extra 0x1000 offset. The second wipe adds 0x100 +
             // 0x1000 + 0x10000, so it lies 0x10100 above the first.
-            long t1 = (long)MediaServerChannelController.E_CHANID.CLM1_CC + (int)DID + 0x1000;
-            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), t1.ToString());
+            long wipe1ChannelId = (long)MediaServerChannelController.E_CHANID.CLM1_CC + (int)DID + 0x1000;
+            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), wipe1ChannelId.ToString());
 
-            long t2 = (long)MediaServerChannelController.E_CHANID.CLM1_CC + (int)DID + 0x100 + 0x1000 + 0x10000;
-            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), t2.ToString());
+            long wipe2ChannelId = (long)MediaServerChannelController.E_CHANID.CLM1_CC + (int)DID + 0x100 + 0x1000 + 0x10000;
+            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), wipe2ChannelId.ToString());
 
             tempName = string.Format("{0}MatteColorTransWipe1", Name);
             _matteColorPath.Add(new MatteColor(tempName, tmpDID));
@@ -315,13 +315,13 @@ namespace Devices
         {
             string tempName;
 
-            long t1 = (long)MediaServerChannelController.E_CHANID.CLMP1_CC + (int)DID;
-            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), t1.ToString());
+            long wipe1ChannelId = (long)MediaServerChannelController.E_CHANID.CLMP1_CC + (int)DID;
+            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), wipe1ChannelId.ToString());
 
             // Matte wash follows the same pattern as border, with the second wipe 0x100 above the
             // first.
-            long t2 = (long)MediaServerChannelController.E_CHANID.CLMP1_CC + (int)DID + 0x100;
-            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), t2.ToString());
+            long wipe2ChannelId = (long)MediaServerChannelController.E_CHANID.CLMP1_CC + (int)DID + 0x100;
+            E_DID tmpDID1 = (E_DID)Enum.Parse(typeof(E_DID), wipe2ChannelId.ToString());
 
             tempName = string.Format("{0}MatteColorTransWipe1", Name);
             _matteWashPath.Add(new MatteWash(tempName, tmpDID));
@@ -337,8 +337,8 @@ namespace Devices
         {
             string tempName;
             // The transition ramp has a single channel, with no second wipe.
-            long t1 = (long)MediaServerChannelController.E_CHANID.TXRM1_CC + (int)DID;
-            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), t1.ToString());
+            long channelId = (long)MediaServerChannelController.E_CHANID.TXRM1_CC + (int)DID;
+            E_DID tmpDID = (E_DID)Enum.Parse(typeof(E_DID), channelId.ToString());
 
             tempName = string.Format("{0}TransRamp", Name);
             _transRampPath = new TransRamp(tempName, tmpDID);

@@ -83,7 +83,6 @@ namespace Devices
         }
 
         public IProperty Source
-		// BUG 35361 BUG_Control_Room_mode_-_Systems_with_M3_I_O_Cards_grayed_out_options
         {
             get { return State[E_PID.PID_LineMediaLibSource]; }
         }

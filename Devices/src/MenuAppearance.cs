@@ -92,7 +92,7 @@ public class MenuAppearance
                         ushort max = (ushort)(i * (brightness + 128));
 
 
-                        ramp.Red[i] = ramp.Green[i] = ramp.Blue[i] = (ushort)max;
+                        ramp.Red[i] = ramp.Green[i] = ramp.Blue[i] = max;
                     }
                     // Applies to the whole screen through the desktop DC; the return value is not
                     // checked.

@@ -249,7 +249,7 @@ namespace Devices
                 {
                     // The aux name IDs are contiguous from kBLGrpIdConst, so aux 1 uses
                     // kBLGrpIdConst and aux 3 uses kBLGrpIdConst + 2.
-                    E_DID did = (E_DID)(E_DID.kBLGrpIdConst + i);
+                    E_DID did = E_DID.kBLGrpIdConst + i;
                     busLinkName = new BusLinkAuxName("", did);
                     auxBusLinkName.Add(busLinkName);
                 }

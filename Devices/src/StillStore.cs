@@ -61,15 +61,15 @@ namespace Devices
 
             // BitConverter gives host order, little-endian on .NET Framework on x86, so the bytes
             // are copied in reverse; for example 0x00000102 goes out as 00 00 01 02.
-            buffer[0] = (Byte)videoBytes[3];
-            buffer[1] = (Byte)videoBytes[2];
-            buffer[2] = (Byte)videoBytes[1];
-            buffer[3] = (Byte)videoBytes[0];
+            buffer[0] = videoBytes[3];
+            buffer[1] = videoBytes[2];
+            buffer[2] = videoBytes[1];
+            buffer[3] = videoBytes[0];
 
-            buffer[4] = (Byte)keyBytes[3];
-            buffer[5] = (Byte)keyBytes[2];
-            buffer[6] = (Byte)keyBytes[1];
-            buffer[7] = (Byte)keyBytes[0];
+            buffer[4] = keyBytes[3];
+            buffer[5] = keyBytes[2];
+            buffer[6] = keyBytes[1];
+            buffer[7] = keyBytes[0];
 
             SendEvent(E_EID.EID_STILL_MARRY_TO, buffer, eLen);
         }
@@ -184,20 +184,20 @@ namespace Devices
 
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
-            buf[4] = (Byte)fieldsBytes[3];
-            buf[5] = (Byte)fieldsBytes[2];
-            buf[6] = (Byte)fieldsBytes[1];
-            buf[7] = (Byte)fieldsBytes[0];
+            buf[4] = fieldsBytes[3];
+            buf[5] = fieldsBytes[2];
+            buf[6] = fieldsBytes[1];
+            buf[7] = fieldsBytes[0];
 
-            buf[8] = (Byte)lineRateBytes[3];
-            buf[9] = (Byte)lineRateBytes[2];
-            buf[10] = (Byte)lineRateBytes[1];
-            buf[11] = (Byte)lineRateBytes[0];
+            buf[8] = lineRateBytes[3];
+            buf[9] = lineRateBytes[2];
+            buf[10] = lineRateBytes[1];
+            buf[11] = lineRateBytes[0];
 
             int z = 12;
             foreach (Byte s in byteArray1)
@@ -228,15 +228,15 @@ namespace Devices
             Int16 eLen = Convert.ToInt16(8);
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
-            buf[4] = (Byte)trackBytes[3];
-            buf[5] = (Byte)trackBytes[2];
-            buf[6] = (Byte)trackBytes[1];
-            buf[7] = (Byte)trackBytes[0];
+            buf[4] = trackBytes[3];
+            buf[5] = trackBytes[2];
+            buf[6] = trackBytes[1];
+            buf[7] = trackBytes[0];
 
             SendEvent(E_EID.EID_STILL_DELETE_TRACK, buf, eLen);
         }
@@ -251,10 +251,10 @@ namespace Devices
             Int16 eLen = Convert.ToInt16(4);
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
             SendEvent(E_EID.EID_STILL_RENORMALIZE_IMAGES, buf, eLen);
         }
@@ -270,15 +270,15 @@ namespace Devices
             Int16 eLen = Convert.ToInt16(8);
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
-            buf[4] = (Byte)timeCodeBytes[3];
-            buf[5] = (Byte)timeCodeBytes[2];
-            buf[6] = (Byte)timeCodeBytes[1];
-            buf[7] = (Byte)timeCodeBytes[0];
+            buf[4] = timeCodeBytes[3];
+            buf[5] = timeCodeBytes[2];
+            buf[6] = timeCodeBytes[1];
+            buf[7] = timeCodeBytes[0];
 
             SendEvent(E_EID.EID_STILL_MARK_THUMBNAIL, buf, eLen);
         }
@@ -296,20 +296,20 @@ namespace Devices
             Int16 eLen = Convert.ToInt16(12);
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
-            buf[4] = (Byte)markInBytes[3];
-            buf[5] = (Byte)markInBytes[2];
-            buf[6] = (Byte)markInBytes[1];
-            buf[7] = (Byte)markInBytes[0];
+            buf[4] = markInBytes[3];
+            buf[5] = markInBytes[2];
+            buf[6] = markInBytes[1];
+            buf[7] = markInBytes[0];
 
-            buf[8] = (Byte)markOutBytes[3];
-            buf[9] = (Byte)markOutBytes[2];
-            buf[10] = (Byte)markOutBytes[1];
-            buf[11] = (Byte)markOutBytes[0];
+            buf[8] = markOutBytes[3];
+            buf[9] = markOutBytes[2];
+            buf[10] = markOutBytes[1];
+            buf[11] = markOutBytes[0];
 
             SendEvent(E_EID.EID_STILL_TRIM_IMAGE, buf, eLen);
         }
@@ -340,30 +340,30 @@ namespace Devices
 
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)imageIDBytes[3];
-            buf[1] = (Byte)imageIDBytes[2];
-            buf[2] = (Byte)imageIDBytes[1];
-            buf[3] = (Byte)imageIDBytes[0];
+            buf[0] = imageIDBytes[3];
+            buf[1] = imageIDBytes[2];
+            buf[2] = imageIDBytes[1];
+            buf[3] = imageIDBytes[0];
 
-            buf[4] = (Byte)image1IDBytes[3];
-            buf[5] = (Byte)image1IDBytes[2];
-            buf[6] = (Byte)image1IDBytes[1];
-            buf[7] = (Byte)image1IDBytes[0];
+            buf[4] = image1IDBytes[3];
+            buf[5] = image1IDBytes[2];
+            buf[6] = image1IDBytes[1];
+            buf[7] = image1IDBytes[0];
 
-            buf[8] = (Byte)image2IDBytes[3];
-            buf[9] = (Byte)image2IDBytes[2];
-            buf[10] = (Byte)image2IDBytes[1];
-            buf[11] = (Byte)image2IDBytes[0];
+            buf[8] = image2IDBytes[3];
+            buf[9] = image2IDBytes[2];
+            buf[10] = image2IDBytes[1];
+            buf[11] = image2IDBytes[0];
 
-            buf[12] = (Byte)markSplitBytes[3];
-            buf[13] = (Byte)markSplitBytes[2];
-            buf[14] = (Byte)markSplitBytes[1];
-            buf[15] = (Byte)markSplitBytes[0];
+            buf[12] = markSplitBytes[3];
+            buf[13] = markSplitBytes[2];
+            buf[14] = markSplitBytes[1];
+            buf[15] = markSplitBytes[0];
 
-            buf[16] = (Byte)channelBytes[3];
-            buf[17] = (Byte)channelBytes[2];
-            buf[18] = (Byte)channelBytes[1];
-            buf[19] = (Byte)channelBytes[0];
+            buf[16] = channelBytes[3];
+            buf[17] = channelBytes[2];
+            buf[18] = channelBytes[1];
+            buf[19] = channelBytes[0];
 
             i = 20;
 
@@ -372,23 +372,23 @@ namespace Devices
             {
                 for (int z = 0; z < image1DescBytes.Length; z++)
                 {
-                    buf[i++] = (Byte)image1DescBytes[z];
+                    buf[i++] = image1DescBytes[z];
                 }
             }
 
             // The terminator is written even for an empty description, so the second string always
             // starts where the layout expects it.
-            buf[i++] = (Byte)strTerm[0];
+            buf[i++] = strTerm[0];
 
             if (image2Desc != String.Empty || image2Desc != "")
             {
                 for (int z = 0; z < image2DescBytes.Length; z++)
                 {
-                    buf[i++] = (Byte)image2DescBytes[z];
+                    buf[i++] = image2DescBytes[z];
                 }
             }
 
-            buf[i++] = (Byte)strTerm[0];
+            buf[i++] = strTerm[0];
 
             SendEvent(E_EID.EID_STILL_SPLIT, buf, eLen);
         }
@@ -415,20 +415,20 @@ namespace Devices
 
             Byte[] buf = new Byte[eLen];
 
-            buf[0] = (Byte)image1IDBytes[3];
-            buf[1] = (Byte)image1IDBytes[2];
-            buf[2] = (Byte)image1IDBytes[1];
-            buf[3] = (Byte)image1IDBytes[0];
+            buf[0] = image1IDBytes[3];
+            buf[1] = image1IDBytes[2];
+            buf[2] = image1IDBytes[1];
+            buf[3] = image1IDBytes[0];
 
-            buf[4] = (Byte)image2IDBytes[3];
-            buf[5] = (Byte)image2IDBytes[2];
-            buf[6] = (Byte)image2IDBytes[1];
-            buf[7] = (Byte)image2IDBytes[0];
+            buf[4] = image2IDBytes[3];
+            buf[5] = image2IDBytes[2];
+            buf[6] = image2IDBytes[1];
+            buf[7] = image2IDBytes[0];
 
-            buf[8] = (Byte)imageIDBytes[3];
-            buf[9] = (Byte)imageIDBytes[2];
-            buf[10] = (Byte)imageIDBytes[1];
-            buf[11] = (Byte)imageIDBytes[0];
+            buf[8] = imageIDBytes[3];
+            buf[9] = imageIDBytes[2];
+            buf[10] = imageIDBytes[1];
+            buf[11] = imageIDBytes[0];
 
             i = 12;
 
@@ -437,11 +437,11 @@ namespace Devices
             {
                 for (int z = 0; z < imageDescBytes.Length; z++)
                 {
-                    buf[i++] = (Byte)imageDescBytes[z];
+                    buf[i++] = imageDescBytes[z];
                 }
             }
 
-            buf[i++] = (Byte)strTerm[0];
+            buf[i++] = strTerm[0];
 
             SendEvent(E_EID.EID_STILL_JOIN, buf, eLen);
         }

@@ -89,7 +89,7 @@ public class StillStoreInput :
         byte[] bytes = encoding.GetBytes(name);
         int blen = encoding.GetByteCount(name);
         // Convert.ToInt16 throws if the name runs past 32763 bytes.
-        Int16 length = Convert.ToInt16((int)4 + blen);
+        Int16 length = Convert.ToInt16(4 + blen);
         byte[] data = new byte[length];
         data[0] = iidbytes[3];
         data[1] = iidbytes[2];

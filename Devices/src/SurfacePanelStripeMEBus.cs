@@ -17,7 +17,7 @@ namespace Devices
         /// must stay below 16 so it cannot spill into j's range.
         /// </summary>
         internal SurfacePanelStripeMEBus(string Name, int i, int j)
-            : base(Name, (SharedEnums.E_DID)(SharedEnums.E_DID.FRST_SURFACE_PANEL + (i * 0x10) + (j * 0x0100)))
+            : base(Name, SharedEnums.E_DID.FRST_SURFACE_PANEL + (i * 0x10) + (j * 0x0100))
         {
 
         }

@@ -104,8 +104,8 @@ namespace Devices
                     _keyerWipe = new ObservableCollection<KeyerWipe>();
                 // The number of wipes comes from the ColorSub2 member of the wipe generator enum,
                 // and the loop runs from 1 up to and including that value.
-                int m5 = Convert.ToInt32(eKeyerWipeGen.ColorSub2);
-                for (int i = 1; i < (m5 + 1); i++)
+                int wipeCount = Convert.ToInt32(eKeyerWipeGen.ColorSub2);
+                for (int i = 1; i < (wipeCount + 1); i++)
                 {
                     string dname = string.Format("kDIDEDPM1Channel{0}Wipe{1}", m0 + 1, i);
                     // Enum.Parse throws when no E_DID member matches the generated name. An
@@ -119,7 +119,7 @@ namespace Devices
                 // Builds the same DID names as the keyer wipe loop, but creates plain Wipe
                 // objects, so both collections have one entry per wipe number.
                 _enchiladaKeyerWipe = new ObservableCollection<Wipe>();
-                for (int i = 1; i < (m5 + 1); i++)
+                for (int i = 1; i < (wipeCount + 1); i++)
                 {
                     string dname = string.Format("kDIDEDPM1Channel{0}Wipe{1}", m0 + 1, i);
                     E_DID dID = (E_DID)Enum.Parse(typeof(E_DID), dname);
@@ -201,10 +201,10 @@ namespace Devices
                     eMatteTypeText = "WashGen";
                 // The member name is built from the channel number, the type text and a trailing
                 // part digit. With channel 2 it gives the Matte member ending in "2Matte1".
-                E_DID dID1 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}{1}1", (int)channel, (string)eMatteTypeText));
-                E_DID dID2 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}{1}2", (int)channel, (string)eMatteTypeText));
-                matteText = String.Format("Matte EDPM Channel {0} {1}1", (int)channel, (string)eMatteTypeText);
-                matteText2 = String.Format("Matte EDPM Channel {0} {1}2", (int)channel, (string)eMatteTypeText);
+                E_DID dID1 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}{1}1", channel, eMatteTypeText));
+                E_DID dID2 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}{1}2", channel, eMatteTypeText));
+                matteText = String.Format("Matte EDPM Channel {0} {1}1", channel, eMatteTypeText);
+                matteText2 = String.Format("Matte EDPM Channel {0} {1}2", channel, eMatteTypeText);
                 if (eMatteTypeText == "Matte")
                 {
                     _mattepartition.Add(new Keyer_Partition(matteText, dID1));
@@ -223,8 +223,8 @@ namespace Devices
 
             // Both master partitions share the channel's base DID and are told apart only by name
             // and by the mattes added below.
-            keyer = new Keyer_Partition("MasterKeyerMatteColorPart1", (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}", (int)channel)));
-            keyer2 = new Keyer_Partition("MasterKeyerMatteColorPart2", (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}", (int)channel)));
+            keyer = new Keyer_Partition("MasterKeyerMatteColorPart1", (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}", channel)));
+            keyer2 = new Keyer_Partition("MasterKeyerMatteColorPart2", (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}", channel)));
 
             // Partition 1 adds the Base colour matte and partition 2 adds the Wash colour matte.
             // Each master partition ends with one Base and one Wash matte.
@@ -237,10 +237,10 @@ namespace Devices
                 if (partition == 2)
                     eMatteColorType = "Wash";
 
-                E_DID dID1 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}MatteColor{1}Part1", (int)channel, (string)eMatteColorType));
-                E_DID dID2 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}MatteColor{1}Part2", (int)channel, (string)eMatteColorType));
-                matteText = String.Format("Matte EDPM Channel {0} Color {1} Part1", (int)channel, (string)eMatteColorType);
-                matteText2 = String.Format("Matte EDPM Channel {0} Color {1} Part2", (int)channel, (string)eMatteColorType);
+                E_DID dID1 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}MatteColor{1}Part1", channel, eMatteColorType));
+                E_DID dID2 = (E_DID)Enum.Parse(typeof(E_DID), String.Format("kDIDEDPM1Channel{0}MatteColor{1}Part2", channel, eMatteColorType));
+                matteText = String.Format("Matte EDPM Channel {0} Color {1} Part1", channel, eMatteColorType);
+                matteText2 = String.Format("Matte EDPM Channel {0} Color {1} Part2", channel, eMatteColorType);
 
                 keyer.AddMatte(new Matte(matteText, dID1));
                 keyer2.AddMatte(new Matte(matteText2, dID2));

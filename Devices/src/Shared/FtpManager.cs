@@ -661,7 +661,7 @@ namespace Devices.Shared
             // '\' becomes '/'. Empty segments are dropped, so leading, trailing and doubled
             // separators vanish. For example "/media//a.mp4" gives "media\a.mp4". A path with
             // neither separator returns "".
-            string str1 = "";
+            string result = "";
             if (path.Contains("/"))
             {
                 string[] strArray = path.Split('/');
@@ -672,13 +672,13 @@ namespace Devices.Shared
                     {
                         if (str != "")
                         {
-                            if (str1 == "")
+                            if (result == "")
                             {
-                                str1 = str;
+                                result = str;
                             }
                             else
                             { 
-                                str1 = str1 + "\\" + str;
+                                result = result + "\\" + str;
                             }
                         }
                     }
@@ -695,20 +695,20 @@ namespace Devices.Shared
                     {
                         if (str != "")
                         {
-                            if (str1 == "")
+                            if (result == "")
                             {
-                                str1 = str;
+                                result = str;
                             }
                             else
                             { 
-                                str1 = str1 + "/" + str;
+                                result = result + "/" + str;
                             }
                         }
                     }
                 }
                 strArray = null;
             }
-            return str1;
+            return result;
         }
 
 
@@ -1167,8 +1167,7 @@ namespace Devices.Shared
                 response = request.GetResponse() as FtpWebResponse;
                 // ContentLength is a long, and the unchecked cast wraps sizes above 2,147,483,647
                 // bytes.
-                int i = (int)request.GetResponse().ContentLength;
-                return i;
+                return (int)request.GetResponse().ContentLength;
             }
             catch (Exception exception)
             {

@@ -92,7 +92,7 @@ namespace Devices.ksp
                         }
                     }
                     int numberOfAuxBusses = Frame.Instance.ResourceModel.NumberOfAuxBusses;
-                    int num2 = Frame.Instance.ResourceModel.NumberOfEDPMChannel;
+                    int numberOfEDPMChannels = Frame.Instance.ResourceModel.NumberOfEDPMChannel;
                     if (this.kfAuxBusMgrs != null)
                     {
                         // Bus list order: aux buses from 0, then IS1 and IS2, then eDPM channels
@@ -110,9 +110,9 @@ namespace Devices.ksp
                         // 100 to 105 plus the two named buses.
                         if (Frame.Instance.ResourceModel.IsSalsa && Frame.Instance.Display8Keyers)
                         {
-                            num2 -= 2;
+                            numberOfEDPMChannels -= 2;
                         }
-                        for (int j = 0; j < num2; j++)
+                        for (int j = 0; j < numberOfEDPMChannels; j++)
                         {
                             list.Add((KFrameDelegationBus) (j + 100));
                         }

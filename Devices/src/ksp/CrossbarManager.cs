@@ -205,7 +205,7 @@ namespace Devices.ksp
                     {
                         // Throws a FormatException if the property text is not an integer, and the
                         // exception escapes this handler.
-                        int num2 = int.Parse(Frame.Instance.ME[(int) this.me].Bkgds[i].Sources.Near.ID.Property.ToString());
+                        int sourceId = int.Parse(Frame.Instance.ME[(int) this.me].Bkgds[i].Sources.Near.ID.Property.ToString());
                         MEBackgroundBus b = 0;
                         // Maps the frame bus index i back to the enum through bussArray, checking
                         // values 0 to 5. When several match, the last one wins. When none match,
@@ -220,11 +220,11 @@ namespace Devices.ksp
                         MEBackgroundBus key = b;
                         if (!this.selectedBackgroundSources.ContainsKey(key))
                         {
-                            this.selectedBackgroundSources.Add(key, num2);
+                            this.selectedBackgroundSources.Add(key, sourceId);
                         }
                         else
                         {
-                            this.selectedBackgroundSources[key] = num2;
+                            this.selectedBackgroundSources[key] = sourceId;
                         }
                     }
                 }
@@ -243,17 +243,17 @@ namespace Devices.ksp
                 {
                     if (Frame.Instance.ME[(int) this.me].Bkgds[i].BusOnAir.Property != null)
                     {
-                        bool flag = bool.Parse(Frame.Instance.ME[(int) this.me].Bkgds[i].BusOnAir.Property.ToString());
+                        bool isOnAir = bool.Parse(Frame.Instance.ME[(int) this.me].Bkgds[i].BusOnAir.Property.ToString());
                         // On-air state uses i directly as the enum value, unlike source updates
                         // above, which go through bussArray.
                         MEBackgroundBus key = (MEBackgroundBus) i;
                         if (!this.onAirBackgroundStates.ContainsKey(key))
                         {
-                            this.onAirBackgroundStates.Add(key, flag);
+                            this.onAirBackgroundStates.Add(key, isOnAir);
                         }
                         else
                         {
-                            this.onAirBackgroundStates[key] = flag;
+                            this.onAirBackgroundStates[key] = isOnAir;
                         }
                     }
                 }
@@ -272,15 +272,15 @@ namespace Devices.ksp
                 {
                     if (Frame.Instance.ME[(int) this.me].Keyers[i].BusOnAir.Property != null)
                     {
-                        bool flag = bool.Parse(Frame.Instance.ME[(int) this.me].Keyers[i].BusOnAir.Property.ToString());
+                        bool isOnAir = bool.Parse(Frame.Instance.ME[(int) this.me].Keyers[i].BusOnAir.Property.ToString());
                         MEKeyBus key = (MEKeyBus) i;
                         if (!this.onAirKeyBusStates.ContainsKey(key))
                         {
-                            this.onAirKeyBusStates.Add(key, flag);
+                            this.onAirKeyBusStates.Add(key, isOnAir);
                         }
                         else
                         {
-                            this.onAirKeyBusStates[key] = flag;
+                            this.onAirKeyBusStates[key] = isOnAir;
                         }
                     }
                 }
@@ -308,15 +308,15 @@ namespace Devices.ksp
                 {
                     if (Frame.Instance.ME[(int) this.me].Keyers[i].Sources.Near.Fill.ID.Property != null)
                     {
-                        int num2 = int.Parse(Frame.Instance.ME[(int) this.me].Keyers[i].Sources.Near.Fill.ID.Property.ToString());
+                        int sourceId = int.Parse(Frame.Instance.ME[(int) this.me].Keyers[i].Sources.Near.Fill.ID.Property.ToString());
                         MEKeyBus key = (MEKeyBus) i;
                         if (!this.selectedKeyBusSources.ContainsKey(key))
                         {
-                            this.selectedKeyBusSources.Add(key, num2);
+                            this.selectedKeyBusSources.Add(key, sourceId);
                         }
                         else
                         {
-                            this.selectedKeyBusSources[key] = num2;
+                            this.selectedKeyBusSources[key] = sourceId;
                         }
                     }
                 }

@@ -43,7 +43,7 @@ namespace Devices.ksp
         /// </summary>
         private static bool bitSet(int mask, ushort value)
         {
-            return ((int)(value & mask) == mask);
+            return ((value & mask) == mask);
         }
 
 
