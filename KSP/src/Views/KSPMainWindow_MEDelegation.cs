@@ -873,7 +873,7 @@ namespace KSP.Views
                         macroRadio.IsChecked = this.manager.ManagerMacro.CurrentMacro.ToString().Equals(macroRadio.Value);
                     }
 
-                    // bug 11329 -- we want to update the textboxes EVEN IF IT HAS FOCUS
+                    // we want to update the textboxes EVEN IF IT HAS FOCUS
                     if (dict.ContainsKey(macro))
                     {
                         ListMacroName.MacroNameItem macroItem = dict[macro];
@@ -910,7 +910,7 @@ namespace KSP.Views
                 // High means rules hold is on. buttonMERulesHold_Click relies on Low meaning off.
                 this.buttonMERulesHold.Tally = mgr.RulesHold ? TallyState.High : TallyState.Low;
 
-                // AMIRA-4882: If the current ME does not support split keyer assignments force a delegation of the primary bank
+                // If the current ME does not support split keyer assignments force a delegation of the primary bank
                 if (!mgr.Split)
                 {
                     // Forcing Primary means every later GetBus call for an unsplit ME uses the

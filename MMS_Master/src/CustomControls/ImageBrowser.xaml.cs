@@ -416,7 +416,7 @@ namespace MMS_Master.CustomControls
         }
 
         /// <summary>
-        /// Bug#194 (Designer Software only) File Browser doesn't show the top file when changing directory.
+        /// (Designer Software only) File Browser doesn't show the top file when changing directory.
         /// Workaround fix is to call this after drag drop value.  It'll always show top file.
         /// </summary>
         public void ScrollToTopWorkaround()
@@ -594,7 +594,7 @@ namespace MMS_Master.CustomControls
         {
             try
             {
-                //Bug#223 (Designer Software only) Cannot select file when a directory is created
+                //(Designer Software only) Cannot select file when a directory is created
                 //Don't allow user multi select clip if there clear all selections
                 foreach (string selectedPath in selectedPaths)
                 {

@@ -668,7 +668,7 @@ namespace MMS_Master.CustomControls
 		}
 
         // Fix for some hardware knobs using a multiplier without pid
-        // Default multiplier allows for an optional multiplier being sent in. TQR 424442 / BCN-20591 doesn't need it right now, but keeping it in.
+        // Default multiplier allows for an optional multiplier being sent in. Relative clicking on a knob doesn't need it right now, but keeping it in.
         public void IncKnobValueByHardware(IKnobControl knobParams)
 		{
 			try
@@ -794,11 +794,10 @@ namespace MMS_Master.CustomControls
 						// Scale factor value case
 						if (_scale != 0)
 						{
-							// TQR relative clicking on a knob solution - BCN-20591. 
+							// Relative clicking on a knob solution. 
 							// This was always using a KnobMultiplier in this block.  It now uses a Multiplier schema instead, so that its always set.
                             double delta = (knobParams.Rotation * knobParams.TickPerRotation) * Scale * knobMultiplier;
 
-							// TQR 112186
 							// If we're in karaoke, don't scale this value
 							if ((this.DataContext is UserSetups_PPSourceColors_ViewModel ||
 								this.DataContext is PanelColorScheme_ViewModel) && (knobParams.Index > 1))
@@ -850,7 +849,7 @@ namespace MMS_Master.CustomControls
 						// an absolute value through the non-PID path, so it is sent with the
 						// KnobValue type and leaves SetType unchanged.
 						IsKnobHardware = true;
-						// Setting SetType to Cpl2SetMode for all instances where it throws TQR 493967.
+						// Setting SetType to Cpl2SetMode for all instances where it throws.
 						if (HasPID() && KnobProperty.PID != SharedEnums.E_PID.JoyY)
 						{
 							KnobProperty.SetType = SharedEnums.E_Cpl2SetType.Cpl2SetMode;
@@ -1047,7 +1046,7 @@ namespace MMS_Master.CustomControls
             {
                 double offset = GetOffset(KnobProperty.Property.GetType());
 
-                // TQR relative clicking on a knob solution - BCN-20591 
+                // Relative clicking on a knob solution 
                 // The desired behavior is to have relative clicking.
                 if (!IsValueRestart)
                 { 
@@ -1068,7 +1067,7 @@ namespace MMS_Master.CustomControls
                
                 _control_value = delta * offset;
 
-                // TQR relative clicking on a knob solution - BCN-20591
+                // Relative clicking on a knob solution
                 if(!IsValueRestart)
                 {
                     LimitPIDControlValue();

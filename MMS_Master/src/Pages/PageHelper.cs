@@ -222,7 +222,7 @@ namespace MMS_Master.Pages
             double retVal = control_value;
             if (control_value >= knobValueMax)
             {   // overflow case
-                //include condition on control_value match originalValue to knobValueMin/knobValueMax for fix BTS-10005
+                //include condition on control_value match originalValue to knobValueMin/knobValueMax
                 double tempoValue = Math.Round(originalValue, 1);
                 if (isValueRestart && tempoValue == knobValueMax)
                 {
@@ -235,7 +235,7 @@ namespace MMS_Master.Pages
             }
             else if (control_value <= knobValueMin)
             {   // undeflow case
-                //include condition on control_value match originalValue to knobValueMin/knobValueMax for fix BTS-10005
+                //include condition on control_value match originalValue to knobValueMin/knobValueMax
                 if (isValueRestart && originalValue == knobValueMin)
                 {
                     retVal = knobValueMax;

@@ -336,7 +336,7 @@ namespace MMS_Master.Pages.FileOps
                         MethodBase.GetCurrentMethod().Name + " failed to create ftp request. Continuing...");
                     return errorCode;
                 }
-                request.UsePassive = true;//CS-30700 Setting the UsePassive property to true.
+                request.UsePassive = true;//Setting the UsePassive property to true.
                 request.Timeout = 10000;
                 string[] path;
                 // The local file is destPath, a backslash, and the remote name after its last '/',
@@ -530,7 +530,7 @@ namespace MMS_Master.Pages.FileOps
                         MethodBase.GetCurrentMethod().Name + " failed to create ftp request. Continuing...");
                     return errorCode;
                 }
-                request.UsePassive = true;//CS-30700 Setting the UsePassive property to true.
+                request.UsePassive = true;//Setting the UsePassive property to true.
                 request.Timeout = 10000;
                 string[] path;
                 if (string.IsNullOrEmpty(toFileName))

@@ -644,7 +644,7 @@ namespace MMS_Master.Pages.FileOps
 				}
 				if (KeyChain_Button.IsChecked == false)
 				{
-					// SPW-583, KeyChain does not apply to VDPMs or EDPMs, only SWR
+					// KeyChain does not apply to VDPMs or EDPMs, only SWR
 					fileSection = Convert.ToUInt16(fileSection + Convert.ToUInt16(SuiteProfileFileSections.SPS_KEYCHAIN));
 				}
 

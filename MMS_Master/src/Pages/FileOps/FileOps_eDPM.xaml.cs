@@ -345,7 +345,7 @@ namespace MMS_Master.Pages.FileOps
 					else
 						this.Dispatcher.BeginInvoke(DispatcherPriority.Send, new ShowDialogBoxCallBack(ShowDialogBox), title, msg, MessageBoxButton.OK);
 				}
-				else if (args.Status == E_FileOpsStatus.Confirmation)//For SWR-2918(regression) fix.
+				else if (args.Status == E_FileOpsStatus.Confirmation)
 				{
 					String title = MMS_Master.Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/Confirmation").InnerText;
 					String msg = status.Remark;
@@ -469,7 +469,7 @@ namespace MMS_Master.Pages.FileOps
 				// as text.
 				txtBox.Text = value.ToString();
 
-				//PAL-8109 - Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
+				//Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
 				if (txtBox.Focusable)
 					txtBox.Focusable = false;
 			}
@@ -487,7 +487,7 @@ namespace MMS_Master.Pages.FileOps
 				_keypad.Visibility = Visibility.Hidden;
 				TextBox txtBox = _keypad.Tag as TextBox;
 
-				//PAL-8109 - Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
+				//Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
 				if (txtBox.Focusable)
 					txtBox.Focusable = false;
 			}
@@ -503,7 +503,7 @@ namespace MMS_Master.Pages.FileOps
 			{
 				swrKeypad.Visibility = Visibility.Hidden;
 
-				//Added for PAL-8005 - To validate limitied range, we try to get the min and max value and compare with the user input and display expcetion when out of range.
+				//To validate limitied range, we try to get the min and max value and compare with the user input and display expcetion when out of range.
 				Int32 regMin = 0;
 				Int32 regMax = 0;
 				// Bounds come from the same "0-999" limit the register keypad uses, and both ends
@@ -529,7 +529,7 @@ namespace MMS_Master.Pages.FileOps
 				TextBox txtBox = swrKeypad.Tag as TextBox;
 				txtBox.Text = swrKeypad.Text_Input.Text.ToString();
 
-				//PAL-8109 - Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
+				//Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
 				if (txtBox.Focusable)
 					txtBox.Focusable = false;
 			}
@@ -546,7 +546,7 @@ namespace MMS_Master.Pages.FileOps
 				swrKeypad.Visibility = Visibility.Hidden;
 				TextBox txtBox = swrKeypad.Tag as TextBox;
 
-				//PAL-8109 - Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
+				//Disable focus to prevent txtbox containing "1 - 999" from being overwrite with single number
 				if (txtBox.Focusable)
 					txtBox.Focusable = false;
 			}

@@ -382,7 +382,7 @@ namespace MMS_Master.Pages.ImageStore
                 // Saved after every toggle. A day set that fails CheckScheduledSettings also
                 // switches the schedule off and stores that.
                 ViewModel.SetScheduledDaysReg(ViewModel.ScheduledDaysOfWeek);
-                // For Bug 4204 - Invalid T:Hour,D:Days schedule settings
+                // Invalid T:Hour,D:Days schedule settings
                 if (!ViewModel.CheckScheduledSettings())
                 {
                     ViewModel.ScheduleIsEnabled = false;
@@ -809,7 +809,7 @@ namespace MMS_Master.Pages.ImageStore
                 SchedBackupDir_Params.IsChecked = false;
                 LocalBackupDir_Params.IsChecked = false;
 
-                //For Bug 4204 - Invalid  Time and Day
+                //Invalid  Time and Day
                 if (!ViewModel.CheckScheduledSettings())
                 {
                     ViewModel.ScheduleIsEnabled = false;

@@ -161,7 +161,6 @@ namespace MMS_Master.Pages.ImageStore
             IBrowser browser = sender as IBrowser;
             if (browser == FileBrowserRight || browser == ImageBrowserRight)
             {
-                // bug fix UI-63
                 if (string.IsNullOrEmpty(path) && !string.IsNullOrEmpty(ImageBrowserRight.CurrentPath))
                     ImageBrowserRight.ChangePath(string.Empty);
 
@@ -202,7 +201,6 @@ namespace MMS_Master.Pages.ImageStore
             IBrowser browser = sender as IBrowser;
             if (browser == FileBrowserLeft  || browser == ImageBrowserLeft)
             {
-                // bug fix UI-63
                 if (string.IsNullOrEmpty(path) && !string.IsNullOrEmpty(ImageBrowserLeft.CurrentPath))
                     ImageBrowserLeft.ChangePath(string.Empty);
 

@@ -63,7 +63,7 @@ namespace MMS_Master.Pages.ME
             _keypad = new SWR_Num_Input();
             _keypad.Enter += OnKeypadEnter;
             _keypad.Cancel += OnKeypadCancel;
-            _keypad.Trim += OnKeypadTrim;//JIRA3259
+            _keypad.Trim += OnKeypadTrim;
             _keypad.StopUpdateTextInput += OnStopUpdateParamGrpKeypad;
             _keypad.Owner = Application.Current.MainWindow;
 
@@ -305,7 +305,7 @@ namespace MMS_Master.Pages.ME
                     (Int32)SystemResources.Frame.ME[me__i].DID > 0x02000004)
                     return;
 
-                //JIRA3822:ME1 and ME2 don't update
+                //ME1 and ME2 don't update
                 IProperty meIsEnable = SystemResources.Frame.ME[me__i].IsEnabled as IProperty;
                 meIsEnable.PropertyChanged -= OnUpdateME;
 
@@ -564,7 +564,7 @@ namespace MMS_Master.Pages.ME
             bkgdTransPosProp.PropertyChanged -= OnUpdateBkgdTransPos;
         }
         #region LogicalSrcList
-        //JIRA4074: For update BKGD fail
+        //For update BKGD fail
         //fix the valueconvert fail.
         private void SubscribeToLogicalSrcList()
         {
@@ -771,7 +771,7 @@ namespace MMS_Master.Pages.ME
             if (ViewModel == null)
                 return;
 
-            //JIRA4049: Frame setup automatically changes state from video to key/fill without contoler do anything
+            //Frame setup automatically changes state from video to key/fill without contoler do anything
 
             object parameter = args.Parameter;            
           
@@ -1013,7 +1013,6 @@ namespace MMS_Master.Pages.ME
                 foreach (E_DID did in ViewModel.SelectedPartitionList)
                 {
                     CPLHelper.GetPartitionID(did, out me, out partition);
-//JIRA3739
                     if (knobControl.IsKnobHardware)
                     {
                         SystemResources.Frame.ME[me].Partitions[partition].State[property.PID].SetType = E_Cpl2SetType.SHK_APPLY;
@@ -1329,7 +1328,6 @@ namespace MMS_Master.Pages.ME
 
                 foreach (E_DID did in ViewModel.SelectedPartitionList)
                 {
-                    //JIRA2094
                     CPLHelper.GetPartitionID(did, out me, out partition);
 
                     SystemResources.Frame.ME[me].Partitions[partition].PerformAutoTrans();
@@ -1353,7 +1351,6 @@ namespace MMS_Master.Pages.ME
                 foreach (E_DID did in ViewModel.SelectedPartitionList)
                 {
                     CPLHelper.GetPartitionID(did, out me, out partition);
-//JIRA3739
                     SystemResources.Frame.
                                 ME[me].Partitions[partition].PresetBlack();
                 }
@@ -1379,7 +1376,6 @@ namespace MMS_Master.Pages.ME
                 foreach (E_DID did in ViewModel.SelectedPartitionList)
                 {
                     CPLHelper.GetPartitionID(did, out me, out partition);
-//JIRA3739
                     SystemResources.Frame.ME[me].Partitions[partition].TransitionType.Property 
                         = (Int16)transitionAssign;
                 }
@@ -1393,20 +1389,16 @@ namespace MMS_Master.Pages.ME
             {
                 int partition, me;
                 CPLHelper.GetPartitionID((E_DID)ViewModel.MasterMEDID, out me, out partition);
-               //JIRA3869 
                 IProperty property =
                     SystemResources.Frame.ME[me].Partitions[partition].PvwTransOn as IProperty;
-               //JIRA3659,JIRA3634
                 if (property.Property != null && ViewModel.SelectedPartitionList.Count > 0)
                 {
-                    //JIRA3763, JIRA3886
                     bool isEnabled =
                         !Convert.ToBoolean(property.Property);
 
                     foreach (E_DID did in ViewModel.SelectedPartitionList)
                     {
                         CPLHelper.GetPartitionID(did, out me, out partition);
-                        //JIRA3868
                         SystemResources.Frame.ME[me].Partitions[partition].State[property.PID].Property
                           = isEnabled;
                     }
@@ -1477,8 +1469,7 @@ namespace MMS_Master.Pages.ME
                     //look for target on current ME
                     foreach (E_DID did in ViewModel.SelectedPartitionList)
                     {
-                        //SX-6870, Trim jog after keypad entry will exception segfault
-                        //JIRA3656
+                        //Trim jog after keypad entry will exception segfault
                         if (!MMSMasterHelper.IsDot(Value))
                         {
                             CPLHelper.GetPartitionID(did, out me, out partition);
@@ -1496,7 +1487,6 @@ namespace MMS_Master.Pages.ME
                         // Here the ME index comes from the partition DID via GetPartitionID. The
                         // keyer index comes from the property.
                         CPLHelper.GetPartitionID(did, out me, out partition);
-                        //JIRA3688
                         if (MMSMasterHelper.IsDot(Value))
                         {
                             SystemResources.Frame.ME[me].
@@ -1527,7 +1517,7 @@ namespace MMS_Master.Pages.ME
 
                 foreach (E_DID did in ViewModel.SelectedPartitionList)
                 {
-                    //SX-6870, Trim jog after keypad entry will exception segfault
+                    //Trim jog after keypad entry will exception segfault
                     if (!MMSMasterHelper.IsDot(Value))
                     {
                         CPLHelper.GetPartitionID(did, out me, out partition);
@@ -1537,7 +1527,6 @@ namespace MMS_Master.Pages.ME
             }
         }
 
-        //JIRA3259
         protected void OnKnobValueChanged(object sender, object Value)
         {
             // Runs while the jog keypad is open, so its text follows knob turns.

@@ -151,7 +151,7 @@ namespace MMS_Master.Pages.eDPM
                     SharedEnums.eWipeTransitionSource source = (SharedEnums.eWipeTransitionSource)Enum.ToObject(typeof(SharedEnums.eWipeTransitionSource), power);
                     short id = System.Convert.ToInt16(parameter);
 
-                    if (source == SharedEnums.eWipeTransitionSource.Pattern1) //SS-2746
+                    if (source == SharedEnums.eWipeTransitionSource.Pattern1)
                         return SystemResources.Frame.EDPM[id].ComplexWipeGenerators[1].Wipe;
                     if (source == SharedEnums.eWipeTransitionSource.Pattern2)
                         return SystemResources.Frame.EDPM[id].ComplexWipeGenerators[0].Wipe;
@@ -203,7 +203,7 @@ namespace MMS_Master.Pages.eDPM
 
                     short id = System.Convert.ToInt16(parameter);
 
-                    if (source == SharedEnums.eKeyerPstPttnSource.Pattern1) //SS-2746
+                    if (source == SharedEnums.eKeyerPstPttnSource.Pattern1)
                         return SystemResources.Frame.EDPM[id].ComplexWipeGenerators[1].Wipe;
                     if (source == SharedEnums.eKeyerPstPttnSource.Pattern2)
                         return SystemResources.Frame.EDPM[id].ComplexWipeGenerators[0].Wipe;

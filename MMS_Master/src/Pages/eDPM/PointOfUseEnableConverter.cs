@@ -25,7 +25,7 @@ namespace MMS_Master.Pages.eDPM
                     // always disabled, and every other setting is enabled.
                     if (wipeType.Equals("PTW"))
                     {
-                        if (param.Equals("Box") || param.Equals("KeyWipe") || param.Equals("Opacity") || param.Equals("Size"))//SS-2456
+                        if (param.Equals("Box") || param.Equals("KeyWipe") || param.Equals("Opacity") || param.Equals("Size"))
                             return false;
 
                         return true;

@@ -256,7 +256,7 @@ namespace MMS_Master.Pages.eDPM
                     return GetWipeIconResource(-1);
 
                 // values[1] only gates the lookup. While it is unset, the icon stays unchanged.
-                if (values[1] != null && values[1] != DependencyProperty.UnsetValue)//SS-2506
+                if (values[1] != null && values[1] != DependencyProperty.UnsetValue)
                 {
                     KeyerWipe wipe = values[0] as KeyerWipe;
                     // A pattern value outside the short range throws and is logged.

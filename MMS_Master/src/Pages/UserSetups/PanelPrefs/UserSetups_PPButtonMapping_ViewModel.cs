@@ -34,7 +34,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
         private List<ButtonMappingIDType> selectedButtonMapType;
         private ButtonMappingIDType currentButtonMapType;
         private int currentButtonCount;
-        private List<int> currentButtonCountList = new List<int>();   //CR 1949
+        private List<int> currentButtonCountList = new List<int>();
         private int currentRowNumber;
         private int currentColumnNumber;
         private bool isAutoScroll;
@@ -194,7 +194,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
             }
         }
 
-        //CR 1949 Manage list for anew button row count selection UI
+        //Manage list for anew button row count selection UI
         public List<int> CurrentButtonCountList
         {
             get

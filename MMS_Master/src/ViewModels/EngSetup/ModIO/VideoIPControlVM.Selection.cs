@@ -525,7 +525,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 // Only JPEG-XS boards are touched here; their video inputs go back to 2110-20
                 // while the other boards keep the mode that SetDefaultsInputs gave them.
                 if (IsJPEGXSBoard(boardNumber)) {
-                    // AMSI-1139 - JPEG-XS board always start with 2110-20 as default
+                    // JPEG-XS board always start with 2110-20 as default
                     if (ListOfIPLists[currentList][i].Mode.CompareTo(Resources.STREAM_FORMAT_2110_20) != 0)
                     {
                         ListOfIPLists[currentList][i].Mode = Resources.STREAM_FORMAT_2110_20;
