@@ -1417,8 +1417,8 @@ namespace CplClient
                     args.Item.SubnetMask_Sec = e.Item.SubnetMask_Sec;
                     args.Item.Gateway_Pri = e.Item.Gateway_Pri;
                     args.Item.Gateway_Sec = e.Item.Gateway_Sec;
-                    args.Item.RetCode_Pri = (eIpReturnStatus)e.Item.RetCode_Pri;
-                    args.Item.RetCode_Sec = (eIpReturnStatus)e.Item.RetCode_Sec;
+                    args.Item.RetCode_Pri = e.Item.RetCode_Pri;
+                    args.Item.RetCode_Sec = e.Item.RetCode_Sec;
                 }
                 args.Status = e.Status;
             }

@@ -167,19 +167,19 @@ namespace CplClient
 		{
 			Type l_Type = value.GetType();
 			if (l_Type == typeof(Float))
-				newValue = (Float)((Float)value);
+				newValue = (Float)value;
 			else if (l_Type == typeof(IRE))
-				newValue = (IRE)((IRE)value);
+				newValue = (IRE)value;
 			else if (l_Type == typeof(Percent))
-				newValue = (Percent)((Percent)value);
+				newValue = (Percent)value;
 			else if (l_Type == typeof(CycleSecFrame))
-				newValue = (CycleSecFrame)((CycleSecFrame)value);
+				newValue = (CycleSecFrame)value;
 			else if (l_Type == typeof(SPercent))
-				newValue = (SPercent)((SPercent)value);
+				newValue = (SPercent)value;
 			else if (l_Type == typeof(SecFrame))
-				newValue = (SecFrame)((SecFrame)value);
+				newValue = (SecFrame)value;
 			else if (l_Type == typeof(Degree))
-				newValue = (Degree)((Degree)value);
+				newValue = (Degree)value;
 			else
 				newValue = value;
 		}

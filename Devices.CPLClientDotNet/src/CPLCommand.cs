@@ -18,67 +18,57 @@ namespace Devices.CPLClientDotNet
     #region Set Commands
     unsafe public short SetFloat(E_PID PID, E_DID DID, E_Cpl2SetType SetType, float Value)
     {
-      short result = NativeClient.CPLClient_SetFloat(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetFloat(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     unsafe public short SetUInt16(E_PID PID, E_DID DID, E_Cpl2SetType SetType, UInt16 Value)
     {
-      short result = NativeClient.CPLClient_SetUInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetUInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     unsafe public short SetUInt16(E_PID PID, E_DID DID, E_Cpl2SetType SetType, Int16 Value)
     {
-      short result = NativeClient.CPLClient_SetUInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetUInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
 
     unsafe public short SetUInt32(E_PID PID, E_DID DID, E_Cpl2SetType SetType, UInt32 Value)
     {
-      short result = NativeClient.CPLClient_SetUInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetUInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     unsafe public short SetUInt32(E_PID PID, E_DID DID, E_Cpl2SetType SetType, int Value)
     {
-      short result = NativeClient.CPLClient_SetUInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetUInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
 
     unsafe public short SetBool(E_PID PID, E_DID DID, E_Cpl2SetType SetType, bool Value)
     {
-      short result = NativeClient.CPLClient_SetBool(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetBool(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     unsafe public short SetInt16(E_PID PID, E_DID DID, E_Cpl2SetType SetType, Int16 Value)
     {
-      short result = NativeClient.CPLClient_SetInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetInt16(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
 
     unsafe public short SetInt32(E_PID PID, E_DID DID, E_Cpl2SetType SetType, int Value)
     {
-      short result = NativeClient.CPLClient_SetInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetInt32(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     // pVoid... don't use this unless you mean it!
     unsafe public short SetpVoid(E_PID PID, E_DID DID, E_Cpl2SetType SetType, void* Value, Int16 ValSize)
     {
-      short result = NativeClient.CPLClient_SetpVoid(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value, ValSize);
-      return result;
+      return NativeClient.CPLClient_SetpVoid(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value, ValSize);
     }
 
 
     unsafe public short SetpChar(E_PID PID, E_DID DID, E_Cpl2SetType SetType, string Value)
     {
-      short result = NativeClient.CPLClient_SetpChar(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
-      return result;
+      return NativeClient.CPLClient_SetpChar(m_pCPLClient, Convert.ToInt16(PID), Convert.ToUInt32((uint)DID), Convert.ToUInt16(SetType), Value);
     }
 
     /// <summary>
@@ -243,27 +233,27 @@ namespace Devices.CPLClientDotNet
 
       // A fixed 500-byte buffer; an array event copies nSize bytes into it, so nSize must not be
       // over 500 or the array length.
-      IntPtr ret = Marshal.AllocHGlobal(500);
+      IntPtr buffer = Marshal.AllocHGlobal(500);
 
       if (data.GetType().IsArray)
       {
-        Marshal.Copy((byte[])data, 0, ret, nSize);
+        Marshal.Copy((byte[])data, 0, buffer, nSize);
       }
 			else if (data.GetType().IsEnum == bIsEnum)
 			{
 				// Enums are sent as four bytes whatever size was passed in; other non-array value
 				// data is written into the buffer and sent with the given size.
-				Marshal.WriteInt32(ret, 0, (int)data);
+				Marshal.WriteInt32(buffer, 0, (int)data);
 				nSize = 4;
 			}
 			else if (data.GetType().IsValueType)
 			{
-				Marshal.StructureToPtr(data, ret, false);
+				Marshal.StructureToPtr(data, buffer, false);
 			}
 
-      short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), ret.ToPointer(), nSize, 0);
+      short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), buffer.ToPointer(), nSize, 0);
       // Freed right after the native call returns, so the native side must not keep the pointer.
-      Marshal.FreeHGlobal(ret);
+      Marshal.FreeHGlobal(buffer);
       return result;
     }
 
@@ -285,10 +275,10 @@ namespace Devices.CPLClientDotNet
       writer.Write(data.SrcMemDelimeter);
       byte[] bytes = stream.ToArray();
 
-      IntPtr ret = Marshal.AllocHGlobal(bytes.Length);
-      Marshal.Copy(bytes, 0, ret, bytes.Length);
-      short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), ret.ToPointer(), (short)bytes.Length, 0);
-      Marshal.FreeHGlobal(ret);
+      IntPtr buffer = Marshal.AllocHGlobal(bytes.Length);
+      Marshal.Copy(bytes, 0, buffer, bytes.Length);
+      short result = NativeClient.CPLClient_SetEvent(m_pCPLClient, (uint)Convert.ToInt16(EID), Convert.ToUInt32((uint)DID), buffer.ToPointer(), (short)bytes.Length, 0);
+      Marshal.FreeHGlobal(buffer);
       return result;
     }
 
@@ -299,10 +289,10 @@ namespace Devices.CPLClientDotNet
     unsafe public short SetString(string text)
     {
       // Converted to ANSI bytes; characters outside the code page may be replaced.
-      IntPtr ret = Marshal.StringToHGlobalAnsi(text);
-      sbyte* cTextOut = (sbyte*)ret.ToPointer();
+      IntPtr buffer = Marshal.StringToHGlobalAnsi(text);
+      sbyte* cTextOut = (sbyte*)buffer.ToPointer();
       short result = (short)NativeClient.CPLClient_SetString(m_pCPLClient, cTextOut, 0);
-      Marshal.FreeHGlobal(ret);
+      Marshal.FreeHGlobal(buffer);
       return result;
     }
   }

@@ -175,9 +175,9 @@ namespace CplClient
     public String FieldToString(int val)
     {
 
-      string fStr;
-      string Sec;
-      string plus;
+      string halfFrame;
+      string framesText;
+      string separator;
       int frame;
       int iSeconds;
       int rFields;
@@ -200,43 +200,43 @@ namespace CplClient
 
       if (frame < 10)
       {
-        Sec = "0" + frame.ToString();
+        framesText = "0" + frame.ToString();
       }
       else
-        Sec = frame.ToString();
+        framesText = frame.ToString();
 
 
       // Input mode uses dots, matching what StringToField splits on; display mode uses a colon and
       // "f".
       if (_IsInput)
       {
-        plus = ".";
+        separator = ".";
       }
       else
       {
-        plus = ":";
+        separator = ":";
       }
 
-      fStr = "";
+      halfFrame = "";
       if (remain == 1)
       {
         if (_IsInput)
         {
-          fStr = ".1";
+          halfFrame = ".1";
         }
         else
         {
-          fStr = "f";
+          halfFrame = "f";
         }
       }
 
       string szValue;
       if (bFieldNeg == true)
       {
-        szValue = "-" + iSeconds + plus + Sec + fStr;
+        szValue = "-" + iSeconds + separator + framesText + halfFrame;
       }
       else
-        szValue = iSeconds + plus + Sec + fStr;
+        szValue = iSeconds + separator + framesText + halfFrame;
 
       return szValue;
     }

@@ -26,8 +26,8 @@ namespace CplClient
       int feet;
       int frames;
       int secs;
-      string plus = "F";
-      string FTmSt = "";
+      string framesText = "F";
+      string halfFrame = "";
       bool bSecIsNeg = false;
 
       if (value < 0)
@@ -45,7 +45,7 @@ namespace CplClient
       // halving, e.g. 19 fields becomes frame 9 plus "f".
       if (frames % 2 != 0)
       {
-        FTmSt = "f";
+        halfFrame = "f";
         frames -= 1;  // make it even!
       }
       frames = frames / 2;
@@ -53,21 +53,21 @@ namespace CplClient
 
       if (frames < 10)
       {
-        plus = "0" + frames.ToString();
+        framesText = "0" + frames.ToString();
       }
       else
-        plus = frames.ToString();
+        framesText = frames.ToString();
 
 
       string strValue;
 
       if (bSecIsNeg == true)
       {
-        strValue = "-" + secs.ToString() + ":" + plus + FTmSt;
+        strValue = "-" + secs.ToString() + ":" + framesText + halfFrame;
       }
       else
       {
-        strValue = secs.ToString() + ":" + plus + FTmSt;
+        strValue = secs.ToString() + ":" + framesText + halfFrame;
       }
       return strValue;
     }

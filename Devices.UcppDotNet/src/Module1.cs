@@ -37,7 +37,7 @@ internal class Module1
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppListInit", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ParameterList* hp(ParameterList* list);
+	internal static extern unsafe ParameterList* ucppListInit(ParameterList* list);
 
 	/// <summary>
 	/// Writes the list's binary (text) form into buffer; returns its length, or -1 when bufferSize
@@ -45,14 +45,14 @@ internal class Module1
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppListGetBinary", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int hj(ParameterList* list, sbyte* buffer, int bufferSize);
+	internal static extern unsafe int ucppListGetBinary(ParameterList* list, sbyte* buffer, int bufferSize);
 
 	/// <summary>
 	/// Replaces the list by the one read from data; returns the bytes read, or -1 when malformed.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppListCreateFromBinary", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int hi(ParameterList* list, sbyte* data, int size);
+	internal static extern unsafe int ucppListCreateFromBinary(ParameterList* list, sbyte* data, int size);
 
 	[DllImport(Library, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
@@ -74,37 +74,37 @@ internal class Module1
 
 	[DllImport(Library, EntryPoint = "ucppValueInitFloat", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ParameterValue* hz(ParameterValue* value, float data);
+	internal static extern unsafe ParameterValue* ucppValueInit(ParameterValue* value, float data);
 
 	[DllImport(Library, EntryPoint = "ucppValueInitBoolean", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ParameterValue* hz(ParameterValue* value, bool data);
+	internal static extern unsafe ParameterValue* ucppValueInit(ParameterValue* value, bool data);
 
 	[DllImport(Library, EntryPoint = "ucppValueInitNumeric", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ParameterValue* hz(ParameterValue* value, int data);
+	internal static extern unsafe ParameterValue* ucppValueInit(ParameterValue* value, int data);
 
 	/// <summary>
 	/// Constructs a value of kind kInvalid.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppValueInit", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ParameterValue* hz(ParameterValue* value);
+	internal static extern unsafe ParameterValue* ucppValueInit(ParameterValue* value);
 
 	[DllImport(Library, EntryPoint = "ucppValueGetBinary", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int hv(ParameterValue* value, sbyte* buffer, int bufferSize);
+	internal static extern unsafe int ucppValueGetBinary(ParameterValue* value, sbyte* buffer, int bufferSize);
 
 	[DllImport(Library, EntryPoint = "ucppValueCreateFromBinary", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe int hu(ParameterValue* value, sbyte* data, int size);
+	internal static extern unsafe int ucppValueCreateFromBinary(ParameterValue* value, sbyte* data, int size);
 
 	/// <summary>
 	/// Returns the kind code: 'S', 'I', 'B', 'F' or 'N'.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppValueGetType", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe sbyte ht(ParameterValue* value);
+	internal static extern unsafe sbyte ucppValueGetType(ParameterValue* value);
 
 	/// <summary>
 	/// Numeric and boolean values are both read here; a boolean is 0 or 1.
@@ -149,44 +149,44 @@ internal class Module1
 
 	[DllImport(Library, EntryPoint = "ucppConnectionSetWindowSize", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bool iv(UCPPConnection* connection, uint size);
+	internal static extern unsafe bool ucppConnectionSetWindowSize(UCPPConnection* connection, uint size);
 
 	/// <summary>
 	/// Tells the peer, closes, and reports DEVICE_CONN_DISCONNECTED to the client or server.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppConnectionDisconnect", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void iu(UCPPConnection* connection);
+	internal static extern unsafe void ucppConnectionDisconnect(UCPPConnection* connection);
 
 	[DllImport(Library, EntryPoint = "ucppConnectionGetPeerPort", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe ushort iq(UCPPConnection* connection);
+	internal static extern unsafe ushort ucppConnectionGetPeerPort(UCPPConnection* connection);
 
 	[DllImport(Library, EntryPoint = "ucppConnectionSetServer", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ip(UCPPConnection* connection, IUCPPServer* server);
+	internal static extern unsafe void ucppConnectionSetServer(UCPPConnection* connection, IUCPPServer* server);
 
 	[DllImport(Library, EntryPoint = "ucppConnectionSetSendMode", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bool il(UCPPConnection* connection, EConnMode mode);
+	internal static extern unsafe bool ucppConnectionSetSendMode(UCPPConnection* connection, EConnMode mode);
 
 	[DllImport(Library, EntryPoint = "ucppConnectionSetReceiveMode", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe bool ik(UCPPConnection* connection, EConnMode mode);
+	internal static extern unsafe bool ucppConnectionSetReceiveMode(UCPPConnection* connection, EConnMode mode);
 
 	/// <summary>
 	/// Reports status to the client or server of the connection.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppConnectionUpdateStatus", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ig(UCPPConnection* connection, EConnStatus status);
+	internal static extern unsafe void ucppConnectionUpdateStatus(UCPPConnection* connection, EConnStatus status);
 
 	/// <summary>
 	/// Starts receiving on a connection handed over by a connector.
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppConnectionStart", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ie(UCPPConnection* connection);
+	internal static extern unsafe void ucppConnectionStart(UCPPConnection* connection);
 
 	// UCPPClient, UCPPServer, UCPPConnector, UCPPListener
 
@@ -211,5 +211,5 @@ internal class Module1
 	/// </summary>
 	[DllImport(Library, EntryPoint = "ucppListenerStart", CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void iz(UCPPListener* listener);
+	internal static extern unsafe void ucppListenerStart(UCPPListener* listener);
 }

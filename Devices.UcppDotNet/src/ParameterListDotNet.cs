@@ -25,7 +25,7 @@ namespace Devices.UcppDotNet
 			ParameterList* memory=(ParameterList*)Module1.@new(8);
 			try
 			{
-				this.parameterList=memory!=null ? Module1.hp(memory) : null;
+				this.parameterList=memory!=null ? Module1.ucppListInit(memory) : null;
 			}
 			catch
 			{
@@ -64,7 +64,7 @@ namespace Devices.UcppDotNet
 		public unsafe int GetBinary(ref string buffer, int bufferSize)
 		{
 			IntPtr data = Marshal.AllocHGlobal(bufferSize);
-			var value = Module1.hj(this.parameterList, (sbyte*)data, bufferSize);
+			var value = Module1.ucppListGetBinary(this.parameterList, (sbyte*)data, bufferSize);
 			buffer = Marshal.PtrToStringAnsi(data);
 			Marshal.FreeHGlobal(data);
 			return value;
@@ -73,7 +73,7 @@ namespace Devices.UcppDotNet
 		public unsafe int CreateFromBinary(ref string data, int size)
 		{
 			IntPtr text = Marshal.StringToHGlobalAnsi(data);
-			var value=Module1.hi(this.parameterList,(sbyte*)text,size);
+			var value=Module1.ucppListCreateFromBinary(this.parameterList,(sbyte*)text,size);
 			data = Marshal.PtrToStringAnsi(text);
 			Marshal.FreeHGlobal(text);
 			return value;

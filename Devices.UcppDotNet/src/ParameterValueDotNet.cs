@@ -34,12 +34,12 @@ namespace Devices.UcppDotNet
 
 		public unsafe ParameterValueDotNet(float value)
 		{
-			// Each constructor allocates the same 40-byte block, and the overload of hz picks the
+			// Each constructor allocates the same 40-byte block, and the overload of ucppValueInit picks the
 			// stored kind.
 			ParameterValue* memory=(ParameterValue*)Module1.@new(40);
 			try
 			{
-				this.parameterValue=memory!=null ? Module1.hz(memory, value) : null;
+				this.parameterValue=memory!=null ? Module1.ucppValueInit(memory, value) : null;
 			}
 			catch
 			{
@@ -55,7 +55,7 @@ namespace Devices.UcppDotNet
 			ParameterValue* memory=(ParameterValue*)Module1.@new(40);
 			try
 			{
-				this.parameterValue=memory!=null ? Module1.hz(memory, value) : null;
+				this.parameterValue=memory!=null ? Module1.ucppValueInit(memory, value) : null;
 			}
 			catch
 			{
@@ -69,7 +69,7 @@ namespace Devices.UcppDotNet
 			ParameterValue* memory=(ParameterValue*)Module1.@new(40);
 			try
 			{
-				this.parameterValue=memory!=null ? Module1.hz(memory, value) : null;
+				this.parameterValue=memory!=null ? Module1.ucppValueInit(memory, value) : null;
 			}
 			catch
 			{
@@ -79,14 +79,14 @@ namespace Devices.UcppDotNet
 		}
 
 		/// <summary>
-		/// Creates a value with no payload, using the parameterless hz overload.
+		/// Creates a value with no payload, using the parameterless ucppValueInit overload.
 		/// </summary>
 		public unsafe ParameterValueDotNet()
 		{
 			ParameterValue* memory=(ParameterValue*)Module1.@new(40);
 			try
 			{
-				this.parameterValue=memory!=null ? Module1.hz(memory) : null;
+				this.parameterValue=memory!=null ? Module1.ucppValueInit(memory) : null;
 			}
 			catch
 			{
@@ -98,7 +98,7 @@ namespace Devices.UcppDotNet
 		public unsafe int GetBinaryValue(ref string buffer, int bufferSize)
 		{
 			IntPtr data = Marshal.AllocHGlobal(bufferSize);
-			var value = Module1.hv(this.parameterValue, (sbyte*)data, bufferSize);
+			var value = Module1.ucppValueGetBinary(this.parameterValue, (sbyte*)data, bufferSize);
 			buffer = Marshal.PtrToStringAnsi(data);
 			Marshal.FreeHGlobal(data);
 			return value;
@@ -107,7 +107,7 @@ namespace Devices.UcppDotNet
 		public unsafe int CreateFromBinary(ref string data, int size)
 		{
 			IntPtr text = Marshal.StringToHGlobalAnsi(data);
-			var value=Module1.hu(this.parameterValue,(sbyte*)text,size);
+			var value=Module1.ucppValueCreateFromBinary(this.parameterValue,(sbyte*)text,size);
 			data = Marshal.PtrToStringAnsi(text);
 			Marshal.FreeHGlobal(text);
 			return value;
@@ -119,7 +119,7 @@ namespace Devices.UcppDotNet
 		/// </summary>
 		public unsafe sbyte GetType()
 		{
-			return Module1.ht(this.parameterValue);
+			return Module1.ucppValueGetType(this.parameterValue);
 		}
 
 		/// <summary>

@@ -53,46 +53,46 @@ namespace Devices.UcppDotNet
 		/// </summary>
 		public unsafe bool SetWindowSize(uint size)
 		{
-			return Module1.iv(this.ucppConnection, size);
+			return Module1.ucppConnectionSetWindowSize(this.ucppConnection, size);
 		}
 
 		public unsafe void Disconnect()
 		{
-			Module1.iu(this.ucppConnection);
+			Module1.ucppConnectionDisconnect(this.ucppConnection);
 		}
 
 		public unsafe ushort GetPeerPort()
 		{
-			return Module1.iq(this.ucppConnection);
+			return Module1.ucppConnectionGetPeerPort(this.ucppConnection);
 		}
 
 		public unsafe void SetServer(UCPPServerDotNet serverDotNet)
 		{
 			// Casts the server wrapper's pointer to the native server interface, so the server
 			// must outlive this connection.
-			Module1.ip(this.ucppConnection,(IUCPPServer*)serverDotNet.GetUCPPServer());
+			Module1.ucppConnectionSetServer(this.ucppConnection,(IUCPPServer*)serverDotNet.GetUCPPServer());
 		}
 
 		public unsafe bool SetSendMode(EConnModeDotNet mode)
 		{
 			// Enum values are cast straight through, so EConnModeDotNet must match EConnMode
 			// numerically.
-			return Module1.il(this.ucppConnection, (EConnMode)mode);
+			return Module1.ucppConnectionSetSendMode(this.ucppConnection, (EConnMode)mode);
 		}
 
 		public unsafe bool SetReceiveMode(EConnModeDotNet mode)
 		{
-			return Module1.ik(this.ucppConnection, (EConnMode)mode);
+			return Module1.ucppConnectionSetReceiveMode(this.ucppConnection, (EConnMode)mode);
 		}
 
 		public unsafe void UpdateStatus(EConnStatusDotNet status)
 		{
-			Module1.ig(this.ucppConnection, (EConnStatus)status);
+			Module1.ucppConnectionUpdateStatus(this.ucppConnection, (EConnStatus)status);
 		}
 
 		public unsafe void Start()
 		{
-			Module1.ie(this.ucppConnection);
+			Module1.ucppConnectionStart(this.ucppConnection);
 		}
 
 		internal unsafe UCPPConnection* GetUCPPConnection()

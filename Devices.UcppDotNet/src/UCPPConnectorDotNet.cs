@@ -30,12 +30,12 @@ namespace Devices.UcppDotNet
 		/// </summary>
 		private unsafe void OnReceiveConnection(UCPPConnection* connection)
 		{
-			UCPPConnectionDotNet uCPPConnectionDotNet = new UCPPConnectionDotNet(connection);
+			UCPPConnectionDotNet connectionWrapper = new UCPPConnectionDotNet(connection);
 			// Local copy guards against a handler being removed concurrently.
-			var connection2 = this.Connection;
-			if(connection2!=null)
+			var connectionHandler = this.Connection;
+			if(connectionHandler!=null)
 			{
-				connection2(uCPPConnectionDotNet);
+				connectionHandler(connectionWrapper);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ namespace Devices.UcppDotNet
 		/// </summary>
 		public unsafe void Start()
 		{
-			Module1.iz(this.ucppListener);
+			Module1.ucppListenerStart(this.ucppListener);
 		}
 	}
 }

@@ -665,20 +665,20 @@ namespace MediaServerChannelController
 		{
 			XmlDocument	ldoc = null;
 			 
-			IConfigMgr	m_pConfigObj = null;
+			IConfigMgr	configMgr = null;
 
 			try
             {
-                IAppServer m_pAppServer = GetAppServerInterface();
-                if (m_pAppServer != null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer != null)
                 {
                     // One config manager serves both the read and all the writes here, unlike the
                     // helper methods, which open and close their own for each call. The finally
                     // block closes it on every exit path.
-                    m_pConfigObj = m_pAppServer.CreateConfigMgr(m_strAppName);
+                    configMgr = appServer.CreateConfigMgr(m_strAppName);
 
                     string strConfigInfo;
-                    m_pConfigObj.GetConfigXml(out strConfigInfo);
+                    configMgr.GetConfigXml(out strConfigInfo);
 
                     //create xmldocuemt
                     ldoc = new XmlDocument();
@@ -699,7 +699,7 @@ namespace MediaServerChannelController
                             // id attribute, GetNamedItem returns null and the exception lands in
                             // the catch, after earlier outputs have already been changed. The
                             // method then returns false even though the change is partly applied.
-                            m_pConfigObj.SetConfigAttribute(strXPath, "testMode", testMode, true);
+                            configMgr.SetConfigAttribute(strXPath, "testMode", testMode, true);
                         }
                     }
                 }
@@ -715,8 +715,8 @@ namespace MediaServerChannelController
 			finally
 			{
 				//close configmgr
-				if (m_pConfigObj != null)
-					CloseConfigMgr(m_pConfigObj);
+				if (configMgr != null)
+					CloseConfigMgr(configMgr);
 			}
 		}
 		
@@ -727,21 +727,21 @@ namespace MediaServerChannelController
 		public bool GetChannelOfflineStatus(int chanIndex, out bool status)
 		{
 			status = false;
-			IChanStatus m_pChanStatus = null;
+			IChanStatus chanStatus = null;
 			try
 			{
-                IAppServer m_pAppServer = GetAppServerInterface();
-                if (m_pAppServer == null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer == null)
                     return false;
-                m_pChanStatus = m_pAppServer.CreateChanStatus(m_strAppName, chanIndex);
-                if (m_pChanStatus == null)
+                chanStatus = appServer.CreateChanStatus(m_strAppName, chanIndex);
+                if (chanStatus == null)
                     return false;
                 // The tick counts logged before and after the call let the log show how long the
                 // status query took.
                 Log(LogType.LOG_TYPE_GENERAL, "[{0}] Pre GetStatus [channeloffline]\t{1}", m_strServerName, Environment.TickCount);
                 // The cast throws InvalidCastException if the status value is not a boolean. That
                 // lands in the catch and the method returns false.
-                status = (bool)m_pChanStatus.GetStatus("channeloffline");
+                status = (bool)chanStatus.GetStatus("channeloffline");
                 Log(LogType.LOG_TYPE_GENERAL, "[{0}] Post GetStatus [channeloffline]\t{1}", m_strServerName, Environment.TickCount);
 
                 return true;
@@ -754,8 +754,8 @@ namespace MediaServerChannelController
 			finally
 			{
 				//close chanstatus
-				if (m_pChanStatus != null)
-					CloseChanStatus(m_pChanStatus);
+				if (chanStatus != null)
+					CloseChanStatus(chanStatus);
 			}
 		}
 
@@ -767,16 +767,16 @@ namespace MediaServerChannelController
         /// </summary>
         private string GetXmlAttributeValue(string xmlPath)
         {
-            IConfigMgr m_pConfigObj = null;
+            IConfigMgr configMgr = null;
             try
             {
-                IAppServer m_pAppServer = GetAppServerInterface();
-                if (m_pAppServer != null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer != null)
                 {
-                    m_pConfigObj = m_pAppServer.CreateConfigMgr(m_strAppName);
+                    configMgr = appServer.CreateConfigMgr(m_strAppName);
 
                     string strConfigInfo;
-                    m_pConfigObj.GetConfigXml(out strConfigInfo);
+                    configMgr.GetConfigXml(out strConfigInfo);
 
                     XmlDocument xmldoc = new XmlDocument();
                     xmldoc.LoadXml(strConfigInfo);
@@ -794,8 +794,8 @@ namespace MediaServerChannelController
             finally
             {
                 //close configmgr
-                if (m_pConfigObj != null)
-                    CloseConfigMgr(m_pConfigObj);
+                if (configMgr != null)
+                    CloseConfigMgr(configMgr);
             }
             return string.Empty;
         }
@@ -806,16 +806,16 @@ namespace MediaServerChannelController
         /// </summary>
         public void PutXmlAttributeValue(string xPath, string attribute, object attributeValue)
         {
-            IConfigMgr m_pConfigObj = null;
+            IConfigMgr configMgr = null;
 
             try
             {
-                IAppServer m_pAppServer = GetAppServerInterface();
+                IAppServer appServer = GetAppServerInterface();
 
-                if (m_pAppServer != null)
+                if (appServer != null)
                 {
-                    m_pConfigObj = m_pAppServer.CreateConfigMgr(m_strAppName);
-                    m_pConfigObj.SetConfigAttribute(xPath, attribute, attributeValue, true);
+                    configMgr = appServer.CreateConfigMgr(m_strAppName);
+                    configMgr.SetConfigAttribute(xPath, attribute, attributeValue, true);
                 }
             }
             catch (Exception e)
@@ -826,8 +826,8 @@ namespace MediaServerChannelController
             finally
             {
                 //close configmgr
-                if (m_pConfigObj != null)
-                    CloseConfigMgr(m_pConfigObj);
+                if (configMgr != null)
+                    CloseConfigMgr(configMgr);
             }
         }
 
@@ -837,17 +837,17 @@ namespace MediaServerChannelController
         /// </summary>
         public bool Exists(string xPath)
         {
-            IConfigMgr m_pConfigObj = null;
+            IConfigMgr configMgr = null;
 
             try
             {
-                IAppServer m_pAppServer = GetAppServerInterface();
+                IAppServer appServer = GetAppServerInterface();
 
-                if (m_pAppServer != null)
+                if (appServer != null)
                 {
-                    m_pConfigObj = m_pAppServer.CreateConfigMgr(m_strAppName);
+                    configMgr = appServer.CreateConfigMgr(m_strAppName);
                     string strConfigInfo;
-                    m_pConfigObj.GetConfigXml(out strConfigInfo);
+                    configMgr.GetConfigXml(out strConfigInfo);
                     XmlDocument ldoc = new XmlDocument();
                     ldoc.LoadXml(strConfigInfo);
                     if (ldoc.SelectSingleNode(xPath) != null)
@@ -863,8 +863,8 @@ namespace MediaServerChannelController
             finally
             {
                 //close configmgr
-                if (m_pConfigObj != null)
-                    CloseConfigMgr(m_pConfigObj);
+                if (configMgr != null)
+                    CloseConfigMgr(configMgr);
             }
             return false;
         }
@@ -877,17 +877,17 @@ namespace MediaServerChannelController
         /// </summary>
         private XmlNode TrySelectSingleNode(string xmlPath)
         {
-            IConfigMgr m_pConfigObj = null;
+            IConfigMgr configMgr = null;
 
             try
             {
-                IAppServer m_pAppServer = GetAppServerInterface();
+                IAppServer appServer = GetAppServerInterface();
 
-                if (m_pAppServer != null)
+                if (appServer != null)
                 {
-                    m_pConfigObj = m_pAppServer.CreateConfigMgr(m_strAppName);
+                    configMgr = appServer.CreateConfigMgr(m_strAppName);
                     string strConfigInfo;
-                    m_pConfigObj.GetConfigXml(out strConfigInfo);
+                    configMgr.GetConfigXml(out strConfigInfo);
                     XmlDocument ldoc = new XmlDocument();
                     ldoc.LoadXml(strConfigInfo);
                     return ldoc.SelectSingleNode(xmlPath);
@@ -900,8 +900,8 @@ namespace MediaServerChannelController
             finally
             {
                 //close configmgr
-                if (m_pConfigObj != null)
-                    CloseConfigMgr(m_pConfigObj);
+                if (configMgr != null)
+                    CloseConfigMgr(configMgr);
             }
             return null;
         }

@@ -428,9 +428,9 @@ namespace MediaServerChannelController
                             mediaMgrInterface.GetResultProperty(cookie, "", cookieCounter, NUM_PER_POLL, out cursor, out result);
                             Log(LogType.LOG_DEBUG, "[{0}] Post GetResultProperty EnumerateVolumes\t{1}", m_strServerName, Environment.TickCount);
 
-                            foreach (object obj in (object[])result)
+                            foreach (object volumeName in (object[])result)
                             {
-                                saVolumes.Add((string)obj);
+                                saVolumes.Add((string)volumeName);
                             }
 
                             cookieCounter += cursor;
@@ -657,9 +657,9 @@ namespace MediaServerChannelController
                         mediaMgrInterface.GetResultProperty(cookie, "name", cookieCounter, NUM_PER_POLL, out cursor, out result);
                         Log(LogType.LOG_DEBUG, "[{0}] Post GetResultProperty EnumerateAssets\t{1}", m_strServerName, Environment.TickCount);
 
-                        foreach (object obj in (object[])result)
+                        foreach (object assetName in (object[])result)
                         {
-                            saAssets.Add((string)obj);
+                            saAssets.Add((string)assetName);
                         }
 
                         cookieCounter += cursor;

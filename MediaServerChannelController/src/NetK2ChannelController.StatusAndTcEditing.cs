@@ -63,8 +63,8 @@ namespace MediaServerChannelController
             {
                 // The controller comes from the shared pool per channel index. A null result means
                 // no controller is available for that channel.
-                ISimplePlayerRecorder mSimplePlayerRecordController = ControllerPool.Instance.GetController(chanIndex);
-                if (mSimplePlayerRecordController == null)
+                ISimplePlayerRecorder playerRecorder = ControllerPool.Instance.GetController(chanIndex);
+                if (playerRecorder == null)
                 {
                     Log(LogType.Error, "[{0}] GetStatus -> Could not get ISimplePlayerRecorder interface", m_strServerName);
                     return false;
@@ -72,7 +72,7 @@ namespace MediaServerChannelController
 
                 // WaitForStatus compares this value with a plain string equality, so its exact
                 // spelling matters to callers.
-                status = mSimplePlayerRecordController.State;
+                status = playerRecorder.State;
 
                 return true;
             }
@@ -95,8 +95,8 @@ namespace MediaServerChannelController
 
             try
             {
-                ISimplePlayerRecorder mSimplePlayerRecordController = ControllerPool.Instance.GetController(chanIndex);
-                if (mSimplePlayerRecordController != null)
+                ISimplePlayerRecorder playerRecorder = ControllerPool.Instance.GetController(chanIndex);
+                if (playerRecorder != null)
                 {
                     string volumeName;
                     string binName;
@@ -106,7 +106,7 @@ namespace MediaServerChannelController
                     {
                         int clipCount;
                         int megabyteCount;
-                        ((ISimpleController)mSimplePlayerRecordController).GetStorage(volumeName, out clipCount, out megabyteCount, ref timeRemaining);
+                        ((ISimpleController)playerRecorder).GetStorage(volumeName, out clipCount, out megabyteCount, ref timeRemaining);
                         ret = true;
                     }
                 }
@@ -198,8 +198,8 @@ namespace MediaServerChannelController
 				{
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
@@ -207,7 +207,7 @@ namespace MediaServerChannelController
                 // The Pre and Post verbose lines stamp TickCount around the server call, so the
                 // time it took can be read from the log.
                 Log(LogType.Verbose, "[{0}] Pre AssetExists [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
-                bool ret = mMediaMgr.AssetExists(GetURI(strClip));
+                bool ret = mediaMgr.AssetExists(GetURI(strClip));
                 Log(LogType.Verbose, "[{0}] Post AssetExists [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
 				return ret;
 			}
@@ -241,15 +241,15 @@ namespace MediaServerChannelController
 
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 string propertyName = "markInStr";
                 Log(LogType.Verbose, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
-                object tcMarkIn = mMediaMgr.GetProperty(GetURI(strClip), propertyName);
+                object tcMarkIn = mediaMgr.GetProperty(GetURI(strClip), propertyName);
                 Log(LogType.Verbose, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
                 
                 
@@ -286,15 +286,15 @@ namespace MediaServerChannelController
 
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 string propertyName = "markOutStr";
                 Log(LogType.Verbose, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
-                object tcMarkOut = mMediaMgr.GetProperty(GetURI(strClip), propertyName);
+                object tcMarkOut = mediaMgr.GetProperty(GetURI(strClip), propertyName);
                 Log(LogType.Verbose, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
 
                 
@@ -332,15 +332,15 @@ namespace MediaServerChannelController
 
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 string propertyName = "videoCompressionType";
                 Log(LogType.Verbose, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
-                object compressionType = mMediaMgr.GetProperty(GetURI(strClip), propertyName);
+                object compressionType = mediaMgr.GetProperty(GetURI(strClip), propertyName);
                 Log(LogType.Verbose, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
 
                 if (compressionType == null)
@@ -373,15 +373,15 @@ namespace MediaServerChannelController
 
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 string propertyName = "videoFormatStr";
                 Log(LogType.Verbose, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
-                object strClipVideoFormat = mMediaMgr.GetProperty(GetURI(strClip), propertyName);
+                object strClipVideoFormat = mediaMgr.GetProperty(GetURI(strClip), propertyName);
                 Log(LogType.Verbose, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, propertyName, System.Environment.TickCount);
 
                 if (strClipVideoFormat == null)
@@ -538,9 +538,9 @@ namespace MediaServerChannelController
                 }
 
                 //Async
-                IMediaMgr3 mMediaMgr = GetMediaMgrInterface() as IMediaMgr3;
+                IMediaMgr3 mediaMgr = GetMediaMgrInterface() as IMediaMgr3;
 
-                if (mMediaMgr == null)
+                if (mediaMgr == null)
                 {
                     return false;
                 }
@@ -548,7 +548,7 @@ namespace MediaServerChannelController
                 Log(LogType.Verbose, "[{0}] Pre InvokeRenameBin [{1}][{2}]\t{3}", m_strServerName, oldURI, newBin, System.Environment.TickCount);
                 // The rename runs asynchronously. idOp identifies the operation for the later
                 // status and close calls.
-                int idOp = mMediaMgr.InvokeRenameBin(GetBinFullURI(oldURI), newBin);
+                int idOp = mediaMgr.InvokeRenameBin(GetBinFullURI(oldURI), newBin);
                 Log(LogType.Verbose, "[{0}] Post InvokeRenameBin [{1}][{2}]\t{3}", m_strServerName, oldURI, newBin, System.Environment.TickCount);
 
                 int pctDone = 0;
@@ -556,7 +556,7 @@ namespace MediaServerChannelController
                 int numErrs = 0;
 
                 Log(LogType.Verbose, "[{0}] Pre GetAsyncStatus \t{1}", m_strServerName, System.Environment.TickCount);
-                mMediaMgr.GetAsyncStatus(idOp, out pctDone, out crntUri, out numErrs);
+                mediaMgr.GetAsyncStatus(idOp, out pctDone, out crntUri, out numErrs);
                 Log(LogType.Verbose, "[{0}] Post GetAsyncStatus [Percent Complete: {1}][Current Uri: {2}][Error Count: {3}]\t{4}", m_strServerName, pctDone, crntUri, numErrs, System.Environment.TickCount);
 
                 // This loop polls back to back until the server reports 100 percent. It leaves
@@ -564,7 +564,7 @@ namespace MediaServerChannelController
                 while (pctDone < 100)
                 {
                     Log(LogType.Verbose, "[{0}] Pre GetAsyncStatus \t{1}", m_strServerName, System.Environment.TickCount);
-                    mMediaMgr.GetAsyncStatus(idOp, out pctDone, out crntUri, out numErrs);
+                    mediaMgr.GetAsyncStatus(idOp, out pctDone, out crntUri, out numErrs);
                     Log(LogType.Verbose, "[{0}] Post GetAsyncStatus [Percent Complete: {1}][Current Uri: {2}][Error Count: {3}]\t{4}", m_strServerName, pctDone, crntUri, numErrs, System.Environment.TickCount);
                 }
 
@@ -573,7 +573,7 @@ namespace MediaServerChannelController
 
                 // CloseAsyncOp hands back the error lists. Any non-null list makes the rename
                 // count as failed, even if it reached 100 percent.
-                mMediaMgr.CloseAsyncOp(idOp, out errList, out errUriList);
+                mediaMgr.CloseAsyncOp(idOp, out errList, out errUriList);
 
                 if (errList != null || errUriList != null)
                 {
@@ -629,15 +629,15 @@ namespace MediaServerChannelController
 
             try
             {
-                IAppServer mAppServer = GetAppServerInterface();
-                if (mAppServer == null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer == null)
                 {
                     return false;
                 }
 
                 // A fresh channel status object is created on every call. The finally block always
                 // releases it.
-                chanStatus = mAppServer.CreateChanStatus(m_strAppName, chanIndex);
+                chanStatus = appServer.CreateChanStatus(m_strAppName, chanIndex);
                 if (chanStatus == null)
                 {
                     return false;
@@ -672,13 +672,13 @@ namespace MediaServerChannelController
 
             try
             {
-                IAppServer mAppServer = GetAppServerInterface();
-                if (mAppServer == null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer == null)
                 {
                     return false;
                 }
 
-                chanStatus = mAppServer.CreateChanStatus(m_strAppName, chanIndex);
+                chanStatus = appServer.CreateChanStatus(m_strAppName, chanIndex);
                 if (chanStatus == null)
                 {
                     return false;
@@ -718,14 +718,14 @@ namespace MediaServerChannelController
             MediaServerSdk.ConfigMgr.IConfigMgr configMgr = null;
             try
             {
-                IAppServer mAppServer = GetAppServerInterface();
-                if (mAppServer == null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer == null)
                 {
                     return false;
                 }
 
                 // The config manager is created per call and always released in the finally block.
-                configMgr = mAppServer.CreateConfigMgr(m_strAppName);
+                configMgr = appServer.CreateConfigMgr(m_strAppName);
 
                 if (configMgr == null)
                 {
@@ -756,13 +756,13 @@ namespace MediaServerChannelController
             MediaServerSdk.ConfigMgr.IConfigMgr configMgr = null;
             try
             {
-                IAppServer mAppServer = GetAppServerInterface();
-                if (mAppServer == null)
+                IAppServer appServer = GetAppServerInterface();
+                if (appServer == null)
                 {
 					return false;
                 }
 
-                configMgr = mAppServer.CreateConfigMgr(m_strAppName);
+                configMgr = appServer.CreateConfigMgr(m_strAppName);
 
                 if (configMgr == null)
                 {
@@ -952,14 +952,14 @@ namespace MediaServerChannelController
             ISimpleEditor editor = null;
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 Log(LogType.Verbose, "[{0}] Pre CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
-                editor = mMediaMgr.CreateEditor(GetURI(strClip));
+                editor = mediaMgr.CreateEditor(GetURI(strClip));
                 Log(LogType.Verbose, "[{0}] Post CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
 
                 if (editor == null)
@@ -997,14 +997,14 @@ namespace MediaServerChannelController
             ISimpleEditor editor = null;
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
                 Log(LogType.Verbose, "[{0}] Pre CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
-                editor = mMediaMgr.CreateEditor(GetURI(strClip));
+                editor = mediaMgr.CreateEditor(GetURI(strClip));
                 Log(LogType.Verbose, "[{0}] Post CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
 
                 if (editor == null)
@@ -1059,14 +1059,14 @@ namespace MediaServerChannelController
             ISimpleEditor editor = null;
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return "";
                 }
 
                 Log(LogType.Verbose, "[{0}] Pre CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
-                editor = mMediaMgr.CreateEditor(GetURI(strClip));
+                editor = mediaMgr.CreateEditor(GetURI(strClip));
                 Log(LogType.Verbose, "[{0}] Post CreateEditor [{1}]\t{2}", m_strServerName, strClip, System.Environment.TickCount);
 
                 if (editor == null)
@@ -1114,16 +1114,16 @@ namespace MediaServerChannelController
             ISimpleEditor editorToAdd = null;
             try
             {
-                IMediaMgr mMediaMgr = GetMediaMgrInterface();
-                if (mMediaMgr == null)
+                IMediaMgr mediaMgr = GetMediaMgrInterface();
+                if (mediaMgr == null)
                 {
                     return false;
                 }
 
-                editor = mMediaMgr.CreateEditor(GetURI(strClip));
+                editor = mediaMgr.CreateEditor(GetURI(strClip));
                 // Both editors are created before either is checked. The finally block closes
                 // whichever one exists.
-                editorToAdd = mMediaMgr.CreateEditor(GetURI(strClipToAdd));
+                editorToAdd = mediaMgr.CreateEditor(GetURI(strClipToAdd));
 
                 if (editor == null)
                 {

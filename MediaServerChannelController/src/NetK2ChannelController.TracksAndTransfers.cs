@@ -34,15 +34,15 @@ namespace MediaServerChannelController
                 // the boxed value is not an int, the cast throws and the method returns false.
                 string strKey = "lastTimecodeMask";
                 Log(LogType.RUNINFO, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
-                object obj = mediaMgr.GetProperty(GetURI(strClip), strKey);
+                object propertyValue = mediaMgr.GetProperty(GetURI(strClip), strKey);
                 Log(LogType.RUNINFO, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
 
-                if (obj == null)
+                if (propertyValue == null)
                     return false;
 
                 // An unboxing cast requires the boxed type to be exactly int; any other numeric
                 // type throws and ends up in the catch block.
-                nEndTime = (int)obj;
+                nEndTime = (int)propertyValue;
 
                 return true;
             }
@@ -69,16 +69,16 @@ namespace MediaServerChannelController
 
                 string strKey = "firstTimecodeMask";
                 Log(LogType.RUNINFO, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
-                object obj = mediaMgr.GetProperty(GetURI(strClip), strKey);
+                object propertyValue = mediaMgr.GetProperty(GetURI(strClip), strKey);
                 Log(LogType.RUNINFO, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
 
-                if (obj == null)
+                if (propertyValue == null)
                     return false;
 
                 TC tcVal = new TC(0);
                 // The int is reinterpreted bit for bit as uint. A negative value, for example -1,
                 // becomes 4294967295 before it reaches AssignTC.
-                tcVal.AssignTC((uint)(int)obj);
+                tcVal.AssignTC((uint)(int)propertyValue);
                 tcStartTime = tcVal;
 
                 return true;
@@ -104,14 +104,14 @@ namespace MediaServerChannelController
 
                 string strKey = "lastTimecodeMask";
                 Log(LogType.RUNINFO, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
-                object obj = mediaMgr.GetProperty(GetURI(strClip), strKey);
+                object propertyValue = mediaMgr.GetProperty(GetURI(strClip), strKey);
                 Log(LogType.RUNINFO, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
 
-                if (obj == null)
+                if (propertyValue == null)
                     return false;
 
                 TC tcVal = new TC(0);
-                tcVal.AssignTC((uint)(int)obj);
+                tcVal.AssignTC((uint)(int)propertyValue);
                 tcEndTime = tcVal;
 
                 return true;
@@ -426,17 +426,17 @@ namespace MediaServerChannelController
                     if (m_xfrQueue == null)
                         throw new Exception("No Clip Store Comm");
 
-                    object obj;
+                    object propertyValue;
 
                     m_xfrQueue.GetXfrItemProperty(token,     // token
                                                   "state",   // property_name
-                                                  out obj);  // property_data
+                                                  out propertyValue);  // property_data
 
-                    if (obj != null)
+                    if (propertyValue != null)
                     {
                         // State values 0, 1 and 2 are queued, in progress and done. Value 3, value
                         // 4 and anything else unknown map to error states.
-                        int nTransferState = int.Parse(obj.ToString());
+                        int nTransferState = int.Parse(propertyValue.ToString());
 
                         switch (nTransferState)
                         {
@@ -456,21 +456,21 @@ namespace MediaServerChannelController
                         {
                             m_xfrQueue.GetXfrItemProperty(token,     // token
                                                           "errorcode",   // property_name
-                                                          out obj);  // property_data
-                            errorCode = Convert.ToInt32(obj);
+                                                          out propertyValue);  // property_data
+                            errorCode = Convert.ToInt32(propertyValue);
                             return false;
                         }
                         else
                         {
                             m_xfrQueue.GetXfrItemProperty(token,     // token
                                                           "percentage",   // property_name
-                                                          out obj);  // property_data
-                            if (obj != null)
+                                                          out propertyValue);  // property_data
+                            if (propertyValue != null)
                             {
                                 // The percentage is parsed as an integer, so "42" gives 42.0. True
                                 // is returned only when a percentage is present. A null state or
                                 // percentage falls through to false with the error state and 0.
-                                percentage = int.Parse(obj.ToString());
+                                percentage = int.Parse(propertyValue.ToString());
                                 return true;
                             }
                         }
@@ -497,7 +497,7 @@ namespace MediaServerChannelController
 
         public string GetTranferPercentage(int token)
         {
-            object obj;
+            object propertyValue;
 
             // This returns the queue's raw percentage text without parsing it.
             if (m_xfrQueue == null)
@@ -505,9 +505,9 @@ namespace MediaServerChannelController
 
             m_xfrQueue.GetXfrItemProperty(token,     // token
                                           "percentage",   // property_name
-                                          out obj);  // property_data
+                                          out propertyValue);  // property_data
 
-            return obj == null ? string.Empty : obj.ToString();
+            return propertyValue == null ? string.Empty : propertyValue.ToString();
         }
 
         /// ############################
@@ -703,13 +703,13 @@ namespace MediaServerChannelController
 
                 string strKey = "numV";
                 Log(LogType.RUNINFO, "[{0}] Pre GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
-                object obj = mediaMgr.GetProperty(GetURI(strClip), strKey);
+                object propertyValue = mediaMgr.GetProperty(GetURI(strClip), strKey);
                 Log(LogType.RUNINFO, "[{0}] Post GetProperty [{1}][{2}]\t{3}", m_strServerName, strClip, strKey, System.Environment.TickCount);
 
-                if (obj == null)
+                if (propertyValue == null)
                     return false;
 
-                numV = (int)obj;
+                numV = (int)propertyValue;
 
                 return true;
             }

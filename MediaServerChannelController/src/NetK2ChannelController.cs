@@ -367,9 +367,9 @@ namespace MediaServerChannelController
                         mediaMgr.GetResultProperty(nResult, "name", nStartIndex, NUM_PER_POLL, out nGot, out clipProp);
                         Log(MediaServerChannelControllerGlobals.LogType.PERFORMANCE, "[{0}] Post GetResultProperty EnumerateBins\t{1}", m_strServerName, Environment.TickCount);
                         object[] objs = (object[])clipProp;
-                        foreach (object obj in objs)
+                        foreach (object binName in objs)
                         {
-                            saBins.Add((string)obj);
+                            saBins.Add((string)binName);
                         }
                         nStartIndex += nGot;
                     } while (nGot > 0 && nGot == NUM_PER_POLL);
@@ -459,9 +459,9 @@ namespace MediaServerChannelController
                         mediaMgr.GetResultProperty(nResult, "name", nStartIndex, NUM_PER_POLL, out nGot, out clipProp);
                         Log(MediaServerChannelControllerGlobals.LogType.PERFORMANCE, "[{0}] Post GetResultProperty EnumerateBins\t{1}", m_strServerName, Environment.TickCount);
                         object[] objs = (object[])clipProp;
-                        foreach (object obj in objs)
+                        foreach (object binName in objs)
                         {
-                            subBins.Add((string)obj);
+                            subBins.Add((string)binName);
                         }
                         nStartIndex += nGot;
                     } while (nGot > 0 && nGot == NUM_PER_POLL);
