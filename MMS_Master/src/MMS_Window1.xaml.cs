@@ -2950,8 +2950,8 @@ namespace MMS_Master
 
                 if (ind > 0)
                 {
-                    int pos2 = output.IndexOf("\r\n", ind);
-                    int len = pos2 - ind;
+                    int lineEnd = output.IndexOf("\r\n", ind);
+                    int len = lineEnd - ind;
                     if (len > 0 && len < 80)
                         ret = ret + output.Substring(ind, len);
                 }

@@ -81,20 +81,17 @@ namespace MMS_Master
 
         public virtual bool ContainsPage(Type page)
         {
-            var containsPage = _contentControl?.Content != null && _contentControl.Content.GetType() == page;
-            return containsPage;
+            return _contentControl?.Content != null && _contentControl.Content.GetType() == page;
         }
 
         public virtual bool ContainsPage(IPageBase page)
         {
-            var containsPage = _contentControl?.Content != null && _contentControl.Content.GetType() == page.GetType();
-            return containsPage;
+            return _contentControl?.Content != null && _contentControl.Content.GetType() == page.GetType();
         }
 
         public virtual bool ContainsPage(PageBase page)
         {
-            var containsPage = _contentControl?.Content != null && _contentControl.Content.GetType() == page.GetType();
-            return containsPage;
+            return _contentControl?.Content != null && _contentControl.Content.GetType() == page.GetType();
         }
     }
 

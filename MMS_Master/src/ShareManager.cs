@@ -421,13 +421,13 @@ namespace MMS_Master
             ManagementObject help_trustee = new ManagementClass(new ManagementPath("Win32_Trustee"), null);
             help_trustee["Domain"] = "CORP";
             help_trustee["Name"] = "HelpDesks";
-            help_trustee["SID"] = (object)someByteArray;
+            help_trustee["SID"] = someByteArray;
 
             //Now create a Win32_Trustee for Domain Admins
             ManagementObject admin_trustee = new ManagementClass(new ManagementPath("Win32_Trustee"), null);
             admin_trustee["Domain"] = "CORP";
             admin_trustee["Name"] = "Domain Admins";
-            admin_trustee["SID"] = (object)someByteArray;
+            admin_trustee["SID"] = someByteArray;
 
             //Create an ACE for the help_trustee
             ManagementObject help_trustee_ace = new ManagementClass(new ManagementPath("Win32_Ace"), null);

@@ -129,8 +129,7 @@ namespace MMS_Master
         private XmlNode GetItemInNode(XmlNode targetNode, string selectedMenuId)
         {
             string xpath = "Item[.='" + selectedMenuId + "']";
-            XmlNode foundNode = targetNode.SelectSingleNode(xpath);
-            return foundNode;
+            return targetNode.SelectSingleNode(xpath);
         }
 
         private bool ContainItem(string tab, string selectedMenuId)

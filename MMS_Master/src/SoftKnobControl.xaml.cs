@@ -129,7 +129,7 @@ namespace MMS_Master
                 Xdrag = 0;
                 Ydrag = 0;
                 control_value = 0;
-                KnobValue = (double)control_value;
+                KnobValue = control_value;
                 target_text.Text = Convert.ToString(control_value);
 
 
@@ -196,7 +196,7 @@ namespace MMS_Master
                     target_text.Text = Convert.ToString(control_value);
                     pXold = pX;
                     pYold = pY;
-                    KnobValue = (double)control_value;
+                    KnobValue = control_value;
                     target_text.Text = Convert.ToString(control_value);
                 }
         }
@@ -222,7 +222,7 @@ namespace MMS_Master
                    control_value = KnobValueMin;
                }
 
-               KnobValue = (double)control_value;
+               KnobValue = control_value;
                target_text.Text = Convert.ToString(control_value);
 
             }

@@ -117,7 +117,7 @@ namespace MMS_Master.CustomControls
                 
         public object KnobValue
         {
-            get { return (object)this.GetValue(KnobValueProperty); }
+            get { return this.GetValue(KnobValueProperty); }
             set { this.SetValue(KnobValueProperty, value); }
         }
                
@@ -183,7 +183,7 @@ namespace MMS_Master.CustomControls
 
         public object KnobTheme
         {
-            get { return (object)this.GetValue(KnobThemeProperty); }
+            get { return this.GetValue(KnobThemeProperty); }
             set { this.SetValue(KnobThemeProperty, value); }
         }
    
@@ -261,7 +261,7 @@ namespace MMS_Master.CustomControls
                     if (_type.Equals("eDPM"))
                     {
                         KnobImage = @"..\bitmaps\eDPM_Knob.png";
-                        KnobValueBackground = (SolidColorBrush)App.GetSolidColorBrushResource("eDPMPanelColor", "#FF623C21");
+                        KnobValueBackground = App.GetSolidColorBrushResource("eDPMPanelColor", "#FF623C21");
                     }
                 }
                 catch (Exception ex)
@@ -336,7 +336,7 @@ namespace MMS_Master.CustomControls
 				bool isDark = MMS_Window_Model.GetInstance().IsDarkTheme;
 				KnobImage = isDark ? @"..\bitmaps\SWR_Knob_grey.png" : @"..\bitmaps\SWR_Knob.png";
 
-                KnobValueBackground = (SolidColorBrush)App.GetSolidColorBrushResource("SWRPanelColor", "#FF232b36");
+                KnobValueBackground = App.GetSolidColorBrushResource("SWRPanelColor", "#FF232b36");
                 Interval = 1;
                 KeypadShowIsEnable = true;
 
@@ -392,7 +392,7 @@ namespace MMS_Master.CustomControls
 				bool isDark = MMS_Window_Model.GetInstance().IsDarkTheme;
 				KnobImage = isDark ? @"..\bitmaps\SWR_Knob_grey.png" : @"..\bitmaps\SWR_Knob.png";
                 KnobValueBackground =
-                    isDark ? (SolidColorBrush)App.GetSolidColorBrushResource("SWRPanelColor", "#FF252525") : (SolidColorBrush)new BrushConverter().ConvertFrom("#FF0A3734");
+                    isDark ? App.GetSolidColorBrushResource("SWRPanelColor", "#FF252525") : (SolidColorBrush)new BrushConverter().ConvertFrom("#FF0A3734");
             }
             catch (Exception ex)
             {
@@ -412,7 +412,7 @@ namespace MMS_Master.CustomControls
                 _Xdrag = 0;
                 _Ydrag = 0;
                 _control_value = 0;
-                SetCurrentValue(KnobValueProperty, (double)_control_value);
+                SetCurrentValue(KnobValueProperty, _control_value);
                 target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
             }
             catch (Exception ex)
@@ -499,7 +499,7 @@ namespace MMS_Master.CustomControls
                     target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
                     _pXold = _pX;
                     _pYold = _pY;
-                    SetCurrentValue(KnobValueProperty, (double)_control_value);
+                    SetCurrentValue(KnobValueProperty, _control_value);
                     target_text.SetCurrentValue(TextBlock.TextProperty, Convert.ToString(_control_value));
 
                 }
@@ -865,7 +865,7 @@ namespace MMS_Master.CustomControls
 			}
 			catch (Exception ex)
 			{
-				// The messagebox was removed to keep it from blowing up the app. TQR PID #352448.
+				// The messagebox was removed to keep it from blowing up the app.
 				LogManager.LogException(ex);
 
 				// But since this is an important piece of information, log it to the service log.
@@ -1334,7 +1334,7 @@ namespace MMS_Master.CustomControls
                 { }
                 else if (KnobValue.GetType() == typeof(uint) && KnobProperty.Property.GetType() == typeof(uint))
                 { }
-				else if (KnobValue.GetType() == typeof(double) && KnobProperty.Property.GetType() == typeof(int))  // PID#104722 fix
+				else if (KnobValue.GetType() == typeof(double) && KnobProperty.Property.GetType() == typeof(int))
 				{
 				  // The cast truncates toward zero: 2.9 gives 2, -2.9 gives -2.
 				  int localvalue = (int)value;

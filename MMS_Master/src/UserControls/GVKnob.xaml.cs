@@ -547,7 +547,7 @@ namespace MMS_Master.UserControls
         {
             // The wheel and keypad paths report an absolute value through DoubleToObjectConverter.
             var nConvert = new DoubleToObjectConverter();
-            var nValue = (object)nConvert.Convert(control_value, type, null, null);
+            var nValue = nConvert.Convert(control_value, type, null, null);
             KnobValueSet?.Invoke(this, nValue);
         }
 
@@ -555,7 +555,7 @@ namespace MMS_Master.UserControls
         {
             // The hardware path goes through the relative converter instead.
             var nConvert = new DoubleToObjectRelativeConverter();
-            var nValue = (object)nConvert.Convert(controlValue, type, null, null);
+            var nValue = nConvert.Convert(controlValue, type, null, null);
             KnobValueSet?.Invoke(this, nValue);
         }
 

@@ -980,7 +980,7 @@ namespace MMS_Master.ViewModels
             {
                 // Find returns the first entry with the ID, so a duplicate ID in the same list
                 // never shows up twice.
-                EmemSubLevelModel pri_model = match_pri.Find((x) => (int)x.EmemSubLevelID == i);
+                EmemSubLevelModel pri_model = match_pri.Find((x) => x.EmemSubLevelID == i);
                 if (pri_model != null)
                 {
                     match_final.Add(pri_model);
@@ -992,7 +992,7 @@ namespace MMS_Master.ViewModels
                     // have been detected through subLevelLists that are independent of emem state.
                     if (IsSplitMode)
                     {
-                        EmemSubLevelModel sec_model = match_sec.Find((x) => (int)x.EmemSubLevelID == i);
+                        EmemSubLevelModel sec_model = match_sec.Find((x) => x.EmemSubLevelID == i);
                         if (sec_model != null)
                         {
                             match_final.Add(sec_model);

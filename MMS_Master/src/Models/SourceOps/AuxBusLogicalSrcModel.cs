@@ -66,7 +66,7 @@ namespace MMS_Master.Models.SourceOps
                 {
                     // When the preview-primary ID is selected, the result depends on whether that
                     // mode is active.
-                    bool isPreviewPrimary = Convert.ToBoolean((object)SystemResources.Frame.FileIO.IsPreviewPrimaryActive.Property);
+                    bool isPreviewPrimary = Convert.ToBoolean(SystemResources.Frame.FileIO.IsPreviewPrimaryActive.Property);
                     // Inactive mode: the preview-primary source itself is left unchecked.
                     if (!isPreviewPrimary)
                     {

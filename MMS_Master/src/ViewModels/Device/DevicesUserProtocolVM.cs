@@ -485,8 +485,8 @@ namespace MMS_Master.ViewModels.Device
             // Packs the stored flag word as hex/text flag in bit 16 and the zero-based slot index
             // in the low 16 bits. Example: slot Tag 3 in hex mode gives (1 << 16) | 2 =
             // 0x00010002.
-            validHexorASCII = (UInt32)(tag << 16);
-            validHexorASCII = (UInt32)validHexorASCII | index;
+            validHexorASCII = tag << 16;
+            validHexorASCII = validHexorASCII | index;
 
             // Only the edited field takes the keyboard text. The other field is resent unchanged
             // from the model so that SetEMEMItem does not clear it.
@@ -657,8 +657,8 @@ namespace MMS_Master.ViewModels.Device
 
                 // Same packing as the keyboard path: hex/text flag in bit 16, slot index in the
                 // low 16 bits.
-                validHexorASCII = (UInt32)(validHexorASCII << 16);
-                validHexorASCII = (UInt32)validHexorASCII | index;
+                validHexorASCII = validHexorASCII << 16;
+                validHexorASCII = validHexorASCII | index;
 
                 emem.SetEMEMItem(index, commandHEX.Name, commandHEX.Command, validHexorASCII);
             }

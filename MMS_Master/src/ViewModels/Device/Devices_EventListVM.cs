@@ -1817,8 +1817,7 @@ namespace MMS_Master.ViewModels.Device
             object protocol = dev.Extra.ExternalDeviceAcquiredDeviceInfo.VtrIfProtocol.Property;
             object serialPort = dev.SerialPortNum.Property;
             object ipAddress = dev.OmnibusDeviceIPAddress.Property;
-            string result = (string)converter.Convert(new object[] { logicalName, machineControl, protocol, serialPort, ipAddress }, null, null, null);
-            return result;
+            return (string)converter.Convert(new object[] { logicalName, machineControl, protocol, serialPort, ipAddress }, null, null, null);
         }
 
         private void GetFolderListInMainThread()

@@ -391,7 +391,7 @@ namespace MMS_Master.ViewModels.Device
         {
             try
             {
-                IProperty tempIProp = SystemResources.Frame.SystemConfig.ClipStoreIPAddress as IProperty;
+                IProperty tempIProp = SystemResources.Frame.SystemConfig.ClipStoreIPAddress;
                 DeviceProperty tempProp = tempIProp as DeviceProperty;
                 tempProp.PropertyChanged += new PropertyChangedEventHandler(OnCSIPPropertyChanged);
             }
@@ -406,7 +406,7 @@ namespace MMS_Master.ViewModels.Device
         {
             try
             {
-                IProperty tempIProp = SystemResources.Frame.SystemConfig.ClipStoreIPAddress as IProperty;
+                IProperty tempIProp = SystemResources.Frame.SystemConfig.ClipStoreIPAddress;
                 DeviceProperty tempProp = tempIProp as DeviceProperty;
                 tempProp.PropertyChanged -= new PropertyChangedEventHandler(OnCSIPPropertyChanged);
             }

@@ -137,8 +137,7 @@ namespace MMS_Master.ViewModels.EngSetup
         /// </summary>
         public string FetchBoardMode(eScalerModeID modeVal)
         {
-            string boardMode = FetchBoardMode((int)modeVal);
-            return boardMode;
+            return FetchBoardMode((int)modeVal);
         }
 
         /// <summary>

@@ -132,8 +132,7 @@ namespace MMS_Master.ViewModels.EngSetup
         /// </summary>
         public string FetchBoardMode(eScalerModeID modeVal)
         {
-            var fetchScalerMode = FetchBoardMode((int) modeVal);
-            return fetchScalerMode;
+            return FetchBoardMode((int) modeVal);
         }
 
 		public string FetchBoardMode(int mode)
@@ -520,7 +519,7 @@ namespace MMS_Master.ViewModels.EngSetup
 							model.HorizontalOffset =
 								(Float) SystemResources.Frame.SetDefsEng[index].HorizontalOffset.Property;
 							model.VerticalOffset =
-								(short) Convert.ToInt16(SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property);
+								Convert.ToInt16(SystemResources.Frame.SetDefsEng[index].VerticalOffset.Property);
 							model.CropTop = (Float) SystemResources.Frame.SetDefsEng[index].CropTop.Property;
 							model.CropBottom = (Float) SystemResources.Frame.SetDefsEng[index].CropBottom.Property;
 							model.CropLeft = (Float) SystemResources.Frame.SetDefsEng[index].CropLeft.Property;

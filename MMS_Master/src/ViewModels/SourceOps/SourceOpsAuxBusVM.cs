@@ -872,7 +872,7 @@ namespace MMS_Master.ViewModels.SourceOps
 
         /// <summary>
         /// Updates the logical source list if there is any changes.
-        /// #15321 & #13779.  Circumvent keyboard lag.
+        /// Circumvent keyboard lag.
         /// </summary>
         public void UpdateLogicalSource(int selectedAuxBus)
         {
@@ -887,7 +887,7 @@ namespace MMS_Master.ViewModels.SourceOps
                     return;
                 }
 
-                //#13674.  When a virtual preview  Aux Bus is selected, automatically
+                //When a virtual preview  Aux Bus is selected, automatically
                 //make Logical sources visible.  Note there are no bindings tied
                 //to this rule.
                 if (AuxBusSourceListModel != null && AuxBusSourceListModel[selectedAuxBus].AuxBusType.Equals(SwitchedPreview))
@@ -915,7 +915,7 @@ namespace MMS_Master.ViewModels.SourceOps
         }
 
         /// <summary>
-        /// #15321 & #13779.  Circumvent keyboard lag.
+        /// Circumvent keyboard lag.
         /// </summary>
         private void UpdateLogicalSource()
         {
@@ -1015,7 +1015,7 @@ namespace MMS_Master.ViewModels.SourceOps
 
                 sb.Append(" 1 ");
 
-                //#13674.  When a virtual preview  Aux Bus is selected, automatically
+                //When a virtual preview  Aux Bus is selected, automatically
                 //make Logical sources visible.  Note there are no bindings tied
                 //to this rule.
                 if (AuxBusSourceListModel != null && AuxBusSourceListModel[selectedAuxBus].AuxBusType.Equals(SwitchedPreview))

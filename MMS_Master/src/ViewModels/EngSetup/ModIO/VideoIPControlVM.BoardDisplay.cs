@@ -648,26 +648,26 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private int GetBoardSFP_Offset(int systemIndex, int SFPNum)
         {
-            int num;
+            int sfpOffset;
             if (BoardType[currentVideoBoard] == ePhysicalResourceState.P_8x4_Missing)
             {
                 if (Is16x8)
                 {
-                    num = systemIndex - ((currentVideoBoard * numSFPsPer16x8Board) + 1);
+                    sfpOffset = systemIndex - ((currentVideoBoard * numSFPsPer16x8Board) + 1);
                 }
                 else
                 {
                     // With this 8x4 offset of 40, board 12 with 2 SFPs per board starts at
                     // 12*2+40+1 = 65, so system index 66 gives offset 1.
                     int startIndexOffset = 40;
-                    num = systemIndex - ((currentVideoBoard * numSFPsPer8x4Board) + startIndexOffset + 1);
+                    sfpOffset = systemIndex - ((currentVideoBoard * numSFPsPer8x4Board) + startIndexOffset + 1);
                 }
             }
             else
             {
-                num = SFPNum;
+                sfpOffset = SFPNum;
             }
-            return num;
+            return sfpOffset;
         }
 
         private void UpdateIPBoardListDisplays()

@@ -616,8 +616,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         {
             CollapsePopUps();
             // Display a keypad for IP address
-            IPAddress ipAddr = DisplayIPAddressKeyPad(caption, oldIp);
-            return ipAddr;
+            return DisplayIPAddressKeyPad(caption, oldIp);
         }
 
         /// <summary>
@@ -632,8 +631,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             if (!string.IsNullOrEmpty(oldPort))
                 strOldPort = oldPort.ToString();
             // Display keypad for port number
-            uint port = DisplayKeyPad(caption, strOldPort, false, defaultPort, ref useDefault);
-            return port;
+            return DisplayKeyPad(caption, strOldPort, false, defaultPort, ref useDefault);
         }
 
         /// <summary>

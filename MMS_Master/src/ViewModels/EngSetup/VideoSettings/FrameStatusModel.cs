@@ -177,8 +177,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 #region --- if (Convert.ToBoolean(SystemResources.Frame.SystemSwitcher.IsRefSignalPresent.Property)) ---
                 if (Convert.ToBoolean(SystemResources.Frame.SystemSwitcher.IsRefSignalPresent.Property))
                 {
-                    var returnValue = _strategy.GetFrameStatus();
-                    return returnValue;
+                    return _strategy.GetFrameStatus();
                 }
                 #endregion --- if (Convert.ToBoolean(SystemResources.Frame.SystemSwitcher.IsRefSignalPresent.Property)) ---
                 else

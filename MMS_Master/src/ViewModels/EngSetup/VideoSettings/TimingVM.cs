@@ -674,16 +674,16 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                 {
                     if (SystemResources.Frame.IsEnchilada)
                     {
-                        ObservableCollection<PhyRsrcItem> temp = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.ModularBoardStatus.ItemList;
-                        if (temp.Count > 0)
+                        ObservableCollection<PhyRsrcItem> boardStatus = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.ModularBoardStatus.ItemList;
+                        if (boardStatus.Count > 0)
                         {
                             // i + 1 > start means the zero-based input i is at or past the modular
                             // start. Modular boards hold four inputs each: for example, i = 167
                             // falls on board (167 − 160) / 4 = 1.
                             if (i + 1 > parent.startIndexModEnchiladaMustang)
                             {
-                                int boardnumber = (int)((i - parent.startIndexModEnchiladaMustang) / parent.numInputsPerBoard4);
-                                parent.PhysicalBNCInput[i].BoardPresent = ((temp[boardnumber].ResourceState == 1) ? "NotPresent" : "Present");
+                                int boardNumber = (i - parent.startIndexModEnchiladaMustang) / parent.numInputsPerBoard4;
+                                parent.PhysicalBNCInput[i].BoardPresent = ((boardStatus[boardNumber].ResourceState == (int)ePhysicalResourceState.NotPresent) ? "NotPresent" : "Present");
                             }
                             else
                             {
@@ -693,13 +693,13 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                     }
                     else if (SystemResources.Frame.IsSchooner)
                     {
-                        ObservableCollection<PhyRsrcItem> temp2 = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.ModularBoardStatus.ItemList;
-                        if (temp2.Count > 0)
+                        ObservableCollection<PhyRsrcItem> boardStatus = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.ModularBoardStatus.ItemList;
+                        if (boardStatus.Count > 0)
                         {
                             if (i + 1 > parent.startIndexModSchooner)
                             {
-                                int boardnumber2 = (int)((i - parent.startIndexModSchooner) / parent.numInputsPerBoard4);
-                                parent.PhysicalBNCInput[i].BoardPresent = ((temp2[boardnumber2].ResourceState == 1) ? "NotPresent" : "Present");
+                                int boardNumber = (i - parent.startIndexModSchooner) / parent.numInputsPerBoard4;
+                                parent.PhysicalBNCInput[i].BoardPresent = ((boardStatus[boardNumber].ResourceState == (int)ePhysicalResourceState.NotPresent) ? "NotPresent" : "Present");
                             }
                             else
                             {
@@ -711,40 +711,40 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                     {
                         if (i < SystemResources.Frame.ResourceModel.NumberOfVideoIOInput16x8)
                         {
-                            ObservableCollection<PhyRsrcItem> temp3 = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_16x8.ItemList;
-                            if (temp3.Count > 0)
+                            ObservableCollection<PhyRsrcItem> boardStatus = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_16x8.ItemList;
+                            if (boardStatus.Count > 0)
                             {
                                 // 16x8 boards hold 16 inputs each, so for example input 20 is on
                                 // board 1.
-                                int boardnumber3 = i / parent.numInputsPerBoard16;
-                                parent.PhysicalBNCInput[i].BoardPresent = ((temp3[boardnumber3].ResourceState == 1) ? "NotPresent" : "Present");
+                                int boardNumber = i / parent.numInputsPerBoard16;
+                                parent.PhysicalBNCInput[i].BoardPresent = ((boardStatus[boardNumber].ResourceState == (int)ePhysicalResourceState.NotPresent) ? "NotPresent" : "Present");
                             }
 
                         }
                         else if (i < SystemResources.Frame.ResourceModel.NumberOfVideoIOInput16x8 + SystemResources.Frame.ResourceModel.NumberOfVideoIOInput8x4)
                         {
-                            ObservableCollection<PhyRsrcItem> temp4 = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ItemList;
-                            if (temp4.Count > 0)
+                            ObservableCollection<PhyRsrcItem> boardStatus = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ItemList;
+                            if (boardStatus.Count > 0)
                             {
 
                                 // Slapshot has no 16x8 section, so its 8x4 boards are counted from
                                 // input 0. The other frames count from the modular start.
-                                int boardnumber4 = parent.IsSlapshot ? (i / parent.numInputsPerBoard8) : ((i - parent.startIndexModEnchiladaMustang) / parent.numInputsPerBoard8);
-                                parent.PhysicalBNCInput[i].BoardPresent = ((temp4[boardnumber4].ResourceState == 1) ? "NotPresent" : "Present");
+                                int boardNumber = parent.IsSlapshot ? (i / parent.numInputsPerBoard8) : ((i - parent.startIndexModEnchiladaMustang) / parent.numInputsPerBoard8);
+                                parent.PhysicalBNCInput[i].BoardPresent = ((boardStatus[boardNumber].ResourceState == (int)ePhysicalResourceState.NotPresent) ? "NotPresent" : "Present");
                             }
 
                         }
                         else
                         {
-                            ObservableCollection<PhyRsrcItem> temp5 = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ItemList;
-                            if (temp5.Count > 0)
+                            ObservableCollection<PhyRsrcItem> boardStatus = (ObservableCollection<PhyRsrcItem>)SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ItemList;
+                            if (boardStatus.Count > 0)
                             {
                                 // Media ports follow the 16x8 and 8x4 inputs one per entry, and a
                                 // port counts as present only with a 12G converter or IO SD 3G SDI
                                 // board.
                                 int mediaport_boardID = i - (SystemResources.Frame.ResourceModel.NumberOfVideoIOInput16x8 + SystemResources.Frame.ResourceModel.NumberOfVideoIOInput8x4);
-                                parent.PhysicalBNCInput[i].BoardPresent = ((temp5[mediaport_boardID].ResourceState == (int)ePhysicalResourceState.Converter12G)
-                                || (temp5[mediaport_boardID].ResourceState == (int)ePhysicalResourceState.IOSD3GSDI)) ? "Present" : "NotPresent";
+                                parent.PhysicalBNCInput[i].BoardPresent = ((boardStatus[mediaport_boardID].ResourceState == (int)ePhysicalResourceState.Converter12G)
+                                || (boardStatus[mediaport_boardID].ResourceState == (int)ePhysicalResourceState.IOSD3GSDI)) ? "Present" : "NotPresent";
                             }
                         }
                     }
@@ -2536,7 +2536,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                             }
                         }
                     }
-                    else if (MMS_Master.Utility.Commons.IsBoardStatusIPtypeBoard((ePhysicalResourceState)boardType))
+                    else if (MMS_Master.Utility.Commons.IsBoardStatusIPtypeBoard(boardType))
                     {
                         // BoardNumber below num16x8Boards means the source sits on a 16x8 board.
                         // That list is indexed directly by the zero-based SelectedSource.
@@ -2815,7 +2815,7 @@ namespace MMS_Master.ViewModels.EngSetup.VideoSettings
                             }
                         }
                     }
-                    else if (MMS_Master.Utility.Commons.IsBoardStatusIPtypeBoard((ePhysicalResourceState)boardType))
+                    else if (MMS_Master.Utility.Commons.IsBoardStatusIPtypeBoard(boardType))
                     {
                         if (parent.IsMustangOrSalsa && (this.BoardNumber < num16x8Boards))
                         {
