@@ -22,7 +22,7 @@ namespace MMS_Master.Pages
             bool bPolarity = true;
 
             // The designer shows a fixed placeholder instead of querying the localization data.
-            if ((bool)SystemResources.IsInDesignMode)
+            if (SystemResources.IsInDesignMode)
             {
                 return "Value";
             }
@@ -166,7 +166,7 @@ namespace MMS_Master.Pages
         {
             try
             {
-                if ((bool)SystemResources.IsInDesignMode)
+                if (SystemResources.IsInDesignMode)
                 {
                     return "Value";
                 }

@@ -74,7 +74,7 @@ namespace MMS_Master.Pages
             {
               if (Frame.ME[selectedME].Mode.Property != null)
               {
-                SelectedMode = Convert.ToInt16(Frame.ME[selectedME].Mode.Property as object);
+                SelectedMode = Convert.ToInt16(Frame.ME[selectedME].Mode.Property);
               }
               else
               {
@@ -388,7 +388,7 @@ namespace MMS_Master.Pages
     {
       if (Frame.ME[SelectedME].Mode.Property != null)
       {
-        SelectedMode = Convert.ToInt16(Frame.ME[SelectedME].Mode.Property as object);
+        SelectedMode = Convert.ToInt16(Frame.ME[SelectedME].Mode.Property);
 
         // Order matters: secondary assignment must be checked before primary/secondary keyer
         // enabling reads it. The layered flags refreshed below come after the program-output
@@ -421,7 +421,7 @@ namespace MMS_Master.Pages
       {
         foreach (MixEffectBase me in Frame.ME)
         {
-          if (me.Mode.Property != null && (Convert.ToInt16(me.Mode.Property as object)).Equals((short)3))
+          if (me.Mode.Property != null && (Convert.ToInt16(me.Mode.Property)).Equals((short)3))
             me.Mode.Property = 0; // PRGM Force Normal Mode       
         }
       }
@@ -431,7 +431,7 @@ namespace MMS_Master.Pages
       {
         foreach (MixEffectBase me in Frame.ME)
         {
-          if (me.Mode.Property != null && (Convert.ToInt16(me.Mode.Property as object)).Equals((short)1))
+          if (me.Mode.Property != null && (Convert.ToInt16(me.Mode.Property)).Equals((short)1))
             me.Mode.Property = 0; // PRGM Force Normal Mode       
         }
       }
@@ -598,7 +598,7 @@ namespace MMS_Master.Pages
       
 
       // return proper bit based on power
-      return (power < array.Length) ? (bool)array[power] : false;
+      return (power < array.Length) ? array[power] : false;
     }
 
     #endregion Public Function
@@ -727,7 +727,7 @@ namespace MMS_Master.Pages
         // IsEnable
         if (Frame.ME[i].IsEnabled.Property != null)
         {
-          MEListModel[i].IsEnabled = Convert.ToBoolean(Frame.ME[i].IsEnabled.Property as object);
+          MEListModel[i].IsEnabled = Convert.ToBoolean(Frame.ME[i].IsEnabled.Property);
         }
       }
     }
@@ -741,7 +741,7 @@ namespace MMS_Master.Pages
       // Avatar
       if (Frame.ME[SelectedME].MEAvatar.Property != null)
       {
-        int avatar = Convert.ToInt16(Frame.ME[SelectedME].MEAvatar.Property as object);
+        int avatar = Convert.ToInt16(Frame.ME[SelectedME].MEAvatar.Property);
         eMEincarnation mEAvatar = (eMEincarnation)Enum.ToObject(typeof(eMEincarnation), avatar);
 
         for (int i = 0; i < SecAssignListModel.Count; i++)
@@ -751,7 +751,7 @@ namespace MMS_Master.Pages
           // A keyer avatar of -1 disables the row. Rows past this ME's keyer count stay enabled.
           if (i < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property != null)
           {
-            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property as object) == -1) ? false : true;
+            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property) == -1) ? false : true;
           }
 
           SecAssignListModel[i].IsEnabled = isEnable;
@@ -773,7 +773,7 @@ namespace MMS_Master.Pages
       {
         if (Frame.ME[SelectedME].Keyers[j].LevelAssign.Property != null)
         {
-          meAssign = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].LevelAssign.Property as object);
+          meAssign = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].LevelAssign.Property);
           enum_assign = (eMEPartitionType)Enum.ToObject(typeof(eMEPartitionType), meAssign);
 
           if (enum_assign.Equals(eMEPartitionType.Primary))
@@ -805,7 +805,7 @@ namespace MMS_Master.Pages
       // Avatar
       if (Frame.ME[SelectedME].MEAvatar.Property != null)
       {
-        int avatar = Convert.ToInt16(Frame.ME[SelectedME].MEAvatar.Property as object);
+        int avatar = Convert.ToInt16(Frame.ME[SelectedME].MEAvatar.Property);
         eMEincarnation mEAvatar = (eMEincarnation)Enum.ToObject(typeof(eMEincarnation), avatar);
 
         for (int i = 0; i < PriKeyerListModel.Count; i++)
@@ -826,7 +826,7 @@ namespace MMS_Master.Pages
 
           if (i < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property != null)
           {
-            isKeyAvatarEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property as object) == -1) ? false : true;
+            isKeyAvatarEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property) == -1) ? false : true;
           }
 
           PriKeyerListModel[i].IsEnabled = (isEnablePri && isKeyAvatarEnable);
@@ -847,7 +847,7 @@ namespace MMS_Master.Pages
         if (Frame.ME[SelectedME].Keyers[j].SplitAssign.Property != null)
         {
           bool isChecked = false;
-          int keyVis = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].SplitAssign.Property as object);
+          int keyVis = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].SplitAssign.Property);
           eMEPartitionType eKeyVis = (eMEPartitionType)Enum.ToObject(typeof(eMEPartitionType), keyVis);
           
           // checking both U/S & D/S
@@ -886,7 +886,7 @@ namespace MMS_Master.Pages
 
           if (i < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property != null)
           {
-            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property as object) == -1) ? false : true;
+            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property) == -1) ? false : true;
           }
 
           PgmOutAListModel[i].IsEnabled = isEnable;
@@ -900,7 +900,7 @@ namespace MMS_Master.Pages
           bool isEnable = true;
           if (i < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property != null)
           {
-            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property as object) == -1) ? false : true;
+            isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[i].KeyerAvatar.Property) == -1) ? false : true;
           }
 
           PgmOutAListModel[i].IsEnabled = isEnable;
@@ -918,12 +918,12 @@ namespace MMS_Master.Pages
         {
           if (Frame.ME[SelectedME].Keyers[j].SplitAssign.Property != null)
           {
-            int data = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].SplitAssign.Property as object);
+            int data = Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].SplitAssign.Property);
             eMEPartitionType enum_data = (eMEPartitionType)Enum.ToObject(typeof(eMEPartitionType), data);
             bool isEnable = true;
             if (j < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property != null)
             {
-              isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property as object) == -1) ? false : true;
+              isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property) == -1) ? false : true;
             }
             PgmOutAListModel[i].IsEnabled = GetKeyerPrimary(enum_data) && isEnable;
             PgmOutBListModel[i].IsEnabled = GetKeyerPrimary(enum_data) && isEnable;
@@ -935,7 +935,7 @@ namespace MMS_Master.Pages
             bool isEnable = true;
             if (j < Frame.ME[SelectedME].Keyers.Count && Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property != null)
             {
-              isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property as object) == -1) ? false : true;
+              isEnable = (Convert.ToInt16(Frame.ME[SelectedME].Keyers[j].KeyerAvatar.Property) == -1) ? false : true;
             }
             PgmOutAListModel[i].IsEnabled = isEnable;
             PgmOutBListModel[i].IsEnabled = isEnable;
@@ -1060,10 +1060,10 @@ namespace MMS_Master.Pages
             && Frame.ME[SelectedME].PGMOutputs[2].Enable.Property != null
             && Frame.ME[SelectedME].PGMOutputs[3].Enable.Property != null)
         {
-          SetPGMOutChecked(PgmOutAListModel, "A", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[0].Enable.Property as object));
-          SetPGMOutChecked(PgmOutBListModel, "B", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[1].Enable.Property as object));
-          SetPGMOutChecked(PgmOutCListModel, "C", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[2].Enable.Property as object));
-          SetPGMOutChecked(PgmOutDListModel, "D", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[3].Enable.Property as object));
+          SetPGMOutChecked(PgmOutAListModel, "A", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[0].Enable.Property));
+          SetPGMOutChecked(PgmOutBListModel, "B", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[1].Enable.Property));
+          SetPGMOutChecked(PgmOutCListModel, "C", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[2].Enable.Property));
+          SetPGMOutChecked(PgmOutDListModel, "D", Convert.ToInt16(Frame.ME[SelectedME].PGMOutputs[3].Enable.Property));
         }
       }
       else if (SelectedMode.Equals(3))
@@ -1074,10 +1074,10 @@ namespace MMS_Master.Pages
           && Frame.ME[SelectedME].Partitions[1].PGMOutputs[0].Enable.Property != null
           && Frame.ME[SelectedME].Partitions[1].PGMOutputs[1].Enable.Property != null)
         {
-          SetPGMOutChecked(PgmOutAListModel, "A", Convert.ToInt16(Frame.ME[SelectedME].Partitions[0].PGMOutputs[0].Enable.Property as object));
-          SetPGMOutChecked(PgmOutBListModel, "B", Convert.ToInt16(Frame.ME[SelectedME].Partitions[0].PGMOutputs[1].Enable.Property as object));
-          SetPGMOutChecked(PgmOutCListModel, "C", Convert.ToInt16(Frame.ME[SelectedME].Partitions[1].PGMOutputs[0].Enable.Property as object));
-          SetPGMOutChecked(PgmOutDListModel, "D", Convert.ToInt16(Frame.ME[SelectedME].Partitions[1].PGMOutputs[1].Enable.Property as object));
+          SetPGMOutChecked(PgmOutAListModel, "A", Convert.ToInt16(Frame.ME[SelectedME].Partitions[0].PGMOutputs[0].Enable.Property));
+          SetPGMOutChecked(PgmOutBListModel, "B", Convert.ToInt16(Frame.ME[SelectedME].Partitions[0].PGMOutputs[1].Enable.Property));
+          SetPGMOutChecked(PgmOutCListModel, "C", Convert.ToInt16(Frame.ME[SelectedME].Partitions[1].PGMOutputs[0].Enable.Property));
+          SetPGMOutChecked(PgmOutDListModel, "D", Convert.ToInt16(Frame.ME[SelectedME].Partitions[1].PGMOutputs[1].Enable.Property));
         }
       }
     }
@@ -1119,8 +1119,8 @@ namespace MMS_Master.Pages
       if (Frame.ME[SelectedME].Partitions[0].IsLayered.Property != null
         && Frame.ME[SelectedME].Partitions[1].IsLayered.Property != null)
       {
-        LayeredPri = Convert.ToBoolean(Frame.ME[SelectedME].Partitions[0].IsLayered.Property as object);
-        LayeredSec = Convert.ToBoolean(Frame.ME[SelectedME].Partitions[1].IsLayered.Property as object);
+        LayeredPri = Convert.ToBoolean(Frame.ME[SelectedME].Partitions[0].IsLayered.Property);
+        LayeredSec = Convert.ToBoolean(Frame.ME[SelectedME].Partitions[1].IsLayered.Property);
       }
 
       // when Primary/Secondary IsLayered changes, Program out text should be changes too

@@ -210,7 +210,6 @@ namespace MMS_Master.Pages
             // enable and reset loops use the same test so their indices stay aligned.
             for (int Loop = 0; Loop < SystemResources.Frame.ME.Count; ++Loop)
             {
-                // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
                 if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
@@ -516,7 +515,6 @@ namespace MMS_Master.Pages
         {
             for (int Loop = 0; Loop < SystemResources.Frame.ME.Count; ++Loop)
             {
-                // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
                 if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
@@ -724,7 +722,7 @@ namespace MMS_Master.Pages
                     CPLHelper.GetKeyerID(subdelegation.DID, out channel, out meindex, true);
                 }
                 MixEffectBase me = SystemResources.Frame.ME[channel];
-                IKeyer keyerBase = (IKeyer)SystemResources.Frame.ME[channel].Keyers[meindex];
+                IKeyer keyerBase = SystemResources.Frame.ME[channel].Keyers[meindex];
 
                 MasterKeyer = keyerBase;
                 MasterME = me;
@@ -800,7 +798,6 @@ namespace MMS_Master.Pages
         {
             for (int Loop = 0; Loop < SystemResources.Frame.ME.Count; ++Loop)
             {
-                // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
                 if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
@@ -824,7 +821,6 @@ namespace MMS_Master.Pages
         {
             for (int Loop = 0; Loop < SystemResources.Frame.ME.Count; ++Loop)
             {
-                // Jira ben-447
                 // don't show the BMES ME's if system is not enabled for BMES
                 if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[Loop].DID > 0x02000004)
                     break;
@@ -962,7 +958,6 @@ namespace MMS_Master.Pages
             {
                 for (int count = 0; count < SystemResources.Frame.ME.Count; count++)
                 {
-                    // Jira ben-447
                     // don't show the BMES ME's if system is not enabled for BMES
                     if (!MMS_Window_Model.GetInstance().EnableBMESub && (int)SystemResources.Frame.ME[count].DID > 0x02000004)
                         break;

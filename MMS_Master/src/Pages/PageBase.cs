@@ -4470,8 +4470,7 @@ namespace MMS_Master.Pages
                     auxLink.State.ResetState();
                 }
 
-                var l = SystemResources.Frame.MultipleBusLink.BusLink;
-                l.State.ResetState();
+                SystemResources.Frame.MultipleBusLink.BusLink.State.ResetState();
             }
             catch (Exception ex)
             {

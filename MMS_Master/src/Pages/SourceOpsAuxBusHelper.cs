@@ -27,33 +27,33 @@ namespace MMS_Master.Pages
         public static Visibility GetAuxBusVisibility(string auxBusType, bool statusPair, bool statusVideKey, string auxName)
         {
             Visibility auxBusSrcVisibility = Visibility.Visible;
-            var flag = true;
+            var isVisible = true;
 
             if (auxBusType.Equals("BKey") || auxBusType.Equals("BVideo"))
             {
                 if (statusPair.Equals(false))
                 {
-                    flag = false;
+                    isVisible = false;
                 }
 
                 else if (auxBusType.Equals("BKey") && statusVideKey.Equals(false))
                 {
-                    flag = false;
+                    isVisible = false;
                 }
 
                 else if (auxBusType.Equals("BVideo") && statusVideKey.Equals(true))
                 {
-                    flag = false;
+                    isVisible = false;
                 }
 
                 else
                 {
-                    flag = true;
+                    isVisible = true;
                 }
             }
     
            
-            if (flag.Equals(false))
+            if (isVisible.Equals(false))
             {
                 auxBusSrcVisibility = Visibility.Collapsed;
             }

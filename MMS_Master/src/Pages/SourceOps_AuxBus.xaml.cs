@@ -786,23 +786,23 @@ namespace MMS_Master.Pages
                 // SwitchedPreview as it was.
                 if (sourceID == ViewModel.PreviewPrimaryID)
                 {
-                    fileIO.IsPreviewPrimaryActive.Property = (Object)true;
+                    fileIO.IsPreviewPrimaryActive.Property = true;
                 }
                 else
                 {
-                    fileIO.IsPreviewPrimaryActive.Property = (Object)false;
+                    fileIO.IsPreviewPrimaryActive.Property = false;
 
                     // A source that is not an ME re-entry source still clears
                     // IsPreviewPrimaryActive, but it does not change SwitchedPreview.
                     if (ViewModel.IsMEReentrySources(sourceID))
-                        fileIO.SwitchedPreview.Property = (Object)sourceID;
+                        fileIO.SwitchedPreview.Property = sourceID;
 
                 }
             }
             else if (source.AuxBusType.Equals(ViewModel.PreviewPrimary))
             {
                 // The preview-primary bus takes the ID directly, with no transition.
-                fileIO.PreviewPrimary.Property = (Object)sourceID;
+                fileIO.PreviewPrimary.Property = sourceID;
             }
             else
             {
@@ -863,7 +863,7 @@ namespace MMS_Master.Pages
                                 // The new key state is the opposite of the view model's IsVideoKey
                                 // for the selected bus, not of the device property. The two must
                                 // agree for the press to flip the state.
-                                auxBusSrc.AuxBusIsVideoKey.Property = (Object)!ViewModel.AuxBusSourceListModel[this.ViewModel.SelectedAuxBusSource].IsVideoKey;
+                                auxBusSrc.AuxBusIsVideoKey.Property = !ViewModel.AuxBusSourceListModel[this.ViewModel.SelectedAuxBusSource].IsVideoKey;
                                 // The rebuilt ID, not the list position, is what gets queued as
                                 // the selected source.
                                 OnUpdateSelectedAuxBusSource(newAuxBusID);
@@ -904,7 +904,7 @@ namespace MMS_Master.Pages
                     {
                         //send the opposite value to enable or disable
                         bool bOn = Convert.ToBoolean(SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].YUVCorrection.On.Property);
-                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].YUVCorrection.On.Property = (Object)!bOn;
+                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].YUVCorrection.On.Property = !bOn;
                     }
                 }
             }
@@ -922,13 +922,13 @@ namespace MMS_Master.Pages
                     // state are left as they are.
                     Percent defPercent = new Percent(100.0f);
 
-                    avvk.YUVCorrection.LumaGain.Property = (Object)defPercent;
-                    avvk.YUVCorrection.LumaOffset.Property = (Object)0;
-                    avvk.YUVCorrection.ChromaGain.Property = (Object)defPercent;
-                    avvk.YUVCorrection.CbGain.Property = (Object)defPercent;
-                    avvk.YUVCorrection.CbOffset.Property = (Object)0;
-                    avvk.YUVCorrection.CrGain.Property = (Object)defPercent;
-                    avvk.YUVCorrection.CrOffset.Property = (Object)0;
+                    avvk.YUVCorrection.LumaGain.Property = defPercent;
+                    avvk.YUVCorrection.LumaOffset.Property = 0;
+                    avvk.YUVCorrection.ChromaGain.Property = defPercent;
+                    avvk.YUVCorrection.CbGain.Property = defPercent;
+                    avvk.YUVCorrection.CbOffset.Property = 0;
+                    avvk.YUVCorrection.CrGain.Property = defPercent;
+                    avvk.YUVCorrection.CrOffset.Property = 0;
                 }
             }
         }
@@ -956,7 +956,7 @@ namespace MMS_Master.Pages
                     // Tag must hold a boxed E_ColorCorrectorMode, which the surface property
                     // stores as an int. A button with no Tag is ignored.
                     E_ColorCorrectorMode newMode = (E_ColorCorrectorMode)button.Tag;
-                    SystemResources.Frame.Surface.ColorCorrectorMode.Property = (Object)(int)newMode;
+                    SystemResources.Frame.Surface.ColorCorrectorMode.Property = (int)newMode;
                 }
             }
             
@@ -973,7 +973,7 @@ namespace MMS_Master.Pages
                     {
                         //send the opposite value to enable or disable
                         bool bOn = Convert.ToBoolean(SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Red.On.Property);
-                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Red.On.Property = (Object)!bOn;
+                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Red.On.Property = !bOn;
                     }
                 }
             }
@@ -990,7 +990,7 @@ namespace MMS_Master.Pages
                     {
                         //send the opposite value to enable or disable
                         bool bOn = Convert.ToBoolean(SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Blue.On.Property);
-                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Blue.On.Property = (Object)!bOn;
+                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Blue.On.Property = !bOn;
                     }
                 }
             }
@@ -1007,7 +1007,7 @@ namespace MMS_Master.Pages
                     {
                         //send the opposite value to enable or disable
                         bool bOn = Convert.ToBoolean(SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Green.On.Property);
-                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Green.On.Property = (Object)!bOn;
+                        SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Green.On.Property = !bOn;
                     }
                 }
             }
@@ -1025,11 +1025,11 @@ namespace MMS_Master.Pages
                     // The reset values are the same for all three colours: gain 100 percent, lift
                     // and black 0 IRE, white 100 IRE, gamma 0 percent. The blue and green resets
                     // must be kept in step with this one.
-                    color.Gain.Property = (Object)new Percent(100.0f);
-                    color.Lift.Property = (Object)new IRE(0.0f);
-                    color.White.Property = (Object)new IRE(100.0f);
-                    color.Black.Property = (Object)new IRE(0.0f);
-                    color.Gamma.Property = (Object)new Percent(0.0f);
+                    color.Gain.Property = new Percent(100.0f);
+                    color.Lift.Property = new IRE(0.0f);
+                    color.White.Property = new IRE(100.0f);
+                    color.Black.Property = new IRE(0.0f);
+                    color.Gamma.Property = new Percent(0.0f);
                 }
             }
         }
@@ -1043,11 +1043,11 @@ namespace MMS_Master.Pages
                 {
                     ColorFunctionBlue color = SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Blue;
 
-                    color.Gain.Property = (Object)new Percent(100.0f);
-                    color.Lift.Property = (Object)new IRE(0.0f);
-                    color.White.Property = (Object)new IRE(100.0f);
-                    color.Black.Property = (Object)new IRE(0.0f);
-                    color.Gamma.Property = (Object)new Percent(0.0f);
+                    color.Gain.Property = new Percent(100.0f);
+                    color.Lift.Property = new IRE(0.0f);
+                    color.White.Property = new IRE(100.0f);
+                    color.Black.Property = new IRE(0.0f);
+                    color.Gamma.Property = new Percent(0.0f);
                 }
             }
         }
@@ -1061,11 +1061,11 @@ namespace MMS_Master.Pages
                 {
                     ColorFunctionGreen color = SystemResources.Frame.AuxBus.AuxBusesVVK[busIndex].RGBCorrection.Green;
 
-                    color.Gain.Property = (Object)new Percent(100.0f);
-                    color.Lift.Property = (Object)new IRE(0.0f);
-                    color.White.Property = (Object)new IRE(100.0f);
-                    color.Black.Property = (Object)new IRE(0.0f);
-                    color.Gamma.Property = (Object)new Percent(0.0f);
+                    color.Gain.Property = new Percent(100.0f);
+                    color.Lift.Property = new IRE(0.0f);
+                    color.White.Property = new IRE(100.0f);
+                    color.Black.Property = new IRE(0.0f);
+                    color.Gamma.Property = new Percent(0.0f);
                 }
             }
         }
@@ -1111,7 +1111,7 @@ namespace MMS_Master.Pages
                     // XOR flips only the bits set in the chosen E_ChangesApplyIndex value and
                     // keeps the rest. For example, a state of 5 (binary 101) XOR 1 gives 4 (binary
                     // 100), and pressing again restores 5.
-                    int newState = (int)(state ^ index);
+                    int newState = state ^ index;
                     changesApplyBlue.Property = newState;
                 }
             }
@@ -1147,7 +1147,7 @@ namespace MMS_Master.Pages
                 if (changesApplyBlue.Property != null)
                 {
                     int state = System.Convert.ToInt16(changesApplyBlue.Property);
-                    int newState = (int)(state ^ index);
+                    int newState = state ^ index;
                     changesApplyBlue.Property = newState;
                 }
             }
@@ -1503,7 +1503,7 @@ namespace MMS_Master.Pages
                     }
                     else
                     {
-                        prop.Property = (object)Value;                       
+                        prop.Property = Value;                       
                     }
                 }
                 else
@@ -1517,7 +1517,7 @@ namespace MMS_Master.Pages
                         // SetType is assigned before Property so that it is already in place when
                         // the new value is written.
                         prop.SetType = SharedEnums.E_Cpl2SetType.kValue;
-                        prop.Property = (Object)index;                       
+                        prop.Property = index;                       
                     }
                 }
 

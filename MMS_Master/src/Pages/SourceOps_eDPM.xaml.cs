@@ -641,13 +641,13 @@ namespace MMS_Master.Pages
                 int switchID;
                 int id;
                 CPLHelper.GetChannelID(prop.DID, out switchID, out id);
-                int switchID1;
-                int id1;
-                CPLHelper.GetChannelID(EDPMSourceOpsModel.Instance.MasterEDPMSource.DID, out switchID1, out id1);
+                int masterSwitchID;
+                int masterID;
+                CPLHelper.GetChannelID(EDPMSourceOpsModel.Instance.MasterEDPMSource.DID, out masterSwitchID, out masterID);
 
                 // Changes from other switches or channels are ignored, so only a back-source
                 // change on the channel that owns the current master source moves the selection.
-                if (switchID == switchID1 && id == id1)
+                if (switchID == masterSwitchID && id == masterID)
                 {
                     bool isBackSourceSelected = Convert.ToBoolean(prop.Property);
                     // The device reports whether the back source is selected, and this handler

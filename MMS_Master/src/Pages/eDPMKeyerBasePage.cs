@@ -38,25 +38,25 @@ namespace MMS_Master.Pages
                     // localization manager.
                     return "Value";
                 }
-                if (((object[])values)[0] != null &&
-                    ((object[])values)[1] != null &&
-                    ((object[])values)[2] != null &&
-                    ((object[])values)[3] != null)
+                if (values[0] != null &&
+                    values[1] != null &&
+                    values[2] != null &&
+                    values[3] != null)
                 {
                     string priority;
                     string para1, para2, para3, para4, para5, para6, para7, para8;
 
-                    if (!(((object[])values)[0] is short))
+                    if (!(values[0] is short))
                         return null;
 
                     // Only 1 and 0 are accepted in values[0]. Any other short, or a non-short,
                     // yields null.
-                    if (1 == (int)((short)((object[])values)[0]))
+                    if (1 == (int)((short)values[0]))
                     {
-                        if (!(((object[])values)[2] is uint))
+                        if (!(values[2] is uint))
                             return null;
 
-                        uint sec = (uint)((object[])values)[2];
+                        uint sec = (uint)values[2];
                         priority = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Sec").InnerText;
                         // The digit string is read at indexes 0 to 31, so it must be at least 32
                         // characters long. It is cut into eight groups of four characters, taken
@@ -84,11 +84,11 @@ namespace MMS_Master.Pages
                     }
                     else
                     {
-                        if (0 == (int)((short)((object[])values)[0]))
+                        if (0 == (int)((short)values[0]))
                         {
-                            if (!(((object[])values)[1] is uint))
+                            if (!(values[1] is uint))
                                 return null;
-                            uint pri = (uint)((object[])values)[1];
+                            uint pri = (uint)values[1];
                             // Same slicing as the sec branch above; only the source word and the
                             // label prefix differ.
                             priority = Localization.LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Pri").InnerText;
@@ -118,7 +118,7 @@ namespace MMS_Master.Pages
                     // order. The first match wins, so a channel found in slots 2 and 5 is shown as
                     // "<prefix> 2". A channel name not listed here, or a channel found in no slot,
                     // falls through to null.
-                    switch ((string)((object[])values)[3])
+                    switch ((string)values[3])
                     {
 
                         case "EDPM1Channel1":
@@ -445,7 +445,7 @@ namespace MMS_Master.Pages
                     // read the earlier value of knob to show in keypad
                     _currentKeypadKnob = sender as MMS_Knob_Control;
                     PageModel.MasterKnobControl = _currentKeypadKnob;
-                    Devices.IProperty selectedKnob = _currentKeypadKnob.KnobProperty as Devices.IProperty;
+                    Devices.IProperty selectedKnob = _currentKeypadKnob.KnobProperty;
                     _keypad.Type = "eDPM";
 
                     // A knob with no value opens no keypad and adds no subscription.
@@ -512,7 +512,7 @@ namespace MMS_Master.Pages
                 else
                 {
                     MMS_Knob_Control knob = (MMS_Knob_Control)sender;
-                    property = knob.KnobProperty as Devices.IProperty;
+                    property = knob.KnobProperty;
                     isKnobHardware = knob.IsKnobHardware;
                     // Only a knob sender becomes the master knob here; a keypad sender leaves it
                     // as set when the keypad was opened.
@@ -732,7 +732,7 @@ namespace MMS_Master.Pages
                     else
                     {
                         MMS_Knob_Control knob = (MMS_Knob_Control)sender;
-                        property = knob.KnobProperty as Devices.IProperty;
+                        property = knob.KnobProperty;
                         isKnobHardware = knob.IsKnobHardware;
                         if (PageModel.MasterKnobControl != knob)
                         {

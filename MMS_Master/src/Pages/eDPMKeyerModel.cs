@@ -541,7 +541,6 @@ namespace MMS_Master.Pages
                 }
                 AcquireMEList accQuireMEList = MMS_Master.SystemResources.Frame.ListCollection.AcquireMEList;
                 var accList = accQuireMEList.ItemList as ObservableCollection<Devices.MEAcquireResourceItem>;
-                //Fix: Internal-1216
                 int mainkeyerNumber = 5;
                 short[] incarState = null;
                 // The acquire list must have more than five entries before element 5 is read.
@@ -605,7 +604,6 @@ namespace MMS_Master.Pages
                 {
                     if (value == 0)
                     {
-                        //Fix: Internal-1216
                         if (incarState != null && index < incarState.Length)
                             return incarState[index] == 2;
                         else
@@ -620,7 +618,6 @@ namespace MMS_Master.Pages
                         return false;
                     else if (value == 1)
                     {
-                        //Fix: Internal-1216
                         if (incarState != null && index < incarState.Length)
                             return incarState[index] == 2;
                         else

@@ -40,7 +40,7 @@ namespace MMS_Master.Pages
                 Devices.IKeyer currentKey = args.Parameter as Devices.IKeyer;
 
                 // get the out put level property for the current key
-                Devices.IProperty prop = (Devices.IProperty)currentKey.LevelAssign;
+                Devices.IProperty prop = currentKey.LevelAssign;
 
                 // LevelAssign is treated as a two-state value, 0 for secondary and 1 for primary.
                 // Any other value is left unchanged.
@@ -73,8 +73,8 @@ namespace MMS_Master.Pages
                 // get the out put level property for the current key
                 Devices.IKeyer currentKey = args.Parameter as Devices.IKeyer;
 
-                Devices.IProperty keyerProg = (Devices.IProperty)currentKey.SplitAssign;
-                Devices.IProperty keyerLevel = (Devices.IProperty)currentKey.LevelAssign;
+                Devices.IProperty keyerProg = currentKey.SplitAssign;
+                Devices.IProperty keyerLevel = currentKey.LevelAssign;
 
                 int keyerProgramState = Convert.ToInt16(keyerProg.Property);
                 int keyerssecLevel = Convert.ToInt16(keyerLevel.Property);

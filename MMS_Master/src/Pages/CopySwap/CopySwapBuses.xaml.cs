@@ -765,9 +765,9 @@ namespace MMS_Master.Pages.CopySwap
             if (MeID > 5)   // split_8
             {
                 split_8 = true;
-                meAvatar = ((Devices.eDPM)SystemResources.Frame.EDPM[0]).MEAvatar as DeviceProperty;
+                meAvatar = SystemResources.Frame.EDPM[0].MEAvatar as DeviceProperty;
                 keyerAvatar = (SystemResources.Frame.EDPM[0].Channel[KeyerID]).KeyerAvatar as DeviceProperty;
-                isMeEAnabled = ((Devices.eDPM)SystemResources.Frame.EDPM[0]).IsEnabled;
+                isMeEAnabled = SystemResources.Frame.EDPM[0].IsEnabled;
                 MeID = 5;
             }
             else

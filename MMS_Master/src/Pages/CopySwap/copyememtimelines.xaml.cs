@@ -1196,7 +1196,7 @@ namespace MMS_Master.Pages.CopySwap
                                 // List positions are taken to equal register numbers. A register
                                 // beyond the list throws here, and the name stays unchanged.
                                 pos = Convert.ToInt32(CopyEMEMTimelineModel.Instance.MasterFromEMemName.RegisterID);
-                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[(int)pos];
+                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[pos];
                             }
                         }
                         else if (name.Contains("To"))
@@ -1204,7 +1204,7 @@ namespace MMS_Master.Pages.CopySwap
                             if (CopyEMEMTimelineModel.Instance.MasterToEMemName != null)
                             {
                                 pos = Convert.ToInt32(CopyEMEMTimelineModel.Instance.MasterToEMemName.RegisterID);
-                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[(int)pos];
+                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[pos];
                             }
                         }
                     }
@@ -1219,7 +1219,7 @@ namespace MMS_Master.Pages.CopySwap
                             if (CopyEMEMTimelineModel.Instance.MasterFromEMemName != null)
                             {
                                 pos = Convert.ToInt32(CopyEMEMTimelineModel.Instance.MasterFromEMemName.RegisterID);
-                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[(int)pos];
+                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[pos];
                             }
                         }
                         else if (name.Contains("To"))
@@ -1227,7 +1227,7 @@ namespace MMS_Master.Pages.CopySwap
                             if (CopyEMEMTimelineModel.Instance.MasterToEMemName != null)
                             {
                                 pos = Convert.ToInt32(CopyEMEMTimelineModel.Instance.MasterToEMemName.RegisterID);
-                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[(int)pos];
+                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[pos];
                             }
                         }
                     }
@@ -1721,14 +1721,14 @@ namespace MMS_Master.Pages.CopySwap
                             // register 150 leaves the name as it was.
                             if (regNum < ememNameList.Count)
                             {
-                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[(int)regNum];
+                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[regNum];
                             }
                         }//Setup for the destination group: "ToEffect_Params"
                         else if (name == "ToEffect_Params")
                         {
                             if (regNum < ememNameList.Count)
                             {
-                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[(int)regNum];
+                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[regNum];
                             }
                         }
                     }
@@ -1746,14 +1746,14 @@ namespace MMS_Master.Pages.CopySwap
                         {
                             if (regNum < ememNameList.Count)
                             {
-                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[(int)regNum];
+                                CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[regNum];
                             }
                         }//Setup for the destination group: "ToEffect_Params"
                         else if (name == "ToEffect_Params")
                         {
                             if (regNum < ememNameList.Count)
                             {
-                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[(int)regNum];
+                                CopyEMEMTimelineModel.Instance.MasterToEMemName = ememNameList[regNum];
                             }
                         }
                     }
@@ -1794,7 +1794,7 @@ namespace MMS_Master.Pages.CopySwap
                 // Uses the ME name list only; the eDPM list is not consulted here.
                 if (curRegItem < ememNameList.Count)
                 {
-                    CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[(int)curRegItem];
+                    CopyEMEMTimelineModel.Instance.MasterFromEMemName = ememNameList[curRegItem];
                 }
                 // FromRegNum is updated through SetDefaultReg only when the change arrives off the
                 // UI thread. It is queued at Send priority.

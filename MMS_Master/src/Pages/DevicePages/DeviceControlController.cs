@@ -258,8 +258,7 @@ namespace MMS_Master.Pages.DevicePages
                 return string.Empty;
             else
             {
-                string a = (string)converter.Convert(value, null, null, null);
-                return a;
+                return (string)converter.Convert(value, null, null, null);
             }
         }
 

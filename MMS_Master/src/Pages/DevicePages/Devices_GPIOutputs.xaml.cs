@@ -355,7 +355,7 @@ namespace MMS_Master.Pages.DevicePages
                 MMS_Check_Box btn = sender as MMS_Check_Box;
 
                 IProperty gpiOutput = (IProperty)btn.Tag;
-                gpiOutput.Property = btn.IsChecked.HasValue ? (bool?)(!btn.IsChecked) : null;
+                gpiOutput.Property = btn.IsChecked.HasValue ? !btn.IsChecked : null;
             }
             catch (Exception ex)
             {

@@ -386,7 +386,7 @@ namespace MMS_Master.Pages.DevicePages
                 // thread, the method re-posts itself without waiting.
                 if (Dispatcher != null && !Dispatcher.CheckAccess())
                 {
-                    Dispatcher.BeginInvoke((System.Windows.Threading.DispatcherPriority)System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetFolderListInMainThread));
+                    Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetFolderListInMainThread));
                 }
                 else
                 {
@@ -405,7 +405,7 @@ namespace MMS_Master.Pages.DevicePages
             {
                 if (Dispatcher != null && !Dispatcher.CheckAccess())
                 {
-                    Dispatcher.BeginInvoke((System.Windows.Threading.DispatcherPriority)System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetClipListInMainThread));
+                    Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetClipListInMainThread));
                 }
                 else
                 {
@@ -424,7 +424,7 @@ namespace MMS_Master.Pages.DevicePages
             {
                 if (Dispatcher != null && !Dispatcher.CheckAccess())
                 {
-                    Dispatcher.BeginInvoke((System.Windows.Threading.DispatcherPriority)System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetEventListInMainThread));
+                    Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, (Delegate)new GetListCallback(GetEventListInMainThread));
                 }
                 else
                 {

@@ -1333,7 +1333,7 @@ namespace MMS_Master.Pages.ME
             {
                 // Numbered from NumberOfMEPerFrame. With 5 MEs per frame, meID 5 gives "BME 1" and
                 // meID 6 gives "BME 2".
-                name = "BME " + ((int)(meID - Frame.Instance.ResourceModel.NumberOfMEPerFrame + 1)).ToString();
+                name = "BME " + (meID - Frame.Instance.ResourceModel.NumberOfMEPerFrame + 1).ToString();
             }
             return name;
             

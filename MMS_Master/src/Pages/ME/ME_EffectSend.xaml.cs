@@ -1002,7 +1002,7 @@ namespace MMS_Master.Pages.ME
 				// The sender's DID is ignored. Every suite and pool change is keyed by the Sys
 				// DID, so the factory sees one identity for all of them.
 				int did = (int)SystemResources.Frame.Sys.DID;
-				UIUpdateMessage msg = _uiUpdateMessageFactory.CreateTEPropertiesMessage(this, (int)did);
+				UIUpdateMessage msg = _uiUpdateMessageFactory.CreateTEPropertiesMessage(this, did);
 				UIUpdater.Instance.MessageQueue.Add(msg);
 			}
 		}

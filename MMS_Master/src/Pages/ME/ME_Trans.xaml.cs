@@ -221,7 +221,6 @@ namespace MMS_Master.Pages.ME
                         if(SystemResources.Frame.ME[meID].DID.Equals(me.DID))
                         {
                             ViewModel.MasterMEDID = ViewModel.MasterMEDID;
-                            //jira3282
                             UpdateMasterMEDID(ViewModel.MasterMEDID);
                             return;
                         }
@@ -283,13 +282,13 @@ namespace MMS_Master.Pages.ME
                     (Int32)SystemResources.Frame.ME[me__i].DID > 0x02000004)
                         return;
 
-                IProperty meIsEnable = SystemResources.Frame.ME[me__i].IsEnabled as IProperty;
+                IProperty meIsEnable = SystemResources.Frame.ME[me__i].IsEnabled;
                 meIsEnable.PropertyChanged += OnUpdateME;
 
-                IProperty meAvatar = SystemResources.Frame.ME[me__i].MEAvatar as IProperty;
+                IProperty meAvatar = SystemResources.Frame.ME[me__i].MEAvatar;
                 meAvatar.PropertyChanged += OnUpdateME;
 
-                IProperty meMode = SystemResources.Frame.ME[me__i].Mode as IProperty;
+                IProperty meMode = SystemResources.Frame.ME[me__i].Mode;
                 meMode.PropertyChanged += OnUpdateME;
             }
         }
@@ -306,13 +305,13 @@ namespace MMS_Master.Pages.ME
                     return;
 
                 //ME1 and ME2 don't update
-                IProperty meIsEnable = SystemResources.Frame.ME[me__i].IsEnabled as IProperty;
+                IProperty meIsEnable = SystemResources.Frame.ME[me__i].IsEnabled;
                 meIsEnable.PropertyChanged -= OnUpdateME;
 
-                IProperty meAvatar = SystemResources.Frame.ME[me__i].MEAvatar as IProperty;
+                IProperty meAvatar = SystemResources.Frame.ME[me__i].MEAvatar;
                 meAvatar.PropertyChanged -= OnUpdateME;
 
-                IProperty meMode = SystemResources.Frame.ME[me__i].Mode as IProperty;
+                IProperty meMode = SystemResources.Frame.ME[me__i].Mode;
                 meMode.PropertyChanged -= OnUpdateME;
             }
         }
@@ -337,28 +336,28 @@ namespace MMS_Master.Pages.ME
                     if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && keyer_i > 5)
                         break;
 
-                    IProperty keyFillSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Fill.ID as IProperty;
+                    IProperty keyFillSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Fill.ID;
                     keyFillSource.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyCutSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Cut.ID as IProperty;
+                    IProperty keyCutSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Cut.ID;
                     keyCutSource.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyInternalTransform = SystemResources.Frame.ME[me__i].Keyers[keyer_i].InternalTransform as IProperty;
+                    IProperty keyInternalTransform = SystemResources.Frame.ME[me__i].Keyers[keyer_i].InternalTransform;
                     keyInternalTransform.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyDefaultRate = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AutoTransitionRate as IProperty;
+                    IProperty keyDefaultRate = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AutoTransitionRate;
                     keyDefaultRate.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keySplitAssign = SystemResources.Frame.ME[me__i].Keyers[keyer_i].SplitAssign as IProperty;
+                    IProperty keySplitAssign = SystemResources.Frame.ME[me__i].Keyers[keyer_i].SplitAssign;
                     keySplitAssign.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyAirState = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AirState as IProperty;
+                    IProperty keyAirState = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AirState;
                     keyAirState.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyMEKeyChain = SystemResources.Frame.ME[me__i].Keyers[keyer_i].MEKeyChain as IProperty;
+                    IProperty keyMEKeyChain = SystemResources.Frame.ME[me__i].Keyers[keyer_i].MEKeyChain;
                     keyMEKeyChain.PropertyChanged += OnUpdateKeyers;
 
-                    IProperty keyAvatar = SystemResources.Frame.ME[me__i].Keyers[keyer_i].KeyerAvatar as IProperty;
+                    IProperty keyAvatar = SystemResources.Frame.ME[me__i].Keyers[keyer_i].KeyerAvatar;
                     keyAvatar.PropertyChanged += OnUpdateKeyers;
                 }
             }
@@ -380,28 +379,28 @@ namespace MMS_Master.Pages.ME
                     if(!MMS_Window_Model.GetInstance().Enable8KeyerSub && keyer_i > 5)
                         break;
 
-                    IProperty keyFillSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Fill.ID as IProperty;
+                    IProperty keyFillSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Fill.ID;
                     keyFillSource.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyCutSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Cut.ID as IProperty;
+                    IProperty keyCutSource = SystemResources.Frame.ME[me__i].Keyers[keyer_i].Sources.Near.Cut.ID;
                     keyCutSource.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyInternalTransform = SystemResources.Frame.ME[me__i].Keyers[keyer_i].InternalTransform as IProperty;
+                    IProperty keyInternalTransform = SystemResources.Frame.ME[me__i].Keyers[keyer_i].InternalTransform;
                     keyInternalTransform.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyDefaultRate = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AutoTransitionRate as IProperty;
+                    IProperty keyDefaultRate = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AutoTransitionRate;
                     keyDefaultRate.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keySplitAssign = SystemResources.Frame.ME[me__i].Keyers[keyer_i].SplitAssign as IProperty;
+                    IProperty keySplitAssign = SystemResources.Frame.ME[me__i].Keyers[keyer_i].SplitAssign;
                     keySplitAssign.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyAirState = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AirState as IProperty;
+                    IProperty keyAirState = SystemResources.Frame.ME[me__i].Keyers[keyer_i].AirState;
                     keyAirState.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyMEKeyChain = SystemResources.Frame.ME[me__i].Keyers[keyer_i].MEKeyChain as IProperty;
+                    IProperty keyMEKeyChain = SystemResources.Frame.ME[me__i].Keyers[keyer_i].MEKeyChain;
                     keyMEKeyChain.PropertyChanged -= OnUpdateKeyers;
 
-                    IProperty keyAvatar = SystemResources.Frame.ME[me__i].Keyers[keyer_i].KeyerAvatar as IProperty;
+                    IProperty keyAvatar = SystemResources.Frame.ME[me__i].Keyers[keyer_i].KeyerAvatar;
                     keyAvatar.PropertyChanged -= OnUpdateKeyers;
                 }
             }
@@ -421,25 +420,25 @@ namespace MMS_Master.Pages.ME
 
                 for (int partition_i = 0; partition_i < SystemResources.Frame.ME[me__i].Partitions.Count; partition_i++)
                 {
-                    IProperty meTransType = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionType as IProperty;
+                    IProperty meTransType = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionType;
                     meTransType.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty meMainRamp = SystemResources.Frame.ME[me__i].Partitions[partition_i].MainRamp as IProperty;
+                    IProperty meMainRamp = SystemResources.Frame.ME[me__i].Partitions[partition_i].MainRamp;
                     meMainRamp.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty meDefaultRate = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionRate as IProperty;
+                    IProperty meDefaultRate = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionRate;
                     meDefaultRate.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty mePresetBlack = SystemResources.Frame.ME[me__i].Partitions[partition_i].PresetBlackState as IProperty;
+                    IProperty mePresetBlack = SystemResources.Frame.ME[me__i].Partitions[partition_i].PresetBlackState;
                     mePresetBlack.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty mePVWTrans = SystemResources.Frame.ME[me__i].Partitions[partition_i].PvwTransOn as IProperty;
+                    IProperty mePVWTrans = SystemResources.Frame.ME[me__i].Partitions[partition_i].PvwTransOn;
                     mePVWTrans.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty meBkdChain = SystemResources.Frame.ME[me__i].Partitions[partition_i].MEBkdChain as IProperty;
+                    IProperty meBkdChain = SystemResources.Frame.ME[me__i].Partitions[partition_i].MEBkdChain;
                     meBkdChain.PropertyChanged += OnUpdatePartitionProperties;
 
-                    IProperty meTransElements = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionElements as IProperty;
+                    IProperty meTransElements = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionElements;
                     meTransElements.PropertyChanged += OnUpdatePartitionProperties;
                 }
             }
@@ -458,25 +457,25 @@ namespace MMS_Master.Pages.ME
 
                 for (int partition_i = 0; partition_i < SystemResources.Frame.ME[me__i].Partitions.Count; partition_i++)
                 {
-                    IProperty meTransType = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionType as IProperty;
+                    IProperty meTransType = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionType;
                     meTransType.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty meMainRamp = SystemResources.Frame.ME[me__i].Partitions[partition_i].MainRamp as IProperty;
+                    IProperty meMainRamp = SystemResources.Frame.ME[me__i].Partitions[partition_i].MainRamp;
                     meMainRamp.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty meDefaultRate = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionRate as IProperty;
+                    IProperty meDefaultRate = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionRate;
                     meDefaultRate.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty mePresetBlack = SystemResources.Frame.ME[me__i].Partitions[partition_i].PresetBlackState as IProperty;
+                    IProperty mePresetBlack = SystemResources.Frame.ME[me__i].Partitions[partition_i].PresetBlackState;
                     mePresetBlack.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty mePVWTrans = SystemResources.Frame.ME[me__i].Partitions[partition_i].PvwTransOn as IProperty;
+                    IProperty mePVWTrans = SystemResources.Frame.ME[me__i].Partitions[partition_i].PvwTransOn;
                     mePVWTrans.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty meBkdChain = SystemResources.Frame.ME[me__i].Partitions[partition_i].MEBkdChain as IProperty;
+                    IProperty meBkdChain = SystemResources.Frame.ME[me__i].Partitions[partition_i].MEBkdChain;
                     meBkdChain.PropertyChanged -= OnUpdatePartitionProperties;
 
-                    IProperty meTransElements = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionElements as IProperty;
+                    IProperty meTransElements = SystemResources.Frame.ME[me__i].Partitions[partition_i].TransitionElements;
                     meTransElements.PropertyChanged -= OnUpdatePartitionProperties;
                 }
             }
@@ -492,7 +491,7 @@ namespace MMS_Master.Pages.ME
 
                 for (int partition_i = 0; partition_i < SystemResources.Frame.ME[me__i].Partitions.Count; partition_i++)
                 {
-                    IProperty AutoTransInProcessProp = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionInProcess as IProperty;
+                    IProperty AutoTransInProcessProp = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionInProcess;
                     AutoTransInProcessProp.PropertyChanged += OnUpdateAutoTransInProcess;
                 }
             }
@@ -508,7 +507,7 @@ namespace MMS_Master.Pages.ME
 
                 for (int partition_i = 0; partition_i < SystemResources.Frame.ME[me__i].Partitions.Count; partition_i++)
                 {
-                    IProperty AutoTransInProcessProp = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionInProcess as IProperty;
+                    IProperty AutoTransInProcessProp = SystemResources.Frame.ME[me__i].Partitions[partition_i].AutoTransitionInProcess;
                     AutoTransInProcessProp.PropertyChanged -= OnUpdateAutoTransInProcess;
                 }
             }
@@ -527,7 +526,7 @@ namespace MMS_Master.Pages.ME
 
                 for (int background_i = 0; background_i < SystemResources.Frame.ME[me__i].Bkgds.Count; background_i++)
                 {
-                    IProperty bkgdSource = SystemResources.Frame.ME[me__i].Bkgds[background_i].Sources.Near.ID as IProperty;
+                    IProperty bkgdSource = SystemResources.Frame.ME[me__i].Bkgds[background_i].Sources.Near.ID;
                     bkgdSource.PropertyChanged += OnUpdateBackground;
                 }
             }
@@ -546,7 +545,7 @@ namespace MMS_Master.Pages.ME
 
                 for (int background_i = 0; background_i < SystemResources.Frame.ME[me__i].Bkgds.Count; background_i++)
                 {
-                    IProperty bkgdSource = SystemResources.Frame.ME[me__i].Bkgds[background_i].Sources.Near.ID as IProperty;
+                    IProperty bkgdSource = SystemResources.Frame.ME[me__i].Bkgds[background_i].Sources.Near.ID;
                     bkgdSource.PropertyChanged -= OnUpdateBackground;
                 }
             }
@@ -554,13 +553,13 @@ namespace MMS_Master.Pages.ME
 
         private void SubscribeToBkgdTransPosition()
         {
-            IProperty bkgdTransPosProp = SystemResources.Frame.Surface.BackgroundTransitionSelectorPosition as IProperty;
+            IProperty bkgdTransPosProp = SystemResources.Frame.Surface.BackgroundTransitionSelectorPosition;
             bkgdTransPosProp.PropertyChanged += OnUpdateBkgdTransPos;
         }
 
         private void UnSubscribeFromBkgdTransPosition()
         {
-            IProperty bkgdTransPosProp = SystemResources.Frame.Surface.BackgroundTransitionSelectorPosition as IProperty;
+            IProperty bkgdTransPosProp = SystemResources.Frame.Surface.BackgroundTransitionSelectorPosition;
             bkgdTransPosProp.PropertyChanged -= OnUpdateBkgdTransPos;
         }
         #region LogicalSrcList
@@ -592,7 +591,7 @@ namespace MMS_Master.Pages.ME
         /// </summary>
         private void SubscribeToVideoFrameRateChanged()
         {
-            IProperty systemConfigProp = SystemResources.Frame.SystemConfig.FrameVideoMode as IProperty;
+            IProperty systemConfigProp = SystemResources.Frame.SystemConfig.FrameVideoMode;
             systemConfigProp.PropertyChanged += VideoFrameRatePropertyChanged;
             // Called once with null arguments to load the current frame rate. The handler reads
             // neither argument.
@@ -601,7 +600,7 @@ namespace MMS_Master.Pages.ME
 
         private void UnSubscribeToVideoFrameRateChanged()
         {
-            IProperty systemConfigProp = SystemResources.Frame.SystemConfig.FrameVideoMode as IProperty;
+            IProperty systemConfigProp = SystemResources.Frame.SystemConfig.FrameVideoMode;
             systemConfigProp.PropertyChanged -= VideoFrameRatePropertyChanged;
         }
         
@@ -934,7 +933,7 @@ namespace MMS_Master.Pages.ME
             _currentKeypadKnob = sender as MMS_Knob_Control;
             PageModel.MasterKnobControl = _currentKeypadKnob;
 
-            IProperty property = _currentKeypadKnob.KnobProperty as IProperty;
+            IProperty property = _currentKeypadKnob.KnobProperty;
 
             // With no knob value the keypad does not open, but the knob stays set as the master
             // knob.
@@ -1143,7 +1142,7 @@ namespace MMS_Master.Pages.ME
                 CPLHelper.GetPartitionID((E_DID)ViewModel.MasterMEDID, out me, out partition);
                 // The rate shown comes from the master partition. Enter writes the result to every
                 // selected partition.
-                IProperty property = SystemResources.Frame.ME[me].Partitions[partition].AutoTransitionRate as IProperty;
+                IProperty property = SystemResources.Frame.ME[me].Partitions[partition].AutoTransitionRate;
 
                 if (property.Property != null)
                 {
@@ -1193,7 +1192,7 @@ namespace MMS_Master.Pages.ME
                         int keyerIndex = keyerModel.KeyIndex;
                         int me;
                         CPLHelper.GetMEID((E_DID)ViewModel.MasterMEDID, out me, true);
-                        IProperty property = SystemResources.Frame.ME[me].Keyers[keyerIndex].AutoTransitionRate as IProperty;
+                        IProperty property = SystemResources.Frame.ME[me].Keyers[keyerIndex].AutoTransitionRate;
 
                         if (property.Property != null)
                         {
@@ -1390,7 +1389,7 @@ namespace MMS_Master.Pages.ME
                 int partition, me;
                 CPLHelper.GetPartitionID((E_DID)ViewModel.MasterMEDID, out me, out partition);
                 IProperty property =
-                    SystemResources.Frame.ME[me].Partitions[partition].PvwTransOn as IProperty;
+                    SystemResources.Frame.ME[me].Partitions[partition].PvwTransOn;
                 if (property.Property != null && ViewModel.SelectedPartitionList.Count > 0)
                 {
                     bool isEnabled =

@@ -276,7 +276,7 @@ namespace MMS_Master.Pages.Router
                                 // match this array.
                                 byte[] data = BitConverter.GetBytes((Int16)RouterRMemModel.Instance.SelectedRegisterNumber);
                                 SwapByteOrder(ref data, 0, 1);
-                                CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMAutoRecallRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, (object)data, (short)2);
+                                CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMAutoRecallRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, data, (short)2);
                             }
                         }
 
@@ -352,11 +352,11 @@ namespace MMS_Master.Pages.Router
                 switch (RouterRMemModel.Instance.CurrentRMemMode)
                 {
                     case RMemMode.AutoRecall:
-                        CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMAutoRecallRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, (object)data, (short)2);
+                        CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMAutoRecallRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, data, (short)2);
                         break;
 
                     case RMemMode.Learn:
-                        CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMLearnRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, (object)data, (short)2);
+                        CplClient.CPLProvider.Instance.Command.SetEvent(SharedEnums.E_EID.RouterRMEMLearnRegister, ((Devices.CplParameters.DeviceBase)SystemResources.Frame.RtrSuite).DID, data, (short)2);
                         // Learn stores only one register. After the store the mode goes back to
                         // AutoRecall, so the next register press recalls instead of overwriting.
                         RouterRMemModel.Instance.CurrentRMemMode = RMemMode.AutoRecall;

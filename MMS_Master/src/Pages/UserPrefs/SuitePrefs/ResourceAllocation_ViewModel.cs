@@ -554,7 +554,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                         //and it can become out of step with the LUT list. The "AutoLUT_SuitePrefsSelection - 1" below is to avoid an exception,
                         //but may not be the best fix.
                         int index = (int)(AutoLUT_SuitePrefsSelection) - 1;
-                        string name = (string)LUTNameListSuitePref[index].EMEMName;
+                        string name = LUTNameListSuitePref[index].EMEMName;
                         SelectedSuitePrefsLutName = Commons.trimLutSelectionButtonText(Commons.buildLutButtonText((uint)(index + 1), name));
                     }
                 }
@@ -776,7 +776,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             }
             if (SystemResources.Frame.SurfaceCtlPoint.OutputHdrModeSel.Property != null)
             {
-                SystemResources.Frame.SurfaceCtlPoint.OutputHdrModeSel.Property = (short)index;
+                SystemResources.Frame.SurfaceCtlPoint.OutputHdrModeSel.Property = index;
             }
         }
 
@@ -791,7 +791,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
 
             if (SystemResources.Frame.SurfaceCtlPoint.OutputHdr10bitModeSel.Property != null)
             {
-                SystemResources.Frame.SurfaceCtlPoint.OutputHdr10bitModeSel.Property = (short)index;
+                SystemResources.Frame.SurfaceCtlPoint.OutputHdr10bitModeSel.Property = index;
             }
         }
         private void ExecCmdSetDynamicColorSpace(object sender)
@@ -804,7 +804,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
             }
             if (SystemResources.Frame.SurfaceCtlPoint.OutputHdrColorSpace.Property != null)
             {
-                SystemResources.Frame.SurfaceCtlPoint.OutputHdrColorSpace.Property = (short)index;
+                SystemResources.Frame.SurfaceCtlPoint.OutputHdrColorSpace.Property = index;
             }
         }
 
@@ -862,7 +862,7 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     i++;
                 }
                 MMS_Master.CustomControls.ChooseLut lutChooser = new CustomControls.ChooseLut(strList);
-                lutChooser.Tag = (Int32)1;
+                lutChooser.Tag = 1;
                 lutChooser.Owner = Application.Current.MainWindow;
                 // Modal dialog owned by the main window, so the selection below is read only after
                 // it closes.
@@ -899,15 +899,15 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 case eAppAllocation.APP_ALLOC_NONE:
                     return String.Empty;
                 case eAppAllocation.APP_ALLOC_AXTRAN:
-                    return (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/AuxTran") as System.Xml.XmlNode).InnerText;
+                    return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/AuxTran").InnerText;
                 case eAppAllocation.APP_ALLOC_VIDONLY:
-                    return (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/VidOnly") as System.Xml.XmlNode).InnerText;
+                    return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/VidOnly").InnerText;
                 case eAppAllocation.APP_ALLOC_VIDSIZE:
-                    return (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/VidSize") as System.Xml.XmlNode).InnerText;
+                    return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/VidSize").InnerText;
                 case eAppAllocation.APP_ALLOC_DEFOCUS:
-                    return (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/Defocus") as System.Xml.XmlNode).InnerText;
+                    return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/Defocus").InnerText;
                 case eAppAllocation.APP_ALLOC_DEFSIZE:
-                    return (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/DefSize") as System.Xml.XmlNode).InnerText;
+                    return LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ResourceAlloc/DefSize").InnerText;
                 case eAppAllocation.APP_ALLOC_BMEUNAVAIL:
                     return String.Empty;
                 default:
@@ -929,30 +929,30 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                 if (MEID == 4)
                 {
                     //last ME = dpm
-                    retString = (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ME") as System.Xml.XmlNode).InnerText + " " + MEID.ToString();
+                    retString = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ME").InnerText + " " + MEID.ToString();
                 }
                 else if (MEID != 3)
                 {
-                    retString = (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ME") as System.Xml.XmlNode).InnerText + " " + ((MEID + 1)).ToString();
+                    retString = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/ME").InnerText + " " + ((MEID + 1)).ToString();
                 }
                 else
                 {
-                    retString = (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/PGM") as System.Xml.XmlNode).InnerText;
+                    retString = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/UserSetups/SuitePrefs/PGM").InnerText;
                 }
 
                 // Parts other than 0 and 1 get no suffix.
                 if (Part == 0)
                 {
-                    retString = retString + " " + (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Pri") as System.Xml.XmlNode).InnerText;
+                    retString = retString + " " + LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Pri").InnerText;
                 }
                 else if (Part == 1)
                 {
-                    retString = retString + " " + (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Sec") as System.Xml.XmlNode).InnerText;
+                    retString = retString + " " + LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Sec").InnerText;
                 }
             }
             else //elliptical DPM
             {
-                retString = (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/eDPM") as System.Xml.XmlNode).InnerText + " " + (Part + 1).ToString();
+                retString = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/eDPM").InnerText + " " + (Part + 1).ToString();
             }
             return retString;
         }
@@ -973,48 +973,48 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
                     // label, then One and Three.
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.ePrimary) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/One") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/One").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK1) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Two") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Two").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK2) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Three") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Three").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK3) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Four") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Four").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK4) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Five") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Five").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK5) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Six") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Six").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK6) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Seven") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Seven").InnerText;
                     }
 
                     if (KeyerHelper.getPriorityEnabled(SystemResources.Frame.ME[meID], (int)eKeyerIndices.eDSK7) == partID)
                     {
-                        str += (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Eight") as System.Xml.XmlNode).InnerText;
+                        str += LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Eight").InnerText;
                     }
                 }
                 // With no matching keyer the result stays empty, with no K prefix.
                 if (!string.IsNullOrEmpty(str))
                 {
-                    retString = (LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/K") as System.Xml.XmlNode).InnerText + str;
+                    retString = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/K").InnerText + str;
                 }
             }
             return retString;

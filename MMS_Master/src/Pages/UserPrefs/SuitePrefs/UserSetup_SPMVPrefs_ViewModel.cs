@@ -707,8 +707,8 @@ namespace MMS_Master.Pages.UserPrefs.SuitePrefs
         public bool IsMUAcquireCheck(int index)
         {
             bool isSet = false;
-            MixEffectAssignmentList listMUs = SystemResources.Frame.ResourceAcquisition.MultiViewerResource as MixEffectAssignmentList;
-            MixEffectAssignmentList listMes = SystemResources.Frame.ResourceAcquisition.MixEffects as MixEffectAssignmentList;
+            MixEffectAssignmentList listMUs = SystemResources.Frame.ResourceAcquisition.MultiViewerResource;
+            MixEffectAssignmentList listMes = SystemResources.Frame.ResourceAcquisition.MixEffects;
             if (listMUs != null)
             {
                 foreach (PhysicalResourceAssignmentListItem item in listMUs.ItemList)

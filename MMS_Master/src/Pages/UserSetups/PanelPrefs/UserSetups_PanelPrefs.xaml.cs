@@ -122,7 +122,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     // Need to show a new page                    
                     CleanUpResources();
 
-                    IPageContainer pageContainer = (IPageContainer)childPages[pageNameToShow];
+                    IPageContainer pageContainer = childPages[pageNameToShow];
                     ShowPage(pageContainer);
                     // The name is recorded only after the page is shown. Reselecting the same tab
                     // is then a no-op, and a failed show is retried on the next attempt.

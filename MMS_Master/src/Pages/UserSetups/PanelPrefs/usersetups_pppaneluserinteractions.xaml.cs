@@ -1317,7 +1317,7 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                 // scrolls either before the ItemsControl has generated its visual children.
                 if (ViewModel.IsAutoScroll && ctrl != null)
                 {
-                    ItemsControl itemCtrl = ctrl as ItemsControl;
+                    ItemsControl itemCtrl = ctrl;
                     if ((itemCtrl != null) && (VisualTreeHelper.GetChildrenCount(itemCtrl) > 0))
                     {
                         // Exclude npon-existing CS view locations 
