@@ -109,7 +109,7 @@ namespace MMS_Master.Pages.EMEMTimeline
             int meIndex = 0;
             int keyerIndex = 0;
             // Localized keyer label, read once per rebuild and suffixed with a one-based number.
-            String oFeth = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Keyer").InnerText;
+            String keyerLabel = LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Common/Keyer").InnerText;
 
             for (int meCount = 0; meCount < SystemResources.Frame.ME.Count; meCount++)
             {
@@ -137,7 +137,7 @@ namespace MMS_Master.Pages.EMEMTimeline
                     // Keyer buses are one-based: keyer 0 is bus 1, labelled "Keyer 1", at list
                     // position 6.
                     keyerIndex = keyerCount + 1;
-                    MEListModel[meCount].SourceHold.Add(new SourceHoldModel(meIndex, keyerIndex, oFeth + " " + keyerIndex.ToString(), this, isMEEnabled));
+                    MEListModel[meCount].SourceHold.Add(new SourceHoldModel(meIndex, keyerIndex, keyerLabel + " " + keyerIndex.ToString(), this, isMEEnabled));
                 }
             }
         }

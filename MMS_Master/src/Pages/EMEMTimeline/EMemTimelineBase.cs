@@ -124,7 +124,7 @@ namespace MMS_Master.Pages.EMEMTimeline
             prop.PropertyChanged += VideoFrameRatePropertyChanged;
             // This call seeds FrameRate at once. The handler ignores its arguments, so passing
             // nulls is allowed. FrameRate is used in every SecFrame conversion on this page.
-            VideoFrameRatePropertyChanged(null, (PropertyChangedEventArgs)null);
+            VideoFrameRatePropertyChanged(null, null);
         }
 
         /// <summary>
@@ -1173,13 +1173,13 @@ namespace MMS_Master.Pages.EMEMTimeline
         {
             try
             {
-                short num = -1;
+                short step = -1;
 
                 byte type = Convert.ToByte(eKfGoToKfType.KfRelative);
 
                 // A relative step of -1 is FF FF, so the swap leaves it unchanged. The payload is
                 // { KfRelative type, 0xFF, 0xFF }.
-                byte[] param = BitConverter.GetBytes(num);
+                byte[] param = BitConverter.GetBytes(step);
                 SwapByteOrder(ref param, 0, 1);
                 byte[] totalParameter = { type, param[0], param[1] };
 
@@ -1202,13 +1202,13 @@ namespace MMS_Master.Pages.EMEMTimeline
             try
             {
                 
-                short num = 1;
+                short step = 1;
 
                 byte type = Convert.ToByte(eKfGoToKfType.KfRelative);
 
                 // A relative step of +1 is 01 00 from GetBytes and 00 01 after the swap, so the
                 // payload is { KfRelative type, 0x00, 0x01 }.
-                byte[] param = BitConverter.GetBytes(num);
+                byte[] param = BitConverter.GetBytes(step);
                 SwapByteOrder(ref param, 0, 1);
                 byte[] totalParameter = { type, param[0], param[1] };
 

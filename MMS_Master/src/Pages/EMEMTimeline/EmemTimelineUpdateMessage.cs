@@ -61,9 +61,9 @@ namespace MMS_Master.Pages.EMEMTimeline
                 SystemResources.Frame.MasterEMEMLevel.TimeCursorTime.Property != null)
             {
                 double totalLength = (Float)SystemResources.Frame.MasterEMEMLevel.CurrentEffectDuration.Property;
-                double cursors1 = (Float)SystemResources.Frame.MasterEMEMLevel.EditCursorTime.Property;
-                double cursors2 = (Float)SystemResources.Frame.MasterEMEMLevel.TimeCursorTime.Property;
-                this.TargetControl.ViewModel.SetTimelineRange(totalLength, cursors1, cursors2);
+                double editCursorTime = (Float)SystemResources.Frame.MasterEMEMLevel.EditCursorTime.Property;
+                double timeCursorTime = (Float)SystemResources.Frame.MasterEMEMLevel.TimeCursorTime.Property;
+                this.TargetControl.ViewModel.SetTimelineRange(totalLength, editCursorTime, timeCursorTime);
             }
             this.TargetControl.ViewModel.MasterLevel.Update();
         }

@@ -261,9 +261,9 @@ namespace MMS_Master.Pages.EMEMTimeline
 				// flag is stored on the calling thread.
 				if ((currDispatcher != null) && (!currDispatcher.CheckAccess()))
 					{
-					object[] oArray1 = new object[2] { allEnabledSubDelegated, currDispatcher };
+					object[] callbackArgs = new object[2] { allEnabledSubDelegated, currDispatcher };
 					currDispatcher.BeginInvoke(DispatcherPriority.Send,
-												new UpdateLevelColorStatusCallBack(this.UpdateLevelColor), level, oArray1);
+												new UpdateLevelColorStatusCallBack(this.UpdateLevelColor), level, callbackArgs);
 					}
 				else
 					{
@@ -288,8 +288,7 @@ namespace MMS_Master.Pages.EMEMTimeline
 
 		public int GetEMemIndex(EMemLevel level)
 			{
-			int index = SystemResources.Frame.EdpmLevels.IndexOf(level);
-			return index;
+			return SystemResources.Frame.EdpmLevels.IndexOf(level);
 			}
 
 		public ObservableCollection<EMemLevel> ViewableLevels

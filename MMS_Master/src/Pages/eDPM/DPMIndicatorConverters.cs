@@ -128,8 +128,7 @@ namespace MMS_Master.Pages.eDPM
                             // TRIANGLE and horizontal SAWTOOTH give the Tri text, "/", then the
                             // Saw text. An unhandled waveform yields null, which concatenates as
                             // empty, for example "/" followed by the Saw text.
-                            string strResult = GetWaveFormText(vertWaveForm) + "/" + GetWaveFormText(horzWaveForm);
-                            return strResult;
+                            return GetWaveFormText(vertWaveForm) + "/" + GetWaveFormText(horzWaveForm);
                         }
                         else
                         {

@@ -40,7 +40,7 @@ namespace MMS_Master.Pages.eDPM
                     {
                         Wipe wipe = (Wipe)values[0];
                         string wipeName = wipe.Name;
-                        Devices.eDPM modin = (Devices.eDPM)values[1];
+                        Devices.eDPM edpm = (Devices.eDPM)values[1];
 
                         // The names map to partitions in crossed pairs: P1 to index 1, P2 to 0, S1
                         // to 3 and S2 to 2. Keep this mapping when adding names. Any other wipe
@@ -50,19 +50,19 @@ namespace MMS_Master.Pages.eDPM
                         {
                             case "CW Partition P1":
                                 {
-                                    return modin.CWPartition[1].Wipe;
+                                    return edpm.CWPartition[1].Wipe;
                                 }
                             case "CW Partition P2":
                                 {
-                                    return modin.CWPartition[0].Wipe;
+                                    return edpm.CWPartition[0].Wipe;
                                 }
                             case "CW Partition S1":
                                 {
-                                    return modin.CWPartition[3].Wipe;
+                                    return edpm.CWPartition[3].Wipe;
                                 }
                             case "CW Partition S2":
                                 {
-                                    return modin.CWPartition[2].Wipe;
+                                    return edpm.CWPartition[2].Wipe;
                                 }
                         }
 

@@ -348,10 +348,10 @@ namespace MMS_Master.Pages.eDPM
                 // check below needs it to be one.
                 DeviceProperty pttnSource = (object)keyer.PresetPatternSource as DeviceProperty;
 
-                if ((object)pttnSource.Property != null)
+                if (pttnSource.Property != null)
                 {
                     // Convert.ToInt16 throws OverflowException for values outside -32768 to 32767.
-                    Int16 tempvalue = Convert.ToInt16((object)pttnSource.Property);
+                    Int16 tempvalue = Convert.ToInt16(pttnSource.Property);
 
                     eKeyerPstPttnSource wipeSource = (eKeyerPstPttnSource)System.Enum.ToObject(typeof(eKeyerPstPttnSource), tempvalue);
 
@@ -405,9 +405,9 @@ namespace MMS_Master.Pages.eDPM
                 Devices.KeyerBase keyer = (Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerID];
                 DeviceProperty pttnSource = (object)keyer.PresetPatternSource as DeviceProperty;
 
-                if ((object)pttnSource.Property != null)
+                if (pttnSource.Property != null)
                 {
-                    source = Convert.ToInt16((object)pttnSource.Property);
+                    source = Convert.ToInt16(pttnSource.Property);
                 }
             }
             else
@@ -421,9 +421,9 @@ namespace MMS_Master.Pages.eDPM
                 Devices.MixEffectBase evdpm = (Devices.MixEffectBase)SystemResources.Frame.EDPM[0];
 
                 DeviceProperty wipeSource = (object)evdpm.Partitions[partitionId].PartitionTransitionWipes[partTransWipeId].eWipeTransitionSource as DeviceProperty;
-                if ((object)wipeSource.Property != null)
+                if (wipeSource.Property != null)
                 {
-                    source = Convert.ToInt16((object)wipeSource.Property);
+                    source = Convert.ToInt16(wipeSource.Property);
                 }
             }
 
@@ -436,13 +436,13 @@ namespace MMS_Master.Pages.eDPM
             Devices.CPLHelper.GetMEID(wipeModel.WipePOUDID, out meId, true);
             // With no mode value yet, every generator stays enabled and only the final IsEnabled
             // check applies. Mode is always read from EDPM[0].
-            if ((object)((Devices.MixEffectBase)(SystemResources.Frame.EDPM[0])).Mode.Property != null)
+            if (((Devices.MixEffectBase)(SystemResources.Frame.EDPM[0])).Mode.Property != null)
             {
                 Devices.MixEffectBase ev = (Devices.MixEffectBase)SystemResources.Frame.EDPM[0];
 
                 // Parsing the property's text accepts an enum name or a number. Text that is
                 // neither makes Enum.Parse throw.
-                eMEModeType curMode = (eMEModeType)System.Enum.Parse(typeof(eMEModeType), ((object)ev.Mode.Property).ToString());
+                eMEModeType curMode = (eMEModeType)System.Enum.Parse(typeof(eMEModeType), ev.Mode.Property.ToString());
                 if (curMode.Equals(eMEModeType.kModePartition))
                 {
                     if (wipeModel.Type.Equals(E_WipePOUType.Partition))
@@ -476,11 +476,11 @@ namespace MMS_Master.Pages.eDPM
                         // The split assignment is read only when it is set. Part A rules out S1,
                         // S2 and U2, part B rules out P1, P2 and U1, and any other value leaves
                         // every generator as it is.
-                        if ((object)((Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId]).SplitAssign.Property != null)
+                        if (((Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId]).SplitAssign.Property != null)
                         {
                             Devices.KeyerBase kb = (Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId];
 
-                            eMEPartitionType keyerType = (eMEPartitionType)System.Enum.Parse(typeof(eMEPartitionType), ((object)kb.SplitAssign.Property).ToString());
+                            eMEPartitionType keyerType = (eMEPartitionType)System.Enum.Parse(typeof(eMEPartitionType), kb.SplitAssign.Property.ToString());
                             if (keyerType.Equals(eMEPartitionType.kMEPartA))
                             {
                                 if (generator.Equals(E_WipeGenerator.kWipeGenS1) || generator.Equals(E_WipeGenerator.kWipeGenS2) || generator.Equals(E_WipeGenerator.kWipeGenU2))
@@ -533,11 +533,11 @@ namespace MMS_Master.Pages.eDPM
             int meId;
             Devices.CPLHelper.GetMEID(wipeModel.WipePOUDID, out meId, true);
 
-            if ((object)((Devices.MixEffectBase)(SystemResources.Frame.EDPM[0])).Mode.Property != null)
+            if (((Devices.MixEffectBase)(SystemResources.Frame.EDPM[0])).Mode.Property != null)
             {
                 Devices.MixEffectBase ev = (Devices.MixEffectBase)SystemResources.Frame.EDPM[0];
 
-                eMEModeType curMode = (eMEModeType)System.Enum.Parse(typeof(eMEModeType), ((object)ev.Mode.Property).ToString());
+                eMEModeType curMode = (eMEModeType)System.Enum.Parse(typeof(eMEModeType), ev.Mode.Property.ToString());
                 if (curMode.Equals(eMEModeType.kModePartition))
                 {
                     if (wipeModel.Type.Equals(E_WipePOUType.Partition))
@@ -564,11 +564,11 @@ namespace MMS_Master.Pages.eDPM
 
                         Devices.CPLHelper.GetKeyerID(wipeModel.WipePOUDID, out meId, out keyerId, true);
 
-                        if ((object)((Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId]).SplitAssign.Property != null)
+                        if (((Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId]).SplitAssign.Property != null)
                         {
                             Devices.KeyerBase kb = (Devices.KeyerBase)SystemResources.Frame.EDPM[0].Channel[keyerId];
 
-                            eMEPartitionType keyerType = (eMEPartitionType)System.Enum.Parse(typeof(eMEPartitionType), ((object)kb.SplitAssign.Property).ToString());
+                            eMEPartitionType keyerType = (eMEPartitionType)System.Enum.Parse(typeof(eMEPartitionType), kb.SplitAssign.Property.ToString());
                             // Part A collapses S1 and S2 and part B collapses P1 and P2. Any other
                             // split value, or none, leaves all generators visible.
                             if (keyerType.Equals(eMEPartitionType.kMEPartA))

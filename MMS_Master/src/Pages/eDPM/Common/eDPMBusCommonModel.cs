@@ -153,14 +153,14 @@ namespace MMS_Master.Pages.eDPM.Common
                 IsCropEnabled = Convert.ToBoolean(propertyCropEnable.Property);
             }
 
-            // Update Enable Global Asssign (PCR#212754, #212744)
+            // Update Enable Global Asssign
             IProperty propertyGlobalAssignEnable = (SystemResources.Frame.EDPM[0].Channel[BusIndex] as KeyerBase).DPM.EnableGlobalAssign;
             if (propertyGlobalAssignEnable.Property != null)
             {
                 IsEnableGlobalAssign = Convert.ToBoolean(propertyGlobalAssignEnable.Property);
             }
 
-            // (PCR#210725) Update AssignLevel property
+            // Update AssignLevel property
             IProperty levelAssign = (SystemResources.Frame.EDPM[0].Channel[BusIndex] as KeyerBase).LevelAssign;
             if (levelAssign.Property != null)
             {
@@ -424,14 +424,14 @@ namespace MMS_Master.Pages.eDPM.Common
                 IsCropEnabled = Convert.ToBoolean(propertyCropEnable.Property);
             }
 
-            // Update Enable Full Roster (PCR#212736)
+            // Update Enable Full Roster
             IProperty propertyFullRoster = (SystemResources.Frame.EDPM[0] as MixEffectBase).Bkgds[BusIndex].DPM.EnableFullRoster;
             if (propertyFullRoster.Property != null)
             {
                 IsEnableFullRoster = Convert.ToBoolean(propertyFullRoster.Property);
             }
 
-            // Update Enable Global Assign (PCR#21273)
+            // Update Enable Global Assign
             IProperty propertyGlobalAssignEnable = (SystemResources.Frame.EDPM[0] as MixEffectBase).Bkgds[BusIndex].DPM.EnableGlobalAssign;
             if (propertyGlobalAssignEnable.Property != null)
             {

@@ -876,11 +876,11 @@ namespace MMS_Master.Pages.iDPM.Borderline
             SetAllCropEdge(Value, knobControl.IsKnobHardware, knobControl.IsValueIncrease);
           else
           {
-            if ((E_PID)knobControl.KnobProperty.PID == E_PID.PID_DPM_CROP_TOP)
+            if (knobControl.KnobProperty.PID == E_PID.PID_DPM_CROP_TOP)
             {
               SetVerticalCropEdge(Value, knobControl.IsKnobHardware, knobControl.IsValueIncrease);
           }
-            else if ((E_PID)knobControl.KnobProperty.PID == E_PID.PID_DPM_CROP_LEFT)
+            else if (knobControl.KnobProperty.PID == E_PID.PID_DPM_CROP_LEFT)
             {
               SetHorizontalCropEdge(Value, knobControl.IsKnobHardware, knobControl.IsValueIncrease);
             }
@@ -1018,12 +1018,12 @@ namespace MMS_Master.Pages.iDPM.Borderline
 
         if (i != 2)
         {
-          float v2 = (float)v;
+          float edgeValue = (float)v;
           if (i > 2)
-            v2 = (float)v * (float)-1;
+            edgeValue = (float)v * -1;
           // Each knob is switched to CPL_DIRECT before its value is written.
           knobs[i].Prop.SetType = E_Cpl2SetType.CPL_DIRECT;
-          knobs[i].Prop.Property = (Float)v2;
+          knobs[i].Prop.Property = (Float)edgeValue;
         }
 
       }
@@ -1060,13 +1060,13 @@ namespace MMS_Master.Pages.iDPM.Borderline
       }
       List<iDPMKnobBaseModel> knobs = ViewModel.KnobPanel.Knobs;
       // Slots 0 and 4 get the same value, with no sign flip.
-      float v2 = (float)v;
+      float edgeValue = (float)v;
       
         knobs[0].Prop.SetType = E_Cpl2SetType.CPL_DIRECT;
-        knobs[0].Prop.Property = (Float)v2;
+        knobs[0].Prop.Property = (Float)edgeValue;
    
         knobs[4].Prop.SetType = E_Cpl2SetType.CPL_DIRECT;
-        knobs[4].Prop.Property = (Float)v2;
+        knobs[4].Prop.Property = (Float)edgeValue;
    
     }
 
@@ -1080,13 +1080,13 @@ namespace MMS_Master.Pages.iDPM.Borderline
       }
       List<iDPMKnobBaseModel> knobs = ViewModel.KnobPanel.Knobs;
       // Slots 1 and 3 get the same value, with no sign flip.
-      float v2 = (float)v;
+      float edgeValue = (float)v;
 
       knobs[1].Prop.SetType = E_Cpl2SetType.CPL_DIRECT;
-      knobs[1].Prop.Property = (Float)v2;
+      knobs[1].Prop.Property = (Float)edgeValue;
 
       knobs[3].Prop.SetType = E_Cpl2SetType.CPL_DIRECT;
-      knobs[3].Prop.Property = (Float)v2;
+      knobs[3].Prop.Property = (Float)edgeValue;
 
     }
 

@@ -627,11 +627,10 @@ namespace MMS_Master.Pages.iDPM.Borderline
             {
                 if (prop.Property is Float)
                 {
-                    Float tmp = (Float)(object)prop.Property;
+                    Float fraction = (Float)prop.Property;
                     // The stored fraction is scaled to a percentage. A Float of 0.25 becomes
                     // Percent 25, and -1 becomes -100, the aspect knob's lower bound.
-                    Percent pc = new Percent((double)tmp * 100);
-                    return pc;
+                    return new Percent((double)fraction * 100);
                 }
             }
 

@@ -458,8 +458,7 @@ public class iDPMFilmThreadHoldParamModel : FilmParamGroupBaseModel
                 if (vidMode.Property != null)
                 {
                     Int32 intValue = Convert.ToInt32(prop.Property);
-                    CplClient.CycleSecFrame cycleSecFrame = new CplClient.CycleSecFrame(intValue, PageHelper.GetVideoFrameRate());
-                    return cycleSecFrame;
+                    return new CplClient.CycleSecFrame(intValue, PageHelper.GetVideoFrameRate());
                 }
             }
 

@@ -85,7 +85,7 @@ namespace MMS_Master.Pages.iDPM.FilmLook
             {
                 // Saved before the handlers are removed so that Subscribe can reopen the same tab
                 // on the next visit.
-                iDPMCommonModel.Instance.SelectedTab = (int)PouTabControl.SelectedIndex;
+                iDPMCommonModel.Instance.SelectedTab = PouTabControl.SelectedIndex;
                 // Detaches the selection-manager handlers of the open tab. Passing null means no
                 // tab gets attached.
                 TabChangedHelper(_POUTabContentManager.currentTab, null);

@@ -1100,9 +1100,9 @@ namespace MMS_Master.Pages.iDPM.Kurl
 
         private void OnExecuteAdjustPath(object sender, RoutedEventArgs e)
         {
-            var adjuatPathMessage = _uiUpdateMessageFactory.CreateAdjustPathMessage(this);
+            var adjustPathMessage = _uiUpdateMessageFactory.CreateAdjustPathMessage(this);
 
-            UIUpdater.Instance.MessageQueue.Add(adjuatPathMessage);
+            UIUpdater.Instance.MessageQueue.Add(adjustPathMessage);
         }
 
         /// <summary>

@@ -783,7 +783,7 @@ namespace MMS_Master.Pages.iDPM.Transform
 
         /// <summary>
         /// Hooks the QuadrantSource of each keyer on every ME. Without Enable8KeyerSub only the
-        /// first six keyers per ME are hooked: the seventh sees num equal to 6 and breaks. Each
+        /// first six keyers per ME are hooked: the seventh sees keyerCount equal to 6 and breaks. Each
         /// QuadrantSource must implement INotifyPropertyChanged, because the cast result is used
         /// directly.
         /// </summary>
@@ -791,14 +791,14 @@ namespace MMS_Master.Pages.iDPM.Transform
         {
             foreach (MixEffectBase ME in SystemResources.Frame.ME)
             {
-                int num = 0;
+                int keyerCount = 0;
                 foreach (IKeyer keyerf in ME.Keyers)
                 {
-                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && num > 5)
+                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && keyerCount > 5)
                     {
                         break;
                     }
-                    num++;
+                    keyerCount++;
                     INotifyPropertyChanged inpc = keyerf.QuadrantSource as INotifyPropertyChanged;
                     inpc.PropertyChanged += new PropertyChangedEventHandler(UpdateQuadrantSub);
                 }
@@ -815,14 +815,14 @@ namespace MMS_Master.Pages.iDPM.Transform
         {
             foreach (MixEffectBase ME in SystemResources.Frame.ME)
             {
-                int num = 0;
+                int keyerCount = 0;
                 foreach (IKeyer keyerf in ME.Keyers)
                 {
-                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && num > 5)
+                    if (!MMS_Window_Model.GetInstance().Enable8KeyerSub && keyerCount > 5)
                     {
                         break;
                     }
-                    num++;
+                    keyerCount++;
 
                     INotifyPropertyChanged inpc = keyerf.QuadrantSource as INotifyPropertyChanged;
                     inpc.PropertyChanged -= new PropertyChangedEventHandler(UpdateQuadrantSub);
@@ -865,16 +865,16 @@ namespace MMS_Master.Pages.iDPM.Transform
                     // into the ME's Keyers.
                     int keyerId = ((int)key) >> 4;
                     // This expression always evaluates to keyer mode 0.
-                    E_KeyerMode keyerMode = (E_KeyerMode)(((int)0x00 & 0x0f));
+                    E_KeyerMode keyerMode = (E_KeyerMode)(0x00 & 0x0f);
                     if ((int)meId >= SystemResources.Frame.ME.Count) return;
                     if (keyerId >= SystemResources.Frame.ME[(int)meId].Keyers.Count) return;
-                    IProperty pp = SystemResources.Frame.ME[(int)meId].Keyers[keyerId].QuadrantSource;
-                    object quadrantValue = pp == null ? null : pp.Property;
+                    IProperty quadrantSource = SystemResources.Frame.ME[(int)meId].Keyers[keyerId].QuadrantSource;
+                    object quadrantValue = quadrantSource == null ? null : quadrantSource.Property;
                     if (quadrantValue == null) return;
                     // The property must hold a boxed short; unboxing throws for any other type.
                     short quadrant = (short)quadrantValue;
-                    e4kSourceOffsetType e = (e4kSourceOffsetType)quadrant;
-                    string temp = string.Empty;
+                    e4kSourceOffsetType offsetType = (e4kSourceOffsetType)quadrant;
+                    string labelSuffix = string.Empty;
 
                     // All flags are cleared first so at most one ends up set. _1080p_2_2 and
                     // values outside the switch leave none set and an empty suffix on the label.
@@ -889,54 +889,54 @@ namespace MMS_Master.Pages.iDPM.Transform
                     IsCheckedQuadOffset3 = false;
                     IsCheckedQuadOffset4 = false;
 
-                    switch (e)
+                    switch (offsetType)
                     {
                         case e4kSourceOffsetType.e1:
                             IsCheckedQuad1 = true;
-                            temp = "-1-";
+                            labelSuffix = "-1-";
                             break;
                         case e4kSourceOffsetType.e2:
                             IsCheckedQuad2 = true;
-                            temp = "-2-";
+                            labelSuffix = "-2-";
                             break;
                         case e4kSourceOffsetType.e3:
                             IsCheckedQuad3 = true;
-                            temp = "-3-";
+                            labelSuffix = "-3-";
                             break;
                         case e4kSourceOffsetType.e4:
                             IsCheckedQuad4 = true;
-                            temp = "-4-";
+                            labelSuffix = "-4-";
                             break;
                         case e4kSourceOffsetType.Offset_1:
                             IsCheckedQuadOffset1 = true;
-                            temp = "-Offset 1-";
+                            labelSuffix = "-Offset 1-";
                             break;
                         case e4kSourceOffsetType.Offset_2:
                             IsCheckedQuadOffset2 = true;
-                            temp = "-Offset 2-";
+                            labelSuffix = "-Offset 2-";
                             break;
                         case e4kSourceOffsetType.Offset_3:
                             IsCheckedQuadOffset3 = true;
-                            temp = "-Offset 3-";
+                            labelSuffix = "-Offset 3-";
                             break;
                         case e4kSourceOffsetType.Offset_4:
                             IsCheckedQuadOffset4 = true;
-                            temp = "-Offset 4-";
+                            labelSuffix = "-Offset 4-";
                             break;
                         // _1080p_2_1 drives the IsChecked1080p4x1 flag.
                         case e4kSourceOffsetType._1080p_2_1:
                             IsChecked1080p4x1 = true;
                             // With IsSalsa the same offset types are labelled 2160p instead of
                             // 1080p.
-                            temp = IsSalsa ? "-2160p 2:1-" : "-1080p 2:1-";
+                            labelSuffix = IsSalsa ? "-2160p 2:1-" : "-1080p 2:1-";
                             break;
                         case e4kSourceOffsetType._1080p_1_1:
                             IsChecked1080p1x1 = true;
-                            temp = IsSalsa ? "-2160p 1:1-" : "-1080p 1:1-";
+                            labelSuffix = IsSalsa ? "-2160p 1:1-" : "-1080p 1:1-";
                             break;
                         case e4kSourceOffsetType._1080p_2_2: break;
                     }
-                    QuadrantId = Resources.IDPM_TRANSFORM_QUADRANT + Environment.NewLine + temp;
+                    QuadrantId = Resources.IDPM_TRANSFORM_QUADRANT + Environment.NewLine + labelSuffix;
                 }
             }
             catch (KeyNotFoundException) { }

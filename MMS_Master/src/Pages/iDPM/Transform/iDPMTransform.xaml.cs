@@ -312,10 +312,10 @@ namespace MMS_Master.Pages.iDPM.Transform
             foreach (MixEffectBase me in SystemResources.Frame.ME)
             {
                 int MEID;
-                int temp = (int)me.DID;
+                int didNumber = (int)me.DID;
                 // The DID is converted to E_DID by parsing its number as text before GetMEID maps
                 // it to an ME index.
-                CPLHelper.GetMEID((E_DID)Enum.Parse(typeof(E_DID), temp.ToString()), out MEID, true);
+                CPLHelper.GetMEID((E_DID)Enum.Parse(typeof(E_DID), didNumber.ToString()), out MEID, true);
 
                 if (iListMESubscribtion.Contains(MEID))
                 {
@@ -342,8 +342,8 @@ namespace MMS_Master.Pages.iDPM.Transform
                             continue;
 
                     int MEID;
-                    int temp = (int)me.DID;
-                    CPLHelper.GetMEID((E_DID)Enum.Parse(typeof(E_DID), temp.ToString()), out MEID, true);
+                    int didNumber = (int)me.DID;
+                    CPLHelper.GetMEID((E_DID)Enum.Parse(typeof(E_DID), didNumber.ToString()), out MEID, true);
 
                     // An ME is subscribed only when both its avatar and its enabled state have
                     // values, the avatar is not Undefined, and the ME is enabled. The same rule
@@ -402,10 +402,10 @@ namespace MMS_Master.Pages.iDPM.Transform
                         // entry in the list is checked.
                         break;
                     }
-                // The avatar must implement INotifyPropertyChanged; otherwise p2 is null and the
+                // The avatar must implement INotifyPropertyChanged; otherwise avatar is null and the
                 // next line throws.
-                INotifyPropertyChanged p2 = SystemResources.Frame.ME[i].MEAvatar as INotifyPropertyChanged;
-                p2.PropertyChanged += OnUpdateAvatar;
+                INotifyPropertyChanged avatar = SystemResources.Frame.ME[i].MEAvatar as INotifyPropertyChanged;
+                avatar.PropertyChanged += OnUpdateAvatar;
             }
         }
 
@@ -418,9 +418,9 @@ namespace MMS_Master.Pages.iDPM.Transform
                         return;
                 // This releases the same avatars that SubscribeToMEProperties attached, under the
                 // same BME limit.
-                DeviceProperty p2 = SystemResources.Frame.ME[i].MEAvatar as DeviceProperty;
+                DeviceProperty avatar = SystemResources.Frame.ME[i].MEAvatar as DeviceProperty;
 
-                p2.PropertyChanged -= OnUpdateAvatar;
+                avatar.PropertyChanged -= OnUpdateAvatar;
             }
         }
 
@@ -2463,17 +2463,17 @@ namespace MMS_Master.Pages.iDPM.Transform
             if (senderKnobControl.KnobValue != null && senderKnobControl.KeypadShowIsEnable)
             {
                 _keypad.Input = senderKnobControl.KnobValue;
-                string title_temp = senderKnobControl.Title.ToString();
+                string headerTitle = senderKnobControl.Title.ToString();
 
 
                 // Knob titles may span two lines, and the keypad header shows them on one line.
-                if (title_temp.Contains("\n"))
+                if (headerTitle.Contains("\n"))
                 {
-                    title_temp = title_temp.Replace("\n", " ");
+                    headerTitle = headerTitle.Replace("\n", " ");
                 }
                   
 
-                _keypad.HeaderMsg = title_temp;
+                _keypad.HeaderMsg = headerTitle;
                 // The property travels in the keypad's Tag, and the Enter and Trim handlers read
                 // it back to find the PID.
                 _keypad.Tag = prop;
@@ -2857,12 +2857,12 @@ namespace MMS_Master.Pages.iDPM.Transform
 
                 if (subdelegation.ParameterGroup1 != null)
                 {
-                    string temp = subdelegation.ParameterGroup1;
+                    string featureKey = subdelegation.ParameterGroup1;
                     if (!string.IsNullOrEmpty(subdelegation.ParameterGroup3))
                     {
                         // For example, "TARGET" and "ROTATION" give "TARGETROTATION". An empty
                         // ParameterGroup3 leaves ParameterGroup1 as the key.
-                        temp = String.Format("{0}{1}", subdelegation.ParameterGroup3, subdelegation.ParameterGroup1);
+                        featureKey = String.Format("{0}{1}", subdelegation.ParameterGroup3, subdelegation.ParameterGroup1);
                     }
                     // The source/target tab follows the prefix. Any other prefix leaves the tab as
                     // it is.
@@ -2882,11 +2882,11 @@ namespace MMS_Master.Pages.iDPM.Transform
                         // and is logged by the catch. The comparison is between mapped features,
                         // not key text, so every key mapping to TransSrcLocate counts as LOCATE
                         // and every key mapping to TransSrcSpin counts as SPIN.
-                        if (DPOPSelect[temp] == DPOPSelect["LOCATE"])
+                        if (DPOPSelect[featureKey] == DPOPSelect["LOCATE"])
                         {
                             ViewModel.MasterParam = iDPMFrFeature.ResizerXform;
                         }
-                        else if (DPOPSelect[temp] == DPOPSelect["SPIN"])
+                        else if (DPOPSelect[featureKey] == DPOPSelect["SPIN"])
                         {
                             // On 2DPM the spin request selects the aspect group.
                             ViewModel.MasterParam = iDPMFrFeature.TransAspect;
@@ -2897,10 +2897,10 @@ namespace MMS_Master.Pages.iDPM.Transform
                     {
                         // Outside 2DPM an unknown key is ignored and the master parameter is left
                         // unchanged.
-                        if (DPOPSelect.ContainsKey(temp))
+                        if (DPOPSelect.ContainsKey(featureKey))
                         {
 
-                            ViewModel.MasterParam = DPOPSelect[temp];
+                            ViewModel.MasterParam = DPOPSelect[featureKey];
                         }
                     }
                   
