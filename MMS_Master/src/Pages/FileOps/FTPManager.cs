@@ -696,9 +696,7 @@ namespace MMS_Master.Pages.FileOps
                         strTempDiname += str;
                 }
 
-                string sResult = strTempDiname.Substring(strTempDiname.Length - 5);
-
-                return sResult;
+                return strTempDiname.Substring(strTempDiname.Length - 5);
             }
 
             public void DeleteISTempFolder()
@@ -1334,9 +1332,7 @@ namespace MMS_Master.Pages.FileOps
             /// </summary>
             public FileOpError FtpCopyFileToHD(string ftpFile, string destPath, string newFileName = "")
             {
-                FileOpError RetVal = ftpClient.DownloadFile(ftpFile, destPath, newFileName, true);
-
-                return RetVal;
+                return ftpClient.DownloadFile(ftpFile, destPath, newFileName, true);
 
             }
 
@@ -2099,10 +2095,10 @@ namespace MMS_Master.Pages.FileOps
             {
                 try
                 {
-                    Ping p2 = new Ping();
-                    PingReply rslt2 = p2.Send(ip, 200);
+                    Ping ping = new Ping();
+                    PingReply reply = ping.Send(ip, 200);
 
-                    if (rslt2.Status == IPStatus.Success)
+                    if (reply.Status == IPStatus.Success)
                     {
                         return true;
                     }

@@ -1653,7 +1653,7 @@ namespace MMS_Master.Pages.FileOps
             }
             else
             {
-                Thread th2 =
+                Thread workerThread =
                     new Thread(
 
                         () =>
@@ -1692,7 +1692,7 @@ namespace MMS_Master.Pages.FileOps
 
                 try
                 {
-                    th2.Start();
+                    workerThread.Start();
                 }
                 catch (Exception exception)
                 {
@@ -2565,7 +2565,7 @@ namespace MMS_Master.Pages.FileOps
         /// </summary>
         private void DeleteTempOld(string oldTempPath)
         {
-            Thread th1 =
+            Thread deleteThread =
              new Thread(
 
                () =>
@@ -2600,7 +2600,7 @@ namespace MMS_Master.Pages.FileOps
                    }
                });
 
-            th1.Start();
+            deleteThread.Start();
         }
 
         /// <summary>

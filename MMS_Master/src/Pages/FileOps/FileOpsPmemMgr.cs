@@ -322,9 +322,7 @@ namespace MMS_Master.Pages.FileOps
 
         private string[] SplitCommaString(string commaStr)
         {
-            string[] strArray = commaStr.Split(',');
-
-            return strArray;
+            return commaStr.Split(',');
         }
 
         /// <summary>

@@ -218,13 +218,13 @@ namespace MMS_Master.Pages.FileOps
 
         private void CubeNumberChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            int num = Convert.ToInt16(hdrManager.CubeLUTNumber.Property);
+            int lutNumber = Convert.ToInt16(hdrManager.CubeLUTNumber.Property);
             // The PID can hold any number, so the slot is forced into 1..16 before it reaches the
             // view model. For example, 0 or -3 becomes 1, 20 becomes 16, and 7 stays 7.
             // Convert.ToInt16 throws for values outside -32768..32767 or for non-numeric text, and
             // this handler has no catch.
-            num = num > 16 ? 16 : num <= 0 ? 1 : num;
-            _viewModel.CubeLUTNumber = num;
+            lutNumber = lutNumber > 16 ? 16 : lutNumber <= 0 ? 1 : lutNumber;
+            _viewModel.CubeLUTNumber = lutNumber;
         }
         #endregion
 

@@ -583,7 +583,7 @@ namespace MMS_Master.Pages.FileOps
                     _keypad.Tag = true;
                 }
 
-                _keypad.Input = (string)_keypad.Text_Input.Text;
+                _keypad.Input = _keypad.Text_Input.Text;
             }
             catch (System.Exception exc)
             {
@@ -626,7 +626,7 @@ namespace MMS_Master.Pages.FileOps
                 {
                     _swrKeypad.Tag = true;
                 }
-                _swrKeypad.Input = (string)_swrKeypad.Text_Input.Text;
+                _swrKeypad.Input = _swrKeypad.Text_Input.Text;
             }
             catch (System.Exception exc)
             {

@@ -549,7 +549,6 @@ namespace MMS_Master.Pages.FileOps
 
 			try
 			{
-				//#3793
 				if (ButtonMapping_Button.IsChecked == false)
 				{
 					// A box whose IsChecked is null is not "== false", so its section is not
@@ -604,7 +603,6 @@ namespace MMS_Master.Pages.FileOps
 
 			try
 			{
-				//#3793
 				if (ResourceAllocation_Button.IsChecked == false)
 				{
 					fileSection = Convert.ToUInt16(fileSection + Convert.ToUInt16(SuiteProfileFileSections.SPS_RA));

@@ -390,9 +390,7 @@ namespace MMS_Master.Pages.FileOps
 
                 Trace.WriteLine("FtpGetListDirectoryDetails complete, states " + listResponse.StatusDescription, "INFO");
 
-                FtpFileInfo[] fileInfo = GetList(ftpResponse, ftpPath);
-
-                return fileInfo;
+                return GetList(ftpResponse, ftpPath);
             }
             catch (Exception ex)
             {
@@ -785,15 +783,14 @@ namespace MMS_Master.Pages.FileOps
         public int FTPGetFileSize(string path)
         {
             // Size in bytes, or 0 when the request fails.
-            FtpWebResponse ftpResponse2 = null;
+            FtpWebResponse ftpResponse = null;
             try
             {
                 FtpWebRequest remoteServer = CreateWebRequest(WebRequestMethods.Ftp.GetFileSize, path);
                 remoteServer.Proxy = null;
-                ftpResponse2 = remoteServer.GetResponse() as FtpWebResponse;
+                ftpResponse = remoteServer.GetResponse() as FtpWebResponse;
 
-                int size = (int)remoteServer.GetResponse().ContentLength;
-                return size;
+                return (int)remoteServer.GetResponse().ContentLength;
             }
             catch (Exception ex)
             {
@@ -804,9 +801,9 @@ namespace MMS_Master.Pages.FileOps
             {
                 try
                 {
-                    if (ftpResponse2 != null)
+                    if (ftpResponse != null)
                     {
-                        ftpResponse2.Close();
+                        ftpResponse.Close();
                     }
                 }
                 catch { } 

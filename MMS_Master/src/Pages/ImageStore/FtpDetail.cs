@@ -122,9 +122,7 @@ namespace MMS_Master.Pages.ImageStore
         {
             get
             {
-                int retVal = 0;
-
-                return retVal;
+                return 0;
             }
         }
 

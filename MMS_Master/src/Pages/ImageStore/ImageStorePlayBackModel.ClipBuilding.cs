@@ -769,8 +769,8 @@ namespace MMS_Master.Pages.ImageStore
                 // rejected text leaves the mark unchanged and returns false.
                 if (TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode) == true)
                 {
-                    uint inpoint = (uint)ImageStorePlayBackModel.Instance.InPointForVideoBuild;
-                    uint outpoint = (uint)this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
+                    uint inpoint = ImageStorePlayBackModel.Instance.InPointForVideoBuild;
+                    uint outpoint = this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
 
                     uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
                     // A result of -1 from ValidateMarkPoint means the time is refused against the
@@ -797,8 +797,8 @@ namespace MMS_Master.Pages.ImageStore
 
                 if (TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode) == true)
                 {
-                    uint inpoint = (uint)ImageStorePlayBackModel.Instance.InPointForAudioBuild;
-                    uint outpoint = (uint)this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForAudioBuild);
+                    uint inpoint = ImageStorePlayBackModel.Instance.InPointForAudioBuild;
+                    uint outpoint = this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForAudioBuild);
 
                     uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
                     int retValue = this.ValidateMarkPoint((int)intTimecode, (int)inpoint, (int)outpoint);
@@ -822,8 +822,8 @@ namespace MMS_Master.Pages.ImageStore
 
                 if (TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode) == true)
                 {
-                    uint inpoint = (uint)ImageStorePlayBackModel.Instance.InPointForKeyBuild;
-                    uint outpoint = (uint)this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForKeyBuild);
+                    uint inpoint = ImageStorePlayBackModel.Instance.InPointForKeyBuild;
+                    uint outpoint = this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForKeyBuild);
 
                     uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
                     int retValue = this.ValidateMarkPoint((int)intTimecode, (int)inpoint, (int)outpoint);
@@ -900,8 +900,8 @@ namespace MMS_Master.Pages.ImageStore
 
                 if (TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode) == true)
                 {
-                    uint inpoint = (uint)ImageStorePlayBackModel.Instance.InPointForVideoBuild;
-                    uint outpoint = (uint)this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
+                    uint inpoint = ImageStorePlayBackModel.Instance.InPointForVideoBuild;
+                    uint outpoint = this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
 
                     uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
                     int retValue = this.ValidateMarkPoint((int)intTimecode, (int)inpoint, (int)outpoint);
@@ -935,8 +935,8 @@ namespace MMS_Master.Pages.ImageStore
 
                 if (TimeCodeConverter.ValidateTimeCode(ref time, timecodeMode) == true)
                 {
-                    uint inpoint = (uint)ImageStorePlayBackModel.Instance.InPointForVideoBuild;
-                    uint outpoint = (uint)this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
+                    uint inpoint = ImageStorePlayBackModel.Instance.InPointForVideoBuild;
+                    uint outpoint = this.ValidateMarkOutPoint(ImageStorePlayBackModel.Instance.OutPointForVideoBuild);
 
                     uint intTimecode = TimeCodeConverter.GetTimeCodeFromString(time, timecodeMode, PageHelper.IsVideoFrameRateSlowProgressive());
 

@@ -616,7 +616,7 @@ namespace MMS_Master.Pages.ImageStore
                 PageModel.MasterKnobControl = knobCtrl;
                 // A negative or non-numeric KnobValue makes Convert.ToUInt32 throw. The exception
                 // is logged and the keypad is not shown.
-                _keypad.Input = (Object)Convert.ToUInt32(knobCtrl.KnobValue);
+                _keypad.Input = Convert.ToUInt32(knobCtrl.KnobValue);
                 _keypad.Tag = knobCtrl.Name;
                 _keypad.HeaderMsg = knobCtrl.Title;
                 _keypad.KnobMax = knobCtrl.KnobValueMax;

@@ -713,7 +713,7 @@ namespace MMS_Master.Pages.ImageStore
                 {
                     while (i.MoveNext())
                     {
-                        ImageModel image = (ImageModel)i.Current;
+                        ImageModel image = i.Current;
                         ImageListItem item = list.ItemList.ToList().Find(a => a.ImageID == image.ID);
                         // Cache entries with no matching image ID keep their previous length text.
                         if (item != null)

@@ -145,8 +145,7 @@ namespace MMS_Master.Pages.ImageStore
                         // backslash.
                         if (remainderPath.StartsWith("\\") || remainderPath == "")
                         {
-                            string outvar = LibraryHelper.BuildPath(@"\\" + System.Net.Dns.GetHostName(), drive.ShareName, remainderPath);
-                            return outvar;
+                            return LibraryHelper.BuildPath(@"\\" + System.Net.Dns.GetHostName(), drive.ShareName, remainderPath);
                         }
                     }
                 }

@@ -295,8 +295,7 @@ namespace MMS_Master.Pages.ImageStore
             string subString = url.Substring(index);
             string[] paramSecs = subString.Split('&');
             string firstParamSection = paramSecs[0];
-            string midParamSection = firstParamSection.Split('=')[1];
-            return midParamSection;
+            return firstParamSection.Split('=')[1];
         }
 
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)

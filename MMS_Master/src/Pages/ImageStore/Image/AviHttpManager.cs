@@ -218,7 +218,7 @@ namespace MMS_Master.Pages.ImageStore.Image
         /// <returns></returns>
         private bool openVideoStream(string videoFile, out IMediaDet mediaDet, out _AMMediaType aMMediaType)
         {
-            bool flag = false;
+            bool videoStreamFound = false;
             mediaDet = new MediaDetClass();
             aMMediaType = new _AMMediaType();
             try
@@ -232,11 +232,11 @@ namespace MMS_Master.Pages.ImageStore.Image
                     for (int index = 0; index < outputStreams; ++index)
                     {
                         mediaDet.CurrentStream = index;
-                        _AMMediaType streamMediaType = (_AMMediaType)mediaDet.StreamMediaType;
+                        _AMMediaType streamMediaType = mediaDet.StreamMediaType;
                         if (streamMediaType.majortype == AviHttpManager.MEDIATYPE_Video)
                         {
                             aMMediaType = streamMediaType;
-                            flag = true;
+                            videoStreamFound = true;
                         }
                     }
                 }
@@ -251,13 +251,13 @@ namespace MMS_Master.Pages.ImageStore.Image
                 // On false the COM object is released and mediaDet is null; on true the caller
                 // owns mediaDet and must release it. Only COMException is caught; others propagate
                 // after this block.
-                if (!flag)
+                if (!videoStreamFound)
                 {
                     Marshal.ReleaseComObject(mediaDet);
-                    mediaDet = (IMediaDet)null;
+                    mediaDet = null;
                 }
             }
-            return flag;
+            return videoStreamFound;
         }
 
         public bool IsFileLocked(string filename)

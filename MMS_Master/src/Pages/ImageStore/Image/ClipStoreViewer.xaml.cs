@@ -984,7 +984,7 @@ namespace MMS_Master.Pages.ImageStore.Image
 
             if (!MMSMasterHelper.IsDot(Value))
             {
-                prop.Property = (object)Value;
+                prop.Property = Value;
             }
         }
 
@@ -1004,7 +1004,7 @@ namespace MMS_Master.Pages.ImageStore.Image
             }
             else
             {
-                prop.Property = (object)Value; // still trim
+                prop.Property = Value; // still trim
             }
 
             keypad.Visibility = Visibility.Collapsed;
