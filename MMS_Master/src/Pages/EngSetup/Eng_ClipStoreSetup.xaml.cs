@@ -56,7 +56,7 @@ namespace MMS_Master.Pages.EngSetup
 			string value = button.Tag as string;
 			keypad.HeaderMsg = value;
 			keypad.Input = (button as MMS_Button).Content;
-			keypad.Tag = (object)false;
+			keypad.Tag = false;
 			keypad.ShowDialog();
 			int number;
 			if (!(bool)keypad.Tag || !int.TryParse(Convert.ToString(keypad.Input), out number))

@@ -1174,7 +1174,7 @@ namespace MMS_Master.Pages.EngSetup
 
                 //The message wants the link to be 0 based.
                 Commons.SendPID(TwoSampleInterleavePhysicalOutputLinkOutPid,
-                                dId, (E_Cpl2SetType) 0, payloadIdNumber );
+                                dId, E_Cpl2SetType.kCpl2Absolute, payloadIdNumber );
 
                 // For 0 to 3, exactly one link box ends up checked. Any other value leaves all
                 // four clear.
@@ -1215,12 +1215,12 @@ namespace MMS_Master.Pages.EngSetup
             {
                 var dId = (E_DID) ((int) E_DID.kPhysicalOutputKnob + SelectedPhysicalOutputID);
 
-                var value = (bool)!IsCheckedPayloadId;
+                var value = !IsCheckedPayloadId;
                 //inverse the value due to flag logic.
                 // Enabled maps to false
                 // Disabled maps to True                               
                 Commons.SendPID(TwoSampleInterleavePhysicalOutputPayloadIdenable,
-                                dId, (E_Cpl2SetType) 0, value);
+                                dId, E_Cpl2SetType.kCpl2Absolute, value);
 
                 var payloadData = " DID: " + string.Format("0x{0:X}", dId) +
                                   " PID: " + TwoSampleInterleavePhysicalOutputPayloadIdenable +
@@ -1967,8 +1967,8 @@ namespace MMS_Master.Pages.EngSetup
             {
                 // The aux bus number is the last space-separated word of the output's Name, so a
                 // Name that does not end in a number throws here.
-                var splitTest = SystemResources.Frame.OutputMapping[index].Name.ToString().Split(' ');
-                var auxbusNum = Convert.ToInt16(splitTest[splitTest.Length - 1]);
+                var nameWords = SystemResources.Frame.OutputMapping[index].Name.ToString().Split(' ');
+                var auxbusNum = Convert.ToInt16(nameWords[nameWords.Length - 1]);
 
                 //even counts are on top
                 if ((auxbusNum % 2) == 0)
@@ -2139,13 +2139,13 @@ namespace MMS_Master.Pages.EngSetup
                             if (type == eOutputOrigin.kAux || type == eOutputOrigin.kAuxPair)
                             {
                                 //convert the selected clipstore value to ensure on/off
-                                var value1 = Convert.ToUInt16(channelSelect[0]);
-                                var value2 = Convert.ToUInt16(channelSelect[1]);
-                                var value3 = Convert.ToUInt16(channelSelect[2]);
-                                var value4 = Convert.ToUInt16(channelSelect[3]);
+                                var channel1Select = Convert.ToUInt16(channelSelect[0]);
+                                var channel2Select = Convert.ToUInt16(channelSelect[1]);
+                                var channel3Select = Convert.ToUInt16(channelSelect[2]);
+                                var channel4Select = Convert.ToUInt16(channelSelect[3]);
 
-                                if (value1 == (int)E_ClipStoreStatus.kOn || value2 == (int)E_ClipStoreStatus.kOn ||
-                                    value3 == (int)E_ClipStoreStatus.kOn || value4 == (int)E_ClipStoreStatus.kOn)
+                                if (channel1Select == (int)E_ClipStoreStatus.kOn || channel2Select == (int)E_ClipStoreStatus.kOn ||
+                                    channel3Select == (int)E_ClipStoreStatus.kOn || channel4Select == (int)E_ClipStoreStatus.kOn)
                                 {
                                     IsOutputNamePGEnabled = false;
                                     return;
@@ -2300,13 +2300,13 @@ namespace MMS_Master.Pages.EngSetup
                             if (type == eOutputOrigin.kAux || type == eOutputOrigin.kAuxPair)
                             {
                                 //convert the selected clipstore value to ensure it is in ON state
-                                var value1 = Convert.ToUInt16(channelSelect[0]);
-                                var value2 = Convert.ToUInt16(channelSelect[1]);
-                                var value3 = Convert.ToUInt16(channelSelect[2]);
-                                var value4 = Convert.ToUInt16(channelSelect[3]);
+                                var channel1Select = Convert.ToUInt16(channelSelect[0]);
+                                var channel2Select = Convert.ToUInt16(channelSelect[1]);
+                                var channel3Select = Convert.ToUInt16(channelSelect[2]);
+                                var channel4Select = Convert.ToUInt16(channelSelect[3]);
 
-                                if (value1 == (int)E_ClipStoreStatus.kOn || value2 == (int)E_ClipStoreStatus.kOn ||
-                                    value3 == (int)E_ClipStoreStatus.kOn || value4 == (int)E_ClipStoreStatus.kOn)
+                                if (channel1Select == (int)E_ClipStoreStatus.kOn || channel2Select == (int)E_ClipStoreStatus.kOn ||
+                                    channel3Select == (int)E_ClipStoreStatus.kOn || channel4Select == (int)E_ClipStoreStatus.kOn)
                                 {
                                     IsOutputNamePGEnabled = false;
                                     return;

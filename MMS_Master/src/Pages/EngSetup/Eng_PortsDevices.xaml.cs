@@ -39,7 +39,7 @@ namespace MMS_Master.Pages.EngSetup
 			{
 				keyboard.Input = name.Property;
 				// Leaving the keyboard without Enter counts as a cancel.
-				keyboard.Tag = (object)false;
+				keyboard.Tag = false;
 				keyboard.ShowDialog();
 				if ((bool)keyboard.Tag)
 				{

@@ -9,20 +9,17 @@ namespace MMS_Master.Pages.EngSetup
         /// </summary>
         public UIUpdateMessage CreateUpdateRouterProtolMessage(Eng_Router control)
         {
-            var routerProtolMessage = new UpdateRouterProtocolMessage { TargetControl = control };
-            return routerProtolMessage;
+            return new UpdateRouterProtocolMessage { TargetControl = control };
         }
 
         public UIUpdateMessage CreateUpdateRouterDestinationPollingMethodMessage(Eng_Router control)
         {
-            var routerDestinationPollingMethodMessage = new UpdateRouterDestinationPollingMethodMessage { TargetControl = control };
-            return routerDestinationPollingMethodMessage;
+            return new UpdateRouterDestinationPollingMethodMessage { TargetControl = control };
         }
 
         public UIUpdateMessage CreateUpdateRouterMSBetweenTakesMessage(Eng_Router control)
         {
-            var routerMSBetweenTakesMessage = new UpdateRouterMSBetweenTakesMessage { TargetControl = control };
-            return routerMSBetweenTakesMessage;
+            return new UpdateRouterMSBetweenTakesMessage { TargetControl = control };
         }
     }
 

@@ -324,7 +324,7 @@ namespace MMS_Master.Pages.EngSetup
             {
                 // A parameter that is not a number, or that falls outside Int16, throws. The
                 // exception is logged and the protocol stays unchanged.
-                Int16 ProtoSelectBtnID = (Int16)Convert.ToInt16(args.Parameter);
+                Int16 ProtoSelectBtnID = Convert.ToInt16(args.Parameter);
                 SystemResources.Frame.SystemConfig.RouterIfProtocol.Property = ProtoSelectBtnID;
             }
             catch (Exception e)
@@ -346,7 +346,7 @@ namespace MMS_Master.Pages.EngSetup
             {
                 // A negative or non-numeric parameter throws on conversion. Nothing is written,
                 // and the failure is only logged.
-                UInt32 DestinationPollingMethod = (UInt32)Convert.ToUInt32(args.Parameter);
+                UInt32 DestinationPollingMethod = Convert.ToUInt32(args.Parameter);
                 SystemResources.Frame.SystemConfig.RouterDestinationPollingMethod.Property = DestinationPollingMethod;
             }
             catch (Exception e)
@@ -366,8 +366,8 @@ namespace MMS_Master.Pages.EngSetup
         {
             try
             {
-                UInt32 minBetweenTake = (UInt32)Convert.ToUInt32(args.Parameter);
-                SystemResources.Frame.SystemConfig.RouterMSBetweenTakes.Property = minBetweenTake;
+                UInt32 msBetweenTakes = Convert.ToUInt32(args.Parameter);
+                SystemResources.Frame.SystemConfig.RouterMSBetweenTakes.Property = msBetweenTakes;
             }
             catch (Exception e)
             {
@@ -387,8 +387,8 @@ namespace MMS_Master.Pages.EngSetup
             try
             {
                 // The reset value is 50, the same value the Radio50 option stands for.
-                UInt32 defaultminBetweenTake = (UInt32)50;
-                SystemResources.Frame.SystemConfig.RouterMSBetweenTakes.Property = defaultminBetweenTake;
+                UInt32 defaultMSBetweenTakes = 50;
+                SystemResources.Frame.SystemConfig.RouterMSBetweenTakes.Property = defaultMSBetweenTakes;
             }
             catch (Exception e)
             {
@@ -518,16 +518,16 @@ namespace MMS_Master.Pages.EngSetup
         private UInt16 GetDeviceID(SharedEnums.E_DID did)
         {
             // 0 is returned when the lookup throws.
-            UInt16 ret = 0;
+            UInt16 deviceID = 0;
             try
             {
-                ret = CPLHelper.GetExternalDeviceID(did);
+                deviceID = CPLHelper.GetExternalDeviceID(did);
             }
             catch (Exception e)
             {
                 LogNut.LogManager.LogException(e);
             }
-            return ret;
+            return deviceID;
         }
 
         private void BringButtonIntoView(ItemsControl itemsControl, Object value)

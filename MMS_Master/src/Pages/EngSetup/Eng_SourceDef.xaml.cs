@@ -53,7 +53,7 @@ namespace MMS_Master.Pages.EngSetup
 				keyboard.HeaderMsg = Properties.Resources.ENGSETUP_SOURCEDEF_ENGINEERINGNAME;
 				keyboard.Input = source.EngSourceName;
 				// Leaving the keyboard without Enter counts as a cancel.
-				keyboard.Tag = (object)false;
+				keyboard.Tag = false;
 				keyboard.ShowDialog();
 				if ((bool)keyboard.Tag)
 				{
@@ -111,7 +111,7 @@ namespace MMS_Master.Pages.EngSetup
 		{
 			keypad.HeaderMsg = header;
 			keypad.Input = current;
-			keypad.Tag = (object)false;
+			keypad.Tag = false;
 			keypad.ShowDialog();
 			value = 0;
 			return (bool)keypad.Tag && ushort.TryParse(Convert.ToString(keypad.Input), out value);

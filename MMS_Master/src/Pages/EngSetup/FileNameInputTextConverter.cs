@@ -48,8 +48,8 @@ namespace MMS_Master.Pages.EngSetup
                                 string[] value = path.Split('/');
                                 if (value[value.Length - 1].ToString().Contains("."))
                                 {
-                                    int index2 = path.LastIndexOf('/');
-                                    path = path.Remove(index2);
+                                    int lastSlashIndex = path.LastIndexOf('/');
+                                    path = path.Remove(lastSlashIndex);
 
                                 }
                                 // Target paths are split on '/', while component paths are split

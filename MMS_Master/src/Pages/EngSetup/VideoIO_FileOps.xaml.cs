@@ -452,8 +452,7 @@ namespace MMS_Master.Pages.EngSetup
                 dialogBox.ShowDialog();
                 // If the box closes without a button click, Tag is still null, unboxing it throws,
                 // and the method returns DialogResult.None.
-                DialogResult dlogResult = (DialogResult)dialogBox.Tag;
-                return dlogResult;
+                return (DialogResult)dialogBox.Tag;
             }
             catch (Exception e)
             {

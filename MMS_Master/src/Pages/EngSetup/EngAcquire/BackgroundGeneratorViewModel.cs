@@ -153,7 +153,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             for (var i = 0; i < PhysicalResources.Count; i++)
             {
-                var temp = PhysicalResources[i].SuiteName;
+                var suiteName = PhysicalResources[i].SuiteName;
             }
 
             // Forces the bound physical list to re-read, so suite name changes in any of the four

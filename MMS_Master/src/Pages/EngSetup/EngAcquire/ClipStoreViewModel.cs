@@ -82,7 +82,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             for (int i = 0; i < PhysicalResources.Count; i++)
             {
-                string temp = PhysicalResources[i].SuiteName;
+                string suiteName = PhysicalResources[i].SuiteName;
             }
             OnPropertyChanged("PhysicalList");
         }

@@ -60,7 +60,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         private Int32 ConvertDeviceIDToIndex(E_DID deviceID)
         {
-            return (Int32)((Int32)deviceID & 0xFF) + 1;
+            return ((Int32)deviceID & 0xFF) + 1;
         }
         #endregion
 
@@ -115,7 +115,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         #region Private Methods
         private Int32 ConvertDeviceIDToIndex(E_DID deviceID)
         {
-            return (Int32)((Int32)deviceID & 0xFF) + 1;
+            return ((Int32)deviceID & 0xFF) + 1;
         }
 
         #endregion

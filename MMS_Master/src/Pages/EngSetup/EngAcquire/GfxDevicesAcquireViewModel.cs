@@ -41,7 +41,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
 			get
 			{
-				return 4;
+				return GfxDeviceCount;
 			}
         }
 
@@ -49,7 +49,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             get
             {
-                return 4;
+                return GfxDeviceCount;
             }
         }
 

@@ -21,8 +21,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         protected override E_DID ConvertIndexToLogicalDeviceID(int index)
         {
             // Convert index to GFX DID using formula: DIDEncoder(45, 0, 0, 0, index, 2)
-            E_DID did = CPLHelper.DIDEncoder(45, 0, 0, 0, index, 2);
-            return did;
+            return CPLHelper.DIDEncoder(45, 0, 0, 0, index, 2);
         }
         
         /// <summary>

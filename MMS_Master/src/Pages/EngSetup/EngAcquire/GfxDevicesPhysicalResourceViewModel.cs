@@ -49,8 +49,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         protected override E_DID ConvertIndexToPhysicalDeviceID(int index)
         {
             // Convert index to GFX DID using formula: DIDEncoder(45, 0, 0, 0, index, 1)
-            E_DID did = CPLHelper.DIDEncoder(45, 0, 0, 0, index, 1);
-            return did;
+            return CPLHelper.DIDEncoder(45, 0, 0, 0, index, 1);
         }
         
         protected override string FormatLogicalName(string deviceType, int logicalIndex)

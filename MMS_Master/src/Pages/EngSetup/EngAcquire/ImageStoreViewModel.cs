@@ -166,7 +166,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         {
             for (int i = 0; i < PhysicalResources.Count; i++)
             {
-                var temp = PhysicalResources[i].SuiteName;
+                var suiteName = PhysicalResources[i].SuiteName;
             }
             OnPropertyChanged("PhysicalList");
         }

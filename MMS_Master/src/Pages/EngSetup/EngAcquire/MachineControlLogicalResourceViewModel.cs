@@ -29,8 +29,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             const int bitShift = 4;
             const int lowerBit = 2;
             const int upperBit = 0x3E000000;
-            E_DID deviceID = (E_DID)((index <<bitShift) | upperBit | lowerBit);
-            return deviceID;
+            return (E_DID)((index <<bitShift) | upperBit | lowerBit);
         }
 
         protected override int ConvertLogicalDeviceIDToIndex(E_DID deviceID)

@@ -26,7 +26,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             base.AssignFrom(item);
 
             // The physical index uses the same low-byte conversion as the physical row.
-            PhysicalIndex = ConvertDeviceIDToIndex((E_DID)item.PhysicalDeviceID);
+            PhysicalIndex = ConvertDeviceIDToIndex(item.PhysicalDeviceID);
 		}
 
         /// <summary>

@@ -24,8 +24,8 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         public override void AssignFrom(PhysicalResourceAssignmentListItem item)
         {
             base.AssignFrom(item);
-            LogicalIndex = ConvertDeviceIDToIndex((E_DID)item.LogicalDeviceID);
-            PhysicalIndex = ConvertDeviceIDToIndex((E_DID)item.PhysicalDeviceID);
+            LogicalIndex = ConvertDeviceIDToIndex(item.LogicalDeviceID);
+            PhysicalIndex = ConvertDeviceIDToIndex(item.PhysicalDeviceID);
         }
 
         private int ConvertDeviceIDToIndex(E_DID deviceID)

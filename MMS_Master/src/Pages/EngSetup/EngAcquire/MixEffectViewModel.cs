@@ -1072,10 +1072,10 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
         /// </summary>
         public void UpdateSuiteName(object sender,EventArgs e)
         {
-            string temp;
+            string suiteName;
             for (int i = 0; i < PhysicalResources.Count; i++)
             {
-                temp = PhysicalResources[i].SuiteName;
+                suiteName = PhysicalResources[i].SuiteName;
             }
             if (IsSchooner)
             {

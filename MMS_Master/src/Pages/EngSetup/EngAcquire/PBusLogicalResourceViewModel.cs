@@ -23,18 +23,18 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 		{
 			base.AssignFrom(item);
 			int dontCare = 0;
-			int temp = 0;
+			int physicalPbusID = 0;
 			// The decoded number is 0-based, and the row index is 1-based.
-			CPLHelper.DecodeDIDPBus((int)item.PhysicalDeviceID, ref temp, ref dontCare);
-			this.PhysicalIndex = temp + 1;
+			CPLHelper.DecodeDIDPBus((int)item.PhysicalDeviceID, ref physicalPbusID, ref dontCare);
+			this.PhysicalIndex = physicalPbusID + 1;
 		}
 
 		protected override int ConvertLogicalDeviceIDToIndex(SharedEnums.E_DID deviceID)
 		{
 			int dontCare = 0;
-			int temp = 0;
-			CPLHelper.DecodeDIDPBus((int)deviceID, ref temp, ref dontCare);
-			return temp + 1;
+			int pbusID = 0;
+			CPLHelper.DecodeDIDPBus((int)deviceID, ref pbusID, ref dontCare);
+			return pbusID + 1;
 		}
 
 		/// <summary>
@@ -43,8 +43,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 		/// </summary>
 		protected override SharedEnums.E_DID ConvertIndexToLogicalDeviceID(int index)
 		{
-			E_DID devNum = CPLHelper.EncodeDIDPBusDevice((ePBus2NumberType)(index - 1));
-			return devNum;
+			return CPLHelper.EncodeDIDPBusDevice((ePBus2NumberType)(index - 1));
 		}
 
 		protected override string FormatLogicalName(string deviceType, int logicalIndex)

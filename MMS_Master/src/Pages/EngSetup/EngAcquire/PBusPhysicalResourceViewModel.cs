@@ -26,15 +26,15 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 		{
 			base.AssignFrom(item);
 			int dontCare = 0;
-			int temp = 0;
+			int logicalPbusID = 0;
 
 			// Decoded device numbers are 0-based, and the rows show 1-based indexes.
-			CPLHelper.DecodeDIDPBus((int)item.LogicalDeviceID, ref temp, ref dontCare);
-			this.LogicalIndex = temp + 1;
+			CPLHelper.DecodeDIDPBus((int)item.LogicalDeviceID, ref logicalPbusID, ref dontCare);
+			this.LogicalIndex = logicalPbusID + 1;
 
-			int physicalTemp = 0;
-			CPLHelper.DecodeDIDPBus((int)item.PhysicalDeviceID, ref physicalTemp, ref dontCare);
-			this.PhysicalIndex = physicalTemp + 1;
+			int physicalPbusID = 0;
+			CPLHelper.DecodeDIDPBus((int)item.PhysicalDeviceID, ref physicalPbusID, ref dontCare);
+			this.PhysicalIndex = physicalPbusID + 1;
 		}
 
 		protected override SharedEnums.E_DID ConvertIndexToPhysicalDeviceID(int index)
@@ -44,8 +44,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 			// OR-ing in 0x100 keeps the device number bits. The logical view model returns the
 			// same encoding without this bit.
 			E_DID logicalPbusPhysicalMask = (E_DID)0x100;
-			E_DID did = devNum | logicalPbusPhysicalMask;
-			return did;
+			return devNum | logicalPbusPhysicalMask;
 		}
 
 		public string UserDefinedName

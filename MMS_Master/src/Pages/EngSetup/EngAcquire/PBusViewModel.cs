@@ -91,10 +91,10 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
 			// Queues a first physical refresh so the list fills without waiting for ListReady.
 			OnPBusesListReady(null, null);
 
-			((DeviceProperty)(SystemResources.Frame.SystemConfig.SuiteName as DeviceProperty)).PropertyChanged += UpdateSuiteName;
-			((DeviceProperty)(SystemResources.Frame.SystemConfigSuite2.SuiteName as DeviceProperty)).PropertyChanged += UpdateSuiteName;
-			((DeviceProperty)(SystemResources.Frame.SystemConfigSuite3.SuiteName as DeviceProperty)).PropertyChanged += UpdateSuiteName;
-			((DeviceProperty)(SystemResources.Frame.SystemConfigSuite4.SuiteName as DeviceProperty)).PropertyChanged += UpdateSuiteName;
+			(SystemResources.Frame.SystemConfig.SuiteName as DeviceProperty).PropertyChanged += UpdateSuiteName;
+			(SystemResources.Frame.SystemConfigSuite2.SuiteName as DeviceProperty).PropertyChanged += UpdateSuiteName;
+			(SystemResources.Frame.SystemConfigSuite3.SuiteName as DeviceProperty).PropertyChanged += UpdateSuiteName;
+			(SystemResources.Frame.SystemConfigSuite4.SuiteName as DeviceProperty).PropertyChanged += UpdateSuiteName;
 		}
 
 		public void UpdateSuiteName(object sender, EventArgs e)

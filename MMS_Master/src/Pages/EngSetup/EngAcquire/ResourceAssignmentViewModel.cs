@@ -149,15 +149,15 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
             {
                 // Returns 320 by default and 257 when IsSlapshotOrSalsa is true. The setter
                 // discards the value, so binding to this property has no effect.
-                int isWidth = 320;
+                int width = 320;
 
                 //// If SALSA product then ISWidth will be as per SALSA
                 if (IsSlapshotOrSalsa)
                 {
-                    isWidth = 257;
+                    width = 257;
                 }
 
-                return isWidth;
+                return width;
             }
 
             set
@@ -644,7 +644,7 @@ namespace MMS_Master.Pages.EngSetup.EngAcquire
                 int physicalResourceIndex = 0;
                 foreach (TLogicalResource item in LogicalResources)
                 {
-                    LogicalResourceViewModel logicalItem = (LogicalResourceViewModel)item;
+                    LogicalResourceViewModel logicalItem = item;
                     if (logicalItem.AssignedSuite == SuiteIDType.None)
                     {
                         for (int physicalIndex = physicalResourceIndex; physicalIndex < PhysicalResources.Count; physicalIndex++)

@@ -321,23 +321,23 @@ namespace MMS_Master.Pages.EngSetup.EngMatchSetDefSetup
                 // pointed at the new scaler, so switching tab does not rebuild the collection.
                 for (int index = 0; index < MatchSetDefScalarsList.Count / 2; index++)
                 {
-                    int temp = index;
+                    int scalerIndex = index;
                     // Only SelectedTab 1 selects the second half. Any other value behaves as tab
                     // 0.
                     if (SelectedTab == 1)
                     {
-                        temp = temp + MatchSetDefScalarsList.Count / 2;
+                        scalerIndex = scalerIndex + MatchSetDefScalarsList.Count / 2;
                     }
                     // A new model is added only for the next missing position. The list grows to
                     // half the scaler count and is never shrunk here, so models beyond that point
                     // keep their earlier data.
                     if (MatchSetDefModelList.Count == index)
                     {
-                        MatchSetDefModel model = new MatchSetDefModel(temp);
+                        MatchSetDefModel model = new MatchSetDefModel(scalerIndex);
                         MatchSetDefModelList.Add(model);
                     }
 
-                    UpdateMatchSetDefModelListItemProperties(temp, MatchSetDefModelList[index], modelType);
+                    UpdateMatchSetDefModelListItemProperties(scalerIndex, MatchSetDefModelList[index], modelType);
                 }
 
                 // The Enchilada master starts as a blank model with index -1. When a master

@@ -204,7 +204,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         public void UpdateButtonMappingSource()
         {
-            AuxPanelNameModel model = SelectedItems.FirstSelected as AuxPanelNameModel;
+            AuxPanelNameModel model = SelectedItems.FirstSelected;
             if (model != null)
             {
                 AuxButtonList.ForEach(a => a.Update(model.Index));

@@ -13,11 +13,10 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
     {
         public UIUpdateMessage CreateUpdateSuiteNameMessage(Eng_AuxIP control)
         {
-            var message = new UpdateAuxSuiteNameMessage()
+            return new UpdateAuxSuiteNameMessage()
             {
                 TargetControl = control
             };
-            return message;
         }
 
         /// <summary>
@@ -26,12 +25,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         public UIUpdateMessage CreateUpdateAuxPanelPropertyMessage(int index, Eng_AuxIP control)
         {
-            var message = new UpdateAuxPanelPropertyMessage()
+            return new UpdateAuxPanelPropertyMessage()
             {
                 TargetControl = control,
                 Index = index
             };
-            return message;
         }
     }
 

@@ -16,21 +16,19 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         public UIUpdateMessage CreateUpdateSurfaceControlMessage(int index, Eng_ControlSurface control)
         {
-            var message = new UpdateSurfaceControlMessage()
+            return new UpdateSurfaceControlMessage()
             {
                 TargetControl = control,
                 Index = index
             };
-            return message;
         }
 
         public UIUpdateMessage CreateUpdateSuiteNameMessage(Eng_ControlSurface control)
         {
-            var message = new UpdateSuiteNameMessage()
+            return new UpdateSuiteNameMessage()
             {
                 TargetControl = control
             };
-            return message;
         }
     }
 

@@ -408,7 +408,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                     {
                         if (shift.ButtonSourceID.Property != null && val == Convert.ToInt16(shift.ButtonSourceID.Property))
                         {
-                            prop = shift.ButtonSourceID as IProperty;
+                            prop = shift.ButtonSourceID;
                             return true;
                         }
                     }

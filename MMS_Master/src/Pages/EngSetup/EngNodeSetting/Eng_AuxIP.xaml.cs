@@ -122,8 +122,8 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 			IProperty monitorProp = sender as IProperty;
 
 			// Mask the DID to retrieve the address of the node
-			int Addr = ((int)monitorProp.DID & 1023) >> 6;
-			ViewModel.UpdateAuxPanelNode(Addr);
+			int nodeAddress = ((int)monitorProp.DID & 1023) >> 6;
+			ViewModel.UpdateAuxPanelNode(nodeAddress);
 		}
 
 		private void OnExecuteAuxIPClickCmd(object sender, ExecutedRoutedEventArgs e)

@@ -166,7 +166,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                 keyboard.Input = model.NodeName;
                 // Tag is reset before each showing, so leaving the keyboard without pressing Enter
                 // counts as a cancel.
-                keyboard.Tag = (object)false;
+                keyboard.Tag = false;
                 keyboard.ShowDialog();
                 if ((bool)keyboard.Tag)
                 {

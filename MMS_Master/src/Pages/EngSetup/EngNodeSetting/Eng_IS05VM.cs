@@ -141,9 +141,9 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 
         void keypad_Enter(object sender, object Value)
         {
-            CustomControls.IP_Numerical_Input temp = sender as CustomControls.IP_Numerical_Input;
+            CustomControls.IP_Numerical_Input ipInput = sender as CustomControls.IP_Numerical_Input;
 
-            string IPAddress = temp.Text_Input.Text;
+            string IPAddress = ipInput.Text_Input.Text;
 
             if (string.IsNullOrEmpty(IPAddress) || PageHelper.IsValidIP(IPAddress) || IPAddress.CompareTo(".") == 0 || IPAddress.CompareTo("0") == 0 || IPAddress.CompareTo("") == 0
                 || IPAddress.CompareTo("0.0.0.0") == 0)
@@ -352,8 +352,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         {
             uint FlippedAddress = FlipAddress(source);
             Int64 Int64Address = Convert.ToInt64(FlippedAddress);
-            IPAddress IageAddresses = new IPAddress(Int64Address);
-            return IageAddresses;
+            return new IPAddress(Int64Address);
         }
 
         /// <summary>
@@ -362,10 +361,8 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         private static uint FlipAddress(uint source)
         {
-            uint FlippedAddress = ((source & 0xFF) << 24) | ((source & 0xFF00) << 8) |
+            return ((source & 0xFF) << 24) | ((source & 0xFF00) << 8) |
             ((source & 0xFF0000) >> 8) | ((source & 0xFF000000) >> 24);
-
-            return FlippedAddress;
         }
 
         private static uint ConvertIPtoUint(IPAddress address)
@@ -461,11 +458,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         private void ExecuteNodeNameCmd(object nodeIndex)
         {
-            int tmpIndex = (int)nodeIndex;
-            if (tmpIndex >= 0 && tmpIndex < NodeControlList.Count)
+            int index = (int)nodeIndex;
+            if (index >= 0 && index < NodeControlList.Count)
             {
-                keyboard.Input = NodeControlList[tmpIndex].NodeName;
-                portKeypad.HeaderMsg = "IP Port" + tmpIndex;
+                keyboard.Input = NodeControlList[index].NodeName;
+                portKeypad.HeaderMsg = "IP Port" + index;
                 keyboard.ShowDialog();
 
                 string output = "0";
@@ -477,7 +474,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                 {
                     if (!string.IsNullOrEmpty(output))
                     {
-                        NodeControlList[tmpIndex].SetNodeName(output);
+                        NodeControlList[index].SetNodeName(output);
                     }
                 }
             }
@@ -488,11 +485,11 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
         /// </summary>
         private void ExecuteNodeIPCmd(object nodeIndex)
         {
-            int tmpIndex = (int)nodeIndex;
-            if (tmpIndex >= 0 && tmpIndex < NodeControlList.Count)
+            int index = (int)nodeIndex;
+            if (index >= 0 && index < NodeControlList.Count)
             {
-                ipKeypad.Input = NodeControlList[tmpIndex].NodeIP;
-                ipKeypad.HeaderMsg = string.Format("{0}{1}{2}", LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/IPAddress-").InnerText, LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/Node").InnerText, tmpIndex);
+                ipKeypad.Input = NodeControlList[index].NodeIP;
+                ipKeypad.HeaderMsg = string.Format("{0}{1}{2}", LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/IPAddress-").InnerText, LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/EngSetup/NodeSetting/Node").InnerText, index);
                 ipKeypad.Tag = false;
                 ipKeypad.ShowDialog();
 
@@ -504,8 +501,8 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                     {
                         if (DisplayConfirmationMessage())
                         {
-                            NodeControlList[tmpIndex].ResetNode();
-                            NodeControlList[tmpIndex].SetIPAddress("0.0.0.0");
+                            NodeControlList[index].ResetNode();
+                            NodeControlList[index].SetIPAddress("0.0.0.0");
                         }
                     }
                     else
@@ -517,7 +514,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
                         {
                             IPAddress = "0.0.0.0";
                         }
-                        NodeControlList[tmpIndex].SetIPAddress(IPAddress);
+                        NodeControlList[index].SetIPAddress(IPAddress);
                     }
                 }
             }
@@ -543,13 +540,13 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 
         private void ExecuteNodeIS05Cmd(object nodeIndex)
         {
-            int tmpIndex = (int)nodeIndex;
-            if (tmpIndex >= 0 && tmpIndex < NodeControlList.Count)
+            int index = (int)nodeIndex;
+            if (index >= 0 && index < NodeControlList.Count)
             {
                 // The local flag is flipped before it is sent, because UpdateFrame reads
                 // NodeEnableIS05 when it builds the entry.
-                NodeControlList[tmpIndex].NodeEnableIS05 = !NodeControlList[tmpIndex].NodeEnableIS05;
-                NodeControlList[tmpIndex].SetIS05();
+                NodeControlList[index].NodeEnableIS05 = !NodeControlList[index].NodeEnableIS05;
+                NodeControlList[index].SetIS05();
             }
         }
 

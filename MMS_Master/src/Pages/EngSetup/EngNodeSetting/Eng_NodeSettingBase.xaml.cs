@@ -103,7 +103,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting
 			{
 				keyboard.Input = model.SuiteName;
 				// Leaving the keyboard without Enter counts as a cancel.
-				keyboard.Tag = (object)false;
+				keyboard.Tag = false;
 				keyboard.ShowDialog();
 				if ((bool)keyboard.Tag)
 				{

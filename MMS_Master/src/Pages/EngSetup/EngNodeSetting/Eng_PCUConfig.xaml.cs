@@ -330,7 +330,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
         /// </summary>
         public void DisplayWindowMessage(string msg, int delay) {
             MMS_Window_Model.GetInstance().StaticMessage = msg;
-            TimerClock.Interval = TimeSpan.FromSeconds((double)delay);
+            TimerClock.Interval = TimeSpan.FromSeconds(delay);
             TimerClock.Start();
             TimerClock.Tag = string.Empty;
         }
@@ -548,24 +548,21 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
     public class EngPCUConfigUIUpdateMessageFactory {
         #region Methods
         public UIUpdateMessage CreateUpdatePortPropertyMessage(Eng_PCUConfig control) {
-            UpdatePortPropertyMessage impl = new UpdatePortPropertyMessage() {
+            return new UpdatePortPropertyMessage() {
                 TargetControl = control
             };
-            return impl;
         }
 
         public UIUpdateMessage CreateUpdatePrimeConnectionStatePropertyMessage(Eng_PCUConfig control) {
-            UpdatePrimeConnectionStatePropertyMessage impl = new UpdatePrimeConnectionStatePropertyMessage() {
+            return new UpdatePrimeConnectionStatePropertyMessage() {
                 TargetControl = control
             };
-            return impl;
         }
 
         public UIUpdateMessage CreateUpdatePrimeIPPropertyMessage(Eng_PCUConfig control) {
-            UpdatePrimeIPPropertyMessage impl = new UpdatePrimeIPPropertyMessage() {
+            return new UpdatePrimeIPPropertyMessage() {
                 TargetControl = control
             };
-            return impl;
         }
         #endregion
     }
@@ -649,7 +646,7 @@ namespace MMS_Master.Pages.EngSetup.EngNodeSetting {
         public bool IsConnected {
             get { return isConnected; }
             set {
-                if (isConnected != (bool)value) {
+                if (isConnected != value) {
                     isConnected = value;
                     UpdateConnectionState();
                     OnPropertyChanged("IsConnected");

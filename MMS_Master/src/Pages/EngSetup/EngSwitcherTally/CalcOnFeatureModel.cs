@@ -82,11 +82,11 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
         /// </summary>
         private void UpdateCalcProperty()
         {
-            int temp = Index;
+            int displayNumber = Index;
             // Indices above 7 are shown 3 lower: 8 shows as "5" and 11 as "8", while 1–4 show as
             // themselves. TallyCalcTabModel uses the same mapping for its Name and CalcTitle.
-            if (Index > 7) temp -= 3;
-            this.Name = string.Format("{0} {1} \r\n {2}", DeviceType, temp, SystemResources.Frame.TallyCalculator[Index].CalcName.Property);
+            if (Index > 7) displayNumber -= 3;
+            this.Name = string.Format("{0} {1} \r\n {2}", DeviceType, displayNumber, SystemResources.Frame.TallyCalculator[Index].CalcName.Property);
 
             // When CalcOn is null, IsEnabled keeps its previous value.
             if (SystemResources.Frame.TallyCalculator[Index].CalcOn.Property != null)

@@ -43,12 +43,12 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
                     break;
             }
 
-            int temp = (int)calcID;
+            int calcIndex = (int)calcID;
 
             // A null SuiteID leaves IsChecked unchanged.
-            if (SystemResources.Frame.TallyCalculator[temp].SuiteID.Property != null)
+            if (SystemResources.Frame.TallyCalculator[calcIndex].SuiteID.Property != null)
             {
-                int calcValue = System.Convert.ToInt32(SystemResources.Frame.TallyCalculator[temp].SuiteID.Property);
+                int calcValue = System.Convert.ToInt32(SystemResources.Frame.TallyCalculator[calcIndex].SuiteID.Property);
                 IsChecked = calcValue == (int)SuiteID;
             }
         }

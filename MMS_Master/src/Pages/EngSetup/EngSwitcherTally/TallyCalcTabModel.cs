@@ -37,9 +37,9 @@ namespace MMS_Master.Pages.EngSetup.EngSwitcherTally
             CalcOn = new CalcOnModel(Index, parent);
             // Enabled, unlike the on-air tab's switch, so its UpdateValue reads the device.
             CalcOn.IsEnabled = true;
-            int temp = Index;
-            if (Index > 7) temp -= 3;
-            this.Name = string.Format("Calc {0}", temp);
+            int displayNumber = Index;
+            if (Index > 7) displayNumber -= 3;
+            this.Name = string.Format("Calc {0}", displayNumber);
 
             SuiteList = new List<SuiteModel>()
             {

@@ -14,28 +14,23 @@ namespace MMS_Master.Pages.EngSetup.ModIO
         /// </summary>
         public UIUpdateMessage CreateUpdateModIOConfigMessage(ModIOConfig control)
         {
-            var msg = new UpdateModIOConfigMessage() { TargetControl = control };
-            return msg;
+            return new UpdateModIOConfigMessage() { TargetControl = control };
         }
         public UIUpdateMessage CreateUpdateSystemSwitcherMessage(ModIOConfig control)
         {
-            var msg = new UpdateSystemSwitcherMessage() { TargetControl = control };
-            return msg;
+            return new UpdateSystemSwitcherMessage() { TargetControl = control };
         }
         public UIUpdateMessage CreateUpdateSystemConfigMessage(ModIOConfig control)
         {
-            var msg = new UpdateSystemConfigMessage() { TargetControl = control };
-            return msg;
+            return new UpdateSystemConfigMessage() { TargetControl = control };
         }
         public UIUpdateMessage CreateUpdateMatchDefEngMessage(ModIOConfig control)
         {
-            var msg = new UpdateMatchDefEngMessage() { TargetControl = control };
-            return msg;
+            return new UpdateMatchDefEngMessage() { TargetControl = control };
         }
         public UIUpdateMessage CreateUpdateSetDefEngMessage(ModIOConfig control)
         {
-            var msg = new UpdateSetDefEngMessage() { TargetControl = control };
-            return msg;
+            return new UpdateSetDefEngMessage() { TargetControl = control };
         }
         /// <summary>
         /// The index is passed through unchecked; any range rule is left to the view model's
@@ -43,13 +38,11 @@ namespace MMS_Master.Pages.EngSetup.ModIO
         /// </summary>
         public UIUpdateMessage CreateUpdateOutputMappingMessage(ModIOConfig control, int index)
         {
-            var msg = new UpdateOutputMappingMessage() { TargetControl = control, OutputMappingIndex = index };
-            return msg;
+            return new UpdateOutputMappingMessage() { TargetControl = control, OutputMappingIndex = index };
         }
         public UIUpdateMessage CreateUpdateModularBoardStatusListMessage(ModIOConfig control)
         {
-            var msg = new UpdateModularBoardStatusListMessage() { TargetControl = control };
-            return msg;
+            return new UpdateModularBoardStatusListMessage() { TargetControl = control };
         }
     }
 }

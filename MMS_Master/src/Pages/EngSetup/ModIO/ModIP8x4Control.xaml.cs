@@ -174,21 +174,21 @@ namespace MMS_Master.Pages.EngSetup.ModIO
 
                 if (sysSrcScrollViewer != null)
                 {
-                    double selectednum = 0;
+                    double selectedOffset = 0;
                     // A null ItemsSource, or an item that is not a VideoIPControlModel, throws
                     // here. The exception is logged below.
                     foreach (var item in videoIoIpItemsCtrl.ItemsSource)
                     {
-                        selectednum = selectednum + sysSrcScrollViewer.ViewportHeight / 4;
+                        selectedOffset = selectedOffset + sysSrcScrollViewer.ViewportHeight / 4;
                         if (((VideoIPControlModel)item).SystemIndex.Equals(index))
                         {
                             break;
                         }
                     }
-                    if (selectednum - sysSrcScrollViewer.ViewportHeight < sysSrcScrollViewer.VerticalOffset)
-                        sysSrcScrollViewer.ScrollToVerticalOffset(selectednum - sysSrcScrollViewer.ViewportHeight);
-                    else if(selectednum >= (sysSrcScrollViewer.ViewportHeight + sysSrcScrollViewer.VerticalOffset))
-                        sysSrcScrollViewer.ScrollToVerticalOffset(selectednum - sysSrcScrollViewer.ViewportHeight);
+                    if (selectedOffset - sysSrcScrollViewer.ViewportHeight < sysSrcScrollViewer.VerticalOffset)
+                        sysSrcScrollViewer.ScrollToVerticalOffset(selectedOffset - sysSrcScrollViewer.ViewportHeight);
+                    else if(selectedOffset >= (sysSrcScrollViewer.ViewportHeight + sysSrcScrollViewer.VerticalOffset))
+                        sysSrcScrollViewer.ScrollToVerticalOffset(selectedOffset - sysSrcScrollViewer.ViewportHeight);
                 }
             }
             catch(Exception ex)
