@@ -349,7 +349,7 @@ namespace CplClient
         kPIDLoadedClipIndexInEventList = 4577,
         kPIDControlSurfaceCollaborativeRelationShips = 4578,
         kPIDClipStoreOnlineStatus = 4579,
-        kPIDControlSurfacePanels = 4579,
+        kPIDControlSurfacePanels = 4580,
         kPIDWhatSurfaceAmI = 4581,
         kPIDLoadedClipName = 4582,
         kPIDPresetClipName = 4583,
@@ -1421,12 +1421,6 @@ namespace CplClient
         kPIDTEDefocusVideoAspect = 6662,
         kPIDTEDefocusVideoReplicate = 6663,
         kPIDTEDefocusChromaMode = 6664,
-        /// <summary>
-        /// kPIDClipStoreOnlineStatus and the next member share the value 4579. Both names give the
-        /// same E_PID value, so Enum.GetName and ToString return only one of the two names for it.
-        /// A switch cannot hold a case label for each, and a value read back cannot tell the two
-        /// meanings apart.
-        /// </summary>
         kPIDTEDefocusChromaAmount = 6665,
         kPIDTEDefocusChromaAspect = 6666,
         kPIDTEDefocusChromaReplicate = 6667,

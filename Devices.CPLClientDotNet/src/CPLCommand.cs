@@ -132,9 +132,10 @@ namespace Devices.CPLClientDotNet
 
         // Need to put a timeout across here, because we don't want to wait forever...
         isNotTimeOut = threadEvent.WaitOne(5000, false);
-        // Only the GetOnce subscription is removed here; the second subscription registered in Run
-        // is not unsubscribed.
         sub.Destroy();
+        // The native side may call receiveIssue until it is unsubscribed, so it is kept alive to here.
+        NativeClient.CPLClient_Unsubscribe(this.m_pCPLClient, SubscriptionID);
+        GC.KeepAlive(receiveIssue);
         threadEventReturn.Set();
       }
 

@@ -1187,11 +1187,6 @@ namespace Devices.CPLClientDotNet
         kPIDCurrTimeCode = 0x11e8,
         kPIDPresetClipName = 0x11e7,
         kPIDLoadedClipName = 0x11e6,
-        /// <summary>
-        /// Shares 0x11e3 with kPIDControlSurfacePanels. A cast from 0x11e3 compares equal to both
-        /// names, and Enum.ToString or Enum.GetName may return either one. A switch cannot have
-        /// separate case labels for the two names.
-        /// </summary>
         kPIDClipStoreOnlineStatus = 0x11e3,
         kPIDLoadedClipIndexInEventList = 0x11e1,
         kPIDEventListActive = 0x11e0,
@@ -1555,11 +1550,7 @@ namespace Devices.CPLClientDotNet
         kPIDEmergencyBypassEBSName = 0x11ef,
         kPIDEmergencyBypassBypassType = 0x11ee,
         kPIDEmergencyBypassKeyMixOnOffRate = 0x11ed,
-        /// <summary>
-        /// Same value as kPIDClipStoreOnlineStatus (0x11e3). Code that maps names to numbers or
-        /// numbers to names must allow two names for one number here.
-        /// </summary>
-        kPIDControlSurfacePanels = 0x11e3,
+        kPIDControlSurfacePanels = 0x11e4,
         kPIDControlSurfaceCollaborativeRelationShips = 0x11e2,
         kPIDExtDevicePrimaryDevice = 0x11df,
         kPIDExtDevLinksEnabled = 0x11de,
