@@ -685,7 +685,7 @@ namespace LogNut {
                 // Asynchronously accept a single connection. The signal is cleared first, so that
                 // each message waits for its own connection.
                 signal.Reset();
-                pipeServer.BeginWaitForConnection(_ => { signal.Set(); }, null);
+                IAsyncResult connection = pipeServer.BeginWaitForConnection(_ => { signal.Set(); }, null);
 
                 // Block until a connection is made.
                 signal.WaitOne();
@@ -694,6 +694,9 @@ namespace LogNut {
 
                 // Send the message.
                 try {
+                    // EndWaitForConnection marks the pipe connected; without it the write throws
+                    // InvalidOperationException. A broken connection shows here as an IOException.
+                    pipeServer.EndWaitForConnection(connection);
                     // Disposing the writer also disposes the pipe stream, so one connection
                     // carries exactly one message.
                     using (StreamWriter sw = new StreamWriter(pipeServer)) {
