@@ -299,9 +299,13 @@ namespace CsNetworkDeviceAgent
         }
 
         private Tuple<byte[], IPAddress> ReceiveResponse() {
+            // Read once: Close may null or dispose it after the loop check, which is no reply.
+            UdpClient serverUDPRecv = _serverUDPRecv;
+            if (serverUDPRecv == null)
+                return null;
             try {
                 IPEndPoint endpoint = new IPEndPoint(IPAddress.Any, SERVER_PORT);
-                byte[] data = _serverUDPRecv.Receive(ref endpoint);
+                byte[] data = serverUDPRecv.Receive(ref endpoint);
                 IPAddress sourceIPAddress = endpoint.Address;
 
                 return Tuple.Create(data, sourceIPAddress);
@@ -312,6 +316,8 @@ namespace CsNetworkDeviceAgent
                     return null;
 
                 throw;
+            } catch (ObjectDisposedException) {
+                return null;
             }
         }
         
