@@ -173,7 +173,7 @@ namespace MediaServerChannelController
                 cookie = mediaMgr.InvokeConsolidateMedia(GetURI(strClip));
                 int percentage = 0;
                 // Polls the consolidation status every 100 ms until it reports 100 percent.
-                // Nothing but reaching 100 or an error result ends the loop.
+                // Nothing but reaching 100 ends the loop; the operation is closed after it.
                 while (percentage < 100)
                 {
                     string currentOp = "";
@@ -184,12 +184,12 @@ namespace MediaServerChannelController
                     mediaMgr.GetAsyncStatus(cookie, out percentage, out currentOp, out errorCount);
 
                     Thread.Sleep(100);
+                }
 
-                    mediaMgr.CloseAsyncOp(cookie, out errList, out errUriList);
-                    if (errList != null || errUriList != null)
-                    {
-                        return false;
-                    }
+                mediaMgr.CloseAsyncOp(cookie, out errList, out errUriList);
+                if (errList != null || errUriList != null)
+                {
+                    return false;
                 }
 
                 

@@ -221,5 +221,15 @@ namespace ImageStore_Converter.Tests
             File.WriteAllText(broken, "not a clip");
             Assert.Null(ImageIO.createFrameInputStream(broken));
         }
+
+        [Theory]
+        [InlineData("missing.gva")]
+        [InlineData("missing.mp4")]
+        [InlineData("missing.tga")]
+        [InlineData("missing.xtendd")]
+        public void MissingFileOfANativeReader_IsRefused(string name)
+        {
+            Assert.Null(ImageIO.createFrameInputStream(Path.Combine(dir, name)));
+        }
     }
 }

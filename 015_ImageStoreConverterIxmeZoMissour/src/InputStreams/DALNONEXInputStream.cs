@@ -23,6 +23,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             : base(sourceFilePath, lineRate)
         {
             handle = LibDALNONEXWrapper.openDALNONEX(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
 
             // frameCount is set to 1 rather than to the native length.
             frameCount = 1;

@@ -24,6 +24,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // The 'r' mode opens the file for reading. The stream is then positioned at frame 0
             // before the first read.
             handle = LibFFMpegWrapper.openFFMpeg(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             LibFFMpegWrapper.seek(handle, 0);
         }
 

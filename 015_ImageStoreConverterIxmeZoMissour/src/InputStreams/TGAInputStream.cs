@@ -20,9 +20,12 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
 
         public TGAInputStream(String sourceFilePath, VideoLineRate lineRate) : base(sourceFilePath, lineRate)
         {
-            // The returned handle is not checked here, so a failed open only shows up when the
-            // handle is later used.
+            // A failed open returns -1 and throws here, before the handle is used.
             handle = LibTGAWrapper.openTGA(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             currentIndex = 0;
         }
         

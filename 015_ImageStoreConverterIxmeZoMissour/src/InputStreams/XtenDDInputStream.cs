@@ -20,6 +20,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
             // Opens in read mode and moves the native reader to frame 0.
             this.handle = LibXtenDDWrapper.openXtenDD(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             LibXtenDDWrapper.seek(handle, 0);
             this.frameCount = LibXtenDDWrapper.getLength(handle);
 

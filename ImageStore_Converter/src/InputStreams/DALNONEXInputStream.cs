@@ -25,6 +25,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             : base(sourceFilePath)
         {
             handle = LibDALNONEXWrapper.openDALNONEX(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             // The file holds a single image. Remaining counts down from this fixed 1, while Length
             // asks the library.
             frameCount = 1;

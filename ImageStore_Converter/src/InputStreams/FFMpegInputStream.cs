@@ -25,6 +25,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // The file opens for reading and is positioned at frame 0, so the first read returns
             // the first frame.
             handle = LibFFMpegWrapper.openFFMpeg(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
 
             // Go to the first frame
             LibFFMpegWrapper.seek(handle, 0);

@@ -29,6 +29,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
             // The index starts at 0, so Remaining is 1 until the first read.
             handle = LibTGAWrapper.openTGA(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             currentIndex = 0;
         }
 

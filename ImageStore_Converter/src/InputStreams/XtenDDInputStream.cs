@@ -28,6 +28,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             // Opens with the 'r' mode, then positions the native reader at frame 0 before any
             // read.
             handle = LibXtenDDWrapper.openXtenDD(sourceFilePath, 'r');
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             LibXtenDDWrapper.seek(handle, 0);
             frameCount = LibXtenDDWrapper.getLength(handle);
         }
