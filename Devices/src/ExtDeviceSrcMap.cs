@@ -36,5 +36,14 @@ namespace Devices
 	    public IProperty SwitcherSrcID {
 		    get{ return State[E_PID.PID_SOURCE_P0];}
         }
+
+        /// <summary>
+        /// Call this before discarding the map, or the global WhatSuiteAmI property keeps a
+        /// reference to it and keeps invoking its handler.
+        /// </summary>
+        public void RemovePropertyChangedEventHandler()
+        {
+            ((DeviceProperty)Frame.Instance.Surface_Global.WhatSuiteAmI).PropertyChanged -= OnWhatSuiteAmIPropertyChanged;
+        }
     }
 }

@@ -30,6 +30,10 @@ namespace Devices
         {
             if (list.Count > 0)
             {
+                foreach (ExtDeviceSrcMap map in list)
+                {
+                    map.RemovePropertyChangedEventHandler();
+                }
                 list.Clear();
             }
 

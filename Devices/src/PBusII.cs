@@ -83,7 +83,7 @@ namespace Devices
         {
             get
             {
-                return State[E_PID.eDeviceName_0];
+                return State[E_PID.ePBus2_TriggerPoint];
             }
         }//TriggerPoint
         public IProperty DeviceAddress

@@ -83,6 +83,14 @@ namespace Devices.Tests
         }
 
         [Fact]
+        public void ATriggerPointTheFrameSetsOnAPBusDeviceReachesItsTriggerPoint()
+        {
+            IProperty point = fixture.OnUI(() => Frame.Instance.PBus2DeviceConfigs[0].TriggerPoint);
+            fixture.FrameSide.Command.SetBool(E_PID.ePBus2_TriggerPoint, point.DID, E_Cpl2SetType.kCpl2Absolute, true);
+            Assert.True(fixture.WaitFor(() => Equals(point.Property, true)));
+        }
+
+        [Fact]
         public void AValueTheFrameSetsOnItsFirstMatchDefinitionReachesTheModel()
         {
             IProperty enable = fixture.OnUI(() => Frame.Instance.MatchDefsEng[0].Enable);

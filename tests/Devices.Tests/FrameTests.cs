@@ -52,6 +52,26 @@ namespace Devices.Tests
         }
 
         [Fact]
+        public void SourceMapsRebuiltBySubscribeNoLongerFollowTheSuite()
+        {
+            ExtDeviceSrcMaps maps = fixture.OnUI(() => Frame.Instance.ExtDeviceSourceMaps);
+            ExtDeviceSrcMap old = fixture.OnUI(() => { ExtDeviceSrcMap first = maps.List[0]; maps.Subscribe(); return first; });
+            IProperty surface = fixture.OnUI(() => Frame.Instance.Surface_Global.WhatSurfaceAmI);
+            try
+            {
+                // The surface's type sets the suite; the rebuilt maps follow it, the old ones not.
+                fixture.FrameSide.Command.SetInt32(surface.PID, surface.DID, E_Cpl2SetType.kCpl2Absolute, (int)CtrlSurfaceIDType.eonyx1production);
+                Assert.True(fixture.WaitFor(() => maps.List[0].CurrentSuite == SuiteIDType.eProduction));
+                Assert.NotEqual(SuiteIDType.eProduction, old.CurrentSuite);
+            }
+            finally
+            {
+                fixture.FrameSide.Command.SetInt32(surface.PID, surface.DID, E_Cpl2SetType.kCpl2Absolute, (int)CtrlSurfaceIDType.eonyx1router);
+                Assert.True(fixture.WaitFor(() => maps.List[0].CurrentSuite == SuiteIDType.eRouter));
+            }
+        }
+
+        [Fact]
         public void MacroNamesListFillsFromTheFramesItemsAndARunSendsPlay()
         {
             // The soft panel's macro manager subscribes the macro names and runs the macros it

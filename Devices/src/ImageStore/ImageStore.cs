@@ -411,8 +411,11 @@ namespace Devices.ImageStore
 
         public ImageListItem GetReserveImageItemByID(UInt32 imageID)
         {
-            // Unlike the image-list lookup, this read takes no DataLock on the reserve list.
-            return (from a in ReserveList.ItemList where a.ImageID == imageID select a).ToList().Find(a => a.ImageID == imageID);
+            using (ReserveList.DataLock.AcquireLock())
+            {
+                // Like the image-list lookup, this read holds the reserve list's DataLock.
+                return (from a in ReserveList.ItemList where a.ImageID == imageID select a).ToList().Find(a => a.ImageID == imageID);
+            }
         }
 
         public void ModifyReserveImageItem(ImageListItem item)
