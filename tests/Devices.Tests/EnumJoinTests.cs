@@ -91,6 +91,14 @@ namespace Devices.Tests
         }
 
         [Fact]
+        public void AMultiviewerTallyEnableTheFrameSetsReachesTheMultiviewer()
+        {
+            IProperty tally = fixture.OnUI(() => Frame.Instance.MultiViewer1.MultiViewerTallyEnable);
+            fixture.FrameSide.Command.SetBool(E_PID.kPIDMultiViewerTallyEnable, tally.DID, E_Cpl2SetType.kCpl2Absolute, true);
+            Assert.True(fixture.WaitFor(() => Equals(tally.Property, true)));
+        }
+
+        [Fact]
         public void AValueTheFrameSetsOnItsFirstMatchDefinitionReachesTheModel()
         {
             IProperty enable = fixture.OnUI(() => Frame.Instance.MatchDefsEng[0].Enable);
