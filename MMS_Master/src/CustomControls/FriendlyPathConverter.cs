@@ -31,17 +31,21 @@ namespace MMS_Master.CustomControls
                         {
                             //carve off filename..
                             string sFullpathnoname = sFullpath.Substring(0, idx);
-                            // If "/user" is absent, IndexOf gives -1 and pos becomes 5.
-                            int pos = sFullpath.IndexOf("/user") + 6;
+                            int pos = sFullpath.IndexOf("/user");
                             if(MMS_Window_Model.GetInstance().IsLinux)
                             {
-                                pos = sFullpath.IndexOf("/user/imagestore") + 6;
+                                pos = sFullpath.IndexOf("/user/imagestore");
                             }
-                            // carve off beginning of path..
-                            string sTheRest = sFullpath.Substring(pos);
-                            // Example: "SS/x%2F/user/f.ts" gives prefix "SS/x", pos 13 and result
-                            // "SS/xf.ts".
-                            sFullpath = sFullpathnoname + sTheRest;
+                            // Without the user folder there is nothing to carve off, and the
+                            // path is returned unchanged.
+                            if (pos >= 0)
+                            {
+                                // carve off beginning of path..
+                                string sTheRest = sFullpath.Substring(pos + 6);
+                                // Example: "SS/x%2F/user/f.ts" gives prefix "SS/x", pos 7 and result
+                                // "SS/xf.ts".
+                                sFullpath = sFullpathnoname + sTheRest;
+                            }
                         }
                     }
                     return sFullpath;

@@ -1457,9 +1457,9 @@ namespace MMS_Master.Pages.FileOps
             }
 
             //copies a file from a ,specified location +filename on a HD to a specific Directory on FTP.   default rename is  filename, default operation is copy.
-            public void HDCopyFileRenameToFTP(string fileName, string destPath, string toFileName, bool turnOnWinMsg)
+            public bool HDCopyFileRenameToFTP(string fileName, string destPath, string toFileName, bool turnOnWinMsg)
             {
-                ftpClient.UploadFile(fileName, destPath, toFileName, turnOnWinMsg);
+                return ftpClient.UploadFile(fileName, destPath, toFileName, turnOnWinMsg);
             }
 
             //copies a file from a ,specified location +filename on a HD to a specific Directory on FTP, default operation is copy
@@ -1863,16 +1863,19 @@ namespace MMS_Master.Pages.FileOps
 
                         Delay(1000); //to give enough time to finish copy to temp
 
-                        FtpDeleteFile(srcFilePath);
-                        Delay(1000);//To give enough time to delete remote file during move
-
                         string[] filePathSet = srcFilePath.Split('/');
 
                         string fullPathTempFile = tempPath + "\\" + filePathSet[filePathSet.Length - 1];
                         LogManager.Log(string.Format("Uploading {0} File to {1}", toFileName, destPath));
-                        HDCopyFileRenameToFTP(fullPathTempFile, destPath, toFileName, turnOnWinMsg);
+                        // The remote source is deleted only once the upload has succeeded, so a
+                        // failed upload leaves the file where it was.
+                        if (HDCopyFileRenameToFTP(fullPathTempFile, destPath, toFileName, turnOnWinMsg))
+                        {
+                            LogManager.Log(string.Format("Completed Uploading {0} File to {1}", toFileName, destPath));
 
-                        LogManager.Log(string.Format("Completed Uploading {0} File to {1}", toFileName, destPath));
+                            FtpDeleteFile(srcFilePath);
+                            Delay(1000);//To give enough time to delete remote file during move
+                        }
                     }
                 }
                 catch (Exception ex)

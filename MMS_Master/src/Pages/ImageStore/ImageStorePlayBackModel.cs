@@ -1259,11 +1259,13 @@ namespace MMS_Master.Pages.ImageStore
             try
             {
                 // check the RECORD ENABLE line of this Master External Dev
-                Instance.CheckDisableIfRecordEnableIsTrueConverter();
+                if (Instance.MasterExtDevice != null)
+                    Instance.CheckDisableIfRecordEnableIsTrueConverter();
 
                 // Only a change on the master device's own record-enable line can create or close
-                // a record clip. Changes from other devices take the else branch.
-                if (Instance.MasterExtDevice.Extra.DID == prop.DID)
+                // a record clip. Changes from other devices, or any change while no master device
+                // is set, take the else branch.
+                if (Instance.MasterExtDevice != null && Instance.MasterExtDevice.Extra.DID == prop.DID)
                 {
                     // When this flag is false, one record-enable change on the master device is
                     // skipped and the flag is set back to true. A caller can therefore suppress

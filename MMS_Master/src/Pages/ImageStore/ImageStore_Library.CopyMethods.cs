@@ -660,9 +660,9 @@ namespace MMS_Master.Pages.ImageStore
                                                         this.SetMessage(msg);
                                                     }
                                                 }
-                                                else if (FileFolderSystemHelper.IsFileExist(audioSourcePath))
+                                                else if (FileFolderSystemHelper.IsFileExist(audioDestPath))
                                                 {
-                                                    FileFolderSystemHelper.DeleteFile(audioSourcePath);
+                                                    FileFolderSystemHelper.DeleteFile(audioDestPath);
                                                 }
 
                                                 sourcePath = temppth;

@@ -65,11 +65,11 @@ namespace MMS_Master.Pages.ImageStore.Image
         /// <param name="e"></param>
         private void BuildViewModelCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The ClipEdit area is added before the DataContext is set, so the tab control binds
-            // to Areas with it already present. The handler attached in Subscribe still sees this
-            // "Areas" change.
-            this.ViewModel.AddClipEditViewModel();
+            // The DataContext is set before the ClipEdit area is added, so the tab control already
+            // holds the areas when the handler attached in Subscribe sees this "Areas" change and
+            // selects the first of them.
             this.DataContext = viewModel;
+            this.ViewModel.AddClipEditViewModel();
         }
 
         /// <summary>
