@@ -390,8 +390,8 @@ namespace MMS_Master.Pages.Macros
                 var numBlanks = numItems - numContainer;
                 var currentPosition = 0;
 
-                // numItems counts every child container, including Key/iDPM 7 and 8 that are
-                // skipped below, so the list can end up shorter than numItems.
+                // numItems counts every child container, including Key/iDPM 7 and 8, which are
+                // kept as blanks below when hidden.
                 list_placeHolderCollection.Capacity = numItems;
 
                 parent.ClearItem_CompleteList();
@@ -399,20 +399,22 @@ namespace MMS_Master.Pages.Macros
                 foreach (var container in g.GetContainer().Containers)
                 {
                     #region check if we should display 8th keyer
-                    // When only six keyers are shown, Key 7/8 and iDPM 7/8 are left out. No blank
-                    // is added in their place, so later explicit positions move one slot per
-                    // skipped container.
+                    // When only six keyers are shown, Key 7/8 and iDPM 7/8 are left out. A blank
+                    // takes each one's slot, so later explicit positions stay where they are.
                     if (!MMS_Window_Model.GetInstance().Display8Keyers
                         && ((container.displayName == "Key 7") || (container.displayName == "Key 8") || (container.displayName == "iDPM 7" ) || (container.displayName == "iDPM 8")))
                     {
+                        list_placeHolderCollection.Add(
+                            new ContainerGuiItem(new Container()));
+                        currentPosition++;
                         continue;
                     }
                     #endregion
                     list_placeHolderCollection.Add(
                         new ContainerGuiItem(container));
 
-                    // currentPosition ends up as the number of containers actually added; children
-                    // without a position are then placed from this slot onward.
+                    // currentPosition ends up as the number of child containers; children without
+                    // a position are then placed from this slot onward.
                     currentPosition++;
                 }
 

@@ -176,17 +176,16 @@ namespace MMS_Master.Pages.SourceOps
         /// </summary>
         public override void UpdateValue()
         {
-            // The bus is read only once. The first call marks the model loaded even when the bus
-            // is missing or the property is null, and in that case IsChecked stays false until the
-            // user toggles it.
+            // The bus is read until it first reports a value. While the bus is missing or the
+            // property is null, the model stays unloaded and IsChecked keeps its state.
             if (!isLoaded)
             {
-                isLoaded = true; 
                 ImageStoreInputBus ImageStoreInputBus = parent.GetStillStoreInputBus(Index);
                 if (ImageStoreInputBus != null)
                 {
                     if (ImageStoreInputBus.IsXptOverride.Property != null)
                     {
+                        isLoaded = true;
                         IsChecked = System.Convert.ToBoolean(ImageStoreInputBus.IsXptOverride.Property);
                     }
                 }

@@ -1193,10 +1193,11 @@ namespace MMS_Master.ViewModels.Device
                 int eventIndex = MasterEventIndex;
 
                 // An empty list is activated first and the clip is inserted at row 0, because
-                // there is no current row to insert after.
+                // there is no current row to insert after. It is recorded as the insert before row
+                // 0 that it is, so undo deletes row 0.
                 if (EventList.Count == 0)
                 {
-                    PrevOperation = new PrevOperationItem(eventItem, 0, editCtrlOperation);
+                    PrevOperation = new PrevOperationItem(eventItem, 0, E_EditCtrlOperation.InsertBefore);
                     SelectedExtDevice.Extra.EventListActive.Property = true;
                     result = InsertBefore(0, eventItem);
                 }
@@ -1459,10 +1460,7 @@ namespace MMS_Master.ViewModels.Device
             switch (PrevOperation.Operation)
             {
                 case E_EditCtrlOperation.InsertAfter:
-                    if (index == 0)
-                        result = Delete(0);
-                    else
-                        result = Delete(index + 1);
+                    result = Delete(index + 1);
 
                     if (result)
                         MasterEventIndex = index;

@@ -408,12 +408,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
         // === Board initialization status, which changes with DHCP ===
         private void SubscribeToIOBoardStatus_8x4() {
-            // Subscribe is called before the handler is attached here, while the list
-            // subscriptions attach the handler first. An update that arrives in between is not
-            // delivered to this page.
-            SystemResources.Frame.ListCollection.IOBoardStatus_8x4.Subscribe();
+            // As with the list subscriptions, the handler is attached before Subscribe, so a
+            // ListReady raised as the list is subscribed reaches this page.
             IOBoardStatusListHandler_8x4 = new System.EventHandler(OnIOBoardStatusListReady_8x4);
             SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ListReady += IOBoardStatusListHandler_8x4;
+            SystemResources.Frame.ListCollection.IOBoardStatus_8x4.Subscribe();
         }
 
         private void UnsubscribeToIOBoardStatus_8x4() {

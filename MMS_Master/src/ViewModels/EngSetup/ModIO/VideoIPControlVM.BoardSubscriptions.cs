@@ -428,9 +428,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         /// </summary>
         private void SubscribeToIOBoardStatus_8x4()
         {
-            SystemResources.Frame.ListCollection.IOBoardStatus_8x4.Subscribe();
             IOBoardStatusListHandler_8x4 = OnIOBoardStatusListReady_8x4;
             SystemResources.Frame.ListCollection.IOBoardStatus_8x4.ListReady += IOBoardStatusListHandler_8x4;
+            SystemResources.Frame.ListCollection.IOBoardStatus_8x4.Subscribe();
         }
 
         private void UnsubscribeToIOBoardStatus_8x4()

@@ -659,11 +659,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         //Status
         private void SubscribeToIOBoardStatus_16x8()
         {
-            // Unlike the other lists, the status list subscribes before attaching its handler, so
-            // a ListReady raised right at subscription time would not reach this page.
-            SystemResources.Frame.ListCollection.IOBoardStatus_16x8.Subscribe();
+            // As with the other lists, the handler is attached before Subscribe, so a ListReady
+            // raised right at subscription time reaches this page.
             IOBoardStatusListHandler_16x8 = new EventHandler(OnIOBoardStatusListReady_16x8);
             SystemResources.Frame.ListCollection.IOBoardStatus_16x8.ListReady += IOBoardStatusListHandler_16x8;
+            SystemResources.Frame.ListCollection.IOBoardStatus_16x8.Subscribe();
         }
         #endregion
     }
