@@ -681,11 +681,10 @@ namespace CsLib
                     len2 = s2.Length;
                 }
 
-                // After the sign-free paths, a first character other than a digit ends the scan. A
-                // leading '-' or '+' is reported here, so the sign branches below see only signs
-                // in later positions.
+                // After the sign-free paths, a first character other than a digit or a leading
+                // '-' or '+' ends the scan; the sign branches below take the leading sign.
                 char cFirst = s2[0];
-                if (!char.IsDigit(cFirst))
+                if (!char.IsDigit(cFirst) && cFirst != '-' && cFirst != '+')
                 {
                     result.Status = ParseStatus.Invalid;
                     result.Reason = "the first character, " + StringLib.CharacterDecription(cFirst) + ", is unexpected: please put only numeric digits";

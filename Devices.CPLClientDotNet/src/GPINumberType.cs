@@ -55,9 +55,8 @@ namespace Devices.CPLClientDotNet
         kGPIInLastMissouri = 31,
 
         /// <summary>
-        /// Counts on from the last member declared, which is 31, so kGPIAll is 32 and equals
-        /// kGPI33; code that tests for kGPIAll cannot tell it apart from GPI 33.
+        /// -1 is outside the 0-39 input range.
         /// </summary>
-        kGPIAll
+        kGPIAll = -1
     }
 }

@@ -42,6 +42,17 @@ namespace CsLib.Tests
         }
 
         [Fact]
+        public void NegativeFractionIsReadWhenNegativesAreAllowed()
+        {
+            ResultOfParseForNumber negative = ParseLib.ParseForDecimal("-12.5", true);
+            Assert.Equal(ParseStatus.Ok, negative.Status);
+            Assert.Equal(-12.5m, negative.DecimalValue);
+            Assert.True(negative.IsNegative);
+
+            Assert.Equal(-1234.5m, ParseLib.ParseForMoney("-$1,234.50").DecimalValue);
+        }
+
+        [Fact]
         public void HexAndNumberWordsAreRead()
         {
             ResultOfParseForNumber hex = ParseLib.ParseForIntegerAsDecimalOrHex("0x1F");
