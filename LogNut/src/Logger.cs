@@ -887,9 +887,9 @@ namespace LogNut {
                     FileMode createOrAppendMode = FileMode.Append;
 
                     if (LogManager.FileRollingMode == RollingMode.None) {
-                        // With RollingMode.None every record recreates the file, so only the last
-                        // record survives.
-                        createOrAppendMode = FileMode.Create;
+                        // With RollingMode.None the file is never rolled, so every record is
+                        // appended to it.
+                        createOrAppendMode = FileMode.Append;
                     }
                     else if (LogManager.FileRollingMode == RollingMode.Size || LogManager.FileRollingMode == RollingMode.SizeBackup) {
                         int textLength = textToWriteToFile.Length;

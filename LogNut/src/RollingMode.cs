@@ -1,9 +1,9 @@
 namespace LogNut
 {
 	/// <summary>
-	/// How the log file is rolled over. With None every record recreates the file; Size moves a
-	/// full file to a numbered backup (SizeBackup does the same); Date starts a new file at each
-	/// RollPoint.
+	/// How the log file is rolled over. With None the file is never rolled and every record is
+	/// appended; Size moves a full file to a numbered backup (SizeBackup does the same); Date
+	/// starts a new file at each RollPoint.
 	/// </summary>
 	public enum RollingMode
 	{

@@ -118,6 +118,23 @@ namespace LogNut.Tests
         }
 
         [Fact]
+        public void FileWithoutRollingKeepsEveryRecord()
+        {
+            string folder = NewTempFolder();
+            LogManager.IsFileOutputEnabled = true;
+            LogManager.DefaultFileOutputFolder = folder;
+            LogManager.DefaultFileOutputFilename = "none.log";
+            LogManager.FileRollingMode = RollingMode.None;
+            string path = Path.Combine(folder, "none.log");
+
+            LogManager.Log("first-record");
+            LogManager.Log("second-record");
+            string text = WaitFor(() => File.Exists(path) ? File.ReadAllText(path) : string.Empty, "second-record");
+
+            Assert.Contains("first-record", text);
+        }
+
+        [Fact]
         public void EachRecordGoesToTheNextReaderOfTheNamedPipe()
         {
             Logger logger = LogManager.GetLogger("pipeTest");
