@@ -98,10 +98,11 @@ namespace Devices
                     // The interface protocol for subsequent external devices are incremented by 0x10
                     E_DID acquiredDID = (E_DID)((int)E_DID.DID_ExtDevInfo0_VTRIfProtocol + (id * (int)DiDIncrement.DID_EXT_DEV_INFO));
 
-                    // The AcquiredDeviceInfo object is created at most once per instance. Its DID
-                    // is the VTR interface protocol DID plus id times DID_EXT_DEV_INFO, so id 0
-                    // uses the base DID and id 2 is two increments past it. When it already
-                    // exists, only its handlers are re-registered.
+                    // The AcquiredDeviceInfo object is created here for this device's own DID and
+                    // is replaced on each owner change. Its DID is the VTR interface protocol DID
+                    // plus id times DID_EXT_DEV_INFO, so id 0 uses the base DID and id 2 is two
+                    // increments past it. When it already exists, only its handlers are
+                    // re-registered.
                     if (edAcquiredDeviceInfo == null)
                     {
                         // Create the AcquiredDeviceInfo for this external device
@@ -213,7 +214,8 @@ namespace Devices
                 // To minimize the number of active subscriptions for the DBBrowser
                 // We will subscribe to the AcquiredDevice info properties for the current owner
                 // of this external device
-                if (AcquiredDeviceID != null && AcquiredDeviceID.Property != null)
+                // A graphics device's info follows its owner in GraphicDeviceInfo's own handler.
+                if (AcquiredDeviceID != null && AcquiredDeviceID.Property != null && !(this is GraphicDeviceInfo))
                 {
                     E_DID acquiredDID;
 
@@ -230,10 +232,9 @@ namespace Devices
                         // The interface protocol for subsequent external devices are incremented by 0x10
                         E_DID newAcquiredDID = (E_DID)((int)E_DID.DID_ExtDevInfo0_VTRIfProtocol + (deviceIndex * (int)DiDIncrement.DID_EXT_DEV_INFO));
 
-                        // Only the first owner seen decides the DID the object is created with;
-                        // the name still uses this device's id, not the owner index. On later
-                        // owner changes the same object is kept and only its handlers are
-                        // re-registered.
+                        // Each owner change creates the object with the current owner's DID; the
+                        // name still uses this device's id, not the owner index. The previous
+                        // object drops its suite handler and is replaced.
                         if (edAcquiredDeviceInfo == null)
                         {
                             // Create the AcquiredDeviceInfo for this external device
@@ -242,7 +243,8 @@ namespace Devices
                         else
                         {
                             // Need to be able to change the db-browser to a different device's AcquiredDeviceInfo
-                            edAcquiredDeviceInfo.AddPropertyChangedEventHandler();
+                            edAcquiredDeviceInfo.RemovePropertyChangedEventHandler();
+                            edAcquiredDeviceInfo = new ExternalDeviceAcquiredDeviceInfo(String.Format("ExternalDeviceVtrIfProtocolInfo {0}", id), newAcquiredDID);
                         }
                     }
                 }
@@ -851,7 +853,7 @@ namespace Devices
         public ExternalDeviceAcquiredDeviceInfo ExternalDeviceAcquiredDeviceInfo
         {
             // This is null until it is created in the constructor or by the first parsed owner
-            // change. After that the same instance is always returned.
+            // change. Each later owner change replaces it with the new owner's instance.
             get { return this.edAcquiredDeviceInfo; }
         }
 

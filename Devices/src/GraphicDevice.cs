@@ -61,15 +61,16 @@ namespace Devices
             // Interface DID for this channel, e.g. id 43 gives 1073741832 + 688 = 1073742520.
             SharedEnums.E_DID GfxDeviceIf = (SharedEnums.E_DID)(1073741832 + GraphicDevId*16); 
 
-            // The interface info is created only once; later passes re-subscribe it instead of
-            // replacing it.
+            // The base constructor has already made the info for an external device's DID; it
+            // drops its suite handler and is replaced by this channel's interface info.
             if (edAcquiredDeviceInfo == null)
             {
               edAcquiredDeviceInfo = new ExternalDeviceAcquiredDeviceInfo(string.Format("GraphicDeviceIfProtocolInfo {0}", id), GfxDeviceIf);
             }
             else
             {
-                edAcquiredDeviceInfo.AddPropertyChangedEventHandler();
+                edAcquiredDeviceInfo.RemovePropertyChangedEventHandler();
+                edAcquiredDeviceInfo = new ExternalDeviceAcquiredDeviceInfo(string.Format("GraphicDeviceIfProtocolInfo {0}", id), GfxDeviceIf);
             }
             // Subscribes after SubscribeToGraphicControlAcquireList has run, so AcquiredDeviceID
             // is presumably ready by this point.

@@ -811,7 +811,8 @@ namespace Devices
             string tid = surfaceType + "." + sPOPType + ".IDPM.ME" + tempMEIndex + ".KEY" + tempKeyIndex + "." + function;
 
             SubDelegation subDelegation = new SubDelegation();
-            // The DID uses the remapped ME: ME0 becomes kDIDME4, other MEs keep their number.
+            // The DID uses the remapped ME: ME0 becomes kDIDME4, ME4 becomes kDIDME5, other MEs
+            // keep their number.
             // Enum.Parse throws if the resulting name does not exist in E_DID.
             subDelegation.DID = (E_DID)Enum.Parse(typeof(E_DID), string.Format("kDIDME{0}Keyer{1}", GetMEDIDIndex(meIndex), keyerIndex + 1));
             subDelegation.ParameterGroup1 = function;
@@ -986,14 +987,15 @@ namespace Devices
         }
 
         /// <summary>
-        /// Maps a panel ME index to the ME number used in DID names. 0 becomes 4 and everything
-        /// else is unchanged, so 1 to 4 stay 1 to 4. This differs from the mapping inside the
-        /// Populate*Deleg helpers, which also sends 4 to 5.
+        /// Maps a panel ME index to the ME number used in DID names. 0 becomes 4 and 4 becomes 5,
+        /// so 1 to 3 stay 1 to 3. This is the same mapping as inside the Populate*Deleg helpers.
         /// </summary>
         private int GetMEDIDIndex(int meIndex)
         {
             if (meIndex == 0)
                 return 4;
+            else if (meIndex == 4)
+                return 5;
             else
                 return meIndex;
         }

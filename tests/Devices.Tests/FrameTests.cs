@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using CplClient;
 using Devices;
 using SharedEnums;
@@ -72,6 +73,26 @@ namespace Devices.Tests
         }
 
         [Fact]
+        public void ATransformTriggerOnTheFifthMETargetsThatMEsKeyer()
+        {
+            // The frame has five MEs; panel ME0 is the DIDs' ME4 and panel ME4 their ME5.
+            POPManager pop = fixture.OnUI(() => { POPManager manager = new POPManager(); manager.PopulatePOPDelegationsFunc("MISS"); return manager; });
+            Assert.Equal(E_DID.kDIDME5Keyer1, pop.POPDelegationsMISS["MISS.MENUOPEN.IDPM.ME4.KEY1.ROTATION"].SubDelegation.DID);
+        }
+
+        [Fact]
+        public void AnExternalDevicesProtocolInfoFollowsTheDeviceThatNowOwnsIt()
+        {
+            ExternalDeviceInfo extra = fixture.OnUI(() => Frame.Instance.ExternalDevices[0].Extra);
+            IProperty owner = fixture.OnUI(() => extra.AcquiredDeviceID);
+            // The owner's DID holds its device index, 3, in bits 4 to 11.
+            fixture.FrameSide.Command.SetInt32(owner.PID, owner.DID, E_Cpl2SetType.kCpl2Absolute, 0x40000038);
+
+            E_DID protocol = (E_DID)((int)E_DID.DID_ExtDevInfo0_VTRIfProtocol + 3 * (int)DiDIncrement.DID_EXT_DEV_INFO);
+            Assert.True(fixture.WaitFor(() => extra.ExternalDeviceAcquiredDeviceInfo.DID == protocol));
+        }
+
+        [Fact]
         public void MacroNamesListFillsFromTheFramesItemsAndARunSendsPlay()
         {
             // The soft panel's macro manager subscribes the macro names and runs the macros it
@@ -86,6 +107,29 @@ namespace Devices.Tests
             manager.RunMacro(7);
             string play = string.Format("SetEvent EID={0} DID=0x{1:X8} DATA=00-06-00-00", (uint)E_EID.Play, (uint)E_DID.MacroControlGroup);
             Assert.True(fixture.WaitFor(() => fixture.ClientLog().Contains(play)), fixture.ClientLog());
+        }
+
+        [Fact]
+        public void AMacroManagerThatUnsubscribedNoLongerHandlesTheMacroStatusList()
+        {
+            IProperty record = fixture.OnUI(() => Frame.Instance.MacroManager.Record);
+            IProperty current = fixture.OnUI(() => Frame.Instance.MacroManager.Current);
+            fixture.FrameSide.Command.SetInt32(record.PID, record.DID, E_Cpl2SetType.kCpl2Absolute, 2);
+            fixture.FrameSide.Command.SetInt32(current.PID, current.DID, E_Cpl2SetType.kCpl2Absolute, 2);
+            Assert.True(fixture.WaitFor(() => record.Property != null && current.Property != null));
+
+            int changes = 0;
+            Devices.ksp.MacroManager manager = fixture.OnUI(() => new Devices.ksp.MacroManager());
+            fixture.OnUI(() => { manager.Unsubscribe(); manager.StateChanged += (sender, type) => changes++; return true; });
+
+            // Another screen's manager subscribes the shared status list again, and a macro runs.
+            ListMacroStatus status = fixture.OnUI(() => (ListMacroStatus)Frame.Instance.ListCollection.CurrentSurfaceMacroStatus);
+            ManualResetEvent ready = new ManualResetEvent(false);
+            status.ListReady += (sender, e) => ready.Set();
+            fixture.OnUI(() => { status.Subscribe(); return true; });
+            FrameFixture.SetFrameListItem(FrameFixture.Port, status.LID, status.ListNumber, status.DID, new MacroStatusItem { MacroID = 2, Name = "Opener" });
+            Assert.True(ready.WaitOne(TimeSpan.FromSeconds(10)));
+            Assert.Equal(0, fixture.OnUI(() => changes));
         }
     }
 }

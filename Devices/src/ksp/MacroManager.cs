@@ -200,10 +200,10 @@ namespace Devices.ksp
             macroNameslistReadyHandler -= new EventHandler(OnMacroNamesListReady);
             Frame.Instance.ListCollection.MacroNameList.Unsubscribe();
 
-            // This clears the stored delegate before the list sees it, so the ListReady removal on
-            // the next line has nothing to remove.
-            macroStatusListReadyHandler -= new EventHandler(OnMacroStatusListReady);
+            // As with the names handler, the stored delegate is detached from the list before it
+            // is cleared.
             Frame.Instance.ListCollection.CurrentSurfaceMacroStatus.ListReady -= macroStatusListReadyHandler;
+            macroStatusListReadyHandler -= new EventHandler(OnMacroStatusListReady);
             Frame.Instance.ListCollection.CurrentSurfaceMacroStatus.Unsubscribe();
 
             (Frame.Instance.EngSetups.EngLogon.EICLoginMode as INotifyPropertyChanged).PropertyChanged -= OnSuiteLoginChanged;
