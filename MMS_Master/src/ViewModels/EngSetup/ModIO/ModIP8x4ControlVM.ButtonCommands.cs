@@ -428,8 +428,8 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // added.
             LogNut.LogManager.LogDebug("Resetting Board " + (selectedBoard + 1) + "...");
 
-            // Mod IO boards are addressed 10 higher in the reset event, and selectedBoard itself
-            // is changed, so a second reset on the same instance adds another 10.
+            // Mod IO boards are addressed 10 higher in the reset event. selectedBoard itself is
+            // changed, but ConfirmResetBoard sets it afresh from the checked board on every reset.
             if (isModIO)
                 selectedBoard += 10;
 

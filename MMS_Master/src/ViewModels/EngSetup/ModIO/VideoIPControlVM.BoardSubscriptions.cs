@@ -329,6 +329,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             SubscribeVideoIPOutput8x4_Str2List(VideoIPOutput8x4_Str2ListReadyHandler);
         }
 
+        private void UnsubscribeVideoIPOutput8x4_Str2List()
+        {
+            SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2.ListReady -= VideoIPOutput8x4_Str2ListReadyHandler;
+            VideoIPOutput8x4_Str2ListReadyHandler -= OnVideoIPOutput8x4_Str2ListReady;
+            SystemResources.Frame.ListCollection.IPOutputConfigVideo8x4_Str2.Unsubscribe();
+        }
+
         private void SubscribeSFP8x4List()
         {
             SFP8x4ListReadyHandler = new EventHandler(OnSFP8x4ListReady);

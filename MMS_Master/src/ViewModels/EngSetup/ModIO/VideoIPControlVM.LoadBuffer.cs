@@ -436,8 +436,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             //Main boards
             SubscribeVideoIPInput16x8List();
             SubscribeVideoIPOutput16x8List();
-            // The stream-2 video output list is subscribed here, but BoardUnsubscriptions16x8 has
-            // no matching call for it, so its handler stays attached after unsubscribing.
             SubscribeVideoIPOutput16x8_Str2List();
             SubscribeSFP16x8List();
             SubscribeSFPBoardConfig16x8List();
@@ -474,6 +472,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             //Main boards
             UnsubscribeVideoIPInput16x8List();
             UnsubscribeVideoIPOutput16x8List();
+            UnsubscribeVideoIPOutput16x8_Str2List();
             UnsubscribeSFP16x8List();
             UnsubscribeSFPBoardConfig16x8List();
             UnsubscribeAudioIPInput16x8List();
@@ -489,6 +488,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             //Main boards
             UnsubscribeVideoIPInput8x4List();
             UnsubscribeVideoIPOutput8x4List();
+            UnsubscribeVideoIPOutput8x4_Str2List();
             UnsubscribeSFP8x4List();
             UnsubscribeSFPBoardConfig8x4List();
             UnsubscribeAudioIPInput8x4List();
@@ -541,6 +541,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
         {
             VideoIPOutput16x8_Str2ListReadyHandler = new EventHandler(OnVideoIPOutput16x8_Str2ListReady);
             SubscribeVideoIPOutput16x8_Str2List(VideoIPOutput16x8_Str2ListReadyHandler);
+        }
+
+        private void UnsubscribeVideoIPOutput16x8_Str2List()
+        {
+            SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2.ListReady -= VideoIPOutput16x8_Str2ListReadyHandler;
+            this.VideoIPOutput16x8_Str2ListReadyHandler -= new EventHandler(OnVideoIPOutput16x8_Str2ListReady);
+            SystemResources.Frame.ListCollection.IPOutputConfigVideo16x8_Str2.Unsubscribe();
         }
 
         //SFP
