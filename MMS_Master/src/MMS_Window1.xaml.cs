@@ -289,6 +289,10 @@ namespace MMS_Master
 				{
 					MMS_Window_Model.GetInstance().PropertyChanged += OnMsgChanged;
 				}
+				// The theme is read before LoadGraphics, which picks the grey nav frame from it.
+				bool isDarkTheme = false;
+				Commons.GetConfig("DarkTheme", ref isDarkTheme);
+				MMS_Window_Model.GetInstance().IsDarkTheme = isDarkTheme;
 				if (Commons.InDesigner == false)
 				{
 					DeviceProperty menuDispIntensityDevice =
@@ -352,9 +356,6 @@ namespace MMS_Master
 
 				// Both branches set the same six application resource keys, so either theme leaves
 				// none of them undefined.
-				bool isDarkTheme = false;
-				Commons.GetConfig("DarkTheme", ref isDarkTheme);
-				MMS_Window_Model.GetInstance().IsDarkTheme = isDarkTheme;
 				if (isDarkTheme)
 				{
 					Color swrPanelColor = (Color) ColorConverter.ConvertFromString("#FF232b36");

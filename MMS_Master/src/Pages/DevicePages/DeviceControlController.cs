@@ -712,13 +712,17 @@ namespace MMS_Master.Pages.DevicePages
         {
             try
             {
-                // Only a change raised off the UI thread rebuilds the lists. When
-                // dispatcherUIThread is unset, or the call already runs on the UI thread, nothing
-                // happens. Send is the highest dispatcher priority, so the rebuild runs ahead of
-                // queued UI work.
+                // A change raised off the UI thread is posted to it. When dispatcherUIThread is
+                // unset, or the call already runs on the UI thread, the lists are rebuilt here.
+                // Send is the highest dispatcher priority, so the rebuild runs ahead of queued UI
+                // work.
                 if (dispatcherUIThread != null && !dispatcherUIThread.CheckAccess())
                 {
                     dispatcherUIThread.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, new EventListActiveChangedCallBack(ChangeActiveList));
+                }
+                else
+                {
+                    ChangeActiveList();
                 }
             }
             catch (Exception e)

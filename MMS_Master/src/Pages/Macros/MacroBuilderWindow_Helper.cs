@@ -165,9 +165,9 @@ namespace MMS_Master.Pages.Macros
                                 parent.DisplayValue = parameter.Enum.List[1].name;
                             break;
                         case E_CPLDataType.eState:
-                            // FirstOrDefault gives null when no enum entry's text matches the
-                            // default, and reading .name then throws NullReferenceException.
-                            parent.DisplayValue = parameter.Enum.List.FirstOrDefault(x => x.text == parameter.defaultValue).name;
+                            // When no enum entry's text matches the default, the raw default is
+                            // shown.
+                            parent.DisplayValue = parameter.Enum.List.FirstOrDefault(x => x.text == parameter.defaultValue)?.name ?? parameter.defaultValue;
                             break;
                         case E_CPLDataType.eString:
                             parent.DisplayValue = parameter.defaultValue;
@@ -225,9 +225,9 @@ namespace MMS_Master.Pages.Macros
                                 // name; with no list the raw default string is shown.
                                 if (parameter.Enum != null && parameter.Enum.List != null && parameter.Enum.List.Count > 0)
                                 {
-                                    // As with eState, a default that matches no enum text gives
-                                    // null here and throws on .name.
-                                    parent.DisplayValue = parameter.Enum.List.FirstOrDefault(x => x.text == parameter.defaultValue).name;
+                                    // As with eState, a default that matches no enum text shows
+                                    // the raw default.
+                                    parent.DisplayValue = parameter.Enum.List.FirstOrDefault(x => x.text == parameter.defaultValue)?.name ?? parameter.defaultValue;
                                 }
                                 else
                                 {

@@ -1723,8 +1723,9 @@ namespace MMS_Master.Pages.UserSetups.PanelPrefs
                     // 37, offset 37 − 35 = 2, and in a 20-button list index 2 + 20 = 22.
                     int indexInCurrentLevel = currentIndex - (ViewModel.CurrentColumnNumber - 1) * ViewModel.CurrentButtonCount;
                     currentIndex = indexInCurrentLevel + ((ViewModel.CurrentColumnNumber - 1) * buttonCount);
-                    // An offset above the target panel's button count leaves that list unchanged.
-                    if (indexInCurrentLevel > buttonCount)
+                    // An offset at or above the target panel's button count leaves that list
+                    // unchanged.
+                    if (indexInCurrentLevel >= buttonCount)
                         return;
                 }
                 // Convert.ToInt32 turns a null Property into 0, so an unset button counts as an
