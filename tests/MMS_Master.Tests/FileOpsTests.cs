@@ -1,7 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using MMS_Master.Pages.FileOps;
 using SharedEnums;
 using Xunit;
@@ -10,7 +13,7 @@ namespace MMS_Master.Tests
 {
     /// <summary>
     /// The file operation pages' managers beneath the pages (a WPF page cannot load here): the FTP
-    /// download, the panel's FTP listing and the register files a register job finds.
+    /// download and upload, the panel's FTP listing and the register files a register job finds.
     /// </summary>
     public class FileOpsTests
     {
@@ -36,6 +39,93 @@ namespace MMS_Master.Tests
             }
             finally
             {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// An FTP server on this machine (Debian's python3-pyftpdlib) serving root, that sends 64 KB
+        /// and takes 1 MB a second, so a stop comes while a file is still on its way. Gives its port.
+        /// </summary>
+        static Process StartSlowFtpServer(string folder, string root, out string port)
+        {
+            string script = Path.Combine(folder, "ftpd.py");
+            File.WriteAllText(script, string.Join("\n",
+                "import sys",
+                "from pyftpdlib.authorizers import DummyAuthorizer",
+                "from pyftpdlib.handlers import FTPHandler, ThrottledDTPHandler",
+                "from pyftpdlib.servers import FTPServer",
+                "authorizer = DummyAuthorizer()",
+                "authorizer.add_user('user', 'password', sys.argv[1], perm='elrw')",
+                "ThrottledDTPHandler.read_limit = 1048576",
+                "ThrottledDTPHandler.write_limit = 65536",
+                "FTPHandler.authorizer = authorizer",
+                "FTPHandler.dtp_handler = ThrottledDTPHandler",
+                "server = FTPServer(('127.0.0.1', 0), FTPHandler)",
+                "print(server.address[1], flush=True)",
+                "server.serve_forever()") + "\n");
+            Process ftpd = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + script + "\" \"" + root + "\"")
+            {
+                UseShellExecute = false, RedirectStandardOutput = true
+            });
+            port = ftpd.StandardOutput.ReadLine();
+            return ftpd;
+        }
+
+        [Fact]
+        public void StoppedDownloadWithAnIntervalIsNotASuccess()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "frame"));
+            File.WriteAllBytes(Path.Combine(folder, "frame", "CLIP.bin"), new byte[1 << 20]);
+            string port;
+            Process ftpd = StartSlowFtpServer(folder, Path.Combine(folder, "frame"), out port);
+            string destPath = Path.Combine(folder, "show");
+            string local = destPath + @"\CLIP.bin";
+            try
+            {
+                FTPClient client = new FTPClient("user", "password");
+
+                Task<FileOpError> download = Task.Run(() => client.DownloadFile("ftp://127.0.0.1:" + port + "/CLIP.bin", destPath, string.Empty, false, 0));
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(local), 10000));
+                client.IsOperationStop = true;
+
+                Assert.True(download.Wait(30000));
+                Assert.NotEqual(FileOpError.Success, download.Result);
+                Assert.False(File.Exists(local));
+            }
+            finally
+            {
+                ftpd.Kill();
+                ftpd.WaitForExit();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void StoppedUploadIsNotASuccess()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "frame"));
+            string local = Path.Combine(folder, "CLIP.bin");
+            File.WriteAllBytes(local, new byte[32 << 20]);
+            string port;
+            Process ftpd = StartSlowFtpServer(folder, Path.Combine(folder, "frame"), out port);
+            try
+            {
+                FTPClient client = new FTPClient("user", "password");
+
+                Task<bool> upload = Task.Run(() => client.UploadFile(local, "ftp://127.0.0.1:" + port, null, false));
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(Path.Combine(folder, "frame", "CLIP.bin")), 10000));
+                client.IsOperationStop = true;
+
+                Assert.True(upload.Wait(30000));
+                Assert.False(upload.Result);
+            }
+            finally
+            {
+                ftpd.Kill();
+                ftpd.WaitForExit();
                 Directory.Delete(folder, true);
             }
         }

@@ -504,8 +504,8 @@ namespace MMS_Master.Pages.FileOps
         #region DownloadFileWithInterVal
         /// <summary>
         /// Same as the first overload, except that the status line gets its final update only when
-        /// turnOnWinMsg is set, a failed download keeps its local file, and a successful one waits
-        /// intervalTime milliseconds before returning.
+        /// turnOnWinMsg is set, and a successful download waits intervalTime milliseconds before
+        /// returning.
         /// </summary>
         public FileOpError DownloadFile(string fileName, string destPath, string toFileName, bool turnOnWinMsg, int intervalTime)
         {
@@ -572,14 +572,22 @@ namespace MMS_Master.Pages.FileOps
                     UpdateFTPProgressMsg(FtpOperation.DownloadFile, progressArg.FileName, 100, progressArg.TotalReadBytes, IsOperationStop);
                 }
 
-                // Reaching this point counts as Success whether the loop ended at end of stream or
-                // on a stop request.
-                errorCode = FileOpError.Success;
-                LogManager.LogDebug(string.Format("Download file {0} complete; status: {1}", fileName,
-                    ftpResponse.StatusDescription.WithoutTrailingLineEndCharacters()));
-                // The wait runs on the calling thread and only after a successful copy; failures
-                // return at once.
-                Thread.Sleep(intervalTime);
+                // As in the first overload, a download that a stop request ended counts as Failed.
+                if (readCount <= 0 && IsOperationStop == false)
+                {
+                    errorCode = FileOpError.Success;
+                    LogManager.LogDebug(string.Format("Download file {0} complete; status: {1}", fileName,
+                        ftpResponse.StatusDescription.WithoutTrailingLineEndCharacters()));
+                    // The wait runs on the calling thread and only after a successful copy;
+                    // failures return at once.
+                    Thread.Sleep(intervalTime);
+                }
+                else
+                {
+                    errorCode = FileOpError.Failed;
+                    LogManager.LogDebug(string.Format("Download file {0} failed; readCount: {1}, IsOperationStop = {2}", fileName,
+                        readCount, IsOperationStop));
+                }
             }
             catch (WebException ex)
             {
@@ -624,6 +632,11 @@ namespace MMS_Master.Pages.FileOps
                     {
                         writeStream.Close();
                         writeStream = null;
+                        // Any result other than Success removes the local file this call opened.
+                        if (errorCode != FileOpError.Success && File.Exists(destPath))
+                        {
+                            File.Delete(destPath);
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -773,7 +786,9 @@ namespace MMS_Master.Pages.FileOps
                 reqStream.Close();
 
                 response = request.GetResponse() as FtpWebResponse;
-                success = true;
+                // Only an upload that reached the end of the local file counts; one that a stop
+                // request ended has left the remote file short.
+                success = contentLen <= 0;
                 LogManager.LogDebug(string.Format("UploadFile complete {0}, status {1}", fileName,
                     response.StatusDescription.WithoutTrailingLineEndCharacters()));
                 UpdateProgressTimer.Stop();

@@ -1269,13 +1269,16 @@ namespace MMS_Master.ViewModels.Device
                 ListItem clipItem = GetClipListItemFromIndex(clipIndex);
 
                 int eventIndex = MasterEventIndex;
-                ListExtDevEvent.ExtDevEventDispItem eventItem = GetEventListItemFromIndex(eventIndex);
+                ListExtDevEvent.ExtDevEventDispItem prevItem = GetEventListItemFromIndex(eventIndex);
 
-                // eventItem is the object already held in EventList, so it is changed in place
-                // before Replace sends it.
+                // The clip goes into a new item with the row's handle, so the row held in
+                // EventList keeps the old event for undo.
+                ListExtDevEvent.ExtDevEventDispItem eventItem =
+                    new ListExtDevEvent.ExtDevEventDispItem();
+                eventItem.ItemHandle = prevItem.ItemHandle;
                 ConvertClipToEventItem(clipItem, ref eventItem);
 
-                PrevOperation = new PrevOperationItem(eventItem, eventIndex, editCtrlOperation);
+                PrevOperation = new PrevOperationItem(prevItem, eventIndex, editCtrlOperation);
                 result = Replace(eventIndex, eventItem);
             }
             catch
