@@ -898,7 +898,7 @@ namespace CsLib
         {
             string sCurrency = "";
 
-            if (string.IsNullOrEmpty(sText))
+            if (string.IsNullOrWhiteSpace(sText))
                 return new ResultOfParseForMoney() { Status = ParseStatus.Empty };
 
             var s = sText.Trim();
@@ -1157,9 +1157,9 @@ namespace CsLib
             // For experts who want to know where these scaling factors came from, please see http://en.wikipedia.org/wiki/Conversion_of_units
             string unitString = null;
             decimal multiplicand = 0;
-            // Units are tested in order and the first match wins. A later, longer unit whose name
-            // contains an earlier one (for example "millimeter" contains "meter") is caught by the
-            // earlier test.
+            // Units are tested in order and the first match wins. Each test matches a whole unit
+            // word, so a longer unit whose name contains an earlier one (for example "millimeter"
+            // contains "meter") is not caught by the earlier test.
             if (StringLib.TestIfContainsAndRemove(s, "meter", "m", out sNumberPart))
             {
                 unitString = "meter"; multiplicand = 1;
@@ -1410,8 +1410,15 @@ namespace CsLib
                              (l == 8 && sUpper[5] == ' ' && sUpper[6] == 'A' && sUpper[7] == 'M') ||
                              (l == 9 && sUpper[5] == ' ' && sUpper[6] == ' ' && sUpper[7] == 'A' && sUpper[8] == 'M') )
                         {
+                            if (hour > 12)
+                            {
+                                result.Status = ParseStatus.Invalid;
+                                result.Reason = "The value " + s + " is not a recognized time value. The AM suffix indicates a 12-hour format thus the hour value should be 0 to 12.";
+                                return result;
+                            }
+                            // hour % 12 moves midnight to 0: "12:30AM" gives 00:30.
                             var now = DateTime.Now;
-                            result.ValueAsDateTime = new DateTime(now.Year, now.Month, now.Day, hour, min, 0);
+                            result.ValueAsDateTime = new DateTime(now.Year, now.Month, now.Day, hour % 12, min, 0);
                             result.Status = ParseStatus.Ok;
                             return result;
                         }
@@ -1534,9 +1541,9 @@ namespace CsLib
                             }
                             else if (nDaysAhead == 1)
                             {
-                                // From a Monday, naming Sunday moves to the coming Sunday, 1 + 6 =
-                                // 7 days ahead. Naming Monday itself is Ambiguous.
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 6);
+                                // From a Monday, naming Sunday moves to the coming Sunday, 1 + 5 =
+                                // 6 days ahead. Naming Monday itself is Ambiguous.
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 5);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1556,7 +1563,7 @@ namespace CsLib
                             }
                             else if (nDaysAhead < 3)
                             {
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 5);
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 4);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1576,7 +1583,7 @@ namespace CsLib
                             }
                             else if (nDaysAhead < 4)
                             {
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 4);
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 3);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1596,7 +1603,7 @@ namespace CsLib
                             }
                             else if (nDaysAhead < 5)
                             {
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 5);
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 2);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1610,7 +1617,7 @@ namespace CsLib
                             }
                             else if (nDaysAhead < 6)
                             {
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 6);
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 1);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1618,7 +1625,7 @@ namespace CsLib
                         case DayOfWeek.Saturday:
                             if (nDaysAhead < 7)
                             {
-                                result.NullableDateValue = refDate.AddDays(nDaysAhead + 7);
+                                result.NullableDateValue = refDate.AddDays(nDaysAhead);
                                 result.Status = ParseStatus.Ok;
                                 return result;
                             }
@@ -1677,8 +1684,9 @@ namespace CsLib
                     // we will limit the plausible range of dy based on known values of year and month
                     int max = 31;
                     // The day limit uses the real month length only when both year and month are
-                    // known. For example, February 2024 gives 29; otherwise the limit is 31.
-                    if (yr > 0 && mnth > 0)
+                    // known and the year is one DateTime holds. For example, February 2024 gives
+                    // 29; otherwise the limit is 31.
+                    if (yr > 0 && yr <= DateTime.MaxValue.Year && mnth > 0)
                         max = DateTime.DaysInMonth(yr, mnth);
 
                     if ((dyResult.IntegerValue > max))

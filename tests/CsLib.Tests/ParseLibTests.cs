@@ -1,3 +1,4 @@
+using System;
 using CsLib;
 using Xunit;
 
@@ -50,6 +51,7 @@ namespace CsLib.Tests
             Assert.True(negative.IsNegative);
 
             Assert.Equal(-1234.5m, ParseLib.ParseForMoney("-$1,234.50").DecimalValue);
+            Assert.Equal(ParseStatus.Empty, ParseLib.ParseForMoney("   ").Status);
         }
 
         [Fact]
@@ -79,6 +81,32 @@ namespace CsLib.Tests
             Assert.Equal(0.9144, feet.ValueInMeters.Value, 6);
 
             Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForLinearMeasure("-2 m").Status);
+        }
+
+        [Fact]
+        public void DayNameGivesTheComingDayOfThatName()
+        {
+            // 7 January 2024 is a Sunday; from each day of that week every other day name is read.
+            for (int today = 0; today < 7; today++)
+            {
+                ParseLib.RightNow = new DateTime(2024, 1, 7 + today);
+                foreach (DayOfWeek day in Enum.GetValues(typeof(DayOfWeek)))
+                {
+                    if ((int)day == today)
+                        continue;
+                    DateTime when = ParseLib.ParseForDate(day.ToString()).NullableDateValue.Value;
+                    Assert.Equal(day, when.DayOfWeek);
+                    Assert.InRange((when - ParseLib.RightNow).Days, 1, 6);
+                }
+            }
+        }
+
+        [Fact]
+        public void TwoDigitAmHourIsReadOnTheTwelveHourClock()
+        {
+            Assert.Equal(0, ParseLib.ParseForTime("12:30 AM").ValueAsDateTime.Hour);
+            Assert.Equal(11, ParseLib.ParseForTime("11:30AM").ValueAsDateTime.Hour);
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForTime("13:00 AM").Status);
         }
 
         [Fact]
