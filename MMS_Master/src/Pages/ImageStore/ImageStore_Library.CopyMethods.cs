@@ -188,6 +188,7 @@ namespace MMS_Master.Pages.ImageStore
                         // alongside either of them.
                         lock (this)
                         {
+                            bool failed = false;
                             try
                             {
                                 ViewModel.IsImageOpExecuting = true;
@@ -275,12 +276,15 @@ namespace MMS_Master.Pages.ImageStore
                             catch (Exception ex)
                             {
                                 LogManager.LogException(ex);
+                                ShowErrorMsg("Copy Image File failed " + ex.Message);
+                                failed = true;
                             }
                             // These run after the catch as well, so the timer and the busy flag
-                            // are always reset.
+                            // are always reset; a failed run shows no completion message.
                             BroswerRefreshTimer.Stop();
                             ImageBrowserRefresh(String.Empty);
-                            this.SetStaticMessage(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationCompleted").InnerText);
+                            if (!failed)
+                                this.SetStaticMessage(LocalizationMgr.Instance.SelectSingleNode("//MMS_Master/Message/CopyOperationCompleted").InnerText);
                             ViewModel.IsImageOpExecuting = false;
                         }
                     });
