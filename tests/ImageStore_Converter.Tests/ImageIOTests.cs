@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using ImageStore_Converter.IxmeZo.Missouri.Definition;
 using ImageStore_Converter.IxmeZo.Missouri.ImageIO;
+using ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams;
 using Xunit;
 
 namespace ImageStore_Converter.Tests
@@ -95,6 +96,61 @@ namespace ImageStore_Converter.Tests
             input.read();
             input.readKeyFrame();
             Assert.Equal(0, input.Remaining);
+            input.close();
+        }
+
+        [Fact]
+        public void EifClipWithKey_SeekMovesTheReader()
+        {
+            string path = Path.Combine(dir, "seek.eif");
+            Metadata metadata = new Metadata { HasKey = true, TotalFrames = 3, LineRate = VideoLineRate.HD720 };
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, metadata);
+            foreach (Color color in new[] { Color.Red, Color.Lime, Color.Blue })
+                output.write(TwoTone(1280, 720, color, color), TwoTone(1280, 720, Color.White, Color.White));
+            output.close();
+
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            input.read();
+            input.seek(2);
+            AssertColor(Color.Blue, ((Bitmap)input.read()).GetPixel(10, 10));
+            input.seek(0);
+            AssertColor(Color.Red, ((Bitmap)input.read()).GetPixel(10, 10));
+            Assert.Equal(2, input.Remaining);
+            input.close();
+        }
+
+        [Fact]
+        public void GvaStill_SeekToZeroReadsTheImageAgain()
+        {
+            // The stand-in codecs share one container, so the EIF writer makes a GVA file.
+            string path = Path.Combine(dir, "still.gva");
+            FrameOutputStream output = ImageIO.createFrameOutputStream(Path.ChangeExtension(path, "eif"), new Metadata { TotalFrames = 1, LineRate = VideoLineRate.HD720 });
+            output.write(TwoTone(1280, 720, Color.Red, Color.Red), null);
+            output.close();
+            File.Move(Path.ChangeExtension(path, "eif"), path);
+
+            FrameInputStream input = ImageIO.createFrameInputStream(path);
+            input.read();
+            input.seek(0);
+            AssertColor(Color.Red, ((Bitmap)input.read()).GetPixel(10, 10));
+            input.close();
+        }
+
+        [Fact]
+        public void EifFieldImage_TakesEverySecondRow()
+        {
+            string path = Path.Combine(dir, "field.eif");
+            FrameOutputStream output = ImageIO.createFrameOutputStream(path, new Metadata { TotalFrames = 1, LineRate = VideoLineRate.HD720 });
+            output.write(TwoTone(1280, 720, Color.Red, Color.Red), null);
+            output.close();
+
+            Bitmap frame = new Bitmap(64, 48, PixelFormat.Format32bppArgb);
+            for (int y = 0; y < 48; y++)
+                for (int x = 0; x < 64; x++)
+                    frame.SetPixel(x, y, y % 2 == 0 ? Color.Red : Color.Blue);
+            EIFInputStream input = (EIFInputStream)ImageIO.createFrameInputStream(path);
+            AssertColor(Color.Blue, input.GetFieldImage(frame, 1, 64, 24).GetPixel(32, 12));
+            AssertColor(Color.Red, input.GetFieldImage(frame, 0, 64, 24).GetPixel(32, 36));
             input.close();
         }
 

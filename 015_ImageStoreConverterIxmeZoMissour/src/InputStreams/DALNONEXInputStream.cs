@@ -62,10 +62,12 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// Only the managed index changes. The native position is not moved.
+        /// The library reads only forward, so the file is opened again to read its image anew.
         /// </summary>
         public override void seek(int position)
         {
+            LibDALNONEXWrapper.closeDALNONEX(handle);
+            handle = LibDALNONEXWrapper.openDALNONEX(sourceFilePath, 'r');
             currentIndex = position;
         }
 

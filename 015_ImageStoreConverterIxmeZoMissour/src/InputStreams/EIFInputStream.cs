@@ -111,10 +111,20 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
 
         /// <summary>
-        /// Only records the position and never calls into the native library.
+        /// The library has no seek, so the file is opened again and read up to position, each
+        /// frame with its key.
         /// </summary>
         public override void seek(int position)
         {
+            LibEIFWrapper.closeEIF(handle);
+            handle = LibEIFWrapper.openEIF(filePath, 'r');
+            LibEIFWrapper.enableKeyFrames(handle, true);
+            for (currentIndex = 0; currentIndex < Math.Min(position, frameCount); )
+            {
+                read().Dispose();
+                if (HasKeySignal)
+                    readKeyFrame().Dispose();
+            }
             currentIndex = position;
         }
 
@@ -178,18 +188,19 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         }
         
         /// <summary>
-        /// Copies a band of height rows starting at row offset, then stretches it back to the full
-        /// size of Img with bicubic interpolation. For example, offset 1 and height 540 on a
+        /// Copies height rows, every second row from row offset, then stretches them back to the
+        /// full size of Img with bicubic interpolation. For example, offset 1 and height 540 on a
         /// 1920x1080 image give one field scaled back up to 1080 rows.
         /// </summary>
         public Bitmap GetFieldImage(Image Img, float offset, int width, int height)
         {
 
-              RectangleF sourceRectF = new RectangleF(0, offset, width, height);
+              RectangleF sourceRectF = new RectangleF(0, offset, width, 1);
               Bitmap bmp = new Bitmap(width, height);
 
               Graphics gph = Graphics.FromImage(bmp);
-              gph.DrawImage(Img, 0, 0, sourceRectF, GraphicsUnit.Pixel);
+              for (int row = 0; row < height; row++, sourceRectF.Y += 2)
+                  gph.DrawImage(Img, 0, row, sourceRectF, GraphicsUnit.Pixel);
               gph.Dispose();
               gph = null;
 

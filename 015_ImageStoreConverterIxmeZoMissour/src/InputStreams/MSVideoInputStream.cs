@@ -19,6 +19,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
             : base(sourceFilePath, lineRate)
         {
             this.handle = LibVideoWrapper.openVideoFile(sourceFilePath, 0);
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             // The frame count is read once when the file opens. Length and Remaining use this
             // cached value.
             this.frameCount = LibVideoWrapper.getLength(handle);

@@ -82,6 +82,9 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// <param name="position"> The new position of the stream. </param>
         public override void seek(int position)
         {
+            // The library reads only forward, so the file is opened again to read its image anew.
+            LibDALNONEXWrapper.closeDALNONEX(handle);
+            handle = LibDALNONEXWrapper.openDALNONEX(sourceFilePath, 'r');
             currentIndex = position;
         }
 

@@ -104,8 +104,17 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// <param name="position"> The new position of the stream. </param>
         public override void seek(int position)
         {
-            // The position is stored as given, without bounds checking, and in this class only
-            // Remaining reads it. read advances it; the native reader is not moved.
+            // The library has no seek, so the file is opened again and read up to position, each
+            // frame with its key. The position is stored as given, without bounds checking.
+            LibEIFWrapper.closeEIF(handle);
+            handle = LibEIFWrapper.openEIF(filePath, 'r');
+            LibEIFWrapper.enableKeyFrames(handle, true);
+            for (currentIndex = 0; currentIndex < Math.Min(position, frameCount); )
+            {
+                read().Dispose();
+                if (HasKeySignal)
+                    readKeyFrame().Dispose();
+            }
             currentIndex = position;
         }
 
@@ -202,14 +211,15 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         /// <returns> The image of the requested field. </returns>
         public Bitmap GetFieldImage(Image Img, float offset, int width, int height)
         {
-            // Copies a width-by-height strip starting at row offset and rescales it to the full
-            // size of Img. For example, a 540-row field taken from a 1080-row frame is stretched
-            // twice as tall.
+            // Copies height rows of width pixels, every second row from row offset, and rescales
+            // them to the full size of Img. For example, a 540-row field taken from a 1080-row
+            // frame is stretched twice as tall.
             RectangleF sourceRect;
             Bitmap bitmap = new Bitmap(width, height);
             Graphics g = Graphics.FromImage(bitmap);
-            sourceRect = new RectangleF(0, offset, width, height);
-            g.DrawImage(Img, 0, 0, sourceRect, GraphicsUnit.Pixel);
+            sourceRect = new RectangleF(0, offset, width, 1);
+            for (int row = 0; row < height; row++, sourceRect.Y += 2)
+                g.DrawImage(Img, 0, row, sourceRect, GraphicsUnit.Pixel);
 
             //Stretch the field back to the original height
             g.Dispose();

@@ -29,6 +29,10 @@ namespace ImageStore_Converter.IxmeZo.Missouri.ImageIO.InputStreams
         {
             // Opens with mode 0 through the native video reader.
             handle = LibVideoWrapper.openVideoFile(sourceFilePath, 0);
+            if (handle == -1)
+            {
+                throw new ArgumentException("Invalid file!");
+            }
             frameCount = LibVideoWrapper.getLength(handle);
             currentIndex = 0;
         }
