@@ -716,14 +716,13 @@ namespace CsNetworkDeviceAgent
                     DeviceMACAddress = mam.Value;
                     break;
                 case EKey.kServer1NetworkAddress:
-                    // The uint goes to the IPAddress(long) constructor, whose byte order is that
-                    // of the platform's memory layout.
-                    IPAddress ipAddress = new IPAddress(((ServerNetworkAddress)message).GetValue());
+                    // The address is the value's 4 bytes in wire order, as for the primary address.
+                    IPAddress ipAddress = new IPAddress(message.Get().Skip(Message.KeySize + Message.LengthSize).ToArray());
                     Server1Address = ipAddress;
                     Server1AddressDisplay = ipAddress.ToString();
                     break;
                 case EKey.kServer2NetworkAddress:
-                    ipAddress = new IPAddress(((ServerNetworkAddress)message).GetValue());
+                    ipAddress = new IPAddress(message.Get().Skip(Message.KeySize + Message.LengthSize).ToArray());
                     Server2Address = ipAddress;
                     Server2AddressDisplay = ipAddress.ToString();
                     break;

@@ -190,7 +190,12 @@ namespace CsNetworkDeviceAgent
         /// </summary>
         private List<DeviceProperties> DiscoverDevices() {
            StartServerThread();
-           SendDiscoveryRequest();
+           try {
+               SendDiscoveryRequest();
+           } catch (SocketException e) {
+               // No network or an unknown broadcast host: the window still runs and closes below.
+               LogManager.Log(string.Format("Discovery request not sent to {0}: {1}", _broadcastIp, e.Message));
+           }
            Thread.Sleep(TOTAL_RESPONSE_PERIOD_MS);
            TimerDone = true;
            Close();

@@ -413,9 +413,9 @@ namespace CsNetworkDeviceAgent
             Value = 0;
             int count = data.Count();
 
-            // The wire bytes are read in reverse, so 01 00 00 00 gives 1, while Add(uint) writes
-            // big-endian; a parsed value re-encodes with its bytes reversed.
-            foreach (byte value in data.Reverse()) {
+            // Big-endian like Add(uint): 00 00 00 01 gives 1, so a parsed 4-byte value re-encodes
+            // to the same bytes.
+            foreach (byte value in data) {
                 Value <<= 8;
                 Value |= value;
             }

@@ -1443,12 +1443,12 @@ public class TC
     */
     public void AssignTC(uint uTC)
     {
-        // The field masks take 5 bits for hours, 7 bits for minutes and seconds, and 6 bits for
-        // fields, matching the layout produced by GetTimecode.
+        // The field masks take 5 bits for hours and 7 bits for minutes, seconds and fields (up to
+        // 119 at progressive rates), matching the layout produced by GetTimecode.
         Assign((uTC >> 24) & 0x1f,
                 (uTC >> 16) & 0x7f,
                 (uTC >> 8) & 0x7f,
-                uTC & 0x3f);
+                uTC & 0x7f);
     }
 
    /**

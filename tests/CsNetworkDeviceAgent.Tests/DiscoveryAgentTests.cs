@@ -132,6 +132,25 @@ namespace CsNetworkDeviceAgent.Tests
         }
 
         [Fact]
+        public void ScanThatCannotSendReleasesThePort()
+        {
+            DiscoveryAgent agent = Agent(_ => { });
+            agent.BroadcastIp = "no-such-host.invalid";
+            Assert.Empty(agent.BlockingDiscoverDevices());
+            Assert.False(agent.Busy);
+            agent.BroadcastIp = "127.0.0.1";
+            Assert.Single(agent.BlockingDiscoverDevices());
+        }
+
+        [Fact]
+        public void UIntValuesReadBigEndianAndServerAddressesInWireOrder()
+        {
+            Assert.Equal(258u, new SubsystemIndex(new SubsystemIndex(258).Get().Skip(4)).Value);
+            var server = new ServerNetworkAddress(EKey.kServer1NetworkAddress, 0x0A000001);
+            Assert.Equal("10.0.0.1", new DeviceProperties(new List<Message> { Message.Parse(server.Get()) }).Server1AddressDisplay);
+        }
+
+        [Fact]
         public void ResponseBuiltFromAListEncodesItsChildren()
         {
             var children = new Message[] { new DeviceName("Frame"), new ClassId((uint)EClassId.GV_KFrame_X) };

@@ -69,5 +69,14 @@ namespace TimecodeTests
             var sum = pal + new TC(0, 0, 0, 4, new TCSTD(false, false, false));
             Assert.Equal("00:00:00.01", sum.ToString(false));
         }
+
+        [Fact]
+        public void PackedTimecodeKeepsProgressiveFieldsFrom64()
+        {
+            var std = new TCSTD(true, false, true);
+            var packed = new TC(std);
+            packed.AssignTC(new TC(1, 2, 3, 100, std).GetTimecode());
+            Assert.Equal(0x01020364u, packed.GetTimecode());
+        }
     }
 }
