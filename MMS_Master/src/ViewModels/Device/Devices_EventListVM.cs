@@ -231,8 +231,8 @@ namespace MMS_Master.ViewModels.Device
                                                    // device is selected again.
                                                    oldSelectedExtDevice = null;
                                                    AddDeviceHandlers();
-                                                   SelectSource(SelectedExtDevice);
                                                    ResetSelectedExtDev(); //only place where we would need to reset is inside here.
+                                                   SelectSource(SelectedExtDevice);
                                                    SubscribeClipBrowserListItems();
                                                });
                 }
@@ -850,6 +850,7 @@ namespace MMS_Master.ViewModels.Device
                             // A Yes answer opens the save page instead of unloading.
                             // isUnloadPending is set only on this path.
                             isUnloadPending = true;
+                            isEventListModified = false;
                         }
                         else
                         {
@@ -867,6 +868,7 @@ namespace MMS_Master.ViewModels.Device
                             {
                                 SelectedExtDevice.Extra.EventListActive.Property = false;
                                 editCtrlOperation = E_EditCtrlOperation.None;
+                                isEventListModified = false;
                             }
                         }
                     }
@@ -889,9 +891,6 @@ namespace MMS_Master.ViewModels.Device
                             editCtrlOperation = E_EditCtrlOperation.None;
                         }
                     }
-
-                    // Reached on every unload path, whatever the user answered.
-                    isEventListModified = false;
                 }
             }
             catch (Exception exc)
@@ -2374,8 +2373,8 @@ namespace MMS_Master.ViewModels.Device
         // updates the machines list on RA positions
         public void UpdateDevice()
         {
-            SelectSource(SelectedExtDevice);
             ResetSelectedExtDev();
+            SelectSource(SelectedExtDevice);
             SelectListViewForRenlerix();
         }
 
