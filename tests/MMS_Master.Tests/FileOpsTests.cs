@@ -46,8 +46,9 @@ namespace MMS_Master.Tests
         /// <summary>
         /// An FTP server on this machine (Debian's python3-pyftpdlib) serving root, that sends 64 KB
         /// and takes 1 MB a second, so a stop comes while a file is still on its way. Gives its port.
+        /// handlerLines, if any, set up the handler before the server starts.
         /// </summary>
-        static Process StartSlowFtpServer(string folder, string root, out string port)
+        static Process StartSlowFtpServer(string folder, string root, out string port, params string[] handlerLines)
         {
             string script = Path.Combine(folder, "ftpd.py");
             File.WriteAllText(script, string.Join("\n",
@@ -61,6 +62,7 @@ namespace MMS_Master.Tests
                 "ThrottledDTPHandler.write_limit = 65536",
                 "FTPHandler.authorizer = authorizer",
                 "FTPHandler.dtp_handler = ThrottledDTPHandler",
+                string.Join("\n", handlerLines),
                 "server = FTPServer(('127.0.0.1', 0), FTPHandler)",
                 "print(server.address[1], flush=True)",
                 "server.serve_forever()") + "\n");
@@ -126,6 +128,104 @@ namespace MMS_Master.Tests
             {
                 ftpd.Kill();
                 ftpd.WaitForExit();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void FolderItemCountIsItsNumberOfEntries()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "frame", "LOGS"));
+            File.WriteAllText(Path.Combine(folder, "frame", "PANEL.LOG"), "log");
+            string port;
+            Process ftpd = StartSlowFtpServer(folder, Path.Combine(folder, "frame"), out port);
+            try
+            {
+                Assert.Equal(2, new FTPManager("user", "password").FtpGetNumberOfItemsInFolder("ftp://127.0.0.1:" + port + "/"));
+            }
+            finally
+            {
+                ftpd.Kill();
+                ftpd.WaitForExit();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void WindowsListingGivesItsFoldersAndFiles()
+        {
+            // A server that lists as Windows does: date, time, "<DIR>" or the size, then the name.
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "frame", "LOGS"));
+            File.WriteAllText(Path.Combine(folder, "frame", "PANEL.LOG"), "log");
+            string port;
+            Process ftpd = StartSlowFtpServer(folder, Path.Combine(folder, "frame"), out port,
+                "import os",
+                "from pyftpdlib.filesystems import AbstractedFS",
+                "authorizer.add_anonymous(sys.argv[1])",
+                "class WindowsFS(AbstractedFS):",
+                "    def format_list(self, basedir, listing, ignore_err=True):",
+                "        for name in listing:",
+                "            size = '<DIR>' if self.isdir(os.path.join(basedir, name)) else '3'",
+                "            yield ('04-10-10  04:05PM %14s %s\\r\\n' % (size, name)).encode()",
+                "FTPHandler.abstracted_fs = WindowsFS");
+            try
+            {
+                FTPManager ftpManager = new FTPManager("user", "password");
+                string path = "ftp://127.0.0.1:" + port + "/";
+
+                Assert.Equal(new[] { "LOGS" }, ftpManager.GetFTPFolders(path).Select(bin => bin.Name).ToArray());
+                Assert.Equal(new[] { "PANEL.LOG" }, ftpManager.GetFTPFiles(path).Select(file => file.Name).ToArray());
+            }
+            finally
+            {
+                ftpd.Kill();
+                ftpd.WaitForExit();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AbsolutePathClimbsEveryLevelOfTheLoginFolder()
+        {
+            // The server logs in to /a/b, two levels below its root.
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "frame", "a", "b"));
+            string port;
+            Process ftpd = StartSlowFtpServer(folder, Path.Combine(folder, "frame"), out port,
+                "from pyftpdlib.filesystems import AbstractedFS",
+                "class NestedFS(AbstractedFS):",
+                "    def __init__(self, root, cmd_channel):",
+                "        AbstractedFS.__init__(self, root, cmd_channel)",
+                "        self._cwd = '/a/b'",
+                "FTPHandler.abstracted_fs = NestedFS");
+            try
+            {
+                string host = "ftp://127.0.0.1:" + port;
+
+                Assert.Equal(host + "/%2E%2E/%2E%2E/c/CLIP.bin", new FTPManager("user", "password").GetAbsolutePath(host + "/c/CLIP.bin"));
+            }
+            finally
+            {
+                ftpd.Kill();
+                ftpd.WaitForExit();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PanelDownloadOfAFolderThatCannotBeListedFails()
+        {
+            // Nothing listens on the port, so the panel's folder cannot be listed.
+            string folder = Path.Combine(Path.GetTempPath(), "FileOpsTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Assert.False(new PanelFTPMgrClass("user", "password").Download("ftp://127.0.0.1:1/logs", folder, false));
+            }
+            finally
+            {
                 Directory.Delete(folder, true);
             }
         }

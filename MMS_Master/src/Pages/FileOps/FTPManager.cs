@@ -791,7 +791,7 @@ namespace MMS_Master.Pages.FileOps
 
             public int FtpGetNumberOfItemsInFolder(string ftpPath)
             {
-                return ftpClient.ListDirectoryDetails(ftpPath).Length;
+                return GetList(ftpClient.ListDirectoryDetails(ftpPath), ftpPath).Length;
             }
 
 
@@ -2070,10 +2070,10 @@ namespace MMS_Master.Pages.FileOps
                 string result = ftpClient.PrintWorkingDirectory("ftp://" + sHost);
                 string comeBack = "";
 
-                // Everything from the last '/' of the PWD reply is cut. That includes the last
-                // path segment, the closing quote and any trailing text. Example: the reply 257
-                // "/x/y" is current becomes 257 "/x.
-                result = result.Remove(result.LastIndexOf('/'));      // remove the current file/folder and keep the path (type  :  257 "/parent_directory/other_directory/stillanother that is the current directory that the user is logged in to"
+                // Everything from the closing quote of the PWD reply is cut, and so is a trailing
+                // '/'. Example: the reply 257 "/x/y" is current becomes 257 "/x/y, and the root
+                // folder's 257 "/" becomes 257 ".
+                result = result.Remove(result.LastIndexOf('"')).TrimEnd('/');      // keep the path of the folder that the user is logged in to (type  :  257 "/parent_directory/other_directory/stillanother" is the current directory)
 
                 result = result.Replace(@"257 " + "\"", ""); // remove the "257" 空格 " 
                 if (result != "")
@@ -2195,8 +2195,7 @@ namespace MMS_Master.Pages.FileOps
                     {
                         foreach (FtpFileInfo fileInfo in fileItems)
                         {
-                            // Flags is set only by the Unix-style parser.
-                            if (fileInfo.Flags[0].Equals('d'))
+                            if (fileInfo.IsDirectory)
                             {
                                 folders.Add(new BinItem(fileInfo));
                             }
@@ -2222,7 +2221,7 @@ namespace MMS_Master.Pages.FileOps
                         {
                             // ".isf" and ".iaf" files are not excluded here, only ".eif" and
                             // ".eaf".
-                            if (!fileInfo.Flags[0].Equals('d') // get only the file of this folder
+                            if (!fileInfo.IsDirectory // get only the file of this folder
                                 && !fileInfo.Extension.ToLower().Equals(".eif".ToLower())
                                 && !fileInfo.Extension.ToLower().Equals(".eaf".ToLower()))  //Exclude AF file
                             {

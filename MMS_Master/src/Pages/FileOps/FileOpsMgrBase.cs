@@ -1473,7 +1473,8 @@ namespace MMS_Master.Pages.FileOps
 
         /// <summary>
         /// Runs on its own thread after kDiskFTPStart or kDiskFTPStartWithError. When no exception
-        /// occurs, the frame is told kDiskFTPComplete after the copy returns.
+        /// occurs, the frame is told kDiskFTPComplete after the copy returns; after one, it is told
+        /// kDiskExitedWithError.
         /// </summary>
         private void ProcessFileTransfer(ref DeviceProperty prop, eDiskStatus statusType)
         {
@@ -1589,7 +1590,8 @@ namespace MMS_Master.Pages.FileOps
             catch (Exception ex)
             {
                 // The inner exception message is appended to the log entry. The Exception status
-                // set here is not forwarded by OnFileOpsStatusEvent.
+                // set here is not forwarded by OnFileOpsStatusEvent; writing kDiskExitedWithError
+                // ends the job and reports Error, as a failed download retry does.
                 mCurrfileInfo.status = E_FileOpsStatus.Exception;
                 if (kDiskFTPCompleteTimer != null) kDiskFTPCompleteTimer.Stop();
                 string fileOpsFormat = "FileOpsBundleMgr.ProcessFileTransfer FAILED: {0}";
@@ -1599,6 +1601,7 @@ namespace MMS_Master.Pages.FileOps
                     message += Environment.NewLine + ex.InnerException.Message;
 
                 LogNut.LogManager.LogException(message, ex);
+                SetkDiskExitedWithError();
             }
         }
 

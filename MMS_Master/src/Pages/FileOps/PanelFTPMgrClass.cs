@@ -715,8 +715,7 @@ namespace MMS_Master.Pages.FileOps
 
 
                     FtpFileInfo[] fileInfos = FtpGetListDirectoryDetails(folder);
-                    // A folder that cannot be listed is logged and skipped, and the download still
-                    // returns true.
+                    // A folder that cannot be listed is logged and fails the download.
                     if (fileInfos != null)
                     {
 
@@ -749,6 +748,7 @@ namespace MMS_Master.Pages.FileOps
                     else
                     {
                         LogManager.Log("Unable to retrieve panel logs, couldn't get panel directory information");
+                        return false;
                     }
                 }
 
