@@ -657,11 +657,10 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                 if (IsMustangOrSalsa)
                 {
                     // The label uses the zero-based index, so item 0 gets M0. On other frames
-                    // ChannelLabel is not rebuilt here, and the model takes whatever value it
-                    // already holds.
+                    // neither label is rebuilt here, and the model keeps its own.
                     ChannelLabel = "M" + i;
+                    model.ChannelLabel = ChannelLabel;
                 }
-                model.ChannelLabel = ChannelLabel;
 
                 switch (sType)
                 {

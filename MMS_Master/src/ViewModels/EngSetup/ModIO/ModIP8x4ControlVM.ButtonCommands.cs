@@ -124,13 +124,13 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
                     switch (AutoModeVideo)
                     {
-                        // These video modes take the 2022-6 default payload type, and both 2022-7
-                        // modes take the 2110 default.
+                        // These video modes, and 2022-6 with 2022-7, take the 2022-6 default
+                        // payload type; 2110 with 2022-7 takes the 2110 default.
                         case eIpVideoMode.ip20224:
                         case eIpVideoMode.ip20225:
+                        case eIpVideoMode.ip2022st2022_7:
                             AutoPayloadType = defaultPayloadType20226.ToString();
                             break;
-                        case eIpVideoMode.ip2022st2022_7:
                         case eIpVideoMode.ip2110st2022_7:
                             AutoPayloadType = defaultPayloadType2110.ToString();
                             break;

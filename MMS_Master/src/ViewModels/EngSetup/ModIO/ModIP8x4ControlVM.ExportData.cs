@@ -31,18 +31,17 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // first column.
             for (int i = 0; i < ListOfIPLists[0].Count; i++)
             {
+                // next board
+                if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOInput8x4 && (i % numInputsPer8x4Board) == 0)
+                {
+                    boardNum += 1;
+                }
                 if (ListOfIPLists[0][i]?.IsST20227Enabled != null && ListOfIPLists[0][i]?.SFPIndex != null && ListOfIPLists[0][i]?.Mode != null && ListOfIPLists[0][i]?.PayloadType != null && ListOfIPLists[0][i]?.IPAddressPrimary != null && ListOfIPLists[0][i]?.UDPPortPrimary != null && ListOfIPLists[0][i]?.IGMPv3SSMPrimary != null
                     && ListOfIPLists[0][i]?.IPAddressSecondary != null && ListOfIPLists[0][i]?.UDPPortSecondary != null && ListOfIPLists[0][i]?.IGMPv3SSMSecondary != null && ListOfIPLists[2][i]?.Mode != null && ListOfIPLists[2][i]?.PayloadType != null && ListOfIPLists[2][i]?.IPAddressPrimary != null && ListOfIPLists[2][i]?.UDPPortPrimary != null
                     && ListOfIPLists[2][i]?.IGMPv3SSMPrimary != null && ListOfIPLists[2][i]?.IPAddressSecondary != null && ListOfIPLists[2][i]?.UDPPortSecondary != null && ListOfIPLists[2][i]?.IGMPv3SSMSecondary != null && ListOfIPLists[4][i]?.Mode != null
                     && ListOfIPLists[4][i]?.PayloadType != null && ListOfIPLists[4][i]?.IPAddressPrimary != null && ListOfIPLists[4][i]?.UDPPortPrimary != null && ListOfIPLists[4][i]?.IGMPv3SSMPrimary != null && ListOfIPLists[4][i]?.IPAddressSecondary != null 
                     && ListOfIPLists[4][i]?.UDPPortSecondary != null && ListOfIPLists[4][i]?.IGMPv3SSMSecondary != null)
                 {
-                    // next board
-                    if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOInput8x4 && (i % numInputsPer8x4Board) == 0)
-                    {
-                        boardNum += 1;
-                    }
-
                     // The argument order must match ConfigFileInputHeadersV3 exactly. SFPIndex is
                     // stored zero-based and shown one-based. BoardStatuses[boardNum-1] requires
                     // one status per board.
@@ -72,6 +71,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // IGMP fields.
             for (int i = 0; i < ListOfIPLists[1].Count; i++)
             {
+                // next board
+                if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOOutput8x4 && (i % numOutputsPer8x4Board) == 0)
+                {
+                    boardNum += 1;
+                }
                 if (ListOfIPLists[1][i]?.IsST20227Enabled != null && ListOfIPLists[1][i]?.SFPIndex != null && ListOfIPLists[1][i]?.Mode != null && ListOfIPLists[1][i]?.PayloadType != null && ListOfIPLists[1][i]?.IPAddressPrimary != null && ListOfIPLists[1][i]?.UDPPortPrimary != null &&
                     ListOfIPLists[1][i]?.IPAddressSecondary != null && ListOfIPLists[1][i]?.UDPPortSecondary != null && ListOfIPLists[3][i]?.Mode != null && ListOfIPLists[3][i]?.PayloadType != null &&
                     ListOfIPLists[3][i]?.IPAddressPrimary != null && ListOfIPLists[3][i]?.UDPPortPrimary != null && ListOfIPLists[3][i]?.IPAddressSecondary != null && ListOfIPLists[3][i]?.UDPPortSecondary != null &&
@@ -79,12 +83,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     ListOfIPLists[5][i]?.UDPPortPrimary != null && ListOfIPLists[5][i]?.IPAddressSecondary != null && ListOfIPLists[5][i]?.UDPPortSecondary != null)
                 {
                     
-                    // next board
-                    if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOOutput8x4 && (i % numOutputsPer8x4Board) == 0)
-                    {
-                        boardNum += 1;
-                    }
-
                     // The argument order must match ConfigFileOutputHeadersV3.
                     dTableOutput.Rows.Add((i+1).ToString(),boardNum, ((i % boardNumRel) + 1).ToString(), Convert20227BoolToString(ListOfIPLists[1][i].IsST20227Enabled), ListOfIPLists[1][i].SFPIndex + 1, ListOfIPLists[1][i].Mode, ListOfIPLists[1][i].PayloadType,
                         ListOfIPLists[1][i].IPAddressPrimary, ListOfIPLists[1][i].UDPPortPrimary, ListOfIPLists[1][i].IPAddressSecondary, ListOfIPLists[1][i].UDPPortSecondary,
@@ -111,15 +109,14 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // List 6 holds the per-SFP network settings.
             for (int i = 0; i < ListOfIPLists[6].Count; i++)
             {
+                //next board
+                if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOSFP8x4 && i % numSFPsPer8x4Board == 0)
+                {
+                    boardNum += 1;
+                }
                 if (ListOfIPLists[6][i]?.IPAddressPrimary != null && ListOfIPLists[6][i]?.SubnetMaskPrimary != null && ListOfIPLists[6][i]?.GatewayPrimary != null &&
                     ListOfIPLists[6][i]?.IPAddressSecondary != null && ListOfIPLists[6][i]?.SubnetMaskSecondary != null && ListOfIPLists[6][i]?.GatewaySecondary != null)
                 {
-                    //next board
-                    if (i != 0 && i < SystemResources.Frame.ResourceModel.NumberOfVideoIOSFP8x4 && i % numSFPsPer8x4Board == 0)
-                    {
-                        boardNum += 1;
-                    }
-
                     dTableSFP.Rows.Add((i+1).ToString(),boardNum, ((i % boardNumRel) + 1).ToString(), ListOfIPLists[6][i].IPAddressPrimary, ListOfIPLists[6][i].SubnetMaskPrimary, ListOfIPLists[6][i].GatewayPrimary,
                     ListOfIPLists[6][i].IPAddressSecondary, ListOfIPLists[6][i].SubnetMaskSecondary, ListOfIPLists[6][i].GatewaySecondary,
                     BoardStatuses[boardNum-1],"");
@@ -864,7 +861,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         int boardNumber = 1;
                         int boardNumberRelative = 1;
                         int boardNumberRelative2 = 1;
-                        for (int i = 0; i < table.Rows.Count; i++)
+                        // i is the input, output, SFP or board that column 0 numbers i + 1, and
+                        // rowIndex is the next table row. One skipped while the table was filled
+                        // has no row, but still steps the counters and the board below.
+                        int rowIndex = 0;
+                        for (int i = 0; rowIndex < table.Rows.Count; i++)
                         {
                             Row r = new Row();
 
@@ -931,6 +932,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                     testVal += 1;
                                 }
                             }
+                            if (table.Rows[rowIndex][0].ToString() != (i + 1).ToString()) continue;
 
                             for (int j = 0; j < columns.Count; j++)
                             {
@@ -982,7 +984,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 // The cached value is written next to any formula. A reader that
                                 // does not recalculate shows this value instead of the formula
                                 // result.
-                                cell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(table.Rows[i][j].ToString());
+                                cell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(table.Rows[rowIndex][j].ToString());
                                 
                                 CellFormula fx = new CellFormula();
                                 if (table.TableName.CompareTo("Inputs") == 0)
@@ -1024,9 +1026,9 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 {
                                     if (j == 9)
                                     {
-                                        // SFP rows look up their board directly from the row
-                                        // index. With numSFPsPer8x4Board = 4, rows 0–3 read D2 and
-                                        // rows 4–7 read D3.
+                                        // SFP rows look up their board directly from the SFP
+                                        // index. With numSFPsPer8x4Board = 4, SFPs 0–3 read D2 and
+                                        // SFPs 4–7 read D3.
                                         fx.Text = "'Board Config'!D" + (i / numSFPsPer8x4Board + 2);
                                     }
                                 }
@@ -1040,6 +1042,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 r.AppendChild(cell);
                             }
                             sheetData.AppendChild(r);
+                            rowIndex++;
                         }
                     }
                 }

@@ -44,6 +44,23 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             for (int i = 0; i < ListOfIPLists[0].Count; i++)
             { //inputs
+                // The board counter advances when the channel index crosses a board boundary.
+                // Below NumberOfVideoIOInput16x8 the boundary falls every
+                // numInputsPer16x8Board channels; after that it falls every
+                // numInputsPer8x4Board channels. i is the absolute channel index, so i = 0
+                // never advances. It advances on a channel skipped below too, so the boards
+                // after it keep their numbers.
+                if ((i != 0 && i < ResourceModel.NumberOfVideoIOInput16x8 && i % numInputsPer16x8Board == 0) ||
+                    (i >= ResourceModel.NumberOfVideoIOInput16x8 && i % numInputsPer8x4Board == 0))
+                {
+                    cntBrd++;
+                    // Once past the 16x8 boards, positions on each board are counted with the
+                    // 8x4 board size.
+                    if (cntBrd > ResourceModel.NumberOf16x8Boards)
+                    {
+                        numInputsPerBoard = numInputsPer8x4Board;
+                    }
+                }
             
                 // A channel is written only when its video, audio and metadata entries are all
                 // populated. Skipped channels leave gaps in the channel numbers, because the
@@ -65,22 +82,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     ListOfIPLists[4][i]?.IGMPv3SSMPrimary != null && ListOfIPLists[4][i]?.IPAddressSecondary != null &&
                     ListOfIPLists[4][i]?.UDPPortSecondary != null && ListOfIPLists[4][i]?.IGMPv3SSMSecondary != null)
                 {
-                    // The board counter advances when the channel index crosses a board boundary.
-                    // Below NumberOfVideoIOInput16x8 the boundary falls every
-                    // numInputsPer16x8Board channels; after that it falls every
-                    // numInputsPer8x4Board channels. i is the absolute channel index, so i = 0
-                    // never advances.
-                    if ((i != 0 && i < ResourceModel.NumberOfVideoIOInput16x8 && i % numInputsPer16x8Board == 0) ||
-                        (i >= ResourceModel.NumberOfVideoIOInput16x8 && i % numInputsPer8x4Board == 0))
-                    {
-                        cntBrd++;
-                        // Once past the 16x8 boards, positions on each board are counted with the
-                        // 8x4 board size.
-                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
-                        {
-                            numInputsPerBoard = numInputsPer8x4Board;
-                        }
-                    }
                     // Rows.Add is positional, so the values must follow the order of
                     // ConfigFileInputHeadersV4 exactly.
                     configInputs.Rows.Add(
@@ -142,6 +143,16 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             for (int i = 0; i < ListOfIPLists[1].Count; i++)
             {
+                // Outputs use the same boundary rule as inputs, with the output counts.
+                if ((i != 0 && i < ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer16x8Board == 0) ||
+                    (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
+                {
+                    cntBrd++;
+                    if (cntBrd > ResourceModel.NumberOf16x8Boards)
+                    {
+                        numOutputsPerBoard = numOutputsPer8x4Board;
+                    }
+                }
                 //outputs
                 if (ListOfIPLists[1][i]?.IsST20227Enabled != null && ListOfIPLists[1][i]?.SFPIndex != null &&
 
@@ -157,17 +168,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     ListOfIPLists[5][i]?.IPAddressPrimary != null && ListOfIPLists[5][i]?.UDPPortPrimary != null &&
                     ListOfIPLists[5][i]?.IPAddressSecondary != null && ListOfIPLists[5][i]?.UDPPortSecondary != null)
                 {
-
-                    // Outputs use the same boundary rule as inputs, with the output counts.
-                    if ((i != 0 && i < ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer16x8Board == 0) ||
-                        (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
-                    {
-                        cntBrd++;
-                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
-                        {
-                            numOutputsPerBoard = numOutputsPer8x4Board;
-                        }
-                    }
 
                     // These values must follow the order of ConfigFileOutputHeadersV4.
                     configOutputs.Rows.Add(
@@ -223,6 +223,15 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
 
             for (int i = 0; i < ListOfIPLists[1].Count; i++)
             {
+                if ((i != 0 && i < ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer16x8Board == 0) ||
+                    (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
+                {
+                    cntBrd++;
+                    if (cntBrd > ResourceModel.NumberOf16x8Boards)
+                    {
+                        numOutputsPerBoard = numOutputsPer8x4Board;
+                    }
+                }
                 //outputs
                 if (ListOfIPLists[1][i]?.Stream2.IsST20227Enabled != null && ListOfIPLists[1][i]?.Stream2.SFPIndex != null &&
 
@@ -230,16 +239,6 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                     ListOfIPLists[1][i]?.Stream2.IPAddressPrimary != null && ListOfIPLists[1][i]?.Stream2.UDPPortPrimary != null &&
                     ListOfIPLists[1][i]?.Stream2.IPAddressSecondary != null && ListOfIPLists[1][i]?.Stream2.UDPPortSecondary != null)
                 {
-
-                    if ((i != 0 && i < ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer16x8Board == 0) ||
-                        (i >= ResourceModel.NumberOfVideoIOOutput16x8 && i % numOutputsPer8x4Board == 0))
-                    {
-                        cntBrd++;
-                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
-                        {
-                            numOutputsPerBoard = numOutputsPer8x4Board;
-                        }
-                    }
 
                     configOutputs2.Rows.Add(
                          (i + 1).ToString(),
@@ -281,21 +280,20 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
             // for the primary and secondary paths.
             for (int i = 0; i < ListOfIPLists[6].Count; i++)
             {
+                if ((i != 0 && i < ResourceModel.NumberOfVideoIOSFP16x8 && i % numSFPsPer16x8Board == 0) ||
+                    (i >= ResourceModel.NumberOfVideoIOSFP16x8 && i % numSFPsPer8x4Board == 0))
+                {
+                    cntBrd++;
+                    if (cntBrd > ResourceModel.NumberOf16x8Boards)
+                    {
+                        numSFPsPerBoard = numSFPsPer8x4Board;
+                    }
+                }
                 // SFPs
                 if (ListOfIPLists[6][i]?.IPAddressPrimary != null && ListOfIPLists[6][i]?.SubnetMaskPrimary != null &&
                     ListOfIPLists[6][i]?.GatewayPrimary != null && ListOfIPLists[6][i]?.IPAddressSecondary != null &&
                     ListOfIPLists[6][i]?.SubnetMaskSecondary != null && ListOfIPLists[6][i]?.GatewaySecondary != null)
                 {
-
-                    if ((i != 0 && i < ResourceModel.NumberOfVideoIOSFP16x8 && i % numSFPsPer16x8Board == 0) ||
-                        (i >= ResourceModel.NumberOfVideoIOSFP16x8 && i % numSFPsPer8x4Board == 0))
-                    {
-                        cntBrd++;
-                        if (cntBrd > ResourceModel.NumberOf16x8Boards)
-                        {
-                            numSFPsPerBoard = numSFPsPer8x4Board;
-                        }
-                    }
 
                     ConfigSFPs.Rows.Add(
                         (i + 1).ToString()
@@ -1193,7 +1191,11 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                         int index8in4out = 1;
                         int indexAIP = 1;
 
-                        for (int i = 0; i < table.Rows.Count; i++)
+                        // i is the channel (or board) that column 0 numbers i + 1, and rowIndex
+                        // is the next table row. A channel skipped while the table was filled has
+                        // no row, but still steps the counters and the board below.
+                        int rowIndex = 0;
+                        for (int i = 0; rowIndex < table.Rows.Count; i++)
                         {
                             DocumentFormat.OpenXml.Spreadsheet.Row dataRow = new DocumentFormat.OpenXml.Spreadsheet.Row();
 
@@ -1318,6 +1320,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                             }
 
                             // IP video changes - line end
+                            if (table.Rows[rowIndex][0].ToString() != (i + 1).ToString()) continue;
 
 
                             for (int j = 0; j < columns.Count; j++)
@@ -1342,7 +1345,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 }
                                 // Each value is converted with ToString. A DBNull becomes an empty
                                 // string.
-                                dataRowCell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(table.Rows[i][j].ToString());
+                                dataRowCell.CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(table.Rows[rowIndex][j].ToString());
 
                                 DocumentFormat.OpenXml.Spreadsheet.CellFormula cellFormula = new DocumentFormat.OpenXml.Spreadsheet.CellFormula();
                                 if (table.TableName.CompareTo("Inputs") == 0 && j == 30)
@@ -1418,6 +1421,7 @@ namespace MMS_Master.ViewModels.EngSetup.ModIO
                                 dataRow.AppendChild(dataRowCell);
                             }
                             sheetData.AppendChild(dataRow);
+                            rowIndex++;
                         }
                     }
                 }
