@@ -443,9 +443,8 @@ namespace CsLib
             result.IsFractionalPartOk = !bWholeNumberOnly;
             result.Status = ParseStatus.Ok;
             bool bSoFarSoGood = false;
-            // Only null or "" count as Empty here. A string of spaces is trimmed to "" below and
-            // goes on to the digit test.
-            if (string.IsNullOrEmpty(sText))
+            // Null, "" or a string of spaces counts as Empty here.
+            if (string.IsNullOrWhiteSpace(sText))
             {
                 result.Status = ParseStatus.Empty;
                 return result;
@@ -481,6 +480,13 @@ namespace CsLib
             }
 
             int n = s2.Length;
+            // An ordinal suffix alone, such as "th", leaves no digits to read.
+            if (n == 0)
+            {
+                result.Status = ParseStatus.Invalid;
+                result.Reason = "an ordinal suffix needs a number before it";
+                return result;
+            }
 
             // first thing is to determine if ALL the chars are valid digits of 0-9.
             bool allDigits = true;
@@ -1444,6 +1450,9 @@ namespace CsLib
                         return result;
                     }
                 }
+                // Every accepted form has returned: seconds, another suffix or another layout end here.
+                result.Status = ParseStatus.Invalid;
+                result.Reason = s + " is not a recognized time value.";
             }
             else if (StringLib.IsAllDigits(s))
             {

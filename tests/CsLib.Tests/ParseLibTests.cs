@@ -20,6 +20,9 @@ namespace CsLib.Tests
             ResultOfParseForNumber empty = ParseLib.ParseForInteger("", false);
             Assert.Equal(ParseStatus.Empty, empty.Status);
             Assert.True(empty.IsBad);
+
+            Assert.Equal(ParseStatus.Empty, ParseLib.ParseForInteger("   ", false).Status);
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForInteger("th", false).Status);
         }
 
         [Fact]
@@ -107,6 +110,17 @@ namespace CsLib.Tests
             Assert.Equal(0, ParseLib.ParseForTime("12:30 AM").ValueAsDateTime.Hour);
             Assert.Equal(11, ParseLib.ParseForTime("11:30AM").ValueAsDateTime.Hour);
             Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForTime("13:00 AM").Status);
+        }
+
+        [Fact]
+        public void TimeWithSecondsOrAnotherLayoutIsInvalidWithAReason()
+        {
+            foreach (string text in new[] { "12:30:45", "1:2" })
+            {
+                ResultOfParseForTime time = ParseLib.ParseForTime(text);
+                Assert.Equal(ParseStatus.Invalid, time.Status);
+                Assert.False(string.IsNullOrEmpty(time.Reason), text);
+            }
         }
 
         [Fact]

@@ -437,7 +437,7 @@ namespace MMS_Master.ViewModels.Device
         /// </summary>
         private void UpdateDeviceName(object sender, PropertyChangedEventArgs e)
         {
-            if ((sender as DeviceProperty).DID == SelectedExtDevice.DID)
+            if (SelectedExtDevice != null && (sender as DeviceProperty).DID == SelectedExtDevice.DID)
             {
                 RefreshDevicesProperties();
             }
